@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace RENNOTIA.Valtelix.Infrastructure.Helper {
+
+    public class SqlResult {
+        public string Sql { get; set; }
+        public Dictionary<string, object> Parameters { get; set; }
+    }
+}

@@ -1,0 +1,79 @@
+namespace RENNOTIA.Valtelix.Infrastructure;
+
+public static class InfrastructureServicesRegistration
+{
+    public static IServiceCollection ConfigureInfrastructureServices(this IServiceCollection services, IConfiguration configuration, List<ConnectionSectionModel> connectionSections)
+    {
+        services.Configure<ConfigModel>(configuration.GetSection("Configuration"));
+        services.AddScoped<ITalrozaService, TalrozaService>();
+        services.AddScoped<IValtelixService, ValtelixService>();
+
+        services.AddScoped<ITokenHelper, TokenHelper>();
+        services.AddScoped<ITranslate, Translate>();
+
+        services.AddScoped<IUnitOfWorkContext, UnitOfWorkContext>();
+        services.AddScoped<IWebSessionWriteContext, WebSessionWriteContext>();
+        services.AddScoped<ITokenService, TokenService>();
+
+        services.AddScoped<IPosService, PosService>();
+        services.AddScoped<ISmsService, SmsService>();
+        services.AddScoped<IEmailService, EmailService>();
+        services.AddScoped<IReportService, ReportService>();
+
+        services.AddScoped<ITaxKeysanService, KeysanService>();
+        services.AddScoped<ITaxTaxaService, TaxaService>();
+        services.AddScoped<ITaxDirectService, TaxDirectService>();
+        services.AddScoped<ITaxPayersService, TaxPayersService>();
+        services.AddScoped<IInsuranceDisketService, InsuranceDisketService>();
+
+        services.AddScoped<IWalletService, WalletService>();
+
+        services.AddMapster();
+        services.AddScoped<IServiceMapper, MapsterMapperAdapter>();
+
+        services.AddScoped<IScriptCollector, ScriptCollector>();
+
+        services.AddScoped<IPriceCalculatorService, PriceCalculatorService>();
+        services.AddScoped<IInvoiceLineCalculationService, InvoiceLineCalculationService>();
+
+        //Add Caching
+        services.AddMemoryCache();
+        services.AddSingleton<ICacheService, InMemoryCacheService>();
+
+        services.AddScoped<IModifierService, Persistence.ApplicationService.ModifierService>();
+
+        services.AddScoped<IBasketManagerModelBuilder, BasketManagerModelBuilder>();
+        services.AddScoped<ISimilarityChecker, SimilarityChecker>();
+
+        services.AddScoped<IClubGroupService, ClubGroupService>();
+
+        services.AddScoped<ISurveyInitDataService, SurveyInitDataService>();
+        services.AddScoped<ISurveyStepHandler, SurveyStep1Handler>();
+        services.AddScoped<ISurveyStepHandler, SurveyStep2Handler>();
+        services.AddScoped<ISurveyStepHandler, SurveyStep3Handler>();
+        services.AddScoped<ISurveyStepHandler, SurveySaveStepHandler>();
+        services.AddScoped<ISurveyStepContext, SurveyStepContext>();
+        services.AddScoped<ISurveyResultChartService, SurveyResultChartService>();
+
+        services.AddScoped<IMessageBuilder, MessageBuilder>();
+
+        services.AddScoped<ISessionService, SessionService>();
+
+        services.AddScoped<IConditionEvaluator, DiscountEngineConditionEvaluator>();
+        services.AddScoped<IDiscountEngineCore, DiscountEngineCore>();
+        services.AddScoped<IDiscountEnginCalculator, DiscountEnginCalculator>();
+        services.AddScoped<IDiscountFieldInterpreter, DefaultDiscountFieldInterpreter>();
+
+        services.AddScoped<ISelectedOrdersChartForMergingUseCase, SelectedOrdersChartForMergingUseCase>();
+        services.AddScoped<ICartProvider, CartProvider>();
+        services.AddScoped<ICartService, CartService>(); ;
+
+        services.AddScoped<IDigitalMenuInteractionService, DigitalMenuInteractionService>();
+
+        //add state token provider
+        services.AddSingleton<IClientStateTokenProvider, PlainStateTokenProvider>();
+        services.AddScoped<IDocumentValidation, DocumentValidation>();
+
+        return services;
+    }
+}

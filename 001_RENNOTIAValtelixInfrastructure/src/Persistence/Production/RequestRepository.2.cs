@@ -1,0 +1,163 @@
+using Dapper;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Accounting;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Production;
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.Production.Request;
+using RENNOTIA.Valtelix.Application.DTOs.Production.Request;
+using RENNOTIA.Valtelix.Application.DTOs.Stock.Good;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Entities.Accounting;
+using RENNOTIA.Valtelix.Domain.Entities.Production;
+using RENNOTIA.Valtelix.Shared.Common.Utils;
+
+namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Production;
+
+internal sealed class RequestRepository:GenericRepository, IRequestRepository
+{
+    ITokenHelper tokenHelper;
+    ITranslate translate;
+    public RequestRepository(IConnectionContext connectionContext, ITokenHelper tokenHelper,ITranslate translate) : base(connectionContext)
+    {
+        this.tokenHelper = tokenHelper;
+        this.translate = translate;
+    }
+    public async Task InsertAsync(Request entity)
+    {
+        // When Code is zero or negative, the next code is MAX(Code)+1 over the table (1 when it is
+        // empty), and the caller's value is replaced. A positive Code is inserted as given.
+        var sql = @$"{(entity.Code <= 0 ? " SET @Code=(SELECT ISNULL(MAX(Code),0)+1 FROM Tl_DarkhastTolid WITH(NOLOCK))" : "")}
+INSERT INTO Tl_DarkhastTolid(
+   Code,
+   Name,
+   CodeTarafH,
+   CodeKala,
+   CodePartProperty,
+   CodeUnit,
+   Qty,
+   CodePeigiri,
+   RegDateM,
+   RegDate,
+   DatePeigiriM,
+   DatePeigiri,
+   DateNiazM,
+   DateNiaz,
+   Tozihat)
+VALUES(
+   @Code,
+   @ProductName,
+   @CorrespondentCode,
+   @ProductCode,
+   @ProductPropertyCode,
+   @UnitCode,
+   @Qty,
+   @TrackingCode,
+   @RegDate,
+   @RegDateFa,
+   @TrackingDate,
+   @TrackingDateFa,
+   @RequiredDate,
+   @RequiredDateFa,
+   @Summary)";
+        // Code is bound as an output parameter, so after the insert entity.Code holds the code
+        // that was stored, including a generated one.
+        await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity).Output(entity, x => x.Code));
+    }
+
+    public async Task UpdateAsync(Request entity)
+    {
+        // Registration dates and Code are not in the SET list, so an edit keeps the original
+        // RegDateM and RegDate.
+        var sql = @$"UPDATE Tl_DarkhastTolid 
+SET Name = @ProductName,
+   CodeTarafH = @CorrespondentCode,
+   CodeKala = @ProductCode,
+   CodePartProperty = @ProductPropertyCode,
+   CodeUnit = @UnitCode,
+   Qty = @Qty,
+   CodePeigiri = @TrackingCode,
+   DatePeigiriM = @TrackingDate,
+   DatePeigiri = @TrackingDateFa,
+   DateNiazM = @RequiredDate,
+   DateNiaz = @RequiredDateFa,
+   Tozihat = @Summary
+WHERE Code = @Code";
+        await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity));
+    }
+    public async Task DeleteAsync(long code)
+    {
+        // The code is written into the SQL text rather than bound as a parameter; as a long it can
+        // only form digits and a minus sign.
+        var sql = @$"DELETE Tl_DarkhastTolid WHERE Code = {code}";
+        await _connectionContext.ExecuteAsync(sql);
+    }
+
+    public async Task<ResultSet<RequestDto>> GetAllAsync(bool hasRemained, long? productCode, long? productPropertyCode,string filter,string sort,int pageNo)
+    {
+        var sql = GetSql(hasRemained: hasRemained,productCode: productCode,productPropertyCode: productPropertyCode);
+        return await GetAllAsync<RequestDto>(sql, filter, pageNo, sort);
+    }
+    public async Task<RequestDto?> GetAsync(long code)
+    {
+        var sql = GetSql(code);
+        return await _connectionContext.QueryFirstOrDefaultAsync<RequestDto>(sql);
+    }
+
+    public async Task InsertLogAsync(string description, string operationName, string keyValue)
+    {
+        await InsertGeneralLogAsync(description: description,
+                                       operationName: operationName,
+                                        userCode: ((LoginInfoModel?)tokenHelper.LoginInfo)?.UserCode.ToInt(-1) ?? -1,
+                                       keyValue: keyValue, logKeyName: nameof(Request.Code), commandTypeText: translate.GetValue("درخواست تولید"));
+
+    }
+    string GetSql(
+        long? code = null,
+        bool? hasRemained = null,
+        long? productCode = null,
+        long? productPropertyCode = null
+        )
+    {
+        // Builds the request query; every filter is appended to "WHERE 1=1", so each fragment must
+        // begin with AND. Filters are given only by name, so unset ones add nothing.
+        return @$"SELECT
+   Dt.Code,
+   CorrespondentCode = Dt.CodeTarafH,
+   CorrespondentName = Th.FullNameFamil,
+   ProductCode = Dt.CodeKala,
+   ProductPropertyCode = Dt.CodePartProperty,
+   ProductName = ISNULL(Pr.Name, Ka.Name),
+   ProductId = Ka.shenaseh + ISNULL('-' + CAST(Dt.CodePartProperty as varchar),''),
+   UnitCode = Dt.CodeUnit,
+   UnitName = Un.Name,
+   Dt.Qty,
+   TrackingCode = Dt.CodePeigiri,
+   TrackingDate = Dt.DatePeigiriM,
+   Summary = Dt.Tozihat,
+   RegDate = Dt.RegDateM,
+   RequiredDate = Dt.DateNiazM,
+   QtyRemained = ((Dt.Qty * ISNULL(Se.Zarib_User,1)) - (ISNULL(Ks.QtyUsed,0))) / ISNULL(Se.Zarib_User,1),
+   Name = Dt.Name
+FROM Tl_DarkhastTolid Dt
+INNER JOIN Kala Ka ON Ka.Code = Dt.CodeKala
+INNER JOIN Kala_Unit Un ON Un.Code = Dt.CodeUnit
+LEFT JOIN An_PartProperty Pr ON Pr.Code = Dt.CodePartProperty 
+LEFT JOIN TarafHV Th ON Th.Code = Dt.CodeTarafH
+LEFT JOIN AN_SecondaryKalaUnits Se ON Se.CodeKala = Dt.CodeKala AND Se.CodeUnit = Dt.CodeUnit 
+LEFT JOIN (
+   SELECT
+       CodeDarkhast, 
+       QtyUsed = SUM(Ks.Qty * ISNULL(Ku.Zarib_User,1))          
+   FROM TL_KartStd Ks  
+   LEFT JOIN AN_SecondaryKalaUnits Ku ON Ku.CodeKala = Ks.CodeKala AND Ku.CodeUnit = Ks.CodeUnit
+   WHERE CodeDarkhast IS NOT NULL     
+   GROUP BY CodeDarkhast 
+)Ks On Ks.CodeDarkhast = Dt.Code  
+WHERE 1=1
+{(code.HasValue ? $"AND Dt.Code={code}" : "")}
+{(hasRemained.HasValue && hasRemained.Value ? "AND (Dt.Qty * ISNULL(Se.Zarib_User,1)) - ISNULL(Ks.QtyUsed,0) > 0" : "")}
+{(productCode.HasValue ? $" AND Dt.CodeKala = {productCode}" : "")}
+{(productPropertyCode.HasValue ? $" AND Dt.CodePartProperty = {productPropertyCode}" : "")}";
+                    
+    }
+}

@@ -1,0 +1,157 @@
+using Dapper;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Salary;
+using RENNOTIA.Valtelix.Application.DTOs.Salary.Workshop;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Salary;
+
+/// <summary>
+/// Reads and writes workshops in HD_Workshop, with account and responsible-person names joined in
+/// for display.
+/// </summary>
+internal sealed class WorkshopRepository : GenericRepository, IWorkshopRepository
+{
+    public WorkshopRepository(IConnectionContext connectionContext) : base(connectionContext)
+    {
+    }
+
+    public async Task InsertAsync(Domain.Entities.Salary.Workshop entity)
+    {
+        var sql = 
+            (entity.Code <= 0 ? " SET @Code = (SELECT ISNULL(MAX(Code),0)+1 FROM HD_Workshop ) " : "") +
+        @"
+INSERT INTO HD_Workshop(
+   Code,
+   Name,
+   TelNo,
+   Address,
+   InsurBranch,
+   AccDlCode,
+   Responsible,
+   CityCode,
+   Description,
+   CodeMoainCompanyInsure,
+   CodeTasfzilCompanyInsure,
+   CodeMoainCompanyTax,
+   CodeTafzilCompanyTax) 
+VALUES (
+   @Code,
+   @Name,
+   @Tel,
+   @Address,
+   @InsuranceBranchCode,
+   @DetailAccountCode,
+   @CorrespondentCode,
+   @CityCode,
+   @Summary,
+   @InsuranceSubsidiaryAccountCode,
+   @InsuranceDetailAccountCode,
+   @TaxSubsidiaryAccountCode,
+   @TaxDetailAccountCode) ";
+        // The output mapping copies a generated @Code back into entity.Code. When a code was
+        // supplied, it simply returns the same value.
+        await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity).Output(entity, x => x.Code));
+    }
+
+    /// <summary>
+    /// Code is the key and is never changed by an update.
+    /// </summary>
+    public async Task UpdateAsync(Domain.Entities.Salary.Workshop entity)
+    {
+        var sql =
+       $@"UPDATE HD_Workshop
+SET Name = @Name,
+   TelNo = @Tel,
+   Address = @Address,
+   InsurBranch = @InsuranceBranchCode,
+   AccDlCode = @DetailAccountCode,
+   Responsible = @CorrespondentCode,
+   CityCode = @CityCode,
+   Description = @Summary,
+   CodeMoainCompanyInsure = @InsuranceSubsidiaryAccountCode,
+   CodeTasfzilCompanyInsure = @InsuranceDetailAccountCode,
+   CodeMoainCompanyTax = @TaxSubsidiaryAccountCode,
+   CodeTafzilCompanyTax = @TaxDetailAccountCode
+WHERE Code = @Code";
+        await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity));
+    }
+
+    /// <summary>
+    /// Nothing here checks whether rulings still reference the workshop.
+    /// WageRulingRepository.HasLinkWorkshopAsync answers that.
+    /// </summary>
+    public async Task DeleteAsync(long code)
+    {
+        var sql = $"DELETE FROM HD_Workshop WHERE Code = {code}";
+        await _connectionContext.ExecuteAsync(sql);
+    }
+
+    public async Task<WorkshopDto?> GetAsync(long code)
+    {
+        var sql = GetSql(code: code);
+        // Returns null when no workshop has this code.
+        return await _connectionContext.QueryFirstOrDefaultAsync<WorkshopDto>(sql);
+    }
+
+    public async Task<ResultSet<WorkshopDto>> GetAllAsync(string? filter = null, string? sort = null, int pageNo = -1)
+    {
+        var sql = GetSql();
+        return await GetAllAsync<WorkshopDto>(sql, filter, pageNo, sort);
+    }
+
+    public async Task<ResultSet<CodeNameModel>> GetItemsAsync(string? search = null, string? selectedCode = null)
+    {
+        var sort = GetSortCombo(selectedCode);
+        var filter = GetFilterCombo(search);
+        var sql = @$"SELECT Code,Name FROM HD_Workshop";
+        return await GetAllAsync<CodeNameModel>(sql, filter: filter, sort: sort);
+    }
+
+    /// <summary>
+    /// True when at least one row has this code.
+    /// </summary>
+    public async Task<bool> IsEntityExistsAsync(long code)
+    {
+        string sql = $"SELECT COUNT(*) FROM HD_Workshop WHERE Code = {code}";
+        return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
+    }
+
+    /// <summary>
+    /// With no code, every workshop is returned. The account and responsible-person joins are LEFT
+    /// joins, so unmatched codes give null names instead of dropping the row.
+    /// </summary>
+    private string GetSql(long? code = null)
+    {
+        string sql = $@"SELECT 
+   W.Code,
+   W.Name,
+   W.Address,
+   W.CityCode,
+   Tel = W.TelNo,
+   InsuranceDetailAccountCode = W.CodeTasfzilCompanyInsure,
+   InsuranceDetailAccountName = C_Tf.Name,
+   InsuranceSubsidiaryAccountCode =  W.CodeMoainCompanyInsure,
+   InsuranceSubsidiaryAccountName = C_Mo.Name,
+   InsuranceBranchCode = W.InsurBranch,
+   DetailAccountCode = W.AccDlCode,
+   DetailAccountName = Tf.Name,
+   CorrespondentCode = W.Responsible,
+   CorrespondentName = Th.FullNameFamil,
+   Summary = W.Description,
+   TaxSubsidiaryAccountCode = W.CodeMoainCompanyTax,
+   TaxSubsidiaryAccountName = Mo3.Name,
+   TaxDetailAccountCode = W.CodeTafzilCompanyTax,
+   TaxDetailAccountName = Tf3.Name
+FROM HD_Workshop W
+LEFT JOIN Tbltafzili Tf ON W.AccDlCode = Tf.Code
+LEFT JOIN Tbltafzili C_Tf ON W.CodeTasfzilCompanyInsure = C_Tf.Code
+LEFT JOIN TblMoain C_Mo ON W.CodeMoainCompanyInsure = C_Mo.Code
+LEFT JOIN Tbltafzili Tf3 ON W.CodeTafzilCompanyTax = Tf3.Code
+LEFT JOIN TblMoain Mo3 ON W.CodeMoainCompanyTax = Mo3.Code
+LEFT JOIN TarafHV Th ON W.Responsible = Th.Code
+WHERE 1=1
+   {(code.HasValue ? $"AND W.Code={code}" : "")}";
+        return sql;
+    }
+}

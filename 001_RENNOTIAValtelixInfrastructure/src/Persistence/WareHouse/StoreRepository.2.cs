@@ -1,0 +1,271 @@
+using Dapper;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories.WareHouse;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Entities.Store.StoreAggregate;
+using Utils;
+
+namespace RENNOTIA.Valtelix.Infrastructure.Persistence.WareHouse
+{
+	internal sealed class StoreRepository : GenericRepository, IStoreRepository
+	{
+		private readonly ITokenHelper _tokenHelper;
+		private readonly ITranslate _translate;
+
+		public StoreRepository(IConnectionContext connectionContext, ITokenHelper tokenHelper, ITranslate translate) : base(connectionContext)
+		{
+			_tokenHelper = tokenHelper;
+			_translate = translate;
+		}
+
+		public async Task InsertAsync(Store entity)
+		{
+			// When Code is zero or negative, the next code is computed as the current maximum plus
+			// one (an empty table gives 1) and written back into the entity through the output
+			// parameter, so the user links below use the generated code.
+			var sql = $@"{(entity.Code <= 0 ? "SET @Code = (SELECT ISNULL(MAX(code),0)+1 FROM Anbar ) " : "")}
+INSERT INTO Anbar(
+   Code,
+   Name,
+   Tozih,
+   AnbarType,
+   codetafsil,
+   IsAllKalacredit,
+   IsAllUsercredit,
+   CodeShobeh,
+   IsActive)
+VALUES(
+   @Code,
+   @Name,
+   @Summary,
+   @StoreType,
+   @DetailAccountCode,
+   @IsAllProductCredit,
+   @IsAllUserCredit,
+   @BranchCode,
+   @IsActive)";
+
+			await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity).Output(entity, x => x.Code));
+
+			// A null user list inserts no links; each listed user gets one link row to this store.
+			if (entity.Users != null)
+			{
+				foreach (var item in entity.Users)
+				{
+					await InsertUserAsync(item.UserCode, entity.Code);
+				}
+			}
+		}
+
+		public async Task UpdateAsync(Store entity)
+		{
+			var sql = @"UPDATE Anbar 
+SET 
+   Name = @Name,
+   Tozih = @Summary,
+   AnbarType = @StoreType,
+   codetafsil = @DetailAccountCode,
+   IsAllKalacredit = @IsAllProductCredit,
+   IsAllUsercredit = @IsAllUserCredit,
+   CodeShobeh = @BranchCode,
+   IsActive = @IsActive
+WHERE Code = @Code";
+
+			await _connectionContext.ExecuteAsync(sql.ToString(), entity);
+
+			// Links are replaced, not merged: all existing user links for the store are removed
+			// and the current list is re-inserted, so an empty list leaves the store with no
+			// linked users.
+			await DeleteUserAsync(entity.Code);
+
+			if (entity.Users != null)
+			{
+				foreach (var item in entity.Users)
+				{
+					await InsertUserAsync(item.UserCode, entity.Code);
+				}
+			}
+		}
+
+		public async Task DeleteAsync(long code)
+		{
+			// User links are removed before the store row so no link rows point at a deleted
+			// store.
+			await DeleteUserAsync(code);
+			var sql = $"DELETE Anbar WHERE Code = {code}";
+			await _connectionContext.ExecuteAsync(sql);
+		}
+
+		public async Task<StoreDto> GetAsync(long code)
+		{
+			var sql = GetSql(code);
+			var result = await _connectionContext.QueryFirstOrDefaultAsync<StoreDto>(sql);
+			// Users are loaded only when the store row was found within the caller's branch and
+			// rights filter; otherwise null is returned.
+			if (result != null)
+				result.Users = await GetUsersAsync(code);
+			return result;
+		}
+
+		public async Task<ResultSet<StoresDto>> GetAllAsync(bool? isAllProductCredit, Application.Enums.StoreType? storeType, string filter = default, string sort = default, int pageNo = default)
+		{
+			var sql = GetSql(isAllProductCredit: isAllProductCredit, storeType: storeType);
+			return await GetAllAsync<StoresDto>(sql, filter, pageNo, sort);
+		}
+
+		public async Task<ResultSet<StoreItemDto>> GetItemsAsync(bool? isAllProductCredit, long? productCode = default, string search = null, string selectedCode = null, int? pageNo = default)
+		{
+			// The selected code steers the sort and the search text becomes the filter, so a combo
+			// can show its current value among the results.
+			var sort = GetSortCombo(selectedCode);
+			var filter = GetFilterCombo(search);
+			var loginInfo = _tokenHelper.LoginInfo;
+
+			// Non-admin users see only stores linked to them or open to all users; with a product
+			// code, only stores linked to that product or open to all products. A branch code
+			// above zero limits the list to that branch.
+			var sql = $@"SELECT 
+   Code,
+   Name,
+   IsAllProductCredit = ISNULL(IsAllKalacredit,0)
+FROM Anbar An
+{(productCode.HasValue ? $"LEFT JOIN An_linkKalaAnbar Kl ON Kl.CodeAnbar = An.Code AND Kl.CodeKala = {productCode}" : "")}
+{(loginInfo.IsAdminUser.Not() ? $"LEFT JOIN An_linkUserAnbar Li ON Li.CodeAnbar = An.code AND Li.UserCode = {loginInfo.UserCode}" : "")}               
+WHERE IsActive=1
+   {(loginInfo.BranchCode > 0 && loginInfo.BranchCode is not null ? $" AND An.CodeShobeh = {loginInfo.BranchCode}" : "")}
+   {(loginInfo.IsAdminUser.Not() ? " AND (Li.CodeAnbar IS NOT NULL OR ISNULL(An.IsAllUsercredit,0) = 1) " : "")}
+   {(isAllProductCredit.HasValue ? $"AND ISNULL(IsAllKalacredit,0) = {isAllProductCredit.ToInt()}" : "")}
+   {(productCode.HasValue ? $"AND (Kl.CodeAnbar IS NOT NULL OR ISNULL(IsAllKalacredit,0) = 1)" : "")}";
+
+			// A missing page number defaults to the first page.
+			return await GetAllAsync<StoreItemDto>(sql, filter, pageNo ?? 1, sort);
+		}
+
+		public async Task<bool> IsEntityExistsAsync(long code)
+		{
+			var sql = $"SELECT COUNT(*) FROM Anbar WHERE Code = {code}";
+			return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
+		}
+
+		public async Task<bool> IsEntityExistsForUserAsync(int userCode, string databaseName = "")
+		{
+			// The database name is wrapped in brackets with any closing bracket doubled, so the
+			// count can run against another database on the same server.
+			var databasePrefix = databaseName.IsNotEmpty() ? $"[{databaseName.Replace("]", "]]")}].." : "";
+			// The result is true if any store is open to all users or the user has at least one
+			// store link; the link count is not tied to a particular store.
+			var sql = $@"SELECT COUNT(*) 
+FROM {databasePrefix}Anbar 
+WHERE IsAllUsercredit = 1 
+   OR (
+       SELECT COUNT(*) 
+       FROM {databasePrefix}An_linkUserAnbar 
+       WHERE UserCode = { userCode}
+   ) > 0 ";
+			return await _connectionContext.ExecuteScalarAsync<int>(sql) > 0;
+		}
+
+		public async Task<long> GetShopStoreCodeAsync()
+		{
+			var sql = $@"SELECT Code
+FROM Anbar 
+WHERE AnbarType = 2 ";
+
+			// Returns the code of a store with type 2, the type labelled as a shop store; with no
+			// such store the scalar comes back as zero.
+			return await _connectionContext.ExecuteScalarAsync<long>(sql);
+		}
+
+		public async Task<bool> HasLinkDetailAccountAsync(long detailAccountCode)
+		{
+			var sql = $@"SELECT COUNT(*) 
+FROM Anbar 
+WHERE CodeTafsil = {detailAccountCode}";
+			return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
+		}
+
+		public async Task<long> GetTopAsync()
+		{
+			var sql = @"SELECT TOP 1 
+   Code
+FROM Anbar
+ORDER BY Code";
+			// Returns the lowest store code, or zero when there are no stores.
+			return await _connectionContext.QueryFirstOrDefaultAsync<long>(sql);
+		}
+
+		public async Task InsertLogAsync(string description, string operationName, string keyValue)
+		{
+			await InsertGeneralLogAsync(description, operationName, _tokenHelper.LoginInfo?.UserCode.ToInt() ?? 0, keyValue, "Code", _translate.GetValue("انبار"));
+		}
+
+		//---------------------------------------private
+		private async Task InsertUserAsync(int userCode, long storeCode)
+		{
+			var sql = $@"INSERT INTO An_linkUserAnbar (
+   UserCode,
+   CodeAnbar) 
+VALUES(
+   {userCode},
+   {storeCode}) ";
+
+			await _connectionContext.ExecuteAsync(sql);
+		}
+
+		private async Task DeleteUserAsync(long storeCode)
+		{
+			var sql = $@"DELETE FROM An_linkUserAnbar WHERE CodeAnbar = {storeCode} ";
+			await _connectionContext.ExecuteAsync(sql);
+		}
+
+		private async Task<IEnumerable<CodeNameModel>> GetUsersAsync(long storeCode)
+		{
+			var sql = $@"SELECT 
+   Code = T1.UserCode,
+   Name = T2.UserName
+FROM An_linkUserAnbar T1
+INNER JOIN LUsers T2 ON T2.UserCode = T1.UserCode
+WHERE CodeAnbar = {storeCode}";
+			return await _connectionContext.QueryAsync<CodeNameModel>(sql);
+		}
+
+		/// <summary>
+		/// Shared select for single and list reads. A missing store type is read as 1, the ordinary
+		/// store, for both the label and the type filter.
+		/// </summary>
+		private string GetSql(long? code = default, bool? isAllProductCredit = null, Application.Enums.StoreType? storeType = null)
+		{
+			var loginInfo = _tokenHelper.LoginInfo;
+
+			return $@"SELECT 
+   An.Code,
+   An.Name,
+   An.IsActive,
+   Summary = Tozih,
+   StoreType = ISNULL(AnbarType,1),
+   StoreTypeName = 
+       CASE 
+           WHEN ISNULL(AnbarType,1) = 3 THEN N'{_translate.GetValue("انبار تولیدی")}'
+           WHEN ISNULL(AnbarType,1) = 2 THEN N'{_translate.GetValue("انبار فروشگاهی")}'
+           ELSE N'{_translate.GetValue("انبار عادی")}'
+       END,
+   DetailAccountCode = An.codetafsil,
+   DetailAccountName = Tf.Name,
+   IsAllProductCredit = ISNULL(IsAllKalacredit,0),
+   IsAllUserCredit = ISNULL(IsAllUsercredit,0),
+   BranchCode = An.CodeShobeh,
+   BranchName = Sh.Name
+FROM Anbar An 
+LEFT JOIN Tbltafzili Tf ON An.codetafsil = Tf.Code
+LEFT JOIN GN_Shobeh Sh ON An.CodeShobeh = Sh.Code
+{(loginInfo.IsAdminUser.Not() ? $"LEFT JOIN An_linkUserAnbar Li ON Li.CodeAnbar = An.code AND Li.UserCode = {loginInfo.UserCode}" : "")}               
+WHERE 1=1
+   {(loginInfo.BranchCode > 0 && loginInfo.BranchCode is not null ? $" AND An.CodeShobeh = {loginInfo.BranchCode}" : "")}
+   {(isAllProductCredit.HasValue ? $"AND ISNULL(IsAllKalacredit,0) = {isAllProductCredit.ToInt()}" : "")}
+   {(storeType.HasValue ? $"AND ISNULL(AnbarType,1) = { storeType.ToInt()}" : "")}
+   {(code.HasValue ? $"AND An.Code = {code}" : "")}";
+		}
+	}
+}

@@ -1,0 +1,96 @@
+using System.Globalization;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IServices;
+using RENNOTIA.Valtelix.Application.DTOs.General.Report;
+
+namespace RENNOTIA.Valtelix.Infrastructure.Services;
+
+internal sealed class ReportService : IReportService
+{
+    private readonly ITokenHelper _tokenHelper;
+
+    public ReportService(ITokenHelper tokenHelper)
+    {
+        _tokenHelper = tokenHelper;
+    }
+
+    public string WriteReport(string base64, string path, string format)
+    {
+        var fileName = Guid.NewGuid() + "." + format;
+
+        // Path is joined with a backslash here but with Path.Combine in the return, so on
+        // non-Windows hosts the written file and the returned path can differ.
+        File.WriteAllBytes(path + @"\" + fileName, base64.FromBase64());
+
+        return Path.Combine(path, fileName);
+    }
+
+    private static string GenerateParametersValueStr(IEnumerable<ReportParameterValueDto> parameters)
+    {
+        var paramValues = "";
+
+        foreach (var param in parameters)
+        {
+            var value = param.Value;
+
+            // Keywords are matched against the original value, so at most one applies; a replaced
+            // date never equals a later keyword. Matching uses the current culture, so results can
+            // vary with the server locale.
+            if (value.Equals("currentday", StringComparison.CurrentCultureIgnoreCase))
+                value = DateTime.Now.GetSystemDate();
+            if (value.Equals("nextday", StringComparison.CurrentCultureIgnoreCase))
+                value = DateTime.Now.AddDays(1).GetSystemDate();
+            if (value.Equals("previousday", StringComparison.CurrentCultureIgnoreCase))
+                value = DateTime.Now.AddDays(-1).GetSystemDate();
+            if (value.Equals("previousweek", StringComparison.CurrentCultureIgnoreCase))
+                value = DateTime.Now.AddDays(-7).GetSystemDate();
+            // "previous" means 30 days back, not one period; only an exact match counts, so
+            // "previousweek" never reaches here.
+            if (value.Equals("previous", StringComparison.CurrentCultureIgnoreCase))
+                value = DateTime.Now.AddDays(-30).GetSystemDate();
+
+            if (paramValues.IsNotEmpty())
+                paramValues = paramValues + "|";
+
+            // Text parameters are emitted with the hidden prefix; every other control type uses
+            // its own lower-cased enum name.
+            paramValues = paramValues + (param.CtrlType == ControlType.Text
+                ? ControlType.Hidden.ToString().ToLower()
+                : param.CtrlType.ToString().ToLower()) + ":";
+
+            paramValues = paramValues + param.Name + "=";
+
+            // For control type 3, a "tadate" parameter (any casing) is pushed to 23:59:00 so the
+            // day is included in full. A value that fails to parse appends nothing after "=".
+            if (param.CtrlType.ToInt() == 3 && value.IsNotEmpty())
+                paramValues = paramValues + (param.Name.ToLower() == "tadate"
+                        ? value.GetSystemDate("23:59:00")
+                            ?.ToString("yyyy/MM/dd HH:mm:ss", new CultureInfo("en-US"))
+                        : value.GetSystemDate()?.ToString("yyyy/MM/dd", new CultureInfo("en-US")))
+                    ;
+            else
+                paramValues = paramValues + value;
+        }
+
+        return paramValues;
+    }
+
+    private static string GenerateParametersCaptionStr(IEnumerable<ReportParameterValueDto> parameters)
+    {
+        var paramCaptions = "";
+
+        foreach (var param in parameters)
+        {
+            if (paramCaptions.IsNotEmpty())
+                paramCaptions = paramCaptions + "|";
+
+            paramCaptions = paramCaptions + (param.CtrlType == ControlType.Text
+                ? ControlType.Hidden.ToString().ToLower()
+                : param.CtrlType.ToString().ToLower()) + ":";
+
+            paramCaptions = paramCaptions + param.Name + "=" + param.Caption;
+        }
+
+        return paramCaptions;
+    }
+}

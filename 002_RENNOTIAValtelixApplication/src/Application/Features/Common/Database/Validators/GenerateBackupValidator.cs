@@ -1,0 +1,30 @@
+using Application.Contracts.IHelpers;
+using Application.Contracts.IRepositories;
+using Application.Features.Common.Database.Queries;
+using FluentValidation;
+using Microsoft.Extensions.Configuration;
+using Utils;
+
+namespace Application.Features.Common.Database.Validators;
+
+public class GenerateBackupValidator : AbstractValidator<GenerateDatabaseBackupQuery>
+{
+    public GenerateBackupValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IConfiguration configuration)
+    {
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+
+        RuleFor(c => c)
+            .CustomAsync(async (command, context, token) =>
+            {
+
+                if (configuration.GetSection("Configuration").GetSection("IsCloud").Value.Equals("true", StringComparison.CurrentCultureIgnoreCase).Not())
+                {
+                    if ((await unitOfWork.MasterRepository.IsPathExistsAsync(command.Path)).Not())
+                    {
+                        context.AddFailure(translate.InvalidBackupPath);
+                    }
+                }                
+
+            });
+    }
+}

@@ -1,0 +1,9 @@
+namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Sale;
+
+/// <summary>
+/// Read-only contract for price list types.
+/// </summary>
+public interface IPriceListTypeRepository
+{
+    Task<ResultSet<PriceListTypeItemDto>> GetItemsAsync();
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace RENNOTIA.Valtelix.Application.DTOs.Accounting.BankStatement;
+
+/// <summary>
+/// Input for creating a statement header.
+/// </summary>
+public class BankStatementParamDto
+{
+    public long SubsidiaryAccountCode { get; set; }
+    public long BankDetailAccountCode { get; set; }
+    public decimal PreviousBalance { get; set; }
+    public bool IsFileOnly { get; set; }
+    public bool IsReverseDateTime { get; set; }
+    /// <summary>
+    /// StartDate bounds the first line that may be imported.
+    /// </summary>
+    public DateTime StartDate { get; set; }
+}

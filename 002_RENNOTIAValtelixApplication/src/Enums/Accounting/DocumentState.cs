@@ -1,0 +1,15 @@
+namespace RENNOTIA.Valtelix.Application.Enums.Accounting;
+
+/// <summary>
+/// Ordered from draft to final, so a higher value is a later state.
+/// </summary>
+public enum DocumentState
+{
+    Note = 1,
+
+    Temp = 2,
+
+    Certain = 3,
+
+    Final = 4
+}

@@ -1,0 +1,11 @@
+namespace RENNOTIA.Valtelix.Application.Enums.General.Bulletin;
+
+/// <summary>
+/// All is zero and is the default.
+/// </summary>
+public enum BulletinValidationState
+{
+    All = 0,
+    
+    Active = 1
+}

@@ -1,0 +1,13 @@
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account.Params;
+
+namespace RENNOTIA.Valtelix.Application.Features.Accounting.Account.Validators;
+
+/// <summary>
+/// This validator defines no rules, so every AccountParamDto passes.
+/// </summary>
+public class AccountParamValidator : AbstractValidator<AccountParamDto>
+{
+    public AccountParamValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    {
+    }
+}

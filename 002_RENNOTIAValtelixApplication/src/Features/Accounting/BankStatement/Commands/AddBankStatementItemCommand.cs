@@ -1,0 +1,74 @@
+using FluentValidation;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.BankStatement;
+using RENNOTIA.Valtelix.Application.Responses;
+using Utils;
+
+namespace RENNOTIA.Valtelix.Application.Features.Accounting.BankStatement.Commands;
+public class AddBankStatementItemCommand : IRequest<BaseCommandResponse<bool>>
+{
+    public IEnumerable<BankStatementItemCommandDto> Items { get; set; }
+    public long BankStatementCode { get; set; }
+    public string? StartDateLocal { get; set; }
+}
+
+internal sealed class AddBankStatementItemCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate) : IRequestHandler<AddBankStatementItemCommand, BaseCommandResponse<bool>>
+{
+    private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
+    private readonly ITranslate _translate = translate;
+
+    public async Task<BaseCommandResponse<bool>> Handle(AddBankStatementItemCommand request, CancellationToken cancellationToken)
+    {
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+
+        // All existing rows of the statement are loaded with no date bounds, so the delete step
+        // below sees every row.
+        var items = (await unitOfWork.BankStatementRepository.GetItemsAsync(null, null, request.BankStatementCode)).Result;
+
+        var oldRowsCodes = new List<long>();
+        // Rows on or after the start date that are absent from the request are deleted. An empty
+        // request clears every row from the start date onward. Rows before the start date are
+        // never touched.
+        if (request.Items.Any())
+        {
+            oldRowsCodes = items.Where(x => !request.Items.Any(y => y.Code == x.Code) && x.TrackingDate >= request.StartDateLocal.GetSystemDate()).Select(x => x.Code).ToList();
+        }
+        else
+        {
+            oldRowsCodes = items.Where(x => x.TrackingDate >= request.StartDateLocal.GetSystemDate()).Select(x => x.Code).ToList();
+        }
+
+        if (oldRowsCodes.Any())
+        {
+            await unitOfWork.BankStatementRepository.DeleteItemAsync(oldRowsCodes);
+        }
+
+
+        foreach (var model in request.Items)
+        {
+            // Index is taken from the model. The validator renumbers it to follow the last
+            // unchanged row, so validation must run first.
+            var bankStatement = new Domain.Entities.Accounting.BankStatementItem(request.BankStatementCode, model.Index, model.TrackingDateLocal.GetSystemDate()!.Value, model.TrackingCode, model.Summary, model.Balance.ToLong(),
+                model.Debit.ToLong(), model.Credit.ToLong(), model.Description, model.Code);
+
+            // Rows with a positive code update an existing row. A null or zero code inserts a new
+            // one.
+            if (model.Code is > 0)
+            {
+                await unitOfWork.BankStatementRepository.UpdateItemAsync(bankStatement);
+            }
+            else
+            {
+                await unitOfWork.BankStatementRepository.InsertItemAsync(bankStatement);
+            }
+        }
+
+        return new BaseCommandResponse<bool>
+        {
+            Message = _translate.InsertBankTurnoverListWasSuccessful,
+            Data = true,
+        };
+    }
+}

@@ -1,0 +1,13 @@
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.DetailAccount;
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.Group;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccount.Queries;
+
+/// <summary>
+/// Lists detail accounts, optionally restricted to one group when GroupCode is set.
+/// </summary>
+public class GetAllDetailAccountQuery : IRequest<BaseCommandResponse<ResultSet<DetailAccountDto>>>
+{
+    public long? GroupCode { get; set; }
+}

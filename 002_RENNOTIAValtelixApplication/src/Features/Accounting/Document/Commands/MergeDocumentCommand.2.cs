@@ -1,0 +1,93 @@
+using FluentValidation;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Responses;
+using Utils;
+
+namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands
+{
+    public class MergeDocumentCommand : IRequest<BaseCommandResponse<bool>>
+    {
+        public IEnumerable<long> Numbers { get; set; } = default!;
+    }
+
+    internal sealed class CreateDocumentCoreCommandHandler : IRequestHandler<MergeDocumentCommand, BaseCommandResponse<bool>>
+    {
+        private readonly IUnitOfWorkContext unitOfWorkContext;
+        private readonly ITranslate translate;
+        private readonly ITokenHelper tokenHelper;
+
+        public CreateDocumentCoreCommandHandler(
+            IUnitOfWorkContext unitOfWorkContext,
+            ITranslate translate,
+            ITokenHelper tokenHelper)
+        {
+            this.unitOfWorkContext = unitOfWorkContext;
+            this.translate = translate;
+            this.tokenHelper = tokenHelper;
+        }
+
+        public async Task<BaseCommandResponse<bool>> Handle(MergeDocumentCommand request, CancellationToken cancellationToken)
+        {
+            var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+
+            short fiscalYear = tokenHelper.LoginInfo.CurrentYear.ToShort();
+
+            request.Numbers = request.Numbers.OrderBy(x => x).ToList();
+
+            var destinationNumber = request.Numbers.First();
+            var numbers = request.Numbers.Where(x => x != destinationNumber);
+
+            await unitOfWork.DocumentRepository.UpdateNumbersAsync(
+                destinationNumber: destinationNumber,
+                numbers: numbers);
+
+            foreach (long number in numbers)
+                await unitOfWork.DocumentRepository.DeleteAsync(number, fiscalYear);
+
+            await unitOfWork.DocumentRepository.SetAutoCodeAsync(fiscalYear);
+
+            return new BaseCommandResponse<bool>()
+            {
+                Data = true,
+                Message = translate.CombineDocumentOperationWasSuccessful
+            };
+        }
+    }
+
+    public sealed class MergeDocumentCommandValidator : AbstractValidator<MergeDocumentCommand>
+    {
+        public MergeDocumentCommandValidator(
+            IUnitOfWorkContext unitOfWorkContext,
+            ITranslate translate,
+            ITokenHelper tokenHelper)
+        {
+            var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+            short fiscalYear = tokenHelper.LoginInfo.CurrentYear.ToShort();
+
+            RuleFor(c => c.Numbers)
+                .NotEmpty()
+                .WithMessage(translate.NoDocumentSelectedToCombine)
+                .Custom((numbers, context) =>
+                {
+                    if (numbers.Count() == 1)
+                    {
+                        context.AddFailure(translate.AtLeastDocumentSelectedToCombineTheDocumentMustBe2Items);
+                    }
+                });
+            RuleFor(c => c).CustomAsync(async (c, context, token) =>
+            {
+                if (await unitOfWork.DocumentRepository.IsInTempStateAsync(c.Numbers).Not())
+                {
+                    context.AddFailure(translate.GetValue("تعدادی از اسناد در وضعیت موقت قرار ندارد امکان ترکیب سند وجود ندارد"));
+                }
+
+                if (await unitOfWork.DocumentRepository.IsExistsFromOtherSystemAsync(fiscalYear, c.Numbers))
+                {
+                    context.AddFailure(translate.AllDocumentsMustHaveSameStatusDateAndAccountingSystem);
+                }
+            });
+        }
+    }
+}

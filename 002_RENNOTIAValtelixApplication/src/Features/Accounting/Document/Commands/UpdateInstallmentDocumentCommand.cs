@@ -1,0 +1,45 @@
+using FluentValidation;
+using Mapster;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
+using RENNOTIA.Valtelix.Application.Enums.Accounting;
+using RENNOTIA.Valtelix.Application.Features.Accounting.Installment.Queries;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Application.Responses.Helpers;
+using RENNOTIA.Shared.Kernel.Application.Events;
+using Utils;
+
+namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands;
+
+#region DTO
+
+/// <summary>
+/// Identifies the voucher by Number and FiscalYear. Installments holds the new lines and may be
+/// null.
+/// </summary>
+public class UpdateInstallmentDocumentCommand : IRequest<BaseCommandResponse<bool>>
+{
+    public long Number { get; set; }
+
+    public short FiscalYear { get; set; }
+
+    public IEnumerable<DocumentItemParamDto>? Installments { get; set; }
+}
+
+#endregion
+
+#region Handler
+
+/// <summary>
+/// Takes an IMediator in its constructor but keeps no reference to it.
+/// </summary>
+internal sealed class UpdateInstallmentDocumentCommandHandler
+{
+    public UpdateInstallmentDocumentCommandHandler(IMediator mediator)
+    {
+    }
+}
+
+#endregion

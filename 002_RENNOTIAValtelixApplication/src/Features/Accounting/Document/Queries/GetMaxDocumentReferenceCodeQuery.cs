@@ -1,0 +1,34 @@
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Responses;
+using MediatR;
+
+namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
+
+public sealed class GetMaxDocumentReferenceCodeQuery : IRequest<BaseCommandResponse<long>>
+{
+    public bool IsNote { get; set; }
+}
+
+internal sealed class GetMaxDocumentReferenceCodeQueryyHandler : IRequestHandler<GetMaxDocumentReferenceCodeQuery, BaseCommandResponse<long>>
+{
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+    public GetMaxDocumentReferenceCodeQueryyHandler(IUnitOfWorkContext unitOfWorkContext)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+    }
+    /// <summary>
+    /// Returns the highest reference code, separated by IsNote. This handler passes no date or
+    /// fiscal year.
+    /// </summary>
+    public async Task<BaseCommandResponse<long>> Handle(GetMaxDocumentReferenceCodeQuery request, CancellationToken cancellationToken)
+    {
+        var code = await _unitOfWorkContext.GetUnitOfWork().DocumentRepository.GetMaxReferenceCodeAsync(request.IsNote);
+
+        var response = new BaseCommandResponse<long>()
+        {
+            Data = code,
+        };
+        return response;
+    }
+}

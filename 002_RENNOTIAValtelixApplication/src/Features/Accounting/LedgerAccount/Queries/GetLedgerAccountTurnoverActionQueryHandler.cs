@@ -1,0 +1,63 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account;
+using RENNOTIA.Valtelix.Application.Enums.Accounting;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Enums;
+using Utils;
+
+namespace RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Queries;
+
+/// <summary>
+/// Takes the same criteria as GetLedgerAccountTurnoverQuery, but the paging and filter come from
+/// ActionFooterModel. It returns one AccountTurnoverActionDto, not a paged set.
+/// </summary>
+public class GetLedgerAccountTurnoverActionQuery : ActionFooterModel, IRequest<BaseCommandResponse<AccountTurnoverActionDto>>
+{
+    public long? GroupAccountCode { get; set; }
+    public long? SubsidiaryAccountCode { get; set; }
+    public long? DetailAccountCode { get; set; }
+    public long? CostCenterAccountCode { get; set; }
+    public long? ProjectAccountCode { get; set; }
+    public string FromDateLocal { get; set; }
+    public string ToDateLocal { get; set; }
+    public long? FromNumber { get; set; }
+    public long? ToNumber { get; set; }
+    public short? FromFiscalYear { get; set; }
+    public short? ToFiscalYear { get; set; }
+    public bool? IsFinalized { get; set; }
+    public bool HasTurnover { get; set; }
+    public bool HasBalance { get; set; }
+    public IEnumerable<AccDocumentType> Types { get; set; }
+    public IEnumerable<DocumentStateTurnover> States { get; set; }
+    public IEnumerable<SystemModule> IssuerSystems { get; set; }
+    public string SelectionCriteria { get; set; }
+}
+
+internal sealed class GetLedgerAccountTurnoverActionQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetLedgerAccountTurnoverActionQuery, BaseCommandResponse<AccountTurnoverActionDto>>
+{
+    public async Task<BaseCommandResponse<AccountTurnoverActionDto>> Handle(GetLedgerAccountTurnoverActionQuery request, CancellationToken cancellationToken)
+    {
+        var uow = unitOfWorkContext.GetUnitOfWork();
+        // The date strings arrive in local form and are converted before the repository sees them.
+        // The other range bounds are passed through untouched.
+        var fromDate = request.FromDateLocal.GetSystemDate();
+        var toDate = request.ToDateLocal.GetSystemDate();
+
+        // The arguments are positional, and many share a type: five long? account codes, two long?
+        // numbers, two short? years. A swapped pair still compiles, so keep this order matched to
+        // the repository signature. IsFinalized comes before the fiscal years here, unlike the
+        // property order.
+        var result = await uow.LedgerAccountRepository.GetTurnoverActionAsync(request.ActionFooter,
+            request.GroupAccountCode, request.SubsidiaryAccountCode, request.DetailAccountCode,
+            request.CostCenterAccountCode, request.ProjectAccountCode, fromDate, toDate, request.FromNumber, request.ToNumber,
+            request.IsFinalized, request.FromFiscalYear, request.ToFiscalYear, request.Types, request.States, request.IssuerSystems, request.HasTurnover, request.HasBalance, request.Filter,
+            request.SelectionCriteria);
+
+        return new BaseCommandResponse<AccountTurnoverActionDto>
+        {
+            Data = result
+        };
+    }
+}

@@ -1,0 +1,32 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Queries
+{
+    /// <summary>
+    /// Code is optional and is passed to the name duplicate check together with the name.
+    /// </summary>
+    public class IsDuplicatedSubsidiaryAccountQuery : IRequest<BaseCommandResponse<bool>>
+    {
+        public string Name { get; set; }
+        public long? Code { get; set; }
+    }
+
+    internal sealed class IsDuplicatedSubsidiaryAccountQueryHandler : IRequestHandler<IsDuplicatedSubsidiaryAccountQuery, BaseCommandResponse<bool>>
+    {
+        private IUnitOfWorkContext _unitOfWorkContext;
+
+        public IsDuplicatedSubsidiaryAccountQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+        {
+            _unitOfWorkContext = unitOfWorkContext;
+        }
+
+        public async Task<BaseCommandResponse<bool>> Handle(IsDuplicatedSubsidiaryAccountQuery request, CancellationToken cancellationToken)
+        {
+            // The result is returned as is; this handler adds no rule of its own.
+            var result = await _unitOfWorkContext.GetUnitOfWork().SubsidiaryAccountRepository.IsDuplicatedAsync(request.Name, request.Code);
+            return new BaseCommandResponse<bool> { Data = result };
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Responses;
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+namespace RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Queries
+{
+    /// <summary>
+    /// Checks whether a subsidiary account name or code is already in use. Both are optional and
+    /// passed unchanged, so the repository decides what counts as a duplicate.
+    /// </summary>
+    public class IsDuplicatedSubsidiaryAccountQuery : IRequest<BaseCommandResponse<bool>>
+    {
+        public string? Name { get; set; }
+        public long? Code { get; set; }
+    }
+    internal sealed class IsDuplicatedSubsidiaryAccountQueryHandler : IRequestHandler<IsDuplicatedSubsidiaryAccountQuery, BaseCommandResponse<bool>>
+    {
+        private readonly IUnitOfWorkContext _unitOfWorkContext;
+        public IsDuplicatedSubsidiaryAccountQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+        {
+            _unitOfWorkContext = unitOfWorkContext;
+        }
+        public async Task<BaseCommandResponse<bool>> Handle(IsDuplicatedSubsidiaryAccountQuery request, CancellationToken cancellationToken)
+        {
+
+            var result = await _unitOfWorkContext.GetUnitOfWork().SubsidiaryAccountRepository.IsDuplicatedAsync(request.Name, request.Code);
+
+            return new BaseCommandResponse<bool>
+            {
+                Data = result
+            };
+
+        }
+    }
+}

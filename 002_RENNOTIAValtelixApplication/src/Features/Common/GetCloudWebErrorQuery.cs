@@ -1,0 +1,9 @@
+using RENNOTIA.Valtelix.Application.DTOs.Common;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Common;
+
+public class GetCloudWebErrorQuery : IRequest<BaseCommandResponse<IEnumerable<CloudWebErrorDto>>>
+{
+    public DateTime FromDate { get; set; }
+}

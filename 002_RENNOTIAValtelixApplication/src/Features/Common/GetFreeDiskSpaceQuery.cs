@@ -1,0 +1,8 @@
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Common;
+
+public class GetFreeDiskSpaceQuery : IRequest<BaseCommandResponse<double>>
+{
+    public string? DriveName { get; set; }
+}

@@ -1,0 +1,9 @@
+using RENNOTIA.Valtelix.Application.DTOs.Common;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Common;
+
+public class GetValtelixTicketQuery : IRequest<BaseCommandResponse<IEnumerable<ValtelixTicketDto>>>
+{
+    public DateTime FromDate { get; set; }
+}

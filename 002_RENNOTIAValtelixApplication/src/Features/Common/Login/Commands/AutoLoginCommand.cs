@@ -1,0 +1,85 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Extended;
+using RENNOTIA.Valtelix.Application.Features.Common.Settings.Queries;
+using RENNOTIA.Valtelix.Application.Features.Extended.Token.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.CompanyInfo.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.CurrencyType.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Queries;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Entities.Extended;
+using System;
+using System.Text.Json;
+using System.Threading;
+using System.Threading.Tasks;
+using Utils;
+using System.Linq;
+
+namespace RENNOTIA.Valtelix.Application.Features.Common.Login.Commands;
+
+public class AutoLoginCommand : IRequest<BaseCommandResponse<TGn_LoginInfo>>
+{
+    public string LockSerial { get; set; }
+}
+
+internal sealed class AutoLoginCommandHandler : IRequestHandler<AutoLoginCommand, BaseCommandResponse<TGn_LoginInfo>>
+{
+    private readonly IUnitOfWorkContext unitOfWorkContext;
+    private readonly IMediator mediator;
+    public AutoLoginCommandHandler(IUnitOfWorkContext unitOfWorkContext, IMediator mediator)
+    {
+        this.unitOfWorkContext = unitOfWorkContext;
+        this.mediator = mediator;
+    }
+    public async Task<BaseCommandResponse<TGn_LoginInfo>> Handle(AutoLoginCommand request, CancellationToken cancellationToken)
+    {
+        var valtelixUow = unitOfWorkContext.GetUnitOfWork();
+        var databaseName = unitOfWorkContext.GetDatabaseName();
+
+        var systemAdmin = await valtelixUow.UserRepository.GetSystemAdminAsync();
+
+        var session = (await mediator.Send(new GetWebSessionQuery { UserCode = systemAdmin.Code }, cancellationToken)).Data;
+        TGn_LoginInfo loginInfo;
+
+        if (session != null)
+        {
+            loginInfo = JsonSerializer.Deserialize<TGn_LoginInfo>(session.Token.DecodeStringDotNet());
+            return new BaseCommandResponse<TGn_LoginInfo> { Data = loginInfo };
+        }
+        else
+        {
+            var fiscalYears = (await mediator.Send(new GetAllFiscalYearQuery(), cancellationToken)).Data.Result;
+            var lastFiscalYear = fiscalYears
+               .Where(x => x.IsActive)
+               .OrderByDescending(x => x.FromDate)
+               .First();
+            var currencyTypes = (await mediator.Send(new GetAllCurrencyTypeQuery(), cancellationToken)).Data.Result;
+            var baseCurrency = currencyTypes.Where(x => x.IsBase).First();
+            var companyInfo = (await mediator.Send(new GetCompanyInfoQuery
+            {
+                LoadPicThumb = false
+            }, cancellationToken)).Data;
+            var sessionId = Guid.NewGuid().ToString().Replace("-", "").ToUpper();
+            loginInfo = new TGn_LoginInfo
+            {
+                SessionId = sessionId,
+                UserCode = systemAdmin.Code,
+                UserName = systemAdmin.Name,
+                IsAdminUser = true,
+                CurrentYear = lastFiscalYear.Code,
+                CurrentYearName = lastFiscalYear.Name,
+                StartSalMali = lastFiscalYear.FromDate,
+                EndSalMali = lastFiscalYear.ToDate,
+                BaseCurrencyCode = baseCurrency.Code,
+                BaseCurrencyName = baseCurrency.Name,
+                BaseCurrencyDecimalCount = baseCurrency.DecimalCount,
+                CompanyName = companyInfo.Name.IsEmpty() ? companyInfo.OwnerName : companyInfo.Name
+            };
+            var loginInfoJson = JsonSerializer.Serialize(loginInfo).CodeStringDotNet();
+            var webSession = new WebSession(sessionId, loginInfoJson, loginInfo.UserCode.ToInt(-1), loginInfo.UserName, databaseName, loginInfo.CompanyName, loginInfo.IsAdminUser, null, null, request.LockSerial);
+            await valtelixUow.WebSessionRepository.InsertAsync(webSession);
+            return new BaseCommandResponse<TGn_LoginInfo> { Data = loginInfo };
+        }
+    }
+}

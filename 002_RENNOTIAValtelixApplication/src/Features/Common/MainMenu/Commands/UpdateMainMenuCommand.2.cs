@@ -1,0 +1,12 @@
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Dtos.MainMenu;
+
+namespace RENNOTIA.Valtelix.Application.Features.Common.MainMenu.Commands
+{
+    /// <summary>
+    /// Reuses the MenuItemsDto fields for the update request and answers with the MenuItem entity.
+    /// </summary>
+    public class UpdateMainMenuCommand : MenuItemsDto, IRequest<BaseCommandResponse<Domain.Entities.Common.MainMenu.MenuItem>>
+    {
+    }
+}

@@ -1,0 +1,35 @@
+using MediatR;
+using Microsoft.Extensions.Configuration;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Common.Menu;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Common.Menu.Queries
+{
+    /// <summary>
+    /// Request takes no parameters; its handler is declared partial, so Handle is defined in
+    /// another part of the class.
+    /// </summary>
+    public class GetValtelixMenuQuery : IRequest<BaseCommandResponse<IEnumerable<SystemMenuDto>>>
+    {
+    }
+    internal sealed partial class GetValtelixMenuQueryHandler : IRequestHandler<GetValtelixMenuQuery, BaseCommandResponse<IEnumerable<SystemMenuDto>>>
+    {
+        private readonly IUnitOfWorkContext unitOfWorkContext;
+        private readonly IMediator mediator;
+        private readonly ITranslate translate;
+        private readonly IConfiguration configuration;
+        /// <summary>
+        /// Dependencies for the rest of the partial handler: unit of work, mediator for nested
+        /// requests, translation, and configuration.
+        /// </summary>
+        public GetValtelixMenuQueryHandler(IUnitOfWorkContext unitOfWorkContext, IMediator mediator, ITranslate translate, IConfiguration configuration)
+        {
+            this.unitOfWorkContext = unitOfWorkContext;
+            this.mediator = mediator;
+            this.translate = translate;
+            this.configuration = configuration;
+        }
+    }
+}

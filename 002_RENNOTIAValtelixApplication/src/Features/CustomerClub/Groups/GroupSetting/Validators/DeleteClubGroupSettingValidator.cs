@@ -1,0 +1,21 @@
+using FluentValidation;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.GroupSetting.Commands;
+
+namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.GroupSetting.Validators
+{
+    /// <summary>
+    /// Holds no rules, so every delete request passes validation.
+    /// </summary>
+    public class DeleteClubGroupSettingValidator : AbstractValidator<DeleteClubGroupSettingCommand>
+    {
+        public DeleteClubGroupSettingValidator(
+            IUnitOfWorkContext unitOfWorkContext,
+            ITranslate translate,
+            ITokenHelper tokenHelper)
+        {
+            
+        }
+    }
+}

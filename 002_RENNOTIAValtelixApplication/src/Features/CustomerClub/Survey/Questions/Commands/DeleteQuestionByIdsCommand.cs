@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.Questions.Commands;
+
+/// <summary>
+/// Deletes every question whose Id is listed.
+/// </summary>
+public class DeleteQuestionByIdsCommand : IRequest<BaseCommandResponse<bool>>
+{
+	public List<int> Ids { get; set; }
+}
+internal sealed class DeleteQuestionByIdsCommandHandler : IRequestHandler<DeleteQuestionByIdsCommand, BaseCommandResponse<bool>>
+{
+	private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+	public DeleteQuestionByIdsCommandHandler(IUnitOfWorkContext unitOfWorkContext)
+	{
+		this._unitOfWorkContext = unitOfWorkContext;
+	}
+
+	public async Task<BaseCommandResponse<bool>> Handle(DeleteQuestionByIdsCommand request, CancellationToken cancellationToken)
+	{
+		IUnitOfWork unitOfWork = this._unitOfWorkContext.GetUnitOfWork();
+		bool item = false;
+		// Each delete is separate; the returned flag reflects only the last Id, and stays false
+		// for an empty list.
+		foreach (int id in request.Ids)
+		{
+			item = await unitOfWork.QuestionRepository.DeleteByIdentityAsync(id);
+		}
+		return BaseCommandResponse<bool>.Success(item, "اطلاعات با موفقیت حذف شد");
+	}
+}

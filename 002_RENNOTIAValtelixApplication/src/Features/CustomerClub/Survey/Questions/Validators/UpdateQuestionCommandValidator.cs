@@ -1,0 +1,39 @@
+using FluentValidation;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.Questions.Commands;
+
+namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.Questions.Validators;
+
+/// <summary>
+/// Rejects an update that would drop answer options already used in survey responses, listing every
+/// such option in one failure message.
+/// </summary>
+public class UpdateQuestionCommandValidator : AbstractValidator<UpdateQuestionCommand>
+{
+	public UpdateQuestionCommandValidator(IUnitOfWorkContext unitOfWorkContext, IMediator mediator, ITranslate translate)
+	{
+		base.RuleFor(x => x.Data).SetValidator(new QuestionDtoValidator(), Array.Empty<string>());
+		IUnitOfWork unitOfWork = unitOfWorkContext.GetUnitOfWork();
+		base.RuleFor((UpdateQuestionCommand c) => c).CustomAsync(async delegate (UpdateQuestionCommand command, ValidationContext<UpdateQuestionCommand> context, CancellationToken token)
+		{
+			// Options stored for the question whose Id is absent from the submitted list are the
+			// ones being removed; only those are checked against responses.
+			List<QuestionOptionDto> list = (await unitOfWork.QuestionRepository.GetByIdAsync(command.Data.Id)).Options.Where((QuestionOptionDto eo) => !command.Data.Options.Any((QuestionOptionDto o) => o.Id == eo.Id)).ToList();
+			List<int> ids = list.Select((QuestionOptionDto x) => x.Id).ToList();
+			if (await unitOfWork.QuestionRepository.IsOptionInResult(ids, command.Data.Id))
+			{
+				List<QuestionOptionDto> list2 = await unitOfWork.QuestionRepository.CheckOptionExistInResult(ids, command.Data.Id);
+				// Singular or plural wording is chosen by how many used options were found.
+				string text = ((list2.Count == 1) ? "گزینه" : "گزینه های");
+				string text2 = translate.GetValue("امکان حذف برای " + text + " زیر وجود ندارد چرا که در پاسخ نامه بکار رفته است") + "\n";
+				// Each blocked option's text goes on its own line after the translated message.
+				text2 += string.Join("\n", list2.Select((QuestionOptionDto r) => r.Text));
+				text2 += "\n";
+				context.AddFailure(text2);
+			}
+		});
+	}
+}

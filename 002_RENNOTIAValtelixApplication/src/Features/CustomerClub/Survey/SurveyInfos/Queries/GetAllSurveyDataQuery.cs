@@ -1,0 +1,54 @@
+using AutoMapper;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
+using RENNOTIA.Valtelix.Application.Features.Core.CustomerCentral.Models.Commands;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Model.Commands;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Model.Queries;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Shared.Common;
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Queries
+{
+    /// <summary>
+    /// Loads full survey data by id.
+    /// </summary>
+    public class GetAllSurveyDataQuery : IRequest<BaseCommandResponse<SurveyModifyDto>>
+    {
+
+        public int Id { get; set; }
+        public String? DataBaseName { get; set; }
+    }
+
+
+    internal sealed class GetAllSurveyDataQueryHandler : IRequestHandler<GetAllSurveyDataQuery, BaseCommandResponse<SurveyModifyDto>>
+    {
+
+        private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+        public GetAllSurveyDataQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+        {
+
+            _unitOfWorkContext = unitOfWorkContext; ;
+
+        }
+
+        /// <summary>
+        /// DataBaseName is never read here; the current unit of work is always used.
+        /// </summary>
+        public async Task<BaseCommandResponse<SurveyModifyDto>> Handle(GetAllSurveyDataQuery request, CancellationToken cancellationToken)
+        {
+
+            return BaseCommandResponse<SurveyModifyDto>.Success(
+                await _unitOfWorkContext.GetUnitOfWork().SurveyInfoRepository.GetAllSurveyData(request.Id)
+                );
+
+        }
+
+    }
+}

@@ -1,0 +1,35 @@
+using AutoMapper;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyUserResponse.Commands;
+
+public class DeleteSurveyResponseCommand : IRequest<BaseCommandResponse<bool>>
+{
+    public int Id { get; set; }
+}
+
+internal sealed class DeleteSurveyInfoCommandHandler(
+    IUnitOfWorkContext unitOfWorkContext,
+    IMediator mediator)
+    : IRequestHandler<DeleteSurveyResponseCommand, BaseCommandResponse<bool>>
+{
+    public async Task<BaseCommandResponse<bool>> Handle(DeleteSurveyResponseCommand request,
+        CancellationToken cancellationToken)
+    {
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+        var data = await unitOfWork.SurveyInfoRepository.GetAllSurveyData(request.Id);
+        if (data.SurveySetting.UserTaskCode != null)
+        {
+            await mediator.Send(
+                new DeleteUserTaskCommand { Code = Convert.ToInt32(data.SurveySetting.UserTaskCode.Value) },
+                cancellationToken);
+        }
+
+        var response = await unitOfWork.SurveyInfoRepository.DeleteByIdentityAsync(request.Id);
+
+        return BaseCommandResponse<bool>.Success(response);
+    }
+}

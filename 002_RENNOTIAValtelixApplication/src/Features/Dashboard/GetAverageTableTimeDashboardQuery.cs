@@ -1,0 +1,16 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Enums.Dashboard;
+using RENNOTIA.Valtelix.Application.Responses;
+using System;
+using System.Collections.Generic;
+using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
+
+namespace RENNOTIA.Valtelix.Application.Features.Dashboard;
+
+public class GetAverageTableTimeDashboardQuery : IRequest<BaseCommandResponse<IEnumerable<OrderingTimeDto>>>
+{
+    /// <summary>
+    /// Monthly picks monthly figures; every other value yields weekly figures.
+    /// </summary>
+    public OrderingTimeType Type { get; set; }
+}

@@ -1,0 +1,32 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Responses;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace RENNOTIA.Valtelix.Application.Features.General.Audience.Commands;
+
+internal sealed class DeleteAutoPrintReportsCommandHandler : IRequestHandler<DeleteAutoPrintReportsCommand, BaseCommandResponse<bool>>
+{
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+    private readonly ITranslate _translate;
+
+    public DeleteAutoPrintReportsCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+        _translate = translate;
+    }
+
+    public async Task<BaseCommandResponse<bool>> Handle(DeleteAutoPrintReportsCommand request, CancellationToken cancellationToken)
+    {
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        await unitOfWork.AutoPrintReportsRepository.DeleteAsync(request.Code);
+        
+        return new BaseCommandResponse<bool>()
+        {
+            Data = true,
+            Message = _translate.GetValue("گزارش با موفقیت حذف شد"),
+        };
+    }
+}

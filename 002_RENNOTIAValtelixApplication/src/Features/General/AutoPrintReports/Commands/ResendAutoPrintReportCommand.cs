@@ -1,0 +1,14 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Enums;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.General.AutoPrintReports.Commands;
+/// <summary>
+/// One request covers many invoice serials, all sharing one FiscalYear and PrintType.
+/// </summary>
+public class ResendAutoPrintReportCommand : IRequest<BaseCommandResponse<bool>>
+{
+    public IEnumerable<long> InvoiceSerials { get; set; }
+    public short FiscalYear { get; set; }
+    public AutoPrintType PrintType { get; set; }
+}

@@ -1,0 +1,30 @@
+using System.ComponentModel.DataAnnotations;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.General.CorrespondentGroup;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Queries;
+
+[Display(Name = "GetCorrespondentGroup")]
+public class GetCorrespondentGroupQuery : IRequest<BaseCommandResponse<CorrespondentGroupDetailDto>>
+{
+    /// <summary>
+    /// Key of the group whose details are returned.
+    /// </summary>
+    public long Code { get; set; }
+}
+
+internal sealed class GetCorrespondentGroupQueryHandler(
+    IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetCorrespondentGroupQuery, BaseCommandResponse<CorrespondentGroupDetailDto>>
+{
+    public async Task<BaseCommandResponse<CorrespondentGroupDetailDto>> Handle(GetCorrespondentGroupQuery request, CancellationToken cancellationToken)
+    {
+        // The repository result goes back as Data unchanged. No not-found check happens here.
+        var result = await unitOfWorkContext.GetUnitOfWork().CorrespondentGroupRepository.GetAsync(request.Code);
+
+        return new BaseCommandResponse<CorrespondentGroupDetailDto>
+        {
+            Data = result
+        };
+    }
+}

@@ -1,0 +1,54 @@
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.General.FiscalYear;
+using RENNOTIA.Valtelix.Application.Responses;
+using MediatR;
+using System;
+using Utils;
+
+namespace RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Commands
+{
+    public class UpdateFiscalYearCommand : FiscalYearParamDto, IRequest<BaseCommandResponse<bool>>
+    {
+    }
+
+    /// <summary>
+    /// Rebuilds the whole entity from the request, so every field is overwritten, not only the
+    /// changed ones.
+    /// </summary>
+    internal sealed class UpdateFiscalYearCommandHandler : IRequestHandler<UpdateFiscalYearCommand, BaseCommandResponse<bool>>
+    {
+        private readonly IUnitOfWorkContext _unitOfWorkContext;
+        private readonly ITranslate _translate;
+
+        public UpdateFiscalYearCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+        {
+            _unitOfWorkContext = unitOfWorkContext;
+            _translate = translate;
+        }
+
+        public async Task<BaseCommandResponse<bool>> Handle(UpdateFiscalYearCommand request, CancellationToken cancellationToken)
+        {
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var entity = new Domain.Entities.General.FiscalYear(request.Code, request.IsActive, request.Name, request.FromDateLocal.GetSystemDate().Value, request.ToDateLocal.GetSystemDate().Value);
+
+            // Updated before the gap check so the check sees the new dates.
+            await unitOfWork.FiscalYearRepository.UpdateAsync(entity);
+
+            // A gap throws after the update has been sent; whether it is rolled back depends on
+            // the unit of work.
+            var gap = await unitOfWork.FiscalYearRepository.GetGapAsync();
+            if (gap is not null)
+                throw new ApplicationException(string.Format(_translate.GetValue("فاصله خالی بین سال های مالی {0} و {1} وجود دارد"),
+                    gap.Name1, gap.Name2));
+
+            await unitOfWork.FiscalYearRepository.InsertLogAsync(_translate.GetValue("ویرایش سال مالی"), "Edit", request.Code.ToString());
+
+            return new BaseCommandResponse<bool>
+            {
+                Data = true,
+                Message = _translate.GetValue("سال مالی با موفقیت ویرایش شد")
+            };
+        }
+    }
+}

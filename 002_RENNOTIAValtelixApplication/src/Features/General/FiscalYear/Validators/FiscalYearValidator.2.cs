@@ -1,0 +1,45 @@
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.General.FiscalYear;
+using FluentValidation;
+using Utils;
+
+namespace RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Validators
+{
+    /// <summary>
+    /// Validates the fields shared by create and update, then asks the repository whether the code
+    /// and date range clash with an existing year.
+    /// </summary>
+    public class FiscalYearValidator : AbstractValidator<FiscalYearParamDto>
+    {
+        public FiscalYearValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+        {
+            RuleFor(c => c.Code).NotEmpty()
+                .WithMessage(translate.GetValue("کد سال مالی وارد نشده است"));
+
+            RuleFor(c => c.Name).NotEmpty().WithMessage(translate.GetValue("عنوان سال مالی وارد نشده است"))
+                .MaximumLength(200).WithMessage(translate.GetValue("تعداد کاراکترهای عنوان سال مالی بیش از حد مجاز است"));
+
+            RuleFor(c => c.FromDateLocal).NotEmpty()
+                .WithMessage(translate.GetValue("تاریخ شروع سال مالی وارد نشده است"));
+
+            RuleFor(c => c.ToDateLocal).NotEmpty()
+                .WithMessage(translate.GetValue("تاریخ پایان سال مالی وارد نشده است"));
+
+            // Runs on the whole DTO because the range check needs Code and both dates together;
+            // the dates are converted with GetSystemDate before the repository sees them.
+            RuleFor(c => c).CustomAsync(async (c, context, token) =>
+            {
+                // Value is read unguarded, so a date that GetSystemDate cannot convert throws here
+                // rather than adding a failure.
+                var check = await unitOfWorkContext.GetUnitOfWork().FiscalYearRepository.IsRangeExistsAsync(c.Code,
+                    c.FromDateLocal.GetSystemDate().Value, c.ToDateLocal.GetSystemDate().Value);
+
+                if (check)
+                {
+                    context.AddFailure(string.Format(translate.Format_InRangeOf_To_FiscalYearAlreadyDefined, c.FromDateLocal, c.ToDateLocal));
+                }
+            });
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.General.KeyValue;
+using RENNOTIA.Valtelix.Application.Responses;
+using Utils;
+
+namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
+{
+    internal sealed class GetCorrespondentKeyValueQueryHandler : IRequestHandler<GetCorrespondentKeyValueQuery, BaseCommandResponse<CorrespondentKeyValueDto>>
+    {
+        private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+        public GetCorrespondentKeyValueQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+        {
+            _unitOfWorkContext = unitOfWorkContext;
+        }
+
+        public async Task<BaseCommandResponse<CorrespondentKeyValueDto>> Handle(GetCorrespondentKeyValueQuery request, CancellationToken cancellationToken)
+        {
+            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+
+            var personGroupValue = await _unitOfWork.KeyValueRepository.GetValueAsync("LinkHesab", "Person_Group", "");
+            var defaultDetailAccountGroup = personGroupValue.ToLong();
+
+            var defaultCorrespondentGroupValue = await _unitOfWork.KeyValueRepository.GetValueAsync("DefaultCustomerGroup", "Public", "");
+            var defaultCorrespondentGroup = defaultCorrespondentGroupValue.ToLong();
+
+            var isNationalIdRequiredValue = await _unitOfWork.KeyValueRepository.GetValueAsync("RequiredCorrespondentId", "Public", "");
+            var isNationalIdRequired = isNationalIdRequiredValue;
+
+            var isAllowDuplicatedNationalIdValue = await _unitOfWork.KeyValueRepository.GetValueAsync("AllowDuplicateCorrespondentId", "Public", "");
+            var isAllowDuplicatedNationalId = isAllowDuplicatedNationalIdValue;
+
+            var isMobileNoRequiredValue = await _unitOfWork.KeyValueRepository.GetValueAsync("RequiredCorrespondentMobileNo", "Public", "");
+            var isMobileNoRequired = isMobileNoRequiredValue;
+
+            var isAllowDuplicatedMobileNoValue = await _unitOfWork.KeyValueRepository.GetValueAsync("AllowDuplicateCorrespondentMobileNo", "Public", "");
+            var isAllowDuplicatedMobileNo = isAllowDuplicatedMobileNoValue;
+
+            var isAllowDuplicatedTelValue = await _unitOfWork.KeyValueRepository.GetValueAsync("AllowDuplicateCorrespondentTel", "Public", "");
+            var isAllowDuplicatedTel = isAllowDuplicatedTelValue;
+
+            return new BaseCommandResponse<CorrespondentKeyValueDto>()
+            {
+                Data = new CorrespondentKeyValueDto()
+                {
+                    DefaultCorrespondentGroup = defaultCorrespondentGroup > 0 ? defaultCorrespondentGroup : null,
+                    DefaultDetailAccountGroup = defaultDetailAccountGroup > 0 ? defaultDetailAccountGroup : null,
+                    IsAllowDuplicatedNationalId = isAllowDuplicatedNationalId == "1",
+                    IsNationalIdRequired = isNationalIdRequired == "1",
+                    IsMobileNoRequired = isMobileNoRequired == "1",
+                    IsAllowDuplicatedMobileNo = isAllowDuplicatedMobileNo == "1",
+                    IsAllowDuplicatedTel = isAllowDuplicatedTel == "1"
+                }
+            };
+        }
+    }
+}

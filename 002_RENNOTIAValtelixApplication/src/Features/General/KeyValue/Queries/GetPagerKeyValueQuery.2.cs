@@ -1,0 +1,40 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.General.KeyValue;
+using RENNOTIA.Valtelix.Application.Responses;
+using Utils;
+
+namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
+{
+    public class GetPagerKeyValueQuery : IRequest<BaseCommandResponse<PagerKeyValueDto>>
+    {
+    }
+
+    internal sealed class GetPagerKeyValueQueryHandler : IRequestHandler<GetPagerKeyValueQuery, BaseCommandResponse<PagerKeyValueDto>>
+    {
+        private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+        public GetPagerKeyValueQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+        {
+            _unitOfWorkContext = unitOfWorkContext;
+        }
+
+        public async Task<BaseCommandResponse<PagerKeyValueDto>> Handle(GetPagerKeyValueQuery request, CancellationToken cancellationToken)
+        {
+            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+
+            var fromNumber = await _unitOfWork.KeyValueRepository.GetValueAsync("PagerFromNumber", "Public", "");
+            var toNumberNumber = await _unitOfWork.KeyValueRepository.GetValueAsync("PagerToNumber", "Public", "");
+            var result = new BaseCommandResponse<PagerKeyValueDto>
+            {
+                Data = new PagerKeyValueDto
+                {
+                    FromNumber = fromNumber.IsEmpty() ? null : fromNumber.ToInt(),
+                    ToNumber = toNumberNumber.IsEmpty() ? null : toNumberNumber.ToInt()
+                }
+            };
+
+            return result;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace RENNOTIA.Valtelix.Application.Features.General
+{
+    internal class Menu
+    {
+    }
+}

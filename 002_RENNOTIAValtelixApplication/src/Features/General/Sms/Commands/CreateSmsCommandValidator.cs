@@ -1,0 +1,27 @@
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IMessageBrokers.DTOs;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Responses;
+using FluentValidation;
+using MediatR;
+
+namespace RENNOTIA.Valtelix.Application.Features.General.Sms.Commands;
+
+/// <summary>
+/// Validates a single SMS command before it is queued.
+/// </summary>
+public sealed class CreateSmsCommandValidator : AbstractValidator<CreateSmsCommand>
+{
+    public CreateSmsCommandValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, ITokenHelper tokenHelper)
+    {
+        var work = unitOfWorkContext.GetUnitOfWork();
+
+        // RuleForEach checks each mobile number on its own, so an empty entry fails; an empty or
+        // missing MobileNo collection gets no failure from this rule.
+        RuleForEach(c => c.MobileNo).NotEmpty()
+            .WithMessage(translate.GetValue("شماره موبایل مخاطبین وارد نشده"));
+
+        // Message must be non-empty; whitespace-only text also fails NotEmpty.
+        RuleFor(c => c.Message).NotEmpty().WithMessage(translate.GetValue("متن پیام وارد نشده است"));
+    }
+}

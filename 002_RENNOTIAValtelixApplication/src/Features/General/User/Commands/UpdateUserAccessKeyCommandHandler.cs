@@ -1,0 +1,41 @@
+using MediatR;
+using Microsoft.Extensions.DependencyInjection;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Responses;
+using Utils;
+
+namespace RENNOTIA.Valtelix.Application.Features.General.User.Commands
+{
+    internal sealed class UpdateUserAccessKeyCommandHandler : IRequestHandler<UpdateUserAccessKeyCommand
+        , BaseCommandResponse<bool>>
+    {
+        private IUnitOfWorkContext _unitOfWorkContext;
+        private ITokenHelper _tokenHelper;
+        private ITranslate _translate;
+
+        public UpdateUserAccessKeyCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITokenHelper tokenHelper
+            , ITranslate translate)
+        {
+            _unitOfWorkContext = unitOfWorkContext;
+            _tokenHelper = tokenHelper;
+            _translate = translate;
+        }
+
+        public async Task<BaseCommandResponse<bool>> Handle(UpdateUserAccessKeyCommand request
+            , CancellationToken cancellationToken)
+        {
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var databaseName = _tokenHelper.LoginInfo.Database;
+            await unitOfWork.UserRepository.UpdateAccessKeyAsync(request.Code);
+            await unitOfWork.WebSessionRepository.DeleteUserAccessKeySessionAsync(request.Code
+                , databaseName);
+            await unitOfWork.UserRepository.InsertLogAsync(_translate.GetValue("ایجاد کلید کاربر"),
+                "Edit", request.Code.ToString());
+            return new BaseCommandResponse<bool>
+            {
+                Data = true
+            };
+        }
+    }
+}

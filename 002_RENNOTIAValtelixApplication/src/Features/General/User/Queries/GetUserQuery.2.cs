@@ -1,0 +1,21 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.General.User;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.General.User.Queries
+{
+    /// <summary>
+    /// Lookup fields for a single user; LoadPicThumb asks for the picture thumbnail too, and Data
+    /// may be null.
+    /// </summary>
+    public class GetUserQuery: IRequest<BaseCommandResponse<UserDto?>>
+    {
+        public int? Code { get; set; }
+        public string? Name { get; set; }
+        public string? MobileNo { get; set; }
+        public bool LoadPicThumb { get; set; }
+        public string? DatabaseName { get; set; }
+    }
+}

@@ -1,0 +1,40 @@
+using FluentValidation;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Features.Production.Forecast.Commands;
+
+namespace RENNOTIA.Valtelix.Application.Features.Production.Forecast.Validators;
+
+public class DeleteForecastSuppliesDocumentValidator : AbstractValidator<DeleteForecastSuppliesDocumentCommand>
+{
+    public DeleteForecastSuppliesDocumentValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    {
+        RuleFor(c => c.Code).NotEmpty().WithMessage(translate.GetValue("کد کارت پیش بینی وارد نشده است"));
+
+        // Both the missing-document and the certained failure can be reported in the same run.
+        RuleFor(c => c).CustomAsync(async (command, context, token) =>
+        {
+            var forecast = await unitOfWorkContext.GetUnitOfWork().ForecastRepository.GetAsync(command.Code);
+            // Returns early so the later checks never read a missing forecast.
+            if (forecast == null)
+            {
+                context.AddFailure(string.Format(translate.GetValue("کارت پیش بینی تولید کد {0} وجود ندارد "), command.Code));
+                return;
+            }
+
+            // A forecast without a supplies document serial has nothing to delete.
+            if (!forecast.SuppliesDocumentSerial.HasValue)
+            {
+                context.AddFailure(string.Format(translate.GetValue("کارت پیش بینی تولید کد {0} دارای سند مصرف نمی باشد "), command.Code));
+            }
+
+            // A certained forecast keeps its supplies document.
+            if (forecast.IsCertained)
+            {
+                context.AddFailure(string.Format(translate.GetValue("کارت پیش بینی تولید کد {0} قطعی شده امکان حذف سند مصرف آن وجود ندارد"), command.Code));
+            }
+
+            return;
+        });
+    }
+}

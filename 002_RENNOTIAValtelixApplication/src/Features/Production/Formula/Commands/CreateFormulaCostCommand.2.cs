@@ -1,0 +1,14 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.DTOs.Production.Formula;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Production.Formula.Commands;
+
+/// <summary>
+/// Adds one direct cost to the formula with the given serial.
+/// </summary>
+public class CreateFormulaCostCommand : IRequest<BaseCommandResponse<long>>
+{
+    public long Serial { get; set; }
+    public FormulaCostParamDto Cost { get; set; }
+}

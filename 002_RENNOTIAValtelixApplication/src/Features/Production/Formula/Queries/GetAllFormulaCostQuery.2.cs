@@ -1,0 +1,35 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Production.Formula;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Production.Formula.Queries;
+
+/// <summary>
+/// Returns the cost lines of the formula given by Serial, unchanged from the repository.
+/// </summary>
+public class GetAllFormulaCostQuery : IRequest<BaseCommandResponse<ResultSet<FormulaCostDto>>>
+{
+    public long Serial { get; set; }
+}
+
+internal sealed class GetAllFormulaCostQueryHandler : IRequestHandler<GetAllFormulaCostQuery, BaseCommandResponse<ResultSet<FormulaCostDto>>>
+{
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+    public GetAllFormulaCostQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+    }
+
+    public async Task<BaseCommandResponse<ResultSet<FormulaCostDto>>> Handle(GetAllFormulaCostQuery request, CancellationToken cancellationToken)
+    {
+        var result = await _unitOfWorkContext.GetUnitOfWork().FormulaRepository.GetAllCostAsync(request.Serial);
+
+        var response = new BaseCommandResponse<ResultSet<FormulaCostDto>>
+        {
+            Data = result
+        };
+
+        return response;
+    }
+}

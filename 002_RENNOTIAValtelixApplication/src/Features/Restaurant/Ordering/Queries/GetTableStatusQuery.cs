@@ -1,0 +1,35 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries
+{
+    /// <summary>
+    /// Asks for one table's current status, looked up by its table code.
+    /// </summary>
+    public class GetTableStatusQuery : IRequest<BaseCommandResponse<TableStatusDto>>
+    {
+        public short TableCode { get; set; }
+    }
+    internal sealed class GetTableStatusQueryHandler : IRequestHandler<GetTableStatusQuery, BaseCommandResponse<TableStatusDto>>
+    {
+        private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+        public GetTableStatusQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+        {
+            _unitOfWorkContext = unitOfWorkContext;
+        }
+
+        /// <summary>
+        /// The repository result is returned as the response data without any mapping or null
+        /// check.
+        /// </summary>
+        public async Task<BaseCommandResponse<TableStatusDto>> Handle(GetTableStatusQuery request, CancellationToken cancellationToken)
+        {
+            var stateTuple= await _unitOfWorkContext.GetUnitOfWork().OrderingRepository
+                .GetTableStatusAsync(request.TableCode);
+            return new BaseCommandResponse<TableStatusDto> { Data = stateTuple };
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using FluentValidation;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using Utils;
+
+namespace RENNOTIA.Valtelix.Application.Features.Salary.Personnel.Commands;
+
+public sealed class UpdatePersonnelCommandValidator : AbstractValidator<UpdatePersonnelCommand>
+{
+    public UpdatePersonnelCommandValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    {
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+
+        Include(new PersonnelCommandValidator(unitOfWorkContext, translate));
+
+        When(c => c.InsuranceNumber.IsNotEmpty(), () =>
+        {
+            RuleFor(c => c)
+                .CustomAsync(async (command, context, token) =>
+                {
+                    if (await unitOfWork.PersonnelRepository.IsInsuranceNumberExistsAsync(command.InsuranceNumber, command.CorrespondentCode))
+                    {
+                        context.AddFailure(translate.GetValue("شماره بیمه تکراری است"));
+                        return;
+                    }
+                });
+        });
+
+        When(c => c.EquivalentCode.IsNotEmpty(), () =>
+        {
+            RuleFor(c => c)
+                .CustomAsync(async (command, context, token) =>
+                {
+                    if (await unitOfWork.PersonnelRepository.IsEquivalentCodeExistsAsync(command.EquivalentCode, command.CorrespondentCode))
+                    {
+                        context.AddFailure(translate.GetValue("کد معادل تکراری است"));
+                        return;
+                    }
+                });
+        });
+        When(c => c.PersonnelNumber.IsNotEmpty(), () =>
+        {
+            RuleFor(c => c)
+                .CustomAsync(async (command, context, token) =>
+                {
+                    if (await unitOfWork.PersonnelRepository.IsPersonnelNumberExistsAsync(command.PersonnelNumber, command.CorrespondentCode))
+                    {
+                        context.AddFailure(translate.GetValue("شماره کارمندی تکراری است"));
+                        return;
+                    }
+                });
+        });
+    }
+}

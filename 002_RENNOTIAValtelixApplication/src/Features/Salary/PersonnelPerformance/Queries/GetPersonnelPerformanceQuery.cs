@@ -1,0 +1,31 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Salary.PersonnelPerformance;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Queries
+{
+    public class GetPersonnelPerformanceQuery : IRequest<BaseCommandResponse<PersonnelPerformanceDto>>
+    {
+        public long Code { get; set; }
+    }
+
+    internal sealed class GetPersonnelPerformanceQueryHandler : IRequestHandler<GetPersonnelPerformanceQuery, BaseCommandResponse<PersonnelPerformanceDto>>
+    {
+        private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+        public GetPersonnelPerformanceQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+        {
+            _unitOfWorkContext = unitOfWorkContext;
+        }
+
+        public async Task<BaseCommandResponse<PersonnelPerformanceDto>> Handle(GetPersonnelPerformanceQuery request, CancellationToken cancellationToken)
+        {
+            var dto = await _unitOfWorkContext.GetUnitOfWork().PersonnelPerformanceRepository.GetAsync(request.Code);
+            return new BaseCommandResponse<PersonnelPerformanceDto>()
+            {
+                Data = dto
+            };
+        }
+    }
+}

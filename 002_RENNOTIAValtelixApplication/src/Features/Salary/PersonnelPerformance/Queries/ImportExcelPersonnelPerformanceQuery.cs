@@ -1,0 +1,11 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.DTOs.Salary.PersonnelPerformance;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Queries
+{
+    public class ImportExcelPersonnelPerformanceQuery : IRequest<BaseCommandResponse<ResultSet<PersonnelPerformanceDto>>>
+    {
+        public byte[] File { get; set; }
+    }
+}

@@ -1,0 +1,31 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries;
+public class GetServiceLocationItemsQuery : ComboItemParamDto, IRequest<BaseCommandResponse<ResultSet<CodeNameModel>>>
+{
+}
+internal sealed class GetServiceLocationItemsQueryHandler : IRequestHandler<GetServiceLocationItemsQuery, BaseCommandResponse<ResultSet<CodeNameModel>>>
+{
+    #region Constructors & Headers
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+    public GetServiceLocationItemsQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+    }
+    #endregion
+    #region BaseQuery
+    public async Task<BaseCommandResponse<ResultSet<CodeNameModel>>> Handle(GetServiceLocationItemsQuery request, CancellationToken cancellationToken)
+    {
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        var itemRespons = await unitOfWork.ServiceLocationRepository.GetItemsAsync(request.Search, request.SelectedCode);
+        return new BaseCommandResponse<ResultSet<CodeNameModel>>
+        {
+            Data = itemRespons
+        };
+    }
+    #endregion
+}

@@ -1,0 +1,41 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries
+{
+    public class GetServiceLocationItemsQuery : ComboItemParamDto, IRequest<BaseCommandResponse<ResultSet<CodeNameModel>>>
+    {
+
+    }
+
+    internal sealed class GetServiceLocationItemsQueryHandler : IRequestHandler<GetServiceLocationItemsQuery, BaseCommandResponse<ResultSet<CodeNameModel>>>
+    {
+        #region [نهیه کننده ها]
+
+        //---------------------------------------------------------------------- unitOfWorkContext
+        private IUnitOfWorkContext unitOfWorkContext;
+
+        public GetServiceLocationItemsQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+        {
+            this.unitOfWorkContext = unitOfWorkContext;
+        }
+        #endregion
+
+        #region [توابع]
+
+        //===============================================================================================
+        public async Task<BaseCommandResponse<ResultSet<CodeNameModel>>> Handle(GetServiceLocationItemsQuery request, CancellationToken cancellationToken)
+        {
+            var res = await unitOfWorkContext.GetUnitOfWork().ServiceLocationRepository.GetItemsAsync(request.Search, request.SelectedCode);
+
+            return new BaseCommandResponse<ResultSet<CodeNameModel>>
+            {
+                Data = res
+            };
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,31 @@
+using AutoMapper;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries;
+public class GetServiceLocationMaxCodeQuery : IRequest<BaseCommandResponse<int>>
+{
+}
+internal sealed class GetServiceLocationMaxCodeQueryHandler : IRequestHandler<GetServiceLocationMaxCodeQuery, BaseCommandResponse<int>>
+{
+    #region Constructors & Headers
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+    public GetServiceLocationMaxCodeQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+    }
+    #endregion
+    #region BaseQuery
+    public async Task<BaseCommandResponse<int>> Handle(GetServiceLocationMaxCodeQuery request, CancellationToken cancellationToken)
+    {
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        var maxCode = await unitOfWork.ServiceLocationRepository.GetMaxCodeAsync();
+        return new BaseCommandResponse<int>
+
+        {
+            Data = maxCode
+        };
+    }
+    #endregion
+}

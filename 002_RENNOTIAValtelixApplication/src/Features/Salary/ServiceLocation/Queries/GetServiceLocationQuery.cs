@@ -1,0 +1,40 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Salary.ServiceLocation;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries
+{
+    public class GetServiceLocationQuery : IRequest<BaseCommandResponse<ServiceLocationDto>>
+    {
+        public int Code { get; set; }
+    }
+
+    internal sealed class GetServiceLocationQueryHandler : IRequestHandler<GetServiceLocationQuery, BaseCommandResponse<ServiceLocationDto>>
+    {
+        #region [نهیه کننده ها]
+
+        //---------------------------------------------------------------------- unitOfWorkContext
+        private IUnitOfWorkContext unitOfWorkContext;
+
+        public GetServiceLocationQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+        {
+            this.unitOfWorkContext = unitOfWorkContext;
+        }
+        #endregion
+
+        #region [توابع]
+
+        //===============================================================================================
+        public async Task<BaseCommandResponse<ServiceLocationDto>> Handle(GetServiceLocationQuery request, CancellationToken cancellationToken)
+        {
+            var res = await unitOfWorkContext.GetUnitOfWork().ServiceLocationRepository.GetAsync(request.Code);
+
+            return new BaseCommandResponse<ServiceLocationDto>
+            {
+                Data = res
+            };
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,9 @@
+namespace RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Commands;
+
+/// <summary>
+/// Carries its data through SummaryFormParamDto and adds no members of its own.
+/// </summary>
+public class CreateSummaryFormCommand : SummaryFormParamDto, IRequest<BaseCommandResponse<long>>
+{
+    
+}

@@ -1,0 +1,42 @@
+using AutoMapper;
+using AutoMapper.Internal.Mappers;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Features.Org.Nationality.Commands;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Entities.Salary;
+using RENNOTIA.Valtelix.Application.Features.Salary.WageCode.Commands;
+using RENNOTIA.Valtelix.Application.Features.Salary.TreatyRow.Commands;
+using RENNOTIA.Valtelix.Application.Features.Salary.Track.Commands;
+namespace RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Commands;
+public class DeleteSummaryFormCommand : IRequest<BaseCommandResponse<bool>>
+{
+    public long Code { get; set; }
+}
+
+internal sealed class DeleteSummaryFormCommandHandler : IRequestHandler<DeleteSummaryFormCommand, BaseCommandResponse<bool>>
+{
+    #region Constructors & Headers
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+    private readonly ITranslate _translate;
+    public DeleteSummaryFormCommandHandler(IUnitOfWorkContext unitOfWorkContext,ITranslate translate)
+    {
+        _translate = translate;
+        _unitOfWorkContext = unitOfWorkContext;
+    }
+    #endregion
+    #region BaseCommand
+    public async Task<BaseCommandResponse<bool>> Handle(DeleteSummaryFormCommand request, CancellationToken cancellationToken)
+    {
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        await unitOfWork.SummaryFormRepository.DeleteAsync(request.Code);
+
+        return new BaseCommandResponse<bool>
+        {
+            Data = true,
+            Message = _translate.GetValue("صورتخلاصه با موفقیت حذف شد")
+        };
+    }
+    #endregion
+}

@@ -1,0 +1,28 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Salary.TreatyRow;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Salary.TreatyRow.Queries;
+
+/// <summary>
+/// Loads one treaty row by code and returns it without any further checks.
+/// </summary>
+internal sealed class GetTreatyRowQueryHandler : IRequestHandler<GetTreatyRowQuery, BaseCommandResponse<TreatyRowDto>>
+{
+    private IUnitOfWorkContext _unitOfWorkContext;
+
+    public GetTreatyRowQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+    }
+
+    public async Task<BaseCommandResponse<TreatyRowDto>> Handle(GetTreatyRowQuery request, CancellationToken cancellationToken)
+    {
+        var item = await _unitOfWorkContext.GetUnitOfWork().TreatyRowRepository.GetAsync(request.Code);
+        return new()
+        {
+            Data = item
+        };
+    }
+}

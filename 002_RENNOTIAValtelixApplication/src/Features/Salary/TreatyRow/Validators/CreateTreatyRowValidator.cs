@@ -1,0 +1,20 @@
+using FluentValidation;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Features.Salary.TreatyRow.Commands;
+
+namespace RENNOTIA.Valtelix.Application.Features.Salary.TreatyRow.Validators
+{
+    /// <summary>
+    /// Create uses exactly the shared TreatyRowValidator rules. Put create-only rules here so
+    /// update is not affected.
+    /// </summary>
+    public class CreateTreatyRowValidator : AbstractValidator<CreateTreatyRowCommand>
+    {
+        public CreateTreatyRowValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+        {
+            Include(new TreatyRowValidator(unitOfWorkContext, translate));
+        }
+
+    }
+}

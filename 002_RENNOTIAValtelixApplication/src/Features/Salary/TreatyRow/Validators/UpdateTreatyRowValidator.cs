@@ -1,0 +1,18 @@
+using FluentValidation;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Features.Salary.TreatyRow.Commands;
+
+namespace RENNOTIA.Valtelix.Application.Features.Salary.TreatyRow.Validators
+{
+    /// <summary>
+    /// Update applies the same shared rules as create, so editing TreatyRowValidator changes both.
+    /// </summary>
+    public class UpdateTreatyRowValidator : AbstractValidator<UpdateTreatyRowCommand>
+    {
+        public UpdateTreatyRowValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+        {
+            Include(new TreatyRowValidator(unitOfWorkContext, translate));          
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Commands;
+
+/// <summary>
+/// Deletes a workshop by its code.
+/// </summary>
+public class DeleteWorkshopCommand : IRequest<BaseCommandResponse<bool>>
+{
+    public long Code { get; set; }
+}
+
+internal sealed class DeleteWorkshopCommandHandler : IRequestHandler<DeleteWorkshopCommand,
+    BaseCommandResponse<bool>>
+{
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+    private readonly ITranslate _translate;
+
+    public DeleteWorkshopCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+        _translate = translate;
+    }
+
+    public async Task<BaseCommandResponse<bool>> Handle(DeleteWorkshopCommand request,
+        CancellationToken cancellationToken)
+    {
+        // No link check happens here; the rule against deleting a workshop with wage rulings lives
+        // in DeleteWorkshopValidator.
+        await _unitOfWorkContext.GetUnitOfWork().WorkshopRepository.DeleteAsync(request.Code);
+
+        // Data is true whenever DeleteAsync completes without throwing.
+        return new BaseCommandResponse<bool>
+        {
+            Message = _translate.GetValue("کارگاه با موفقیت حذف شد"),
+            Data = true
+        };
+    }
+}

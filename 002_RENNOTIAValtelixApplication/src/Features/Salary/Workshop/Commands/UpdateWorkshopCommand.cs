@@ -1,0 +1,45 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Salary.Workshop;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Commands;
+
+/// <summary>
+/// Update request carrying the full field set, not a partial patch.
+/// </summary>
+public class UpdateWorkshopCommand : WorkshopParamDto, IRequest<BaseCommandResponse<bool>>
+{
+}
+
+internal sealed class UpdateWorkshopCommandHandler : IRequestHandler<UpdateWorkshopCommand,
+    BaseCommandResponse<bool>>
+{
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+    private readonly ITranslate _translate;
+
+    public UpdateWorkshopCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+        _translate = translate;
+    }
+
+    public async Task<BaseCommandResponse<bool>> Handle(UpdateWorkshopCommand request,
+        CancellationToken cancellationToken)
+    {
+        // A new entity is built from the request instead of loading the stored one, so every
+        // field, including ones the caller left empty, reaches UpdateAsync as sent; the last
+        // argument is always null.
+        var entity = new Domain.Entities.Salary.Workshop(request.Code, request.Name, request.InsuranceSubsidiaryAccountCode,
+            request.InsuranceDetailAccountCode, request.TaxSubsidiaryAccountCode, request.TaxDetailAccountCode, request.DetailAccountCode,
+            request.CorrespondentCode, request.InsuranceBranchCode, request.Summary, request.Tel, request.Address, null);
+        await _unitOfWorkContext.GetUnitOfWork().WorkshopRepository.UpdateAsync(entity);
+
+        return new BaseCommandResponse<bool>
+        {
+            Message = _translate.GetValue("کارگاه با موفقیت ویرایش شد"),
+            Data = true
+        };
+    }
+}

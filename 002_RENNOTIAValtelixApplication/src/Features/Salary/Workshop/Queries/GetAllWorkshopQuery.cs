@@ -1,0 +1,38 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Salary.Workshop;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Queries;
+
+/// <summary>
+/// Paged, filtered workshop list; Filter, Sort and PageNo come from FilterModel.
+/// </summary>
+public class GetAllWorkshopQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<WorkshopDto>>>
+{
+}
+
+internal sealed class GetAllWorkshopQueryHandler : IRequestHandler<GetAllWorkshopQuery,
+    BaseCommandResponse<ResultSet<WorkshopDto>>>
+{
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+    public GetAllWorkshopQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+    }
+
+    public async Task<BaseCommandResponse<ResultSet<WorkshopDto>>> Handle(GetAllWorkshopQuery request,
+        CancellationToken cancellationToken)
+    {
+        // Filter, sort and page number go to the repository unchanged; this handler adds no checks
+        // or message of its own.
+        var result = await _unitOfWorkContext
+            .GetUnitOfWork()
+            .WorkshopRepository
+            .GetAllAsync(request.Filter, request.Sort, request.PageNo);
+
+        return new BaseCommandResponse<ResultSet<WorkshopDto>> { Data = result };
+    }
+}

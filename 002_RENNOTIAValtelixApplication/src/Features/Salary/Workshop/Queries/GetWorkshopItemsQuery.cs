@@ -1,0 +1,37 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Queries;
+
+/// <summary>
+/// Workshops as code/name pairs for a picker; Search and SelectedCode come from ComboItemParamDto.
+/// </summary>
+public class GetWorkshopItemsQuery : ComboItemParamDto, IRequest<BaseCommandResponse<ResultSet<CodeNameModel>>>
+{
+}
+
+internal sealed class GetWorkshopItemsQueryHandler : IRequestHandler<GetWorkshopItemsQuery,
+    BaseCommandResponse<ResultSet<CodeNameModel>>>
+{
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+    public GetWorkshopItemsQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+    }
+
+    public async Task<BaseCommandResponse<ResultSet<CodeNameModel>>> Handle(GetWorkshopItemsQuery request, CancellationToken cancellationToken)
+    {
+        // Both the search text and the selected code are handed to the repository, which decides
+        // how they shape the item list.
+        var result = await _unitOfWorkContext
+            .GetUnitOfWork()
+            .WorkshopRepository
+            .GetItemsAsync(request.Search, request.SelectedCode);
+
+        return new BaseCommandResponse<ResultSet<CodeNameModel>> { Data = result };
+    }
+}

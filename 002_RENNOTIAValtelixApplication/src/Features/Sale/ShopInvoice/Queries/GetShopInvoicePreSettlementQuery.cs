@@ -1,0 +1,39 @@
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Responses;
+using System;
+
+namespace RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Queries
+{
+    /// <summary>
+    /// A pre-invoice is identified by its serial together with its fiscal year.
+    /// </summary>
+    public class GetShopInvoicePreSettlementQuery : IRequest<BaseCommandResponse<decimal>>
+    {
+        public long PreInvoiceSerial { get; set; }
+        public short PreInvoiceFiscalYear { get; set; }
+    }
+
+    internal sealed class GetShopInvoicePreSettlementQueryHander : IRequestHandler<GetShopInvoicePreSettlementQuery, BaseCommandResponse<decimal>>
+    {
+        private IUnitOfWorkContext _unitOfWorkContext;
+
+        public GetShopInvoicePreSettlementQueryHander(IUnitOfWorkContext unitOfWorkContext)
+        {
+            _unitOfWorkContext = unitOfWorkContext;
+        }
+
+        /// <summary>
+        /// Data is the decimal total of settlements already recorded against the pre-invoice.
+        /// </summary>
+        public async Task<BaseCommandResponse<decimal>> Handle(GetShopInvoicePreSettlementQuery request, CancellationToken cancellationToken)
+        {
+            var result = await _unitOfWorkContext.GetUnitOfWork().BaseFactorRepository
+                .GetSumSettlementAmountAsync(request.PreInvoiceSerial, request.PreInvoiceFiscalYear);
+
+            return new BaseCommandResponse<decimal>
+            {
+                Data = result
+            };
+        }
+    }
+}

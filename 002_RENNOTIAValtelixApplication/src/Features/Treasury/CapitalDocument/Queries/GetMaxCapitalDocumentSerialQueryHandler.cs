@@ -1,0 +1,30 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Queries;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Queries;
+
+/// <summary>
+/// Takes no parameters; the serial is a single sequence over all documents.
+/// </summary>
+public class GetMaxCapitalDocumentSerialQuery : IRequest<BaseCommandResponse<long>>
+{
+}
+internal sealed class GetMaxCapitalDocumentSerialQueryHandler : IRequestHandler<GetMaxCapitalDocumentSerialQuery, BaseCommandResponse<long>>
+{
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+    public GetMaxCapitalDocumentSerialQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+    }
+
+    public async Task<BaseCommandResponse<long>> Handle(GetMaxCapitalDocumentSerialQuery request, CancellationToken cancellationToken)
+    {
+        // Returns the repository's value as is; no increment is applied here.
+        var result = await _unitOfWorkContext.GetUnitOfWork().CapitalDocumentRepository.GetMaxSerialAsync();
+
+        return new BaseCommandResponse<long>() { Data = result };
+    }
+}

@@ -1,0 +1,82 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Responses;
+
+namespace RENNOTIA.Valtelix.Application.Features.Treasury.PosType.Queries;
+
+/// <summary>
+/// Lists the card-terminal types as a fixed, in-memory set; nothing is read from storage, so adding
+/// a terminal type means adding an entry here.
+/// </summary>
+internal sealed class GetPosTypeItemsQueryHandler(
+    ITranslate translate)
+    : IRequestHandler<GetPosTypeItemsQuery, BaseCommandResponse<ResultSet<CodeNameModel>>>
+{
+    ITranslate _translate = translate;
+
+    public Task<BaseCommandResponse<ResultSet<CodeNameModel>>> Handle(GetPosTypeItemsQuery request, CancellationToken cancellationToken)
+    {
+        List<CodeNameModel> codeNameModels = new List<CodeNameModel>()
+        {
+            new CodeNameModel()
+            {
+                // Codes start at 3 and must stay stable, since callers store and compare the
+                // numeric code, not the name.
+                Code = 3,
+                Name = _translate.GetValue("پوز به پرداخت ملت") + " PCtoPOS",
+            },
+            new CodeNameModel()
+            {
+                Code = 4,
+                Name = _translate.GetValue("پوز ایران کیش") + " PCtoPOS",
+            },
+            new CodeNameModel()
+            {
+                Code = 5,
+                Name = _translate.GetValue("پوز سامان کیش") + " PCtoPOS",
+            },
+            new CodeNameModel()
+            {
+                Code = 6,
+                Name = _translate.GetValue("پوز تجارت الکترونیک پارسیان (تاپ)") + " PCtoPOS",
+            },
+            new CodeNameModel()
+            {
+                Code = 7,
+                Name = _translate.GetValue("پوز پرداخت نوین") + " AndroidPOS",
+            },
+            new CodeNameModel()
+            {
+                Code = 8,
+                Name = _translate.GetValue("پوز لینک پرداخت سبز") + " AndroidPOS",
+            },
+            new CodeNameModel()
+            {
+                Code = 9,
+                Name = _translate.GetValue("پوز پرداخت الکترونیک سپهر") + " AndroidPOS",
+            },
+            new CodeNameModel()
+            {
+                Code = 10,
+                Name = _translate.GetValue("پوز سداد بانک ملی") + " PCtoPOS",
+            },
+            new CodeNameModel()
+            {
+                Code = 11,
+                Name = _translate.GetValue("پوز آسان پرداخت") + " PCtoPOS",
+            }
+        };
+
+        // Completes synchronously; RecordCount always equals the list length because there is no
+        // paging.
+        return Task.FromResult(new BaseCommandResponse<ResultSet<CodeNameModel>>
+        {
+            Data = new ResultSet<CodeNameModel>()
+            {
+                Result = codeNameModels,
+                RecordCount = codeNameModels.Count
+            }
+        });
+    }
+}

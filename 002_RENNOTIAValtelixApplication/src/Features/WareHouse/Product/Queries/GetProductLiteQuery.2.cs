@@ -1,0 +1,37 @@
+namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Queries;
+
+/// <summary>
+/// Request for a single product's lite view; PropertyCode narrows it to one property variant and
+/// may be left null.
+/// </summary>
+public class GetProductLiteQuery :
+  IRequest<BaseCommandResponse<ProductLiteDto>>
+{
+  public long Code { get; set; }
+  public long? PropertyCode { get; set; }
+}
+
+internal sealed class GetProductLiteQueryHandler(
+  IUnitOfWorkContext unitOfWorkContext
+  ) : IRequestHandler<GetProductLiteQuery, BaseCommandResponse<ProductLiteDto>>
+{
+  private readonly IUnitOfWorkContext cmx = unitOfWorkContext;
+
+  public async Task<BaseCommandResponse<ProductLiteDto>> Handle(
+      GetProductLiteQuery request,
+      CancellationToken cancellationToken)
+  {
+    // The repository result is wrapped as is, so a missing product comes back as null Data rather
+    // than an error.
+    var result = await cmx.GetUnitOfWork()
+      .ProductRepository.GetLiteAsync(
+        request.Code,
+        request.PropertyCode);
+
+    return new BaseCommandResponse<ProductLiteDto>
+    {
+      Data = result
+    };
+  }
+
+}

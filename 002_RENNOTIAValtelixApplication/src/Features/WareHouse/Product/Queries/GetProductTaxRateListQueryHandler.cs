@@ -1,0 +1,32 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IServices;
+using RENNOTIA.Valtelix.Application.Models;
+using Utils;
+
+namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Queries
+{
+    public sealed class GetProductTaxRateListQueryHandler : IRequestHandler<GetProductTaxRateListQuery, ProductTaxRateModel[]>
+    {
+        private readonly ITalrozaService _talrozaService;
+
+        public GetProductTaxRateListQueryHandler(ITalrozaService talrozaService)
+        {
+            _talrozaService = talrozaService;
+        }
+
+        public async  Task<ProductTaxRateModel[]> Handle(GetProductTaxRateListQuery request, CancellationToken cancellationToken)
+        {
+            if (request.Filter.IsEmpty())
+            {
+                request.Filter = "WHERE 1=1";
+            }
+
+            if (request.Sort.IsEmpty())
+            {
+                request.Sort = "Id";
+            }
+            var data = await _talrozaService.GetProductTaxListAsync(request.Filter, request.Sort, request.PageNo);
+            return data.ToArray();
+        }
+    }
+}

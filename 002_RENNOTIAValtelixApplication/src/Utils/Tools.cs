@@ -1,0 +1,233 @@
+using System.Globalization;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.DTOs.General.UserTask;
+using RENNOTIA.Valtelix.Domain.Enums;
+using RENNOTIA.Valtelix.Domain.Enums.CustomerClub;
+using RENNOTIA.Valtelix.Domain.Enums.General;
+using Utils;
+
+namespace RENNOTIA.Valtelix.Application.Utils
+{
+    public class Tools(ITranslate translate, IHttpContextAccessor httpContextAccessor, IWebHostEnvironment hostingEnvironment)
+    {
+        private readonly ITranslate _translate = translate;
+        private readonly IHttpContextAccessor _httpContextAccessor = httpContextAccessor;
+        private readonly IWebHostEnvironment _hostingEnvironment = hostingEnvironment;
+
+        public Dictionary<string, string> GetColumnNames(Type type)
+        {
+            var properties = type.GetProperties();
+            var xmlFilePath = type.Assembly.GetName().Name;
+            var xmlElementNames = XDocument.Load(Path.Combine(AppContext.BaseDirectory, xmlFilePath + ".xml")).Document.Root.DescendantNodes().OfType<XElement>();
+
+            var result = new Dictionary<string, string>();
+            foreach (var property in properties)
+            {
+                result.Add(property.Name, GetElementName(property, xmlElementNames));
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Expects a "yyyy/MM/dd" Persian date and returns the first and last day of its month.
+        /// Months 1-6 have 31 days, 7-11 have 30, and month 12 has 30 in a leap year and 29
+        /// otherwise; for example "1402/12/10" gives "1402/12/01" and "1402/12/29".
+        /// </summary>
+        public static (DateTime dateFrom, DateTime dateTo) GetDateOfMonth(string dateLocal)
+        {
+            DateTime dateTo;
+            PersianCalendar pc = new PersianCalendar();
+            var month = dateLocal.Split("/")[1].ToInt();
+            var day = "30";
+            if (month < 7)
+                day = "31";
+            else if (month == 12)
+            {
+                if (pc.IsLeapYear(dateLocal.Split("/")[0].ToInt()))
+                    day = "30";
+                else
+                    day = "29";
+            }
+            // RemoveRight drops the two-digit day, so the date must use a two-digit day field;
+            // .Value throws if parsing fails.
+            var dateFrom = (global::Utils.TextExtensions.RemoveRight(dateLocal, 2) + "01").GetDateTime().Value;
+            dateTo = (global::Utils.TextExtensions.RemoveRight(dateLocal, 2) + day).GetDateTime().Value;
+            return (dateFrom, dateTo);
+        }
+
+        public static string ReplaceMessage(string message, object model)
+        {
+            var properties = model.GetType().GetProperties();
+            foreach (var property in properties)
+            {
+                // Names are replaced in property order, so "@@Name" also matches the front of
+                // "@@NameFa" if Name comes first.
+                message = message.Replace("@@" + property.Name, property.GetValue(model).ToStringEmpty());
+            }
+            // Any placeholder with no value is blanked. The lookbehind skips "@@" that directly
+            // follows a word character, as in "a@@b".
+            foreach (Match match in Regex.Matches(message, @"(?<!\w)@@\w+"))
+            {
+                message = message.Replace(match.Value, "");
+            }
+            return message;
+        }
+
+        public static string ReplaceMessage(string message, Dictionary<string, object> model)
+        {
+            foreach (var key in model.Keys)
+            {
+                message = message.Replace("@@" + key, model[key].ToStringEmpty());
+            }
+            foreach (Match match in Regex.Matches(message, @"(?<!\w)@@\w+"))
+            {
+                message = message.Replace(match.Value, "");
+            }
+            return message;
+        }
+
+        /// <summary>
+        /// Builds a WHERE clause for SQL Server. "1 = 1" lets every condition be added with a
+        /// leading AND, and null or empty input gives that clause alone.
+        /// </summary>
+        public static string ConvertConditionToSql(IEnumerable<UserTaskConditionNewDto> conditions)
+        {
+            var query = "WHERE 1 = 1 ";
+            if (conditions == null)
+                return query;
+            foreach (var item in conditions)
+            {
+                query += " AND ";
+                var fieldName = item.FieldName;
+                var opr1 = item.OperandValue1;
+                var opr2 = item.OperandValue2;
+                if (item.FieldType == UserTaskFieldType.Numeric)
+                {
+                    fieldName = "CAST([" + EscapeSqlIdentifier(item.FieldName) + "] as decimal(25,4))";
+                    // A value that cannot be parsed becomes NULL, so the comparison matches no
+                    // rows.
+                    opr1 = ToSqlNumber(opr1);
+                    opr2 = ToSqlNumber(opr2);
+                }
+                if (item.FieldType == UserTaskFieldType.Text)
+                {
+                    fieldName = "CAST([" + EscapeSqlIdentifier(item.FieldName) + "] as nvarchar(max))";
+                    opr1 = "N'" + EscapeSqlText(item.OperandValue1) + "'";
+                    opr2 = "N'" + EscapeSqlText(item.OperandValue2) + "'";
+                }
+
+                if (item.FieldType == UserTaskFieldType.Date)
+                {
+                    fieldName = "CAST([" + EscapeSqlIdentifier(item.FieldName) + "] as date)";
+                    // A date that cannot be parsed gives null, which adds nothing after the
+                    // operator.
+                    opr1 = opr1.GetSystemDate()?.GetSystemDateToSql();
+                    opr2 = opr2.GetSystemDate()?.GetSystemDateToSql();
+                }
+
+                if (item.Operator == ConditionOperator.Equal)
+                {
+                    query += $"{fieldName} = {opr1}";
+                    continue;
+                }
+                if (item.Operator == ConditionOperator.NotEqual)
+                {
+                    query += $"{fieldName} != {opr1}";
+                    continue;
+                }
+                if (item.Operator == ConditionOperator.GreaterThan)
+                {
+                    query += $"{fieldName} > {opr1}";
+                    continue;
+                }
+                if (item.Operator == ConditionOperator.GreaterThanOrEqual)
+                {
+                    query += $"{fieldName} >= {opr1}";
+                    continue;
+                }
+                if (item.Operator == ConditionOperator.LessThan)
+                {
+                    query += $"{fieldName} < {opr1}";
+                    continue;
+                }
+                if (item.Operator == ConditionOperator.LessThanOrEqual)
+                {
+                    query += $"{fieldName} <= {opr1}";
+                    continue;
+                }
+                if (item.Operator == ConditionOperator.Contains)
+                {
+                    // Like patterns use the raw first operand, so % and _ in it still act as
+                    // wildcards.
+                    query += $"{fieldName} like N'%{EscapeSqlText(item.OperandValue1)}%'";
+                    continue;
+                }
+                if (item.Operator == ConditionOperator.DoesNotContain)
+                {
+                    query += $"{fieldName} not like N'%{EscapeSqlText(item.OperandValue1)}%'";
+                    continue;
+                }
+                if (item.Operator == ConditionOperator.Between)
+                {
+                    // Between is the only operator that uses the second operand.
+                    query += $"{fieldName} between {opr1} AND {opr2}";
+                    continue;
+                }
+            }
+            return query;
+        }
+
+        public static string GetSystemNameFa(SystemModule subSystem)
+        {
+            return subSystem switch
+            {
+                SystemModule.Accounting => "حسابداری",
+                SystemModule.Sales => "خرید وفروش",
+                SystemModule.Treasury => "خزانه",
+                SystemModule.Inventory => "انبار",
+                SystemModule.Payroll => "حقوق دستمزد",
+                SystemModule.Production => "تولید",
+                SystemModule.Fixed => "اموال",
+                _ => "حسابداری",
+            };
+        }
+
+        #region private methods
+
+        private string GetElementName(PropertyInfo propertyInfo, IEnumerable<XElement> elements)
+        {
+            // Matches XML documentation members by their name ending with "Type.Property".
+            var memberPath = propertyInfo.DeclaringType.FullName + "." + propertyInfo.Name;
+
+            var element = elements.FirstOrDefault(x => x.Attribute("name").IsNotEmpty() && x.Attribute("name").Value.EndsWith(memberPath));
+            if (element == null)
+                return propertyInfo.Name;
+
+            // Uses the text before the first ':' in the doc summary as the translation key.
+            return _translate.GetValue(element.Value.Replace("\n", "").Trim().Split(':')[0]);
+        }
+
+        /// <summary>
+        /// Doubling "]" keeps a field name inside its [ ] brackets.
+        /// </summary>
+        private static string EscapeSqlIdentifier(string value) => value?.Replace("]", "]]");
+
+        /// <summary>
+        /// Doubling the quote keeps the value inside an N'...' literal.
+        /// </summary>
+        private static string EscapeSqlText(string value) => value?.Replace("'", "''");
+
+        private static string ToSqlNumber(string value) =>
+            decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out var number)
+                ? number.ToString(CultureInfo.InvariantCulture)
+                : "NULL";
+
+        #endregion
+    }
+}

@@ -1,0 +1,29 @@
+using Application.Resources.Dalsafen.PO;
+using Microsoft.AspNetCore.Mvc;
+using RENNOTIA.Valtelix.Application.Resources.Dalsafen.Accounting;
+using RENNOTIA.Valtelix.Application.ViewModels.Accounting;
+using RENNOTIA.Valtelix.UI.Areas.Dalsafen.Models;
+using RENNOTIA.Valtelix.UI.Controllers;
+using RENNOTIA.Valtelix.UI.Models;
+using RENNOTIA.Shared.Common;
+using Utility;
+
+namespace RENNOTIA.Valtelix.UI.Controllers
+{
+    public partial class AccountingController
+    {
+        /// <summary>
+        /// Serves only the filter screen; the view's scripts later fetch the rows, totals and Excel
+        /// export through API calls.
+        /// </summary>
+        public IActionResult ReportTurnover()
+        {
+            var model = new AccountingReportTurnover
+            {
+                From = 0,
+                To = 2
+            };
+            return View(model);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace RENNOTIA.Valtelix.Domain.Enums.DiscountEngin;
+
+/// <summary>
+/// String is 0, so an unset field type reads as String.
+/// </summary>
+public enum DiscountEngineFieldType
+{
+    String = 0,
+    Numeric = 1,
+    Date = 2,
+    Boolean = 3
+}

@@ -1,0 +1,8 @@
+using Microsoft.AspNetCore.Mvc.Filters;
+
+namespace Utils
+{
+    public class IgnoreUnitOfWork : ActionFilterAttribute
+    {
+    }
+}
