@@ -358,10 +358,6 @@ public partial class Translate:ITranslate
     /// </summary>
     public string Format_UploadSize { get { return this.GetValue("حجم فایل بایستی کمتر از {0} کیلوبایت باشد"); } }
 
-    public string ErrorInsertTafsil { get { return this.GetValue("خطا در ثبت تفصیل"); } }
-    public string ErrorEditTafsil { get { return this.GetValue("خطا در ویرایش تفصیل"); } }
-    public string ErrorDeleteTafsil { get { return this.GetValue("خطا در حذف تفصیل"); } }
-
     public string ErrorImportFile { get { return this.GetValue("خطا در درج فایل"); } }
 
     public string ErrorInsertParameter { get { return this.GetValue("خطا در درج پارامتر"); } }

@@ -44,20 +44,6 @@ public class CriteriaModel
     /// </summary>
     public object FieldValue { get; set; }
 }
-public enum Operator
-{
-    Contain,
-    StartsWith,
-    EndsWith,
-    IsNull,
-    IsNotNull,
-    Equal,
-    NotEqual,
-    LessThan,
-    LessThanOrEqualTo,
-    GreaterThan,
-    GreaterThanOrEqualTo
-}
 public static class FilterExtension
 {
     /// <summary>

@@ -11,20 +11,9 @@ using Utils;
 using static RENNOTIA.Valtelix.Application.Models.Tools.CommonActionModel;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting;
-internal sealed class GroupAccountRepository : GenericRepository, IGroupAccountRepository
+internal sealed partial class GroupAccountRepository : GenericRepository, IGroupAccountRepository
 {
-    ITokenHelper _tokenHelper;
-    ITranslate _translate;
     private readonly long? _branchCode;
-    public GroupAccountRepository(
-        IConnectionContext connectionContext,
-        ITokenHelper tokenHelper,
-        ITranslate translate) : base(connectionContext)
-    {
-        _tokenHelper = tokenHelper;
-        _translate = translate;
-        _branchCode = _tokenHelper.LoginInfo?.BranchCode;
-    }
     public async Task InsertAsync(GroupAccount entity)
     {
         // Every new group starts with State 0, which is the only state that the count, max-code
@@ -60,23 +49,6 @@ WHERE Code = @Code";
             $@"DELETE Hesab_Groups 
 WHERE Code = {code} ";
         await _connectionContext.ExecuteAsync(sql);
-    }
-
-    public async Task<GroupAccountDto?> GetAsync(long code)
-    {
-        string sql = GetSql(code);
-
-        return await _connectionContext.QueryFirstOrDefaultAsync<GroupAccountDto>(sql);
-    }
-
-    public async Task<ResultSet<GroupAccountDto>> GetAllAsync(
-        string? filter = null,
-        string? sort = null,
-        int pageNo = -1)
-    {
-        string sql = GetSql();
-
-        return await GetAllAsync<GroupAccountDto>(sql, filter, pageNo, sort);
     }
     /// <summary>
     /// Only groups with State 0 are counted, whereas GetAllAsync lists every state.

@@ -13,13 +13,12 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting;
 
-internal sealed class GroupAccountRepository :
+internal sealed partial class GroupAccountRepository :
     GenericRepository,
     IGroupAccountRepository
 {
     private ITokenHelper _tokenHelper;
     private ITranslate _translate;
-    private readonly long? _branchCode;
 
     #region - Constructor -
     public GroupAccountRepository(IConnectionContext connectionContext,
@@ -30,54 +29,6 @@ internal sealed class GroupAccountRepository :
         // The branch is read once here. Without login info it is null, and turnover then covers
         // all branches.
         _branchCode = _tokenHelper.LoginInfo?.BranchCode;
-    }
-    #endregion
-
-    #region - Methods -
-
-
-
-    #region - CRUD Methods -
-
-    /// <summary>
-    /// New groups are stored with State 0, the state that the count, next-code and turnover queries
-    /// look for.
-    /// </summary>
-    public async Task InsertAsync(GroupAccount entity)
-    {
-        var sql = @"INSERT INTO Hesab_Groups(
-   Code,
-   Name,
-   LatinName,
-   State) 
-VALUES(
-   @Code,
-   @Name,
-   @LatinName,
-   0) ";
-
-        var parameters = new DynamicParameters(entity);
-        // Maps @Code back onto entity.Code after the command runs.
-        _ = parameters.Output(entity, x => x.Code);
-
-        _ = await _connectionContext
-            .ExecuteScalarAsync<long>(sql, parameters);
-    }
-    public async Task UpdateAsync(GroupAccount entity)
-    {
-        var sql = @"UPDATE Hesab_Groups 
-SET Name = @Name,
-    LatinName = @LatinName
-WHERE Code = @Code";
-
-        _ = await _connectionContext.ExecuteAsync(sql, entity);
-    }
-    public async Task DeleteAsync(long code)
-    {
-        var sql = $@"DELETE Hesab_Groups 
-WHERE Code = {code} ";
-
-        _ = await _connectionContext.ExecuteAsync(sql);
     }
     public async Task<GroupAccountDto> GetAsync(long code)
     {
@@ -97,54 +48,6 @@ WHERE Code = {code} ";
     {
         string sql = GetSql();
         return await base.GetAllAsync<GroupAccountDto>(sql, filter, pageNo, sort);
-    }
-    public async Task<long> GetCountAsync()
-    {
-        var sql = @"SELECT COUNT(*) 
-FROM Hesab_Groups 
-Where State = 0";
-
-        return await _connectionContext.ExecuteScalarAsync<long>(sql);
-    }
-    /// <summary>
-    /// The proposed code is the highest active code plus one, raised to at least 1 followed by
-    /// length - 1 zeros. With a length of 3 the first code is 100. Throws if there is no login
-    /// info.
-    /// </summary>
-    public async Task<long> GetMaxCodeAsync()
-    {
-        var length = _tokenHelper.LoginInfo!.GroupAccountLength;
-        string zeroCharacters = "00000000000000000000000000000000000000000000000000";
-
-        var sql = @$"DECLARE @Code bigint
-SET @Code = (SELECT ISNULL(MAX(Code),0)+1 FROM Hesab_Groups WHERE State=0)
-IF @Code < 1{(length == 1 ? "" : zeroCharacters.Left(length - 1))}
-   SET @Code = 1{(length == 1 ? "" : zeroCharacters.Left(length - 1))}
-SELECT @Code";
-
-        return await _connectionContext.ExecuteScalarAsync<long>(sql);
-    }
-    public async Task<bool> IsEntityExistsAsync(long code)
-    {
-        var sql = $@"SELECT COUNT(*) 
-FROM Hesab_Groups 
-WHERE Code = {code}";
-
-        return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
-    }
-    /// <summary>
-    /// Spaces are stripped on both sides, so "Cash Box" counts as a duplicate of "CashBox". Pass
-    /// the code being edited so the record does not match itself.
-    /// </summary>
-    public async Task<bool> IsDuplicatedAsync(string name, long? code)
-    {
-        var sql = @"SELECT COUNT(*) 
-FROM Hesab_Groups 
-WHERE Replace(Name,' ','') = @Name
-" + (code.HasValue ? $"AND Code != {code}" : "");
-
-        return await _connectionContext
-            .ExecuteScalarAsync<long>(sql, new { Name = name.Replace(" ", "") }) > 0;
     }
 
     #endregion
@@ -284,37 +187,5 @@ WHERE 1=1
             .Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
             .Select(x => long.Parse(x, NumberStyles.Integer, CultureInfo.InvariantCulture)
                 .ToString(CultureInfo.InvariantCulture)));
-
-    #endregion
-
-    #region - Log Methods -
-
-    /// <summary>
-    /// Without login info, the user code logged is 0.
-    /// </summary>
-    public async Task InsertLogAsync(string description, string operationName, string keyValue)
-        => await InsertGeneralLogAsync(description, operationName, _tokenHelper.LoginInfo?.UserCode.ToInt(-1) ?? 0,
-            keyValue, "Code", _translate.GetValue("گروه حساب"));
-    #endregion
-
-    #endregion
-
-    #region - SQL Methods -
-
-    /// <summary>
-    /// Code 999 is always excluded. ChildCount is the number of ledger accounts in the group.
-    /// </summary>
-    private string GetSql(long? code = null) =>
-@"SELECT Code,
-   Name,
-   LatinName,
-   ChildCount = (
-       SELECT COUNT(*) 
-       FROM TblKol 
-       WHERE Code_Group = G.Code
-       ) 
-FROM Hesab_Groups G 
-WHERE Code <> 999
-" + (code != null ? $"AND Code={code}" : "");
     #endregion
 }

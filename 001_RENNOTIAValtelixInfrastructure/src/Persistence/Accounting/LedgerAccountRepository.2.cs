@@ -11,91 +11,10 @@ using RENNOTIA.Valtelix.Domain.Enums;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting;
 
-internal sealed class LedgerAccountRepository : GenericRepository, ILedgerAccountRepository
+internal sealed partial class LedgerAccountRepository : GenericRepository, ILedgerAccountRepository
 {
    private ITokenHelper tokenHelper;
    private ITranslate translate;
-   public LedgerAccountRepository(IConnectionContext connectionContext, ITokenHelper tokenHelper, ITranslate translate) : base(connectionContext)
-   {
-      this.tokenHelper = tokenHelper;
-      this.translate = translate;
-   }
-   public async Task InsertAsync(LedgerAccount entity)
-   {
-      var sql = $@"INSERT INTO Tblkol (
-   Code,
-   Name,
-   LatinName,
-   Code_Group,
-   State,
-   Code_SoratMali)
-VALUES (
-   @Code,
-   @Name,
-   @LatinName,
-   @GroupAccountCode,
-   @State,
-   @FinancialStatementCode)";
-      // The Code value returned by the statement is written back onto the entity through the
-      // output mapping.
-      await _connectionContext.ExecuteScalarAsync<long>(sql, new DynamicParameters(entity).Output(entity, x => x.Code));
-   }
-   public async Task UpdateAsync(LedgerAccount entity)
-   {
-      // The group code is not updated, so an account stays under the group it was created in.
-      var sql = $@"UPDATE Tblkol 
-SET Name = @Name,
-    LatinName = @LatinName,   
-   State = @State,
-   Code_SoratMali = @FinancialStatementCode
-WHERE Code = @Code ";
-      await _connectionContext.ExecuteAsync(sql, entity);
-   }
-      
-   public async Task DeleteAsync(long code)
-   {
-      var sql = $@"DELETE Tblkol 
-WHERE Code = {code}";
-      await _connectionContext.ExecuteAsync(sql);
-   }
-
-   public async Task<LedgerAccountDto> GetAsync(long code)
-   {
-      string sql = GetSql(code: code);
-      return await _connectionContext.QueryFirstOrDefaultAsync<LedgerAccountDto>(sql);
-   }
-
-   /// <summary>
-   /// A page number of -1 is passed through to the base paging unchanged.
-   /// </summary>
-   public async Task<ResultSet<LedgerAccountDto>> GetAllAsync(long? groupCode = null, string? filter = null, string? sort = null, int pageNo = -1)
-   {
-      string sql = GetSql(groupCode: groupCode);
-      return await GetAllAsync<LedgerAccountDto>(sql, filter, pageNo, sort);
-   }
-
-   public async Task<ResultSet<CodeNameModel>> GetItemsAsync(string? search = null, string? selectedCode = null, int page = 0)
-   {
-      // The selected code is passed to the sort so the current choice can be placed within the
-      // page of a pick-list.
-      string sortSql = GetSortCombo(selectedCode, nameof(CodeNameModel.Code));
-      string filterSql = GetFilterCombo(search, nameof(CodeNameModel.Code), nameof(CodeNameModel.Name));
-      string sql = $@"SELECT {nameof(CodeNameModel.Code)},
-   {nameof(CodeNameModel.Name)}
-FROM TblKol ";
-      return await GetAllAsync<CodeNameModel>(sql, filterSql, page, sortSql);
-   }
-
-   /// <summary>
-   /// Only accounts with State 0 are counted.
-   /// </summary>
-   public async Task<long> GetCountAsync()
-   {
-      string sql = $@"SELECT COUNT(*) 
-FROM Tblkol 
-WHERE State=0";
-      return await _connectionContext.ExecuteScalarAsync<long>(sql);
-   }
 
    public async Task<long> GetMaxCodeAsync(long groupAccountCode)
    {
@@ -114,35 +33,6 @@ IF @Code < CAST({groupAccountCode} * 1{zeros.Left(length: headerLength - groupLe
    SET @Code = CAST({groupAccountCode} * 1{zeros.Left(length: headerLength - groupLength)} as bigint) + 1
 SELECT @Code   ";
       return await _connectionContext.ExecuteScalarAsync<long>(sql);
-   }
-
-   public async Task<bool> HasLinkGroupAccountAsync(long groupCode)
-   {
-      string sql = $@"SELECT COUNT(*) 
-FROM TblKol 
-WHERE Code_Group = {groupCode}";
-      return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
-   }
-
-   public async Task<bool> IsEntityExistsAsync(long code)
-   {
-      string sql = $@"SELECT COUNT(*) 
-FROM Tblkol 
-WHERE Code = {code}";
-      return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
-   }
-
-   /// <summary>
-   /// Names are compared with every space removed on both sides, so "Cash Box" and "CashBox" count
-   /// as duplicates. Passing a code excludes that account, so an edit does not match itself.
-   /// </summary>
-   public async Task<bool> IsDuplicatedAsync(string name, long? code)
-   {
-      string sql = $@"SELECT COUNT(*) 
-FROM Tblkol 
-WHERE Replace(Name,' ','') = @Name
-{(code.HasValue ? $"AND Code != {code}" : "")}";
-      return await _connectionContext.ExecuteScalarAsync<long>(sql, new { Name = name.Replace(" ", "") }) > 0;
    }
 
    #region Turnover
@@ -232,30 +122,5 @@ WHERE Replace(Name,' ','') = @Name
 WHERE 1=1   
    {(hasTurnover ? " AND DebitTurnover + CreditTurnover > 0 " : "")}
    {(hasBalance ? " AND DebitBalance + CreditBalance > 0 " : "")}";
-   }
-   #endregion Turnover
-   public async Task InsertLogAsync(string description, string operationName, string keyValue)
-   {
-      // When no login info is present the log is written under user code 0.
-      await InsertGeneralLogAsync(description, operationName, tokenHelper.LoginInfo?.UserCode.ToInt() ?? 0, keyValue, nameof(LedgerAccount.Code), translate.GetValue("حساب کل"));
-   }
-   private string GetSql(long? groupCode = null, long? code = null)
-   {
-      return $@"SELECT 
-   Code,
-   Name,
-   LatinName,
-   State,
-   GroupCode = Code_Group,
-   FinancialStatementCode = Code_SoratMali,
-   ChildCount = (
-       SELECT COUNT(*) 
-       FROM TblMoain 
-       WHERE CodeKol = K.Code
-       ) 
-FROM TblKol K 
-WHERE 1=1
-{(groupCode.ToLong(-1) > 0 ? $"AND Code_Group = {groupCode}" : "")}
-{(code.HasValue ? $"AND Code = {code}" : "")}";
    }
 }

@@ -15,7 +15,7 @@ using System.Globalization;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting;
 
-internal sealed class LedgerAccountRepository : GenericRepository, ILedgerAccountRepository
+internal sealed partial class LedgerAccountRepository : GenericRepository, ILedgerAccountRepository
 {
     private ITokenHelper _tokenHelper;
     private ITranslate _translate;
@@ -122,25 +122,6 @@ FROM TblKol ";
         var sql = @"SELECT COUNT(*) 
 FROM Tblkol 
 WHERE State=0";
-        long result = await _connectionContext.ExecuteScalarAsync<long>(
-            sql: sql);
-        return result;
-    }
-
-    public async Task<long> GetMaxCodeAsync(long groupAccountCode)
-    {
-        var ledgerAccountLength = _tokenHelper.LoginInfo!.LedgerAccountLength;
-        var groupAccountLength = _tokenHelper.LoginInfo!.GroupAccountLength;
-        var zeros = "00000000000000000000000000000000000000000000000000";
-
-        // The next code is the highest code starting with the group's digits plus one, but never
-        // below the group's first slot. With group 12, group length 2 and ledger length 4, the
-        // base is 1200; an empty group yields 1201, and an existing 1207 yields 1208.
-        string sql = $@"DECLARE @Code bigint
-SET @Code = (SELECT ISNULL(MAX(Code),0)+1 FROM TblKol WHERE Code LIKE N'{groupAccountCode}%')
-IF @Code < CAST({groupAccountCode} * 1{zeros.Left(ledgerAccountLength - groupAccountLength)} as bigint)
-   SET @Code = CAST({groupAccountCode} * 1{zeros.Left(ledgerAccountLength - groupAccountLength)} as bigint) + 1
-SELECT @Code   ";
         long result = await _connectionContext.ExecuteScalarAsync<long>(
             sql: sql);
         return result;

@@ -13,15 +13,10 @@ using RENNOTIA.Valtelix.Shared.Common.Utils;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Production;
 
-internal sealed class RequestRepository:GenericRepository, IRequestRepository
+internal sealed partial class RequestRepository:GenericRepository, IRequestRepository
 {
     ITokenHelper tokenHelper;
     ITranslate translate;
-    public RequestRepository(IConnectionContext connectionContext, ITokenHelper tokenHelper,ITranslate translate) : base(connectionContext)
-    {
-        this.tokenHelper = tokenHelper;
-        this.translate = translate;
-    }
     public async Task InsertAsync(Request entity)
     {
         // When Code is zero or negative, the next code is MAX(Code)+1 over the table (1 when it is
@@ -92,17 +87,6 @@ WHERE Code = @Code";
         await _connectionContext.ExecuteAsync(sql);
     }
 
-    public async Task<ResultSet<RequestDto>> GetAllAsync(bool hasRemained, long? productCode, long? productPropertyCode,string filter,string sort,int pageNo)
-    {
-        var sql = GetSql(hasRemained: hasRemained,productCode: productCode,productPropertyCode: productPropertyCode);
-        return await GetAllAsync<RequestDto>(sql, filter, pageNo, sort);
-    }
-    public async Task<RequestDto?> GetAsync(long code)
-    {
-        var sql = GetSql(code);
-        return await _connectionContext.QueryFirstOrDefaultAsync<RequestDto>(sql);
-    }
-
     public async Task InsertLogAsync(string description, string operationName, string keyValue)
     {
         await InsertGeneralLogAsync(description: description,
@@ -110,54 +94,5 @@ WHERE Code = @Code";
                                         userCode: ((LoginInfoModel?)tokenHelper.LoginInfo)?.UserCode.ToInt(-1) ?? -1,
                                        keyValue: keyValue, logKeyName: nameof(Request.Code), commandTypeText: translate.GetValue("درخواست تولید"));
 
-    }
-    string GetSql(
-        long? code = null,
-        bool? hasRemained = null,
-        long? productCode = null,
-        long? productPropertyCode = null
-        )
-    {
-        // Builds the request query; every filter is appended to "WHERE 1=1", so each fragment must
-        // begin with AND. Filters are given only by name, so unset ones add nothing.
-        return @$"SELECT
-   Dt.Code,
-   CorrespondentCode = Dt.CodeTarafH,
-   CorrespondentName = Th.FullNameFamil,
-   ProductCode = Dt.CodeKala,
-   ProductPropertyCode = Dt.CodePartProperty,
-   ProductName = ISNULL(Pr.Name, Ka.Name),
-   ProductId = Ka.shenaseh + ISNULL('-' + CAST(Dt.CodePartProperty as varchar),''),
-   UnitCode = Dt.CodeUnit,
-   UnitName = Un.Name,
-   Dt.Qty,
-   TrackingCode = Dt.CodePeigiri,
-   TrackingDate = Dt.DatePeigiriM,
-   Summary = Dt.Tozihat,
-   RegDate = Dt.RegDateM,
-   RequiredDate = Dt.DateNiazM,
-   QtyRemained = ((Dt.Qty * ISNULL(Se.Zarib_User,1)) - (ISNULL(Ks.QtyUsed,0))) / ISNULL(Se.Zarib_User,1),
-   Name = Dt.Name
-FROM Tl_DarkhastTolid Dt
-INNER JOIN Kala Ka ON Ka.Code = Dt.CodeKala
-INNER JOIN Kala_Unit Un ON Un.Code = Dt.CodeUnit
-LEFT JOIN An_PartProperty Pr ON Pr.Code = Dt.CodePartProperty 
-LEFT JOIN TarafHV Th ON Th.Code = Dt.CodeTarafH
-LEFT JOIN AN_SecondaryKalaUnits Se ON Se.CodeKala = Dt.CodeKala AND Se.CodeUnit = Dt.CodeUnit 
-LEFT JOIN (
-   SELECT
-       CodeDarkhast, 
-       QtyUsed = SUM(Ks.Qty * ISNULL(Ku.Zarib_User,1))          
-   FROM TL_KartStd Ks  
-   LEFT JOIN AN_SecondaryKalaUnits Ku ON Ku.CodeKala = Ks.CodeKala AND Ku.CodeUnit = Ks.CodeUnit
-   WHERE CodeDarkhast IS NOT NULL     
-   GROUP BY CodeDarkhast 
-)Ks On Ks.CodeDarkhast = Dt.Code  
-WHERE 1=1
-{(code.HasValue ? $"AND Dt.Code={code}" : "")}
-{(hasRemained.HasValue && hasRemained.Value ? "AND (Dt.Qty * ISNULL(Se.Zarib_User,1)) - ISNULL(Ks.QtyUsed,0) > 0" : "")}
-{(productCode.HasValue ? $" AND Dt.CodeKala = {productCode}" : "")}
-{(productPropertyCode.HasValue ? $" AND Dt.CodePartProperty = {productPropertyCode}" : "")}";
-                    
     }
 }

@@ -12,7 +12,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Production;
 /// Reads and writes production requests in Tl_DarkhastTolid and logs changes under the translated
 /// request title.
 /// </summary>
-internal sealed class RequestRepository : GenericRepository, IRequestRepository
+internal sealed partial class RequestRepository : GenericRepository, IRequestRepository
 {
     private readonly ITokenHelper _tokenHelper;
     private readonly ITranslate _translate;
@@ -21,78 +21,6 @@ internal sealed class RequestRepository : GenericRepository, IRequestRepository
     {
         _tokenHelper = tokenHelper;
         _translate = translate;
-    }
-
-    public async Task InsertAsync(Request entity)
-    {
-        // A zero or negative code is replaced by the highest stored code plus one, so an empty
-        // table gives 1. A positive code is inserted as given.
-        var sql =
-                @$"{(entity.Code <= 0 ? @" SET @Code=(SELECT ISNULL(MAX(Code),0)+1 FROM Tl_DarkhastTolid WITH(NOLOCK))" : "")}
-INSERT INTO Tl_DarkhastTolid(
-   Code,
-   Name,
-   CodeTarafH,
-   CodeKala,
-   CodePartProperty,
-   CodeUnit,
-   Qty,
-   CodePeigiri,
-   RegDateM,
-   RegDate,
-   DatePeigiriM,
-   DatePeigiri,
-   DateNiazM,
-   DateNiaz,
-   Tozihat)
-VALUES(
-   @Code,
-   @ProductName,
-   @CorrespondentCode,
-   @ProductCode,
-   @ProductPropertyCode,
-   @UnitCode,
-   @Qty,
-   @TrackingCode,
-   @RegDate,
-   @RegDateFa,
-   @TrackingDate,
-   @TrackingDateFa,
-   @RequiredDate,
-   @RequiredDateFa,
-   @Summary)";
-
-        // Output copies @Code back into entity.Code after the insert, so the caller sees the code
-        // that was stored.
-        await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity).Output(entity, x => x.Code));
-    }
-
-    public async Task UpdateAsync(Request entity)
-    {
-        // Registration dates are not set here, so they keep the values written at insert.
-        var sql =
-        @"UPDATE Tl_DarkhastTolid 
-SET Name = @ProductName,
-   CodeTarafH = @CorrespondentCode,
-   CodeKala = @ProductCode,
-   CodePartProperty = @ProductPropertyCode,
-   CodeUnit = @UnitCode,
-   Qty = @Qty,
-   CodePeigiri = @TrackingCode,
-   DatePeigiriM = @TrackingDate,
-   DatePeigiri = @TrackingDateFa,
-   DateNiazM = @RequiredDate,
-   DateNiaz = @RequiredDateFa,
-   Tozihat = @Summary
-WHERE Code = @Code";
-
-        await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity));
-    }
-
-    public async Task DeleteAsync(long code)
-    {
-        var sql = "DELETE Tl_DarkhastTolid WHERE Code = @Code";
-        await _connectionContext.ExecuteAsync(sql, new { Code = code });
     }
 
     public async Task<ResultSet<RequestDto>> GetAllAsync(bool hasRemained, long? productCode, long? productPropertyCode, string filter, string sort,
@@ -107,13 +35,6 @@ WHERE Code = @Code";
         var sql =  GetSql(code: code);
         // Returns null when no request has this code.
         return await _connectionContext.QueryFirstOrDefaultAsync<RequestDto>(sql);
-    }
-
-    public async Task InsertLogAsync(string description, string operationName, string keyValue)
-    {
-        // Without login info, the change is logged under user code 0.
-        await InsertGeneralLogAsync(description, operationName, _tokenHelper.LoginInfo?.UserCode.ToInt() ?? 0, keyValue,
-            "Code", _translate.GetValue("درخواست تولید") );
     }
 
     private string GetSql(long? code = null, bool? hasRemained = null, long? productCode = null, long? productPropertyCode = null)

@@ -14,14 +14,10 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Restaurant;
 /// Courier persistence: courier rows, courier-to-invoice-item assignments, delivery listings with
 /// settlement state and the amount each courier still owes.
 /// </summary>
-public sealed class CourierRepository : GenericRepository ,ICourierRepository
+public sealed partial class CourierRepository : GenericRepository ,ICourierRepository
 {
     #region Contructors
     private ITokenHelper crm;
-    public CourierRepository(IConnectionContext connectionContext,ITokenHelper tokenHelper) : base(connectionContext)
-    {
-        crm = tokenHelper;
-    }
     #endregion
     public async Task InsertAsync(Courier entity)
     {
@@ -55,18 +51,6 @@ VALUES(
             );
     }
     /// <summary>
-    /// Assigns one invoice item to a courier; each assignment row links one item, so an invoice
-    /// with several items needs several rows.
-    /// </summary>
-    public async Task InsertOrderingAsync(Courier_Transport entity)
-    {
-        var sql = "INSERT INTO Res_Courier_Transport(CorrespondentCode,InvoiceItemCode,RegDate)\r\nVALUES(@CorrespondentCode,@InvoiceItemCode,@RegDate)";
-        await _connectionContext.ExecuteAsync(
-            sql,
-            new DynamicParameters(entity)
-            );
-    }
-    /// <summary>
     /// With no courier code, every assignment of the item is removed, whichever courier holds it.
     /// </summary>
     public async Task DeleteOrderingAsync(long invoiceItemCode,long? courierCorrespondentCode=null)
@@ -93,11 +77,6 @@ VALUES(
             sql
             );
     }
-    public async Task<CourierDto> GetAsync(short code)
-    {
-        string sql = GetSql(code);
-        return await _connectionContext.QueryFirstOrDefaultAsync<CourierDto>(sql);        
-    }
     /// <summary>
     /// A code of 0 drops the filter and returns the first courier row found.
     /// </summary>
@@ -106,11 +85,6 @@ VALUES(
         var sql = "SELECT\r\n   T1.Code,\r\n   T1.CorrespondentCode,\r\n   Name = T2.fullnamefamil,\r\n   T1.PlateNumber,\r\n   T1.IsActive,\r\n   T1.MaxUnsettledAmount,\r\n   T1.Summary,\r\n   T1.VehicleType,\r\n   VehicleTypeName = CASE WHEN T1.VehicleType = 0 THEN N'موتور' ELSE N'ماشین' END,\r\n   T1.Share,\r\n   T1.ShareIsPercent\r\nFROM Res_Courier T1\r\nINNER JOIN TarafHV T2 ON T1.CorrespondentCode = T2.Code\r\nWHERE 1=1\r\n" +
             (correspondentCode != 0 ? $"AND T1.CorrespondentCode={correspondentCode}" : "");
         return await _connectionContext.QueryFirstOrDefaultAsync<CourierDto>(sql);
-    }
-    public async Task<ResultSet<CourierDto>> GetAllAsync(string filter = null, string sort = null, int pageNo = -1)
-    {
-        string sql = GetSql();
-        return await GetAllAsync<CourierDto>(sql, filter, pageNo, sort);        
     }
     /// <summary>
     /// Returns active couriers only, always as page 1, ordered by DeliveredOrderCount and then
@@ -131,28 +105,6 @@ VALUES(
         return await GetAllAsync<CourierItemDto>(sql, filterCombo, pageNo:1, sort: "DeliveredOrderCount,[Name]");
     }
     /// <summary>
-    /// Lists one courier's deliveries. A null isSettle returns settled and unsettled rows alike.
-    /// Null dates or hours leave that bound open.
-    /// </summary>
-    public async Task<ResultSet<CourierTransportDto>> GetAllTransportsAsync(
-        long courierCorrespondentCode,
-        bool? isSettle,
-        DateTime? fromDate,
-        DateTime? toDate,
-        string? fromHour,
-        string? toHour,
-        string? filter = null,
-        string? sort = null,
-        int pageNo = -1)
-    {
-        // Remaining is net price minus payments (type 4 excluded) minus the rounding amount, and a
-        // row counts as settled at zero or below. For example, net 200, paid 150 and rounding 50
-        // give 0, which is settled. Hour bounds compare the time part of the invoice date, so they
-        // apply to every day in the date range.
-        string sql = $"SELECT DISTINCT\r\n   T.DeliveryAddress,\r\n   NetPrice=T.NetPrice-ISNULL(Fc.RoundAmount,0),\r\n   T.InvoiceSerial,\r\n   T.InvoiceFiscalYear,\r\n   T.CorrespondentCode,\r\n   T.CorrespondentTitle,\r\n   T.Date,\r\n   T.Time,\r\n   DeliveryDate = MAX(C.RegDate),\r\n   OrderingNumber = Fc.CodeAtf,\r\n   OrderingCode = Od.Code,\r\n   RemainedAmount = T.NetPrice - ISNULL(Sl.NetPrice,0)-ISNULL(Fc.RoundAmount,0),\r\n   RoundAmount=ISNULL(Fc.RoundAmount,0),\r\n   Od.DeliveryLat,\r\n   Od.DeliveryLng,\r\n   CorrespondentTel = Fc.EtcTel,\r\n   CourierShareAmount = DeliveryCourierShareAmount,\r\n   FiscalYear=Fc.SalMali\r\nFROM Res_Courier_Transport C\r\nINNER JOIN RizFactor F ON C.InvoiceItemCode = F.Code\r\nINNER JOIN Factor Fc ON F.Factor_No = Fc.Code AND F.SalMali = Fc.SalMali\r\nINNER JOIN Res_Ordering Od ON Od.InvoiceSerial = Fc.Code AND Od.InvoiceFiscalYear = Fc.SalMali\r\nINNER JOIN (\r\n   SELECT \r\n       DeliveryAddress = FC_AddressTahvilKala,\r\n       NetPrice = SUM(Rz_SumMablagh - Rz_Takhfif_Riz + Rz_maliyat + Rz_Avarez),\r\n       InvoiceSerial = RZ_Factor_No,\r\n       InvoiceFiscalYear = Rz_SalMali,\r\n       CorrespondentCode = FC_Code_Tarafh,\r\n       CorrespondentTitle = TH_FullNameFamil + CASE WHEN Fc_CustomerDesc <> TH_FullNameFamil THEN ' - ' + Fc_CustomerDesc ELSE '' END,\r\n       Date = Fc_DateM,\r\n       Time = Fc_InsertTime\r\n   FROM Full_Factor_RizFactor\r\n   GROUP BY RZ_Factor_No,Rz_SalMali,FC_AddressTahvilKala,FC_Code_Tarafh,Fc_DateM,Fc_InsertTime,Fc_CustomerDesc,TH_FullNameFamil\r\n) T ON F.Factor_No = T.InvoiceSerial AND F.SalMali = T.InvoiceFiscalYear\r\nLEFT JOIN (\r\n\tSELECT \r\n\t\tNetPrice = SUM(mablagh),\r\n\t\tInvoiceSerial = CodeSanad,\r\n\t\tInvoiceFiscalYear = SalMali\r\n\tFROM Sl_PayInfo\r\n   WHERE CodeNoeePardakht != 4\r\n\tGROUP By CodeSanad,SalMali\r\n) Sl ON F.Factor_No = Sl.InvoiceSerial AND F.SalMali = Sl.InvoiceFiscalYear\r\nWHERE C.CorrespondentCode = {courierCorrespondentCode}\r\n{(isSettle == true ? "AND T.NetPrice - ISNULL(Sl.NetPrice,0) - ISNULL(Fc.RoundAmount,0) <= 0" : "")}\r\n{(isSettle == false ? "AND T.NetPrice - ISNULL(Sl.NetPrice,0) - ISNULL(Fc.RoundAmount,0) > 0" : "")}\r\n{(fromDate != null ? "AND CAST(Fc.DateM as date) >= "+fromDate.GetSystemDateToSql() : "")}\r\n{(toDate != null ? "AND CAST(Fc.DateM as date) <= "+toDate.GetSystemDateToSql() : "")}\r\n{(fromHour != null ? "AND CAST(Fc.DateM as time) >= '" + fromHour.Replace("'", "''") + "'" : "")}\r\n{(toHour != null ? "AND CAST(Fc.DateM as time) <= '" + toHour.Replace("'", "''") + "'" : "")}\r\nGROUP BY T.DeliveryAddress,T.NetPrice,T.InvoiceSerial,T.InvoiceFiscalYear,T.CorrespondentCode,T.CorrespondentTitle,\r\nT.Date,T.Time,Fc.CodeAtf,Sl.NetPrice,Od.Code,Od.DeliveryLat,Od.DeliveryLng,\r\nFc.EtcTel,DeliveryCourierShareAmount,Fc.RoundAmount,Fc.SalMali";
-        return await GetAllAsync<CourierTransportDto>(sql, filter, pageNo, sort);
-    }
-    /// <summary>
     /// Same formula as RemainedAmount in GetItemsAsync, for a single courier. Dapper gives 0 when
     /// no courier row matches.
     /// </summary>
@@ -162,15 +114,6 @@ VALUES(
         return await _connectionContext.ExecuteScalarAsync<decimal>(sql);
     }
     /// <summary>
-    /// True as soon as any item of the invoice is assigned to any courier, even when other items
-    /// are not.
-    /// </summary>
-    public async Task<bool> IsAssignOrderingAsync(long invoiceSerial,short fiscalyear)
-    {
-        var sql = $"SELECT count(*)\r\nFROM Res_Courier_Transport T1\r\nINNER JOIN RizFactor T2 ON T1.InvoiceItemCode = T2.Code\r\nWHERE T2.Factor_No = {invoiceSerial}\r\n\tAND T2.SalMali = {fiscalyear}";
-        return await _connectionContext.ExecuteScalarAsync<int>(sql) > 0;
-    }
-    /// <summary>
     /// A null code lists every courier. Shared by GetAsync and GetAllAsync so both return the same
     /// columns.
     /// </summary>
@@ -178,47 +121,5 @@ VALUES(
     {
         return "SELECT\r\n   T1.Code,\r\n   T1.CorrespondentCode,\r\n   Name = T2.fullnamefamil,\r\n   T1.PlateNumber,\r\n   T1.IsActive,\r\n   T1.MaxUnsettledAmount,\r\n   T1.Summary,\r\n   T1.VehicleType,\r\n   VehicleTypeName = CASE WHEN T1.VehicleType = 0 THEN N'موتور' ELSE N'ماشین' END,\r\n   T1.Share,\r\n   T1.ShareIsPercent\r\nFROM Res_Courier T1\r\nINNER JOIN TarafHV T2 ON T1.CorrespondentCode = T2.Code\r\nWHERE 1=1\r\n" +
             (code != null ? $"AND T1.Code={code}" : "");
-    }
-    /// <summary>
-    /// Returns codes of type 3 orders in the logged-in user's current fiscal year, with Gatee = 1
-    /// and IsEbtal = 0, that have at least one item without an assignment. A null start or end date
-    /// leaves that side of the range open.
-    /// </summary>
-    public async Task<List<long>> GetUnassignedOrdersAsync(DateTime? startDate=null,DateTime? endDate=null)
-    {
-        var sql = @$"           SELECT 
-               f.Code
-           FROM Res_Ordering od
-           INNER JOIN Factor f
-                  ON f.SalMali = od.InvoiceFiscalYear
-                 AND f.Code = od.InvoiceSerial
-           INNER JOIN RizFactor rf
-                  ON rf.Factor_No = f.Code
-                 AND rf.SalMali = f.SalMali
-           LEFT JOIN Res_Courier_Transport ct
-                  ON ct.InvoiceItemCode = rf.Code                             
-          WHERE od.[Type] = 3 AND f.SalMali=@InvoiceFiscalYear
-          AND (@FromDate IS NULL OR od.RegDate >= @FromDate)
-          AND (@ToDate IS NULL OR od.RegDate <= @ToDate)  
-          AND f.Gatee=1 and f.IsEbtal=0
-          GROUP BY f.Code, f.SalMali, f.DateF, od.Code
-          HAVING COUNT(rf.Code) > COUNT(ct.InvoiceItemCode);";
-
-        return (await _connectionContext.QueryAsync<long>(sql,new
-                                                              {
-                                                                  InvoiceFiscalYear=((LoginInfoModel)crm.LoginInfo).CurrentYear.ToShort(),
-                                                                  FromDate=startDate,
-                                                                  ToDate=endDate
-                                                              }
-                                                          )
-        ).ToList();
-    }
-    /// <summary>
-    /// True if the courier holds any assignment in any fiscal year.
-    /// </summary>
-    public async Task<bool> HasAnyAssignedOrder(long correspondentCode)
-    {
-        var sql = $"SELECT COUNT(*)\r\nFROM Res_Courier_Transport \r\nWHERE CorrespondentCode = {correspondentCode}";
-        return await _connectionContext.ExecuteScalarAsync<int>(sql) > 0;
     }
 }

@@ -10,7 +10,7 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Restaurant;
 
-public sealed class CourierRepository :
+public sealed partial class CourierRepository :
     GenericRepository,
     ICourierRepository
 {
@@ -19,39 +19,6 @@ public sealed class CourierRepository :
     public CourierRepository(IConnectionContext connectionContext, ITokenHelper tokenHelper) : base(connectionContext)
     {
         this._tokenHelper = tokenHelper;
-    }
-
-    public async Task InsertAsync(Courier entity)
-    {
-        // A Code of zero or less makes the server assign MAX(Code)+1 (1 on an empty table; codes
-        // 1, 2, 5 give 6). A positive Code is stored as given.
-        var sql = @$"{(entity.Code <= 0 ? " SET @Code = (SELECT ISNULL(MAX(Code),0)+1 FROM Res_Courier ) " : "")}
-INSERT INTO Res_Courier(
-   Code,
-   VehicleType,
-   PlateNumber,
-   IsActive,
-   Summary,
-   CorrespondentCode,
-   MaxUnsettledAmount,
-   Share,
-   ShareIsPercent)
-VALUES(
-   @Code,
-   @VehicleType,
-   @PlateNumber,
-   @IsActive,
-   @Summary,
-   @CorrespondentCode,
-   @MaxUnsettledAmount,
-   @Share,
-   @ShareIsPercent)";
-
-        await _connectionContext.ExecuteAsync(
-            sql: sql,
-            param: (new DynamicParameters(entity))
-            .Output(entity, x => x.Code)
-        );
     }
 
     public async Task InsertOrderingAsync(Courier_Transport entity)
@@ -65,75 +32,9 @@ VALUES(@CorrespondentCode,@InvoiceItemCode,@RegDate)";
         );
     }
 
-    /// <summary>
-    /// Without a courier code, every assignment of this invoice item is removed. With one, only
-    /// that courier's assignment is removed.
-    /// </summary>
-    public async Task DeleteOrderingAsync(long invoiceItemCode, long? courierCorrespondentCode = null)
-    {
-        var sql = $@"DELETE Res_Courier_Transport 
-WHERE InvoiceItemCode = {invoiceItemCode}
-{(courierCorrespondentCode.HasValue ? $"AND CorrespondentCode = {courierCorrespondentCode}" : "")}";
-
-        await _connectionContext.ExecuteAsync(sql: sql);
-    }
-
-    public async Task UpdateAsync(Courier entity)
-    {
-        var sql = @"UPDATE Res_Courier
-SET
-   VehicleType = @VehicleType,
-   PlateNumber = @PlateNumber,
-   IsActive = @IsActive,
-   Summary = @Summary,
-   MaxUnsettledAmount = @MaxUnsettledAmount,
-   Share = @Share,
-   ShareIsPercent = @ShareIsPercent
-WHERE Code = @Code";
-
-        await _connectionContext.ExecuteAsync(
-           sql: sql,
-           param: (new DynamicParameters(entity))
-        );
-    }
-
-    public async Task DeleteAsync(short code)
-    {
-        var sql = $@"DELETE Res_Courier WHERE Code = {code}";
-
-        await _connectionContext.ExecuteAsync(sql: sql);
-    }
-
     public async Task<CourierDto?> GetAsync(short code)
     {
         var sql = GetSql(code);
-
-        return await _connectionContext
-            .QueryFirstOrDefaultAsync<CourierDto?>(sql: sql);
-    }
-
-    /// <summary>
-    /// A correspondentCode of 0 drops the filter, so the first courier row the server returns comes
-    /// back.
-    /// </summary>
-    public async Task<CourierDto?> GetByCorrespondentCodeAsync(long correspondentCode)
-    {
-        var sql = @"SELECT
-   T1.Code,
-   T1.CorrespondentCode,
-   Name = T2.fullnamefamil,
-   T1.PlateNumber,
-   T1.IsActive,
-   T1.MaxUnsettledAmount,
-   T1.Summary,
-   T1.VehicleType,
-   VehicleTypeName = CASE WHEN T1.VehicleType = 0 THEN N'موتور' ELSE N'ماشین' END,
-   T1.Share,
-   T1.ShareIsPercent
-FROM Res_Courier T1
-INNER JOIN TarafHV T2 ON T1.CorrespondentCode = T2.Code
-WHERE 1=1
-" + (correspondentCode != 0 ? $"AND T1.CorrespondentCode={correspondentCode}" : "");
 
         return await _connectionContext
             .QueryFirstOrDefaultAsync<CourierDto?>(sql: sql);
@@ -151,85 +52,6 @@ WHERE 1=1
             filter: filter,
             pageNo: pageNo,
             sort: sort
-        );
-    }
-
-    public async Task<ResultSet<CourierItemDto>> GetItemsAsync(
-       short fiscalYear,
-       DateTime? date = null,
-       string? search = null,
-       string? selectedCode = null)
-    {
-        // Only active couriers are listed, always on page 1, ordered by DeliveredOrderCount and
-        // then Name.
-        var filter = GetFilterCombo(search, nameof(CourierItemDto.Code), nameof(CourierItemDto.Name));
-
-        // T3 counts distinct invoices rather than lines, so three assigned lines of one invoice
-        // count as 1. The date limits only this count and not the balances. T5 groups to one row
-        // per invoice before joining payments, so a payment is not summed once per assigned line.
-        // Payments with CodeNoeePardakht 4 are excluded. Example: 1,000 in T4 minus 600 in T5
-        // gives a RemainedAmount of 400.
-        var sqlContext =
-$@"SELECT
-   MaxUnsettledAmount= T1.MaxUnsettledAmount,       
-   Code = T1.CorrespondentCode,
-   Name = T2.fullnamefamil,
-   T3.DeliveredOrderCount,
-   T2.PicThumb,
-   SumNetPrice = ISNULL(T4.SumNetPrice,0),
-   SumSettleAmount = ISNULL(T5.SumNetPrice,0),
-   RemainedAmount = ISNULL(T4.SumNetPrice,0) - ISNULL(T5.SumNetPrice,0)
-FROM Res_Courier T1
-INNER JOIN TarafHV T2 ON T1.CorrespondentCode = T2.Code
-LEFT JOIN (
-   SELECT
-       C1.CorrespondentCode,
-       DeliveredOrderCount = COUNT(C1.InvoiceSerial)
-   FROM(
-       SELECT 
-           CorrespondentCode,
-           InvoiceSerial = Rz.Factor_No
-       FROM Res_Courier_Transport C
-       INNER JOIN RizFactor Rz ON Rz.Code = C.InvoiceItemCode AND Rz.SalMali = {fiscalYear}
-       WHERE 1=1
-           {(date.HasValue ? "AND CAST(C.RegDate as date) = " + date.GetSystemDateToSql() : "")}
-       GROUP By C.CorrespondentCode,Rz.Factor_No
-   ) C1
-   GROUP BY C1.CorrespondentCode
-) T3 ON T3.CorrespondentCode = T1.CorrespondentCode
-OUTER APPLY (
-   SELECT 
-		SumNetPrice = SUM(Rz_SumMablagh - Rz_Takhfif_Riz + Rz_maliyat + Rz_Avarez) - Max(F2.roundAmount)
-   From Res_Courier_Transport F1 
-   LEFT JOIN Full_Factor_RizFactor F2 ON F2.Code = F1.InvoiceItemCode
-   WHERE F1.CorrespondentCode = T1.CorrespondentCode
-   AND F2.Fc_SalMali = {fiscalYear}
-) T4
-OUTER APPLY(
-	SELECT 
-       SumNetPrice = SUM(mablagh)
-   FROM(
-       SELECT 
-		    F2.Factor_No , 
-           F2.SalMali,
-           F1.CorrespondentCode
-       FROM Res_Courier_Transport F1 
-       INNER JOIN RizFactor F2 ON F2.Code = F1.InvoiceItemCode
-       WHERE F1.CorrespondentCode = T1.CorrespondentCode
-       GROUP BY F2.Factor_No,F2.SalMali,F1.CorrespondentCode
-   ) C1
-   LEFT JOIN Sl_PayInfo F3 ON F3.CodeSanad = C1.Factor_No AND F3.SalMali = C1.SalMali
-   WHERE C1.CorrespondentCode = T1.CorrespondentCode
-   AND F3.SalMali = {fiscalYear}
-   AND F3.CodeNoeePardakht != 4
-) T5
-WHERE T1.IsActive = 1";
-
-        return await GetAllAsync<CourierItemDto>(
-            sql: sqlContext,
-            filter: filter,
-            pageNo: 1,
-            sort: $"{nameof(CourierItemDto.DeliveredOrderCount)},[{nameof(CourierItemDto.Name)}]"
         );
     }
 
@@ -315,49 +137,6 @@ Fc.EtcTel,DeliveryCourierShareAmount,Fc.RoundAmount,Fc.SalMali";
     }
 
     /// <summary>
-    /// This is the same balance as in GetItemsAsync but without the roundAmount deduction or the
-    /// IsActive check. When no courier row matches, the null scalar comes back as 0.
-    /// </summary>
-    public async Task<decimal> GetRemainedAmountAsync(long courierCorrespondentCode, short fiscalYear)
-    {
-        var sqlContext =
-$@"SELECT
-   RemainedAmount = ISNULL(T4.SumNetPrice,0) - ISNULL(T5.SumNetPrice,0)
-FROM Res_Courier T1
-OUTER APPLY (
-   SELECT 
-		SumNetPrice = SUM(Rz_SumMablagh - Rz_Takhfif_Riz + Rz_maliyat + Rz_Avarez)
-   From Res_Courier_Transport F1 
-   LEFT JOIN Full_Factor_RizFactor F2 ON F2.Code = F1.InvoiceItemCode
-   WHERE F1.CorrespondentCode = T1.CorrespondentCode
-   AND F2.Fc_SalMali = {fiscalYear}
-) T4
-OUTER APPLY(
-	SELECT 
-       SumNetPrice = SUM(mablagh)
-   FROM(
-       SELECT 
-		    F2.Factor_No , 
-           F2.SalMali,
-           F1.CorrespondentCode
-       FROM Res_Courier_Transport F1 
-       INNER JOIN RizFactor F2 ON F2.Code = F1.InvoiceItemCode
-       WHERE F1.CorrespondentCode = T1.CorrespondentCode
-       GROUP BY F2.Factor_No,F2.SalMali,F1.CorrespondentCode
-   ) C1
-   LEFT JOIN Sl_PayInfo F3 ON F3.CodeSanad = C1.Factor_No AND F3.SalMali = C1.SalMali
-   WHERE C1.CorrespondentCode = T1.CorrespondentCode
-   AND F3.CodeNoeePardakht != 4
-   AND F3.SalMali = {fiscalYear}
-) T5
-WHERE 
-   T1.CorrespondentCode = {courierCorrespondentCode}";
-
-        return await _connectionContext
-            .ExecuteScalarAsync<decimal>(sql: sqlContext);
-    }
-
-    /// <summary>
     /// True as soon as any line of the invoice is assigned, even if others are not.
     /// </summary>
     public async Task<bool> IsAssignOrderingAsync(long invoiceSerial, short fiscalyear)
@@ -370,28 +149,6 @@ WHERE T2.Factor_No = {invoiceSerial}
 
         return (await _connectionContext
             .ExecuteScalarAsync<int>(sql: sql)) > 0;
-    }
-
-    #region Helper Functions
-
-    private string GetSql(short? code = null)
-    {
-        return @"SELECT
-   T1.Code,
-   T1.CorrespondentCode,
-   Name = T2.fullnamefamil,
-   T1.PlateNumber,
-   T1.IsActive,
-   T1.MaxUnsettledAmount,
-   T1.Summary,
-   T1.VehicleType,
-   VehicleTypeName = CASE WHEN T1.VehicleType = 0 THEN N'موتور' ELSE N'ماشین' END,
-   T1.Share,
-   T1.ShareIsPercent
-FROM Res_Courier T1
-INNER JOIN TarafHV T2 ON T1.CorrespondentCode = T2.Code
-WHERE 1=1
-" + (code != null ? $"AND T1.Code={code}" : "");
     }
 
     #endregion

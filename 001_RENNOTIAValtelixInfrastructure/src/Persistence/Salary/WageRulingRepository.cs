@@ -12,7 +12,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Salary;
 /// Reads and writes wage rulings in Hd_WageRuling. Reads join lookup tables for display names, and
 /// the month query runs over the V_Hd_WageRuling view.
 /// </summary>
-internal sealed class WageRulingRepository : GenericRepository, IWageRulingRepository
+internal sealed partial class WageRulingRepository : GenericRepository, IWageRulingRepository
 {
     /// <summary>
     /// Translates the state labels that GetSql writes into the SELECT.
@@ -191,16 +191,6 @@ WHERE Code = @Code";
         await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity));
     }
 
-    /// <summary>
-    /// Nothing here checks for linked rows. Callers use the HasLink* methods first where they need
-    /// that.
-    /// </summary>
-    public async Task DeleteAsync(long code)
-    {
-        var sql = $"DELETE FROM Hd_WageRuling WHERE Code = {code}";
-        await _connectionContext.ExecuteAsync(sql);
-    }
-
     public async Task<WageRulingDto?> GetAsync(long code)
     {
         var sql = GetSql(code: code);
@@ -216,180 +206,6 @@ WHERE Code = @Code";
         sort ??= "Code DESC";
         var sql = GetSql(personnelCode: personnelCode);
         return await GetAllAsync<WageRulingDto>(sql, filter, pageNo, sort);
-    }
-
-    /// <summary>
-    /// Lists the current ruling of each employee, workshop and treaty row for the month that has no
-    /// wage receipt yet. selectionCriteria is a comma-separated list of ruling codes.
-    /// </summary>
-    public async Task<ResultSet<WageRulingDto>> GetAllNoneWageReceiptAsync
-        (int year, int month, long? workshopCode, long? serviceLocationCode, string? selectionCriteria = null, 
-        string? filter = null, string? sort = null, int pageNo = -1, string? fields = null)
-    {
-        sort ??= "PersonnelName";
-        // The month is padded to two digits, so yearMonth = year * 100 + month. For example, month
-        // 7 is appended as "07".
-        var yearMonth = (year.ToString() + month.ToString().PadLeft(2, '0')).ToInt();
-        // ActiveDate and FinishDate are date strings with '/' separators. Removing the separators
-        // and keeping the first six characters gives a yyyymm value that compares with @YearMonth.
-        // A ruling counts if it started in or before that month and either has no FinishDate or
-        // ends in or after it. The date filter runs inside the subquery, before ranking, so RankA
-        // = 1 picks the latest ruling active in the month. Ties on active date go to the higher
-        // Code. The receipt check runs after ranking. If the latest ruling already has a receipt,
-        // the group drops out and no older ruling takes its place.
-        var sql = $@"SELECT * FROM 
-( 
-   SELECT 
-       RankA = RANK() OVER(PARTITION BY CodePersonel,WorkShop,TreatyRowCode ORDER BY activedate DESC, R.Code DESC),
-       Code = R.Code,
-       PersonnelCode = CodePersonel,
-       PersonnelName = R.Name,
-       GenderName = 
-           CASE 
-               WHEN Sexuality = 1 THEN N'خانم' 
-               WHEN Sexuality = 2 THEN N'آقا'
-               ELSE ''
-           END,
-       RegDateLocal = RegDate,
-       RulingNumber = RulingNo,
-       ContractCode = ContractType,
-       ContractName = ContractTypeName,
-       FromDateLocal = ActiveDate,
-       ToDateLocal = FinishDate,
-       MaritalStatus = MarridState,
-	    EducationTypeCode = Education,
-       EducationTypeName = EjUcationName,
-	    OrganizationalPositionCode = Position,
-       OrganizationalPositionName = PositionName,
-	    InsuranceJobCode = CodeJob,
-       InsuranceJobName = InsurName,
-	    ChildrenCount = QtyChildren,
-	    WorkshopCode = WorkShop,
-       WorkshopName = NameWorkShop,
-	    ServiceLocationCode = CostCenter,
-       ServiceLocationName = NameCostCenter,
-	    BaseAmount,
-	    BaseYearsAmount,
-	    ChildrensAmount,
-       MarriageAmount,
-	    CouponAmount,
-	    HousingAmount,
-	    TransferAmount,
-	    BadWeatherAmount,
-       WorkPlaceExtAmount,
-       BadWorkConditionAmount,
-       AbsorbAmount,
-       AmountHour ,
-       EtcExtAmount1,
-       EtcExtAmount2,
-       EtcExtAmount3,
-       EtcExtAmount4,
-       EtcExtAmount5,
-       EtcExtAmount6,
-       EtcExtAmount7,
-       EtcExtAmount8,
-       FieldOfStudy,
-	    NationalCode = CodeMelli,
-       BirthDate = BirthDate,
-	    BirthPlace = BirthPlace,
-       FatherName = FtName,
-	    BirthCertificateNumber = CASE WHEN PassNo = '-1' THEN '' ELSE PassNo END,
-       BirthCertificatePlace = PassRegPlace,
-       Summary = R.Description,
-       PersonnelNumber = CodeMoadelPer,
-       EmploymentTypeCode = CodeTypeRuling,
-       EmploymentTypeName = Tr.Description,
-       SumRuling = SumTotal,
-       TreatyRowCode,
-       TreatyRowName = Py.Name,
-       ProjectAccountCode = ProjectCode,
-       ProjectAccountName = Pr.Name,
-       ProjectAccountId = Pr.Id
-   FROM V_Hd_WageRuling R 
-   LEFT JOIN Hd_TypesRuling Tr ON R.CodeTypeRuling = Tr.Code  
-   LEFT JOIN TreatyRow Py ON Py.Code = R.TreatyRowCode
-   LEFT JOIN Tbltafzili Pr ON Pr.Code = R.ProjectCode
-   WHERE 1=1
-       AND SUBSTRING(REPLACE(ActiveDate,'/',''),1,6) <= @YearMonth
-       AND CASE 
-               WHEN NOT FinishDate IS NULL THEN SUBSTRING(REPLACE(FinishDate,'/',''),1,6) 
-               ELSE @YearMonth
-           END >= @YearMonth
-)T 
-WHERE RankA = 1
-  AND Code NOT IN (SELECT RulingCode FROM Hd_WageRecipt WHERE YearMonth = {yearMonth})
-  {(serviceLocationCode.HasValue ? $" AND ServiceLocationCode = {serviceLocationCode}" : "")}
-  {(workshopCode.HasValue ? $" AND WorkshopCode = {workshopCode}" : "")}
-  {(selectionCriteria.IsNotEmpty() ? "AND Code IN (" + ToCodeList(selectionCriteria!) + ")" : "")}";
-
-        // Only YearMonth is bound as a parameter. The workshop, service location and code list are
-        // written straight into the text.
-        return await GetAllAsync<WageRulingDto>(sql, filter, pageNo, sort, fields, new { YearMonth = yearMonth });
-    }
-
-    /// <summary>
-    /// Lets callers refuse to delete a workshop that rulings still reference. Any count above zero
-    /// counts as linked.
-    /// </summary>
-    public async Task<bool> HasLinkWorkshopAsync(long workshopCode)
-    {
-        string sql = $"SELECT COUNT(*) FROM Hd_WageRuling WHERE Workshop = {workshopCode}";
-        return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0; 
-    }
-
-    public async Task<bool> HasLinkInsuranceJobAsync(int insuranceJobCode)
-    {
-        string sql = $"SELECT COUNT(*) FROM Hd_WageRuling WHERE CodeJob = {insuranceJobCode}";
-        return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
-    }
-
-    public async Task<bool> HasLinkEducationTypeAsync(short educationTypeCode)
-    {
-        string sql = $"SELECT COUNT(*) FROM Hd_WageRuling WHERE Education = {educationTypeCode}";
-        return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
-    }
-
-    public async Task<bool> HasLinkPersonnelAsync(long correspondentCode)
-    {
-        string sql = $"SELECT COUNT(*) FROM Hd_WageRuling WHERE CodePersonel = {correspondentCode}";
-        return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
-    }
-
-    public async Task<bool> HasLinkContractTypeAsync(int contractTypeCode)
-    {
-        string sql = $"SELECT COUNT(*) FROM Hd_WageRuling WHERE ContractType = {contractTypeCode}";
-        return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
-    }
-
-    /// <summary>
-    /// Returns the next ruling number, not the current maximum. It is the largest numeric value
-    /// dbo.GetNumeric gives for RulingNo, plus one, or 1 when the table is empty.
-    /// </summary>
-    public async Task<long> GetMaxRulingNumberAsync()
-    {
-        string sql =
-            $@"SELECT ISNULL(MAX(CAST(dbo.GetNumeric(RulingNo) as bigint)),0)+1 FROM Hd_WageRuling ";
-        return await _connectionContext.ExecuteScalarAsync<long>(sql);
-    }
-
-    public async Task<ResultSet<CodeNameModel>> GetWageRulingTypeAsync(string? search = null, string? selectedCode = null)
-    {
-        var sort = GetSortCombo(selectedCode);
-        var filter = GetFilterCombo(search);
-        var sql = @$"SELECT Code,Name = Description FROM Hd_TypesRuling";
-        return await GetAllAsync<CodeNameModel>(sql, filter: filter, sort: sort);
-    }
-
-    /// <summary>
-    /// Only text that parses as an integer is kept, written in invariant culture. Any other entry
-    /// becomes NULL, which an IN list never matches. For example, "5, x,7" becomes "5,NULL,7".
-    /// </summary>
-    private static string ToCodeList(string codes)
-    {
-        return string.Join(",", codes.Split(',')
-            .Select(c => long.TryParse(c.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out var value)
-                ? value.ToString(CultureInfo.InvariantCulture)
-                : "NULL"));
     }
 
     /// <summary>

@@ -8,7 +8,7 @@ using RENNOTIA.Valtelix.Domain.Entities.Salary;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Salary;
 
-internal sealed class WorkshopRepository : GenericRepository, IWorkshopRepository
+internal sealed partial class WorkshopRepository : GenericRepository, IWorkshopRepository
 {
     public WorkshopRepository(IConnectionContext connectionContext) : base(connectionContext)
     {
@@ -87,13 +87,6 @@ WHERE Code = @Code";
         await _connectionContext.ExecuteAsync(sql);
     }
 
-    public async Task<WorkshopDto?> GetAsync(long code)
-    {
-        var sql = GetSql(code);
-
-        return await _connectionContext.QueryFirstOrDefaultAsync<WorkshopDto>(sql);
-    }
-
     /// <summary>
     /// When sort is null, it is passed on unchanged and no default is applied here.
     /// </summary>
@@ -125,45 +118,5 @@ $@"SELECT COUNT(*) FROM HD_Workshop WHERE Code = {code}";
         long count = await _connectionContext.ExecuteScalarAsync<long>(sql);
 
         return count > 0;
-    }
-
-    /// <summary>
-    /// With no code this lists all workshops. Account and responsible-person names come from left
-    /// joins, so they are null when there is no matching row.
-    /// </summary>
-    private string GetSql(long? code = null)
-    {
-        var sql =
-$@"SELECT 
-   W.Code,
-   W.Name,
-   W.Address,
-   W.CityCode,
-   Tel = W.TelNo,
-   InsuranceDetailAccountCode = W.CodeTasfzilCompanyInsure,
-   InsuranceDetailAccountName = C_Tf.Name,
-   InsuranceSubsidiaryAccountCode =  W.CodeMoainCompanyInsure,
-   InsuranceSubsidiaryAccountName = C_Mo.Name,
-   InsuranceBranchCode = W.InsurBranch,
-   DetailAccountCode = W.AccDlCode,
-   DetailAccountName = Tf.Name,
-   CorrespondentCode = W.Responsible,
-   CorrespondentName = Th.FullNameFamil,
-   Summary = W.Description,
-   TaxSubsidiaryAccountCode = W.CodeMoainCompanyTax,
-   TaxSubsidiaryAccountName = Mo3.Name,
-   TaxDetailAccountCode = W.CodeTafzilCompanyTax,
-   TaxDetailAccountName = Tf3.Name
-FROM HD_Workshop W
-LEFT JOIN Tbltafzili Tf ON W.AccDlCode = Tf.Code
-LEFT JOIN Tbltafzili C_Tf ON W.CodeTasfzilCompanyInsure = C_Tf.Code
-LEFT JOIN TblMoain C_Mo ON W.CodeMoainCompanyInsure = C_Mo.Code
-LEFT JOIN Tbltafzili Tf3 ON W.CodeTafzilCompanyTax = Tf3.Code
-LEFT JOIN TblMoain Mo3 ON W.CodeMoainCompanyTax = Mo3.Code
-LEFT JOIN TarafHV Th ON W.Responsible = Th.Code
-WHERE 1=1
-   {(code.HasValue ? $"AND W.Code={code}" : "")}";
-
-        return sql;
     }
 }

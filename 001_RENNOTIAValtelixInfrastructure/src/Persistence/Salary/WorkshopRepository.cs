@@ -10,11 +10,8 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Salary;
 /// Reads and writes workshops in HD_Workshop, with account and responsible-person names joined in
 /// for display.
 /// </summary>
-internal sealed class WorkshopRepository : GenericRepository, IWorkshopRepository
+internal sealed partial class WorkshopRepository : GenericRepository, IWorkshopRepository
 {
-    public WorkshopRepository(IConnectionContext connectionContext) : base(connectionContext)
-    {
-    }
 
     public async Task InsertAsync(Domain.Entities.Salary.Workshop entity)
     {
@@ -77,44 +74,11 @@ WHERE Code = @Code";
         await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity));
     }
 
-    /// <summary>
-    /// Nothing here checks whether rulings still reference the workshop.
-    /// WageRulingRepository.HasLinkWorkshopAsync answers that.
-    /// </summary>
-    public async Task DeleteAsync(long code)
-    {
-        var sql = $"DELETE FROM HD_Workshop WHERE Code = {code}";
-        await _connectionContext.ExecuteAsync(sql);
-    }
-
     public async Task<WorkshopDto?> GetAsync(long code)
     {
         var sql = GetSql(code: code);
         // Returns null when no workshop has this code.
         return await _connectionContext.QueryFirstOrDefaultAsync<WorkshopDto>(sql);
-    }
-
-    public async Task<ResultSet<WorkshopDto>> GetAllAsync(string? filter = null, string? sort = null, int pageNo = -1)
-    {
-        var sql = GetSql();
-        return await GetAllAsync<WorkshopDto>(sql, filter, pageNo, sort);
-    }
-
-    public async Task<ResultSet<CodeNameModel>> GetItemsAsync(string? search = null, string? selectedCode = null)
-    {
-        var sort = GetSortCombo(selectedCode);
-        var filter = GetFilterCombo(search);
-        var sql = @$"SELECT Code,Name FROM HD_Workshop";
-        return await GetAllAsync<CodeNameModel>(sql, filter: filter, sort: sort);
-    }
-
-    /// <summary>
-    /// True when at least one row has this code.
-    /// </summary>
-    public async Task<bool> IsEntityExistsAsync(long code)
-    {
-        string sql = $"SELECT COUNT(*) FROM HD_Workshop WHERE Code = {code}";
-        return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
     }
 
     /// <summary>

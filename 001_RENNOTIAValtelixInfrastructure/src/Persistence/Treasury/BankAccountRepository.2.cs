@@ -10,17 +10,10 @@ using RENNOTIA.Valtelix.Utils;
 using System.Data;
 
 
-internal sealed class BankAccountRepository : GenericRepository, IBankAccountRepository
+internal sealed partial class BankAccountRepository : GenericRepository, IBankAccountRepository
 {
     private readonly ITokenHelper _TokenHelper;
     private readonly ITranslate _Translate;
-
-    public BankAccountRepository(IConnectionContext connectionContext, ITokenHelper tokenHelper,
-        ITranslate translate) : base(connectionContext)
-    {
-        _TokenHelper = tokenHelper;
-        _Translate = translate;
-    }
 
     public async Task InsertAsync(BankAccount entity)
     {
@@ -100,14 +93,6 @@ WHERE Code=@Code";
         await _connectionContext.ExecuteAsync(sql);
     }
 
-    public async Task<BankAccountDto?> GetAsync(long code)
-
-    {
-
-        var sql = GetSql(code);
-        return await _connectionContext.QueryFirstOrDefaultAsync<BankAccountDto>(sql);
-    }
-
     public async Task<ResultSet<BankAccountDto>> GetAllAsync(string? filter = null, string? sort = null, int pageNo = -1)
     {
 
@@ -165,15 +150,6 @@ WHERE IsNull(T1.IsActive,0)=1
         return result;
     }
 
-    public async Task<bool> HasLinkDetailAccountAsync(long detailAccountCode)
-    {
-        var sql = $@"SELECT COUNT(*) 
-FROM Bank 
-WHERE HesabNaghdi = {detailAccountCode}";
-
-        return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
-    }
-
     public async Task<bool> HasLinkSubsidiaryAccountAsync(long subsidiaryAccountCode)
     {
         // Moain_Darjaryan is not part of this check, so a link through the floating-cheque account
@@ -193,52 +169,6 @@ WHERE Moain_Pardakhtani = {subsidiaryAccountCode}
         // not.
         var sql = $@"SELECT COUNT(*) FROM BANK WHERE Code = {code} AND ParentCode IS NULL";
         return await _connectionContext.ExecuteScalarAsync<int>(sql) > 0;
-    }
-
-    public async Task InsertLogAsync(string description, string operationName, string keyValue) =>
-        await InsertGeneralLogAsync(description, operationName, _TokenHelper.LoginInfo?.UserCode.ToInt(-1) ?? 0, keyValue,
-            "Code", _Translate.GetValue("حساب بانکی"));
-
-    #region Private member
-
-    /// <summary>
-    /// Only top-level accounts are read. Inner joins drop any account whose detail account,
-    /// currency or cash, floating and payable subsidiary accounts are missing. The guarantee
-    /// account is optional through the left join.
-    /// </summary>
-    private string GetSql(long? code = null)
-    {
-        return $@"SELECT Code= B1.code,
-   Name=B1.Name,
-   IsActive=B1.IsActive,
-   Address=B1.Address,
-   Summary=B1.Tozihat,
-   DetailAccountCode= B1.HesabNaghdi,
-   DetailAccountName = Tf.Name,
-   DetailAccountId = Tf.Id,
-   DetailAccountGroupCode = Tf.CodeMoain,
-   DetailAccountGroupName = M5.Name,
-   CashSubsidiaryAccountCode = B1.Moain_nagdi,
-   CashSubsidiaryAccountName = M1.Name,
-   FloatingChequeSubsidiaryAccountCode= B1.Moain_Darjaryan,
-   FloatingChequeSubsidiaryAccountName = M2.Name,
-   PayableChequeSubsidiaryAccountCode= B1.Moain_Pardakhtani,
-   PayableChequeSubsidiaryAccountName = M3.Name,
-   GuaranteeSubsidiaryAccountCode = B1.Moain_Tazmin,
-   GuaranteeSubsidiaryAccountName = M4.Name,
-   CurrencyTypeCode = Tf.CodeArz,
-   CurrencyTypeName = Az.Name
-FROM BANK B1 WITH(NOLOCK)
-INNER JOIN Tbltafzili Tf WITH(NOLOCK) ON Tf.Code = B1.HesabNaghdi
-INNER JOIN Tblmoain M5 WITH(NOLOCK) ON M5.Code = Tf.CodeMoain
-INNER JOIN HS_Arzha Az WITH(NOLOCK) ON Az.Code = Tf.CodeArz
-INNER JOIN Tblmoain M1 WITH(NOLOCK) ON M1.Code = B1.Moain_nagdi
-INNER JOIN Tblmoain M2 WITH(NOLOCK) ON M2.Code = B1.Moain_Darjaryan
-INNER JOIN Tblmoain M3 WITH(NOLOCK) ON M3.Code = B1.Moain_Pardakhtani
-LEFT JOIN Tblmoain M4 WITH(NOLOCK) ON M4.Code = B1.Moain_Tazmin
-WHERE 1=1 
-   AND B1.ParentCode IS NULL
-   {(code.HasValue ? $"AND B1.Code = {code}" : "")}";
     }
 
 

@@ -12,11 +12,8 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Treasury
 {
-    internal sealed class CapitalDocumentRepository : GenericRepository, ICapitalDocumentRepository
+    internal sealed partial class CapitalDocumentRepository : GenericRepository, ICapitalDocumentRepository
     {
-        #region Properties
-        private readonly ITranslate _translate;
-        private readonly ITokenHelper _tokenHelper;
         #endregion
 
         #region Builder
@@ -66,17 +63,6 @@ VALUES(
             await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity).Output(entity, x => x.Serial).Output(entity, x => x.Number));
 
             await InsertItemsAsync(entity.Items, entity.Serial);
-        }
-        public async Task UpdateAccDocumentNumberAsync(long serial, long? accDocumentNumber, short fiscalYear)
-        {
-            // Passing a null number writes NULL, which clears the link between the voucher and its
-            // accounting entry.
-            var sql = $@"UPDATE KHZ_SanadTankhah SET
-   CodeHs_Sanad = {(!accDocumentNumber.HasValue ? "NULL" : accDocumentNumber)}
-WHERE Code = {serial}
-  AND SalMali = {fiscalYear}";
-
-            await _connectionContext.ExecuteAsync(sql);
         }
         public async Task UpdateStateAsync(IEnumerable<long> serials, bool isConfirmed)
         {
@@ -139,16 +125,6 @@ WHERE Code = {item.Code}";
                 await _connectionContext.ExecuteAsync(sql, new DynamicParameters(item.Account));
             }
         }
-        public async Task DeleteAsync(IEnumerable<long> serials)
-        {
-            // Items are removed before the header so that no item row is left pointing at a
-            // deleted document.
-            await DeleteItemsAsync(serials);
-
-            var sql = $"DELETE FROM KHZ_SanadTankhah WHERE Code IN ({serials.Join(",")})";
-
-            await _connectionContext.ExecuteAsync(sql);
-        }
         public async Task<CapitalDocumentDto> GetAsync(long serial)
         {
             var sql = GetSql(serial: serial);
@@ -161,29 +137,6 @@ WHERE Code = {item.Code}";
             result.Items = (await GetAllItemAsync(serial, sort: "[Index]")).Result;
 
             return result;
-        }
-        public async Task<ResultSet<CapitalDocumentHeaderDto>> GetAllAsync(DateTime? fromDate
-            , DateTime? toDate
-            , long? fromSerial
-            , long? toSerial
-            , bool? isConfirmed
-            , long? capitalistCode
-            , int? requestedUserCode = default
-            , string selectionCriteria = default
-            , string filter = default
-            , string sort = default
-            , int pageNo = -1)
-        {
-            var sql = GetSql(fromSerial: fromSerial
-                , toSerial: toSerial
-                , fromDate : fromDate
-                , toDate: toDate
-                , isConfirmed: isConfirmed
-                , capitalistCode: capitalistCode
-                , requestedUserCode: requestedUserCode
-                , selectionCriteria: selectionCriteria);
-
-            return await base.GetAllAsync<CapitalDocumentHeaderDto>(sql, filter, pageNo, sort);
         }
         public async Task<CapitalDocumentActionDto> GetAllActionAsync(string actionFooter
             , DateTime? fromDate
@@ -206,65 +159,6 @@ WHERE Code = {item.Code}";
                 , selectionCriteria: selectionCriteria);
 
             return await GetActionFooterAsync<CapitalDocumentActionDto>(actionFooter, sql, filter);
-        }
-        public async Task<ResultSet<CapitalDocumentItemDto>> GetAllItemAsync(long? documentSerial
-            , string filter = default
-            , string sort = default
-            , int pageNo = -1)
-        {
-            var sql = GetItemSql(documentSerial);
-
-            return await base.GetAllAsync<CapitalDocumentItemDto>(sql, filter, pageNo, sort);
-        }
-        public async Task<CapitalDocumentItemActionDto> GetAllItemActionAsync(string actionFooter
-            , long? documentSerial
-            , string filter = default)
-        {
-            var sql = GetItemSql(documentSerial);
-
-            return await GetActionFooterAsync<CapitalDocumentItemActionDto>(actionFooter, sql, filter);
-        }
-        public async Task<IEnumerable<long>> GetAccDocumentNumbersAsync(IEnumerable<long> serials, short? fiscalYear = default)
-        {
-            var sql = $@"SELECT CodeHs_Sanad
-FROM KHZ_SanadTankhah WITH(NOLOCK) 
-WHERE Code IN ({serials.Join(",")}) 
-  AND CodeHs_Sanad IS NOT NULL 
-  {(fiscalYear.HasValue ? $"AND SalMali={fiscalYear}" : "")}";
-
-            return await _connectionContext.QueryAsync<long>(sql);
-        }
-        public async Task<IEnumerable<CapitalDocumentHeaderLiteDto>> GetAllLiteAsync(IEnumerable<long> serials)
-        {
-            var sql = $@"SELECT 
-   Serial = Code,
-   IsConfirmed = State,
-   AccDocumentNumber = CodeHs_Sanad 
-FROM Khz_SanadTankhah WITH(NOLOCK) 
-WHERE Code IN ({serials.Join(",")})";
-
-            return await _connectionContext.QueryAsync<CapitalDocumentHeaderLiteDto>(sql);
-        }
-        public async Task<Boolean> HasLinkCapitalistAsync(long capitalistCode)
-        {
-            var sql = $@"SELECT COUNT(*) 
-FROM KHZ_SanadTankhah 
-WHERE Code_Tankhah = {capitalistCode}";
-
-            var result = await _connectionContext.ExecuteScalarAsync<long>(sql);
-
-            return result > 0;
-        }
-        public async Task<long> GetMaxNumberAsync(long capitalistCode)
-        {
-            // The next Number is counted per capitalist within the logged-in fiscal year, which is
-            // narrower than the table-wide MAX that InsertAsync uses.
-            var sql = $@"SELECT ISNULL(MAX(CodeUser),0)+1 
-FROM KHZ_SanadTankhah
-WHERE Code_Tankhah = {capitalistCode}
-  AND SalMali = {_tokenHelper.LoginInfo.CurrentYear.ToShort()}";
-
-            return await _connectionContext.ExecuteScalarAsync<long>(sql);
         }
         public async Task<long> GetMaxSerialAsync()
         {
@@ -336,16 +230,6 @@ WHERE Code = @Code
 
                 await _connectionContext.ExecuteAsync(sql, new DynamicParameters(item));
             }
-        }
-        private async Task DeleteItemsAsync(IEnumerable<long> serials, IEnumerable<long>? itemCodes = default)
-        {
-            // When itemCodes is null, every item of the given documents is deleted. When a list is
-            // supplied, only those items within those documents are deleted.
-            var sql = $@"DELETE Khz_Riz_SanadTankhah 
-WHERE Code_Sanad IN ({serials.Join(",")})
-{(itemCodes != null ? $"AND Code IN ({itemCodes.Join(",")})" : "")}";
-
-            await _connectionContext.ExecuteAsync(sql);
         }
         private async Task<IEnumerable<long>> GetDeletedItemsAsync(CapitalDocument entity)
         {

@@ -1,6 +1,6 @@
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.WareHouse;
 
-internal sealed class ModifierRepository : GenericRepository, IModifierRepository
+internal sealed partial class ModifierRepository : GenericRepository, IModifierRepository
 {
     public ModifierRepository(IConnectionContext connectionContext) : base(connectionContext)
     {
@@ -34,45 +34,6 @@ VALUES(
         foreach (var item in entity.Details)
         {
             await InsertDetailAsync(item, entity.Code);
-        }
-    }
-
-    public async Task UpdateAsync(ModifierHeader entity)
-    {
-        var sql = @$"UPDATE Sl_ModifierHeader 
-SET
-   Name = @Name,
-   IsAutoOpening = @IsAutoOpening,
-   IsMultipleSelectable = @IsMultipleSelectable,
-   Summary = @Summary,
-   MinSelectCount = @MinSelectCount,
-   MaxSelectCount = @MaxSelectCount
-WHERE Code = @Code";
-
-        await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity));
-
-        var oldItems = await GetDetailsByHeaderAsync(entity.Code);
-
-        var newItems = entity.Details.Where(x=>x.Code <= 0);
-
-        var editedItems = entity.Details.Where(x=>x.Code > 0);
-
-        var deletedItems = oldItems.Where(x => !entity.Details.Any(c => c.Code == x.Code));
-
-
-        foreach (var item in newItems)
-        {
-            await InsertDetailAsync(item, entity.Code);
-        }
-
-        foreach (var item in editedItems)
-        {
-            await UpdateDetailAsync(item, entity.Code);
-        }
-
-        foreach (var item in deletedItems)
-        {
-            await DeleteDetailAsync(entity.Code,item.Code);
         }
     }
 
@@ -224,15 +185,5 @@ WHERE
    {(detailCode.HasValue ? $"AND Code = {detailCode} " : "")}";
 
         await _connectionContext.ExecuteAsync(sql);
-    }
-
-    public async Task<bool> HasLinkFactorAsync(long modifierDetailCode)
-    {
-        var sql = @$"SELECT COUNT(*) from Sl_FactorItem_ModifierDetail WITH(NOLOCK) 
-WHERE ModifierDetailCode = {modifierDetailCode}";
-
-
-        return await _connectionContext.ExecuteScalarAsync<int>(sql) > 0;
-
     }
    }

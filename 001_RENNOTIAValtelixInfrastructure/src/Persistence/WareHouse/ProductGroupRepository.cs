@@ -1,6 +1,6 @@
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.WareHouse;
 
-internal sealed class ProductGroupRepository : GenericRepository, IProductGroupRepository
+internal sealed partial class ProductGroupRepository : GenericRepository, IProductGroupRepository
 {
     public ProductGroupRepository(IConnectionContext connectionContext) : base(connectionContext)
     {
@@ -135,21 +135,6 @@ WHERE Gr.ChildCount = 0";
         return await _connectionContext.ExecuteScalarAsync<long?>(sql);
     }
 
-    public async Task<bool> CheckDuplicateNameAsync(string name, long? parentCode, long? code = null)
-    {
-        var sql = $@"
-                SELECT COUNT(*) 
-                  FROM kala_Grp 
-                 WHERE LTRIM(RTRIM(name)) = @Name 
-                   AND ParentCode {(parentCode == null ? "IS NULL" : " = @ParentCode")}
-                   {(code != null ? "AND Code <> @Code" : "")}
-            ";
-
-        return await _connectionContext.ExecuteScalarAsync<long>(
-            sql,
-            new { Name = name, Code = code, ParentCode = parentCode }) <= 0;
-    }
-
     public async Task<bool> CheckCodeExistsAsync(long code)
     {
         var sql = $"SELECT COUNT(*) FROM kala_Grp WHERE Code = {code}";
@@ -190,23 +175,6 @@ WHERE Gr.ChildCount = 0";
             ";
 
         return await _connectionContext.ExecuteScalarAsync<long>(sql) <= 0;
-    }
-
-    public async Task<bool> CheckDuplicateIdAsync(string id, long? parentCode, long? code = null)
-    {
-        if (id.IsEmpty()) return true;
-
-        var sql = $@"
-                SELECT COUNT(*) 
-                  FROM Kala_Grp 
-                 WHERE Id = @Id 
-                   AND ParentCode {(parentCode == null ? "IS NULL" : " = @ParentCode")}
-                   {(code != null ? "AND Code <> @Code" : "")}
-            ";
-
-        return await _connectionContext.ExecuteScalarAsync<long>(
-            sql,
-            new { Id = id, Code = code, ParentCode = parentCode }) <= 0;
     }
 
     public async Task<bool> CheckSubGroupAsync(long code)

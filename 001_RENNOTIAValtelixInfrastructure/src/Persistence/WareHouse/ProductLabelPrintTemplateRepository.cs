@@ -8,7 +8,7 @@ using RENNOTIA.Valtelix.Domain.Entities.Store;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.WareHouse
 {
-    internal sealed class ProductLabelPrintTemplateRepository : GenericRepository,
+    internal sealed partial class ProductLabelPrintTemplateRepository : GenericRepository,
         IProductLabelPrintTemplateRepository
     {
         private ITranslate cui;

@@ -9,94 +9,10 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.WareHouse
 {
-	internal sealed class StoreRepository : GenericRepository, IStoreRepository
+	internal sealed partial class StoreRepository : GenericRepository, IStoreRepository
 	{
 		private readonly ITokenHelper _tokenHelper;
 		private readonly ITranslate _translate;
-
-		public StoreRepository(IConnectionContext connectionContext, ITokenHelper tokenHelper, ITranslate translate) : base(connectionContext)
-		{
-			_tokenHelper = tokenHelper;
-			_translate = translate;
-		}
-
-		public async Task InsertAsync(Store entity)
-		{
-			// When Code is zero or negative, the next code is computed as the current maximum plus
-			// one (an empty table gives 1) and written back into the entity through the output
-			// parameter, so the user links below use the generated code.
-			var sql = $@"{(entity.Code <= 0 ? "SET @Code = (SELECT ISNULL(MAX(code),0)+1 FROM Anbar ) " : "")}
-INSERT INTO Anbar(
-   Code,
-   Name,
-   Tozih,
-   AnbarType,
-   codetafsil,
-   IsAllKalacredit,
-   IsAllUsercredit,
-   CodeShobeh,
-   IsActive)
-VALUES(
-   @Code,
-   @Name,
-   @Summary,
-   @StoreType,
-   @DetailAccountCode,
-   @IsAllProductCredit,
-   @IsAllUserCredit,
-   @BranchCode,
-   @IsActive)";
-
-			await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity).Output(entity, x => x.Code));
-
-			// A null user list inserts no links; each listed user gets one link row to this store.
-			if (entity.Users != null)
-			{
-				foreach (var item in entity.Users)
-				{
-					await InsertUserAsync(item.UserCode, entity.Code);
-				}
-			}
-		}
-
-		public async Task UpdateAsync(Store entity)
-		{
-			var sql = @"UPDATE Anbar 
-SET 
-   Name = @Name,
-   Tozih = @Summary,
-   AnbarType = @StoreType,
-   codetafsil = @DetailAccountCode,
-   IsAllKalacredit = @IsAllProductCredit,
-   IsAllUsercredit = @IsAllUserCredit,
-   CodeShobeh = @BranchCode,
-   IsActive = @IsActive
-WHERE Code = @Code";
-
-			await _connectionContext.ExecuteAsync(sql.ToString(), entity);
-
-			// Links are replaced, not merged: all existing user links for the store are removed
-			// and the current list is re-inserted, so an empty list leaves the store with no
-			// linked users.
-			await DeleteUserAsync(entity.Code);
-
-			if (entity.Users != null)
-			{
-				foreach (var item in entity.Users)
-				{
-					await InsertUserAsync(item.UserCode, entity.Code);
-				}
-			}
-		}
-
-		public async Task DeleteAsync(long code)
-		{
-			// User links are removed before the store row so no link rows point at a deleted
-			// store.
-			await DeleteUserAsync(code);
-			var sql = $"DELETE Anbar WHERE Code = {code}";
-			await _connectionContext.ExecuteAsync(sql);
-		}
 
 		public async Task<StoreDto> GetAsync(long code)
 		{
@@ -143,12 +59,6 @@ WHERE IsActive=1
 			return await GetAllAsync<StoreItemDto>(sql, filter, pageNo ?? 1, sort);
 		}
 
-		public async Task<bool> IsEntityExistsAsync(long code)
-		{
-			var sql = $"SELECT COUNT(*) FROM Anbar WHERE Code = {code}";
-			return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
-		}
-
 		public async Task<bool> IsEntityExistsForUserAsync(int userCode, string databaseName = "")
 		{
 			// The database name is wrapped in brackets with any closing bracket doubled, so the
@@ -178,14 +88,6 @@ WHERE AnbarType = 2 ";
 			return await _connectionContext.ExecuteScalarAsync<long>(sql);
 		}
 
-		public async Task<bool> HasLinkDetailAccountAsync(long detailAccountCode)
-		{
-			var sql = $@"SELECT COUNT(*) 
-FROM Anbar 
-WHERE CodeTafsil = {detailAccountCode}";
-			return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
-		}
-
 		public async Task<long> GetTopAsync()
 		{
 			var sql = @"SELECT TOP 1 
@@ -194,41 +96,6 @@ FROM Anbar
 ORDER BY Code";
 			// Returns the lowest store code, or zero when there are no stores.
 			return await _connectionContext.QueryFirstOrDefaultAsync<long>(sql);
-		}
-
-		public async Task InsertLogAsync(string description, string operationName, string keyValue)
-		{
-			await InsertGeneralLogAsync(description, operationName, _tokenHelper.LoginInfo?.UserCode.ToInt() ?? 0, keyValue, "Code", _translate.GetValue("انبار"));
-		}
-
-		//---------------------------------------private
-		private async Task InsertUserAsync(int userCode, long storeCode)
-		{
-			var sql = $@"INSERT INTO An_linkUserAnbar (
-   UserCode,
-   CodeAnbar) 
-VALUES(
-   {userCode},
-   {storeCode}) ";
-
-			await _connectionContext.ExecuteAsync(sql);
-		}
-
-		private async Task DeleteUserAsync(long storeCode)
-		{
-			var sql = $@"DELETE FROM An_linkUserAnbar WHERE CodeAnbar = {storeCode} ";
-			await _connectionContext.ExecuteAsync(sql);
-		}
-
-		private async Task<IEnumerable<CodeNameModel>> GetUsersAsync(long storeCode)
-		{
-			var sql = $@"SELECT 
-   Code = T1.UserCode,
-   Name = T2.UserName
-FROM An_linkUserAnbar T1
-INNER JOIN LUsers T2 ON T2.UserCode = T1.UserCode
-WHERE CodeAnbar = {storeCode}";
-			return await _connectionContext.QueryAsync<CodeNameModel>(sql);
 		}
 
 		/// <summary>

@@ -14,10 +14,8 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.WareHouse;
 /// Warehouses live in Anbar, and their permitted users live in An_linkUserAnbar. Reads are scoped
 /// by the caller's login: branch, and for non-admins, user links.
 /// </summary>
-internal sealed class StoreRepository : GenericRepository, IStoreRepository
+internal sealed partial class StoreRepository : GenericRepository, IStoreRepository
 {
-   private readonly ITokenHelper _tokenHelper;
-   private readonly ITranslate _translate;
 
    #region Constructors
 
@@ -111,18 +109,6 @@ WHERE Code = @Code";
       var sql = $"DELETE Anbar WHERE Code = {code}";
       await _connectionContext.ExecuteAsync(sql);
    }
-
-   public async Task<StoreDto?> GetAsync(long code)
-   {
-      var sql = GetSql(code);
-      var result = await _connectionContext.QueryFirstOrDefaultAsync<StoreDto>(sql);
-
-      // Users are loaded only when the store row was found under the caller's branch scope.
-      if (result != null)
-         result.Users = await GetUsersAsync(code);
-
-      return result;
-   }
    public async Task<ResultSet<StoresDto>> GetAllAsync(bool? isAllProductCredit,
                                                        Enums.StoreType? storeType,
                                                        string? filter = null,
@@ -133,80 +119,11 @@ WHERE Code = @Code";
       return await base.GetAllAsync<StoresDto>(sql, filter, pageNo, sort);
    }
 
-   /// <summary>
-   /// Lookup list. It returns only active stores. Non-admins see stores linked to them or open to
-   /// all users. With productCode, it returns only stores linked to that product or open to all
-   /// products.
-   /// </summary>
-   public async Task<ResultSet<StoreItemDto>> GetItemsAsync(bool? isAllProductCredit,
-                                                             long? productCode = null,
-                                                             string? search = null,
-                                                             string? selectedCode = null,
-                                                             int? pageNo = null)
-   {
-      var sort = GetSortCombo(selectedCode);
-      var filter = GetFilterCombo(search);
-
-      var loginInfo = _tokenHelper.LoginInfo;
-
-      var sql = @$"SELECT 
-   Code,
-   Name,
-   IsAllProductCredit = ISNULL(IsAllKalacredit,0)
-FROM Anbar An
-{(productCode != null ? $"LEFT JOIN An_linkKalaAnbar Kl ON Kl.CodeAnbar = An.Code AND Kl.CodeKala = {productCode}" : "")}
-{(loginInfo.IsAdminUser.Not() ? $"LEFT JOIN An_linkUserAnbar Li ON Li.CodeAnbar = An.code AND Li.UserCode = {loginInfo.UserCode}" : "")}               
-WHERE IsActive=1
-   {(loginInfo.BranchCode > 0 ? $" AND An.CodeShobeh = {loginInfo.BranchCode}" : "")}
-   {(loginInfo.IsAdminUser.Not() ? " AND (Li.CodeAnbar IS NOT NULL OR ISNULL(An.IsAllUsercredit,0) = 1) " : "")}
-   {(isAllProductCredit != null ? $"AND ISNULL(IsAllKalacredit,0) = {isAllProductCredit.ToInt(-1)}" : "")}
-   {(productCode != null ? "AND (Kl.CodeAnbar IS NOT NULL OR ISNULL(IsAllKalacredit,0) = 1)" : "")}";
-
-      // A null pageNo means page 1.
-      return await base.GetAllAsync<StoreItemDto>(sql, filter, pageNo.GetValueOrDefault(1), sort);
-   }
-
    public async Task<bool> IsEntityExistsAsync(long code)
    {
       var sql = $"SELECT COUNT(*) FROM Anbar WHERE Code = {code}";
       var output = await _connectionContext.ExecuteScalarAsync<long>(sql);
       return output > 0;
-   }
-
-   /// <summary>
-   /// This is true if any store is open to all users, or if the user has a link to any store at
-   /// all. An empty databaseName queries the current database.
-   /// </summary>
-   public async Task<bool> IsEntityExistsForUserAsync(int userCode, string databaseName = "")
-   {
-      // Brackets are doubled inside the name: "a]b" becomes "[a]]b]..".
-      var databasePrefix = databaseName.IsNotEmpty() ? "[" + databaseName.Replace("]", "]]") + "].." : "";
-
-      var sql = $@"SELECT COUNT(*) 
-FROM {databasePrefix}Anbar 
-WHERE IsAllUsercredit = 1 
-   OR (
-       SELECT COUNT(*) 
-       FROM {databasePrefix}An_linkUserAnbar 
-       WHERE UserCode = {userCode}
-   ) > 0 ";
-
-      var output = await _connectionContext.ExecuteScalarAsync<int>(sql);
-      return (output > 0);
-   }
-
-   /// <summary>
-   /// AnbarType 2 is the shop store type, matching the labels in GetSql. The method returns 0 when
-   /// no such store exists.
-   /// </summary>
-   public async Task<long> GetShopStoreCodeAsync()
-   {
-      var sql = @"SELECT Code
-FROM Anbar 
-WHERE AnbarType = 2 ";
-
-      var output = await _connectionContext.ExecuteScalarAsync<long>(sql);
-      return output;
    }
 
    /// <summary>
@@ -220,19 +137,6 @@ WHERE CodeTafsil = {detailAccountCode}";
 
       var output = await _connectionContext.ExecuteScalarAsync<long>(sql);
       return (output > 0);
-   }
-   /// <summary>
-   /// Returns the lowest store code, or 0 when Anbar is empty.
-   /// </summary>
-   public async Task<long> GetTopAsync()
-   {
-      var sql = @"SELECT TOP 1 
-   Code
-FROM Anbar
-ORDER BY Code";
-
-      var output = await _connectionContext.QueryFirstOrDefaultAsync<long>(sql);
-      return output;
    }
 
    /// <summary>

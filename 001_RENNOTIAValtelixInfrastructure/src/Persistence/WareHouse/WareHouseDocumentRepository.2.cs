@@ -16,7 +16,7 @@ using RENNOTIA.Shared.Common;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.WareHouse
 {
-    internal sealed class WareHouseDocumentRepository : BaseFactorRepository,
+    internal sealed partial class WareHouseDocumentRepository : BaseFactorRepository,
         IWareHouseDocumentRepository, IBaseInvoiceRepository
     {
         private readonly short _fiscalYear;
@@ -190,43 +190,6 @@ WHERE Rz.DateM <= @ToDate
             await _connectionContext.ExecuteAsync(sql, new { ToDate = toDate });
         }
 
-
-        /// <summary>
-        /// Lists incoming items of parent type 10 that have no base row. Price is the cost per
-        /// unit, and the filter on positive quantity keeps the division from being zero.
-        /// </summary>
-        public async Task<ResultSet<DocumentItemRialDto>> GetInListBySaleReturnAsync()
-        {
-            string sql = $@"SELECT ProductId = Ka_Shenaseh + ISNULL('-' + CAST(rz_codepartproperty as varchar), ''),  
-   ProductName = Ka.NameKala,
-   ProductSerialNumber = rz.SerialNo,
-   ProductCode = rz.RZ_Code_kala,
-   PropertyCode = CodePartProperty, 
-   UnitName = rz.UN_Name,
-   UnitCode = rz.RZ_Code_Unit,
-   Qty = rz.RZ_Qty, 
-   DocumentNumber = Fc.id, 
-   DocumentDate = Fc.DateM,  
-   DocumentTime = InsertTime,
-   PrimeCost = rz.Rz_GeymatTamamShodeh,  
-   Code = rz.RZ_Code, 
-   Price = Rz_GeymatTamamShodeh/ RZ_Qty 
-FROM Factor Fc  
-INNER JOIN FactorTypes Ty ON Ty.Code=Fc.State  
-INNER JOIN Full_RizFactor Rz ON Rz.RZ_Factor_No=Fc.Code 
-                            AND Rz.Rz_SalMali = Fc.SalMali  
-INNER JOIN V_An_KalaPartProperty Ka ON Ka.Code = Rz.RZ_Code_kala 
-                                   AND ISNULL(Ka.CodePartProperty,0) = ISNULL(Rz.Rz_CodePartProperty,0)  
-WHERE Fc.SalMali = {_fiscalYear} 
-  AND Rz.CodeRizMabna IS NULL  
-  AND Rz.RZ_Qty > 0 
-  AND Ty.NoeeGardesh = 1
-  AND Ty.StateMojodi = 1
-  AND Ty.CodeMoadel = 10";
-
-            return await this.GetAllAsync<DocumentItemRialDto>(sql: sql, orderByClause: "DocumentDate DESC, DocumentTime");
-        }
-
         /// <summary>
         /// Lists purchase items that are not based on another row and have at least one dependent
         /// row, which the INNER JOIN to T2 enforces. PrimeCost here is the sum over the dependents
@@ -318,17 +281,6 @@ WHERE Rz.SalMali = {fiscalYear}
         }
 
         /// <summary>
-        /// The new number comes from Fn_An_GetNewId2. The bool is sent as an integer for the
-        /// tax-payers numbering method.
-        /// </summary>
-        public async Task<long> GetMaxNumberAsync(int documentTypeCode, short fiscalYear, bool isTaxPayersNumberingMethod)
-        {
-            var sql = $"SELECT dbo.Fn_An_GetNewId2({documentTypeCode},{fiscalYear},{isTaxPayersNumberingMethod.ToInt(-1)})";
-
-            return await _connectionContext.ExecuteScalarAsync<long>(sql);
-        }
-
-        /// <summary>
         /// The order is items, then settlement rows, then the header. This removes the rows that
         /// refer to a document before the document itself. All three deletes use the login fiscal
         /// year, and no transaction is opened here.
@@ -355,17 +307,6 @@ WHERE Rz.SalMali = {fiscalYear}
         public async Task DeleteSettlementAsync(IEnumerable<long> serials,short fiscalYear = 0)
         {
             string sql = $"DELETE Factor_TasvehTrs WHERE Factor_Salmali = {(fiscalYear == 0 ? _fiscalYear : fiscalYear)} AND Factor_No IN ({serials.Join()})";
-
-            await _connectionContext.ExecuteAsync(sql);
-        }
-
-        /// <summary>
-        /// Marks the documents as cancelled and detaches them from their accounting document, but
-        /// keeps their rows. A fiscalYear of 0 means the login year.
-        /// </summary>
-        public async Task CancelAsync(IEnumerable<long> serials,short fiscalYear = 0)
-        {
-            var sql = $"UPDATE Factor SET IsEbtal = 1, CodeHsSanad = NULL WHERE SalMali = {(fiscalYear == 0 ? _fiscalYear : fiscalYear)} AND Code IN ({serials.Join()})";
 
             await _connectionContext.ExecuteAsync(sql);
         }
@@ -494,24 +435,6 @@ WHERE Rzout.SalMali = {_fiscalYear}
             var sql = $"UPDATE Factor SET CodeHsSanad = NULL WHERE salmali = {_fiscalYear} AND Code IN ({serials.Join()})";
 
             await _connectionContext.ExecuteAsync(sql);
-        }
-
-        /// <summary>
-        /// Counts items of the product whose unit is linked to it while the product's main unit
-        /// differs from newUnitCode. Any count above zero is reported as true.
-        /// </summary>
-        public async Task<bool> HasLinkedProductMainUnit(long productCode, long newUnitCode)
-        {
-            var sql = $@"SELECT COUNT(*)
-  FROM RizFactor T1
- INNER JOIN LinkKala_Unit T2 ON T2.CodeUnit = T1.Code_Unit AND T2.CodeKala = T1.Code_kala 
- INNER JOIN Kala T3 ON T3.Code = T1.Code_kala 
- INNER JOIN Kala_Unit Un ON Un.Code = T2.CodeUnit
- WHERE T1.Code_Kala = {productCode} 
-   AND T3.Unit <> {newUnitCode}";
-
-            return await _connectionContext.QueryFirstOrDefaultAsync<long>(sql) > 0;
-
         }
 
         /// <summary>

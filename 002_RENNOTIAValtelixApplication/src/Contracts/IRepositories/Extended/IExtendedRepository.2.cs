@@ -10,7 +10,7 @@ namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Extended;
 /// Repository contract for server-level setup, lookup lists of places and guilds, banners, version
 /// history and polls; the members are listed here without implementations.
 /// </summary>
-public interface IExtendedRepository
+public partial interface IExtendedRepository
 {
     Task SetTrustWorthOnAsync();
 

@@ -44,29 +44,6 @@ public class ShopInvoicePosParamDto
     public RENNOTIA.Valtelix.Application.Enums.Sale.PosInvoiceType Type { get; set; }
 }
 
-public class ShopInvoiceItemParamDto
-{
-    public long Index { get; set; }
-    public long ProductCode { get; set; }
-    public long? ProductPropertyCode { get; set; }
-    public string? ProductId { get; set; }
-    public long UnitCode { get; set; }
-    public decimal Qty { get; set; }
-    /// <summary>
-    /// SumPrice is given per line. Nothing here derives it from Qty.
-    /// </summary>
-    public decimal SumPrice { get; set; }
-    public decimal Discount { get; set; }
-    public decimal Tax { get; set; }
-    public decimal Toll { get; set; }
-    public string? ProductSerialNumber { get; set; }
-    public string? ProductExpireDate { get; set; }
-    public string? ProductTrackingCode { get; set; }
-    public string? ProductTrackingDate { get; set; }
-    public long? BaseCode { get; set; }
-    public long? Code { get; set; }
-}
-
 public class ShopInvoiceSettlementItemParamDto
 {
     public decimal Amount { get; set; }

@@ -32,12 +32,3 @@ public class InquiryResultErrorDto
     public string message { get; set; }
     public string errorType { get; set; } = null!;
 }
-
-public class EconomicCodeInfoResultDto
-{
-    public string NameTrade { get; set; }
-    public string TaxpayerStatus { get; set; }
-    public string TaxpayerType { get; set; }
-    public string PostalcodeTaxpayer { get; set; }
-    public string AddressTaxpayer { get; set; }
-}

@@ -13,17 +13,6 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.BankStatement.Commands
 {
-    /// <summary>
-    /// Carries the same fields as the create command plus Code, which selects the row to overwrite.
-    /// </summary>
-    public class UpdateBankStatementCommand : BankStatementCommandDto, IRequest<BaseCommandResponse<bool>>
-    {
-
-
-
-
-
-    }
 
     /// <summary>
     /// Builds a fresh entity from the request and passes it to UpdateAsync, so every field is

@@ -42,11 +42,8 @@ public class CreateNoteDocumentCommand : IRequest<BaseCommandResponse<long>>
 /// Builds one memo voucher from the request, inserts it, then sends one CreateAttachmentCommand per
 /// usable attachment. Returns the voucher number.
 /// </summary>
-internal sealed class CreateNoteDocumentCommandHandler : IRequestHandler<CreateNoteDocumentCommand, BaseCommandResponse<long>>
+internal sealed partial class CreateNoteDocumentCommandHandler : IRequestHandler<CreateNoteDocumentCommand, BaseCommandResponse<long>>
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-    private readonly ITranslate _translate;
-    private readonly ITokenHelper _tokenHelper;
     private readonly IMediator _mediator;
 
     public CreateNoteDocumentCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate,

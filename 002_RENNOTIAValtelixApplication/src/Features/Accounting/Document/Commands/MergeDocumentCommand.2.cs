@@ -7,10 +7,6 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands
 {
-    public class MergeDocumentCommand : IRequest<BaseCommandResponse<bool>>
-    {
-        public IEnumerable<long> Numbers { get; set; } = default!;
-    }
 
     internal sealed class CreateDocumentCoreCommandHandler : IRequestHandler<MergeDocumentCommand, BaseCommandResponse<bool>>
     {
@@ -53,41 +49,6 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands
                 Data = true,
                 Message = translate.CombineDocumentOperationWasSuccessful
             };
-        }
-    }
-
-    public sealed class MergeDocumentCommandValidator : AbstractValidator<MergeDocumentCommand>
-    {
-        public MergeDocumentCommandValidator(
-            IUnitOfWorkContext unitOfWorkContext,
-            ITranslate translate,
-            ITokenHelper tokenHelper)
-        {
-            var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-            short fiscalYear = tokenHelper.LoginInfo.CurrentYear.ToShort();
-
-            RuleFor(c => c.Numbers)
-                .NotEmpty()
-                .WithMessage(translate.NoDocumentSelectedToCombine)
-                .Custom((numbers, context) =>
-                {
-                    if (numbers.Count() == 1)
-                    {
-                        context.AddFailure(translate.AtLeastDocumentSelectedToCombineTheDocumentMustBe2Items);
-                    }
-                });
-            RuleFor(c => c).CustomAsync(async (c, context, token) =>
-            {
-                if (await unitOfWork.DocumentRepository.IsInTempStateAsync(c.Numbers).Not())
-                {
-                    context.AddFailure(translate.GetValue("تعدادی از اسناد در وضعیت موقت قرار ندارد امکان ترکیب سند وجود ندارد"));
-                }
-
-                if (await unitOfWork.DocumentRepository.IsExistsFromOtherSystemAsync(fiscalYear, c.Numbers))
-                {
-                    context.AddFailure(translate.AllDocumentsMustHaveSameStatusDateAndAccountingSystem);
-                }
-            });
         }
     }
 }

@@ -11,10 +11,6 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands
 {
-    public class SplitDocumentCommand : IRequest<BaseCommandResponse<bool>>
-    {
-        public IEnumerable<long> DocumentItemCodes { get; set; } = default!;
-    }
 
     internal sealed class SplitDocumentCommandHandler : IRequestHandler<SplitDocumentCommand, BaseCommandResponse<bool>>
     {

@@ -85,15 +85,4 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands
         }
     }
 
-    /// <summary>
-    /// Key identifies the owning document. The document update sends "number;fiscalYear", e.g.
-    /// "125;2".
-    /// </summary>
-    public class UpdateDocumentAttachmentCommand : IRequest<BaseCommandResponse<bool>>
-    {
-        public IEnumerable<AttachmentCommandDto>? Attachments { get; set; }
-        public bool IsNote { get; set; }
-        public string Key { get; set; }
-    }
-
 }

@@ -13,19 +13,6 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands;
 
-#region DTO
-
-/// <summary>
-/// Request to edit a stored voucher. CurrentNumber and CurrentState describe the voucher as it is
-/// now stored, while the inherited fields carry the new values. Failure messages report the new
-/// Number.
-/// </summary>
-public class UpdateDocumentCommand : NoteDocumentParamDto, IRequest<BaseCommandResponse<long>>
-{
-    public long CurrentNumber { get; set; }
-    public DocumentState CurrentState { get; set; }
-}
-
 #endregion
 
 #region Validator

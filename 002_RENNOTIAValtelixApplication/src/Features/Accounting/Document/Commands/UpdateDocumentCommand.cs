@@ -13,27 +13,13 @@ using RENNOTIA.Valtelix.Application.Features.Accounting.Core.Document;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands;
 
-internal sealed class UpdateDocumentCommandHandler : IRequestHandler<UpdateDocumentCommand, BaseCommandResponse<long>>
+internal sealed partial class UpdateDocumentCommandHandler : IRequestHandler<UpdateDocumentCommand, BaseCommandResponse<long>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
     private readonly IMediator _mediator;
     private readonly ITokenHelper _tokenHelper;
     private readonly IDocumentValidation _documentValidation;
-
-    public UpdateDocumentCommandHandler(
-        IUnitOfWorkContext unitOfWorkContext,
-        ITranslate translate,
-        IMediator mediator,
-        ITokenHelper tokenHelper,
-        IDocumentValidation documentValidation)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-        _translate = translate;
-        _mediator = mediator;
-        _tokenHelper = tokenHelper;
-        _documentValidation = documentValidation;
-    }
 
     public async Task<BaseCommandResponse<long>> Handle(UpdateDocumentCommand request, CancellationToken cancellationToken)
     {

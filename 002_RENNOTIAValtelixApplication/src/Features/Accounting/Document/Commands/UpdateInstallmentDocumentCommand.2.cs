@@ -22,10 +22,3 @@ public class UpdateInstallmentDocumentCommand : IRequest<BaseCommandResponse<boo
     /// </summary>
     public IEnumerable<DocumentItemParamDto> Installments { get; set; }
 }
-
-
-internal sealed partial class
-    UpdateInstallmentDocumentCommandHandler(IMediator mediator) : IRequestHandler<UpdateInstallmentDocumentCommand,
-    BaseCommandResponse<bool>>
-{
-}

@@ -13,21 +13,6 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands;
 
-#region DTO
-
-/// <summary>
-/// Identifies the voucher by Number and FiscalYear. Installments holds the new lines and may be
-/// null.
-/// </summary>
-public class UpdateInstallmentDocumentCommand : IRequest<BaseCommandResponse<bool>>
-{
-    public long Number { get; set; }
-
-    public short FiscalYear { get; set; }
-
-    public IEnumerable<DocumentItemParamDto>? Installments { get; set; }
-}
-
 #endregion
 
 #region Handler

@@ -8,11 +8,6 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
 
-/// <summary>
-/// Carries no fields, because the fiscal year comes from the login token.
-/// </summary>
-public class IsOpeningDocumentExistsQuery: IRequest<BaseCommandResponse<bool>>;
-
 internal sealed class IsOpeningDocumentExistsQueryHandler : IRequestHandler<IsOpeningDocumentExistsQuery, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -8,16 +8,6 @@ using System.Threading.Tasks;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Queries
 {
-    /// <summary>
-    /// Request type for listing ledger accounts; group code, filter, sort and page number come from
-    /// the shared account query base.
-    /// </summary>
-    public class GetAllLedgerAccountQuery
-        : GetAllAccountQueryBase<ResultSet<LedgerAccountDto>>,
-        IRequest<BaseCommandResponse<ResultSet<LedgerAccountDto>>>
-    {
-
-    }
 
     internal sealed class GetAllLedgerAccountQueryHandler
         : IRequestHandler<GetAllLedgerAccountQuery, BaseCommandResponse<ResultSet<LedgerAccountDto>>>

@@ -13,46 +13,6 @@ using System.Threading.Tasks;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Queries
 {
-    /// <summary>
-    /// Request for the turnover report's footer or action row. It carries the same filters as
-    /// GetLedgerAccountTurnoverQuery, and the action footer comes from ActionFooterModel.
-    /// </summary>
-    public class GetLedgerAccountTurnoverActionQuery :
-        ActionFooterModel,
-        IRequest<BaseCommandResponse<AccountTurnoverActionDto>>
-    {
-        public long? GroupAccountCode { get; set; }
-        public long? SubsidiaryAccountCode { get; set; }
-        public long? DetailAccountCode { get; set; }
-        public long? CostCenterAccountCode { get; set; }
-        public long? ProjectAccountCode { get; set; }
-
-        /// <summary>
-        /// The dates are local date strings; the handler converts both with GetSystemDate before
-        /// querying.
-        /// </summary>
-        public string FromDateLocal { get; set; }
-        public string ToDateLocal { get; set; }
-        public long? FromNumber { get; set; }
-        public long? ToNumber { get; set; }
-        public short? FromFiscalYear { get; set; }
-        public short? ToFiscalYear { get; set; }
-        public bool? IsFinalized { get; set; }
-        /// <summary>
-        /// HasTurnover and HasBalance default to false, so an omitted flag never narrows the rows.
-        /// </summary>
-        public bool HasTurnover { get; set; } = false;
-        public bool HasBalance { get; set; } = false;
-
-        /// <summary>
-        /// A null list for types, states or issuer systems is passed on unchanged; how the
-        /// repository reads null is decided there.
-        /// </summary>
-        public IEnumerable<AccDocumentType>? Types { get; set; }
-        public IEnumerable<DocumentStateTurnover>? States { get; set; }
-        public IEnumerable<SystemModule>? IssuerSystems { get; set; }
-
-    }
 
     internal sealed class GetLedgerAccountTurnoverActionQueryHandler
         : IRequestHandler<GetLedgerAccountTurnoverActionQuery, BaseCommandResponse<AccountTurnoverActionDto>>

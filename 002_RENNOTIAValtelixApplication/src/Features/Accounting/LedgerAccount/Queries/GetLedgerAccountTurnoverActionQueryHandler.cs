@@ -34,30 +34,3 @@ public class GetLedgerAccountTurnoverActionQuery : ActionFooterModel, IRequest<B
     public IEnumerable<SystemModule> IssuerSystems { get; set; }
     public string SelectionCriteria { get; set; }
 }
-
-internal sealed class GetLedgerAccountTurnoverActionQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetLedgerAccountTurnoverActionQuery, BaseCommandResponse<AccountTurnoverActionDto>>
-{
-    public async Task<BaseCommandResponse<AccountTurnoverActionDto>> Handle(GetLedgerAccountTurnoverActionQuery request, CancellationToken cancellationToken)
-    {
-        var uow = unitOfWorkContext.GetUnitOfWork();
-        // The date strings arrive in local form and are converted before the repository sees them.
-        // The other range bounds are passed through untouched.
-        var fromDate = request.FromDateLocal.GetSystemDate();
-        var toDate = request.ToDateLocal.GetSystemDate();
-
-        // The arguments are positional, and many share a type: five long? account codes, two long?
-        // numbers, two short? years. A swapped pair still compiles, so keep this order matched to
-        // the repository signature. IsFinalized comes before the fiscal years here, unlike the
-        // property order.
-        var result = await uow.LedgerAccountRepository.GetTurnoverActionAsync(request.ActionFooter,
-            request.GroupAccountCode, request.SubsidiaryAccountCode, request.DetailAccountCode,
-            request.CostCenterAccountCode, request.ProjectAccountCode, fromDate, toDate, request.FromNumber, request.ToNumber,
-            request.IsFinalized, request.FromFiscalYear, request.ToFiscalYear, request.Types, request.States, request.IssuerSystems, request.HasTurnover, request.HasBalance, request.Filter,
-            request.SelectionCriteria);
-
-        return new BaseCommandResponse<AccountTurnoverActionDto>
-        {
-            Data = result
-        };
-    }
-}

@@ -13,45 +13,6 @@ using System.Threading.Tasks;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Queries
 {
-    /// <summary>
-    /// Paged ledger turnover and balance report. The filter, sort and page number come from
-    /// FilterModel; the other properties narrow the accounts and documents counted.
-    /// </summary>
-    public class GetLedgerAccountTurnoverQuery :
-        FilterModel,
-        IRequest<BaseCommandResponse<ResultSet<LedgerAccountTurnoverDto>>>
-    {
-        public long? GroupAccountCode { get; set; }
-        public long? SubsidiaryAccountCode { get; set; }
-        public long? DetailAccountCode { get; set; }
-        public long? CostCenterAccountCode { get; set; }
-        public long? ProjectAccountCode { get; set; }
-
-        /// <summary>
-        /// The from and to dates are local date strings that the handler converts with
-        /// GetSystemDate.
-        /// </summary>
-        public string FromDateLocal { get; set; }
-        public string ToDateLocal { get; set; }
-        public long? FromNumber { get; set; }
-        public long? ToNumber { get; set; }
-        public short? FromFiscalYear { get; set; }
-        public short? ToFiscalYear { get; set; }
-        public bool? IsFinalized { get; set; }
-        /// <summary>
-        /// Both flags default to false when the client leaves them out.
-        /// </summary>
-        public bool HasTurnover { get; set; } = false;
-        public bool HasBalance { get; set; } = false;
-
-        /// <summary>
-        /// Null collections are forwarded to the repository unchanged.
-        /// </summary>
-        public IEnumerable<AccDocumentType>? Types { get; set; }
-        public IEnumerable<DocumentStateTurnover>? States { get; set; }
-        public IEnumerable<SystemModule>? IssuerSystems { get; set; }
-
-    }
 
     internal sealed class GetLedgerAccountTurnoverQueryHandler
         : IRequestHandler<GetLedgerAccountTurnoverQuery, BaseCommandResponse<ResultSet<LedgerAccountTurnoverDto>>>

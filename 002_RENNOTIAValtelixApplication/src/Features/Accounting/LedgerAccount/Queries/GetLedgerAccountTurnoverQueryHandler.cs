@@ -34,28 +34,3 @@ public class GetLedgerAccountTurnoverQuery : FilterModel, IRequest<BaseCommandRe
     public IEnumerable<SystemModule> IssuerSystems { get; set; }
     public string SelectionCriteria { get; set; }
 }
-
-internal sealed class GetLedgerAccountTurnoverQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetLedgerAccountTurnoverQuery, BaseCommandResponse<ResultSet<LedgerAccountTurnoverDto>>>
-{
-    public async Task<BaseCommandResponse<ResultSet<LedgerAccountTurnoverDto>>> Handle(GetLedgerAccountTurnoverQuery request, CancellationToken cancellationToken)
-    {
-        var uow = unitOfWorkContext.GetUnitOfWork();
-        // Only the two dates are converted. The number and fiscal year bounds and the enum lists
-        // go to the repository as sent, null or empty included.
-        var fromDate = request.FromDateLocal.GetSystemDate();
-        var toDate = request.ToDateLocal.GetSystemDate();
-
-        // This uses the same positional order as the action query, plus Sort and PageNo before
-        // SelectionCriteria. Argument types alone will not catch a swapped long? or short? pair.
-        var result = await uow.LedgerAccountRepository.GetTurnoverAsync(
-            request.GroupAccountCode, request.SubsidiaryAccountCode, request.DetailAccountCode,
-            request.CostCenterAccountCode, request.ProjectAccountCode, fromDate, toDate, request.FromNumber, request.ToNumber,
-            request.IsFinalized, request.FromFiscalYear, request.ToFiscalYear, request.Types, request.States, request.IssuerSystems, request.HasTurnover, request.HasBalance, request.Filter,
-            request.Sort, request.PageNo, request.SelectionCriteria);
-
-        return new BaseCommandResponse<ResultSet<LedgerAccountTurnoverDto>>
-        {
-            Data = result
-        };
-    }
-}

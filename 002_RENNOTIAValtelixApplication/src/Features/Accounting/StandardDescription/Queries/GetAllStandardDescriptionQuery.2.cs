@@ -7,21 +7,11 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.StandardDescription.Queries;
 
-/// <summary>
-/// Paged list of standard descriptions, optionally narrowed to one subsidiary account.
-/// </summary>
-public class GetAllStandardDescriptionQuery : FilterModel,
-    IRequest<BaseCommandResponse<ResultSet<StandardDescriptionDto>>>
-{
-    public long? SubsidiaryAccountCode { get; set; }
-}
 
 
-
-internal sealed class
+internal sealed partial class
     GetAllStandardDescriptionQueryHandler : IRequestHandler<GetAllStandardDescriptionQuery, BaseCommandResponse<ResultSet<StandardDescriptionDto>>>
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
     /// <summary>
     /// The token helper is injected but is not read in this handler.
     /// </summary>
@@ -31,16 +21,5 @@ internal sealed class
     {
         _unitOfWorkContext = unitOfWorkContext;
         _tokenHelper = tokenHelper;
-    }
-
-    public async Task<BaseCommandResponse<ResultSet<StandardDescriptionDto>>> Handle(
-        GetAllStandardDescriptionQuery request, CancellationToken cancellationToken)
-    {
-        // A null subsidiary account code is passed through to the repository as is.
-        var result = await _unitOfWorkContext.GetUnitOfWork().StandardDescriptionRepository
-            .GetAllAsync(request.SubsidiaryAccountCode, request.Filter, request.Sort, 
-                request.PageNo);
-
-        return new BaseCommandResponse<ResultSet<StandardDescriptionDto>> { Data = result };
     }
 }

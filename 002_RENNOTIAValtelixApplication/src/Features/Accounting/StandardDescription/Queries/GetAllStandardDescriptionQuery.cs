@@ -23,11 +23,10 @@ public class GetAllStandardDescriptionQuery : FilterModel,
     public long? SubsidiaryAccountCode { get; set; }
 }
 
-internal sealed class GetAllStandardDescriptionQueryHandler
+internal sealed partial class GetAllStandardDescriptionQueryHandler
     : IRequestHandler<GetAllStandardDescriptionQuery, BaseCommandResponse<ResultSet<StandardDescriptionDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
-    private readonly ITokenHelper _tokenHelper;
 
     public GetAllStandardDescriptionQueryHandler(IUnitOfWorkContext unitOfWorkContext,
                                                  ITokenHelper tokenHelper)

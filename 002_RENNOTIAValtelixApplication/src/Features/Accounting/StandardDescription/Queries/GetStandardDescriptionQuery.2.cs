@@ -6,11 +6,6 @@ using RENNOTIA.Valtelix.Domain.Enums;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.StandardDescription.Queries;
 
-public class GetStandardDescriptionQuery : IRequest<BaseCommandResponse<StandardDescriptionDto>>
-{
-    public long Code { get; set; }
-}
-
 
 
 internal sealed class

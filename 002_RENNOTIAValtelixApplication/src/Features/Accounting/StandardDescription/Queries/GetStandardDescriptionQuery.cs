@@ -13,28 +13,3 @@ public class GetStandardDescriptionQuery : IRequest<BaseCommandResponse<Standard
 {
     public long Code { get; set; }
 }
-
-internal sealed class GetStandardDescriptionQueryHandler
-    : IRequestHandler<GetStandardDescriptionQuery, BaseCommandResponse<StandardDescriptionDto>>
-{
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-    public GetStandardDescriptionQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
-
-    public async Task<BaseCommandResponse<StandardDescriptionDto>>
-        Handle(GetStandardDescriptionQuery request,
-               CancellationToken cancellationToken)
-    {
-        // Whatever GetAsync returns is sent back as Data. This handler sets no message and does no
-        // not-found check.
-        var data = await _unitOfWorkContext.GetUnitOfWork().StandardDescriptionRepository.GetAsync(request.Code);
-
-        return new()
-        {
-            Data = data
-        };
-    }
-}

@@ -6,10 +6,6 @@ using RENNOTIA.Valtelix.Domain.IRepositories.Accounting;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Commands
 {
-    public class DeleteSubsidiaryAccountCommand : IRequest<BaseCommandResponse<bool>>
-    {
-        public long Code { get; set; }
-    }
 
     internal sealed class DeleteSubsidiaryAccountCommandHandler : IRequestHandler<DeleteSubsidiaryAccountCommand, BaseCommandResponse<bool>>
     {

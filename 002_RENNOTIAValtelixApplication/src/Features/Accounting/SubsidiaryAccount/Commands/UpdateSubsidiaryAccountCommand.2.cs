@@ -7,15 +7,6 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Commands
 {
-    public class UpdateSubsidiaryAccountCommand : IRequest<BaseCommandResponse<bool>>
-    {
-        public long Code { get; set; }
-        public string Name { get; set; } 
-        public string? LatinName { get; set; }
-        public AccountNature? AccountNature { get; set; }
-        public long? InactivateYear { get; set; }
-        public List<long>? DetailAccountGroupCodes { get; set; }
-    }
 
     internal sealed class UpdateSubsidiaryAccountCommandHandler : IRequestHandler<UpdateSubsidiaryAccountCommand, BaseCommandResponse<bool>>
     {

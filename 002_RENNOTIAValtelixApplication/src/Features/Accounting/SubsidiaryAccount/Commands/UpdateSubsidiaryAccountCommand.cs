@@ -25,44 +25,4 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Co
          
         public List<long>? DetailAccountGroupCodes { get; set; }
     }
-    internal sealed class UpdateSubsidiaryAccountCommandHandler : IRequestHandler<UpdateSubsidiaryAccountCommand, BaseCommandResponse<bool>>
-    {
-        private readonly IUnitOfWorkContext _unitOfWorkContext;
-        private readonly ITranslate _translate;
-
-
-        public UpdateSubsidiaryAccountCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
-        {
-            _unitOfWorkContext = unitOfWorkContext;
-            _translate = translate;
-
-        }
-        public async Task<BaseCommandResponse<bool>> Handle(UpdateSubsidiaryAccountCommand request, CancellationToken cancellationToken)
-        {
-            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-            // Same rules as create: nature is -1 when absent, and the flag is true when
-            // InactivateYear is null or at most zero. The entity is built from the request, not
-            // loaded, so fields left out of the request arrive as null.
-            var entity = new Domain.Entities.Accounting.SubsidiaryAccountAggregate.SubsidiaryAccount(request.Code, (string)request.Name, request.LatinName, (request.AccountNature).ToInt(-1),
-                 request.InactivateYear, (request.InactivateYear.ToLong(-1) <= 0));
-          
-            // A null list and an empty list both leave the entity with no groups before
-            // UpdateAsync.
-            if (request.DetailAccountGroupCodes != null)
-            {
-                foreach (var groupCode in request.DetailAccountGroupCodes)
-                {
-                    entity.AddDetailAccountGroup(groupCode);
-                }
-            }
-            // The Edit log entry follows the update, so a throwing update writes no log.
-            await unitOfWork.SubsidiaryAccountRepository.UpdateAsync(entity);
-            await unitOfWork.SubsidiaryAccountRepository.InsertLogAsync(_translate.GetValue("ویرایش حساب معین"), "Edit", request.Code.ToString());
-            return new BaseCommandResponse<bool>
-            {
-                Data = true,
-                Message = string.Format(_translate.GetValue("حساب معین {0} با موفقیت ویرایش شد"), request.Name)
-            };
-        }
-    }
 }

@@ -6,19 +6,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Queries;
 
-/// <summary>
-/// Paged subsidiary account items, filtered by ledger account, linked detail account group, detail
-/// account and active state.
-/// </summary>
-public class GetSubsidiaryAccountItemsQuery : FilterModel,
-    IRequest<BaseCommandResponse<ResultSet<SubsidiaryAccountItemDto>>>
-{
-    public long? LedgerAccountCode { get; set; }
-    public long? LinkedDetailAccountGroupCode { get; set; }
-    public long? DetailAccountCode { get; set; }
-    public bool? IsActive { get; set; }
-}
-
 internal sealed class GetSubsidiaryAccountItemsQueryHandler : IRequestHandler<GetSubsidiaryAccountItemsQuery,
     BaseCommandResponse<ResultSet<SubsidiaryAccountItemDto>>>
 {

@@ -19,27 +19,4 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Qu
         public long? DetailAccountCode { get; set; }
         public bool? IsActive { get; set; }
     }
-    internal sealed class GetSubsidiaryAccountItemsQueryHandler : IRequestHandler<GetSubsidiaryAccountItemsQuery, BaseCommandResponse<ResultSet<SubsidiaryAccountItemDto>>>
-    {
-        private readonly IUnitOfWorkContext _unitOfWorkContext;
-        public GetSubsidiaryAccountItemsQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-        {
-            _unitOfWorkContext = unitOfWorkContext;
-        }
-        public async Task<BaseCommandResponse<ResultSet<SubsidiaryAccountItemDto>>> Handle(GetSubsidiaryAccountItemsQuery request, CancellationToken cancellationToken)
-        {
-
-            // A missing IsActive is sent as true. Omitting the flag and sending true give the same
-            // result, so callers wanting inactive items must send false.
-            var result = await _unitOfWorkContext.GetUnitOfWork().SubsidiaryAccountRepository.GetItemsAsync(request.LedgerAccountCode, request.LinkedDetailAccountGroupCode,
-                request.DetailAccountCode,
-                   request.IsActive ?? true, request.Filter, request.Sort, request.PageNo);
-
-            return new BaseCommandResponse<ResultSet<SubsidiaryAccountItemDto>>
-            {
-                Data = result
-            };
-
-        }
-    }
 }

@@ -4,14 +4,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Queries
 {
-    /// <summary>
-    /// Code is optional and is passed to the name duplicate check together with the name.
-    /// </summary>
-    public class IsDuplicatedSubsidiaryAccountQuery : IRequest<BaseCommandResponse<bool>>
-    {
-        public string Name { get; set; }
-        public long? Code { get; set; }
-    }
 
     internal sealed class IsDuplicatedSubsidiaryAccountQueryHandler : IRequestHandler<IsDuplicatedSubsidiaryAccountQuery, BaseCommandResponse<bool>>
     {

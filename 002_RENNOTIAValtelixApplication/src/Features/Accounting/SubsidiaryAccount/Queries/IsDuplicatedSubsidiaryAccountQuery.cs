@@ -15,23 +15,4 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Qu
         public string? Name { get; set; }
         public long? Code { get; set; }
     }
-    internal sealed class IsDuplicatedSubsidiaryAccountQueryHandler : IRequestHandler<IsDuplicatedSubsidiaryAccountQuery, BaseCommandResponse<bool>>
-    {
-        private readonly IUnitOfWorkContext _unitOfWorkContext;
-        public IsDuplicatedSubsidiaryAccountQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-        {
-            _unitOfWorkContext = unitOfWorkContext;
-        }
-        public async Task<BaseCommandResponse<bool>> Handle(IsDuplicatedSubsidiaryAccountQuery request, CancellationToken cancellationToken)
-        {
-
-            var result = await _unitOfWorkContext.GetUnitOfWork().SubsidiaryAccountRepository.IsDuplicatedAsync(request.Name, request.Code);
-
-            return new BaseCommandResponse<bool>
-            {
-                Data = result
-            };
-
-        }
-    }
 }

@@ -18,11 +18,9 @@ namespace RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands
         public bool IsCancelled { get; set; }
     }
 
-    internal sealed class ChangeFactorItemCancelledBaseStateCommandHandler : IRequestHandler<ChangeFactorItemCancelledBaseStateCommand, BaseCommandResponse<bool>>
+    internal sealed partial class ChangeFactorItemCancelledBaseStateCommandHandler : IRequestHandler<ChangeFactorItemCancelledBaseStateCommand, BaseCommandResponse<bool>>
     {
         private IUnitOfWorkContext _uof;
-        private readonly ITokenHelper _tokenHelper;
-        private readonly ITranslate _translate;
 
         public ChangeFactorItemCancelledBaseStateCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITokenHelper tokenHelper, ITranslate translate)
         {

@@ -11,23 +11,9 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 
-public class ChangeFactorCertainedStateCommand : IRequest<BaseCommandResponse<bool>>
-{
-    public IEnumerable<long>? Serials { get; set; }
-    public bool IsCertained { get; set; }
-}
-
-internal sealed class ChangeFactorStateCommandHandler : IRequestHandler<ChangeFactorCertainedStateCommand, BaseCommandResponse<bool>>
+internal sealed partial class ChangeFactorStateCommandHandler : IRequestHandler<ChangeFactorCertainedStateCommand, BaseCommandResponse<bool>>
 {
     private IUnitOfWorkContext _uof;
-    private readonly ITokenHelper _tokenHelper;
-    private readonly ITranslate _translate;
-    public ChangeFactorStateCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITokenHelper tokenHelper, ITranslate translate)
-    {
-        _uof = unitOfWorkContext;
-        _tokenHelper = tokenHelper;
-        _translate = translate;
-    }
     public async Task<BaseCommandResponse<bool>> Handle(ChangeFactorCertainedStateCommand request, CancellationToken cancellationToken)
     {
         var unitOfWork = _uof.GetUnitOfWork();

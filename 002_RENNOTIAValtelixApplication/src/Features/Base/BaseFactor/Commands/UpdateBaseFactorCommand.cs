@@ -20,11 +20,6 @@ using RENNOTIA.Valtelix.Domain.Enums.General;
 namespace RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands
 {
 
-    public class UpdateFactorCommand : FactorParamDto, IRequest<BaseCommandResponse<bool>>
-    {
-        public bool? IsReturnFromCanceled { get; set; }
-    }
-
     internal sealed class UpdateFactorCommandHandler
                         : IRequestHandler<UpdateFactorCommand, BaseCommandResponse<bool>>
     {

@@ -12,12 +12,6 @@ using System.Threading.Tasks;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Queries;
-
-public class GetFactorHeaderQuery : IRequest<BaseCommandResponse<FactorHeaderDto>>
-{
-    public long Serial { get; set; }
-    public short FiscalYear { get; set; }
-}
 internal sealed class GetFactorHeaderQueryHandler : IRequestHandler<GetFactorHeaderQuery, BaseCommandResponse<FactorHeaderDto>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -9,16 +9,6 @@ using RENNOTIA.Valtelix.Domain.Entities.Extended.LockAggregate;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Common.Lock.Commands;
-
-/// <summary>
-/// Binds a licence serial to a CPU id by storing an encoded "serial=cpuId" pair as an extended
-/// property.
-/// </summary>
-public class ActiveLockCommand : IRequest<BaseCommandResponse<bool>>
-{
-    public string LockSerial { get; set; }
-    public string CpuId { get; set; }
-}
 internal sealed class ActiveLockCommandHandler : IRequestHandler<ActiveLockCommand, BaseCommandResponse<bool>>
 {
     private IUnitOfWorkContext _unitOfWorkContext;

@@ -9,14 +9,6 @@ using RENNOTIA.Valtelix.Domain.Entities.Extended.LockAggregate;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Common.Lock.Commands;
-
-public class LogLockCommand : IRequest<BaseCommandResponse<bool>>
-{
-    public string Version { get; set; }
-    public string DatabaseName { get; set; }
-    public string LockSerial { get; set; }
-    public string CpuId { get; set; }
-}
 /// <summary>
 /// Builds a pipe-separated licence usage string: serial, database count, database size, user count,
 /// CPU id, host name, version, owner and mobile, and IP.

@@ -7,14 +7,6 @@ using RENNOTIA.Valtelix.Domain.Entities.Common.MainMenu;
 
 namespace RENNOTIA.Valtelix.Application.Features.Common.MainMenu.Queries
 {
-    /// <summary>
-    /// Request for every menu item of one menu app. The answer is the mapped item list, not the
-    /// entities.
-    /// </summary>
-    public sealed class GetAllMainMenuQuery : IRequest<BaseCommandResponse<IEnumerable<MenuItemsDto>>>
-    {
-        public short menuAppId { get; set; }
-    }
 
     /// <summary>
     /// Any exception is caught and returned as a Failure carrying the exception text, so callers

@@ -14,13 +14,6 @@ using Utils;
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.SalesCampaign.Commands;
 
 
-
-public class UpdateCampaignCommand : CampaignParamDto, IRequest<BaseCommandResponse<bool>>
-{
-    public int Id { get; set; }
-}
-
-
 internal sealed class UpdateCampaignCommandHandler : IRequestHandler<UpdateCampaignCommand, BaseCommandResponse<bool>>
 {
     private IUnitOfWorkContext _unitOfWorkContext;

@@ -6,29 +6,6 @@ using RENNOTIA.Valtelix.Domain.Entities.General;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.CompanyInfo.Commands;
 
-/// <summary>
-/// The owner's full profile. Only Summary length and the PicThumb and Stamp sizes are checked by
-/// UpdateCompanyInfoValidator.
-/// </summary>
-public class UpdateCompanyInfoCommand : IRequest<BaseCommandResponse<bool>>
-{
-    public string Name { get; set; }
-    public string OwnerName { get; set; }
-    public string MobileNo { get; set; }
-    public string Summary { get; set; }
-
-    public string Email { get; set; }
-    public string Tel { get; set; }
-    public string Address { get; set; }
-    public string URL { get; set; }
-    public string PostalCode { get; set; }
-    public string EconomicCode { get; set; }
-    public string NationalCode { get; set; }
-    public byte[] PicThumb { get; set; }
-    public byte[] Stamp { get; set; }
-    public bool IsReal { get; set; }
-}
-
 internal sealed class UpdateCompanyInfoCommandHandler : IRequestHandler<UpdateCompanyInfoCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

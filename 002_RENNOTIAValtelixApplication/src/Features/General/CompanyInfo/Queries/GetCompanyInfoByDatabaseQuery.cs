@@ -11,23 +11,3 @@ public class GetCompanyInfoByDatabaseQuery : IRequest<BaseCommandResponse<Compan
     public bool LoadPicThumb { get; set; }
     public string? DatabaseName { get; set; }
 }
-
-internal sealed class GetCompanyInfoByDatabaseQueryHandler(
-    IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetCompanyInfoByDatabaseQuery, BaseCommandResponse<CompanyInfoDto>>
-{
-    public async Task<BaseCommandResponse<CompanyInfoDto>> Handle(
-        GetCompanyInfoByDatabaseQuery request,
-        CancellationToken cancellationToken)
-    {
-        // A null or empty DatabaseName uses the current unit of work. Any other name opens one for
-        // that database.
-        var uow = string.IsNullOrEmpty(request.DatabaseName) ? unitOfWorkContext.GetUnitOfWork() : unitOfWorkContext.Create(request.DatabaseName, true);
-        // DatabaseName is passed on to the repository even when null or empty.
-        var result = await uow.CompanyInfoRepository.GetAsync(request.LoadPicThumb, request.DatabaseName);
-
-        return new BaseCommandResponse<CompanyInfoDto>
-        {
-            Data = result
-        };
-    }
-}

@@ -5,12 +5,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.CompanyInfo.Queries;
 
-public class GetCompanyInfoByDatabaseQuery : IRequest<BaseCommandResponse<CompanyInfoDto>>
-{
-    public bool LoadPicThumb { get; set; }
-    public string DatabaseName { get; set; }
-}
-
 /// <summary>
 /// An empty DatabaseName uses the current unit of work. Any other name opens a unit of work for
 /// that database with its settings loaded.

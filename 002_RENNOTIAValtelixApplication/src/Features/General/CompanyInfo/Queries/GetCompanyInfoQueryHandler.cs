@@ -5,12 +5,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.CompanyInfo.Queries;
 
-public class GetCompanyInfoQuery : IRequest<BaseCommandResponse<CompanyInfoDto>>
-{
-    public bool LoadPicThumb { get; set; }
-    public string DatabaseName { get; set; }
-}
-
 /// <summary>
 /// Unlike the by-database query, this always calls Create with DatabaseName, even when it is null
 /// or empty.

@@ -3,16 +3,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
 namespace RENNOTIA.Valtelix.Application.Features.General.Correspondent.Commands;
 
-/// <summary>
-/// Updates only the family name and mobile number of one contact.
-/// </summary>
-public class UpdateCorrespondentByMobileCommand : IRequest<BaseCommandResponse<bool>>
-{
-    public long Code { get; set; }
-    public string Family { get; set; }
-    public string Mobile { get; set; }
-}
-
 internal sealed class UpdateCorrespondentByMobileCommandHandler : IRequestHandler<UpdateCorrespondentByMobileCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

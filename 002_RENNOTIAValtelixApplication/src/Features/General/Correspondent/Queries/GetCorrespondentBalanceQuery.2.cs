@@ -7,10 +7,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.Correspondent.Queries
 {
-    public partial class GetCorrespondentBalanceQuery : IRequest<BaseCommandResponse<decimal>>
-    {
-
-    }
     /// <summary>
     /// Handles the balance query: looks up the correspondent by code, then asks the general
     /// account-balance query for the combination of the requested subsidiary, cost center and

@@ -25,24 +25,4 @@ namespace RENNOTIA.Valtelix.Application.Features.General.Correspondent.Queries
         [JsonConverter(typeof(JsonStringEnumConverter))]
         public FinancialType FinancialType { get; set; }
     }
-
-    internal sealed class GetCorrespondentByBirthDateQueryHandler : IRequestHandler<GetCorrespondentByBirthDateQuery, BaseCommandResponse<ResultSet<CorrespondentItemDto>>>
-    {
-        private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-        public GetCorrespondentByBirthDateQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-        {
-            _unitOfWorkContext = unitOfWorkContext;
-        }
-
-        public async Task<BaseCommandResponse<ResultSet<CorrespondentItemDto>>> Handle(GetCorrespondentByBirthDateQuery request, CancellationToken cancellationToken)
-        {
-            var correspondentDto = await _unitOfWorkContext.GetUnitOfWork().CorrespondentRepository.GetAllByBirthDate(request.BirthDateLocal);
-
-            return new BaseCommandResponse<ResultSet<CorrespondentItemDto>>()
-            {
-                Data = correspondentDto
-            };
-        }
-    }
 }

@@ -9,18 +9,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.Correspondent.Queries
 {
-    /// <summary>
-    /// Lists correspondents with a given birth date. FinancialType is read and written in JSON as
-    /// the enum member name, not its number.
-    /// </summary>
-    public class GetCorrespondentByBirthDateQuery : IRequest<BaseCommandResponse<ResultSet<DTOs.General.Correspondent.CorrespondentItemDto>>>
-    {
-        public String BirthDateLocal { get; set; }
-        [JsonConverter(typeof(JsonStringEnumConverter))]
-        public FinancialType FinancialType { get; set; }
-
-      
-    }
 
     internal sealed class GetCorrespondentByBirthDateQueryHandler : IRequestHandler<GetCorrespondentByBirthDateQuery, BaseCommandResponse<ResultSet<DTOs.General.Correspondent.CorrespondentItemDto>>>
     {

@@ -7,15 +7,6 @@ using RENNOTIA.Valtelix.Domain.Entities.General.CorrespondentGroupAggregate;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Commands;
 
-public class CreateCorrespondentGroupCommand : CorrespondentGroupParamDto, IRequest<BaseCommandResponse<long>>
-{
-    /// <summary>
-    /// Code is optional and is handed to the entity constructor, so the caller may supply it or
-    /// leave it null.
-    /// </summary>
-    public long? Code { get; set; }
-}
-
 internal sealed class CreateCorrespondentGroupHandler : IRequestHandler<CreateCorrespondentGroupCommand, BaseCommandResponse<long>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -5,11 +5,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Commands;
 
-public class DeleteCorrespondentGroupCommand : IRequest<BaseCommandResponse<bool>>
-{
-    public long Code { get; set; }
-}
-
 /// <summary>
 /// Deletes a group and then writes a "Del" audit entry. This handler does not check that the group
 /// exists, and Data is always true once both calls return.

@@ -7,11 +7,6 @@ using RENNOTIA.Valtelix.Domain.Entities.General.CorrespondentGroupAggregate;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Commands;
 
-public class UpdateCorrespondentGroupCommand : CorrespondentGroupParamDto, IRequest<BaseCommandResponse<bool>>
-{
-    public long Code { get; set; }
-}
-
 /// <summary>
 /// Replaces a group by building a fresh entity from the request with the same constructor as
 /// create, rather than loading and changing the stored one.

@@ -15,26 +15,3 @@ public class UpdateCorrespondentGroupCommand : CorrespondentGroupParamDto, IRequ
     /// </summary>
     public long Code { get; set; }
 }
-
-internal sealed class UpdateCorrespondentGroupCommandHandler(
-    IUnitOfWorkContext unitOfWorkContext, ITranslate translate) : IRequestHandler<UpdateCorrespondentGroupCommand, BaseCommandResponse<bool>>
-{
-    public async Task<BaseCommandResponse<bool>> Handle(UpdateCorrespondentGroupCommand request, CancellationToken cancellationToken)
-    {
-        var uow = unitOfWorkContext.GetUnitOfWork();
-        
-        // The group, Users included, is built from the request alone, not loaded first.
-        // UpdateAsync receives only what the request carries.
-        var entity = new Domain.Entities.General.CorrespondentGroupAggregate.CorrespondentGroup(request.Name, request.Summary, request.IsAllUserCredit, request.Users, request.Code);
-
-        await uow.CorrespondentGroupRepository.UpdateAsync(entity);
-        // The "Edit" entry is logged only after UpdateAsync completes.
-        await uow.CorrespondentGroupRepository.InsertLogAsync(translate.GetValue("ویرایش گروه اشخاص"), "Edit", request.Code.ToString());
-
-        return new BaseCommandResponse<bool>
-        {
-            Data = true,
-            Message = translate.EditCustomerGroupOperationWasSuccessful
-        };
-    }
-}

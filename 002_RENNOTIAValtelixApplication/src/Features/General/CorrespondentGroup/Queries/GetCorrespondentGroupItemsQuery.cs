@@ -14,19 +14,3 @@ namespace RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Quer
 public class GetCorrespondentGroupItemsQuery : ComboItemParamDto, IRequest<BaseCommandResponse<ResultSet<CodeNameModel>>>
 {
 }
-
-internal sealed class GetCorrespondentGroupItemsQueryHandler(
-    IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetCorrespondentGroupItemsQuery, BaseCommandResponse<ResultSet<CodeNameModel>>>
-{
-    public async Task<BaseCommandResponse<ResultSet<CodeNameModel>>> Handle(GetCorrespondentGroupItemsQuery request, CancellationToken cancellationToken)
-    {
-        // SelectedCode is handed to the repository alongside the search text. No filtering happens
-        // in this handler.
-        var result = await unitOfWorkContext.GetUnitOfWork().CorrespondentGroupRepository.GetItemsAsync(request.Search, request.SelectedCode);
-
-        return new BaseCommandResponse<ResultSet<CodeNameModel>>
-        {
-            Data = result
-        };
-    }
-}

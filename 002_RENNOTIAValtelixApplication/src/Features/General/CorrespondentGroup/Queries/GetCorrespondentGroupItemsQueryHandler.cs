@@ -8,14 +8,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Queries;
 
-/// <summary>
-/// Combo-box lookup request. Search and SelectedCode come from ComboItemParamDto, and the request
-/// adds no fields of its own.
-/// </summary>
-public class GetCorrespondentGroupItemsQuery : ComboItemParamDto, IRequest<BaseCommandResponse<ResultSet<CodeNameModel>>>
-{
-}
-
 internal sealed class GetCorrespondentGroupItemsQueryHandler : IRequestHandler<GetCorrespondentGroupItemsQuery
     , BaseCommandResponse<ResultSet<CodeNameModel>>>
 {

@@ -13,18 +13,3 @@ public class GetCorrespondentGroupQuery : IRequest<BaseCommandResponse<Correspon
     /// </summary>
     public long Code { get; set; }
 }
-
-internal sealed class GetCorrespondentGroupQueryHandler(
-    IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetCorrespondentGroupQuery, BaseCommandResponse<CorrespondentGroupDetailDto>>
-{
-    public async Task<BaseCommandResponse<CorrespondentGroupDetailDto>> Handle(GetCorrespondentGroupQuery request, CancellationToken cancellationToken)
-    {
-        // The repository result goes back as Data unchanged. No not-found check happens here.
-        var result = await unitOfWorkContext.GetUnitOfWork().CorrespondentGroupRepository.GetAsync(request.Code);
-
-        return new BaseCommandResponse<CorrespondentGroupDetailDto>
-        {
-            Data = result
-        };
-    }
-}

@@ -5,11 +5,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Queries;
 
-public class GetCorrespondentGroupQuery : IRequest<BaseCommandResponse<CorrespondentGroupDetailDto>>
-{
-    public long Code { get; set; }
-}
-
 /// <summary>
 /// Loads one group's details by Code. Nothing here checks for a missing group, so a code that
 /// matches nothing returns whatever the repository gives for it.

@@ -16,7 +16,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands
         public bool IsAllowDuplicateTel { get; set; }
     }
 
-    internal sealed class SetCorrespondentKeyValueCommandHandler : IRequestHandler<SetCorrespondentKeyValueCommand, BaseCommandResponse<bool>>
+    internal sealed partial class SetCorrespondentKeyValueCommandHandler : IRequestHandler<SetCorrespondentKeyValueCommand, BaseCommandResponse<bool>>
     {
         private IUnitOfWorkContext _unitOfWorkContext { get; }
         private ITranslate _translate { get; }

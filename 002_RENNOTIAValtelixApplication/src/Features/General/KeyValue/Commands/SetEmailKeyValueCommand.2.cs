@@ -12,7 +12,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands
     {
     }
 
-    internal sealed class SetEmailKeyValueCommandHandler : IRequestHandler<SetEmailKeyValueCommand, BaseCommandResponse<bool>>
+    internal sealed partial class SetEmailKeyValueCommandHandler : IRequestHandler<SetEmailKeyValueCommand, BaseCommandResponse<bool>>
     {
         IUnitOfWorkContext _unitOfWorkContext { get; }
         public SetEmailKeyValueCommandHandler(IUnitOfWorkContext unitOfWorkContext)

@@ -16,7 +16,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands
         public string ActivityName { get; set; }
     }
 
-    internal sealed class SetEshopKeyValueCommandHandler : IRequestHandler<SetEshopKeyValueCommand, BaseCommandResponse<bool>>
+    internal sealed partial class SetEshopKeyValueCommandHandler : IRequestHandler<SetEshopKeyValueCommand, BaseCommandResponse<bool>>
     {
         private IUnitOfWorkContext _unitOfWorkContext { get; }
         private ITranslate _translate { get; }

@@ -13,14 +13,6 @@ using System.Text.Json;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands
 {
-    /// <summary>
-    /// The request holds a single charge entry, and its Key selects which JSON entry in the
-    /// "SefarooService" section gets replaced.
-    /// </summary>
-    public class SetMelroriaInvoiceChargeCommand:IRequest<BaseCommandResponse<bool>>
-    {
-        public InvoiceChargeSettingDto InvoiceCharge { get; set; }
-    }
     internal sealed class SetMelroriaInvoiceChargeCommandHandler : IRequestHandler<SetMelroriaInvoiceChargeCommand, BaseCommandResponse<bool>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -11,17 +11,6 @@ using RENNOTIA.Valtelix.Application.Requests;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands
 {
-    /// <summary>
-    /// Amount is either a fixed sum or a percentage, depending on IsPercent. SaleModelCodes is
-    /// stored as given, with no parsing or validation.
-    /// </summary>
-    public class SetMelroriaServiceCostKeyValueCommand:IRequest<BaseCommandResponse<bool>>
-    {
-        public long? ProductCode { get; set; }
-        public decimal? Amount { get; set; }
-        public bool IsPercent { get; set; }
-        public string SaleModelCodes { get; set; }
-    }
     internal sealed class SetMelroriaServiceCostKeyValueCommandHandler : IRequestHandler<SetMelroriaServiceCostKeyValueCommand, BaseCommandResponse<bool>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -11,16 +11,6 @@ using RENNOTIA.Valtelix.Application.Requests;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands
 {
-    /// <summary>
-    /// This holds the shipping charge settings. DefaultAmount is the preset charge, and IsEditable
-    /// is stored alongside it.
-    /// </summary>
-    public class SetMelroriaShippingCostKeyValueCommand:IRequest<BaseCommandResponse<bool>>
-    {
-        public long? ProductCode { get; set; }
-        public decimal? DefaultAmount { get; set; }
-        public bool IsEditable { get; set; }
-    }
     internal sealed class SetMelroriaShippingCostKeyValueCommandHandler : IRequestHandler<SetMelroriaShippingCostKeyValueCommand, BaseCommandResponse<bool>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -9,20 +9,6 @@ using System.Threading.Tasks;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands
 {
-    /// <summary>
-    /// Each nullable code maps to one stored key. A null code is written as an empty string instead
-    /// of being left out, so the stored set always mirrors the whole request.
-    /// </summary>
-    public class SetProductionKeyValueCommand:IRequest<BaseCommandResponse<bool>>
-    {
-        public long? ForecastWasteDocumentTypeCode { get; set; }
-        public long? ForecastSupplyDocumentTypeCode { get; set; }
-        public long? ForecastProductionDocumentTypeCode { get; set; }
-        public long? OrderWasteDocumentTypeCode { get; set; }
-        public long? OrderSupplyDocumentTypeCode { get; set; }
-        public long? OrderProductionDocumentTypeCode { get; set; }
-        public bool ProductionOrderNoBase { get; set; }
-    }
     internal sealed class SetProductionKeyValueCommandHandler : IRequestHandler<SetProductionKeyValueCommand, BaseCommandResponse<bool>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -13,13 +13,9 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
     /// <summary>
     /// Gathers the outgoing mail settings from five separate keys into one DTO.
     /// </summary>
-    internal sealed class GetEmailKeyValueQueryHandler : IRequestHandler<GetEmailKeyValueQuery, BaseCommandResponse<EmailKeyValueDto>>
+    internal sealed partial class GetEmailKeyValueQueryHandler : IRequestHandler<GetEmailKeyValueQuery, BaseCommandResponse<EmailKeyValueDto>>
     {
         private readonly IUnitOfWorkContext _uowContext;
-        public GetEmailKeyValueQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-        {
-            _uowContext = unitOfWorkContext;
-        }
 
         public async Task<BaseCommandResponse<EmailKeyValueDto>> Handle(GetEmailKeyValueQuery request, CancellationToken cancellationToken)
         {

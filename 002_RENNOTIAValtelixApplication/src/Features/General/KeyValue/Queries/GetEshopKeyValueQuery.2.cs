@@ -6,11 +6,8 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
 {
-    public class GetEshopKeyValueQuery : IRequest<BaseCommandResponse<EshopKeyValueDto>>
-    {
-    }
 
-    internal sealed class GetEshopKeyValueQueryHandler : IRequestHandler<GetEshopKeyValueQuery, BaseCommandResponse<EshopKeyValueDto>>
+    internal sealed partial class GetEshopKeyValueQueryHandler : IRequestHandler<GetEshopKeyValueQuery, BaseCommandResponse<EshopKeyValueDto>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;
 

@@ -8,13 +8,9 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
 {
-    internal sealed class GetKeyValueQueryHandler : IRequestHandler<GetKeyValueQuery, BaseCommandResponse<string>>
+    internal sealed partial class GetKeyValueQueryHandler : IRequestHandler<GetKeyValueQuery, BaseCommandResponse<string>>
     {
         private readonly IUnitOfWorkContext _uowContext;
-        public GetKeyValueQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-        {
-            _uowContext = unitOfWorkContext;
-        }
 
         public async Task<BaseCommandResponse<string>> Handle(GetKeyValueQuery request, CancellationToken cancellationToken)
         {

@@ -10,7 +10,7 @@ using Utils;
 namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
 {
 
-    internal sealed class GetMelroriaServiceCostKeyValueQueryHandler : IRequestHandler<GetMelroriaServiceCostKeyValueQuery, BaseCommandResponse<MelroriaServiceCostKeyValueDto>>
+    internal sealed partial class GetMelroriaServiceCostKeyValueQueryHandler : IRequestHandler<GetMelroriaServiceCostKeyValueQuery, BaseCommandResponse<MelroriaServiceCostKeyValueDto>>
     {
         private readonly IUnitOfWorkContext _uowContext;
         public GetMelroriaServiceCostKeyValueQueryHandler(IUnitOfWorkContext unitOfWorkContext)

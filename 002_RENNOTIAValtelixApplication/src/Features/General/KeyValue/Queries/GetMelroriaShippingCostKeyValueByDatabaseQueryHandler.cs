@@ -5,14 +5,9 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 
-internal sealed class GetMelroriaShippingCostKeyValueByDatabaseQueryHandler : IRequestHandler<GetMelroriaShippingCostKeyValueByDatabaseQuery, BaseCommandResponse<MelroriaServiceCostKeyValueDto>>
+internal sealed partial class GetMelroriaShippingCostKeyValueByDatabaseQueryHandler : IRequestHandler<GetMelroriaShippingCostKeyValueByDatabaseQuery, BaseCommandResponse<MelroriaServiceCostKeyValueDto>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-    public GetMelroriaShippingCostKeyValueByDatabaseQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
 
     public async Task<BaseCommandResponse<MelroriaServiceCostKeyValueDto>> Handle(GetMelroriaShippingCostKeyValueByDatabaseQuery request, CancellationToken cancellationToken)
     {

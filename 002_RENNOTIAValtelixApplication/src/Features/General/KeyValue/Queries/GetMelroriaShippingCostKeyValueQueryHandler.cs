@@ -6,14 +6,9 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 
-internal sealed class GetMelroriaShippingCostKeyValueQueryHandler : IRequestHandler<GetMelroriaShippingCostKeyValueQuery, BaseCommandResponse<MelroriaShippingCostKeyValueDto>>
+internal sealed partial class GetMelroriaShippingCostKeyValueQueryHandler : IRequestHandler<GetMelroriaShippingCostKeyValueQuery, BaseCommandResponse<MelroriaShippingCostKeyValueDto>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-    public GetMelroriaShippingCostKeyValueQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
 
     public async Task<BaseCommandResponse<MelroriaShippingCostKeyValueDto>> Handle(GetMelroriaShippingCostKeyValueQuery request, CancellationToken cancellationToken)
     {

@@ -6,11 +6,8 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
 {
-    public class GetPagerKeyValueQuery : IRequest<BaseCommandResponse<PagerKeyValueDto>>
-    {
-    }
 
-    internal sealed class GetPagerKeyValueQueryHandler : IRequestHandler<GetPagerKeyValueQuery, BaseCommandResponse<PagerKeyValueDto>>
+    internal sealed partial class GetPagerKeyValueQueryHandler : IRequestHandler<GetPagerKeyValueQuery, BaseCommandResponse<PagerKeyValueDto>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;
 

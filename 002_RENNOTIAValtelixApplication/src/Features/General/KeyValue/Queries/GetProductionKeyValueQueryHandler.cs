@@ -14,13 +14,9 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
     /// Reads six document type codes, for forecast and order waste, supply and production, plus one
     /// flag from ProductionOrderNoBase.
     /// </summary>
-    internal sealed class GetProductionKeyValueQueryHandler : IRequestHandler<GetProductionKeyValueQuery, BaseCommandResponse<ProductionKeyValueDto>>
+    internal sealed partial class GetProductionKeyValueQueryHandler : IRequestHandler<GetProductionKeyValueQuery, BaseCommandResponse<ProductionKeyValueDto>>
     {
         private readonly IUnitOfWorkContext _uowContext;
-        public GetProductionKeyValueQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-        {
-            _uowContext = unitOfWorkContext;
-        }
 
         public async Task<BaseCommandResponse<ProductionKeyValueDto>> Handle(GetProductionKeyValueQuery request, CancellationToken cancellationToken)
         {

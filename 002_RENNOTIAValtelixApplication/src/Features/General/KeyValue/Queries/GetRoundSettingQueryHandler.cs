@@ -10,13 +10,9 @@ using Utils;
 namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
 {
 
-    internal sealed class GetRoundSettingQueryHandler : IRequestHandler<GetRoundSettingQuery, BaseCommandResponse<RoundSettingDto>>
+    internal sealed partial class GetRoundSettingQueryHandler : IRequestHandler<GetRoundSettingQuery, BaseCommandResponse<RoundSettingDto>>
     {
         private readonly IUnitOfWorkContext _uowContext;
-        public GetRoundSettingQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-        {
-            _uowContext = unitOfWorkContext;
-        }
 
         public async Task<BaseCommandResponse<RoundSettingDto>> Handle(GetRoundSettingQuery request, CancellationToken cancellationToken)
         {

@@ -16,13 +16,9 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
     /// Same lookup as the by-database variant but always on the current unit of work, and tolerant
     /// of bad entries.
     /// </summary>
-    internal sealed class GetSefarooInvoceChargeQueryHandler : IRequestHandler<GetSefarooInvoiceChargeQuery, BaseCommandResponse<List<InvoiceChargeSettingDto>>>
+    internal sealed partial class GetSefarooInvoceChargeQueryHandler : IRequestHandler<GetSefarooInvoiceChargeQuery, BaseCommandResponse<List<InvoiceChargeSettingDto>>>
     {
         private readonly IUnitOfWorkContext _uowContext;
-        public GetSefarooInvoceChargeQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-        {
-            _uowContext = unitOfWorkContext;
-        }
 
         public async Task<BaseCommandResponse<List<InvoiceChargeSettingDto>>> Handle(GetSefarooInvoiceChargeQuery request, CancellationToken cancellationToken)
         {

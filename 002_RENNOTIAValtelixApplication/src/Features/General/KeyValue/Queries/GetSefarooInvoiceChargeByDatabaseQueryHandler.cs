@@ -12,13 +12,9 @@ using Utils;
 namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
 {
 
-    internal sealed class GetSefarooInvoiceChargeByDatabaseQueryHandler : IRequestHandler<GetSefarooInvoiceChargeByDatabaseQuery, BaseCommandResponse<List<InvoiceChargeSettingDto>>>
+    internal sealed partial class GetSefarooInvoiceChargeByDatabaseQueryHandler : IRequestHandler<GetSefarooInvoiceChargeByDatabaseQuery, BaseCommandResponse<List<InvoiceChargeSettingDto>>>
     {
         private readonly IUnitOfWorkContext _uowContext;
-        public GetSefarooInvoiceChargeByDatabaseQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-        {
-            _uowContext = unitOfWorkContext;
-        }
 
         public async Task<BaseCommandResponse<List<InvoiceChargeSettingDto>>> Handle(GetSefarooInvoiceChargeByDatabaseQuery request, CancellationToken cancellationToken)
         {

@@ -10,13 +10,9 @@ public class GetSelectPriceMethodForCalDiscountQuery : IRequest<BaseCommandRespo
     
 }
 
-internal sealed class GetSelectPriceMethodForCalDiscountQueryHandler : IRequestHandler<GetSelectPriceMethodForCalDiscountQuery, BaseCommandResponse<PriceMethodForCalDiscountDto>>
+internal sealed partial class GetSelectPriceMethodForCalDiscountQueryHandler : IRequestHandler<GetSelectPriceMethodForCalDiscountQuery, BaseCommandResponse<PriceMethodForCalDiscountDto>>
 {
     IUnitOfWorkContext _unitOfWorkContext { get; }
-    public GetSelectPriceMethodForCalDiscountQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
 
     /// <summary>
     /// If no method is stored, the DTO's own default for SelectionPriceMethodology stays in place.

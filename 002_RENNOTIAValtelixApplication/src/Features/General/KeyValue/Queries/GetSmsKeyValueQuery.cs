@@ -8,7 +8,7 @@ public sealed class GetSmsKeyValueQuery : IRequest<BaseCommandResponse<SmsKeyVal
 
 
 
-internal sealed class GetSmsKeyValueQueryHandler : IRequestHandler<GetSmsKeyValueQuery, BaseCommandResponse<SmsKeyValueDto>>
+internal sealed partial class GetSmsKeyValueQueryHandler : IRequestHandler<GetSmsKeyValueQuery, BaseCommandResponse<SmsKeyValueDto>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
 

@@ -5,11 +5,7 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 
-public class GetTaxPayersKeyValueQuery : IRequest<BaseCommandResponse<TaxPayersKeyValueDto>>
-{
-}
-
-internal sealed class GetTaxPayersSettingKeyValueQueryHandler : IRequestHandler<GetTaxPayersKeyValueQuery, BaseCommandResponse<TaxPayersKeyValueDto>>
+internal sealed partial class GetTaxPayersSettingKeyValueQueryHandler : IRequestHandler<GetTaxPayersKeyValueQuery, BaseCommandResponse<TaxPayersKeyValueDto>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
 

@@ -9,13 +9,9 @@ public class GetWebHookUrlKeyValueQuery : IRequest<BaseCommandResponse<string>>
     
 }
 
-internal sealed class GetWebHookUrlKeyValueQueryHandler : IRequestHandler<GetWebHookUrlKeyValueQuery, BaseCommandResponse<string>>
+internal sealed partial class GetWebHookUrlKeyValueQueryHandler : IRequestHandler<GetWebHookUrlKeyValueQuery, BaseCommandResponse<string>>
 {
     IUnitOfWorkContext _unitOfWorkContext { get; }
-    public GetWebHookUrlKeyValueQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
 
     /// <summary>
     /// Returns the stored webhook URL as it is, with no format check. An empty value still comes

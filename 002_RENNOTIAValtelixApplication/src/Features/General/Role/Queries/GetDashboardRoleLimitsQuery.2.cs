@@ -8,15 +8,6 @@ using System.Threading.Tasks;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.Role.Queries;
 
-public class GetDashboardRoleLimitsQuery : IRequest<BaseCommandResponse<IEnumerable<RoleLimitDto>>>
-{
-    /// <summary>
-    /// UserCode comes from the request, not the login token, so any user's dashboard limits can be
-    /// asked for.
-    /// </summary>
-    public int UserCode { get; set; }
-}
-
 internal sealed class GetDashboardRoleLimitsQueryHandler : IRequestHandler<GetDashboardRoleLimitsQuery, BaseCommandResponse<IEnumerable<RoleLimitDto>>>
 {
     private IUnitOfWorkContext _unitOfWorkContext;

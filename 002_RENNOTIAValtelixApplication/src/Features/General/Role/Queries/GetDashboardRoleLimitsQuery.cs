@@ -13,27 +13,3 @@ public class GetDashboardRoleLimitsQuery : IRequest<BaseCommandResponse<IEnumera
 	/// </summary>
 	public int UserCode { get; set; }
 }
-
-internal sealed class GetDashboardRoleLimitsQueryHandler : IRequestHandler<GetDashboardRoleLimitsQuery, BaseCommandResponse<IEnumerable<RoleLimitDto>>>
-{
-	private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-
-	public GetDashboardRoleLimitsQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-	{
-		_unitOfWorkContext = unitOfWorkContext;
-	}
-
-	public async Task<BaseCommandResponse<IEnumerable<RoleLimitDto>>> Handle(GetDashboardRoleLimitsQuery request, CancellationToken cancellationToken)
-	{
-		// Returns the repository result unchanged. The user code is not checked against the
-		// logged-in user.
-		var result = await
-		_unitOfWorkContext.GetUnitOfWork().RoleRepository.GetDashboardLimitsAsync(request.UserCode);
-
-		return new BaseCommandResponse<IEnumerable<RoleLimitDto>>()
-		{
-			Data = result,
-		};
-	}
-}

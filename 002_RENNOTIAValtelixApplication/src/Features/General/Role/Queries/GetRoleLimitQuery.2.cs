@@ -10,14 +10,6 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.Role.Queries;
 
-public class GetRoleLimitQuery : IRequest<BaseCommandResponse<IEnumerable<RoleLimitDto>>>
-{
-    /// <summary>
-    /// ItemName narrows the current user's limits to one item.
-    /// </summary>
-    public string ItemName { get; set; }
-}
-
 internal sealed class GetRoleLimitQueryHandler : IRequestHandler<GetRoleLimitQuery, BaseCommandResponse<IEnumerable<RoleLimitDto>>>
 {
     private IUnitOfWorkContext _unitOfWorkContext;

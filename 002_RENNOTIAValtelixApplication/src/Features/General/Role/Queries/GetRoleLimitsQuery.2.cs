@@ -10,13 +10,6 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.Role.Queries;
 
-/// <summary>
-/// Has no fields: the user always comes from the login token.
-/// </summary>
-public class GetRoleLimitsQuery : IRequest<BaseCommandResponse<IEnumerable<RoleLimitDto>>>
-{
-}
-
 internal sealed class GetRoleLimitsQueryHandler : IRequestHandler<GetRoleLimitsQuery, BaseCommandResponse<IEnumerable<RoleLimitDto>>>
 {
     private IUnitOfWorkContext _unitOfWorkContext;

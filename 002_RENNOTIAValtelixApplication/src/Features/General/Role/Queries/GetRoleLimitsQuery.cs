@@ -13,28 +13,3 @@ namespace RENNOTIA.Valtelix.Application.Features.General.Role.Queries;
 public class GetRoleLimitsQuery : IRequest<BaseCommandResponse<IEnumerable<RoleLimitDto>>>
 {
 }
-
-internal sealed class GetRoleLimitsQueryHandler : IRequestHandler<GetRoleLimitsQuery, BaseCommandResponse<IEnumerable<RoleLimitDto>>>
-{
-	private readonly IUnitOfWorkContext _unitOfWorkContext;
-	private readonly ITokenHelper _tokenHelper;
-	
-	public GetRoleLimitsQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITokenHelper tokenHelper)
-	{
-		_unitOfWorkContext = unitOfWorkContext;
-		_tokenHelper = tokenHelper;
-	}
-
-	public async Task<BaseCommandResponse<IEnumerable<RoleLimitDto>>> Handle(GetRoleLimitsQuery request, CancellationToken cancellationToken)
-	{
-		// Uses the single-argument GetLimitsAsync, which returns the logged-in user's limits with
-		// no item filter.
-		var result = await
-		_unitOfWorkContext.GetUnitOfWork().RoleRepository.GetLimitsAsync(_tokenHelper.LoginInfo.UserCode.ToInt());
-
-		return new BaseCommandResponse<IEnumerable<RoleLimitDto>>()
-		{
-			Data = result,
-		};
-	}
-}

@@ -8,14 +8,6 @@ using System.Threading.Tasks;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.Sms.Commands;
 
-/// <summary>
-/// Queues many messages in one request, each as its own CreateSmsCommand.
-/// </summary>
-public class CreateSmsListCommand : IRequest<BaseCommandResponse<bool>>
-{
-    public IEnumerable<SmsParamDto> List { get; set; }
-}
-
 public class CreateSmsListCommandHandler : IRequestHandler<CreateSmsListCommand, BaseCommandResponse<bool>>
 {
     private IMediator _mediator;

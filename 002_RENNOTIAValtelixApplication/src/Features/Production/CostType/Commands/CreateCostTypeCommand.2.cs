@@ -7,13 +7,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 
 namespace RENNOTIA.Valtelix.Application.Features.Production.CostType.Commands;
 
-/// <summary>
-/// Creates a cost type from the fields in CostTypeParamDto and returns its new code.
-/// </summary>
-public class CreateCostTypeCommand : CostTypeParamDto, IRequest<BaseCommandResponse<long>>
-{
-}
-
 internal sealed class CreateCostTypeCommandHandler : IRequestHandler<CreateCostTypeCommand, BaseCommandResponse<long>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

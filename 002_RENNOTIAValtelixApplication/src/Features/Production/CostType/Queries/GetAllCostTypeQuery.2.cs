@@ -6,14 +6,6 @@ using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.Production.CostType.Queries;
 
-/// <summary>
-/// The filter, sort and page number come from FilterModel and are passed to the repository
-/// unchanged.
-/// </summary>
-public class GetAllCostTypeQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<CostTypeDto>>>
-{
-}
-
 internal sealed class GetAllCostTypeQueryHandler : IRequestHandler<GetAllCostTypeQuery, BaseCommandResponse<ResultSet<CostTypeDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -5,19 +5,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Production.Forecast.Commands;
 
-/// <summary>
-/// Replaces the amount, cost type and summary of one cost row, CostCode, on the forecast
-/// ForecastCode.
-/// </summary>
-public class UpdateForecastCostCommand : IRequest<BaseCommandResponse<bool>>
-{
-    public long ForecastCode { get; set; }
-    public long CostCode { get; set; }
-    public long CostTypeCode { get; set; }
-    public decimal Amount { get; set; }
-    public string Summary { get; set; }
-}
-
 internal sealed class UpdateForecastCostCommandHandler : IRequestHandler<UpdateForecastCostCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -11,16 +11,6 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Production.Forecast.Queries
 {
-    /// <summary>
-    /// Asks for a formula's costs scaled to a forecast quantity of Qty.
-    /// </summary>
-    public class CalculateForecastCostQuery : IRequest<BaseCommandResponse<ResultSet<ForecastCostDto>>>
-    {
-        #region Data
-        public long FormulaSerial { get; set; }
-        public decimal Qty { get; set; }
-        #endregion
-	}
 
     #region ResultObject
     #endregion

@@ -12,18 +12,6 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Production.Forecast.Queries
 {
-    /// <summary>
-    /// Lists forecasts with optional narrowing by remaining state, product and product property,
-    /// plus filter, sort and paging from FilterModel. A null narrowing value is passed on as null.
-    /// </summary>
-    public class GetAllForecastQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<ForecastDto>>>
-    {
-        #region Data
-        public bool? HasRemained { get; set; }
-        public long? ProductCode { get; set; }
-        public long? ProductPropertyCode { get; set; }
-        #endregion
-	}
 
     #region ResultObject
     #endregion

@@ -7,16 +7,6 @@ using RENNOTIA.Valtelix.Domain.Entities.Production.FormulaAggregate;
 
 namespace RENNOTIA.Valtelix.Application.Features.Production.Formula.Commands;
 
-/// <summary>
-/// Recipe fields come from FormulaParamDto. Serial is optional, and the caller sets RegDate;
-/// CopyFormula passes the current time.
-/// </summary>
-public class CreateFormulaCommand : FormulaParamDto,
-                                    IRequest<BaseCommandResponse<long>> {
-    public long? Serial { get; set; }
-    public DateTime RegDate { get; set; }
-}
-
 internal sealed class CreateFormulaCommandHandler
     : IRequestHandler<CreateFormulaCommand, BaseCommandResponse<long>> {
     #region Fields

@@ -7,16 +7,6 @@ using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.Production.Formula.Commands;
 
-/// <summary>
-/// Replaces the whole supply list of the formula whose header is Serial; an empty List leaves the
-/// formula with no supply lines.
-/// </summary>
-public class SaveFormulaSupplyListCommand : IRequest<BaseCommandResponse<bool>>
-{
-    public IEnumerable<FormulaSupplyParamDto> List { get; set; }
-    public long Serial { get; set; }
-}
-
 internal sealed class SaveFormulaSupplyListCommandHandler : IRequestHandler<SaveFormulaSupplyListCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

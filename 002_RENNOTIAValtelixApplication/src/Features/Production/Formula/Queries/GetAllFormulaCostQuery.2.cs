@@ -5,14 +5,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Production.Formula.Queries;
 
-/// <summary>
-/// Returns the cost lines of the formula given by Serial, unchanged from the repository.
-/// </summary>
-public class GetAllFormulaCostQuery : IRequest<BaseCommandResponse<ResultSet<FormulaCostDto>>>
-{
-    public long Serial { get; set; }
-}
-
 internal sealed class GetAllFormulaCostQueryHandler : IRequestHandler<GetAllFormulaCostQuery, BaseCommandResponse<ResultSet<FormulaCostDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -12,21 +12,3 @@ public class GetAllFormulaCostQuery : IRequest<BaseCommandResponse<ResultSet<For
 {
     public long Serial { get; set; }
 }
-
-internal sealed class GetAllFormulaCostQueryHandler : IRequestHandler<GetAllFormulaCostQuery, BaseCommandResponse<ResultSet<FormulaCostDto>>>
-{
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-    public GetAllFormulaCostQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
-
-    public async Task<BaseCommandResponse<ResultSet<FormulaCostDto>>> Handle(GetAllFormulaCostQuery request, CancellationToken cancellationToken)
-    {
-        IUnitOfWork uof = _unitOfWorkContext.GetUnitOfWork();
-
-        var data = await uof.FormulaRepository.GetAllCostAsync(request.Serial);
-
-        return new BaseCommandResponse<ResultSet<FormulaCostDto>>() { Data = data };
-    }
-}

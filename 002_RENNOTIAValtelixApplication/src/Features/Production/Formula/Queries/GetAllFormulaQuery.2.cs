@@ -7,16 +7,6 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Production.Formula.Queries;
 
-/// <summary>
-/// Paged formula list filtered by optional product and product property. Filter, Sort and PageNo
-/// come from FilterModel.
-/// </summary>
-public class GetAllFormulaQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<FormulaDto>>>
-{
-    public long? ProductCode { get; set; }
-    public long? ProductPropertyCode { get; set; }
-}
-
 internal sealed class GetAllFormulaQueryHandler : IRequestHandler<GetAllFormulaQuery, BaseCommandResponse<ResultSet<FormulaDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -17,22 +17,3 @@ public class GetAllFormulaQuery : FilterModel, IRequest<BaseCommandResponse<Resu
 
     public long? ProductPropertyCode { get; set; }
 }
-
-internal sealed class GetAllFormulaQueryHandler : IRequestHandler<GetAllFormulaQuery, BaseCommandResponse<ResultSet<FormulaDto>>>
-{
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-    public GetAllFormulaQueryHandler(IUnitOfWorkContext unitOfWorkContext) { _unitOfWorkContext = unitOfWorkContext; }
-
-    public async Task<BaseCommandResponse<ResultSet<FormulaDto>>> Handle(GetAllFormulaQuery request, CancellationToken cancellationToken)
-    {
-        IUnitOfWork uof = _unitOfWorkContext.GetUnitOfWork();
-
-        var data = await uof.FormulaRepository.GetAllAsync(request.ProductCode, request.ProductPropertyCode, request.Filter, request.Sort, request.PageNo);
-
-        // RegDateLocal is filled from RegDate by GetSystemDate. A null RegDate leaves it null.
-        foreach (var item in data.Result)
-            item.RegDateLocal = item.RegDate?.GetSystemDate();
-
-        return new BaseCommandResponse<ResultSet<FormulaDto>>() { Data = data };
-    }
-}

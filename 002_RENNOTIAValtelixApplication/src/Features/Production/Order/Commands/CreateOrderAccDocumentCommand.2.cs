@@ -10,25 +10,9 @@ using RENNOTIA.Valtelix.Domain.Enums;
 
 namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
 {
-    /// <summary>
-    /// Builds one accounting voucher per order serial in the request.
-    /// </summary>
-    public class CreateOrderAccDocumentCommand : IRequest<BaseCommandResponse<long>>
-    {
-        public IEnumerable<long> Serials { get; set; }
-    }
-    internal sealed class CreateOrderAccDocumentCommandHandler : IRequestHandler<CreateOrderAccDocumentCommand, BaseCommandResponse<long>>
+    internal sealed partial class CreateOrderAccDocumentCommandHandler : IRequestHandler<CreateOrderAccDocumentCommand, BaseCommandResponse<long>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;
-        private readonly IMediator _mediator;
-        private readonly ITranslate _translate;
-
-        public CreateOrderAccDocumentCommandHandler(IUnitOfWorkContext unitOfWorkContext, IMediator mediator, ITranslate translate)
-        {
-            _unitOfWorkContext = unitOfWorkContext;
-            _mediator = mediator;
-            _translate = translate;
-        }
         /// <summary>
         /// Produced and wasted items become debit lines, while consumed items and costs become
         /// credit lines. Any balance check is left to the document command.

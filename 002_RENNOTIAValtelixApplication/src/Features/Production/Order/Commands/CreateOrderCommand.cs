@@ -6,22 +6,12 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands;
 /// <summary>
 /// Command to create a new production order.
 /// </summary>
-public class CreateOrderCommand : IRequest<BaseCommandResponse<long>>
+public partial class CreateOrderCommand : IRequest<BaseCommandResponse<long>>
 {
     /// <summary>
     /// Gets or sets the order number.
     /// </summary>
     public long? Number { get; set; }
-
-    /// <summary>
-    /// Gets or sets the tracking code.
-    /// </summary>
-    public string? TrackingCode { get; set; }
-
-    /// <summary>
-    /// Gets or sets the tracking date.
-    /// </summary>
-    public DateTime? TrackingDate { get; set; }
 
     /// <summary>
     /// Gets or sets the product code.
@@ -32,11 +22,6 @@ public class CreateOrderCommand : IRequest<BaseCommandResponse<long>>
     /// Gets or sets the product property code.
     /// </summary>
     public long? ProductPropertyCode { get; set; }
-
-    /// <summary>
-    /// Gets or sets the quantity.
-    /// </summary>
-    public decimal Qty { get; set; }
 
     /// <summary>
     /// Gets or sets the unit code.
@@ -52,19 +37,4 @@ public class CreateOrderCommand : IRequest<BaseCommandResponse<long>>
     /// Gets or sets the correspondent code.
     /// </summary>
     public long CorrespondentCode { get; set; }
-
-    /// <summary>
-    /// Gets or sets the name.
-    /// </summary>
-    public string? Name { get; set; }
-
-    /// <summary>
-    /// Gets or sets the summary.
-    /// </summary>
-    public string? Summary { get; set; }
-
-    /// <summary>
-    /// Gets or sets the registration date.
-    /// </summary>
-    public DateTime RegDate { get; set; }
 }

@@ -12,11 +12,8 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands;
 /// <summary>
 /// Creates the underlying request first, then a card that references it by the returned id.
 /// </summary>
-internal sealed class CreateOrderCommandHandler : IRequestHandler<CreateOrderCommand, BaseCommandResponse<long>>
+internal sealed partial class CreateOrderCommandHandler : IRequestHandler<CreateOrderCommand, BaseCommandResponse<long>>
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-    private readonly ITokenHelper _tokenHelper;
-    private readonly ITranslate _translate;
     private readonly MediatR.IMediator _mediator;
 
     public CreateOrderCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITokenHelper tokenHelper, ITranslate translate, MediatR.IMediator mediator)

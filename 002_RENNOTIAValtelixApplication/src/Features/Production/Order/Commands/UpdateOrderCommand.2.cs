@@ -5,18 +5,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands;
 
-public class UpdateOrderCommand : IRequest<BaseCommandResponse<bool>>
-{
-    public long Serial { get; set; }
-    public long Number { get; set; }
-    public string Name { get; set; }
-    public decimal Qty { get; set; }
-    public string TrackingCode { get; set; }
-    public DateTime? TrackingDate { get; set; }
-    public string Summary { get; set; }
-    public DateTime RegDate { get; set; }
-}
-
 /// <summary>
 /// Replaces an order's editable fields by building a new Order entity from the request and passing
 /// it to the repository update.

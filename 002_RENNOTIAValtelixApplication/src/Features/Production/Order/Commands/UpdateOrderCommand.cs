@@ -27,29 +27,3 @@ public class UpdateOrderCommand : IRequest<BaseCommandResponse<bool>>
 
     public DateTime RegDate { get; set; }
 }
-
-internal sealed class UpdateOrderCommandHandler : IRequestHandler<UpdateOrderCommand, BaseCommandResponse<bool>>
-{
-    private IUnitOfWorkContext _unitOfWorkContext; private ITranslate _translate;
-    public UpdateOrderCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate) { 
-        this._unitOfWorkContext = unitOfWorkContext;
-        this._translate = translate;
-    }
-
-    public async Task<BaseCommandResponse<bool>> Handle(UpdateOrderCommand request, CancellationToken cancellationToken)
-    {
-        IUnitOfWork uof = _unitOfWorkContext.GetUnitOfWork();
-
-        // Passing request.Serial instead of null makes this an existing order. The constructor
-        // order is number, name, qty, tracking code, tracking date, summary, serial, regDate.
-        Domain.Entities.Production.OrderAggregate.Order entity = new(request.Number, request.Name, request.Qty, request.TrackingCode, request.TrackingDate,
-            request.Summary, request.Serial, request.RegDate
-            );
-
-        // The order is updated before the log entry is written.
-        await uof.OrderRepository.UpdateAsync(entity);
-        await uof.OrderRepository.InsertLogAsync(_translate.GetValue("ویرایش کارت تولید"), "Edit", request.Serial.ToString());
-
-        return new BaseCommandResponse<bool>() { Data = true, Message = _translate.GetValue("ویرایش کارت تولید با موفقیت انجام شد") };
-    }
-}

@@ -7,11 +7,6 @@ using RENNOTIA.Valtelix.Domain.Entities.Production.OrderAggregate;
 
 namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands;
 
-public class UpdateOrderCostCommand : OrderCostParamDto, IRequest<BaseCommandResponse<bool>>
-{
-    public long Code { get; set; }
-}
-
 /// <summary>
 /// Updates one cost line of an order. Code identifies the line, and the remaining fields come from
 /// OrderCostParamDto.

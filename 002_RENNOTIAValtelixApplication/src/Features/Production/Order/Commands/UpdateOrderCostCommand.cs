@@ -14,30 +14,3 @@ public class UpdateOrderCostCommand : OrderCostParamDto, IRequest<BaseCommandRes
 {
     public long Code { get; set; }
 }
-
-internal sealed class UpdateOrderCostCommandHandler : IRequestHandler<UpdateOrderCostCommand, BaseCommandResponse<bool>>
-{
-    private IUnitOfWorkContext _unitOfWorkContext; private ITranslate _translate;
-    public UpdateOrderCostCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
-    {
-        this._unitOfWorkContext = unitOfWorkContext;
-        this._translate = translate;
-    }
-
-    public async Task<BaseCommandResponse<bool>> Handle(UpdateOrderCostCommand request, CancellationToken cancellationToken)
-    {
-        var uof = _unitOfWorkContext.GetUnitOfWork();
-
-        // The same constructor as create, but with request.Code in place of null, so it targets an
-        // existing cost.
-        OrderCost entity = new(request.OrderSerial, request.CostTypeCode, request.Amount, request.Summary, request.Code);
-
-        await uof.OrderRepository.UpdateCostAsync(entity);
-
-        // The cost code goes into the log text, while the order serial is the log key.
-        await uof.OrderRepository.InsertLogAsync(_translate.GetValue("ویرایش هزینه کارت تولید") + ":" + request.Code.ToString(), "Edit", request.OrderSerial.ToString());
-
-
-        return new BaseCommandResponse<bool>() { Data = true, Message = _translate.GetValue("ویرایش هزینه کارت تولید با موفقیت انجام شد") };
-    }
-}

@@ -19,16 +19,10 @@ public class CreateRequestCommand : RequestParamDto, IRequest<BaseCommandRespons
 
 }
 
-internal sealed class CreateRequestCommandHandler : IRequestHandler<CreateRequestCommand, BaseCommandResponse<long>>
+internal sealed partial class CreateRequestCommandHandler : IRequestHandler<CreateRequestCommand, BaseCommandResponse<long>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
-
-    public CreateRequestCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-        _translate = translate;
-    }
 
     public async Task<BaseCommandResponse<long>> Handle(CreateRequestCommand request, CancellationToken cancellationToken)
     {

@@ -5,15 +5,7 @@ using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.Production.Request.Commands;
 
-/// <summary>
-/// Deletes a production request by its code.
-/// </summary>
-public class DeleteRequestCommand : IRequest<BaseCommandResponse<bool>>
-{
-    public long Code { get; set; }
-}
-
-internal sealed class DeleteRequestCommandHandler : IRequestHandler<DeleteRequestCommand, BaseCommandResponse<bool>>
+internal sealed partial class DeleteRequestCommandHandler : IRequestHandler<DeleteRequestCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
     private readonly ITranslate translate;

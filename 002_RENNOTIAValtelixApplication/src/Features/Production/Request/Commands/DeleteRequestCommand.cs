@@ -16,28 +16,8 @@ public class DeleteRequestCommand : IRequest<BaseCommandResponse<bool>>
 
 }
 
-internal sealed class DeleteRequestCommandHandler : IRequestHandler<DeleteRequestCommand, BaseCommandResponse<bool>>
+internal sealed partial class DeleteRequestCommandHandler : IRequestHandler<DeleteRequestCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
-
-
-    public DeleteRequestCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-        _translate = translate;
-    }
-
-    /// <summary>
-    /// Unlike create and update, no log entry is written for a delete. Data is true whenever
-    /// DeleteAsync returns without throwing.
-    /// </summary>
-    public async Task<BaseCommandResponse<bool>> Handle(DeleteRequestCommand request, CancellationToken cancellationToken)
-    {
-
-
-                await _unitOfWorkContext.GetUnitOfWork().RequestRepository.DeleteAsync(request.Code);
-
-                return new BaseCommandResponse<bool>() { Data = true, Message = _translate.GetValue("درخواست تولید با موفقیت حذف شد") };
-    }
 }

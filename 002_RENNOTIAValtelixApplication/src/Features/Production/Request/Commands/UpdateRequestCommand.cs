@@ -17,17 +17,10 @@ public class UpdateRequestCommand : RequestParamDto, IRequest<BaseCommandRespons
 }
 
 
-internal sealed class UpdateRequestCommandHandler : IRequestHandler<UpdateRequestCommand, BaseCommandResponse<bool>>
+internal sealed partial class UpdateRequestCommandHandler : IRequestHandler<UpdateRequestCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
-
-
-    public UpdateRequestCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-        _translate = translate;
-    }
 
     public async Task<BaseCommandResponse<bool>> Handle(UpdateRequestCommand request, CancellationToken cancellationToken)
     {

@@ -20,31 +20,12 @@ public class GetAllRequestQuery : FilterModel, IRequest<BaseCommandResponse<Resu
     public long? ProductPropertyCode { get; set; }
 }
 
-internal sealed class GetAllRequestQueryHandler : IRequestHandler<GetAllRequestQuery, BaseCommandResponse<ResultSet<RequestDto>>>
+internal sealed partial class GetAllRequestQueryHandler : IRequestHandler<GetAllRequestQuery, BaseCommandResponse<ResultSet<RequestDto>>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
 
     public GetAllRequestQueryHandler(IUnitOfWorkContext unitOfWorkContext)
     {
         this.unitOfWorkContext = unitOfWorkContext;
-    }
-
-    public async Task<BaseCommandResponse<ResultSet<RequestDto>>> Handle(GetAllRequestQuery request, CancellationToken cancellationToken)
-    {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-        var result = await unitOfWork.RequestRepository.GetAllAsync(request.HasRemained, request.ProductCode, request.ProductPropertyCode,
-            request.Filter, request.Sort, request.PageNo);
-        // Local display dates are filled after paging, only for the rows on the current page;
-        // optional dates stay null when unset.
-        foreach (var item in result.Result)
-        {
-            item.RegDateLocal = item.RegDate.GetSystemDate();
-            item.TrackingDateLocal = item.TrackingDate?.GetSystemDate();
-            item.RequiredDateLocal = item.RequiredDate?.GetSystemDate();
-        }
-        return new BaseCommandResponse<ResultSet<RequestDto>>
-        {
-            Data = result
-        };
     }
 }

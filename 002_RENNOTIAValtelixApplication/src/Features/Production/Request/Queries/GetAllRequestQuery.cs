@@ -10,29 +10,9 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Production.Request.Queries;
 
-
-
-
-
-/// <summary>
-/// Filter, Sort and PageNo come from FilterModel. HasRemained and the product codes narrow the
-/// result further.
-/// </summary>
-public class GetAllRequestQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<RequestDto>>>
-{
-    public bool HasRemained { get; set; }
-    public long? ProductCode { get; set; }
-    public long? ProductPropertyCode { get; set; }
-}
-
-internal sealed class GetAllRequestQueryHandler : IRequestHandler<GetAllRequestQuery, BaseCommandResponse<ResultSet<RequestDto>>>
+internal sealed partial class GetAllRequestQueryHandler : IRequestHandler<GetAllRequestQuery, BaseCommandResponse<ResultSet<RequestDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-    public GetAllRequestQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
 
     public async Task<BaseCommandResponse<ResultSet<RequestDto>>> Handle(GetAllRequestQuery request, CancellationToken cancellationToken)
     {

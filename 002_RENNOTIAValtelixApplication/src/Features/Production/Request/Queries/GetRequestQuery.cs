@@ -20,14 +20,9 @@ public class GetRequestQuery : IRequest<BaseCommandResponse<RequestDto>>
 /// <summary>
 /// A missing code is not an error. Data is null and no message is set.
 /// </summary>
-internal sealed class GetRequestQueryHandler : IRequestHandler<GetRequestQuery, BaseCommandResponse<RequestDto>>
+internal sealed partial class GetRequestQueryHandler : IRequestHandler<GetRequestQuery, BaseCommandResponse<RequestDto>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-    public GetRequestQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
 
     public async Task<BaseCommandResponse<RequestDto>> Handle(GetRequestQuery request, CancellationToken cancellationToken)
     {

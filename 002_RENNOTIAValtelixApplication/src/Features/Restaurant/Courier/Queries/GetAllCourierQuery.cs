@@ -11,7 +11,7 @@ public class GetAllCourierQuery : FilterModel, IRequest<BaseCommandResponse<Resu
 {
 }
 
-internal sealed class GetAllCourierQueryHandler : IRequestHandler<GetAllCourierQuery, BaseCommandResponse<ResultSet<CourierDto>>>
+internal sealed partial class GetAllCourierQueryHandler : IRequestHandler<GetAllCourierQuery, BaseCommandResponse<ResultSet<CourierDto>>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
 

@@ -5,21 +5,7 @@ using RENNOTIA.Valtelix.Application.Responses;
 using Utils;
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Courier.Queries;
 
-/// <summary>
-/// Lists one courier's deliveries, narrowed by settled state and by date and hour range, with
-/// filter, sort and page taken from FilterModel.
-/// </summary>
-public class GetAllCourierTransportQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<CourierTransportDto>>>
-{
-    public long CourierCorrespondentCode { get; set; }
-    public bool? IsSettle { get; set; }
-    public DateTime? FromDate { get; set; }
-    public DateTime? ToDate { get; set; }
-    public string? FromHour { get; set; }
-    public string? ToHour { get; set; }
-}
-
-internal sealed class GetAllCourierTransportQueryHandler : IRequestHandler<GetAllCourierTransportQuery, BaseCommandResponse<ResultSet<CourierTransportDto>>>
+internal sealed partial class GetAllCourierTransportQueryHandler : IRequestHandler<GetAllCourierTransportQuery, BaseCommandResponse<ResultSet<CourierTransportDto>>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
 

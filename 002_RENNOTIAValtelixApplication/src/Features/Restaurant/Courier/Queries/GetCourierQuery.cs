@@ -13,7 +13,7 @@ public class GetCourierQuery : IRequest<BaseCommandResponse<CourierDto>>
     public short Code { get; set; }
 }
 
-internal sealed class GetCourierQueryHandler : IRequestHandler<GetCourierQuery, BaseCommandResponse<CourierDto>>
+internal sealed partial class GetCourierQueryHandler : IRequestHandler<GetCourierQuery, BaseCommandResponse<CourierDto>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
 

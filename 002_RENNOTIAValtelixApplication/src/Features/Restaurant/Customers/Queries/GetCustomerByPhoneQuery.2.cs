@@ -6,12 +6,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Customers.Queries;
 
-public class GetCustomerByPhoneQuery :
-    IRequest<BaseCommandResponse<CustomerDto>>
-{
-    public string Phone { get; set; } = null!;
-}
-
 /// <summary>
 /// Looks up a restaurant customer by phone number. The phone is passed as given, with no trimming
 /// or format check.

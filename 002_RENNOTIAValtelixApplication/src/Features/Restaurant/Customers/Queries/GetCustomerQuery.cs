@@ -13,7 +13,7 @@ public class GetCustomerQuery : IRequest<BaseCommandResponse<CustomerDto>>
     public long Code { get; set; }
 }
 
-internal sealed class GetCustomerQueryHandler : IRequestHandler<GetCustomerQuery, BaseCommandResponse<CustomerDto>>
+internal sealed partial class GetCustomerQueryHandler : IRequestHandler<GetCustomerQuery, BaseCommandResponse<CustomerDto>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
 

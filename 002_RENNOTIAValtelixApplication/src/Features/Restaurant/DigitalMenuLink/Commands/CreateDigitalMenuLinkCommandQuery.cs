@@ -7,16 +7,7 @@ using RENNOTIA.Valtelix.Domain.Entities.Restaurant.DigitalMenuAggregate;
 using Utils;
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.DigitalMenuLink.Commands;
 
-/// <summary>
-/// Carries every field of DigitalMenuLinkDto. The handler returns the new record id, or 0 when a
-/// matching link already exists.
-/// </summary>
-public class CreateDigitalMenuLinkCommandQuery : DigitalMenuLinkDto, IRequest<BaseCommandResponse<int>>
-{
-
-}
-
-internal sealed class CreateDigitalMenuLinkCommandQueryHandler : IRequestHandler<CreateDigitalMenuLinkCommandQuery, BaseCommandResponse<int>>
+internal sealed partial class CreateDigitalMenuLinkCommandQueryHandler : IRequestHandler<CreateDigitalMenuLinkCommandQuery, BaseCommandResponse<int>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
     private readonly ITranslate translate;

@@ -5,13 +5,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.OrganizationalPosition.Queries
 {
-    /// <summary>
-    /// Fetches a single position by Code.
-    /// </summary>
-    public class GetOrganizationalPositionQuery : IRequest<BaseCommandResponse<CodeNameModel>>
-    {
-        public int Code { get; set; }
-    }
 
     /// <summary>
     /// If the repository finds nothing, Data holds whatever the repository returned. No error

@@ -21,20 +21,3 @@ public class GetOrganizationalPositionQuery : IRequest<BaseCommandResponse<CodeN
     /// </summary>
     public int Code { get; set; }
 }
-/// <summary>
-/// Handler for the <see cref="GetOrganizationalPositionQuery"/>.
-/// Processes the query to retrieve organizational position by code from the data source.
-/// </summary>
-internal sealed class GetOrganizationalPositionQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetOrganizationalPositionQuery, BaseCommandResponse<CodeNameModel>>
-{
-    private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
-
-    public async Task<BaseCommandResponse<CodeNameModel>> Handle(GetOrganizationalPositionQuery request, CancellationToken cancellationToken)
-    {
-        // The repository result is wrapped as it is. The handler adds no not-found check, so an
-        // unknown code is handled entirely by the repository.
-        var result = await _unitOfWorkContext.GetUnitOfWork().OrganizationalPositionRepository.GetAsync(request.Code);
-
-        return new BaseCommandResponse<CodeNameModel> { Data = result };
-    }
-}

@@ -11,7 +11,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.Personnel.Queries
     {
     }
 
-    internal sealed class GetAllPersonnelQueryHandler : IRequestHandler<GetAllPersonnelQuery, BaseCommandResponse<ResultSet<PersonnelDto>>>
+    internal sealed partial class GetAllPersonnelQueryHandler : IRequestHandler<GetAllPersonnelQuery, BaseCommandResponse<ResultSet<PersonnelDto>>>
     {
         #region [نهیه کننده ها]
 

@@ -6,11 +6,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 using System;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Commands;
-
-/// <summary>
-/// Command for updating an existing personnel performance in the Valtelix system.
-/// </summary>
-public class UpdatePersonnelPerformanceCommand : PersonnelPerformanceParamDto;
 #region Validation
 /// <summary>
 /// Validator for the <see cref="UpdatePersonnelPerformanceCommand"/>.

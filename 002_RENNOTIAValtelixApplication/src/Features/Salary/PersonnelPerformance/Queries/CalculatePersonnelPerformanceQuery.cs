@@ -19,7 +19,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Que
         public long? PersonnelCode { get; set; }
     }
 
-    internal sealed class CalculatePersonnelPerformanceQueryHandler : IRequestHandler<CalculatePersonnelPerformanceQuery, BaseCommandResponse<ResultSet<PersonnelPerformanceAmountDto>>>
+    internal sealed partial class CalculatePersonnelPerformanceQueryHandler : IRequestHandler<CalculatePersonnelPerformanceQuery, BaseCommandResponse<ResultSet<PersonnelPerformanceAmountDto>>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;
         private readonly ITranslate _translate;
@@ -117,22 +117,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Que
             };
         }
 
-        private async Task<int> GetWorkingDaysAsync(short? year, long personnelCode, short qtyDayWorkTypeCode, long workshopCode, string startDateLocal)
-        {
-            var personnelPerformance = (await _unitOfWorkContext.GetUnitOfWork().PersonnelPerformanceRepository.GetAllAsync(workshopCode, qtyDayWorkTypeCode, year, fromPersonnelCode: personnelCode, toPersonnelCode: personnelCode)).Result;
-            return personnelPerformance?.Where(x => x.YearMonth >= startDateLocal.Replace("/", "").Left(6).ToInt()).Sum(x => x.Day) ?? 0;
-        }
-
         private async Task<decimal> GetMaxNewYearRewardAmountAsync(int yearMonth, int contractTypeCode)
         {
             var contractTypeDetail = (await _unitOfWorkContext.GetUnitOfWork().ContractTypeDetailRepository.GetAllAsync(contractTypeCode: contractTypeCode, selectionCriteria: $"WHERE StartYearMonth <= {yearMonth} AND EndYearMonth >= {yearMonth}")).Result.FirstOrDefault();
             return contractTypeDetail?.MaxNewYearRewardAmount ?? decimal.Zero;
-        }
-
-        private async Task<long> GetPayedAmountAsync(short? year, long personnelCode, long workshopCode, string wageFactorLatinName, string startDateLocal)
-        {
-            var wageReceipt = (await _unitOfWorkContext.GetUnitOfWork().WageReceiptRepository.GetAllAsync(workshopCode: workshopCode, year: year, selectionCriteria: $"WHERE PersonnelCode={personnelCode}")).Result;
-            return wageReceipt?.Where(x => x.YearMonth >= startDateLocal.Replace("/", "").Left(6).ToInt()).Sum(x => wageFactorLatinName == "NewYearRewardAmount" ? x.NewYearRewardAmount : x.YearsAmount) ?? 0;
         }
     }
 }

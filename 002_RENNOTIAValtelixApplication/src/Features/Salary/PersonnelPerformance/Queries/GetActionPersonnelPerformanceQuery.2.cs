@@ -9,17 +9,8 @@ using System.Threading.Tasks;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Queries
 {
-    public class GetActionPersonnelPerformanceQuery : ActionFooterModel, IRequest<BaseCommandResponse<PersonnelPerformanceActionDto>>
-    {
-        public long? WorkshopCode { get; set; }
-        public short? Type { get; set; }
-        public long? FromPersonnelCode { get; set; }
-        public long? ToPersonnelCode { get; set; }
-        public short? Month { get; set; }
-        public short? Year { get; set; }
-    }
 
-    internal sealed class GetActionPersonnelPerformanceQueryHandler
+    internal sealed partial class GetActionPersonnelPerformanceQueryHandler
         : IRequestHandler<GetActionPersonnelPerformanceQuery, BaseCommandResponse<PersonnelPerformanceActionDto>>
     {
         private IUnitOfWorkContext unitOfWorkContext { get; set; }

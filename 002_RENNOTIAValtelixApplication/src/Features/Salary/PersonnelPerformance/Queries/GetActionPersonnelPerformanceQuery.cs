@@ -16,22 +16,8 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Que
         public short? Year { get; set; }
     }
 
-    internal sealed class GetActionPersonnelPerformanceQueryHandler : IRequestHandler<GetActionPersonnelPerformanceQuery, BaseCommandResponse<PersonnelPerformanceActionDto>>
+    internal sealed partial class GetActionPersonnelPerformanceQueryHandler : IRequestHandler<GetActionPersonnelPerformanceQuery, BaseCommandResponse<PersonnelPerformanceActionDto>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-        public GetActionPersonnelPerformanceQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-        {
-            _unitOfWorkContext = unitOfWorkContext;
-        }
-
-        public async Task<BaseCommandResponse<PersonnelPerformanceActionDto>> Handle(GetActionPersonnelPerformanceQuery request, CancellationToken cancellationToken)
-        {
-            var resultSet = await _unitOfWorkContext.GetUnitOfWork().PersonnelPerformanceRepository.GetActionAsync(request.WorkshopCode, request.Type, request.Year, request.Month, request.FromPersonnelCode, request.ToPersonnelCode, request.ActionFooter, request.Filter);
-            return new BaseCommandResponse<PersonnelPerformanceActionDto>()
-            {
-                Data = resultSet
-            };
-        }
     }
 }

@@ -8,19 +8,8 @@ using System.Threading.Tasks;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Queries
 {
-    public class GetAllPersonnelPerformanceQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<PersonnelPerformanceDto>>>
-    {
-        public long? WorkshopCode { get; set; }
-        public short? Type { get; set; }
-        public long? FromPersonnelCode { get; set; }
-        public long? ToPersonnelCode { get; set; }
-        public short? Month { get; set; }
-        public short? Year { get; set; }
-        public string SelectionCriteria { get; set; }
-        public string Fields { get; set; }
-    }
 
-    internal sealed class GetAllPersonnelPerformanceQueryHandler
+    internal sealed partial class GetAllPersonnelPerformanceQueryHandler
         : IRequestHandler<GetAllPersonnelPerformanceQuery, BaseCommandResponse<ResultSet<PersonnelPerformanceDto>>>
     {
         private IUnitOfWorkContext unitOfWorkContext { get; set; }

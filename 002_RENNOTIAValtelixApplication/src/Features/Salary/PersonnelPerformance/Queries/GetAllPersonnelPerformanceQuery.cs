@@ -18,22 +18,8 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Que
         public string Fields { get; set; }
     }
 
-    internal sealed class GetAllPersonnelPerformanceQueryHandler : IRequestHandler<GetAllPersonnelPerformanceQuery, BaseCommandResponse<ResultSet<PersonnelPerformanceDto>>>
+    internal sealed partial class GetAllPersonnelPerformanceQueryHandler : IRequestHandler<GetAllPersonnelPerformanceQuery, BaseCommandResponse<ResultSet<PersonnelPerformanceDto>>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-        public GetAllPersonnelPerformanceQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-        {
-            _unitOfWorkContext = unitOfWorkContext;
-        }
-
-        public async Task<BaseCommandResponse<ResultSet<PersonnelPerformanceDto>>> Handle(GetAllPersonnelPerformanceQuery request, CancellationToken cancellationToken)
-        {
-            var resultSet = await _unitOfWorkContext.GetUnitOfWork().PersonnelPerformanceRepository.GetAllAsync(request.WorkshopCode, request.Type, request.Year, request.Month, request.FromPersonnelCode, request.ToPersonnelCode, request.Filter, request.Sort, request.PageNo, request.SelectionCriteria, request.Fields);
-            return new BaseCommandResponse<ResultSet<PersonnelPerformanceDto>>()
-            {
-                Data = resultSet
-            };
-        }
     }
 }

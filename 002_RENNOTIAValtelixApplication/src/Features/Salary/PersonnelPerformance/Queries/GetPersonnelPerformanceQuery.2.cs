@@ -7,12 +7,8 @@ using System.Threading.Tasks;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Queries
 {
-    public class GetPersonnelPerformanceQuery : IRequest<BaseCommandResponse<PersonnelPerformanceDto>>
-    {
-        public long Code { get; set; }
-    }
 
-    internal sealed class GetPersonnelPerformanceQueryHandler
+    internal sealed partial class GetPersonnelPerformanceQueryHandler
         : IRequestHandler<GetPersonnelPerformanceQuery, BaseCommandResponse<PersonnelPerformanceDto>>
     {
         private IUnitOfWorkContext unitOfWorkContext { get; set; }

@@ -10,22 +10,8 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Que
         public long Code { get; set; }
     }
 
-    internal sealed class GetPersonnelPerformanceQueryHandler : IRequestHandler<GetPersonnelPerformanceQuery, BaseCommandResponse<PersonnelPerformanceDto>>
+    internal sealed partial class GetPersonnelPerformanceQueryHandler : IRequestHandler<GetPersonnelPerformanceQuery, BaseCommandResponse<PersonnelPerformanceDto>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-        public GetPersonnelPerformanceQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-        {
-            _unitOfWorkContext = unitOfWorkContext;
-        }
-
-        public async Task<BaseCommandResponse<PersonnelPerformanceDto>> Handle(GetPersonnelPerformanceQuery request, CancellationToken cancellationToken)
-        {
-            var dto = await _unitOfWorkContext.GetUnitOfWork().PersonnelPerformanceRepository.GetAsync(request.Code);
-            return new BaseCommandResponse<PersonnelPerformanceDto>()
-            {
-                Data = dto
-            };
-        }
     }
 }

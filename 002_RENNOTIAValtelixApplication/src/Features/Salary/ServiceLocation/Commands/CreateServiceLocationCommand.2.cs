@@ -7,33 +7,11 @@ using RENNOTIA.Valtelix.Application.DTOs.Salary.ServiceLocation;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Salary;
 namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Commands;
-public class CreateServiceLocationCommand : ServiceLocationParamDto, IRequest<BaseCommandResponse<long>>
-{
-    public int? Code { get; set; }
-    public int? Id { get; set; }
-}
 
-internal sealed class CreateServiceLocationCommandHandler : IRequestHandler<CreateServiceLocationCommand, BaseCommandResponse<long>>
+internal sealed partial class CreateServiceLocationCommandHandler : IRequestHandler<CreateServiceLocationCommand, BaseCommandResponse<long>>
 {
     #region Constructors & Headers
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
-    public CreateServiceLocationCommandHandler(IUnitOfWorkContext unitOfWorkContext,ITranslate translate)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-        _translate = translate;
-    }
-    #endregion
-    #region BaseCommand
-    public async Task<BaseCommandResponse<long>> Handle(CreateServiceLocationCommand request, CancellationToken cancellationToken)
-    {
-        var entity = new Domain.Entities.Salary.ServiceLocation(request.DetailAccountCode,request.TaxDetailAccountCode,request.Name,request.CityCode,request.Exemption,request.State,request.Id,request.Code);
-        await _unitOfWorkContext.GetUnitOfWork().ServiceLocationRepository.InsertAsync(entity);
-        return new BaseCommandResponse<long>
-        {
-            Data = entity.Code,
-            Message = _translate.GetValue("محل خدمت با موفقیت ثبت شد")
-        };
-    }
     #endregion
 }

@@ -13,7 +13,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Commands
         public int? Id { get; set; }
     }
 
-    internal sealed class CreateServiceLocationCommandHandler : IRequestHandler<CreateServiceLocationCommand, BaseCommandResponse<long>>
+    internal sealed partial class CreateServiceLocationCommandHandler : IRequestHandler<CreateServiceLocationCommand, BaseCommandResponse<long>>
     {
         #region [نهیه کننده ها]
 

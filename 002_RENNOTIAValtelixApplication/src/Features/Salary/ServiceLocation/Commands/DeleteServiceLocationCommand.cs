@@ -10,7 +10,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Commands
         public int Code { get; set; }
     }
 
-    internal sealed class DeleteServiceLocationCommandHandler : IRequestHandler<DeleteServiceLocationCommand, BaseCommandResponse<bool>>
+    internal sealed partial class DeleteServiceLocationCommandHandler : IRequestHandler<DeleteServiceLocationCommand, BaseCommandResponse<bool>>
     {
         #region [نهیه کننده ها]
 

@@ -6,7 +6,7 @@ using RENNOTIA.Valtelix.Domain.Entities.Salary;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Commands
 {
-    internal sealed class UpdateServiceLocationHandler : IRequestHandler<UpdateServiceLocationCommand, BaseCommandResponse<bool>>
+    internal sealed partial class UpdateServiceLocationHandler : IRequestHandler<UpdateServiceLocationCommand, BaseCommandResponse<bool>>
     {
         #region [نهیه کننده ها]
 

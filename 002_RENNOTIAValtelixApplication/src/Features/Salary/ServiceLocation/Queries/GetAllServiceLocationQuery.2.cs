@@ -5,18 +5,10 @@ using RENNOTIA.Valtelix.Application.DTOs.Salary.ServiceLocation;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries;
-
-public class GetAllServiceLocationQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<ServiceLocationDto>>>
-{
-}
-internal sealed class GetAllServiceLocationQueryHandler : IRequestHandler<GetAllServiceLocationQuery, BaseCommandResponse<ResultSet<ServiceLocationDto>>>
+internal sealed partial class GetAllServiceLocationQueryHandler : IRequestHandler<GetAllServiceLocationQuery, BaseCommandResponse<ResultSet<ServiceLocationDto>>>
 {
     #region Constructors & Headers
     private readonly IUnitOfWorkContext _unitOfWorkContext;
-    public GetAllServiceLocationQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
     #endregion
     #region BaseQuery
     public async Task<BaseCommandResponse<ResultSet<ServiceLocationDto>>> Handle(GetAllServiceLocationQuery request, CancellationToken cancellationToken)

@@ -10,7 +10,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries
     {
     }
 
-    internal sealed class GetAllServiceLocationQueryHandler : IRequestHandler<GetAllServiceLocationQuery, BaseCommandResponse<ResultSet<ServiceLocationDto>>>
+    internal sealed partial class GetAllServiceLocationQueryHandler : IRequestHandler<GetAllServiceLocationQuery, BaseCommandResponse<ResultSet<ServiceLocationDto>>>
     {
         #region [نهیه کننده ها]
 
@@ -20,20 +20,6 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries
         public GetAllServiceLocationQueryHandler(IUnitOfWorkContext unitOfWorkContext)
         {
             this.unitOfWorkContext = unitOfWorkContext;
-        }
-        #endregion
-
-        #region [توابع]
-
-        //===============================================================================================
-        public async Task<BaseCommandResponse<ResultSet<ServiceLocationDto>>> Handle(GetAllServiceLocationQuery request, CancellationToken cancellationToken)
-        {
-            var res = await unitOfWorkContext.GetUnitOfWork().ServiceLocationRepository.GetAllAsync(request.Filter, request.Sort, request.PageNo);
-
-            return new BaseCommandResponse<ResultSet<ServiceLocationDto>>
-            {
-                Data = res
-            };
         }
         #endregion
     }

@@ -5,17 +5,10 @@ using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries;
-public class GetServiceLocationItemsQuery : ComboItemParamDto, IRequest<BaseCommandResponse<ResultSet<CodeNameModel>>>
-{
-}
-internal sealed class GetServiceLocationItemsQueryHandler : IRequestHandler<GetServiceLocationItemsQuery, BaseCommandResponse<ResultSet<CodeNameModel>>>
+internal sealed partial class GetServiceLocationItemsQueryHandler : IRequestHandler<GetServiceLocationItemsQuery, BaseCommandResponse<ResultSet<CodeNameModel>>>
 {
     #region Constructors & Headers
     private readonly IUnitOfWorkContext _unitOfWorkContext;
-    public GetServiceLocationItemsQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
     #endregion
     #region BaseQuery
     public async Task<BaseCommandResponse<ResultSet<CodeNameModel>>> Handle(GetServiceLocationItemsQuery request, CancellationToken cancellationToken)

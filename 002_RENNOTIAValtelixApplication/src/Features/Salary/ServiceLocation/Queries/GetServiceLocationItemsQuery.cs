@@ -11,7 +11,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries
 
     }
 
-    internal sealed class GetServiceLocationItemsQueryHandler : IRequestHandler<GetServiceLocationItemsQuery, BaseCommandResponse<ResultSet<CodeNameModel>>>
+    internal sealed partial class GetServiceLocationItemsQueryHandler : IRequestHandler<GetServiceLocationItemsQuery, BaseCommandResponse<ResultSet<CodeNameModel>>>
     {
         #region [نهیه کننده ها]
 
@@ -21,20 +21,6 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries
         public GetServiceLocationItemsQueryHandler(IUnitOfWorkContext unitOfWorkContext)
         {
             this.unitOfWorkContext = unitOfWorkContext;
-        }
-        #endregion
-
-        #region [توابع]
-
-        //===============================================================================================
-        public async Task<BaseCommandResponse<ResultSet<CodeNameModel>>> Handle(GetServiceLocationItemsQuery request, CancellationToken cancellationToken)
-        {
-            var res = await unitOfWorkContext.GetUnitOfWork().ServiceLocationRepository.GetItemsAsync(request.Search, request.SelectedCode);
-
-            return new BaseCommandResponse<ResultSet<CodeNameModel>>
-            {
-                Data = res
-            };
         }
         #endregion
     }

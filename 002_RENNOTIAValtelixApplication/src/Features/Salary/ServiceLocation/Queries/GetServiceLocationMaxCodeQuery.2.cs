@@ -4,17 +4,10 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries;
-public class GetServiceLocationMaxCodeQuery : IRequest<BaseCommandResponse<int>>
-{
-}
-internal sealed class GetServiceLocationMaxCodeQueryHandler : IRequestHandler<GetServiceLocationMaxCodeQuery, BaseCommandResponse<int>>
+internal sealed partial class GetServiceLocationMaxCodeQueryHandler : IRequestHandler<GetServiceLocationMaxCodeQuery, BaseCommandResponse<int>>
 {
     #region Constructors & Headers
     private readonly IUnitOfWorkContext _unitOfWorkContext;
-    public GetServiceLocationMaxCodeQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
     #endregion
     #region BaseQuery
     public async Task<BaseCommandResponse<int>> Handle(GetServiceLocationMaxCodeQuery request, CancellationToken cancellationToken)

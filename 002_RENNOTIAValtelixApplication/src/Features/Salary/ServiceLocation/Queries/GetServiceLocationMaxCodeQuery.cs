@@ -9,7 +9,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries
 
     }
 
-    internal sealed class GetServiceLocationMaxCodeQueryHandler : IRequestHandler<GetServiceLocationMaxCodeQuery, BaseCommandResponse<int>>
+    internal sealed partial class GetServiceLocationMaxCodeQueryHandler : IRequestHandler<GetServiceLocationMaxCodeQuery, BaseCommandResponse<int>>
     {
         #region [نهیه کننده ها]
 
@@ -19,20 +19,6 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries
         public GetServiceLocationMaxCodeQueryHandler(IUnitOfWorkContext unitOfWorkContext)
         {
             this.unitOfWorkContext = unitOfWorkContext;
-        }
-        #endregion
-
-        #region [توابع]
-
-        //===============================================================================================
-        public async Task<BaseCommandResponse<int>> Handle(GetServiceLocationMaxCodeQuery request, CancellationToken cancellationToken)
-        {
-            var res = await unitOfWorkContext.GetUnitOfWork().ServiceLocationRepository.GetMaxCodeAsync();
-
-            return new BaseCommandResponse<int>
-            {
-                Data = res
-            };
         }
         #endregion
     }

@@ -3,17 +3,10 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
 namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries;
-public class GetServiceLocationMaxIdQuery : IRequest<BaseCommandResponse<int>>
-{
-}
-internal sealed class GetServiceLocationMaxIdQueryHandler : IRequestHandler<GetServiceLocationMaxIdQuery, BaseCommandResponse<int>>
+internal sealed partial class GetServiceLocationMaxIdQueryHandler : IRequestHandler<GetServiceLocationMaxIdQuery, BaseCommandResponse<int>>
 {
     #region Constructors & Headers
     private readonly IUnitOfWorkContext _unitOfWorkContext;
-    public GetServiceLocationMaxIdQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
     #endregion
     #region BaseQuery
     public async Task<BaseCommandResponse<int>> Handle(GetServiceLocationMaxIdQuery request, CancellationToken cancellationToken)

@@ -9,7 +9,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries
 
     }
 
-    internal sealed class GetServiceLocationMaxIdQueryHandler : IRequestHandler<GetServiceLocationMaxIdQuery, BaseCommandResponse<int>>
+    internal sealed partial class GetServiceLocationMaxIdQueryHandler : IRequestHandler<GetServiceLocationMaxIdQuery, BaseCommandResponse<int>>
     {
         #region [نهیه کننده ها]
 
@@ -19,20 +19,6 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries
         public GetServiceLocationMaxIdQueryHandler(IUnitOfWorkContext unitOfWorkContext)
         {
             this.unitOfWorkContext = unitOfWorkContext;
-        }
-        #endregion
-
-        #region [توابع]
-
-        //===============================================================================================
-        public async Task<BaseCommandResponse<int>> Handle(GetServiceLocationMaxIdQuery request, CancellationToken cancellationToken)
-        {
-            var res = await unitOfWorkContext.GetUnitOfWork().ServiceLocationRepository.GetMaxIdAsync();
-
-            return new BaseCommandResponse<int>
-            {
-                Data = res
-            };
         }
         #endregion
     }

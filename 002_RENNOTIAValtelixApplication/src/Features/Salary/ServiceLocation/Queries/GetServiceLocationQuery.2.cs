@@ -3,18 +3,10 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.ServiceLocation;
 using RENNOTIA.Valtelix.Application.Responses;
 namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries;
-public class GetServiceLocationQuery : IRequest<BaseCommandResponse<ServiceLocationDto>>
-{
-    public int Code { get; set; }
-}
-internal sealed class GetServiceLocationQueryHandler : IRequestHandler<GetServiceLocationQuery, BaseCommandResponse<ServiceLocationDto>>
+internal sealed partial class GetServiceLocationQueryHandler : IRequestHandler<GetServiceLocationQuery, BaseCommandResponse<ServiceLocationDto>>
 {
     #region Constructors & Headers
     private readonly IUnitOfWorkContext _unitOfWorkContext;
-    public GetServiceLocationQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
     #endregion
     #region BaseQuery
     public async Task<BaseCommandResponse<ServiceLocationDto>> Handle(GetServiceLocationQuery request, CancellationToken cancellationToken)

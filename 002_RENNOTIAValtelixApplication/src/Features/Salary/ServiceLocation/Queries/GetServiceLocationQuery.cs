@@ -10,7 +10,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries
         public int Code { get; set; }
     }
 
-    internal sealed class GetServiceLocationQueryHandler : IRequestHandler<GetServiceLocationQuery, BaseCommandResponse<ServiceLocationDto>>
+    internal sealed partial class GetServiceLocationQueryHandler : IRequestHandler<GetServiceLocationQuery, BaseCommandResponse<ServiceLocationDto>>
     {
         #region [نهیه کننده ها]
 
@@ -20,20 +20,6 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries
         public GetServiceLocationQueryHandler(IUnitOfWorkContext unitOfWorkContext)
         {
             this.unitOfWorkContext = unitOfWorkContext;
-        }
-        #endregion
-
-        #region [توابع]
-
-        //===============================================================================================
-        public async Task<BaseCommandResponse<ServiceLocationDto>> Handle(GetServiceLocationQuery request, CancellationToken cancellationToken)
-        {
-            var res = await unitOfWorkContext.GetUnitOfWork().ServiceLocationRepository.GetAsync(request.Code);
-
-            return new BaseCommandResponse<ServiceLocationDto>
-            {
-                Data = res
-            };
         }
         #endregion
     }

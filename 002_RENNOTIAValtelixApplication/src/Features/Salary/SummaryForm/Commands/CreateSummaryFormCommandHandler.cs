@@ -10,7 +10,7 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Commands
 {
-    internal sealed class CreateSummaryFormCommandHandler : IRequestHandler<CreateSummaryFormCommand, BaseCommandResponse<long>>
+    internal sealed partial class CreateSummaryFormCommandHandler : IRequestHandler<CreateSummaryFormCommand, BaseCommandResponse<long>>
     {
         #region [نهیه کننده ها]
 

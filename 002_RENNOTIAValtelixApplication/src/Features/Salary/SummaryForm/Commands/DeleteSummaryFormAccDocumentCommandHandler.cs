@@ -6,12 +6,8 @@ using RENNOTIA.Valtelix.Domain.Enums;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Commands
 {
-    public class DeleteSummaryFormAccDocumentCommand : IRequest<BaseCommandResponse<bool>>
-    {
-        public long Code { get; set; }
-    }
 
-    internal sealed class DeleteSummaryFormAccDocumentCommandHandler : IRequestHandler<DeleteSummaryFormAccDocumentCommand, BaseCommandResponse<bool>>
+    internal sealed partial class DeleteSummaryFormAccDocumentCommandHandler : IRequestHandler<DeleteSummaryFormAccDocumentCommand, BaseCommandResponse<bool>>
     {
         #region [نهیه کننده ها]
 

@@ -10,21 +10,12 @@ using RENNOTIA.Valtelix.Application.Features.Salary.WageCode.Commands;
 using RENNOTIA.Valtelix.Application.Features.Salary.TreatyRow.Commands;
 using RENNOTIA.Valtelix.Application.Features.Salary.Track.Commands;
 namespace RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Commands;
-public class DeleteSummaryFormCommand : IRequest<BaseCommandResponse<bool>>
-{
-    public long Code { get; set; }
-}
 
-internal sealed class DeleteSummaryFormCommandHandler : IRequestHandler<DeleteSummaryFormCommand, BaseCommandResponse<bool>>
+internal sealed partial class DeleteSummaryFormCommandHandler : IRequestHandler<DeleteSummaryFormCommand, BaseCommandResponse<bool>>
 {
     #region Constructors & Headers
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
-    public DeleteSummaryFormCommandHandler(IUnitOfWorkContext unitOfWorkContext,ITranslate translate)
-    {
-        _translate = translate;
-        _unitOfWorkContext = unitOfWorkContext;
-    }
     #endregion
     #region BaseCommand
     public async Task<BaseCommandResponse<bool>> Handle(DeleteSummaryFormCommand request, CancellationToken cancellationToken)

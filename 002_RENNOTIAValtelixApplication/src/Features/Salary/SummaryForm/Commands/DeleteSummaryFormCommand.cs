@@ -6,12 +6,8 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Commands
 {
-    public class DeleteSummaryFormCommand : IRequest<BaseCommandResponse<bool>>
-    {
-        public long Code { get; set; }
-    }
 
-    internal sealed class DeleteSummaryFormCommandHandler : IRequestHandler<DeleteSummaryFormCommand, BaseCommandResponse<bool>>
+    internal sealed partial class DeleteSummaryFormCommandHandler : IRequestHandler<DeleteSummaryFormCommand, BaseCommandResponse<bool>>
     {
         #region [نهیه کننده ها]
 
@@ -23,21 +19,6 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Commands
         {
             this.unitOfWorkContext = unitOfWorkContext;
             this.translate = translate;
-        }
-        #endregion
-
-        #region [توابع]
-
-        //===============================================================================================
-        public async Task<BaseCommandResponse<bool>> Handle(DeleteSummaryFormCommand request, CancellationToken cancellationToken)
-        {
-            await unitOfWorkContext.GetUnitOfWork().SummaryFormRepository.DeleteAsync(request.Code);
-
-            return new BaseCommandResponse<bool>
-            {
-                Data = true,
-                Message = translate.GetValue("صورتخلاصه با موفقیت حذف شد")
-            };
         }
         #endregion
     }

@@ -8,7 +8,7 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Commands
 {
-    internal sealed class UpdateSummaryFormCommandHandler : IRequestHandler<UpdateSummaryFormCommand, BaseCommandResponse<bool>>
+    internal sealed partial class UpdateSummaryFormCommandHandler : IRequestHandler<UpdateSummaryFormCommand, BaseCommandResponse<bool>>
     {
         #region [نهیه کننده ها]
 

@@ -6,14 +6,8 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.TreatyRow.Queries
 {
-    /// <summary>
-    /// Lists treaty rows using the filter, sort and page number fields inherited from FilterModel.
-    /// </summary>
-    public class GetAllTreatyRowQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<TreatyRowDto>>>
-    {
-    }
 
-    internal sealed class GetAllTreatyRowQueryHandler : IRequestHandler<GetAllTreatyRowQuery, BaseCommandResponse<ResultSet<TreatyRowDto>>>
+    internal sealed partial class GetAllTreatyRowQueryHandler : IRequestHandler<GetAllTreatyRowQuery, BaseCommandResponse<ResultSet<TreatyRowDto>>>
     {
         private IUnitOfWorkContext unitOfWorkContext;
 

@@ -6,14 +6,8 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.TreatyRow.Queries
 {
-    /// <summary>
-    /// Feeds a combo list of code/name pairs. Search and SelectedCode come from ComboItemParamDto.
-    /// </summary>
-    public class GetTreatyRowItemsQuery : ComboItemParamDto, IRequest<BaseCommandResponse<ResultSet<CodeNameModel>>>
-    {
-    }
 
-    internal sealed class GetTreatyRowItemsQueryHandler : IRequestHandler<GetTreatyRowItemsQuery, BaseCommandResponse<ResultSet<CodeNameModel>>>
+    internal sealed partial class GetTreatyRowItemsQueryHandler : IRequestHandler<GetTreatyRowItemsQuery, BaseCommandResponse<ResultSet<CodeNameModel>>>
     {
         private IUnitOfWorkContext unitOfWorkContext;
 

@@ -5,15 +5,8 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.TreatyRow.Queries
 {
-    /// <summary>
-    /// Looks up one treaty row by its long Code.
-    /// </summary>
-    public class GetTreatyRowQuery : IRequest<BaseCommandResponse<TreatyRowDto>>
-    {
-        public long Code { get; set; }
-    }
 
-    internal sealed class GetTreatyRowQueryHandler : IRequestHandler<GetTreatyRowQuery, BaseCommandResponse<TreatyRowDto>>
+    internal sealed partial class GetTreatyRowQueryHandler : IRequestHandler<GetTreatyRowQuery, BaseCommandResponse<TreatyRowDto>>
     {
         private readonly IUnitOfWorkContext unitOfWorkContext;
 

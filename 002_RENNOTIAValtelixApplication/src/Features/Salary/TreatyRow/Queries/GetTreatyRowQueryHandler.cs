@@ -8,21 +8,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.TreatyRow.Queries;
 /// <summary>
 /// Loads one treaty row by code and returns it without any further checks.
 /// </summary>
-internal sealed class GetTreatyRowQueryHandler : IRequestHandler<GetTreatyRowQuery, BaseCommandResponse<TreatyRowDto>>
+internal sealed partial class GetTreatyRowQueryHandler : IRequestHandler<GetTreatyRowQuery, BaseCommandResponse<TreatyRowDto>>
 {
     private IUnitOfWorkContext _unitOfWorkContext;
-
-    public GetTreatyRowQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
-
-    public async Task<BaseCommandResponse<TreatyRowDto>> Handle(GetTreatyRowQuery request, CancellationToken cancellationToken)
-    {
-        var item = await _unitOfWorkContext.GetUnitOfWork().TreatyRowRepository.GetAsync(request.Code);
-        return new()
-        {
-            Data = item
-        };
-    }
 }

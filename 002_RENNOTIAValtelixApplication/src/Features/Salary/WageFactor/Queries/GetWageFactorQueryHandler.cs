@@ -8,14 +8,9 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.WageFactor.Queries;
 /// <summary>
 /// Loads one wage factor by code and wraps it as the response data.
 /// </summary>
-internal sealed class GetWageFactorQueryHandler : IRequestHandler<GetWageFactorQuery, BaseCommandResponse<WageFactorDto>>
+internal sealed partial class GetWageFactorQueryHandler : IRequestHandler<GetWageFactorQuery, BaseCommandResponse<WageFactorDto>>
 {
     private IUnitOfWorkContext _unitOfWorkContext;
-
-    public GetWageFactorQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
 
     public async Task<BaseCommandResponse<WageFactorDto>> Handle(GetWageFactorQuery request, CancellationToken cancellationToken)
     {

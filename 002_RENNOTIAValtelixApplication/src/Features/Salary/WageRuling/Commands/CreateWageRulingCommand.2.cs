@@ -1,11 +1,6 @@
 using RENNOTIA.Valtelix.Application.DTOs.Salary.WageRuling;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.WageRuling.Commands;
-public class CreateWageRulingCommand : WageRulingParamDto, IRequest<BaseCommandResponse<long>>
-{
-    public long PersonnelCode { get; set; }
-
-}
 
 internal sealed class CreateWageRulingCommandHandler : IRequestHandler<CreateWageRulingCommand, BaseCommandResponse<long>>
 {

@@ -10,7 +10,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Commands
     /// Creates a workshop from the request fields; the caller supplies the code rather than the
     /// store generating it.
     /// </summary>
-    internal sealed class CreateWorkshopCommandHandler : IRequestHandler<CreateWorkshopCommand, BaseCommandResponse<long>>
+    internal sealed partial class CreateWorkshopCommandHandler : IRequestHandler<CreateWorkshopCommand, BaseCommandResponse<long>>
     {
         private readonly IUnitOfWorkContext unitOfWorkContext;
         private readonly ITranslate translate;

@@ -5,25 +5,11 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Commands;
 
-/// <summary>
-/// Deletes a workshop by its code.
-/// </summary>
-public class DeleteWorkshopCommand : IRequest<BaseCommandResponse<bool>>
-{
-    public long Code { get; set; }
-}
-
-internal sealed class DeleteWorkshopCommandHandler : IRequestHandler<DeleteWorkshopCommand,
+internal sealed partial class DeleteWorkshopCommandHandler : IRequestHandler<DeleteWorkshopCommand,
     BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
-
-    public DeleteWorkshopCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-        _translate = translate;
-    }
 
     public async Task<BaseCommandResponse<bool>> Handle(DeleteWorkshopCommand request,
         CancellationToken cancellationToken)

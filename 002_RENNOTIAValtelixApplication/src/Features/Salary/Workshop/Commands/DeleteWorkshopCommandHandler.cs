@@ -8,7 +8,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Commands
     /// <summary>
     /// Deletes a workshop; linked wage ruling checks happen earlier in DeleteWorkshopValidator.
     /// </summary>
-    internal sealed class DeleteWorkshopCommandHandler : IRequestHandler<DeleteWorkshopCommand, BaseCommandResponse<bool>>
+    internal sealed partial class DeleteWorkshopCommandHandler : IRequestHandler<DeleteWorkshopCommand, BaseCommandResponse<bool>>
     {
         private readonly IUnitOfWorkContext unitOfWorkContext;
         private readonly ITranslate translate;
@@ -16,14 +16,6 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Commands
         {
             this.unitOfWorkContext = unitOfWorkContext;
             this.translate = translate;
-        }
-
-        public async Task<BaseCommandResponse<bool>> Handle(DeleteWorkshopCommand request, CancellationToken cancellationToken)
-        {
-            // The handler itself does no existence or link check before deleting.
-            await unitOfWorkContext.GetUnitOfWork().WorkshopRepository.DeleteAsync(request.Code);
-
-            return new BaseCommandResponse<bool> { Data = true, Message = translate.GetValue("کارگاه با موفقیت حذف شد") }; ;
         }
     }
 }

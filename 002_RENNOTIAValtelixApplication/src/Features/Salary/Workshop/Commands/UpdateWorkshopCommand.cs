@@ -6,24 +6,11 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Commands;
 
-/// <summary>
-/// Update request carrying the full field set, not a partial patch.
-/// </summary>
-public class UpdateWorkshopCommand : WorkshopParamDto, IRequest<BaseCommandResponse<bool>>
-{
-}
-
-internal sealed class UpdateWorkshopCommandHandler : IRequestHandler<UpdateWorkshopCommand,
+internal sealed partial class UpdateWorkshopCommandHandler : IRequestHandler<UpdateWorkshopCommand,
     BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
-
-    public UpdateWorkshopCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-        _translate = translate;
-    }
 
     public async Task<BaseCommandResponse<bool>> Handle(UpdateWorkshopCommand request,
         CancellationToken cancellationToken)

@@ -6,22 +6,10 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Queries;
 
-/// <summary>
-/// Paged, filtered workshop list; Filter, Sort and PageNo come from FilterModel.
-/// </summary>
-public class GetAllWorkshopQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<WorkshopDto>>>
-{
-}
-
-internal sealed class GetAllWorkshopQueryHandler : IRequestHandler<GetAllWorkshopQuery,
+internal sealed partial class GetAllWorkshopQueryHandler : IRequestHandler<GetAllWorkshopQuery,
     BaseCommandResponse<ResultSet<WorkshopDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-    public GetAllWorkshopQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
 
     public async Task<BaseCommandResponse<ResultSet<WorkshopDto>>> Handle(GetAllWorkshopQuery request,
         CancellationToken cancellationToken)

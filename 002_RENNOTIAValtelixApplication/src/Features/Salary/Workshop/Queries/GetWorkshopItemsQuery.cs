@@ -6,22 +6,10 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Queries;
 
-/// <summary>
-/// Workshops as code/name pairs for a picker; Search and SelectedCode come from ComboItemParamDto.
-/// </summary>
-public class GetWorkshopItemsQuery : ComboItemParamDto, IRequest<BaseCommandResponse<ResultSet<CodeNameModel>>>
-{
-}
-
-internal sealed class GetWorkshopItemsQueryHandler : IRequestHandler<GetWorkshopItemsQuery,
+internal sealed partial class GetWorkshopItemsQueryHandler : IRequestHandler<GetWorkshopItemsQuery,
     BaseCommandResponse<ResultSet<CodeNameModel>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-    public GetWorkshopItemsQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
 
     public async Task<BaseCommandResponse<ResultSet<CodeNameModel>>> Handle(GetWorkshopItemsQuery request, CancellationToken cancellationToken)
     {

@@ -8,7 +8,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Queries
     /// <summary>
     /// Loads one workshop by code for display or editing.
     /// </summary>
-    internal sealed class GetWorkshopQueryHandler : IRequestHandler<GetWorkshopQuery, BaseCommandResponse<WorkshopDto>>
+    internal sealed partial class GetWorkshopQueryHandler : IRequestHandler<GetWorkshopQuery, BaseCommandResponse<WorkshopDto>>
     {
         private readonly IUnitOfWorkContext unitOfWorkContext;
         public GetWorkshopQueryHandler(IUnitOfWorkContext unitOfWorkContext)

@@ -13,7 +13,7 @@ using uint64 = System.UInt64;
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Queries
 {
-    internal sealed class GetInvoiceListQueryHandler : IRequestHandler<GetInvoiceListQuery, BaseCommandResponse<IEnumerable<InvoiceDetailedDto>>>
+    internal sealed partial class GetInvoiceListQueryHandler : IRequestHandler<GetInvoiceListQuery, BaseCommandResponse<IEnumerable<InvoiceDetailedDto>>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;
         private readonly ITokenHelper _tokenHelper;

@@ -15,7 +15,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Queries
     public class GetSentInvoiceInfoQuery : IRequest<BaseCommandResponse<TaxPayersInvoicesSummaryDto>>
     {
     }
-    internal sealed class GetSentInvoiceInfoQueryHandler : IRequestHandler<GetSentInvoiceInfoQuery, BaseCommandResponse<TaxPayersInvoicesSummaryDto>>
+    internal sealed partial class GetSentInvoiceInfoQueryHandler : IRequestHandler<GetSentInvoiceInfoQuery, BaseCommandResponse<TaxPayersInvoicesSummaryDto>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;
         private readonly ITokenHelper _tokenHelper;

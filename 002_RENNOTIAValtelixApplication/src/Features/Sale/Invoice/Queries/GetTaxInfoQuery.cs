@@ -11,11 +11,6 @@ using uint64 = System.UInt64;
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Queries;
 
-public sealed class GetTaxInfoQuery : IRequest<BaseCommandResponse<TaxInfoDto>>
-{
-    public long InvoiceSerial { get; set; }
-}
-
 public sealed class GetTaxInfoQueryHandler : IRequestHandler<GetTaxInfoQuery, BaseCommandResponse<TaxInfoDto>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -11,11 +11,6 @@ using System.Threading.Tasks;
 
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Queries;
-
-public class GetTaxPayersInvoiceQuery : IRequest<BaseCommandResponse<IEnumerable<TaxHeader>>>
-{
-    public IEnumerable<long> InvoiceSerials { get; set; }
-}
 internal sealed class GetTaxPayersInvoiceQueryHandler : IRequestHandler<GetTaxPayersInvoiceQuery, BaseCommandResponse<IEnumerable<TaxHeader>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -18,11 +18,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Queries
     {
         public DateTime? ToDate { get; set; }
     }
-    internal sealed class GetUnSentInvoiceInfoQueryHandler : IRequestHandler<GetUnSentInvoiceInfoQuery, BaseCommandResponse<TaxPayersInvoicesSummaryDto>>
+    internal sealed partial class GetUnSentInvoiceInfoQueryHandler : IRequestHandler<GetUnSentInvoiceInfoQuery, BaseCommandResponse<TaxPayersInvoicesSummaryDto>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;
         private readonly ITokenHelper _tokenHelper;
-        private readonly IMediator _mediator;
         public GetUnSentInvoiceInfoQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITokenHelper tokenHelper, IMediator mediator)
         {
             _unitOfWorkContext = unitOfWorkContext;

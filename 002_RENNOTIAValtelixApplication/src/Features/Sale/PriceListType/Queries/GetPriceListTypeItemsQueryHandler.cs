@@ -12,20 +12,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.PriceListType.Queries;
 /// Returns every price list type item in one response, with no paging or filtering, since the query
 /// passes nothing to the repository.
 /// </summary>
-internal sealed class GetPriceListTypeItemsQueryHandler : IRequestHandler<GetPriceListTypeItemsQuery, BaseCommandResponse<ResultSet<PriceListTypeItemDto>>>
+internal sealed partial class GetPriceListTypeItemsQueryHandler : IRequestHandler<GetPriceListTypeItemsQuery, BaseCommandResponse<ResultSet<PriceListTypeItemDto>>>
 {
     #region Fields
 
     private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-    #endregion
-
-    #region Ctor
-
-    public GetPriceListTypeItemsQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
 
     #endregion
 

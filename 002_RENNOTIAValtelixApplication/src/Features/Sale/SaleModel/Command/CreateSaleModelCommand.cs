@@ -135,21 +135,3 @@ internal sealed class CreateSaleModelCommandHandler
         };
     }
 }
-
-/// <summary>
-/// Only Name and DocumentTypeCode are checked. Name must not be null, empty or whitespace, and may
-/// have at most 150 characters. DocumentTypeCode must be positive, so an omitted value (0) is
-/// rejected. No other field is validated here.
-/// </summary>
-public sealed class CreateSaleModelCommandValidator : AbstractValidator<CreateSaleModelCommand>
-{
-    public CreateSaleModelCommandValidator(ITranslate translate)
-    {
-        RuleFor(c => c.Name)
-            .NotEmpty().WithMessage(translate.GetValue("عنوان مدل فروش وارد نشده است"))
-            .MaximumLength(150).WithMessage(translate.GetValue("تعداد کاراکترهای وارد شده برای عنوان مدل فروش بیش از حد مجاز است"));
-
-        RuleFor(c => c.DocumentTypeCode)
-            .GreaterThan(0).WithMessage(translate.GetValue("نوع سند فروش انتخاب نشده است"));
-    }
-}

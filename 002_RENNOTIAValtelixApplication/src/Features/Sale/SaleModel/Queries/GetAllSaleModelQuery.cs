@@ -7,15 +7,11 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Queries;
 
-public class GetAllSaleModelQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<SaleModelHeaderDto>>>
-{
-}
-
 /// <summary>
 /// Returns one page of sale model headers for the caller's active module. Filter, sort and page
 /// number come from FilterModel on the query.
 /// </summary>
-internal sealed class GetAllSaleModelQueryHandler
+internal sealed partial class GetAllSaleModelQueryHandler
                             : IRequestHandler<GetAllSaleModelQuery, BaseCommandResponse<ResultSet<SaleModelHeaderDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

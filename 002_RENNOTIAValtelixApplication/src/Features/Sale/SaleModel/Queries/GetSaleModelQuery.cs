@@ -6,16 +6,11 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Queries;
 
-public class GetSaleModelQuery : IRequest<BaseCommandResponse<SaleModelDto>>
-{
-    public short Code { get; set; }
-}
-
 /// <summary>
 /// Loads a sale model by code, then fills its DefaultPayment from a separate mediator query keyed
 /// by the same code.
 /// </summary>
-internal sealed class GetSaleModelQueryHandler
+internal sealed partial class GetSaleModelQueryHandler
                             : IRequestHandler<GetSaleModelQuery, BaseCommandResponse<SaleModelDto>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

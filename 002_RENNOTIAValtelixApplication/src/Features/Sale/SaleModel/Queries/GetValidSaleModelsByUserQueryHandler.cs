@@ -12,7 +12,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Queries;
 /// Builds the sale-model list for one user: every sale model is returned, each flagged with whether
 /// the user may use it and whether the licence enables it.
 /// </summary>
-internal sealed class GetValidSaleModelsByUserQueryHandler : IRequestHandler<GetValidSaleModelsByUserQuery,
+internal sealed partial class GetValidSaleModelsByUserQueryHandler : IRequestHandler<GetValidSaleModelsByUserQuery,
     BaseCommandResponse<RestaurantSaleModelAccessDto>>
 {
     private readonly IMediator _mediator;

@@ -5,14 +5,6 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.Scale.Queries
     using Responses;
     using MediatR;
 
-    /// <summary>
-    /// Looks up a single scale by its long code.
-    /// </summary>
-    public sealed class GetScaleQuery : IRequest<BaseCommandResponse<ScaleDto>>
-    {
-        public long Code { get; set; }
-    }
-
     internal sealed class GetScaleQueryHandler : IRequestHandler<GetScaleQuery, BaseCommandResponse<ScaleDto>>
     {
         private IUnitOfWorkContext _unitOfWorkContext;

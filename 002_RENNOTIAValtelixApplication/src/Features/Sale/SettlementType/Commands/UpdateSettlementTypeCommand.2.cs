@@ -25,10 +25,6 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.SettlementType.Commands
         }
     }
 
-    public class UpdateSettlementTypeCommand : SettlementTypeCommandDto, IRequest<BaseCommandResponse<bool>>
-    {
-    }
-
     internal sealed class UpdateSettlementTypeCommandHandler : IRequestHandler<UpdateSettlementTypeCommand, BaseCommandResponse<bool>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;

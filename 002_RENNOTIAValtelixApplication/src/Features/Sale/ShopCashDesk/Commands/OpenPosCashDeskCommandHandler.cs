@@ -11,25 +11,13 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.ShopCashDesk.Commands;
 /// <summary>
 /// Creates and stores a new shop cash desk owned by the logged-in user for the current fiscal year.
 /// </summary>
-internal sealed class OpenPosCashDeskCommandHandler : IRequestHandler<OpenPosCashDeskCommand, BaseCommandResponse<long>>
+internal sealed partial class OpenPosCashDeskCommandHandler : IRequestHandler<OpenPosCashDeskCommand, BaseCommandResponse<long>>
 {
     #region Fields
 
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITokenHelper _tokenHelper;
     private readonly ITranslate _translate;
-
-    #endregion
-
-    #region Ctor
-
-    public OpenPosCashDeskCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITokenHelper tokenHelper,
-        ITranslate translate)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-        _tokenHelper = tokenHelper;
-        _translate = translate;
-    }
 
     #endregion
 

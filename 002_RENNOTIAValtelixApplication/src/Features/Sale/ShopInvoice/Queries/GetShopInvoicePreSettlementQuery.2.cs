@@ -16,25 +16,4 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Queries
         public Int16 PreInvoiceFiscalYear { get; set; }
 
     }
-
-    internal sealed class GetShopInvoicePreSettlementQueryHander : IRequestHandler<GetShopInvoicePreSettlementQuery, BaseCommandResponse<decimal>>
-    {
-        private IUnitOfWorkContext _unitOfWorkContext;
-
-        public GetShopInvoicePreSettlementQueryHander(IUnitOfWorkContext unitOfWorkContext)
-        {
-            _unitOfWorkContext = unitOfWorkContext;
-        }
-
-        public async Task<BaseCommandResponse<decimal>> Handle(GetShopInvoicePreSettlementQuery request, CancellationToken cancellationToken)
-        {
-            // The total comes straight from the repository; no rounding or sign handling is
-            // applied here.
-            var data = await _unitOfWorkContext.GetUnitOfWork().BaseFactorRepository.GetSumSettlementAmountAsync(request.PreInvoiceSerial, request.PreInvoiceFiscalYear);
-            return new BaseCommandResponse<decimal>
-            {
-                Data = data
-            };
-        }
-    }
 }

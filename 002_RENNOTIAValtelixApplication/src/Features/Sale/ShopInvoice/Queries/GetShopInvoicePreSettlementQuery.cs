@@ -4,14 +4,6 @@ using System;
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Queries
 {
-    /// <summary>
-    /// A pre-invoice is identified by its serial together with its fiscal year.
-    /// </summary>
-    public class GetShopInvoicePreSettlementQuery : IRequest<BaseCommandResponse<decimal>>
-    {
-        public long PreInvoiceSerial { get; set; }
-        public short PreInvoiceFiscalYear { get; set; }
-    }
 
     internal sealed class GetShopInvoicePreSettlementQueryHander : IRequestHandler<GetShopInvoicePreSettlementQuery, BaseCommandResponse<decimal>>
     {

@@ -38,32 +38,6 @@ public class GetShopInvoiceSettlementQueryValidator : AbstractValidator<GetShopI
 
 }
 
-internal sealed class GetShopInvoiceSettlementQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    : IRequestHandler<GetShopInvoiceSettlementQuery, BaseCommandResponse<IEnumerable<ShopInvoiceSettlementDto>>>
-{
-    private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
-
-    public async Task<BaseCommandResponse<IEnumerable<ShopInvoiceSettlementDto>>> Handle(GetShopInvoiceSettlementQuery request, CancellationToken cancellationToken)
-    {
-        // The cancellation token is not passed to the repository, so cancelling the request does
-        // not stop this query.
-        var records = await _unitOfWorkContext.GetUnitOfWork().BaseFactorRepository
-                     .GetShopInvoiceSettlementAsync(request.Serial, request.FiscalYear);
-
-        // Each row's tracking date is converted to the local system date for display. A row with
-        // no tracking date gets a null local date.
-        foreach (var item in records)
-        {
-            item.TrackingDateLocal = item.TrackingDate?.GetSystemDate()!;
-        }
-
-        return new BaseCommandResponse<IEnumerable<ShopInvoiceSettlementDto>>()
-        {
-            Data = records
-        };
-    }
-}
-
 
 internal class GetShopInvoiceSettlementQueryProfile : MapsterProfile
 {

@@ -50,29 +50,6 @@ public class GetShopInvoiceSettlementSummaryQueryValidator : AbstractValidator<G
     }
 }
 
-internal sealed class GetShopInvoiceSettlementSummaryQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    : IRequestHandler<GetShopInvoiceSettlementSummaryQuery, BaseCommandResponse<ShopInvoiceSettlementSummaryDto>>
-{
-    private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
-
-    public async Task<BaseCommandResponse<ShopInvoiceSettlementSummaryDto>> Handle(GetShopInvoiceSettlementSummaryQuery request, CancellationToken cancellationToken)
-    {
-        // A missing sale system is sent as ShopSystemType.None instead of null. The repository's
-        // handling of None therefore decides how "all systems" behaves.
-        var record = await _unitOfWorkContext.GetUnitOfWork().BaseFactorRepository.GetShopInvoiceSettlementSummaryAsync(
-                request.SaleSystem ?? ShopSystemType.None,
-                request.IssuerUserCode,
-                request.FromDate,
-                request.ToDate,
-                request.HasAccDocument);
-
-        return new BaseCommandResponse<ShopInvoiceSettlementSummaryDto>
-        {
-            Data = record
-        };
-    }
-}
-
 internal class GetShopInvoiceSettlementSummaryQueryProfile : MapsterProfile
 {
     public GetShopInvoiceSettlementSummaryQueryProfile()

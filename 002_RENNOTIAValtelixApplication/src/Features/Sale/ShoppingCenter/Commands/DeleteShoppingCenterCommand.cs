@@ -9,33 +9,6 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Commands
         public short Code { get; set; }
     }
 
-    internal sealed class DeleteShoppingCenterCommandHandler : IRequestHandler<DeleteShoppingCenterCommand, BaseCommandResponse<bool>>
-    {
-        private readonly IUnitOfWorkContext _unitOfWorkContext;
-        private readonly ITranslate _translate;
-        public DeleteShoppingCenterCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
-        {
-            _unitOfWorkContext = unitOfWorkContext;
-            _translate = translate;
-        }
-
-        /// <summary>
-        /// The entity is not loaded here, so the success message shows the requested code instead
-        /// of a name.
-        /// </summary>
-        public async Task<BaseCommandResponse<bool>> Handle(DeleteShoppingCenterCommand request, CancellationToken cancellationToken)
-        {
-            await _unitOfWorkContext.GetUnitOfWork().ShoppingCenterRepository
-                .DeleteAsync(request.Code);
-
-            return new BaseCommandResponse<bool>
-            {
-                Data = true,
-                Message = string.Format(_translate.Format_ShoppingCenter_DeleteSuccessfully, request.Code)
-            };
-        }
-    }
-
     public sealed class DeleteShoppingCenterCommandValidator : AbstractValidator<DeleteShoppingCenterCommand>
     {
         public DeleteShoppingCenterCommandValidator(

@@ -4,13 +4,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Queries
 {
-    /// <summary>
-    /// Looks up one sales centre by its short code.
-    /// </summary>
-    public class GetShoppingCenterQuery : IRequest<BaseCommandResponse<ShoppingCenterDetailDto>>
-    {
-        public short Code { get; set; }
-    }
 
     internal sealed class GetShoppingCenterQueryHandler : IRequestHandler<GetShoppingCenterQuery, BaseCommandResponse<ShoppingCenterDetailDto>>
     {

@@ -63,23 +63,4 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.TaxPayers.Queries
         }
 
     }
-    public class TaxPayersGetEconomicCodeInfoQueryValidator : AbstractValidator<TaxPayersGetEconomicCodeInfoQuery>
-    {
-
-        public TaxPayersGetEconomicCodeInfoQueryValidator(ITranslate translate)
-        {
-            RuleFor(t => t).Custom((command, context) =>
-            {
-                if (command.EconomicCode.IsEmpty())
-                    context.AddFailure(translate.GetValue("کد اقتصادی وارد نشده است"));
-
-                if (command.MemoryId.IsEmpty())
-                    context.AddFailure(translate.GetValue("شناسه یکتای حافظه مالیاتی نمی تواند خالی باشد"));
-
-                if (command.PrivateKey.IsEmpty())
-                    context.AddFailure(translate.GetValue("کلید خصوصی نمی تواند خالی باشد"));
-
-            });
-        }
-    }
 }

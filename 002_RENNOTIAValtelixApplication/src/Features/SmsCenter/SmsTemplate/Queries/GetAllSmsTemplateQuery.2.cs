@@ -8,15 +8,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 using MediatR;
 
-/// <summary>
-/// Paged, filtered list request for SMS templates, optionally narrowed to one event code.
-/// </summary>
-public class GetAllSmsTemplateQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<SmsTemplateDto>>>
-{
-    public int? EventCode { get; set; }
-
-}
-
 internal sealed class GetAllSmsTemplateQueryHandler : IRequestHandler<GetAllSmsTemplateQuery, BaseCommandResponse<ResultSet<SmsTemplateDto>>>
 {
     #region Fields...

@@ -17,28 +17,4 @@ namespace RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Queries
       
 
     }
-    internal sealed class GetAllSmsTemplateQueryHandler : IRequestHandler<GetAllSmsTemplateQuery, BaseCommandResponse<ResultSet<SmsTemplateDto>>>
-    {
-        private IUnitOfWorkContext _unitOfWorkContext;
-
-        public GetAllSmsTemplateQueryHandler(IUnitOfWorkContext unitOfWorkContext )
-        {
-            _unitOfWorkContext = unitOfWorkContext;
-        }
-        public async Task<BaseCommandResponse<ResultSet<SmsTemplateDto>>> Handle(GetAllSmsTemplateQuery request, CancellationToken cancellationToken)
-        {
-           
-            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-
-           
-
-            // Only Filter and Sort are taken from FilterModel; no other member it has is passed
-            // on.
-            var response = await _unitOfWork.SmsTemplateRepository.GetAllAsync(request.Filter, request.Sort, request.EventCode);
-
-
-
-            return new BaseCommandResponse<ResultSet<SmsTemplateDto>>() { Data = response };
-        }
-    }
 }

@@ -7,14 +7,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 using MediatR;
 
-public class GetSmsTemplateByDatabaseQuery : IRequest<BaseCommandResponse<SmsTemplateDto>>
-{
-    public long Code { get; set; }
-    public string Database { get; set; }
-    public string DatabaseName { get; set; }
-
-}
-
 /// <summary>
 /// Reads one SMS template, optionally through a unit of work for another named database.
 /// </summary>

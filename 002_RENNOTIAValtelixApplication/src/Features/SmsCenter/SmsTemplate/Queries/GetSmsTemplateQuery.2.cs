@@ -7,12 +7,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 using MediatR;
 
-public class GetSmsTemplateQuery : IRequest<BaseCommandResponse<SmsTemplateDto>>
-{
-    public long Code { get; set; }
-    public string Database { get; set; }
-}
-
 /// <summary>
 /// Reads one SMS template by code from the current unit of work, passing Database through to the
 /// repository.

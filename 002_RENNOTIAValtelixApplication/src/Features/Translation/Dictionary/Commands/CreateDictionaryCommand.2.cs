@@ -14,12 +14,6 @@ using RENNOTIA.Valtelix.Application.Models;
 using Microsoft.Extensions.Configuration;
 
 namespace RENNOTIA.Valtelix.Application.Features.Translation.Dictionary.Commands;
-
-public class CreateDictionaryCommand : IRequest<BaseCommandResponse<bool>>
-{
-    public List<DictionaryDto> DictionaryItems { get; set; }
-    public string Language { get; set; }
-}
 /// <summary>
 /// Saves dictionary translations for one language either to the cloud service or to the local
 /// database.

@@ -9,11 +9,6 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 
 namespace RENNOTIA.Valtelix.Application.Features.Translation.Dictionary.Commands;
-
-public class CreateTokenCommand : IRequest<BaseCommandResponse<bool>>
-{
-    public List<string> Tokens { get; set; }
-}
 /// <summary>
 /// Adds translation tokens through the local repository only, with no cloud branch.
 /// </summary>

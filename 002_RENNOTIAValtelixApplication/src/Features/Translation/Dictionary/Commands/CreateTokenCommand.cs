@@ -13,32 +13,4 @@ namespace RENNOTIA.Valtelix.Application.Features.Translation.Dictionary.Commands
     {
         public List<string> Tokens { get; set; }
     }
-
-    internal sealed class CreateTokenCommandHandler : IRequestHandler<CreateTokenCommand, BaseCommandResponse<bool>>
-    {
-        private readonly IUnitOfWorkContext _unitOfWorkContext;
-        private readonly ITranslate _translate;
-
-        public CreateTokenCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
-        {
-            _unitOfWorkContext = unitOfWorkContext;
-            _translate = translate;
-        }
-
-        /// <summary>
-        /// Always writes to the local repository, whatever the IsCloud setting read by the
-        /// dictionary handlers.
-        /// </summary>
-        public async Task<BaseCommandResponse<bool>> Handle(CreateTokenCommand request, CancellationToken cancellationToken)
-        {
-            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-            await unitOfWork.DictionaryRepository.InsertTokenAsync(request.Tokens);
-
-            return new BaseCommandResponse<bool>()
-            {
-                Data = true,
-                Message = _translate.GetValue("با موفقیت ایجاد شد")
-            };
-        }
-    }
 }

@@ -23,12 +23,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Translation.Dictionary.Queries
     /// Returns the translation entries for one language name, from the remote service or from the
     /// local repository.
     /// </summary>
-    public class GetDictionaryListQueryHandler : IRequestHandler<GetDictionaryListQuery, BaseCommandResponse<IEnumerable<DictionaryDto>>>
+    public partial class GetDictionaryListQueryHandler : IRequestHandler<GetDictionaryListQuery, BaseCommandResponse<IEnumerable<DictionaryDto>>>
     {
 
         private IUnitOfWorkContext _unitOfWorkContext;
-        private ITalrozaService _talrozaService;
-        private IConfiguration _configuration;
        
         public GetDictionaryListQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITalrozaService talrozaService, IConfiguration configuration)
         {

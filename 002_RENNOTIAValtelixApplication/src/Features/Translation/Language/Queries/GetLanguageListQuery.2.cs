@@ -8,11 +8,6 @@ using MediatR;
 using System.Collections.Generic;
 
 namespace RENNOTIA.Valtelix.Application.Features.Translation.Language.Queries;
-
-public class GetLanguageListQuery : IRequest<BaseCommandResponse<IEnumerable<LanguageDto>>>
-{
-
-}
 /// <summary>
 /// Returns every language the repository loads, with no filtering or paging.
 /// </summary>

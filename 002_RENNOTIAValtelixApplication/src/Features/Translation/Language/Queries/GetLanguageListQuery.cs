@@ -17,28 +17,4 @@ namespace RENNOTIA.Valtelix.Application.Features.Translation.Language.Queries
     {
        
     }
-
-    public class GetLanguageListQueryHandler : IRequestHandler<GetLanguageListQuery, BaseCommandResponse<IEnumerable<LanguageDto>>>
-    {
-
-        private readonly IUnitOfWorkContext _unitOfWorkContext;
-        public GetLanguageListQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-        {
-            _unitOfWorkContext = unitOfWorkContext;
-        }
-
-        /// <summary>
-        /// Always reads the local repository and checks no IsCloud or IsDemo setting. The result
-        /// has no filtering or paging.
-        /// </summary>
-        public async Task<BaseCommandResponse<IEnumerable<LanguageDto>>> Handle(GetLanguageListQuery request, CancellationToken cancellationToken)
-        {
-            var language = await _unitOfWorkContext.GetUnitOfWork().LanguageRepository.LoadLanguageAsync();
-           
-            return new BaseCommandResponse<IEnumerable<LanguageDto>>
-            {
-                Data = language
-            };
-        }
-    }
 }

@@ -9,16 +9,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using MediatR;
 
-/// <summary>
-/// Request for a new bank account. Code is optional and is passed through to the entity constructor
-/// alongside the other fields.
-/// </summary>
-public class CreateBankAccountCommand : BankAccountParamDto, IRequest<BaseCommandResponse<long>>
-{
-    public long? Code { get; set; }
-
-}
-
 internal sealed class CreateBankAccountCommandHandler : IRequestHandler<CreateBankAccountCommand, BaseCommandResponse<long>>
 {
     #region Fields...

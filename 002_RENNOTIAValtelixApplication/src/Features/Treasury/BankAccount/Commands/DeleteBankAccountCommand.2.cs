@@ -11,11 +11,6 @@ using global::Utils;
 
 using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccount.Commands;
 
-public class DeleteBankAccountCommand : IRequest<BaseCommandResponse<bool>>
-{
-    public long Code { get; set; }
-}
-
 /// <summary>
 /// Deletes a bank account and then tries to delete its linked detail account.
 /// </summary>

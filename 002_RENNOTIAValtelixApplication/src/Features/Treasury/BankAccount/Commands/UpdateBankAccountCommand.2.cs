@@ -9,13 +9,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using MediatR;
 
-
-public class UpdateBankAccountCommand : BankAccountParamDto, IRequest<BaseCommandResponse<bool>>
-{
-    public long Code { get; set; }
-
-}
-
 /// <summary>
 /// Updates a bank account, keeping the linked detail account's name in step.
 /// </summary>

@@ -23,17 +23,3 @@ public class GetBankAccountItemsQuery :
     /// </summary>
     public bool Wallet { get; set; }
 }
-
-internal sealed class GetBankAccountItemsQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<
-    GetBankAccountItemsQuery, BaseCommandResponse<ResultSet<BankAccountItemDto>>>
-{
-    public async Task<BaseCommandResponse<ResultSet<BankAccountItemDto>>> Handle(GetBankAccountItemsQuery request,
-        CancellationToken cancellationToken)
-    {
-        // Argument order matters here: Pos, currency, search text, then selected code.
-        var result = await unitOfWorkContext.GetUnitOfWork().BankAccountRepository.GetItemsAsync(request.Pos,
-            request.CurrencyTypeCode, request.Search, request.SelectedCode);
-
-        return new BaseCommandResponse<ResultSet<BankAccountItemDto>> { Data = result };
-    }
-}

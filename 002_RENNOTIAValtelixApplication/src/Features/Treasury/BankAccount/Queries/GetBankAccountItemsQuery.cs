@@ -9,18 +9,6 @@ using RENNOTIA.Valtelix.Application.DTOs;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.BankAccount.Queries;
 
-/// <summary>
-/// Bank accounts for a selection list, narrowed by POS flag, currency type and search text.
-/// </summary>
-public class GetBankAccountItemsQuery : ComboItemParamDto, IRequest<BaseCommandResponse<ResultSet<BankAccountItemDto>>>
-{
-    public long? CurrencyTypeCode { get; set; }
-
-    public bool Pos { get; set; }
-
-    public bool Wallet { get; set; }
-}
-
 internal sealed class GetBankAccountItemsQueryHandler : IRequestHandler<GetBankAccountItemsQuery, BaseCommandResponse<ResultSet<BankAccountItemDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

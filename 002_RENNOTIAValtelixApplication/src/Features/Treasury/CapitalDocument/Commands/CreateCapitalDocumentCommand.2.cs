@@ -9,13 +9,6 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Commands;
 
-/// <summary>
-/// Carries the fields of the parameter DTO unchanged.
-/// </summary>
-public class CreateCapitalDocumentCommand : CapitalDocumentParamDto, IRequest<BaseCommandResponse<long>>
-{
-}
-
 internal sealed class CreateCapitalDocumentCommandHandler
     : IRequestHandler<CreateCapitalDocumentCommand, BaseCommandResponse<long>>
 {

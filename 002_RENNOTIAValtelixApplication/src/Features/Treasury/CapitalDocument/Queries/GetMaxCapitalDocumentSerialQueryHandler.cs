@@ -4,13 +4,6 @@ using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Queries;
-
-/// <summary>
-/// Takes no parameters; the serial is a single sequence over all documents.
-/// </summary>
-public class GetMaxCapitalDocumentSerialQuery : IRequest<BaseCommandResponse<long>>
-{
-}
 internal sealed class GetMaxCapitalDocumentSerialQueryHandler : IRequestHandler<GetMaxCapitalDocumentSerialQuery, BaseCommandResponse<long>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -7,7 +7,6 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Capitalist.Commands;
 /// <summary>
 /// Unlike create, Code is required here, since it identifies the holder to edit.
 /// </summary>
-public class UpdateCapitalistCommand : CapitalistParamDto, IRequest<BaseCommandResponse<bool>>
+public partial class UpdateCapitalistCommand : CapitalistParamDto, IRequest<BaseCommandResponse<bool>>
 {
-    public long Code { get; set; }
 }

@@ -8,7 +8,7 @@ using RENNOTIA.Valtelix.Domain.Entities.Treasury.CapitalistAggregate;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Capitalist.Commands;
 
-public class UpdateCapitalistCommand : CapitalistParamDto,
+public partial class UpdateCapitalistCommand : CapitalistParamDto,
                                        IRequest<BaseCommandResponse<bool>>
 {
     public long Code { get; set; }

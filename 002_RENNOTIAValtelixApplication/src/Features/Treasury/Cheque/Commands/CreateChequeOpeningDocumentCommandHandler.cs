@@ -25,7 +25,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
 /// Builds a single treasury document that holds every opening cheque, both received and issued. If
 /// that document already exists, it is updated in place. Otherwise a new one is created.
 /// </summary>
-internal sealed class CreateChequeOpeningDocumentCommandHandler : IRequestHandler<CreateChequeOpeningDocumentCommand, BaseCommandResponse<long>>
+internal sealed partial class CreateChequeOpeningDocumentCommandHandler : IRequestHandler<CreateChequeOpeningDocumentCommand, BaseCommandResponse<long>>
 {
     #region Fields
 

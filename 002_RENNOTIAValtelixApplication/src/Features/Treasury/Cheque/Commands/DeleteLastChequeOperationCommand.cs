@@ -16,26 +16,13 @@ using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
-
-#region Requests
-
-
-/// <summary>
-/// IsChequeIn tells the repository whether ChequeCode refers to a received or an issued cheque.
-/// </summary>
-public class DeleteLastChequeOperationCommand : IRequest<BaseCommandResponse<bool>>
-{
-    public long ChequeCode { get; set; }
-    public bool IsChequeIn { get; set; }
-
-}
 #endregion Requests
 
 /// <summary>
 /// Deletes the treasury document that holds a cheque's most recent operation, then writes a "Del"
 /// log entry.
 /// </summary>
-internal sealed class DeleteLastChequeOperationCommandHandler : IRequestHandler<DeleteLastChequeOperationCommand, BaseCommandResponse<bool>>
+internal sealed partial class DeleteLastChequeOperationCommandHandler : IRequestHandler<DeleteLastChequeOperationCommand, BaseCommandResponse<bool>>
 {
     #region Fields
 

@@ -21,26 +21,13 @@ using RENNOTIA.Valtelix.Application.Enums.Treasury;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
-
-#region Requests
-
-
-public class DepositeChequeToBankCommand : IRequest<BaseCommandResponse<string>>
-{
-    public string? Summary { get; set; }
-    public DateTime Date { get; set; }
-    public long ChequeCode { get; set; }
-    public IEnumerable<long> ChequeCodes { get; set; }
-    public long BankAccountCode { get; set; }
-
-}
 #endregion Requests
 
 /// <summary>
 /// Posts one treasury document per cheque. Each moves the cheque from the cash desk holding it into
 /// the bank account's floating-cheque subsidiary.
 /// </summary>
-internal sealed class DepositeChequeToBankCommandHandler : IRequestHandler<DepositeChequeToBankCommand, BaseCommandResponse<string>>
+internal sealed partial class DepositeChequeToBankCommandHandler : IRequestHandler<DepositeChequeToBankCommand, BaseCommandResponse<string>>
 {
     #region Fields
 

@@ -22,28 +22,13 @@ using RENNOTIA.Valtelix.Application.Enums.Treasury;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
-
-#region Requests
-
-
-public class ExpendChequeToCorrespondentCommand : IRequest<BaseCommandResponse<string>>
-{
-    public long CorrespondentCode { get; set; }
-    public long SubsidiaryAccountCode { get; set; }
-    public long? CostCenterAccountCode { get; set; }
-    public long? ProjectAccountCode { get; set; }
-    public string? Summary { get; set; }
-    public DateTime Date { get; set; }
-    public IEnumerable<long> ChequeCodes { get; set; }
-
-}
 #endregion Requests
 
 /// <summary>
 /// Posts one treasury document per cheque, passing a received cheque from its cash desk to the
 /// chosen correspondent.
 /// </summary>
-internal sealed class ExpendChequeToCorrespondentCommandHandler : IRequestHandler<ExpendChequeToCorrespondentCommand, BaseCommandResponse<string>>
+internal sealed partial class ExpendChequeToCorrespondentCommandHandler : IRequestHandler<ExpendChequeToCorrespondentCommand, BaseCommandResponse<string>>
 {
     #region Fields
 

@@ -9,7 +9,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Commands;
 /// <summary>
 /// Code is required here, while create accepts a missing code.
 /// </summary>
-public class UpdateChequeBookCommand : ChequeBookParamDto, IRequest<BaseCommandResponse<bool>>
+public partial class UpdateChequeBookCommand : ChequeBookParamDto, IRequest<BaseCommandResponse<bool>>
 {
     public long Code { get; set; }
 }

@@ -16,7 +16,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Queries
     /// <summary>
     /// Returns the page the repository builds, with no mapping or post-processing.
     /// </summary>
-    internal sealed class GetAllChequeBookQueryHandler : IRequestHandler<GetAllChequeBookQuery,
+    internal sealed partial class GetAllChequeBookQueryHandler : IRequestHandler<GetAllChequeBookQuery,
         BaseCommandResponse<ResultSet<ChequeBookDto>>>
     {
         private readonly IUnitOfWorkContext unitOfWorkContext;
@@ -24,16 +24,6 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Queries
         public GetAllChequeBookQueryHandler(IUnitOfWorkContext unitOfWorkContext)
         {
             this.unitOfWorkContext = unitOfWorkContext;
-        }
-
-        public async Task<BaseCommandResponse<ResultSet<ChequeBookDto>>> Handle(GetAllChequeBookQuery request,
-            CancellationToken cancellationToken)
-        {
-            var result = await unitOfWorkContext.GetUnitOfWork()
-                .ChequeBookRepository
-                .GetAllAsync(request.Filter, request.Sort, request.PageNo);
-
-            return new BaseCommandResponse<ResultSet<ChequeBookDto>> { Data = result };
         }
     }
 }

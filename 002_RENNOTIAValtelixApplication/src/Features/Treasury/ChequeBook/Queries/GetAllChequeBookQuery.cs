@@ -6,23 +6,10 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Queries;
 
-/// <summary>
-/// Paging, filter and sort come from FilterModel. This request adds nothing of its own.
-/// </summary>
-public class GetAllChequeBookQuery : FilterModel,
-    IRequest<BaseCommandResponse<ResultSet<ChequeBookDto>>>
-{
-}
-
-internal sealed class GetAllChequeBookQueryHandler : IRequestHandler<GetAllChequeBookQuery,
+internal sealed partial class GetAllChequeBookQueryHandler : IRequestHandler<GetAllChequeBookQuery,
     BaseCommandResponse<ResultSet<ChequeBookDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-    public GetAllChequeBookQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
 
     public async Task<BaseCommandResponse<ResultSet<ChequeBookDto>>> Handle(GetAllChequeBookQuery request, CancellationToken cancellationToken)
     {

@@ -17,7 +17,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Queries
     /// <summary>
     /// Adds local date strings to each sheet before the result is returned.
     /// </summary>
-    internal sealed class GetAllChequeBookSheetQueryHandler : IRequestHandler<GetAllChequeBookSheetQuery,
+    internal sealed partial class GetAllChequeBookSheetQueryHandler : IRequestHandler<GetAllChequeBookSheetQuery,
         BaseCommandResponse<ResultSet<ChequeBookSheetDetailDto>>>
     {
         private readonly IUnitOfWorkContext unitOfWorkContext;

@@ -7,21 +7,8 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Queries
 {
-    /// <summary>
-    /// Picker query for cheque books; IsValid being set at all filters the list to books that still
-    /// have unused sheets.
-    /// </summary>
-    public class GetChequeBookItemsQuery : ComboItemParamDto, 
-        IRequest<BaseCommandResponse<ResultSet<ChequeBookItemsDto>>>
-    {
-        public long? CurrencyTypeCode { get; set; }
-        
-        public long? BankAccountCode { get; set; }
-        
-        public bool? IsValid { get; set; }
-    }
 
-    internal sealed class GetChequeBookItemsQueryHandler : IRequestHandler<GetChequeBookItemsQuery,
+    internal sealed partial class GetChequeBookItemsQueryHandler : IRequestHandler<GetChequeBookItemsQuery,
         BaseCommandResponse<ResultSet<ChequeBookItemsDto>>>
     {
         private readonly IUnitOfWorkContext unitOfWorkContext;

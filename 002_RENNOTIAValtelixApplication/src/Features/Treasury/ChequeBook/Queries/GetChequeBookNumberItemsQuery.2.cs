@@ -17,7 +17,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Queries
         public long Code { get; set; }
     }
 
-    internal sealed class GetChequeBookNumberItemsQueryHandler : IRequestHandler<GetChequeBookNumberItemsQuery,
+    internal sealed partial class GetChequeBookNumberItemsQueryHandler : IRequestHandler<GetChequeBookNumberItemsQuery,
         BaseCommandResponse<ResultSet<CodeNameModel>>>
     {
         private readonly IUnitOfWorkContext unitOfWorkContext;

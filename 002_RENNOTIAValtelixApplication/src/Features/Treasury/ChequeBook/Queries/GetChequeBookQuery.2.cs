@@ -13,7 +13,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Queries
         public long Code { get; set; }
     }
 
-    internal sealed class GetChequeBookQueryHandler : IRequestHandler<GetChequeBookQuery,
+    internal sealed partial class GetChequeBookQueryHandler : IRequestHandler<GetChequeBookQuery,
         BaseCommandResponse<ChequeBookDto>>
     {
         private readonly IUnitOfWorkContext unitOfWorkContext;
@@ -21,17 +21,6 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Queries
         public GetChequeBookQueryHandler(IUnitOfWorkContext unitOfWorkContext)
         {
             this.unitOfWorkContext = unitOfWorkContext;
-        }
-
-        public async Task<BaseCommandResponse<ChequeBookDto>> Handle(GetChequeBookQuery request,
-            CancellationToken cancellationToken)
-        {
-            var result = await unitOfWorkContext.GetUnitOfWork()
-                .ChequeBookRepository
-                .GetAsync(request.Code);
-
-            // A null from the repository becomes null Data, not an error.
-            return new BaseCommandResponse<ChequeBookDto> { Data = result };
         }
     }
 }

@@ -5,20 +5,10 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Queries;
 
-public class GetChequeBookQuery : IRequest<BaseCommandResponse<ChequeBookDto>>
-{
-    public long Code { get; set; }
-}
-
-internal sealed class GetChequeBookQueryHandler : IRequestHandler<GetChequeBookQuery,
+internal sealed partial class GetChequeBookQueryHandler : IRequestHandler<GetChequeBookQuery,
     BaseCommandResponse<ChequeBookDto>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-    public GetChequeBookQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
 
     public async Task<BaseCommandResponse<ChequeBookDto>> Handle(GetChequeBookQuery request, CancellationToken cancellationToken)
     {

@@ -48,13 +48,3 @@ internal sealed class ChangeTrsDocumentStateCommandHandler
         };
     }
 }
-
-public sealed class ChangeTrsDocumentStateCommandValidator : AbstractValidator<ChangeTrsDocumentStateCommand>
-{
-    public ChangeTrsDocumentStateCommandValidator(ITranslate translate)
-    {
-        // An empty or null Serials list is rejected before the handler runs, so the handler always
-        // has at least one serial.
-        RuleFor(c => c.Serials).NotEmpty().WithMessage(translate.NoDocumentSelectedToDelete);
-    }
-}

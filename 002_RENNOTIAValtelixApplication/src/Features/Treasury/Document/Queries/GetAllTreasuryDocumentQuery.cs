@@ -11,22 +11,6 @@ using RENNOTIA.Valtelix.Application.Enums.Sale;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Document.Queries;
 
-/// <summary>
-/// Same filters as GetTreasuryDocumentActionQuery plus Fields. Keep both in step when adding a
-/// filter.
-/// </summary>
-public class GetAllTreasuryDocumentQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<TreasuryDocumentHeaderDto>>>
-{
-    public IEnumerable<TrsOperationType> TrsOperationType { get; set; }
-    public DateTime? FromDate { get; set; }
-    public DateTime? ToDate { get; set; }
-    public string? SelectedSerials { get; set; }
-    public bool? OnlyTrs { get; set; }
-    public int? IssuerUserCode { get; set; }
-    public string? Fields { get; set; }
-    public ShopSystemType? SubSystem { get; set; }
-}
-
 internal sealed class GetAllTreasuryDocumentQueryHandler : IRequestHandler<GetAllTreasuryDocumentQuery, BaseCommandResponse<ResultSet<TreasuryDocumentHeaderDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -9,14 +9,7 @@ using RENNOTIA.Valtelix.Domain.Exceptions;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Wallet.Commands;
 
-/// <summary>
-/// The fields come from WalletParamDto, checked by CreateWalletValidator before this handler runs.
-/// </summary>
-public class CreateWalletCommand:WalletParamDto,IRequest<BaseCommandResponse<long>>
-{
-}
-
-internal sealed class CreateWalletCommandHandler: IRequestHandler<CreateWalletCommand, BaseCommandResponse<long>>
+internal sealed partial class CreateWalletCommandHandler: IRequestHandler<CreateWalletCommand, BaseCommandResponse<long>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
     private readonly ITranslate translate;

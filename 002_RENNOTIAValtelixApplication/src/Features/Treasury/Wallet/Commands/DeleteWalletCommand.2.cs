@@ -5,15 +5,7 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Wallet.Commands;
 
-/// <summary>
-/// Deletes a wallet by code only; the provider is not contacted here.
-/// </summary>
-public class DeleteWalletCommand:IRequest<BaseCommandResponse<bool>>
-{
-    public long Code { get; set; }
-}
-
-internal sealed class DeleteWalletCommandHandler: IRequestHandler<DeleteWalletCommand, BaseCommandResponse<bool>>
+internal sealed partial class DeleteWalletCommandHandler: IRequestHandler<DeleteWalletCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
     private readonly ITranslate translate;

@@ -11,31 +11,8 @@ public class DeleteWalletCommand : IRequest<BaseCommandResponse<bool>>
 
 }
 
-internal sealed class DeleteWalletCommandHandler : IRequestHandler<DeleteWalletCommand, BaseCommandResponse<bool>>
+internal sealed partial class DeleteWalletCommandHandler : IRequestHandler<DeleteWalletCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
-
-    public DeleteWalletCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-        _translate = translate;
-    }
-
-    /// <summary>
-    /// Data is true whenever DeleteAsync completes without throwing. This handler never reports
-    /// false.
-    /// </summary>
-    public async Task<BaseCommandResponse<bool>> Handle(DeleteWalletCommand request, CancellationToken cancellationToken)
-    {
-        await _unitOfWorkContext.GetUnitOfWork().WalletRepository.DeleteAsync(request.Code);
-
-        var response = new BaseCommandResponse<bool>
-        {
-            Data = true,
-            Message = _translate.GetValue("کیف پول با موفقیت حذف شد")
-        };
-
-        return response;
-    }
 }

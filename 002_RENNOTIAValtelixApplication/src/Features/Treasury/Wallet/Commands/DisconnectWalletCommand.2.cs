@@ -7,15 +7,7 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Wallet.Commands;
 
-/// <summary>
-/// Releases the wallet's portal at the provider, then clears the stored key.
-/// </summary>
-public class DisconnectWalletCommand : IRequest<BaseCommandResponse<bool>>
-{
-    public long Code { get; set; }
-}
-
-internal sealed class DisconnectWalletCommandHandler: 
+internal sealed partial class DisconnectWalletCommandHandler: 
     IRequestHandler<DisconnectWalletCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;

@@ -12,16 +12,10 @@ public class UpdateWalletCommand : WalletParamDto, IRequest<BaseCommandResponse<
 
 }
 
-internal sealed class UpdateWalletCommandHandler : IRequestHandler<UpdateWalletCommand, BaseCommandResponse<bool>>
+internal sealed partial class UpdateWalletCommandHandler : IRequestHandler<UpdateWalletCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
-
-    public UpdateWalletCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-        _translate = translate;
-    }
 
     public async Task<BaseCommandResponse<bool>> Handle(UpdateWalletCommand request, CancellationToken cancellationToken)
     {

@@ -14,7 +14,7 @@ public class UpdateWalletKeyCommand : IRequest<BaseCommandResponse<bool>>
     public long Code { get; set; }
 }
 
-internal sealed class UpdateWalletKeyCommandHandler: IRequestHandler<UpdateWalletKeyCommand, BaseCommandResponse<bool>>
+internal sealed partial class UpdateWalletKeyCommandHandler: IRequestHandler<UpdateWalletKeyCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
 

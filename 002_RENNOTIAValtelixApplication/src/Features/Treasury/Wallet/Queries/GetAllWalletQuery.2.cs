@@ -6,14 +6,7 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Wallet.Queries;
 
-/// <summary>
-/// Paged wallet list; filter, sort and page number come from FilterModel.
-/// </summary>
-public class GetAllWalletQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<WalletDto>>>
-{
-}
-
-internal sealed class GetAllWalletQueryHandler: IRequestHandler<GetAllWalletQuery, BaseCommandResponse<ResultSet<WalletDto>>>
+internal sealed partial class GetAllWalletQueryHandler: IRequestHandler<GetAllWalletQuery, BaseCommandResponse<ResultSet<WalletDto>>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
 

@@ -12,22 +12,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Wallet.Queries;
 public class GetAllWalletQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<WalletDto>>>
 {
 };
-internal sealed class GetAllWalletQueryHandler : IRequestHandler<GetAllWalletQuery, BaseCommandResponse<ResultSet<WalletDto>>>
+internal sealed partial class GetAllWalletQueryHandler : IRequestHandler<GetAllWalletQuery, BaseCommandResponse<ResultSet<WalletDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-    public GetAllWalletQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
-
-    public async Task<BaseCommandResponse<ResultSet<WalletDto>>> Handle(GetAllWalletQuery request, CancellationToken cancellationToken)
-    {
-            var data = await _unitOfWorkContext.GetUnitOfWork().WalletRepository.GetAllAsync(request.Filter, request.Sort, request.PageNo);
-
-            return new BaseCommandResponse<ResultSet<WalletDto>>()
-            {
-                Data = data
-            };
-    }
 }

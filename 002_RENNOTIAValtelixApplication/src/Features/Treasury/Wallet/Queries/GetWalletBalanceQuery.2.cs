@@ -16,24 +16,12 @@ public class GetWalletBalanceQuery : IRequest<BaseCommandResponse<int>>
     public string WalletKey { get; set; } = null!;
 }
 
-internal sealed class GetWalletBalanceQueryHandler : IRequestHandler<GetWalletBalanceQuery, BaseCommandResponse<int>>
+internal sealed partial class GetWalletBalanceQueryHandler : IRequestHandler<GetWalletBalanceQuery, BaseCommandResponse<int>>
 {
     private readonly ITalrozaService talrozaService;
 
     public GetWalletBalanceQueryHandler(ITalrozaService talrozaService)
     {
         this.talrozaService = talrozaService;
-    }
-    
-    public async Task<BaseCommandResponse<int>> Handle(GetWalletBalanceQuery request, CancellationToken cancellationToken)
-    {
-        // The key is decoded, and the part before the first '|' is the portal key; a key with no
-        // '|' is passed whole.
-        var portalKey = request.WalletKey.DecodeStringDotNet().Split("|")[0];
-        var result  = await talrozaService.GetWalletBalanceAsync(portalKey);
-        return new BaseCommandResponse<int>()
-        {
-            Data = result,
-        };
     }
 }

@@ -4,18 +4,9 @@ using MediatR;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Wallet.Queries;
-public class GetWalletBalanceQuery:IRequest<BaseCommandResponse<int>>
-{
-    public string WalletKey { get; set; }
-};
-internal sealed class GetWalletBalanceQueryHandler : IRequestHandler<GetWalletBalanceQuery, BaseCommandResponse<int>>
+internal sealed partial class GetWalletBalanceQueryHandler : IRequestHandler<GetWalletBalanceQuery, BaseCommandResponse<int>>
 {
     private readonly ITalrozaService _talrozaService;
-
-    public GetWalletBalanceQueryHandler(ITalrozaService talrozaService)
-    {
-        _talrozaService = talrozaService;
-    }
 
     public async Task<BaseCommandResponse<int>> Handle(GetWalletBalanceQuery request, CancellationToken cancellationToken)
     {

@@ -6,14 +6,7 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Wallet.Queries;
 
-/// <summary>
-/// Wallet items for a combo box, filtered by a search text and a selected code.
-/// </summary>
-public class GetWalletItemsQuery : ComboItemParamDto, IRequest<BaseCommandResponse<ResultSet<WalletItemDto>>>
-{
-}
-
-internal sealed class GetWalletItemsQueryHandler: IRequestHandler<GetWalletItemsQuery, BaseCommandResponse<ResultSet<WalletItemDto>>>
+internal sealed partial class GetWalletItemsQueryHandler: IRequestHandler<GetWalletItemsQuery, BaseCommandResponse<ResultSet<WalletItemDto>>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
 

@@ -14,20 +14,8 @@ public class GetWalletItemsQuery : ComboItemParamDto, IRequest<BaseCommandRespon
 {
 }
 
-internal sealed class GetWalletItemsQueryHandler : IRequestHandler<GetWalletItemsQuery, BaseCommandResponse<ResultSet<WalletItemDto>>>
+internal sealed partial class GetWalletItemsQueryHandler : IRequestHandler<GetWalletItemsQuery, BaseCommandResponse<ResultSet<WalletItemDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
-    public GetWalletItemsQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
-
-    public async Task<BaseCommandResponse<ResultSet<WalletItemDto>>> Handle(GetWalletItemsQuery request, CancellationToken cancellationToken)
-    {
-        var data = await _unitOfWorkContext.GetUnitOfWork().WalletRepository.GetItemsAsync(request.Search, request.SelectedCode);
-
-        var response = new BaseCommandResponse<ResultSet<WalletItemDto>> { Data = data };
-        return response;
-    }
 
 }

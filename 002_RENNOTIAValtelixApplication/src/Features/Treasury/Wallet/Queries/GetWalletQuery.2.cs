@@ -5,15 +5,7 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Wallet.Queries;
 
-/// <summary>
-/// Reads one wallet by its code.
-/// </summary>
-public class GetWalletQuery : IRequest<BaseCommandResponse<WalletDto>>
-{
-    public long Code { get; set; }
-}
-
-internal sealed class GetWalletQueryHandler : IRequestHandler<GetWalletQuery, BaseCommandResponse<WalletDto>>
+internal sealed partial class GetWalletQueryHandler : IRequestHandler<GetWalletQuery, BaseCommandResponse<WalletDto>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
 

@@ -5,16 +5,7 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DefaultSummary.Commands;
 
-
-/// <summary>
-/// Removes a default summary by its code.
-/// </summary>
-public class DeleteDefaultSummaryCommand : IRequest<BaseCommandResponse<bool>>
-{
-    public short Code { get; set; }
-}
-
-internal sealed class DeleteDefaultSummaryCommandHandler : IRequestHandler<DeleteDefaultSummaryCommand, BaseCommandResponse<bool>>
+internal sealed partial class DeleteDefaultSummaryCommandHandler : IRequestHandler<DeleteDefaultSummaryCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
     private readonly ITranslate translate;

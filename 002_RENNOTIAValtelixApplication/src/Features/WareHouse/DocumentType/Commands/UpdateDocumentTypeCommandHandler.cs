@@ -6,10 +6,8 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands
 /// <summary>
 /// Rebuilds the entity from the request and updates the row identified by Code.
 /// </summary>
-internal sealed class UpdateDocumentTypeCommandHandler : IRequestHandler<UpdateDocumentTypeCommand, BaseCommandResponse<bool>>
+internal sealed partial class UpdateDocumentTypeCommandHandler : IRequestHandler<UpdateDocumentTypeCommand, BaseCommandResponse<bool>>
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-    private readonly ITranslate _translate;
     private readonly ITokenHelper _tokenHelper;
 
     public UpdateDocumentTypeCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, ITokenHelper tokenHelper)

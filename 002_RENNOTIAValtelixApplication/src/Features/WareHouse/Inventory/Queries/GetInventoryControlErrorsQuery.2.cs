@@ -2,13 +2,6 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Inventory.Queries;
 
-
-public class GetInventoryControlErrorsQuery :
-  IRequest<BaseCommandResponse<IEnumerable<string>>>
-{
-  public IEnumerable<long> Serials { get; set; }
-}
-
 internal sealed class GetInventoryControlErrorsQueryHandler(
   IUnitOfWorkContext unitOfWorkContext,
   ITokenHelper tokenHelper,

@@ -2,16 +2,6 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Inventory.Queries;
 
-
-public class GetInventoryGroupedbyTrackingQuery :
-  IRequest<BaseCommandResponse<ResultSet<ProductInventoryGroupedbyTrackingDto>>>
-{
-  public string ProductId { get; set; }
-  public string ProductTrackingState { get; set; }
-  public long? UnitCode { get; set; }
-  public long? StoreCode { get; set; }
-}
-
 internal sealed class GetInventoryGroupedbyTrackingQueryHandler(
   IUnitOfWorkContext unitOfWorkContext,
   ITokenHelper tokenHelper) : IRequestHandler<GetInventoryGroupedbyTrackingQuery,

@@ -2,11 +2,6 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.ManualRial.Queries;
 
-
-public class GetAllWareHoueInBaseOnPurchaseQuery :
-  FilterModel,
-  IRequest<BaseCommandResponse<ResultSet<DocumentItemRialDto>>>;
-
 internal sealed class GetAllWareHoueInBaseOnPurchaseQueryHandler(
   IUnitOfWorkContext unitOfWorkContext,
   ITokenHelper tokenHelper) : IRequestHandler<GetAllWareHoueInBaseOnPurchaseQuery,

@@ -18,28 +18,3 @@ public class GetProductPriceByBarcodeQuery : IRequest<BaseCommandResponse<Produc
     public string Barcode { get; set; }
     public long StoreCode { get; set; }
 }
-
-internal sealed class GetProductByBarcodeQueryHandler :
-    IRequestHandler<GetProductPriceByBarcodeQuery, BaseCommandResponse<ProductPriceLiteDto>>
-{
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-    private readonly ITranslate _translate;
-
-    public GetProductByBarcodeQueryHandler(IUnitOfWorkContext unitOfWorkContext, IMapper mapper, ITranslate translate)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-        _translate = translate;
-    }
-
-    public async Task<BaseCommandResponse<ProductPriceLiteDto>> Handle(GetProductPriceByBarcodeQuery request, CancellationToken cancellationToken)
-    {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-        // The store code goes first and the barcode second, the reverse of the request's property
-        // order. Keep this order if either signature changes.
-        var result = await unitOfWork.ProductRepository.GetProductPriceByBarcodeAsync(request.StoreCode, request.Barcode);
-        return new()
-        {
-            Data = result
-        };
-    }
-}

@@ -17,14 +17,6 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocument.Commands
 {
-	/// <summary>
-	/// Serials must be non-null, because the handler iterates and joins it directly.
-	/// </summary>
-	public class CancelWareHouseDocumentCommand : IRequest<BaseCommandResponse<bool>>
-	{
-		public IEnumerable<long>? Serials { get; set; }
-		public short FiscalYear { get; set; }
-	}
 
 	internal sealed class CancelWareHouseDocumentCommandHandler : IRequestHandler<CancelWareHouseDocumentCommand, BaseCommandResponse<bool>>
 	{

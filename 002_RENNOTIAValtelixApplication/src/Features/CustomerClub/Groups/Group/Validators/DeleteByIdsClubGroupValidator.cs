@@ -5,7 +5,7 @@ using RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.Group.Commands;
 
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.Group.Validators;
 
-public class DeleteByIdsClubGroupValidator : AbstractValidator<DeleteByIdsClubGroupCommand>
+public partial class DeleteByIdsClubGroupValidator : AbstractValidator<DeleteByIdsClubGroupCommand>
 {
     public DeleteByIdsClubGroupValidator(
     IUnitOfWorkContext unitOfWorkContext,

@@ -16,19 +16,3 @@ public class GetSurveyQuestionsQuery : IRequest<BaseCommandResponse<IEnumerable<
 {
     public int SurveyId { get; set; }
 }
-
-internal sealed class GetSurveyQuestionsQueryHandler : IRequestHandler<GetSurveyQuestionsQuery, BaseCommandResponse<IEnumerable<QuestionDto>>>
-{
-    private IUnitOfWorkContext _unitOfWorkContext;
-    public GetSurveyQuestionsQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-    }
-    public async Task<BaseCommandResponse<IEnumerable<QuestionDto>>> Handle(GetSurveyQuestionsQuery request, CancellationToken cancellationToken)
-    {
-        var _uow = _unitOfWorkContext.GetUnitOfWork();
-        // The repository's question list is returned as is, with no mapping or filtering here.
-        var result = await _uow.SurveyInfoRepository.GetQuestions(request.SurveyId);
-        return BaseCommandResponse<IEnumerable<QuestionDto>>.Success(result, MessageText: "عملیات با موفقیت انجام شد");
-    }
-}

@@ -21,31 +21,4 @@ public class GetSurveyResultByQuestionIdQuery : IRequest<BaseCommandResponse<Sur
     public string StartDate { get; set; }
     public string EndDate { get; set; }
 }
-
-#region Handler
-internal sealed class GetSurveyResultByQuestionIdHandler : IRequestHandler<GetSurveyResultByQuestionIdQuery, BaseCommandResponse<SurveyResponseModelDto>>
-{
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
- 
-  
-
-
-
-    public GetSurveyResultByQuestionIdHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
- 
-    }
-
-    public async Task<BaseCommandResponse<SurveyResponseModelDto>> Handle(GetSurveyResultByQuestionIdQuery request, CancellationToken cancellationToken)
-    {
-
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-
-        // Both date strings pass through GetSystemDate, so a null or malformed date depends on
-        // that helper's handling.
-        var repoModel = await unitOfWork.SurveyInfoRepository.GetSurveyResult(request.SurveyInfoId, request.QuestionId, request.StartDate.GetSystemDate(), request.EndDate.GetSystemDate());
-        return BaseCommandResponse<SurveyResponseModelDto>.Success(repoModel);
-    }
-}
 #endregion
