@@ -1,7 +1,6 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers; // تغییر
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories; // تغییر
-using RENNOTIA.Valtelix.Application.Contracts.Logging; // تغییر
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.General;
 using RENNOTIA.Shared.Common;

@@ -1,5 +1,4 @@
 using MediatR;
-using RENNOTIA.Valtelix.Application.Interface;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.General;
 

@@ -1,7 +1,6 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers; // تغییر
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories; // تغییر
-using RENNOTIA.Valtelix.Application.Contracts.Logging; // تغییر
 using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.Attachment.Commands;

@@ -31,7 +31,7 @@ internal sealed class CreateAudienceCommandHandler : IRequestHandler<CreateAudie
     {
         var uow = _unitOfWorkContext.GetUnitOfWork();
 
-        var correspondentEntity = new Correspondent(request.FirstName, request.LastName, request.GroupCode,
+        var correspondentEntity = new Domain.Entities.General.Correspondent(request.FirstName, request.LastName, request.GroupCode,
             request.Summary, request.MobileNo, request.MobileNo2, request.BirthDate, request.Type,
             request.EconomicCode, request.Tel, request.Tel2, request.Tel3, request.PicThumb, request.Email,
             request.NationalCode, request.IsActive, request.PostalCode, request.Address, request.CityCode,

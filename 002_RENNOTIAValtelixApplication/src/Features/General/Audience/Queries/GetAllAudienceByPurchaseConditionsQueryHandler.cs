@@ -8,7 +8,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.General.Audience;
 using RENNOTIA.Valtelix.Application.Utils;
-using RENNOTIA.Valtelix.Application.Contracts.IApplicationService.SalesOrder;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.Audience.Queries;
 

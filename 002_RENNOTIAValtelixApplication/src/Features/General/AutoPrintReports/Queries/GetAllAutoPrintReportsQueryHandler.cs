@@ -1,6 +1,5 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories; // تغییر: استفاده از IUnitOfWorkContext
-using RENNOTIA.Valtelix.Application.DTOs.Crm.Column; 
 using RENNOTIA.Valtelix.Application.DTOs.General.AutoPrint;
 using RENNOTIA.Valtelix.Application.DTOs.General.AutoPrintReports;
 using RENNOTIA.Valtelix.Application.Responses;

@@ -25,7 +25,7 @@ internal sealed class
     {
         var unitOfWork = string.IsNullOrEmpty(request.DatabaseName)
             ? _unitOfWorkContext.GetUnitOfWork()
-            : _unitOfWorkContext.Create(request.DatabaseName, loadSetting: true);
+            : _unitOfWorkContext.Create(request.DatabaseName, true);
         // DatabaseName is passed to the repository even when it is empty.
         var companyInfo =
             await unitOfWork.CompanyInfoRepository.GetAsync(request.LoadPicThumb, request.DatabaseName);

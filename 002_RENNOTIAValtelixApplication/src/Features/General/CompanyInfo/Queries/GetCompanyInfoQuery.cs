@@ -1,3 +1,4 @@
+using MediatR;
 using System.ComponentModel.DataAnnotations;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.General.CompanyInfo;

@@ -22,7 +22,7 @@ internal sealed class
     public async Task<BaseCommandResponse<CompanyInfoDto>> Handle(GetCompanyInfoQuery request,
         CancellationToken cancellationToken)
     {
-        var unitOfWork = _unitOfWorkContext.Create(request.DatabaseName, loadSetting: true);
+        var unitOfWork = _unitOfWorkContext.Create(request.DatabaseName, true);
         var companyInfo =
             await unitOfWork.CompanyInfoRepository.GetAsync(request.LoadPicThumb, request.DatabaseName);
 

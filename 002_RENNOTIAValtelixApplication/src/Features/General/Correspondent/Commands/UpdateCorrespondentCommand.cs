@@ -3,7 +3,6 @@ using RENNOTIA.Valtelix.Application.Attribute;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
-using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent.Validators;
 using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccount.Commands;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.General;

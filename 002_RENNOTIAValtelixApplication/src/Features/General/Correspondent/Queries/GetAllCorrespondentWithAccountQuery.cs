@@ -1,6 +1,5 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.DTOs.General.Bank;
 using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;

@@ -4,7 +4,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Enums.General.Correspondent;
 using RENNOTIA.Valtelix.Application.Extensions;
-using RENNOTIA.Valtelix.Application.Helpers;
 using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.Correspondent.Queries

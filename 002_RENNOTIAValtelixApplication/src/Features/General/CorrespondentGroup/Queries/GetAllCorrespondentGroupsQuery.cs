@@ -1,3 +1,4 @@
+using MediatR;
 using System.ComponentModel.DataAnnotations;
 using RENNOTIA.Valtelix.Application.DTOs.General.CorrespondentGroup;
 using RENNOTIA.Valtelix.Application.Responses;

@@ -7,7 +7,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 using System.Threading;
 using System.Threading.Tasks;
 using FluentValidation;
-using RENNOTIA.Valtelix.Application.Requests;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands
 {

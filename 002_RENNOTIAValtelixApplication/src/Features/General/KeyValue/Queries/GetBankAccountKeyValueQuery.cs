@@ -1,6 +1,5 @@
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.General.KeyValue;
-using RENNOTIA.Valtelix.Application.DTOs.General.ReceiptPayment;
 using RENNOTIA.Valtelix.Application.Responses;
 using MediatR;
 

@@ -1,3 +1,4 @@
+using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.General.KeyValue;
 using RENNOTIA.Valtelix.Application.Responses;
@@ -7,7 +8,6 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 
 internal sealed partial class GetMelroriaShippingCostKeyValueQueryHandler : IRequestHandler<GetMelroriaShippingCostKeyValueQuery, BaseCommandResponse<MelroriaShippingCostKeyValueDto>>
 {
-    IUnitOfWorkContext _unitOfWorkContext { get; }
     public GetMelroriaShippingCostKeyValueQueryHandler(IUnitOfWorkContext unitOfWorkContext)
     {
         _unitOfWorkContext = unitOfWorkContext;

@@ -1,3 +1,4 @@
+using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.General.KeyValue;
@@ -12,5 +13,4 @@ public class GetTaxPayersKeyValueQuery : IRequest<BaseCommandResponse<TaxPayersK
 
 internal sealed partial class GetTaxPayersSettingKeyValueQueryHandler : IRequestHandler<GetTaxPayersKeyValueQuery, BaseCommandResponse<TaxPayersKeyValueDto>>
 {
-    IUnitOfWorkContext _unitOfWorkContext { get; }
 }

@@ -1,5 +1,4 @@
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
-using RENNOTIA.Valtelix.Application.Contracts.IMessageBrokers.DTOs;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
 using FluentValidation;

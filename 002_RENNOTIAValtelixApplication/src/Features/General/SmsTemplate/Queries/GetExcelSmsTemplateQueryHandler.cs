@@ -29,9 +29,9 @@ internal sealed class GetExcelSmsTemplateQueryHandler : IRequestHandler<GetExcel
 
     public async Task<BaseCommandResponse<string>> Handle(GetExcelSmsTemplateQuery request, CancellationToken cancellationToken)
     {
-        // disablePaging of -1 fetches all matching templates instead of one page, so the export is
+        // pageNo -1 fetches all matching templates instead of one page, so the export is
         // not cut to a page size.
-        var data = await _unitOfWorkContext.GetUnitOfWork().SmsTemplateRepository.GetAllAsync(request.Filter, request.Sort, disablePaging: -1);
+        var data = await _unitOfWorkContext.GetUnitOfWork().SmsTemplateRepository.GetAllAsync(request.Filter, request.Sort, pageNo: -1);
         var tools = new Tools(_translate, _httpContextAccessor, _hostingEnvironment);
         var excel = tools.ExportExcel(data.Result, request.Columns);
         return new BaseCommandResponse<string>

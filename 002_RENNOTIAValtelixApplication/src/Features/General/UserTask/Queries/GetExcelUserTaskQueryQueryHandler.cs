@@ -28,9 +28,9 @@ internal sealed class GetExcelUserTaskQueryQueryHandler : IRequestHandler<GetExc
 
     public async Task<BaseCommandResponse<string>> Handle(GetExcelUserTaskQuery request, CancellationToken cancellationToken)
     {
-        // disablePaging of -1 returns all matching rows, so a large filter result ends up in one
+        // pageNo -1 returns all matching rows, so a large filter result ends up in one
         // file.
-        var data = await _unitOfWorkContext.GetUnitOfWork().UserTaskRepository.GetAllAsync(filter: request.Filter, sort: request.Sort, disablePaging: -1);
+        var data = await _unitOfWorkContext.GetUnitOfWork().UserTaskRepository.GetAllAsync(filter: request.Filter, sort: request.Sort, pageNo: -1);
         var tools = new Tools(_translate, _httpContextAccessor, _hostingEnvironment);
         var excel = tools.ExportExcel(data.Result, request.Columns);
         return new BaseCommandResponse<string>
