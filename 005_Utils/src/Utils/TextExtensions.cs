@@ -1,0 +1,474 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+
+namespace Utils
+{
+    /// <summary>
+    /// تبدیل ها و بررسی های پرکاربرد روی مقادیر (خالی بودن، تبدیل عدد، متن برای دستور SQL و ...)
+    /// </summary>
+    public static class TextExtensions
+    {
+        private static readonly CultureInfo En = CultureInfo.InvariantCulture;
+
+        #region Empty
+
+        /// <summary>
+        /// متن خالی، فقط فاصله یا null
+        /// </summary>
+        public static bool IsEmpty(this string value) => string.IsNullOrWhiteSpace(value);
+
+        public static bool IsNotEmpty(this string value) => !value.IsEmpty();
+
+        /// <summary>
+        /// null، DBNull، متن خالی و مجموعه بدون عضو خالی حساب می شوند
+        /// </summary>
+        public static bool IsEmpty(this object value)
+        {
+            switch (value)
+            {
+                case null:
+                case DBNull:
+                    return true;
+                case string s:
+                    return s.IsEmpty();
+                case StringBuilder sb:
+                    return sb.ToString().IsEmpty();
+                case Microsoft.Extensions.Primitives.StringValues sv:
+                    return sv.ToString().IsEmpty();
+                case System.Xml.Linq.XAttribute xa:
+                    return xa.Value.IsEmpty();
+                case ICollection c:
+                    return c.Count == 0;
+                case IEnumerable e:
+                    return !e.GetEnumerator().MoveNext();
+                default:
+                    return false;
+            }
+        }
+
+        public static bool IsNotEmpty(this object value) => !value.IsEmpty();
+
+        public static bool IsEmpty<T>(this IEnumerable<T> value) => value == null || !value.Any();
+
+        public static bool IsNotEmpty<T>(this IEnumerable<T> value) => !value.IsEmpty();
+
+        public static bool IsEmpty<T>(this T? value) where T : struct => !value.HasValue;
+
+        public static bool IsNotEmpty<T>(this T? value) where T : struct => value.HasValue;
+
+        public static bool IsEmpty(this Microsoft.Extensions.Primitives.StringValues value) => value.ToString().IsEmpty();
+
+        public static bool IsNotEmpty(this Microsoft.Extensions.Primitives.StringValues value) => !value.IsEmpty();
+
+        public static bool HasValue(this Guid value) => value != Guid.Empty;
+
+        /// <summary>
+        /// متن مقدار، برای null و DBNull متن خالی
+        /// </summary>
+        public static string ToStringEmpty(this object value)
+        {
+            if (value == null || value is DBNull)
+            {
+                return string.Empty;
+            }
+
+            return Convert.ToString(value, En) ?? string.Empty;
+        }
+
+        /// <summary>
+        /// اگر متن برابر compareValue باشد (null برابر متن خالی) replaceValue و در غیر این صورت خود متن
+        /// </summary>
+        public static string Iff(this string value, string compareValue, string replaceValue) => string.Equals(value ?? string.Empty, compareValue ?? string.Empty) ? replaceValue : value;
+
+        #endregion
+
+        #region Bool
+
+        public static bool Not(this bool value) => !value;
+
+        public static bool Not<T>(this T value, Func<T, bool> predicate) => !predicate(value);
+
+        #endregion
+
+        #region Number
+
+        /// <summary>
+        /// ارقام فارسی و عربی را لاتین، و جداکننده هزارگان و فاصله ها را حذف می کند
+        /// </summary>
+        private static string NormalizeNumber(string value)
+        {
+            var sb = new StringBuilder(value.Length);
+            foreach (var ch in value.Trim())
+            {
+                if (ch >= '۰' && ch <= '۹')
+                {
+                    sb.Append((char)('0' + (ch - '۰')));
+                }
+                else if (ch >= '٠' && ch <= '٩')
+                {
+                    sb.Append((char)('0' + (ch - '٠')));
+                }
+                else if (ch == '٫')
+                {
+                    sb.Append('.');
+                }
+                else if (ch == ',' || ch == '٬' || ch == '،' || char.IsWhiteSpace(ch))
+                {
+                }
+                else
+                {
+                    sb.Append(ch);
+                }
+            }
+
+            return sb.ToString();
+        }
+
+        private static bool TryGetDecimal(object value, out decimal result)
+        {
+            result = 0;
+            switch (value)
+            {
+                case null:
+                case DBNull:
+                    return false;
+                case bool b:
+                    result = b ? 1 : 0;
+                    return true;
+                case string s:
+                    s = NormalizeNumber(s);
+                    return s.Length > 0 && decimal.TryParse(s, NumberStyles.Number | NumberStyles.AllowExponent, En, out result);
+                case Enum e:
+                    result = Convert.ToDecimal(Convert.ChangeType(e, Enum.GetUnderlyingType(e.GetType())), En);
+                    return true;
+                case IConvertible c:
+                    try
+                    {
+                        result = c.ToDecimal(En);
+                        return true;
+                    }
+                    catch
+                    {
+                        return false;
+                    }
+                default:
+                    return decimal.TryParse(NormalizeNumber(value.ToString() ?? ""), NumberStyles.Number, En, out result);
+            }
+        }
+
+        /// <summary>
+        /// تبدیل به عدد صحیح؛ اگر ممکن نباشد مقدار پیش فرض
+        /// </summary>
+        public static int ToInt(this object value, int defaultValue = 0)
+        {
+            if (value is int i)
+            {
+                return i;
+            }
+
+            if (TryGetDecimal(value, out var d) && d >= int.MinValue && d <= int.MaxValue)
+            {
+                return Convert.ToInt32(d);
+            }
+
+            return defaultValue;
+        }
+
+        public static long ToLong(this object value, long defaultValue = 0)
+        {
+            if (value is long l)
+            {
+                return l;
+            }
+
+            if (TryGetDecimal(value, out var d) && d >= long.MinValue && d <= long.MaxValue)
+            {
+                return Convert.ToInt64(d);
+            }
+
+            return defaultValue;
+        }
+
+        public static short ToShort(this object value, short defaultValue = 0)
+        {
+            if (value is short s)
+            {
+                return s;
+            }
+
+            if (TryGetDecimal(value, out var d) && d >= short.MinValue && d <= short.MaxValue)
+            {
+                return Convert.ToInt16(d);
+            }
+
+            return defaultValue;
+        }
+
+        public static decimal ToDecimal(this object value, decimal defaultValue = 0)
+        {
+            return TryGetDecimal(value, out var d) ? d : defaultValue;
+        }
+
+        /// <summary>
+        /// true/false، 1/0 و هر عدد غیر صفر؛ در غیر این صورت مقدار پیش فرض
+        /// </summary>
+        public static bool ToBool(this object value, bool defaultValue = false)
+        {
+            switch (value)
+            {
+                case null:
+                case DBNull:
+                    return defaultValue;
+                case bool b:
+                    return b;
+                case string s:
+                    s = s.Trim();
+                    if (bool.TryParse(s, out var r))
+                    {
+                        return r;
+                    }
+                    if (s.Equals("on", StringComparison.OrdinalIgnoreCase) || s.Equals("yes", StringComparison.OrdinalIgnoreCase))
+                    {
+                        return true;
+                    }
+                    if (s.Equals("off", StringComparison.OrdinalIgnoreCase) || s.Equals("no", StringComparison.OrdinalIgnoreCase))
+                    {
+                        return false;
+                    }
+                    break;
+            }
+
+            return TryGetDecimal(value, out var d) ? d != 0 : defaultValue;
+        }
+
+        #endregion
+
+        #region Date
+
+        /// <summary>
+        /// تبدیل به تاریخ؛ متن با سال کمتر از 1700 تاریخ شمسی خوانده می شود
+        /// </summary>
+        public static DateTime? ToDateTime(this object value)
+        {
+            switch (value)
+            {
+                case null:
+                case DBNull:
+                    return null;
+                case DateTime dt:
+                    return dt;
+                case DateTimeOffset dto:
+                    return dto.LocalDateTime;
+            }
+
+            var text = NormalizeDigits(value.ToStringEmpty().Trim());
+            if (text.IsEmpty())
+            {
+                return null;
+            }
+
+            if (DateTime.TryParse(text, CultureInfo.CurrentCulture, DateTimeStyles.AllowWhiteSpaces, out var result) ||
+                DateTime.TryParse(text, En, DateTimeStyles.AllowWhiteSpaces, out result))
+            {
+                if (result.Year < 1700)
+                {
+                    try
+                    {
+                        return new DateTime(result.Year, result.Month, result.Day, result.Hour, result.Minute, result.Second, result.Millisecond, new PersianCalendar());
+                    }
+                    catch
+                    {
+                        return null;
+                    }
+                }
+
+                return result;
+            }
+
+            return null;
+        }
+
+        private static string NormalizeDigits(string value)
+        {
+            var chars = value.ToCharArray();
+            for (var i = 0; i < chars.Length; i++)
+            {
+                if (chars[i] >= '۰' && chars[i] <= '۹')
+                {
+                    chars[i] = (char)('0' + (chars[i] - '۰'));
+                }
+                else if (chars[i] >= '٠' && chars[i] <= '٩')
+                {
+                    chars[i] = (char)('0' + (chars[i] - '٠'));
+                }
+            }
+
+            return new string(chars);
+        }
+
+        #endregion
+
+        #region Sql
+
+        /// <summary>
+        /// مقدار برای نوشتن در متن دستور SQL: متن خالی به جای آن nullValue و در غیر این صورت N'...'
+        /// </summary>
+        public static string NullIf(this string value, string nullValue = "null")
+        {
+            if (value.IsEmpty())
+            {
+                return nullValue;
+            }
+
+            return "N'" + value.Replace("'", "''") + "'";
+        }
+
+        /// <summary>
+        /// کد صفر یا منفی به جای آن nullValue
+        /// </summary>
+        public static string NullIf(this long value, string nullValue = "null") => value <= 0 ? nullValue : value.ToString(En);
+
+        public static string NullIf(this long? value, string nullValue = "null") => value.HasValue ? value.Value.NullIf(nullValue) : nullValue;
+
+        public static string NullIf(this int value, string nullValue = "null") => ((long)value).NullIf(nullValue);
+
+        public static string NullIf(this int? value, string nullValue = "null") => value.HasValue ? ((long)value.Value).NullIf(nullValue) : nullValue;
+
+        /// <summary>
+        /// مانند NullIf ولی متن بدون کوتیشن برگردانده می شود
+        /// </summary>
+        public static string PureNullIf(this string value, string nullValue = "null") => value.IsEmpty() ? nullValue : value;
+
+        /// <summary>
+        /// اعضا با جداکننده؛ برای فهرست خالی متن null (برای IN (...) در SQL)
+        /// </summary>
+        public static string JoinNullIf<T>(this IEnumerable<T> values, string separator = ",")
+        {
+            var text = values.Join(separator);
+            return text.IsEmpty() ? "null" : text;
+        }
+
+        #endregion
+
+        #region String
+
+        public static string Join<T>(this IEnumerable<T> values, string separator = ",")
+        {
+            if (values == null)
+            {
+                return string.Empty;
+            }
+
+            return string.Join(separator, values.Select(x => x.ToStringEmpty()));
+        }
+
+        /// <summary>
+        /// length نویسه از چپ (اگر متن کوتاه تر باشد کل متن)
+        /// </summary>
+        public static string Left(this string value, int length)
+        {
+            if (value == null || length <= 0)
+            {
+                return string.Empty;
+            }
+
+            return value.Length <= length ? value : value[..length];
+        }
+
+        public static string Right(this string value, int length)
+        {
+            if (value == null || length <= 0)
+            {
+                return string.Empty;
+            }
+
+            return value.Length <= length ? value : value[^length..];
+        }
+
+        /// <summary>
+        /// length نویسه از راست حذف می شود
+        /// </summary>
+        public static string RemoveRight(this string value, int length)
+        {
+            if (value == null)
+            {
+                return string.Empty;
+            }
+
+            return length >= value.Length ? string.Empty : value[..^Math.Max(length, 0)];
+        }
+
+        public static bool ContainsIgnoreCase(this string value, string text) => value != null && text != null && value.Contains(text, StringComparison.OrdinalIgnoreCase);
+
+        public static bool EqualsIgnoreCase(this string value, string text) => string.Equals(value, text, StringComparison.OrdinalIgnoreCase);
+
+        public static bool StartsWithIgnoreCase(this string value, string text) => value != null && text != null && value.StartsWith(text, StringComparison.OrdinalIgnoreCase);
+
+        public static bool EndsWithIgnoreCase(this string value, string text) => value != null && text != null && value.EndsWith(text, StringComparison.OrdinalIgnoreCase);
+
+        /// <summary>
+        /// ی و ک عربی به فارسی
+        /// </summary>
+        public static string ConvertArabicToPersian(this string value)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+
+            return value.Replace('ي', 'ی').Replace('ى', 'ی').Replace('ك', 'ک');
+        }
+
+        /// <summary>
+        /// ی و ک فارسی به عربی
+        /// </summary>
+        public static string ConvertPersianToArabic(this string value)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+
+            return value.Replace('ی', 'ي').Replace('ک', 'ك');
+        }
+
+        public static string ToEncodingBase64String(this string value) => Convert.ToBase64String(Encoding.UTF8.GetBytes(value ?? string.Empty));
+
+        public static string FromEncodingBase64String(this string value)
+        {
+            if (value.IsEmpty())
+            {
+                return string.Empty;
+            }
+
+            try
+            {
+                return Encoding.UTF8.GetString(Convert.FromBase64String(value));
+            }
+            catch (FormatException)
+            {
+                return value;
+            }
+        }
+
+        #endregion
+
+        #region Hidden strings
+
+        /// <summary>
+        /// متن پنهان شده برنامه؛ مقدار همان گونه که داده شده برگردانده می شود
+        /// </summary>
+        public static string DecodeStringDotNet(this string value) => value;
+
+        /// <summary>
+        /// متن پنهان شده برنامه؛ مقدار همان گونه که داده شده برگردانده می شود
+        /// </summary>
+        public static string CodeStringDotNet(this string value) => value;
+
+        #endregion
+    }
+}
