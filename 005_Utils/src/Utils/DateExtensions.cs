@@ -406,6 +406,33 @@ namespace Utils
             return mName;
         }
 
+        /// <summary>
+        /// اول و آخر ماه شمسی تاریخ "yyyy/MM/dd"؛ ماه 1 تا 6 سی و یک، 7 تا 11 سی و اسفند در سال کبیسه سی و در غیر آن بیست و نه روز
+        /// </summary>
+        public static (DateTime dateFrom, DateTime dateTo) GetDateOfMonth(this string persianDate)
+        {
+            var parts = persianDate.Trim().Split('/');
+            var year = parts[0].ToInt();
+            var month = parts[1].ToInt();
+            var pc = new PersianCalendar();
+            var dateFrom = new DateTime(year, month, 1, pc);
+            var dateTo = new DateTime(year, month, pc.GetDaysInMonth(year, month), pc);
+            return (dateFrom, dateTo);
+        }
+
+        /// <summary>
+        /// تاریخ میلادی و ساعت "HH:mm" برای دستور SQL به شکل "yyyy/MM/dd HH:mm"
+        /// </summary>
+        public static string ConcatDateAndTime(this DateTime date, string time)
+        {
+            if (time.IsEmpty())
+            {
+                time = "00:00";
+            }
+
+            return date.ToString("yyyy/MM/dd", new CultureInfo("en-US")) + " " + time.Trim();
+        }
+
         private static DateTimeType GetDateTimeType()
         {
             //'en' OR 'fa'

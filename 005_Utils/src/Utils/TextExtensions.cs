@@ -402,6 +402,19 @@ namespace Utils
             return length >= value.Length ? string.Empty : value[..^Math.Max(length, 0)];
         }
 
+        /// <summary>
+        /// length نویسه از چپ حذف می شود
+        /// </summary>
+        public static string RemoveLeft(this string value, int length)
+        {
+            if (value == null)
+            {
+                return string.Empty;
+            }
+
+            return length >= value.Length ? string.Empty : value[Math.Max(length, 0)..];
+        }
+
         public static bool ContainsIgnoreCase(this string value, string text) => value != null && text != null && value.Contains(text, StringComparison.OrdinalIgnoreCase);
 
         public static bool EqualsIgnoreCase(this string value, string text) => string.Equals(value, text, StringComparison.OrdinalIgnoreCase);
@@ -453,6 +466,197 @@ namespace Utils
             {
                 return value;
             }
+        }
+
+        #endregion
+
+        #region Validation
+
+        public static bool IsNumeric(this string value) => value.IsNotEmpty() && decimal.TryParse(NormalizeNumber(value), NumberStyles.Number, En, out _);
+
+        /// <summary>
+        /// ساعت به شکل HH:mm یا HH:mm:ss
+        /// </summary>
+        public static bool IsValidTime(this string value)
+        {
+            if (value.IsEmpty())
+            {
+                return false;
+            }
+
+            return TimeSpan.TryParseExact(NormalizeDigits(value.Trim()), new[] { @"hh\:mm", @"h\:mm", @"hh\:mm\:ss", @"h\:mm\:ss" }, En, out _);
+        }
+
+        /// <summary>
+        /// شماره همراه ایران: 09 و 9 رقم (با +98 یا 0098 هم پذیرفته می شود)
+        /// </summary>
+        public static bool IsValidMobile(this string value)
+        {
+            if (value.IsEmpty())
+            {
+                return false;
+            }
+
+            return System.Text.RegularExpressions.Regex.IsMatch(NormalizeDigits(value.Trim()), @"^(\+98|0098|0)?9\d{9}$");
+        }
+
+        public static bool IsValidEmail(this string value)
+        {
+            if (value.IsEmpty())
+            {
+                return false;
+            }
+
+            return System.Text.RegularExpressions.Regex.IsMatch(value.Trim(), @"^[^@\s]+@[^@\s]+\.[^@\s]+$");
+        }
+
+        /// <summary>
+        /// کد ملی ده رقمی با رقم کنترل
+        /// </summary>
+        public static bool IsValidNationalCode(this string value)
+        {
+            if (value.IsEmpty())
+            {
+                return false;
+            }
+
+            var code = NormalizeDigits(value.Trim());
+            if (code.Length < 8 || code.Length > 10 || code.Any(c => c < '0' || c > '9'))
+            {
+                return false;
+            }
+
+            code = code.PadLeft(10, '0');
+            if (code.Distinct().Count() == 1)
+            {
+                return false;
+            }
+
+            var sum = 0;
+            for (var i = 0; i < 9; i++)
+            {
+                sum += (code[i] - '0') * (10 - i);
+            }
+
+            var remainder = sum % 11;
+            var check = code[9] - '0';
+            return remainder < 2 ? check == remainder : check == 11 - remainder;
+        }
+
+        #endregion
+
+        #region Convert
+
+        /// <summary>
+        /// عدد با جداکننده هزارگان و decimalCount رقم اعشار، برای نمایش
+        /// </summary>
+        public static string ToNumber(this object value, int decimalCount = 0)
+        {
+            return value.ToDecimal().ToString("N" + Math.Max(decimalCount, 0), CultureInfo.GetCultureInfo("en-US"));
+        }
+
+        public static byte[] ToByteArray(this object value) => value as byte[];
+
+        public static byte[] FromBase64(this string value) => value.IsEmpty() ? Array.Empty<byte>() : Convert.FromBase64String(value);
+
+        /// <summary>
+        /// متن base64 تصویر برای src تگ img
+        /// </summary>
+        public static string ToBase64Image(this string value)
+        {
+            if (value.IsEmpty() || value.StartsWith("data:", StringComparison.OrdinalIgnoreCase))
+            {
+                return value;
+            }
+
+            return "data:image/png;base64," + value;
+        }
+
+        /// <summary>
+        /// بخش پیش از اولین جداکننده (اگر نباشد کل متن)
+        /// </summary>
+        public static string GetFirstPart(this string value, char separator)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+
+            var index = value.IndexOf(separator);
+            return index < 0 ? value : value[..index];
+        }
+
+        /// <summary>
+        /// ویژگی های عمومی شی به صورت نام و مقدار (مثلا برای پارامترهای دستور SQL)
+        /// </summary>
+        public static Dictionary<string, object> GetDictionary(this object value)
+        {
+            var result = new Dictionary<string, object>();
+            if (value == null)
+            {
+                return result;
+            }
+
+            foreach (var property in value.GetType().GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
+            {
+                if (property.GetIndexParameters().Length == 0)
+                {
+                    result[property.Name] = property.GetValue(value);
+                }
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// جایگذاری @@نام در متن پیام با مقدار آن؛ جای خالی های بی مقدار پاک می شوند
+        /// </summary>
+        public static string ReplaceMessage<TValue>(this string message, IDictionary<string, TValue> values)
+        {
+            if (message == null)
+            {
+                return null;
+            }
+
+            foreach (var item in values.OrderByDescending(x => x.Key.Length))
+            {
+                message = message.Replace("@@" + item.Key, item.Value.ToStringEmpty());
+            }
+
+            return System.Text.RegularExpressions.Regex.Replace(message, @"(?<!\w)@@\w+", "");
+        }
+
+        public static TAttribute GetAttributeOfType<TAttribute>(this Enum value) where TAttribute : Attribute
+        {
+            var member = value.GetType().GetMember(value.ToString()).FirstOrDefault();
+            return member == null ? null : (TAttribute)Attribute.GetCustomAttribute(member, typeof(TAttribute), false);
+        }
+
+        /// <summary>
+        /// فهرست رکوردها (نام ستون و مقدار) به جدول؛ ستون ها از کلیدهای همه رکوردها
+        /// </summary>
+        public static System.Data.DataTable ToDataTable(this IEnumerable<IDictionary<string, object>> rows)
+        {
+            var table = new System.Data.DataTable();
+            var list = rows?.ToList() ?? new List<IDictionary<string, object>>();
+            foreach (var key in list.SelectMany(x => x.Keys).Distinct())
+            {
+                var type = list.Select(x => x.TryGetValue(key, out var v) ? v : null).FirstOrDefault(v => v != null && v is not DBNull)?.GetType() ?? typeof(object);
+                table.Columns.Add(key, Nullable.GetUnderlyingType(type) ?? type);
+            }
+
+            foreach (var row in list)
+            {
+                var dataRow = table.NewRow();
+                foreach (var item in row)
+                {
+                    dataRow[item.Key] = item.Value ?? DBNull.Value;
+                }
+
+                table.Rows.Add(dataRow);
+            }
+
+            return table;
         }
 
         #endregion
