@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Utils;
-using static SystemSyncModel;
+using static Utils.SystemSyncModel;
 
 namespace Utils
 {
