@@ -96,7 +96,7 @@ namespace RENNOTIA.Valtelix.Application.Models
         public List<LoginMultiSerial> MultiSerial { get; set; } = new();
 
         public bool LoginByToken { get; set; }
-        public Enums.LockSerialType? LockSerialType { get; set; }
+        public Application.Enums.LockSerialType? LockSerialType { get; set; }
         /// <summary>
         /// UserCountLimit and DocCountLimit default to 0, while the Hs, Kh, Hg, An and Dp limits
         /// below default to 999999999.
@@ -119,6 +119,6 @@ namespace RENNOTIA.Valtelix.Application.Models
         public short SubsidiaryAccountLength { get; set; }
         public short DetailAccountGroupLength { get; set; }
         public short DetailAccountLength { get; set; }
-        public Enums.ValtelixModule ActiveModule { get; set; }
+        public Application.Enums.ValtelixModule ActiveModule { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Menu;
+using RENNOTIA.Valtelix.Application.Models.Enums;
 
 namespace RENNOTIA.Valtelix.Application.Models
 {

@@ -1,7 +1,4 @@
-using RENNOTIA.Valtelix.Application.Features.Customers.Queries.StaffCustomers;
-using RENNOTIA.Valtelix.Application.Features.Customers.Queries.TarafHesabs;
 using RENNOTIA.Valtelix.Domain.Enums;
-using RENNOTIA.Valtelix.Domain.Models;
 
 namespace RENNOTIA.Valtelix.Application.Models
 {

@@ -188,12 +188,12 @@ namespace RENNOTIA.Valtelix.Application.Utils
             return subSystem switch
             {
                 SystemModule.Accounting => "حسابداری",
-                SystemModule.Sales => "خرید وفروش",
+                SystemModule.Sale => "خرید وفروش",
                 SystemModule.Treasury => "خزانه",
-                SystemModule.Inventory => "انبار",
-                SystemModule.Payroll => "حقوق دستمزد",
+                SystemModule.WareHouse => "انبار",
+                SystemModule.Salary => "حقوق دستمزد",
                 SystemModule.Production => "تولید",
-                SystemModule.Fixed => "اموال",
+                SystemModule.Amval => "اموال",
                 _ => "حسابداری",
             };
         }

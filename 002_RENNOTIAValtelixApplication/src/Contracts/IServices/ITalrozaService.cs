@@ -75,7 +75,7 @@ public interface ITalrozaService
     /// <summary>
     /// Diagnostic reads return records created from fromDate onward.
     /// </summary>
-    Task<BaseCommandResponse<IEnumerable<GheyasTicketDto>>> GetGheyasTicketAsync(DateTime fromDate);
+    Task<BaseCommandResponse<IEnumerable<ValtelixTicketDto>>> GetValtelixTicketAsync(DateTime fromDate);
     Task<BaseCommandResponse<IEnumerable<WebRequestDto>>> GetWebRequestAsync(DateTime fromDate);
     Task<BaseCommandResponse<IEnumerable<CloudErrorDto>>> GetCloudErrorAsync(int errorType, DateTime fromDate);
     Task<BaseCommandResponse<IEnumerable<CloudWebErrorDto>>> GetCloudWebErrorAsync(DateTime fromDate);
@@ -94,7 +94,7 @@ public interface ITalrozaService
     /// <summary>
     /// Sends a subject and message and returns FAQ answers.
     /// </summary>
-    Task<BaseCommandResponse<AIGheyasFaqDto[]>> AIGheyasFAQAsync(string subject, string message);
+    Task<BaseCommandResponse<AIValtelixFaqDto[]>> AIGheyasFAQAsync(string subject, string message);
     /// <summary>
     /// A null isLike stores no preference.
     /// </summary>
