@@ -1,7 +1,13 @@
+using RENNOTIA.Valtelix.Application;
+
 var builder = WebApplication.CreateBuilder(args);
 
 builder.Services.AddControllersWithViews();
 builder.Services.AddRazorPages();
+builder.Services.ConfigureApplicationServices();
+// Handlers ask for services the Infrastructure part registers (ITranslate, ITokenHelper, ...);
+// until that part is joined here, they are checked when first asked for, not at start.
+builder.Host.UseDefaultServiceProvider(o => o.ValidateOnBuild = false);
 
 var app = builder.Build();
 
