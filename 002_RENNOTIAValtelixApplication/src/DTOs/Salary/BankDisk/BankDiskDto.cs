@@ -1,6 +1,5 @@
 using RENNOTIA.Valtelix.Application.DTOs.Salary.WageReceipt;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Enums.Salary.InsuranceDisk;
 
 namespace RENNOTIA.Valtelix.Application.DTOs.Salary.BankDisk;
 

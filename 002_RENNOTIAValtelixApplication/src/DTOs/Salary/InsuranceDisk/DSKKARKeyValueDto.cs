@@ -1,4 +1,3 @@
-using RENNOTIA.Valtelix.Domain.Enums.Salary.InsuranceDisk;
 
 namespace RENNOTIA.Valtelix.Application.DTOs.Salary.InsuranceDisk;
 

@@ -1,5 +1,4 @@
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Enums.Salary.InsuranceDisk;
 
 namespace RENNOTIA.Valtelix.Application.DTOs.Salary.InsuranceDisk;
 

@@ -1,4 +1,3 @@
-using RENNOTIA.Valtelix.Domain.Enums.Salary.PersonnelPerformance;
 
 namespace RENNOTIA.Valtelix.Application.DTOs.Salary.PersonnelPerformance;
 

@@ -1,4 +1,3 @@
-using RENNOTIA.Valtelix.Domain.Enums.Salary.ServiceLocation;
 
 namespace RENNOTIA.Valtelix.Application.DTOs.Salary.ServiceLocation;
 
