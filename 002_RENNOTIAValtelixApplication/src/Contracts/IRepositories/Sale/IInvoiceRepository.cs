@@ -1,3 +1,10 @@
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Base;
+using RENNOTIA.Valtelix.Application.DTOs.Sale.Installment;
+using RENNOTIA.Valtelix.Application.DTOs.Sale.Invoice;
+using RENNOTIA.Valtelix.Application.DTOs.Sale.TaxPayers;
+using RENNOTIA.Valtelix.Application.Enums.Sale.Invoice;
+using RENNOTIA.Valtelix.Application.Enums.Sale.TaxPayers;
+using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Sale;
 
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Sale

@@ -1,3 +1,6 @@
+using RENNOTIA.Valtelix.Application.DTOs.Sale.Price;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Entities.Sale;
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Sale
 {
     /// <summary>
@@ -11,7 +14,7 @@ namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Sale
         /// Get product price list
         /// </summary>
         /// <param name="filter">filter "[PriceListTypeCode] IN (1, 2)"</param>
-        Task<ResultSet<PriceListDto>> GetAllAsync(long? productCode, string? filter = null,
+        Task<ResultSet<PriceListDto>> GetAllAsync(long? productCode = null, string? filter = null,
             string? sort = null, int pageNo = -1);
         /// <summary>
         /// With no property codes given, the call is keyed on the product alone.

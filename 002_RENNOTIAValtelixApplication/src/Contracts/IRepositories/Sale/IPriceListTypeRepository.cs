@@ -1,3 +1,5 @@
+using RENNOTIA.Valtelix.Application.DTOs.Sale.PriceListType;
+using RENNOTIA.Valtelix.Application.Responses;
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Sale;
 
 /// <summary>

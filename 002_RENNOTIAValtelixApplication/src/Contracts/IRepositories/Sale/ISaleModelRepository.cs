@@ -1,3 +1,5 @@
+using RENNOTIA.Valtelix.Application.DTOs.Sale.SaleModel;
+using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Sale.SaleModelAggregate;
 
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Sale;

@@ -1,3 +1,6 @@
+using RENNOTIA.Valtelix.Application.DTOs.Sale.Scale;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Entities.Sale;
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Sale;
 
 /// <summary>

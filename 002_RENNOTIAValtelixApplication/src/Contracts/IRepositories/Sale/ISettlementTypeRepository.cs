@@ -1,3 +1,7 @@
+using RENNOTIA.Valtelix.Application.DTOs.Sale.SettlementType;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Entities.Sale;
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Sale;
 
 /// <summary>

@@ -1,3 +1,7 @@
+using RENNOTIA.Valtelix.Application.DTOs.Sale.ShoppingCenter;
+using RENNOTIA.Valtelix.Application.Enums.Sale.ShoppingCenter;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Sale.ShoppingCenterAggregate;
 
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Sale;

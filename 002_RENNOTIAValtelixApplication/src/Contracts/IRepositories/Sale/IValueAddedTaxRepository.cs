@@ -1,3 +1,6 @@
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Application.DTOs.Sale.ValueAddedTax;
+using RENNOTIA.Valtelix.Application.Models;
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Sale;
 
 /// <summary>

@@ -1,3 +1,5 @@
+using RENNOTIA.Valtelix.Application.DTOs.Sale.WaitingList;
+using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Sale.WaitingListAggregate;
 
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Sale;

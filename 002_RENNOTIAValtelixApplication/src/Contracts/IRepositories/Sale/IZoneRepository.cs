@@ -1,3 +1,6 @@
+using RENNOTIA.Valtelix.Application.DTOs.Sale.Zone;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Sale.ZoneAggregate;
 
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Sale;
