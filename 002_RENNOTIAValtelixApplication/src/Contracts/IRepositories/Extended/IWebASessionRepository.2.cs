@@ -10,14 +10,10 @@ namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Extended;
 /// </summary>
 public partial interface IWebASessionRepository
 {
-    Task<int> InsertAsync(DbSession entity);
-
     /// <summary>
     /// Either userCode or sessionId may narrow the lookup, and expireTime is passed on every call.
     /// </summary>
     Task<WebSessionDto?> GetAsync(int expireTime, string databaseName, int? userCode = null, string? sessionId = null);
-
-    Task UpdateBulk(List<Models.TGn_LoginInfo> updates);
 
     Task<DTOs.WebSession.UserCodeDbNameDto?> GetUserInfoBySessionAsync(string sessionId);
 

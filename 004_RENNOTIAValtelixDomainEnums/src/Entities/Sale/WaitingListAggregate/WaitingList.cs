@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations.Schema;
-using Utils;
 
 namespace RENNOTIA.Valtelix.Domain.Entities.Sale.WaitingListAggregate
 {
@@ -7,7 +6,7 @@ namespace RENNOTIA.Valtelix.Domain.Entities.Sale.WaitingListAggregate
 	/// A parked sale (ReserveHeader) with its item lines. Code is the identity given on insert.
 	/// </summary>
 	[Table("ReserveHeader")]
-	public class WaitingList
+	public partial class WaitingList
 	{
 		private readonly List<WatingListItem> _items = new();
 
@@ -29,10 +28,6 @@ namespace RENNOTIA.Valtelix.Domain.Entities.Sale.WaitingListAggregate
 		public string CorrespondentTitle { get; private set; }
 		public string Summary { get; private set; }
 		public DateTime? Date { get; private set; }
-		/// <summary>
-		/// The date as stored in the DateLocal column, in the system calendar; null without a date.
-		/// </summary>
-		public string DateFa => Date?.GetSystemDate();
 
 		public IReadOnlyCollection<WatingListItem> Items => _items;
 
