@@ -11,6 +11,7 @@ namespace RENNOTIA.Valtelix.Domain.Entities.CustomerClub.Survey
 		/// querying.
 		/// </summary>
 		public int ServeyResponseId { get; set; }
+		public int QuestionId { get; set; }
 		/// <summary>
 		/// Null when the answer is text or a rating rather than a chosen option.
 		/// </summary>
