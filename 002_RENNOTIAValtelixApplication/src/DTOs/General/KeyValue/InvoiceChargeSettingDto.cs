@@ -1,4 +1,3 @@
-using RENNOTIA.Valtelix.Domain.Constants;
 
 namespace RENNOTIA.Valtelix.Application.DTOs.General.KeyValue;
 

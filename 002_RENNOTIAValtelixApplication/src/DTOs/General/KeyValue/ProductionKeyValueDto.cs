@@ -1,6 +1,5 @@
 using RENNOTIA.Shared.Common.Enums;
 using RENNOTIA.Shared.Common.Models;
-using static RENNOTIA.Valtelix.Application.Models.Constants;
 
 namespace RENNOTIA.Valtelix.Application.DTOs.General.KeyValue;
 
