@@ -168,6 +168,11 @@ public enum UserTaskFieldType
     /// </summary>
     [Description("رشته")]
     String = 0,
+    /// <summary>
+    /// Another name for String, used where conditions are turned into SQL.
+    /// </summary>
+    [Description("رشته")]
+    Text = String,
     [Description("عددی")]
     Numeric = 1,
     [Description("تاریخ")]

@@ -21,10 +21,10 @@ internal sealed class GetAudienceItemsQueryHandler : IRequestHandler<GetAudience
     public async Task<BaseCommandResponse<ResultSet<DTOs.General.Audience.AudienceItemDto>>> Handle(GetAudienceItemsQuery request, 
         CancellationToken cancellationToken)
     {
-        // onlyActives is fixed to true, so inactive contacts never reach this list whatever the
+        // isActive is fixed to true, so inactive contacts never reach this list whatever the
         // request says.
         var audienceList = await _unitOfWorkContext.GetUnitOfWork().CorrespondentRepository.GetItemsAsync(
-            onlyActives: true,
+            isActive: true,
 	search: request.Search,
             selectedCode: request.SelectedCode,
             byIdentity: request.ByIdentity

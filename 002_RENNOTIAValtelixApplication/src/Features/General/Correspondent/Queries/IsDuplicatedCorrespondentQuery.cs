@@ -28,7 +28,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.Correspondent.Queries
             CancellationToken cancellationToken)
         {
             var isDuplicate =
-                await _unitOfWorkContext.GetUnitOfWork().CorrespondentRepository.IsDuplicatedAsync(full_Name: request.FullName, code: request.Code);
+                await _unitOfWorkContext.GetUnitOfWork().CorrespondentRepository.IsDuplicatedAsync(fullName: request.FullName, code: request.Code);
             return new BaseCommandResponse<bool>
             {
                 Data = isDuplicate

@@ -1,3 +1,4 @@
+using Utils;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.General.KeyValue;
 using RENNOTIA.Valtelix.Application.Responses;

@@ -30,7 +30,7 @@ internal sealed class UpdateProfilePicThumbCommandHandler : IRequestHandler<Upda
         var code = _tokenHelper.LoginInfo.UserCode;
         
         await unitOfWork.UserRepository.UpdatePicThumbAsync(code.ToInt(), request.PicThumb);
-        await unitOfWork.UserRepository.InsertLogAsync((request.PicThumb == null || request.PicThumb.Length < 1) ? "حذف تصویر پروفایل کاربر" : "تعویض تصویر پروفایل کاربر", "Edit", code, "");
+        await unitOfWork.UserRepository.InsertLogAsync((request.PicThumb == null || request.PicThumb.Length < 1) ? "حذف تصویر پروفایل کاربر" : "تعویض تصویر پروفایل کاربر", "Edit", code.ToString(), "");
         return new BaseCommandResponse<bool>
         {
             Data = true,

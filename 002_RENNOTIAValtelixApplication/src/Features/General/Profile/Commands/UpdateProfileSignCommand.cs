@@ -30,7 +30,7 @@ internal sealed class UpdateProfileSignCommandHandler : IRequestHandler<UpdatePr
         var code = _tokenHelper.LoginInfo.UserCode;
         
         await unitOfWork.UserRepository.UpdateSignAsync(code.ToInt(), request.Sign);
-        await unitOfWork.UserRepository.InsertLogAsync((request.Sign == null || request.Sign.Length < 1) ? "حذف امضای پروفایل کاربر" : "تعویض امضای پروفایل کاربر", "Edit", code, "");
+        await unitOfWork.UserRepository.InsertLogAsync((request.Sign == null || request.Sign.Length < 1) ? "حذف امضای پروفایل کاربر" : "تعویض امضای پروفایل کاربر", "Edit", code.ToString(), "");
         return new BaseCommandResponse<bool>
         {
             Data = true,

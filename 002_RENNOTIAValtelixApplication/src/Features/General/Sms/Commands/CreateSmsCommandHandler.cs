@@ -1,3 +1,4 @@
+using Utils;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;

@@ -37,7 +37,7 @@ public class UpdateUserPasswordValidator : AbstractValidator<UpdateUserPasswordC
             // The current password is encoded with CodeStringDotNet before it is checked, and the
             // check is made against command.DatabaseName. It runs even when the earlier checks
             // have already failed.
-            if (await unitOfWork.UserRepository.IsPasswordCorrectasync(command.Code, command.CurrentPassword.CodeStringDotNet(), command.DatabaseName).Not())
+            if ((await unitOfWork.UserRepository.IsPasswordCorrectasync(command.Code, command.CurrentPassword.CodeStringDotNet(), command.DatabaseName)).Not())
                 context.AddFailure(translate.GetValue("کلمه عبور فعلی اشتباه است"));
         });
     }

@@ -35,7 +35,7 @@ internal sealed class CreateUserTaskCommandHandler : IRequestHandler<CreateUserT
 
         // Cycle defaults to 1 when no schedule is given. The trigger itself must not be null here,
         // even though the check above allows it.
-        var alarm = new Alarm(
+        var alarm = new Domain.Entities.General.Alarm(
             (short?)request.Trigger.Schedule?.Cycle ?? 1,
             myUserTask,
             request.Trigger.Schedule?.CycleMonth,

@@ -7,6 +7,7 @@ using RENNOTIA.Valtelix.Application.Enums.General;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Utils;
 using System.Collections.Generic;
+using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands
 {

@@ -40,7 +40,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands
 
             long alarmCode = await unitOfWork.UserTaskRepository.GetAlarmCodeAsync(request.Code);
 
-            Alarm alarm = new((short?)request.Trigger.Schedule?.Cycle ?? 1, weekDays, request.Trigger.Schedule?.CycleMonth, request.FromDateLocal ?? "", request.FromTime, request.ToDateLocal, request.ToTime, 
+            Domain.Entities.General.Alarm alarm = new((short?)request.Trigger.Schedule?.Cycle ?? 1, weekDays, request.Trigger.Schedule?.CycleMonth, request.FromDateLocal ?? "", request.FromTime, request.ToDateLocal, request.ToTime, 
                 (short?)request.OnErrorRepeatTimeUnit, request.OnErrorRepeatTimeValue, request.Trigger.EventUserCode, request.RepeatTime, request.RepeatValue, null, null, null, alarmCode);
 
             await unitOfWork.AlarmRepository.UpdateAsync(alarm);
