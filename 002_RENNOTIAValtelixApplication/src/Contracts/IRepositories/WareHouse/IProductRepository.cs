@@ -96,6 +96,10 @@ public interface IProductRepository
     Task<bool> IsSerialStateExistsAsync(string databaseName);
     Task<decimal> GetDefaultPriceInAsync(long code);
     Task<long> GetMainUnit(long code);
+    /// <summary>
+    /// The main unit of the product with the given id.
+    /// </summary>
+    Task<long> GetMainUnitByIdAsync(string id);
     Task<ResultSet<CodeNameModel>> GetAllByModifierAsync(short modifierCode);
     Task<ResultSet<CodeNameModel>> GetAllByDefaultSummaryAsync(short defaultSummaryCode);
     /// <summary>
@@ -114,7 +118,10 @@ public interface IProductRepository
     Task<ProductLiteDto> GetShippingCostProductAsync();
     Task<ProductLiteDto> GetServiceChargeProductAsync();
     Task<bool> IsServicesAsync(long code);
-    Task<ProductLiteDto> GetLiteAsync(long code);
+    /// <summary>
+    /// The property code names one variant of the product.
+    /// </summary>
+    Task<ProductLiteDto> GetLiteAsync(long code, long? propertyCode = null);
     Task InsertLogAsync(string description, string operationName, string keyValue);
     Task<decimal> GetCurrentInventoryInStoreAsync(long code, long? propertyCode, long storeCode, short fiscalYear);
 }

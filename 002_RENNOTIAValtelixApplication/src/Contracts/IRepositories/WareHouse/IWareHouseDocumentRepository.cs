@@ -1,5 +1,7 @@
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Base;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Inventory;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.ManualRial;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Product;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocument;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocumentItem;
 using RENNOTIA.Valtelix.Application.Responses;
@@ -40,6 +42,25 @@ public interface IWareHouseDocumentRepository : IBaseInvoiceRepository<WareHouse
     Task<decimal> GetPrimeCostByItemCodeAsync(long itemCode);
 
     Task<ResultSet<DocumentItemRialDto>> GetManualListForRialAsync();
+    /// <summary>
+    /// Receipt lines whose cost follows purchases, and receipt lines of sale returns, for costing.
+    /// </summary>
+    Task<ResultSet<DocumentItemRialDto>> GetInListBaseOnPurchaseAsync();
+    Task<ResultSet<DocumentItemRialDto>> GetInListBySaleReturnAsync();
+
+    /// <summary>
+    /// Products that would go negative in a store before the given document (its Persian date and
+    /// time).
+    /// </summary>
+    Task<IEnumerable<ProductInventoryDto>> GetNegativeProductInventoryBeforeFactorAsync(short fiscalYear, long serial, string dateFa, string time);
+    /// <summary>
+    /// Inventory of the listed products up to the date, in one store and in all stores.
+    /// </summary>
+    Task<IEnumerable<ProductInventoryAllDto>> GetProductInventoryAsync(long storeCode, short fiscalYear, DateTime date, IEnumerable<long> productCodes);
+    /// <summary>
+    /// Inventory of one product per serial number and expiry date, in the given unit.
+    /// </summary>
+    Task<ResultSet<ProductInventoryGroupedbyTrackingDto>> GetProductInventoryGroupedbyTrackingAsync(short fiscalYear, string productId, long? productPropertyCode, string productTrackingState, long unitCode, long? storeCode = null);
 
     /// <param name="isSaleDocument">true is sale, false is purchase, null is all</param>
     Task<ResultSet<WareHouseDocumentItemLongDto>> GetAllItemsAsync(bool? isSaleDocument, IEnumerable<long>? serials, DateTime? fromDate, DateTime? toDate,  
