@@ -2,7 +2,6 @@ using MediatR;
 using Microsoft.Extensions.Configuration;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Entities.CustomerClub.Club;
 using RENNOTIA.Valtelix.Domain.Entities.CustomerClub.SurveyAggregate;
 using System.Text.Json;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
@@ -18,6 +17,7 @@ using Utils;
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Commands;
 
 
+#region Command
 /// <summary>
 /// Creates a survey with its questions and settings and returns the id from the insert.
 /// </summary>

@@ -4,7 +4,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
 using System.Linq.Expressions;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Entities.CustomerClub.Club;
 using RENNOTIA.Valtelix.Domain.Entities.CustomerClub.SurveyAggregate;
 using System.Text.Json;
 using Mapster;
@@ -14,6 +13,7 @@ using Mapster;
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Queries;
 
 
+#region Command
 /// <summary>
 /// Query that lists surveys matching a filter written against the DTO shape rather than the entity.
 /// </summary>

@@ -4,7 +4,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
 using System.Linq.Expressions;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Entities.CustomerClub.Club;
 using RENNOTIA.Valtelix.Domain.Entities.CustomerClub.SurveyAggregate;
 using System.Text.Json;
 using RENNOTIA.Valtelix.Application.DTOs;

@@ -4,7 +4,6 @@ using RENNOTIA.Valtelix.Application.Contracts.Common;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Notification;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
-using RENNOTIA.Valtelix.Application.Features.CustomerClub.Club.Clubs.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Queries;

@@ -8,6 +8,7 @@ using Utils;
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Queries;
 
 
+#region Command
 /// <summary>
 /// Results for one question within a date window; SurveyInfoId may be null.
 /// </summary>

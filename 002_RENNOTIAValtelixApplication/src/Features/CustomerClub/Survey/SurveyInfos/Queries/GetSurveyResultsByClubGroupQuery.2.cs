@@ -8,6 +8,7 @@ using Utils;
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Queries;
 
 
+#region Command
 /// <summary>
 /// Results for one question broken down by customer club group.
 /// </summary>
