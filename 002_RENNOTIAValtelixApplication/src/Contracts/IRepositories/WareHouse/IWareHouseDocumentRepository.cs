@@ -5,11 +5,6 @@ using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Product;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocument;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocumentItem;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Entities.Accounting;
-using RENNOTIA.Valtelix.Domain.Entities.Production;
-using RENNOTIA.Valtelix.Domain.Entities.Sale;
-using RENNOTIA.Valtelix.Domain.Entities.Store;
-using RENNOTIA.Valtelix.Domain.Entities.Treasury;
 
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.WareHouse;
 
@@ -17,7 +12,7 @@ namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.WareHouse;
 /// Stock document repository built on the shared invoice repository, with prime cost, numbering,
 /// linking and sorting operations added.
 /// </summary>
-public interface IWareHouseDocumentRepository : IBaseInvoiceRepository<WareHouseDocument, WareHouseDocumentHeader, WareHouseDocumentHeaderDto, WareHouseDocumentHeaderLiteDto, WareHouseDocumentDetail, WareHouseDocumentDetailDto, WareHouseDocumentDetailLiteDto, WareHouseDocumentDocument, WareHouseDocumentPayment, WareHouseDocumentRelation, WareHouseDocumentHandlingDto, WareHouseDocumentCheckoutDto>
+public interface IWareHouseDocumentRepository : IBaseInvoiceRepository
 {
     /// <summary>
     /// Prime cost is worked out per product, unit and optional property as of the given date and
