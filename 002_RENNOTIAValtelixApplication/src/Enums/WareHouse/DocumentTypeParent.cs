@@ -1,4 +1,3 @@
-using RENNOTIA.Valtelix.Application.Common;
 
 namespace RENNOTIA.Valtelix.Application.Enums.WareHouse
 {

@@ -1,4 +1,3 @@
-using RENNOTIA.Valtelix.Domain.Common;
 
 namespace RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
 
