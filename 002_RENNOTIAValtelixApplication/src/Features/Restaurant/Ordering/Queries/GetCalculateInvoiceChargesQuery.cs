@@ -1,3 +1,4 @@
+using MediatR;
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
 
 using Models;

@@ -1,3 +1,7 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
 
 internal sealed partial class GetOrderingInvoiceByDatabaseQueryHandler : IRequestHandler<GetOrderingInvoiceByDatabaseQuery, BaseCommandResponse<OrderingInvoiceDto>>

@@ -1,3 +1,7 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.CustomExceptions;
 using DocumentTypeEntity = RENNOTIA.Valtelix.Domain.Entities.Store.DocumentType;
 

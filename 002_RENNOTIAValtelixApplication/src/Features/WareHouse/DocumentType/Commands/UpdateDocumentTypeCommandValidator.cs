@@ -1,3 +1,6 @@
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using FluentValidation;
 using RENNOTIA.Shared.Common;
 using Utils;
 

@@ -1,3 +1,5 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;

@@ -1,3 +1,5 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Models;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;

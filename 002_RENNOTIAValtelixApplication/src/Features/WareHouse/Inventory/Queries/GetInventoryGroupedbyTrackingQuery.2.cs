@@ -1,3 +1,7 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Inventory.Queries;

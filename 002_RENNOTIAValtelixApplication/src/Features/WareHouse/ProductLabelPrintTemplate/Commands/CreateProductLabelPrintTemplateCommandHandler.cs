@@ -1,3 +1,5 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Domain.Entities.Store;

@@ -1,3 +1,4 @@
+using RENNOTIA.Valtelix.Application.Responses;
 using MediatR;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocument;
 
