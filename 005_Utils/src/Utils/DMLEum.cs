@@ -2,7 +2,7 @@ using System.ComponentModel.DataAnnotations;
 
 namespace Utils
 {
-    public enum DMLEum
+    public enum DmlEum
     {
         /// <summary>
         /// Display names hold the SQL keywords; Delete and Insert include FROM and INTO.
