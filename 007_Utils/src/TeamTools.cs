@@ -100,15 +100,7 @@ public class TeamTools
     /// <summary>
     /// رونوشت کامل (عمیق) شی به نوع T با ویژگی های هم نام
     /// </summary>
-    public static T MappingModel<T>(object model)
-    {
-        if (model == null)
-        {
-            return default;
-        }
-
-        return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(Newtonsoft.Json.JsonConvert.SerializeObject(model, new Newtonsoft.Json.JsonSerializerSettings { ReferenceLoopHandling = Newtonsoft.Json.ReferenceLoopHandling.Ignore }));
-    }
+    public static T MappingModel<T>(object model) => model.MappingModel<T>();
 
     /// <summary>
     /// مقدار یک پارامتر از داده ارسالی؛ داده JSON یا به شکل name=value&amp;...
@@ -207,6 +199,61 @@ public class TeamTools
 
 public static class ExcelExtensions
 {
+    /// <summary>
+    /// جدول به فایل اکسل fileName (پوشه آن ساخته می شود) و برگرداندن همان مسیر.
+    /// columns (نام ها با , جدا) ستون ها و ترتیب آن ها را می گوید و captions (به همان ترتیب) عنوان آن ها را؛ بدون آن ها همه ستون ها با نام خودشان.
+    /// sheetName نام برگه و addRowNumber ستون «ردیف» در آغاز؛ برگه راست به چپ است.
+    /// </summary>
+    public static string ExportExcel(this DataTable table, string fileName, string columns, string captions, string sheetName, bool addRowNumber)
+    {
+        var names = columns.IsEmpty()
+            ? table.Columns.Cast<DataColumn>().Select(x => x.ColumnName).ToList()
+            : columns.Split(',').Select(x => x.Trim()).ToList();
+        var titles = captions.IsEmpty() ? [] : captions.Split(',').Select(x => x.Trim()).ToList();
+        var exported = names.Select((name, index) => (name, title: index < titles.Count && titles[index].IsNotEmpty() ? titles[index] : name))
+            .Where(x => table.Columns.Contains(x.name))
+            .ToList();
+
+        using var workbook = new XLWorkbook();
+        var sheet = workbook.Worksheets.Add(sheetName.IsEmpty() ? "Sheet1" : sheetName);
+        sheet.RightToLeft = true;
+        var first = addRowNumber ? 2 : 1;
+        if (addRowNumber)
+        {
+            sheet.Cell(1, 1).Value = "ردیف";
+        }
+
+        for (var c = 0; c < exported.Count; c++)
+        {
+            sheet.Cell(1, first + c).Value = exported[c].title;
+        }
+
+        for (var r = 0; r < table.Rows.Count; r++)
+        {
+            if (addRowNumber)
+            {
+                sheet.Cell(r + 2, 1).Value = r + 1;
+            }
+
+            for (var c = 0; c < exported.Count; c++)
+            {
+                var value = table.Rows[r][exported[c].name];
+                sheet.Cell(r + 2, first + c).Value = value is null or DBNull ? Blank.Value : XLCellValue.FromObject(value);
+            }
+        }
+
+        sheet.Row(1).Style.Font.Bold = true;
+        sheet.Columns().AdjustToContents();
+        var folder = Path.GetDirectoryName(fileName);
+        if (folder.IsNotEmpty())
+        {
+            Directory.CreateDirectory(folder);
+        }
+
+        workbook.SaveAs(fileName);
+        return fileName;
+    }
+
     /// <summary>
     /// اولین برگه فایل اکسل به جدول متنی؛ با hasHeader سطر اول نام ستون ها و در غیر این صورت Column1، Column2 ...
     /// </summary>

@@ -659,6 +659,38 @@ namespace Utils
             return table;
         }
 
+        /// <summary>
+        /// رونوشت کامل (عمیق) شی به نوع T با ویژگی های هم نام (از راه JSON)
+        /// </summary>
+        public static T MappingModel<T>(this object model)
+        {
+            if (model == null)
+            {
+                return default;
+            }
+
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(Newtonsoft.Json.JsonConvert.SerializeObject(model, new Newtonsoft.Json.JsonSerializerSettings { ReferenceLoopHandling = Newtonsoft.Json.ReferenceLoopHandling.Ignore }));
+        }
+
+        /// <summary>
+        /// رونوشت هر عضو فهرست به نوع T؛ فهرست null فهرست خالی می دهد
+        /// </summary>
+        public static List<T> MappingModelList<T>(this IEnumerable model) => model == null ? new List<T>() : model.MappingModel<List<T>>() ?? new List<T>();
+
+        /// <summary>
+        /// باز کردن متن escape شده (مانند unescape در جاوااسکریپت): %uXXXX و %XX به نویسه؛ %XX های پشت سر هم UTF-8 خوانده می شوند
+        /// </summary>
+        public static string Unescape(this string value)
+        {
+            if (value.IsEmpty() || !value.Contains('%'))
+            {
+                return value;
+            }
+
+            value = System.Text.RegularExpressions.Regex.Replace(value, "%u([0-9a-fA-F]{4})", m => ((char)Convert.ToInt32(m.Groups[1].Value, 16)).ToString());
+            return Uri.UnescapeDataString(value);
+        }
+
         #endregion
 
         #region Hidden strings
