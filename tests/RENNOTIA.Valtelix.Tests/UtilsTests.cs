@@ -139,4 +139,113 @@ public class UtilsTests
         Assert.Equal("abc", "abc".DecodeStringDotNet());
         Assert.Equal("abc", "abc".CodeStringDotNet());
     }
+
+    private static string Sql(object text) => System.Text.RegularExpressions.Regex.Replace(text.ToString()!.Trim(), @"\s+", " ");
+
+    [Fact]
+    public void Query_builder_renders_a_select_with_join_and_criteria()
+    {
+        var query = new QueryBuilderModel()
+            .Select("Code".AsField("T"), "Name".AsField("T").AsAlias("Title"), "*".AsField(""))
+            .Distinct().Limit("10")
+            .From("Products").AsAlias("T").WithNoLock()
+            .LeftJoin("Units").AsAlias("U").On("U.Code").IsEqual("T.UnitCode")
+            .Where("T.Name").IsStartsWith("@Name")
+            .Or().StartPz().Filter("T.Name").IsEndsWith("@Name").And().Filter("T.Price").IsBetween("@From", "@To").EndPz()
+            .And().Filter("T.Type").IsNotIn("1", "2")
+            .And().Filter("T.Group").IsIn(new QueryBuilderModel().Select("Code").From("Groups").Where("IsActive").IsEqual("1"))
+            .And().Filter("T.Deleted").IsNull()
+            .OrderBy("T.Code".AsDesc());
+
+        Assert.Equal("SELECT DISTINCT TOP (10) T.[Code], T.[Name] AS Title, * FROM Products AS T WITH(NOLOCK) LEFT JOIN Units AS U ON U.Code = T.UnitCode"
+            + " WHERE T.Name LIKE @Name + '%' OR ( T.Name LIKE'%' + @Name AND T.Price Between @From AND @To )"
+            + " AND T.Type NOT IN (1,2) AND T.Group IN (SELECT Code FROM Groups WHERE IsActive = 1 ) AND T.Deleted IS NULL ORDER BY T.Code DESC",
+            Sql(query.End()));
+    }
+
+    [Fact]
+    public void Query_builder_renders_case_when_and_sub_queries()
+    {
+        var caseText = "T.Qty".WhenGreaterThan("0").Then("1").AsWhenField("T.Qty").IsLessThan("0").Then("-1").Else("0").End();
+        Assert.Equal("CASE WHEN T.Qty > 0 THEN 1 WHEN T.Qty < 0 THEN -1 ELSE 0 END", Sql(caseText));
+
+        var count = new QueryBuilderModel().Select("*".AsCount()).From("Items").Where("Items.Code").IsEqual("T.Code");
+        var query = new QueryBuilderModel().Select("T.Code", count.AsIsNull("0").AsAlias("Cnt"))
+            .From(new QueryBuilderModel().Select("*").From("Products").ToView().AsAlias("T"))
+            .OuterApply(new QueryBuilderModel().Select("TOP 1 P.Price").From("Prices").AsAlias("P")).AsAlias("LP");
+
+        Assert.Equal("SELECT T.Code, ISNULL((SELECT COUNT(*) FROM Items WHERE Items.Code = T.Code ), 0) AS Cnt FROM (SELECT * FROM Products ) AS T OUTER APPLY (SELECT TOP 1 P.Price FROM Prices AS P ) AS LP",
+            Sql(query.End()));
+    }
+
+    [Fact]
+    public void Query_builder_sends_insert_and_update_values_as_parameters()
+    {
+        var insertText = new QueryBuilderModel { IsDebug = true }.Insert("Units").Set("Code", 5).Set("Name", "kg").SelectIdentity().End();
+        Assert.Equal("INSERT INTO Units ([Code], [Name]) VALUES (@Code, @Name) SELECT SCOPE_IDENTITY()", Sql(insertText));
+
+        var insert = Assert.IsType<DmlResultModel>(new QueryBuilderModel().Insert("Units").Set("Code", 5).Set("Name", "O'Neil").End());
+        Assert.Equal("Units", insert.TableName);
+        Assert.Null(insert.Filter);
+        Assert.Equal(new Dictionary<string, object> { ["Code"] = 5, ["Name"] = "O'Neil" }, insert.Parameters);
+
+        var updateText = new QueryBuilderModel { IsDebug = true }.Update("Units").Set("Name", "kg").Set("IsActive", true).Where("[Code]").IsEqual("@Code").End();
+        Assert.Equal("UPDATE Units SET [Name] = @Name, [IsActive] = @IsActive WHERE [Code] = @Code", Sql(updateText));
+
+        var update = Assert.IsType<DmlResultModel>(new QueryBuilderModel().Update("Units").Set("Name", "kg").Where("[Code]").IsEqual("@Code").End());
+        Assert.Equal("[Code] = @Code", Sql(update.Filter));
+        Assert.Equal("kg", update.Parameters["Name"]);
+
+        Assert.Equal("DELETE FROM Units WHERE [Code] = @Code", Sql(new QueryBuilderModel().Delete("Units").Where("[Code]").IsEqual("@Code").End()));
+    }
+
+    [Fact]
+    public void Grid_sort_puts_the_selected_code_first()
+    {
+        Assert.Equal("Name", AppTools.GetGridSort("Name", "Code"));
+        Assert.Equal("Code DESC", AppTools.GetGridSort(null, "Code DESC"));
+        Assert.Equal("(CASE WHEN Code = N'O''1' THEN 0 ELSE 1 END),Code", AppTools.GetGridSort("", "Code", "O'1|Name"));
+    }
+
+    [Fact]
+    public void Grid_criteria_become_a_where_clause()
+    {
+        Assert.Equal("WHERE 1=1", AppTools.GetCriteriaFromGrid(null));
+        Assert.Equal("WHERE (Code > 1)", AppTools.GetCriteriaFromGrid("WHERE Code > 1"));
+        Assert.Equal("WHERE [Name] LIKE N'%O''Neil%' AND [Price] >= N'10' AND [Date] BETWEEN N'1403/01/01' AND N'1403/12/29' AND [Note] LIKE N'%x%'"
+            + " AND ((CONCAT(Code,Name) LIKE N'%ab%') AND (CONCAT(Code,Name) LIKE N'%cd%'))",
+            AppTools.GetCriteriaFromGrid("Name^contains^O'Neil~Price^>=^10~Date^between^1403/01/01^1403/12/29~Note^x~Bad;Field^=^1~Code^unknown^1", "ab cd", null, null, "Code"));
+        Assert.Equal("(CONCAT(Id,Name) LIKE N'%ab%')", AppTools.GetFilterCombo("a'b", "Id", "Name"));
+    }
+
+    [Fact]
+    public void Escaped_post_data_and_mapping()
+    {
+        Assert.Equal("سلام a b", "%u0633%D9%84%D8%A7%D9%85 a%20b".Unescape());
+        Assert.Equal("X-User-Token=abc", "X-User-Token=abc".Unescape());
+
+        var list = new[] { new { Code = 1, Name = "a" }, new { Code = 2, Name = "b" } }.MappingModelList<Dictionary<string, object>>();
+        Assert.Equal(new object[] { 1L, 2L }, list.Select(x => x["Code"]));
+        Assert.Empty(((int[])null).MappingModelList<int>());
+    }
+
+    [Fact]
+    public void Data_table_exports_chosen_columns_with_captions_to_excel()
+    {
+        var table = new System.Data.DataTable();
+        table.Columns.Add("Code", typeof(int));
+        table.Columns.Add("Name", typeof(string));
+        table.Columns.Add("Secret", typeof(string));
+        table.Rows.Add(7, "Box", "x");
+        table.Rows.Add(8, DBNull.Value, "y");
+        var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "export.xlsx");
+
+        Assert.Equal(file, table.ExportExcel(file, "Name,Code", "نام,کد", null, true));
+        var read = File.ReadAllBytes(file).ImportExcel();
+
+        Assert.Equal(new[] { "ردیف", "نام", "کد" }, read.Columns.Cast<System.Data.DataColumn>().Select(x => x.ColumnName));
+        Assert.Equal(new object[] { "1", "Box", "7" }, read.Rows[0].ItemArray);
+        Assert.Equal(new object[] { "2", "", "8" }, read.Rows[1].ItemArray);
+        Directory.Delete(Path.GetDirectoryName(file)!, true);
+    }
 }
