@@ -176,6 +176,9 @@ public class UtilsTests
 
         Assert.Equal("SELECT T.Code, ISNULL((SELECT COUNT(*) FROM Items WHERE Items.Code = T.Code ), 0) AS Cnt FROM (SELECT * FROM Products ) AS T OUTER APPLY (SELECT TOP 1 P.Price FROM Prices AS P ) AS LP",
             Sql(query.End()));
+
+        var aliased = new QueryBuilderModel().Select("MAX(Code)").From("Units").Where("IsActive").IsEqual("1").AsAlias("MaxCode");
+        Assert.Equal("(SELECT MAX(Code) FROM Units WHERE IsActive = 1 ) AS MaxCode", Sql(aliased.End()));
     }
 
     [Fact]
@@ -197,6 +200,10 @@ public class UtilsTests
         Assert.Equal("kg", update.Parameters["Name"]);
 
         Assert.Equal("DELETE FROM Units WHERE [Code] = @Code", Sql(new QueryBuilderModel().Delete("Units").Where("[Code]").IsEqual("@Code").End()));
+
+        var filterOnly = Assert.IsType<DmlResultModel>(new QueryBuilderOperatorModel { QueryBuilder = new QueryBuilderModel() }.Filter("Code").IsEqual("@Code").End());
+        Assert.Null(filterOnly.TableName);
+        Assert.Equal("Code = @Code", Sql(filterOnly.Filter));
     }
 
     [Fact]
