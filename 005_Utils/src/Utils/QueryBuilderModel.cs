@@ -14,11 +14,11 @@ namespace Utils
     public class QueryBuilderModel
     {
         private string[] _fields = [];
+        private string _tableName;
 
         public StringBuilder SqlCommand { get; } = new StringBuilder();
         public Dictionary<string, object> ColumnsValues { get; } = new Dictionary<string, object>();
-        public DmlEum Dml { get; set; } = DmlEum.None;
-        public string TableName { get; set; }
+        public DmlEum Dml { get; private set; } = DmlEum.None;
         public string Alias { get; set; }
         public int Top { get; set; }
         public bool IsDistinct { get; set; }
@@ -39,21 +39,21 @@ namespace Utils
         public QueryBuilderInsertModel Insert(string tableName)
         {
             Dml = DmlEum.Insert;
-            TableName = tableName;
+            _tableName = tableName;
             return new QueryBuilderInsertModel { QueryBuilder = this };
         }
 
         public QueryBuilderUpdateModel Update(string tableName)
         {
             Dml = DmlEum.Update;
-            TableName = tableName;
+            _tableName = tableName;
             return new QueryBuilderUpdateModel { QueryBuilder = this };
         }
 
         public QueryBuilderCommandModel Delete(string tableName)
         {
             Dml = DmlEum.Delete;
-            TableName = tableName;
+            _tableName = tableName;
             return new QueryBuilderCommandModel { QueryBuilder = this };
         }
 
@@ -75,16 +75,16 @@ namespace Utils
                     sql.Append(_fields.Length == 0 ? "*" : _fields.Join(", "));
                     break;
                 case DmlEum.Insert:
-                    sql.Append(Dml.GetDisplayName() + " " + TableName
+                    sql.Append(Dml.GetDisplayName() + " " + _tableName
                         + " (" + ColumnsValues.Keys.Select(c => "[" + c + "]").Join(", ") + ")"
                         + " VALUES (" + ColumnsValues.Keys.Select(c => "@" + c).Join(", ") + ")" + Environment.NewLine);
                     break;
                 case DmlEum.Update:
-                    sql.Append(Dml.GetDisplayName() + " " + TableName
+                    sql.Append(Dml.GetDisplayName() + " " + _tableName
                         + " SET " + ColumnsValues.Keys.Select(c => "[" + c + "] = @" + c).Join(", "));
                     break;
                 case DmlEum.Delete:
-                    sql.Append(Dml.GetDisplayName() + " " + TableName);
+                    sql.Append(Dml.GetDisplayName() + " " + _tableName);
                     break;
             }
             sql.Append(SqlCommand);
@@ -108,7 +108,7 @@ namespace Utils
             }
             return new DmlResultModel
             {
-                TableName = TableName,
+                TableName = _tableName,
                 Filter = filter,
                 Parameters = new Dictionary<string, object>(ColumnsValues)
             };
