@@ -1,7 +1,3 @@
-using RENNOTIA.Shared.Common.BaseExceptions;
-using RENNOTIA.Shared.Common.Helper;
-using RENNOTIA.Shared.Common.Helpers;
-
 namespace RENNOTIA.Valtelix.Domain.Enums.Accounting;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.CommercialBook;
-using RENNOTIA.Valtelix.Application.Models.Accounting;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Dtos.Accounting;
 using RENNOTIA.Valtelix.Domain.Enums.Accounting;

@@ -1,3 +1,4 @@
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.DetailAccountGroup;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.SubsidiaryAccount;
 using RENNOTIA.Valtelix.Domain.Entities.Accounting;
 

@@ -1,3 +1,4 @@
+using RENNOTIA.Valtelix.Application.DTOs.Translate;
 using RENNOTIA.Valtelix.Domain.Entities.Translate;
 
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Translation

@@ -1,3 +1,6 @@
+using RENNOTIA.Valtelix.Application.DTOs.Translate;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Entities.Translate;
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Translation
 {
     /// <summary>

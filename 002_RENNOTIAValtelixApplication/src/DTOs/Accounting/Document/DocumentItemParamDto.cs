@@ -1,5 +1,4 @@
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account.Params;
-using RENNOTIA.Valtelix.Application.Interfaces.Accounting.Article;
 
 namespace RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
 

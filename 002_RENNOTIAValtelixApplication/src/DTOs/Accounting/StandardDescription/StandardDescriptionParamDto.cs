@@ -1,4 +1,3 @@
-using RENNOTIA.Valtelix.Application.Common.Requests;
 
 namespace RENNOTIA.Valtelix.Application.DTOs.Accounting.StandardDescription;
 
