@@ -1,7 +1,6 @@
 using Domain.Entities.Accounting;
 using FluentValidation;
 using MediatR;
-using RENNOTIA.Valtelix.Application.Common.Language;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Enums;

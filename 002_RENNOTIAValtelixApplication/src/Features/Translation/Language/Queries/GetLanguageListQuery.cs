@@ -2,7 +2,6 @@ using AutoMapper;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Translate;
-using RENNOTIA.Valtelix.Application.Features.Company.Commands;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Translate;
 
