@@ -13,4 +13,12 @@ public interface IAccountingDocumentItemRepository
     Task<IEnumerable<DetailAccountGroupDto>> GetRelevantDetailAccountGroupAsync(long code, List<long> groupCodes);
     Task<IEnumerable<DetailAccountGroupDto>> GetRelevantCostCenterAccountGroupAsync(long code, List<long> groupCodes);
     Task<IEnumerable<DetailAccountGroupDto>> GetRelevantProjectAccountGroupAsync(long code, List<long> groupCodes);
+
+    /// <summary>
+    /// Whether articles of the subsidiary account already use a detail, cost-center or project
+    /// account, so its groups at that level are in use.
+    /// </summary>
+    Task<bool> IsRelevantDetailAccountGroupAsync(long code);
+    Task<bool> IsRelevantCostCenterAccountGroupAsync(long code);
+    Task<bool> IsRelevantProjectAccountGroupAsync(long code);
 }

@@ -43,4 +43,9 @@ public interface IReferenceDocumentRepository
     #endregion
 
     Task InsertLogAsync(string description, string operationName, string keyValue);
+
+    /// <summary>
+    /// Confirms, or takes back the confirmation of, the listed reference documents of the fiscal year.
+    /// </summary>
+    Task ChangeConfirmationStateAsync(short fiscalYear, IEnumerable<long> codes, bool confirmationState);
 }

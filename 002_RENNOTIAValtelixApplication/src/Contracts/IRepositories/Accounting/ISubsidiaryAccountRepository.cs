@@ -92,4 +92,15 @@ public interface ISubsidiaryAccountRepository
     /// keyValue is a string, so callers format numeric codes themselves.
     /// </summary>
     Task InsertLogAsync(string description, string operationName, string keyValue);
+
+    /// <summary>
+    /// The next free subsidiary code under the ledger account.
+    /// </summary>
+    Task<long> GetCodeAsync(long ledgerCode);
+    /// <summary>
+    /// Whether any subsidiary account is defined under the ledger account.
+    /// </summary>
+    Task<bool> IsRelevantLedgerAccountAsync(long ledgerAccountCode);
+    Task<IEnumerable<SubsidiaryAccountLiteDto>> GetAllRelevantToDetailAccountGroupAsync(long? detailAccountGroupCode,
+        string? filter = null, string? sort = null, int pageNo = 0);
 }

@@ -12,7 +12,7 @@ public sealed class SubsidiaryAccountCore
     public static async Task<long> InsertAsync(IUnitOfWork unitOfWork, string name, long ledgerCode)
     {
         var subsidiaryCode = await unitOfWork.SubsidiaryAccountRepository.GetCodeAsync(ledgerCode);
-        var subsidiaryAccount = new SubsidiaryAccount
+        var subsidiaryAccount = new Domain.Entities.Accounting.SubsidiaryAccountAggregate.SubsidiaryAccount
         {
             Code = subsidiaryCode,
             Name = name,

@@ -1,3 +1,4 @@
+using MediatR;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account;
 using RENNOTIA.Valtelix.Application.Responses;
 

@@ -1,3 +1,6 @@
+using FluentValidation;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account.Params;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Account.Validators;

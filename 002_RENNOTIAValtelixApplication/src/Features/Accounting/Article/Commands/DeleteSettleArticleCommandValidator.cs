@@ -1,3 +1,4 @@
+using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Article.Commands;

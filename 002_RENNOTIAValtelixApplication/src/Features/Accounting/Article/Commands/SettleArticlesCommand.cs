@@ -1,3 +1,6 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Article;
 using RENNOTIA.Valtelix.Application.Enums.Accounting;

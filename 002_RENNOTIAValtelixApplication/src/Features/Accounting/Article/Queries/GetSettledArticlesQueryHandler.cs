@@ -1,3 +1,5 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Article;
 using RENNOTIA.Valtelix.Application.Responses;
 

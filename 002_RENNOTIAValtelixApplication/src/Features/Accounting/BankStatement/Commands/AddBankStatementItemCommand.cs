@@ -9,7 +9,7 @@ using Utils;
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.BankStatement.Commands;
 public class AddBankStatementItemCommand : IRequest<BaseCommandResponse<bool>>
 {
-    public IEnumerable<BankStatementItemCommandDto> Items { get; set; }
+    public IEnumerable<BankStatementItemParamDto> Items { get; set; }
     public long BankStatementCode { get; set; }
     public string? StartDateLocal { get; set; }
 }

@@ -1,3 +1,4 @@
+using IHelpers = RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using System;
 using System.Linq;
 using FluentValidation;

@@ -1,3 +1,4 @@
+using MediatR;
 using RENNOTIA.Valtelix.Application.DTOs;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.DetailAccount;
 using RENNOTIA.Valtelix.Application.Responses;

@@ -1,4 +1,4 @@
-using Domain.Entities.Accounting;
+using RENNOTIA.Valtelix.Domain.Entities.Accounting;
 using FluentValidation;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;

@@ -1,3 +1,5 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Responses;
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands;
 
 public class SplitDocumentCommand : IRequest<BaseCommandResponse<bool>>

@@ -1,3 +1,5 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.DTOs.General.Attachment;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands;

@@ -11,7 +11,6 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands;
 /// Validates an edit of a note voucher. It adds the shared document rules and the note rules to its
 /// own.
 /// </summary>
-[UsedImplicitly]
 public sealed class UpdateNoteDocumentCommandValidator : AbstractValidator<UpdateNoteDocumentCommand>
 {
     #region Constructor

@@ -1,3 +1,4 @@
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.DetailAccountGroup;
 using MediatR;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.SubsidiaryAccount;
 using RENNOTIA.Valtelix.Application.Models;

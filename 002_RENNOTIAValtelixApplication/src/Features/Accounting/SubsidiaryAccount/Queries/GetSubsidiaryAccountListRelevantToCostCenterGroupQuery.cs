@@ -1,3 +1,4 @@
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.DetailAccountGroup;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
