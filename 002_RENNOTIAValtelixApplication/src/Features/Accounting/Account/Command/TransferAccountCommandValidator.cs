@@ -2,15 +2,9 @@ using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Accounting;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Accounting.FiscalYear;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.DetailAccount;
 using RENNOTIA.Valtelix.Domain.ValueObjects;
-using RENNOTIA.Shared.Common.Feature.Error;
-using RENNOTIA.Shared.Common.Feature.Success;
-using RENNOTIA.Shared.Kernel.Helpers;
-using RENNOTIA.Shared.Kernel.Interfaces;
-using RENNOTIA.Shared.Kernel.Mediator;
 using System.ComponentModel.DataAnnotations;
 using System.Text.Json.Serialization;
 

@@ -4,7 +4,6 @@ using Microsoft.AspNetCore.Http;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Shared.Kernel;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

@@ -1,5 +1,5 @@
+using MediatR;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.DetailAccount;
-using RENNOTIA.Valtelix.Application.DTOs.Accounting.Group;
 using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccount.Queries;

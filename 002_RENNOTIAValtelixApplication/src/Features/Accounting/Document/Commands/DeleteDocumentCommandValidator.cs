@@ -1,5 +1,4 @@
 using FluentValidation;
-using RENNOTIA.Valtelix.Application.Common.Language;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.DTOs.General.FiscalYear;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;

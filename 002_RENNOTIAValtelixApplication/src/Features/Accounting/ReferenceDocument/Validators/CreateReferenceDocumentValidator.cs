@@ -2,7 +2,6 @@ using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Enums.Accounting;
 using RENNOTIA.Valtelix.Application.Features.Accounting.ReferenceDocument.Commands;
-using RENNOTIA.Valtelix.Application.Validators;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.ReferenceDocument.Validators;

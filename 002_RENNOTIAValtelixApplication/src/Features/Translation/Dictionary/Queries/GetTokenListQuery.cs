@@ -2,7 +2,6 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Translate;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Common;
 
 namespace RENNOTIA.Valtelix.Application.Features.Translation.Dictionary.Queries;
 
