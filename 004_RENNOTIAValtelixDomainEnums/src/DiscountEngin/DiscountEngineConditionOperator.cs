@@ -18,5 +18,15 @@ public enum DiscountEngineConditionOperator
     Like = 11,
     NotLike = 12,
     IsNull = 13,
-    IsNotNull = 14
+    IsNotNull = 14,
+
+    // The names the condition evaluator uses for the same operators.
+    LessThanOrEqual = LessThanEqual,
+    GreaterThanOrEqual = GreaterThanEqual,
+    InList = In,
+    NotInList = NotIn,
+    Contains = Like,
+    NotContains = NotLike,
+    IsEmpty = IsNull,
+    IsNotEmpty = IsNotNull
 }

@@ -8,5 +8,9 @@ public enum DiscountEngineFieldType
     String = 0,
     Numeric = 1,
     Date = 2,
-    Boolean = 3
+    Boolean = 3,
+
+    // The names the condition evaluator uses for the same field types.
+    Text = String,
+    DateTime = Date
 }
