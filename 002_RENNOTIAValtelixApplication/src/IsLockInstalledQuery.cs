@@ -2,7 +2,6 @@ using MediatR;
 using Microsoft.Extensions.Configuration;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Models.Configuration.Shared;
 using Utils;
 
 public class IsLockInstalledQuery: IRequest<BaseCommandResponse<bool>>
