@@ -1,4 +1,5 @@
 using RENNOTIA.Valtelix.Application;
+using RENNOTIA.Valtelix.Application.Middleware;
 
 var builder = WebApplication.CreateBuilder(args);
 
@@ -11,6 +12,7 @@ builder.Host.UseDefaultServiceProvider(o => o.ValidateOnBuild = false);
 
 var app = builder.Build();
 
+app.UseMiddleware<RequestTimingMiddleware>();
 app.UseStaticFiles();
 app.UseRouting();
 app.MapControllers();

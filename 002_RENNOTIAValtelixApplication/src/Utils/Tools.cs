@@ -115,7 +115,7 @@ namespace RENNOTIA.Valtelix.Application.Utils
                     opr1 = ToSqlNumber(opr1);
                     opr2 = ToSqlNumber(opr2);
                 }
-                if (item.FieldType == UserTaskFieldType.Text)
+                if (item.FieldType == UserTaskFieldType.String)
                 {
                     fieldName = "CAST([" + EscapeSqlIdentifier(item.FieldName) + "] as nvarchar(max))";
                     opr1 = "N'" + EscapeSqlText(item.OperandValue1) + "'";
@@ -146,7 +146,7 @@ namespace RENNOTIA.Valtelix.Application.Utils
                     query += $"{fieldName} > {opr1}";
                     continue;
                 }
-                if (item.Operator == ConditionOperator.GreaterThanOrEqual)
+                if (item.Operator == ConditionOperator.GreaterThanEqual)
                 {
                     query += $"{fieldName} >= {opr1}";
                     continue;
@@ -156,19 +156,19 @@ namespace RENNOTIA.Valtelix.Application.Utils
                     query += $"{fieldName} < {opr1}";
                     continue;
                 }
-                if (item.Operator == ConditionOperator.LessThanOrEqual)
+                if (item.Operator == ConditionOperator.LessThanEqual)
                 {
                     query += $"{fieldName} <= {opr1}";
                     continue;
                 }
-                if (item.Operator == ConditionOperator.Contains)
+                if (item.Operator == ConditionOperator.Like)
                 {
                     // Like patterns use the raw first operand, so % and _ in it still act as
                     // wildcards.
                     query += $"{fieldName} like N'%{EscapeSqlText(item.OperandValue1)}%'";
                     continue;
                 }
-                if (item.Operator == ConditionOperator.DoesNotContain)
+                if (item.Operator == ConditionOperator.NotLike)
                 {
                     query += $"{fieldName} not like N'%{EscapeSqlText(item.OperandValue1)}%'";
                     continue;
