@@ -1,4 +1,7 @@
 using RENNOTIA.Valtelix.Domain.Entities.SmsCenter;
+using RENNOTIA.Valtelix.Application.DTOs.SmsCenter.SmsTemplate;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.SmsCenter;
 

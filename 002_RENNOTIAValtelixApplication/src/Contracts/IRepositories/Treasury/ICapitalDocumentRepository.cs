@@ -1,4 +1,6 @@
 using RENNOTIA.Valtelix.Domain.Entities.Treasury.CapitalDocumentAggregate;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.CapitalDocument;
+using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Treasury
 {

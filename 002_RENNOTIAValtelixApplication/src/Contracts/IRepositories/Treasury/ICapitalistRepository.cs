@@ -1,4 +1,7 @@
 using RENNOTIA.Valtelix.Domain.Entities.Treasury.CapitalistAggregate;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.Capitalist;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Treasury
 {

@@ -1,3 +1,7 @@
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Entities.Treasury;
+
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Treasury
 {
     /// <summary>

@@ -1,4 +1,6 @@
 using RENNOTIA.Valtelix.Domain.Entities.Treasury.CashDeskAggregate;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.CashDesk;
+using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Treasury
 {

@@ -1,5 +1,7 @@
 using RENNOTIA.Valtelix.Application.Enums.Treasury;
 using RENNOTIA.Valtelix.Domain.Entities.Treasury;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.CashFlow;
+using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Treasury;
 /// <summary>

@@ -1,4 +1,6 @@
 using RENNOTIA.Valtelix.Domain.Entities.Treasury.ChequeBookAggregate;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.ChequeBook;
+using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Treasury
 {
