@@ -25,12 +25,15 @@ namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Salary
 
         /// <summary>
         /// contractTypeCode has no default and must be passed explicitly, even as null.
+        /// selectionCriteria, when given, is a WHERE clause over the rate columns, such as
+        /// StartYearMonth and EndYearMonth.
         /// </summary>
         Task<ResultSet<ContractTypeDetailDto>> GetAllAsync(
             int? contractTypeCode,
             string? filter = null,
             string? sort = null,
-            int pageNo = -1);
+            int pageNo = -1,
+            string? selectionCriteria = null);
 
         Task<bool> IsValidEntityExistsAsync(int yearMonth, long wageRulingCode);
 

@@ -29,6 +29,12 @@ namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Salary
             int pageNo = -1);
 
         /// <summary>
+        /// Factors matching sqlCondition, a WHERE clause over the factor columns (Type, IsAmount,
+        /// LatinName ...); pageNumber -1 returns every row.
+        /// </summary>
+        Task<ResultSet<WageFactorDto>> GetAllAsync(string sqlCondition, int pageNumber = -1);
+
+        /// <summary>
         /// Null flags leave that filter unused.
         /// </summary>
         Task<ResultSet<WageFactorItemDto>> GetItemsAsync(

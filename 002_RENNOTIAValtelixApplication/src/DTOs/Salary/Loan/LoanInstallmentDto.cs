@@ -22,5 +22,10 @@ public sealed class LoanInstallmentDto
 
     public bool IsManualPayment { get; set; }
 
+    /// <summary>
+    /// Paid through a wage receipt or by hand; unpaid only when neither is set.
+    /// </summary>
+    public bool IsPaid => WageReceiptCode != null || IsManualPayment;
+
     public string State { get; set; }
 }

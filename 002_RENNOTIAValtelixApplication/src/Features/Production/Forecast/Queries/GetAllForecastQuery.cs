@@ -2,7 +2,6 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Production.Forecast;
-using RENNOTIA.Valtelix.Application.DTOs.Stockroom.Document;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using System;

@@ -1,7 +1,5 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.DTOs.Faults;
-using RENNOTIA.Valtelix.Application.DTOs.Financial.Cheque;
 using RENNOTIA.Valtelix.Application.DTOs.Production.Forecast;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;

@@ -11,7 +11,6 @@ using RENNOTIA.Valtelix.Application.Features.Production.Order.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Domain.Entities.Production.OrderAggregate;
-using RENNOTIA.Valtelix.Application.Utils.WebApiUtils;
 using MediatR;
 using Utils;
 

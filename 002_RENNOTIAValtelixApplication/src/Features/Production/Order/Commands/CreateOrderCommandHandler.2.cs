@@ -16,15 +16,4 @@ internal sealed partial class CreateOrderCommandHandler : IRequestHandler<Create
     private readonly ITokenHelper _tokenHelper;
     private readonly ITranslate _translate;
 
-    public CreateOrderCommandHandler(
-        IUnitOfWorkContext unitOfWorkContext,
-        ITokenHelper tokenHelper,
-        ITranslate translate,
-        IMediator mediator)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-        _tokenHelper = tokenHelper;
-        _translate = translate;
-        _mediator = mediator;
-    }
 }

@@ -3,7 +3,6 @@ using RENNOTIA.Valtelix.Application.Features.Production.Request.Commands;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Domain.Entities.Production.OrderAggregate;
-using RENNOTIA.Valtelix.Application.Utils.WebApiUtils;
 using MediatR;
 using Utils;
 
@@ -38,7 +37,7 @@ internal sealed partial class CreateOrderCommandHandler : IRequestHandler<Create
             ProductCode = request.ProductCode,
             ProductPropertyCode = request.ProductPropertyCode,
             RegDate = request.RegDate,
-            Qty = request.Qty,
+            Qty = request.Qty!.Value,
             Summary = request.Summary,
             TrackingCode = request.TrackingCode,
             TrackingDate = request.TrackingDate,
@@ -48,7 +47,7 @@ internal sealed partial class CreateOrderCommandHandler : IRequestHandler<Create
         // Number 0 is used when none is given. The card's own date is DateTime.Now rather than
         // RegDate.
         var entity = new Domain.Entities.Production.OrderAggregate.Order
-            (request.Number ?? 0, request.Name, request.ProductCode, request.ProductPropertyCode, request.Qty,
+            (request.Number ?? 0, request.Name, request.ProductCode, request.ProductPropertyCode, request.Qty!.Value,
              request.UnitCode, request.Summary, request.TrackingCode, request.TrackingDate,
              DateTime.Now, fiscalYear, null, requestId, request.StoreCode, null);
 

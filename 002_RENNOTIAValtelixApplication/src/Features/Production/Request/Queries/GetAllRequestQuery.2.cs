@@ -2,7 +2,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Production.Request;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Shared.Common.Utilities;
 using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.Production.Request.Queries;

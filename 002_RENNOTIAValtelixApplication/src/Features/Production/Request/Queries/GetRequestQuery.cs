@@ -1,5 +1,4 @@
 using MediatR;
-using RENNOTIA.Valtelix.Application.Ats.EventExecutor;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Production.Request;
 using RENNOTIA.Valtelix.Application.Responses;

@@ -1,3 +1,4 @@
+using MediatR;
 #nullable disable
 using RENNOTIA.Valtelix.Application.DTOs.Salary.InsuranceDisk;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;

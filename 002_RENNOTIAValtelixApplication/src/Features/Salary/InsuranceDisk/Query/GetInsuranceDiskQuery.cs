@@ -1,3 +1,4 @@
+using MediatR;
 using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.InsuranceDisk.Query;

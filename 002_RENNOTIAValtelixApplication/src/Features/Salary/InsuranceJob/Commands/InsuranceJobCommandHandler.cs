@@ -6,10 +6,8 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.InsuranceJob;
 using RENNOTIA.Valtelix.Application.Exceptions;
 using RENNOTIA.Valtelix.Application.Models;
-using RENNOTIA.Valtelix.Application.Models.Messaging;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Salary;
-using RENNOTIA.Shared.Common.Enums;
 using Utils;
 namespace RENNOTIA.Valtelix.Application.Features.Salary.InsuranceJob.Commands;
 

@@ -1,3 +1,4 @@
+using MediatR;
 #nullable disable
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;

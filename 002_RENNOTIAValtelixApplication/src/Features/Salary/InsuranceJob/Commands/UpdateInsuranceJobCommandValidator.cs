@@ -1,6 +1,6 @@
+using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Validators;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.InsuranceJob.Commands;
 

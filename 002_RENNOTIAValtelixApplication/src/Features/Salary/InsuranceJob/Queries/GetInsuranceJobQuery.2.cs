@@ -1,3 +1,4 @@
+using MediatR;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.InsuranceJob;
 using RENNOTIA.Valtelix.Application.Responses;
 

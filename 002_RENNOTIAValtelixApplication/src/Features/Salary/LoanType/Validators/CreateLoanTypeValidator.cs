@@ -1,7 +1,6 @@
 using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Features.Salary.LoanType.Commands;
-using RENNOTIA.Valtelix.Application.Features.Settings.Commands;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.LoanType.Validators
 {

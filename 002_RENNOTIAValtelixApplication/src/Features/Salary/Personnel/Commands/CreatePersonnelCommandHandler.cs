@@ -28,7 +28,7 @@ internal sealed class CreatePersonnelCommandHandler : IRequestHandler<CreatePers
     /// </summary>
     public async Task<BaseCommandResponse<long>> Handle(CreatePersonnelCommand request, CancellationToken cancellationToken)
     {
-        IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork(default);
+        IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
         // The first argument is the current system date from GetSystemDate. MaritalStatus and
         // Gender are narrowed to byte for the entity.
         Domain.Entities.Salary.Personnel entity = new Domain.Entities.Salary.Personnel(DateTime.Now.GetSystemDate(),

@@ -15,7 +15,7 @@ public sealed class CreatePersonnelCommandValidator : AbstractValidator<CreatePe
 {
     public CreatePersonnelCommandValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
     {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork(default);
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
         // Includes the length and required-field rules defined for PersonnelParamDto.
         Include(new PersonnelCommandValidator(unitOfWorkContext, translate));

@@ -28,7 +28,7 @@ internal sealed class DeletePersonnelCommandHandler : IRequestHandler<DeletePers
     /// </summary>
     public async Task<BaseCommandResponse<bool>> Handle(DeletePersonnelCommand request, CancellationToken cancellationToken)
     {
-        await _unitOfWorkContext.GetUnitOfWork(default).PersonnelRepository.DeleteAsync(request.Code);
+        await _unitOfWorkContext.GetUnitOfWork().PersonnelRepository.DeleteAsync(request.Code);
 
         return new BaseCommandResponse<bool>()
         {

@@ -9,7 +9,7 @@ public sealed class DeletePersonnelCommandValidator : AbstractValidator<DeletePe
 {
     public DeletePersonnelCommandValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
     {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork(default);
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
         // Cascade Stop together with DependentRules keeps the repository lookups from running when
         // Code is 0, which is what NotEmpty rejects for a long.

@@ -14,7 +14,7 @@ internal sealed class PersonnelCommandValidator : AbstractValidator<PersonnelPar
 {
     public PersonnelCommandValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
     {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork(default);
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
 
         // A value of zero or below counts as not entered.

@@ -1,7 +1,6 @@
 using MediatR;
 using Utils;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Contracts.Infrastructure;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Salary;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.Personnel;

@@ -1,7 +1,6 @@
 using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.DTOs.Salary.PersonnelPerformance.Params;
 using RENNOTIA.Valtelix.Application.Responses;
 using System;
 

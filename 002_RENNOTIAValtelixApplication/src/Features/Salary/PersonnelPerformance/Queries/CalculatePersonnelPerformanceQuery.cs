@@ -36,7 +36,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Que
 
             var personnels = (await unitOfWork.PersonnelRepository.GetItemsWithWageRulingAsync(request.YearMonth, personnelCode: request.PersonnelCode, workshopCode: request.WorkshopCode,
                   serviceLocationCode: request.ServiceLocationCode, treatyRowCode: request.TreatyRowCode)).Result;
-            var wageFactors = (await unitOfWork.WageFactorRepository.GetAllAsync(wageFactorType: WageFactorType.Ruling)).Result;
+            var wageFactors = (await unitOfWork.WageFactorRepository.GetAllAsync(type: WageFactorType.Ruling)).Result;
 
             //Find qty day work latin name
             var qtyDayWorkTypeCode = (await unitOfWork.WageFactorRepository.GetByLatinNameAsync("QtyDayWork")).Code;

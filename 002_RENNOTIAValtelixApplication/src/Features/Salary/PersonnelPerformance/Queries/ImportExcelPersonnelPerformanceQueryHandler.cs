@@ -4,7 +4,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Salary;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.Personnel;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.PersonnelPerformance;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.WageFactor;
-using RENNOTIA.Valtelix.Application.Enums.Shared;
 using RENNOTIA.Valtelix.Application.Responses;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,15 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Salary.WageReceipt;
+using RENNOTIA.Valtelix.Application.DTOs.Salary.WageFactor;
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account;
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
+using RENNOTIA.Valtelix.Application.Features.Accounting.Account.Query;
+using RENNOTIA.Valtelix.Application.Features.Accounting.Core.Document;
 using System.Reflection;
+using Utils;
 using RENNOTIA.Valtelix.Domain.Enums;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Commands;
@@ -30,7 +41,7 @@ IRequestHandler<CreateSummaryFormAccDocumentCommand, BaseCommandResponse<long>>
         // filter.
         IEnumerable<long> _codes = summaryForm.WageReceipts;
         IWageReceiptRepository _wreceipt = unitOfWork.WageReceiptRepository;
-        ResultSet<WageReceiptDto> _receipts = await _wreceipt.GetAllAsync(code: _codes.Join(",") ?? null); IEnumerable<WageReceiptDto> receipts = _receipts.Result;
+        ResultSet<WageReceiptDto> _receipts = await _wreceipt.GetAllAsync(selectedCodes: _codes.Join(",") ?? null); IEnumerable<WageReceiptDto> receipts = _receipts.Result;
         // Besides the element types, four named totals are fetched explicitly. Elements with an
         // empty LatinName are dropped, because that name selects the receipt property to read.
         ResultSet<WageFactorDto> _factors = await unitOfWork.WageFactorRepository.GetAllAsync(sqlCondition: @"WHERE Type = 1

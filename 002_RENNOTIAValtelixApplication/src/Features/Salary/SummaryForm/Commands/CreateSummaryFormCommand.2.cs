@@ -1,3 +1,6 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Application.DTOs.Salary.SummaryForm;
 namespace RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Commands;
 
 /// <summary>

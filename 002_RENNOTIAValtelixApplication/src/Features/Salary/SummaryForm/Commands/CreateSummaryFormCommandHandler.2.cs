@@ -1,16 +1,13 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.SummaryForm;
-using RENNOTIA.Valtelix.Application.Features.Org.Nationality.Commands;
 using RENNOTIA.Valtelix.Application.Features.Salary.WageReceipt.Commands;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Dtos;
 using RENNOTIA.Valtelix.Domain.Entities.Salary;
-using RENNOTIA.Valtelix.Application.Features.Salary.WageCode.Commands;
 using RENNOTIA.Valtelix.Application.Features.Salary.TreatyRow.Commands;
-using RENNOTIA.Valtelix.Application.Features.Salary.Track.Commands;
 using RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Commands;
 namespace RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Commands;
 

@@ -2,13 +2,10 @@ using AutoMapper;
 using AutoMapper.Internal.Mappers;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
-using RENNOTIA.Valtelix.Application.Features.Org.Nationality.Commands;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Salary;
-using RENNOTIA.Valtelix.Application.Features.Salary.WageCode.Commands;
 using RENNOTIA.Valtelix.Application.Features.Salary.TreatyRow.Commands;
-using RENNOTIA.Valtelix.Application.Features.Salary.Track.Commands;
 namespace RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Commands;
 
 internal sealed partial class DeleteSummaryFormCommandHandler : IRequestHandler<DeleteSummaryFormCommand, BaseCommandResponse<bool>>

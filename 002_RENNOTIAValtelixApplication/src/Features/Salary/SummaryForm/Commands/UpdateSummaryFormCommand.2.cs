@@ -2,7 +2,6 @@ using AutoMapper;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.SummaryForm;
-using RENNOTIA.Valtelix.Application.Features.Org.Nationality.Commands;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Salary;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;

@@ -1,3 +1,6 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 namespace RENNOTIA.Valtelix.Application.Features.Salary.WageRuling.Queries;
 
 public class GetWageRulingMaxNumberQuery : IRequest<BaseCommandResponse<long>>

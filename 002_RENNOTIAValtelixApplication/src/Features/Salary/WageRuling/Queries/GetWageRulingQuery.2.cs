@@ -1,3 +1,8 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Salary.WageRuling;
 namespace RENNOTIA.Valtelix.Application.Features.Salary.WageRuling.Queries;
 
 public class GetWageRulingQuery : IRequest<BaseCommandResponse<WageRulingDto>>

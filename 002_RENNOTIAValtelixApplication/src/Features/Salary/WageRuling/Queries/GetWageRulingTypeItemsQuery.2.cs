@@ -1,3 +1,7 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Models;
 namespace RENNOTIA.Valtelix.Application.Features.Salary.WageRuling.Queries;
 
 public class GetWageRulingTypeItemsQuery : ComboParamModel, IRequest<BaseCommandResponse<ResultSet<CodeNameModel>>>

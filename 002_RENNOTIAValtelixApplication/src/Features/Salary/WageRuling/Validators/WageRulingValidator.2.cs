@@ -1,3 +1,6 @@
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using FluentValidation;
 namespace RENNOTIA.Valtelix.Application.Features.Salary.WageRuling.Validators;
 
 public class WageRulingValidator : AbstractValidator<DTOs.Salary.WageRuling.WageRulingParamDto>

@@ -3,7 +3,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Commands;
 using RENNOTIA.Shared.Common;
-using RENNOTIA.Shared.Common.Extensions;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Validators;
 
