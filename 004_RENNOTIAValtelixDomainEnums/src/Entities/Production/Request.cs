@@ -1,4 +1,5 @@
 using System.ComponentModel.DataAnnotations.Schema;
+using Utils;
 
 namespace RENNOTIA.Valtelix.Domain.Entities.Production
 {
@@ -38,11 +39,14 @@ namespace RENNOTIA.Valtelix.Domain.Entities.Production
         public string Summary { get; set; }
         public string TrackingCode { get; set; }
         public DateTime? TrackingDate { get; set; }
+        public string? TrackingDateFa => TrackingDate?.GetSystemDate();
         public DateTime? RequiredDate { get; set; }
+        public string? RequiredDateFa => RequiredDate?.GetSystemDate();
 
         /// <summary>
         /// Written on insert only.
         /// </summary>
         public DateTime? RegDate { get; set; }
+        public string? RegDateFa => RegDate?.GetSystemDate();
     }
 }

@@ -1,4 +1,5 @@
 using System.ComponentModel.DataAnnotations.Schema;
+using Utils;
 
 namespace RENNOTIA.Valtelix.Domain.Entities.Salary
 {
@@ -21,6 +22,7 @@ namespace RENNOTIA.Valtelix.Domain.Entities.Salary
             EndYearMonth = endYearMonth;
             StartYearMonth = startYearMonth;
             Code = code;
+            RegDateLocal = DateTime.Now.GetSystemDate();
         }
 
         public int Code { get; set; }

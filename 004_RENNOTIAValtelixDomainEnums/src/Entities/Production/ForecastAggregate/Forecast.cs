@@ -1,4 +1,5 @@
 using System.ComponentModel.DataAnnotations.Schema;
+using Utils;
 
 namespace RENNOTIA.Valtelix.Domain.Entities.Production.ForecastAggregate
 {
@@ -41,8 +42,10 @@ namespace RENNOTIA.Valtelix.Domain.Entities.Production.ForecastAggregate
         public long UnitCode { get; set; }
         public decimal Qty { get; set; }
         public DateTime RegDate { get; set; }
+        public string RegDateFa => RegDate.GetSystemDate();
         public string TrackingCode { get; set; }
         public DateTime? TrackingDate { get; set; }
+        public string? TrackingDateFa => TrackingDate?.GetSystemDate();
         public string Summary { get; set; }
     }
 }

@@ -1,11 +1,13 @@
 using System.ComponentModel.DataAnnotations.Schema;
+using Utils;
 
 namespace RENNOTIA.Valtelix.Domain.Entities.Production.FormulaAggregate
 {
     /// <summary>
     /// A production formula (recipe) of a product, stored in Tl_Formula and keyed by Serial; its
     /// supplies and wastes are FormulaDetail rows and its direct costs FormulaCost rows. A missing
-    /// serial is stored as zero so the repository generates the next one.
+    /// serial is stored as zero so the repository generates the next one. RegDate is kept twice: as
+    /// a DateTime and as the local date text (RegDateFa).
     /// </summary>
     [Table("Tl_Formula")]
     public class Formula
@@ -37,5 +39,6 @@ namespace RENNOTIA.Valtelix.Domain.Entities.Production.FormulaAggregate
         /// Written on insert only.
         /// </summary>
         public DateTime? RegDate { get; set; }
+        public string? RegDateFa => RegDate?.GetSystemDate();
     }
 }

@@ -1,11 +1,13 @@
 using System.ComponentModel.DataAnnotations.Schema;
+using Utils;
 
 namespace RENNOTIA.Valtelix.Domain.Entities.Production.OrderAggregate
 {
     /// <summary>
     /// A production order card, stored in Tl_SefareshTolid and keyed by Serial; Number is the card
     /// number shown to the user. A Serial or Number of zero asks the repository for the next one. A
-    /// new card starts uncertified.
+    /// new card starts uncertified. Each date is kept twice: as a DateTime and as the local date text
+    /// (the Fa properties).
     /// </summary>
     [Table("Tl_SefareshTolid")]
     public class Order
@@ -63,8 +65,10 @@ namespace RENNOTIA.Valtelix.Domain.Entities.Production.OrderAggregate
         public long UnitCode { get; set; }
         public decimal Qty { get; set; }
         public DateTime RegDate { get; set; }
+        public string RegDateFa => RegDate.GetSystemDate();
         public string? TrackingCode { get; set; }
         public DateTime? TrackingDate { get; set; }
+        public string? TrackingDateFa => TrackingDate?.GetSystemDate();
         public string? Summary { get; set; }
         public bool IsCertained { get; set; }
         public long? CustomerCode { get; set; }
