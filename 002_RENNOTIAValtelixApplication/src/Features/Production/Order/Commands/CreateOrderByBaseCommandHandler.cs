@@ -239,7 +239,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
                         costTypeCode: cost.CostTypeCode,
                         amount: Math.Round(request.Qty * cost.Amount / forecast.Qty, roundDecimal),
                         summary: cost.Summary,
-                        signature: null);
+                        code: null);
 
                     await unitOfWork.OrderRepository.InsertCostAsync(orderCost);
                 }

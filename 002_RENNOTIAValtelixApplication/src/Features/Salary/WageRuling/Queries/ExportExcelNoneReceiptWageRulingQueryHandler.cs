@@ -39,9 +39,9 @@ internal sealed class ExportExcelNoneReceiptWageRulingQueryHandler : IRequestHan
 
   public async Task<BaseCommandResponse<string>> Handle(ExportExcelNoneReceiptWageRulingQuery request, CancellationToken cancellationToken)
   {
-    // disablePaging of -1 asks the repository for every matching row, not one page, so the file
+    // pageNo of -1 asks the repository for every matching row, not one page, so the file
     // holds the whole filtered set.
-    var allNoneWageReceiptAsync = await _unitOfWorkContext.GetUnitOfWork().WageRulingRepository.GetAllNoneWageReceiptAsync(request.Year, request.Month, request.WorkshopCode, request.ServiceLocationCode, request.Filter, request.Sort, disablePaging: -1);
+    var allNoneWageReceiptAsync = await _unitOfWorkContext.GetUnitOfWork().WageRulingRepository.GetAllNoneWageReceiptAsync(request.Year, request.Month, request.WorkshopCode, request.ServiceLocationCode, filter: request.Filter, sort: request.Sort, pageNo: -1);
     var tools = new Tools(_translate, _httpContextAccessor, _hostingEnvironment);
     // The Columns list controls which fields are written and in what order; the returned string is
     // what the caller receives in Data.
