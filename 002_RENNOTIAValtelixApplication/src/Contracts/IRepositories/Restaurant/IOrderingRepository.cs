@@ -52,6 +52,11 @@ public interface IOrderingRepository
 
     Task<ResultSet<DeliveryOrderingDto>> GetAllDeliveryAsync(DateTime? date, DateTime? fromDate, string fromHour, DateTime? toDate, string toHour, bool? isSettle, bool? isCanceled, bool? isReserve, string filter, string sort, int pageNo);
 
+    /// <summary>
+    /// The same list limited to one delivery zone; a null zoneCode lists every zone.
+    /// </summary>
+    Task<ResultSet<DeliveryOrderingDto>> GetAllDeliveryAsync(DateTime? date, DateTime? fromDate, string fromHour, DateTime? toDate, string toHour, bool? isSettle, bool? isCanceled, bool? isReserve, int? zoneCode, string filter, string sort, int pageNo);
+
     Task<ResultSet<TakeAwayOrderingDto>> GetAllTakeAwayAsync(DateTime? fromDate, string fromHour, DateTime? toDate, string toHour, bool? isSettle, bool? isReserve, string filter, string sort, int pageNo);
 
     Task<ResultSet<ReserveOrderingDto>> GetAllReserveAsync(DateTime? fromDate, DateTime? toDate, byte? type, long? invoiceSerial, string filter, string sort, int pageNo);
@@ -117,4 +122,13 @@ public interface IOrderingRepository
     /// Looks up the user tied to an invoice serial within a fiscal year.
     /// </summary>
     Task<long> GetInsertedUser(long serial, short fiscalYear);
+
+    /// <summary>
+    /// One page of customers who owe money; only Filter, Sort and PageNo of the model are read.
+    /// </summary>
+    Task<ResultSet<DebitCustomerDto>> GetAllDebitCustomersAsync(FilterModel filter);
+    /// <summary>
+    /// One page of unpaid invoices; a null customerCode lists those of every customer.
+    /// </summary>
+    Task<ResultSet<UnPaidFactorDto>> GetAllUnpainFactors(FilterModel filter, long? customerCode);
 }

@@ -21,7 +21,7 @@ public interface IModifierRepository
     Task<ModifierDto> GetAsync(short code);
     Task<ResultSet<CodeNameModel>> GetItemsAsync(string? search = null, string? selectedCode = null, int? pageNo = null);
     Task<IEnumerable<ModifierDto>> GetByProductAsync(long productCode);
-    Task<IEnumerable<ModifierDetailDto>> GetDetailsByHeaderAsync(short? modifierCode = null);
+    Task<IEnumerable<ModifierDetailDto>> GetDetailsByHeaderAsync(short? modifierCode = null, bool onlyActiveDetails = false);
     /// <summary>
     /// Both filters are optional, and either one narrows the list.
     /// </summary>

@@ -28,7 +28,7 @@ public interface IProductGroupRepository
     /// <summary>
     /// Ids are checked the same way as names, within one parent.
     /// </summary>
-    Task<bool> CheckDuplicateIdAsync(string id, long? parentCode, long? code = null);
+    Task<bool> CheckDuplicateIdAsync(string id, long? parentCode = null, long? code = null);
     Task<bool> CheckCodeExistsAsync(long code);
     Task<bool> CheckParentExistsAsync(long parentCode);
     Task<bool> CheckParentLinkedProductAsync(long parentCode);

@@ -25,6 +25,10 @@ public interface IWareHouseDocumentRepository : IBaseInvoiceRepository
     /// named costing method.
     /// </summary>
     Task UpdatePrimeCostAsync(long itemCode, decimal primeCost);
+    /// <summary>
+    /// isUpdateSumPrice also rewrites the item's total price from the new prime cost.
+    /// </summary>
+    Task UpdatePrimeCostAsync(long itemCode, decimal primeCost, bool isUpdateSumPrice);
     Task UpdatePrimeCostFifoAsync(long itemCode);
     Task UpdatePrimeCostAvgAsync(long itemCode);
     Task UpdatePrimeCostProductionAsync(long itemCode);

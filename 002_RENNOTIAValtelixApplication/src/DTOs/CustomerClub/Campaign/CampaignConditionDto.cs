@@ -4,7 +4,7 @@ using RENNOTIA.Valtelix.Domain.Enums.CustomerClub;
 namespace RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Campaign
 {
     /// <summary>
-    /// One campaign condition; it joins with And and uses a Daily period by default.
+    /// One campaign condition; it joins with And and uses the LastDay period by default.
     /// </summary>
     public class CampaignConditionDto
     {
@@ -22,6 +22,6 @@ namespace RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Campaign
 
         public LogicalOperators LogicalOperator { get; set; } = LogicalOperators.And;
 
-        public RelativePeriod? Period { get; set; } = RelativePeriod.Daily;
+        public RelativePeriod? Period { get; set; } = RelativePeriod.LastDay;
     }
 }

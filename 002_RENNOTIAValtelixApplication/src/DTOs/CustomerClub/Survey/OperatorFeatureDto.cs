@@ -23,14 +23,14 @@ namespace RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey
         {
             switch (operand)
             {
-                case ConditionOperator.NotNull:
+                case ConditionOperator.IsNotNull:
                 case ConditionOperator.IsNull:
                     return 0;
                 case ConditionOperator.Equal:
                 case ConditionOperator.NotEqual:
                     return 2;
-                case ConditionOperator.Contain:
-                case ConditionOperator.InArray:
+                case ConditionOperator.Like:
+                case ConditionOperator.In:
                     return short.MaxValue;
                 default:
                     return 1;

@@ -6,7 +6,7 @@ namespace RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
 /// </summary>
 public class DeliveryOrderingParamDto
 {
-    public DateTime DeliveryDateTime { get; set; }
+    public DateTime? DeliveryDateTime { get; set; }
     public byte Type { get; set; }
     public string? Address { get; set; }
     public string? Summary { get; set; }

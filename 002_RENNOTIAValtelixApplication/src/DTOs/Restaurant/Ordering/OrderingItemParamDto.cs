@@ -16,6 +16,10 @@ public class OrderingItemParamDto
     public string? Summary { get; set; }
     public long? Code { get; set; }
     /// <summary>
+    /// The store the item is taken from; null or not positive lets the handler pick the store.
+    /// </summary>
+    public long? StoreCode { get; set; }
+    /// <summary>
     /// Modifier codes here are non-nullable, unlike CreateOrderingItemDataDto.
     /// </summary>
     public IEnumerable<short>? Modifiers { get; set; }

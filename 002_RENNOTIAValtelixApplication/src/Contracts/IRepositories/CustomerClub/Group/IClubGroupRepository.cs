@@ -23,4 +23,8 @@ public interface IClubGroupRepository :
     /// Returns a nullable int, so an audience with no group can come back as null.
     /// </summary>
     Task<int?> GetLastGroupIdAsync(long audienceCode);
+    /// <summary>
+    /// Every club group, unfiltered.
+    /// </summary>
+    Task<IEnumerable<ClubGroup>> GetAsync();
 }

@@ -128,7 +128,7 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.SalesCampaign.Comm
                     break;
             }
 
-            return BaseCommandResponse<bool>.Success(true, "عملیات با موفقیت انجام شد", SnackType.Default.GetDisplay());
+            return BaseCommandResponse<bool>.Success(true, "عملیات با موفقیت انجام شد", SnackType.Default.GetDisplayName());
         }
     }
 }

@@ -3,7 +3,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Campaign;
 using RENNOTIA.Valtelix.Application.DTOs.General.UserTask;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands;
-using RENNOTIA.Valtelix.Application.Models.General;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.CustomerClub.CampaignAggregate;
 using RENNOTIA.Valtelix.Domain.Enums.General;
@@ -44,11 +43,11 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.SalesCampaign.Comm
             {
                 taskRunDateTime = taskRunDateTime.AddMinutes(-1 * request.Notification.Offset);
             }
-            if (request.Notification.OffsetType == UserTaskTimeType.Hours)
+            if (request.Notification.OffsetType == UserTaskTimeType.Hour)
             {
                 taskRunDateTime = taskRunDateTime.AddHours(-1 * request.Notification.Offset);
             }
-            if (request.Notification.OffsetType == UserTaskTimeType.Days)
+            if (request.Notification.OffsetType == UserTaskTimeType.Day)
             {
                 taskRunDateTime = taskRunDateTime.AddDays(-1 * request.Notification.Offset);
             }
@@ -106,7 +105,7 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.SalesCampaign.Comm
             await unitOfWork.CampaignRepository.InsertAsync(campaign);
 
             // This is the Id after the insert has run.
-            return BaseCommandResponse<int>.Success(campaign.Id, "عملیات با موفقیت انجام شد", Application.Enums.General.SnackType.Default.GetDisplay());
+            return BaseCommandResponse<int>.Success(campaign.Id, "عملیات با موفقیت انجام شد", Application.Enums.General.SnackType.Default.GetDisplayName());
         }
 
     }

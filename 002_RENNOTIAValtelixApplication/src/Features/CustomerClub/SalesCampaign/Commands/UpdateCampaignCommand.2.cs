@@ -41,7 +41,7 @@ internal sealed class UpdateCampaignCommandHandler : IRequestHandler<UpdateCampa
         var date = time.AddMinutes(request.StartTime.Split(":")[1].ToInt());
         // The offset moves the notification earlier than the start. Example: 09:30 with a 2-hour
         // offset gives 07:30.
-        if (request.Notification.OffsetType == UserTaskTimeType.Minute)
+        if (request.Notification.OffsetType == UserTaskTimeType.Minutes)
         {
             date = date.AddMinutes(-1 * request.Notification.Offset);
         }

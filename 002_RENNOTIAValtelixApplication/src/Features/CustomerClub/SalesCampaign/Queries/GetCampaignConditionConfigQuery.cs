@@ -28,7 +28,7 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.SalesCampaign.Quer
             // With no filter fields configured, the result is an empty list marked as success, so
             // callers can always iterate the data.
             if (resultCondition.FilterField == null)
-                return BaseCommandResponse<List<SurveyConditionConfigDto>>.Success(new List<SurveyConditionConfigDto>(), "عملیات با موفقیت انجام شد", Application.Enums.General.SnackType.Default.GetDisplay());
+                return BaseCommandResponse<List<SurveyConditionConfigDto>>.Success(new List<SurveyConditionConfigDto>(), "عملیات با موفقیت انجام شد", Application.Enums.General.SnackType.Default.GetDisplayName());
 
             // Each configured field becomes one condition entry, and each of its allowed operators
             // becomes one operator entry; the field id is sent as a string.
@@ -43,7 +43,7 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.SalesCampaign.Quer
                 FilterType = item.FilterType,
                 FieldName = item.Name,
                 FieldType = item.FieldType
-            }).ToList(), "عملیات با موفقیت انجام شد", Application.Enums.General.SnackType.Default.GetDisplay());
+            }).ToList(), "عملیات با موفقیت انجام شد", Application.Enums.General.SnackType.Default.GetDisplayName());
         }
     }
 }

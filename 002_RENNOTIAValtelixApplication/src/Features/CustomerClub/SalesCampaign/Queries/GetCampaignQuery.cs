@@ -35,7 +35,7 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.SalesCampaign.Quer
             IEnumerable<Campaign> result = await unitOfWork.CampaignRepository.GetAsync(predicate, request.aliasMap);
 
             // Entities are mapped back to DTOs only after the query has run.
-            return BaseCommandResponse<IEnumerable<CampaignDto>>.Success(TypeAdapter.Adapt<IEnumerable<CampaignDto>>(result), "عملیات با موفقیت انجام شد", Application.Enums.General.SnackType.Default.GetDisplay());
+            return BaseCommandResponse<IEnumerable<CampaignDto>>.Success(TypeAdapter.Adapt<IEnumerable<CampaignDto>>(result), "عملیات با موفقیت انجام شد", Application.Enums.General.SnackType.Default.GetDisplayName());
         }
     }
 }

@@ -4,7 +4,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Campaign;
 using RENNOTIA.Valtelix.Application.DTOs.DiscountEnginDto;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.ValueObjects.DiscountEngin;
 
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.SalesCampaign.Queries
 {
@@ -59,7 +58,7 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.SalesCampaign.Quer
                 OrderDate = info.PurchaseDate
             };
             var result = await _calculator.CalculateDiscountForProductsWithDetail(campaigns, context, target);
-            return BaseCommandResponse<CampaignDiscountSummary>.Success(result, "عملیات با موفقیت انجام شد", Application.Enums.General.SnackType.Default.GetDisplay());
+            return BaseCommandResponse<CampaignDiscountSummary>.Success(result, "عملیات با موفقیت انجام شد", Application.Enums.General.SnackType.Default.GetDisplayName());
         }
     }
 }

@@ -21,7 +21,7 @@ internal sealed partial class UpdateDigitalMenuLinkCommandQueryHandler : IReques
     public async Task<BaseCommandResponse<int>> Handle(UpdateDigitalMenuLinkCommandQuery request, CancellationToken cancellationToken)
     {
         var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-        var result = await unitOfWork.DigitalMenuLinkRepository.Get(lockSerial: request.LockSerial, mode: request.Mode, menuCode: request.MenuCode, hallCode: request.HallCode, tableCode: request.TableCode);
+        var result = await unitOfWork.DigitalMenuLinkRepository.Get(id: null, lockSerial: request.LockSerial, mode: request.Mode, menuCode: request.MenuCode, hallCode: request.HallCode, tableCode: request.TableCode);
 
         int id = 0;
         if (!result.Any())

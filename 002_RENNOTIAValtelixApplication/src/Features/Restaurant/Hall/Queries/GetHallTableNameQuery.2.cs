@@ -4,7 +4,6 @@ using RENNOTIA.Valtelix.Application.Attribute;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Hall;
-using RENNOTIA.Valtelix.Application.DTOs.Restaurant.HallLayout;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.MenuCategory;
 using RENNOTIA.Valtelix.Application.Responses;
 

@@ -4,7 +4,6 @@ using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Menu;
 using RENNOTIA.Valtelix.Application.Enums.WareHouse;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Utilities;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries

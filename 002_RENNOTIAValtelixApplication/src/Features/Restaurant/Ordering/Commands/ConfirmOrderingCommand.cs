@@ -1,6 +1,5 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
-using RENNOTIA.Valtelix.Application.Contracts.IInfrastructure;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Contracts.IServices;
 using RENNOTIA.Valtelix.Application.DTOs.General.UserTask;

@@ -1,12 +1,10 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.DTOs.Restaurant.BaseFactor;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Enums.General;
-using RENNOTIA.Shared.Common.FrameworkBase;
 using System.Text.Json;
 using Utils;
 

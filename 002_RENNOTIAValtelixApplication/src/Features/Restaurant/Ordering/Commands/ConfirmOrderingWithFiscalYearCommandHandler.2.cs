@@ -6,10 +6,8 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Enums.General;
-using RENNOTIA.Valtelix.Application.DTOs.Restaurant.BaseFactor;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Queries;
-using RENNOTIA.Shared.Common.FrameworkBase;
 
 using System.Text.Json;
 using Utils;

@@ -1,6 +1,5 @@
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Com;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Restaurant;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.WareHouse;
 using RENNOTIA.Valtelix.Application.DTOs.Base.Factor;
@@ -10,7 +9,6 @@ using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.ShopInvoice;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
-using RENNOTIA.Valtelix.Application.Features.General.Currency.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;

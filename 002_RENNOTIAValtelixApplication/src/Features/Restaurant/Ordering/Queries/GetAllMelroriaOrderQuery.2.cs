@@ -1,6 +1,7 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
 
 /// <summary>

@@ -7,6 +7,7 @@ using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
 using RENNOTIA.Valtelix.Application.Enums;
 using Utils;
+using RENNOTIA.Valtelix.Application.Models.Enums;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
 

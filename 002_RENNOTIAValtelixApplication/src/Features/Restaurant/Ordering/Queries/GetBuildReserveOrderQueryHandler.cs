@@ -8,6 +8,10 @@ using General.KeyValue.Queries;
 using Sale.ShopInvoice.Queries;
 using Models;
 using Responses;
+using RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
+using RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
+using RENNOTIA.Valtelix.Application.Models.Enums;
 
 internal sealed class GetBuildReserveOrderQueryHandler : IRequestHandler<GetBuildReserveOrderQuery, BaseCommandResponse<Order>>
 {

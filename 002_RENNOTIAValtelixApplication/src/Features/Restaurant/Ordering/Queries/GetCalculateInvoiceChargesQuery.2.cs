@@ -2,7 +2,6 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.General.KeyValue;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering.Params;
-using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering.Results;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.ValueAdded.Queries;
 using RENNOTIA.Valtelix.Application.Models;

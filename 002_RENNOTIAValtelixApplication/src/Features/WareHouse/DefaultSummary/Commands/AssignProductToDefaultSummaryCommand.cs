@@ -6,10 +6,26 @@ using MediatR;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DefaultSummary.Commands;
-internal sealed partial class AssignProductToDefaultSummaryCommandHandler : IRequestHandler<AssignProductToDefaultSummaryCommand, BaseCommandResponse<bool>>
+/// <summary>
+/// Replaces the full product list of one default note. ProductCodes is the desired final set, not a
+/// list of additions.
+/// </summary>
+public class AssignProductToDefaultSummaryCommand : IRequest<BaseCommandResponse<bool>>
+{
+    public bool IsGeneral { get; set; }
+    public short DefaultSummaryCode { get; set; }
+    public IEnumerable<long> ProductCodes { get; set; }
+};
+internal sealed class AssignProductToDefaultSummaryCommandHandler : IRequestHandler<AssignProductToDefaultSummaryCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
+
+    public AssignProductToDefaultSummaryCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+        _translate = translate;
+    }
 
     public async Task<BaseCommandResponse<bool>> Handle(AssignProductToDefaultSummaryCommand request, CancellationToken cancellationToken)
     {

@@ -16,7 +16,7 @@ public class CreateDefaultSummaryCommand : IRequest<BaseCommandResponse<short>>
     public string Name { get; set; } = null!;
 }
 
-internal sealed partial class CreateDefaultSummaryCommandHandler : IRequestHandler<CreateDefaultSummaryCommand, BaseCommandResponse<short>>
+internal sealed class CreateDefaultSummaryCommandHandler : IRequestHandler<CreateDefaultSummaryCommand, BaseCommandResponse<short>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
     private readonly ITranslate translate;

@@ -5,7 +5,16 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DefaultSummary.Commands;
 
-internal sealed partial class DeleteDefaultSummaryCommandHandler : IRequestHandler<DeleteDefaultSummaryCommand, BaseCommandResponse<bool>>
+
+/// <summary>
+/// Removes a default summary by its code.
+/// </summary>
+public class DeleteDefaultSummaryCommand : IRequest<BaseCommandResponse<bool>>
+{
+    public short Code { get; set; }
+}
+
+internal sealed class DeleteDefaultSummaryCommandHandler : IRequestHandler<DeleteDefaultSummaryCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
     private readonly ITranslate translate;

@@ -17,7 +17,7 @@ public class UpdateDefaultSummaryCommand : IRequest<BaseCommandResponse<bool>>
     public string Name { get; set; } = null!;
 }
 
-internal sealed partial class UpdateDefaultSummaryCommandHandler : IRequestHandler<UpdateDefaultSummaryCommand, BaseCommandResponse<bool>>
+internal sealed class UpdateDefaultSummaryCommandHandler : IRequestHandler<UpdateDefaultSummaryCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
     private readonly ITranslate translate;
@@ -26,5 +26,21 @@ internal sealed partial class UpdateDefaultSummaryCommandHandler : IRequestHandl
     {
         this.unitOfWorkContext = unitOfWorkContext;
         this.translate = translate;
+    }
+    
+    public async Task<BaseCommandResponse<bool>> Handle(UpdateDefaultSummaryCommand request, CancellationToken cancellationToken)
+    {
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+
+        // The entity is rebuilt from the request rather than loaded first, so the stored row is
+        // never read before the update.
+        var entity = new Domain.Entities.Store.DefaultSummary(request.Name, request.Code);
+
+        await unitOfWork.DefaultSummaryRepository.UpdateAsync(entity);
+        return new BaseCommandResponse<bool>()
+        {
+            Data = true,
+            Message = translate.GetValue("ویرایش توضیحات پیش فرض با موفقیت انجام شد"),
+        };
     }
 }

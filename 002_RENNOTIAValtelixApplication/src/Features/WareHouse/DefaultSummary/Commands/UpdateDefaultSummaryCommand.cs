@@ -5,10 +5,24 @@ using RENNOTIA.Valtelix.Domain.Entities.Store;
 using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DefaultSummary.Commands;
-internal sealed partial class UpdateDefaultSummaryCommandHandler : IRequestHandler<UpdateDefaultSummaryCommand, BaseCommandResponse<bool>>
+/// <summary>
+/// Renames an existing default note. Code selects the row and Name is the new value.
+/// </summary>
+public class UpdateDefaultSummaryCommand : IRequest<BaseCommandResponse<bool>>
+{
+    public short Code { get; set; }
+    public string Name { get; set; }
+};
+internal sealed class UpdateDefaultSummaryCommandHandler : IRequestHandler<UpdateDefaultSummaryCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
+
+    public UpdateDefaultSummaryCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+        _translate = translate;
+    }
 
     public async Task<BaseCommandResponse<bool>> Handle(UpdateDefaultSummaryCommand request, CancellationToken cancellationToken)
     {

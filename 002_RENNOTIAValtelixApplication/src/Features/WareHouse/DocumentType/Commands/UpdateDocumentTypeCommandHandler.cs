@@ -2,7 +2,6 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
-using RENNOTIA.Valtelix.Application.CustomExceptions;
 using DocumentTypeEntity = RENNOTIA.Valtelix.Domain.Entities.Store.DocumentType;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;

@@ -12,7 +12,7 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;
 /// </summary>
 public class GetTopDocumentTypeByParentQuery : IRequest<BaseCommandResponse<CodeNameModel>>
 {
-    public DocumentTypeParent ParentCode { get; set; }
+    public Enums.WareHouse.DocumentTypeParent ParentCode { get; set; }
 }
 
 internal sealed class GetTopDocumentTypeByParentQueryHandler : IRequestHandler<GetTopDocumentTypeByParentQuery, BaseCommandResponse<CodeNameModel>>

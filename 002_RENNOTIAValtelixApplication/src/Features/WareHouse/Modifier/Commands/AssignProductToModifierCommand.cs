@@ -2,8 +2,6 @@ using System.Linq.Expressions;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.DataBase.Entities.WareHouse;
-using RENNOTIA.Valtelix.Application.Handlers.Commands;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using Utils;

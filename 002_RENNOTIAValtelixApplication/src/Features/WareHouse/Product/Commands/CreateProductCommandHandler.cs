@@ -144,7 +144,7 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Commands
 
     #region Validation
 
-    public sealed partial class CreateProductCommandValidator : AbstractValidator<CreateProductCommand>
+    public sealed class CreateProductCommandValidator : AbstractValidator<CreateProductCommand>
     {
         public CreateProductCommandValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IConfiguration configuration)
         {

@@ -1,6 +1,5 @@
 using AutoMapper;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.DTOs.ComboItems;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Product;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;

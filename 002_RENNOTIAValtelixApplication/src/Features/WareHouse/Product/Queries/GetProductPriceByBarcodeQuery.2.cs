@@ -1,13 +1,9 @@
 using AutoMapper;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Contracts.IServices.Config;
-using RENNOTIA.Valtelix.Application.Contracts.IServices.Shared;
-using RENNOTIA.Valtelix.Application.DTOs.Shared;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Product;
 using RENNOTIA.Valtelix.Application.Exceptions;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.WareHouse;
 using MediatR;
 using System;
 using System.Threading;

@@ -6,7 +6,6 @@ using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Product;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using Utils;
-using Utils.Json;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Queries;
 

@@ -1,6 +1,5 @@
 using AutoMapper;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.DTOs.ComboItems;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Product;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
@@ -8,6 +7,7 @@ using MediatR;
 using Microsoft.Extensions.Configuration;
 using System.Threading;
 using System.Threading.Tasks;
+using RENNOTIA.Valtelix.Application.DTOs;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Queries;
 

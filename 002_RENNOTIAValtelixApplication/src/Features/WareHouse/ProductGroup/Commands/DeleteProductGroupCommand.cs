@@ -3,8 +3,6 @@ using FluentValidation;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.DTOs.Finance.GoodsReceivedNote;
-using RENNOTIA.Valtelix.Application.DTOs.Finance.GoodsReceivedNoteDetail;
 using RENNOTIA.Valtelix.Application.Responses;
 
 

@@ -2,7 +2,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Unit;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Validations.GeneralSetting.CashBankAccountPos;
 using RENNOTIA.Valtelix.Domain.Dtos;
 using RENNOTIA.Valtelix.Domain.Entities.Store;
 

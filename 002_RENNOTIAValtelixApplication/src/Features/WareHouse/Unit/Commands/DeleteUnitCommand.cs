@@ -1,7 +1,6 @@
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Validations.GeneralSetting.CashBankAccountPos;
 
 using FluentValidation;
 using MediatR;

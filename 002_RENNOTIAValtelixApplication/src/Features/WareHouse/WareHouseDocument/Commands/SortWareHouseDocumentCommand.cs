@@ -30,7 +30,7 @@ internal sealed class SortWareHouseDocumentCommandHandler : IRequestHandler<Sort
     public async Task<BaseCommandResponse<bool>> Handle(SortWareHouseDocumentCommand request, CancellationToken cancellationToken)
     {
         var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-        _ = await unitOfWork.WareHouseDocumentRepository.SortNumbers(
+        await unitOfWork.WareHouseDocumentRepository.SortNumbers(
             request.StartNumber, 
             request.FromDate, 
             request.DocumentTypeCodes);

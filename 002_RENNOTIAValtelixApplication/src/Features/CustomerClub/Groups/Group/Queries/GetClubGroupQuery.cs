@@ -1,7 +1,9 @@
+using Mapster;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Group;
 using RENNOTIA.Valtelix.Application.Responses;
+using System.Linq.Expressions;
 using RENNOTIA.Valtelix.Domain.Entities.CustomerClub.Groups;
 
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.Group.Queries;

@@ -10,7 +10,7 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.Group.Valid
 /// Blocks deleting club groups that are used in customer-status calculations and lists their names
 /// in one failure.
 /// </summary>
-public partial class DeleteByIdsClubGroupValidator : AbstractValidator<DeleteByIdsClubGroupCommand>
+public class DeleteByIdsClubGroupValidator : AbstractValidator<DeleteByIdsClubGroupCommand>
 {
     public DeleteByIdsClubGroupValidator(IUnitOfWorkContext unitOfWorkContext, IMediator mediator, ITranslate translate)
     {

@@ -1,4 +1,3 @@
-using MediatR;
 using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
@@ -6,7 +5,7 @@ using RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.Group.Commands;
 
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.Group.Validators;
 
-public partial class DeleteByIdsClubGroupValidator : AbstractValidator<DeleteByIdsClubGroupCommand>
+public class DeleteByIdsClubGroupValidator : AbstractValidator<DeleteByIdsClubGroupCommand>
 {
     public DeleteByIdsClubGroupValidator(
     IUnitOfWorkContext unitOfWorkContext,

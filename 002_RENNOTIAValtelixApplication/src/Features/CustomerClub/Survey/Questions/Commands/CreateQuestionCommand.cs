@@ -36,7 +36,7 @@ internal sealed class CreateQuestionCommandHandler : IRequestHandler<CreateQuest
 		{
 			// Any other rating is recomputed: Options when options were sent, otherwise
 			// ShortAnswer. A rating of 0 with no options becomes ShortAnswer.
-			request.Data.Rating = (request.Data.Options.Any() ? RatingType.Options : RatingType.ShortAnswer);
+			request.Data.Rating = (request.Data.Options.Any() ? RatingType.choice_question : RatingType.descriptive);
 		}
 		IUnitOfWork unitOfWork = this._unitOfWorkContext.GetUnitOfWork();
 		Question entity = new Question(request.Data.QuestionTitle, request.Data.QuestionText, request.Data.IsMultiSelect, request.Data.Rating, request.Data.IsRequired, request.Data.AnswerMaxLength, request.Data.AnswerMinLength);

@@ -35,7 +35,7 @@ internal sealed class UpdateQuestionCommandHandler : IRequestHandler<UpdateQuest
 		}
 		else
 		{
-			request.Data.Rating = (request.Data.Options.Any() ? RatingType.Options : RatingType.ShortAnswer);
+			request.Data.Rating = (request.Data.Options.Any() ? RatingType.choice_question : RatingType.descriptive);
 		}
 		IUnitOfWork unitOfWork = this._unitOfWorkContext.GetUnitOfWork();
 		// A fresh entity with the existing Id is built instead of loading the stored one; the

@@ -21,8 +21,8 @@ public class QuestionDtoValidator : AbstractValidator<QuestionDto>
 		// Options are only checked for single and many choice questions; other rating types may
 		// have none.
 		When(x => 
-			x.Rating == RatingType.ManyChoice ||
-			x.Rating == RatingType.SingleChoice,
+			x.Rating == RatingType.choice_question ||
+			x.Rating == RatingType.choice_question,
 			() =>
 			{
 				RuleFor(x => x.Options)

@@ -87,6 +87,6 @@ internal sealed class CreateSurveyInfoCommandHandler : IRequestHandler<CreateSur
         // The int returned by InsertAsync becomes the command's result.
         var result = await _uow.SurveyInfoRepository.InsertAsync(data);
 
-        return BaseCommandResponse<int>.Success(result, MessageText: "عملیات با موفقیت انجام شد");
+        return BaseCommandResponse<int>.Success(result, message: "عملیات با موفقیت انجام شد");
     }
 }

@@ -205,21 +205,21 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos
                                 {
                                     // ConditionId 1 offers the club groups as choices, each with
                                     // its Id and GroupName.
-                                    if (item.ConditionId == 1)
+                                    if (item.ConditionId == "1")
                                     {
                                         var groups = (await _mediator.Send(new GetClubGroupQuery())).Data;
                                         foreach (var group in groups)
                                         {
-                                            item.Combo1.Add(new ComboItemDto<long> { Id = group.Id, Name = group.GroupName });
+                                            item.Combo1.Add(new ComboItemDto<string> { Id = group.Id.ToString(), Name = group.GroupName });
                                         }
                                     }
                                     // ConditionId 2 offers the SaleType enum values with their
                                     // descriptions.
-                                    if (item.ConditionId == 2)
+                                    if (item.ConditionId == "2")
                                     {
                                         foreach (var saleType in EnumHelper.ToList<Domain.Enums.CustomerClub.SaleType>())
                                         {
-                                           item.Combo1.Add(new ComboItemDto<long> { Id = saleType.Value, Name = saleType.Description });
+                                           item.Combo1.Add(new ComboItemDto<string> { Id = saleType.Value.ToString(), Name = saleType.Description });
                                         }
                                     }
 
@@ -236,8 +236,8 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos
                             foreach (var item in EnumHelper.ToList<NotificationType>())
                             {
                                 // Notification types come from the NotificationType enum. Each
-                                // value is cast to short to fit ConditionId.
-                                model.SurveyNotificationType.Add(new SurveyConditionConfigDto { ConditionId = (short)item.Value, ConditionTitle = item.Description });
+                                // value is written as text to fit ConditionId.
+                                model.SurveyNotificationType.Add(new SurveyConditionConfigDto { ConditionId = item.Value.ToString(), ConditionTitle = item.Description });
                             }
                         if (model.SurveyReceiverType.Count == 0)
                             model.SurveyReceiverType = (await _mediator.Send(new GetSurveyConditionQuery() { FilterCategory = "ReceiverType" })).Data;
@@ -246,8 +246,8 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos
                             foreach (var item in EnumHelper.ToList<TimeIntervals>())
                             {
                                 // Period choices come from the TimeIntervals enum. Each value is
-                                // cast to short to fit ConditionId.
-                                model.SurveyPeriodType.Add(new SurveyConditionConfigDto { ConditionId = (short)item.Value, ConditionTitle = item.Description });
+                                // written as text to fit ConditionId.
+                                model.SurveyPeriodType.Add(new SurveyConditionConfigDto { ConditionId = item.Value.ToString(), ConditionTitle = item.Description });
                             }
                         }
                     }

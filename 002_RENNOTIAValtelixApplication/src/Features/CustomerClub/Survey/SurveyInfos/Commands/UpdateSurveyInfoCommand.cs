@@ -7,7 +7,6 @@ using RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.CustomerClub.SurveyAggregate;
 using RENNOTIA.Valtelix.Domain.Enums.CustomerClub;
-using RENNOTIA.Valtelix.Domain.Models.General;
 using Mapster;
 using Utils;
 

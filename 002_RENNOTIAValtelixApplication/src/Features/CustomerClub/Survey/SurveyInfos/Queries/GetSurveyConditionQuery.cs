@@ -43,7 +43,7 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos
             // Operand set.
             return BaseCommandResponse<List<SurveyConditionConfigDto>>.Success(filterFields.Select(item => new SurveyConditionConfigDto
             {
-                ConditionId = item.Id,
+                ConditionId = item.Id.ToString(),
                 ConditionTitle = item.Desc,
                 Operator = item.FieldAllowedOperator.Select(op => new OperatorFeatureDto
                 {

@@ -27,6 +27,6 @@ internal sealed class GetSurveyQuestionsByDatabaseQueryHandler : IRequestHandler
         // open a unit of work for the named database, so the same SurveyId is resolved there.
         var _uow = string.IsNullOrEmpty(request.DatabaseName) ? _unitOfWorkContext.GetUnitOfWork() : _unitOfWorkContext.Create(request.DatabaseName, true);
         var result = await _uow.SurveyInfoRepository.GetQuestions(request.SurveyId);
-        return BaseCommandResponse<IEnumerable<QuestionDto>>.Success(result, MessageText: "عملیات با موفقیت انجام شد");
+        return BaseCommandResponse<IEnumerable<QuestionDto>>.Success(result, message: "عملیات با موفقیت انجام شد");
     }
 }

@@ -2,7 +2,6 @@ using Mapster;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.Common;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Notification;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
 using RENNOTIA.Valtelix.Application.Responses;
 

@@ -31,6 +31,6 @@ internal sealed class GetSurveyReponseDetailsHandler : IRequestHandler<GetSurvey
             Result = result,
             RecordCount = result.Count
         };
-        return BaseCommandResponse<ResultSet<SurveyResponseDetailDto>>.Success(resultset, MessageText: "عملیات با موفقیت انجام شد");
+        return BaseCommandResponse<ResultSet<SurveyResponseDetailDto>>.Success(resultset, message: "عملیات با موفقیت انجام شد");
     }
 }

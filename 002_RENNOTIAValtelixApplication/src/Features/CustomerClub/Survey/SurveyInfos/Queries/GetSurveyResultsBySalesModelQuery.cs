@@ -42,6 +42,6 @@ internal sealed class GetSurveyResultsBySalesModelQueryHandler : IRequestHandler
             endDate,
             request.SaleModelCode
             );
-        return BaseCommandResponse<List<PublicSurveyResult>>.Success(result, MessageText: "عملیات با موفقیت انجام شد");
+        return BaseCommandResponse<List<PublicSurveyResult>>.Success(result, message: "عملیات با موفقیت انجام شد");
     }
 }

@@ -1,5 +1,4 @@
 using MediatR;
-using RENNOTIA.Valtelix.Application.Contracts.Cloud.DataBase;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.CustomerClub.SurveyLink;

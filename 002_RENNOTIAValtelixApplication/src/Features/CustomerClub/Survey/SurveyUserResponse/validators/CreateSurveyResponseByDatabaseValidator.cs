@@ -25,7 +25,7 @@ public class CreateSurveyResponseByDatabaseValidator : AbstractValidator<CreateS
 
                     if (question.IsRequired)
                     {
-                        if (question.Rating == RatingType.متن_سوال_پاسخ)
+                        if (question.Rating == RatingType.descriptive)
                         {
                             if (string.IsNullOrWhiteSpace(detail.ResponseText))
                                 return false;
@@ -38,7 +38,7 @@ public class CreateSurveyResponseByDatabaseValidator : AbstractValidator<CreateS
                                 detail.ResponseText.Length > question.AnswerMaxLength.Value)
                                 return false;
                         }
-                        else if (question.Rating == RatingType.گزینه_چندتایی)
+                        else if (question.Rating == RatingType.choice_question)
                         {
                             if (detail.QuestionOptionsId == null)
                                 return false;
@@ -50,19 +50,19 @@ public class CreateSurveyResponseByDatabaseValidator : AbstractValidator<CreateS
 
                             switch (question.Rating)
                             {
-                                case RatingType.سه_ستاره:
-                                case RatingType.دو_ستاره:
-                                case RatingType.پنج_ستاره:
+                                case RatingType.stars_5:
+                                case RatingType.hearts_5:
+                                case RatingType.emoji:
                                     if (detail.RatingValue < 1 || detail.RatingValue > 5)
                                         return false;
                                     break;
 
-                                case RatingType.امتیاز_بین_10_تا_0:
+                                case RatingType.number_1_10:
                                     if (detail.RatingValue < 1 || detail.RatingValue > 10)
                                         return false;
                                     break;
 
-                                case RatingType.سه_در_یک:
+                                case RatingType.number_1_5:
                                     if (detail.RatingValue < 1 || detail.RatingValue > 5)
                                         return false;
                                     break;

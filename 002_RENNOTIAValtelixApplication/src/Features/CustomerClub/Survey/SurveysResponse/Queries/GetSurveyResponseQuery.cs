@@ -3,7 +3,7 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Entities.CustomerClub.Survey;
+using RENNOTIA.Valtelix.Domain.Entities.CustomerClub.SurveyResponseAggregate;
 using System.Linq.Expressions;
 
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveysResponse.Queries

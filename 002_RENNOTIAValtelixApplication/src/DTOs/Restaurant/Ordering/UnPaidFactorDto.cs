@@ -1,0 +1,10 @@
+namespace RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
+
+/// <summary>
+/// One row of the unpaid invoices page, for all customers or for one. The handler passes the
+/// repository's page through as it is and reads no field of it, so the columns are those the
+/// repository's query returns.
+/// </summary>
+public class UnPaidFactorDto
+{
+}

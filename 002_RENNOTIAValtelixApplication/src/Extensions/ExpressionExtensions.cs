@@ -1,0 +1,26 @@
+using System.Linq.Expressions;
+
+namespace RENNOTIA.Valtelix.Application.Extensions
+{
+    /// <summary>
+    /// Helpers for building filter predicates step by step.
+    /// </summary>
+    public static class ExpressionExtensions
+    {
+        /// <summary>
+        /// Joins two predicates with AND. The right predicate is rewritten onto the left one's
+        /// parameter, so the result is one plain lambda that a SQL visitor can translate.
+        /// </summary>
+        public static Expression<Func<T, bool>> And<T>(this Expression<Func<T, bool>> left, Expression<Func<T, bool>> right)
+        {
+            var parameter = left.Parameters[0];
+            var rightBody = new ParameterReplacer(right.Parameters[0], parameter).Visit(right.Body);
+            return Expression.Lambda<Func<T, bool>>(Expression.AndAlso(left.Body, rightBody), parameter);
+        }
+
+        private sealed class ParameterReplacer(ParameterExpression from, ParameterExpression to) : ExpressionVisitor
+        {
+            protected override Expression VisitParameter(ParameterExpression node) => node == from ? to : base.VisitParameter(node);
+        }
+    }
+}
