@@ -1,5 +1,6 @@
 using RENNOTIA.Valtelix.Application.DTOs.General.Attachment;
 using RENNOTIA.Valtelix.Domain.Entities.General;
+using Attachment = RENNOTIA.Valtelix.Domain.Entities.General.Attachment;
 using RENNOTIA.Valtelix.Domain.Enums;
 
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.General
