@@ -49,6 +49,19 @@ public enum UserTaskActionTypeMessage
 
     [Description("نقطه سفارش کالا")]
     ProductOrderCountAlarm = 9,
+
+    /// <summary>
+    /// Other names the customer-club commands use for the survey and campaign types.
+    /// </summary>
+    CustomerClubSurveyTask = CustomerClubSurvey,
+    SaleCampaign = CustomerClubCampaign,
+
+    /// <summary>
+    /// Sent through an SMS (campaign create) or an SMS template (survey create); values after
+    /// the existing ones.
+    /// </summary>
+    sms = 10,
+    SMSTemplate = 11,
 }
 
 // ══════════════════════════════════════════════════════════════
@@ -59,7 +72,11 @@ public enum UserTaskSendType
     [Description("ارسال پیامک")]
     Sms = 1,
     [Description("ارسال ایمیل")]
-    Email = 2
+    Email = 2,
+    /// <summary>
+    /// Campaign notifications; the value after the existing ones.
+    /// </summary>
+    Notification = 3
 }
 
 // ══════════════════════════════════════════════════════════════
@@ -87,7 +104,61 @@ public enum UserTaskTriggerType
     /// <summary>
     /// MelroriaStandard takes 1000, above every other trigger code.
     /// </summary>
-    MelroriaStandard = 1000
+    MelroriaStandard = 1000,
+
+    /// <summary>
+    /// No trigger: 0, as None is in the condition enums below. Callers that find no matching
+    /// document type keep it and run no task.
+    /// </summary>
+    None = 0,
+
+    /// <summary>
+    /// Other names the invoice, sale-document and campaign callers use for the triggers above.
+    /// </summary>
+    SaleInvoiceCreated = AfterSaleInvoice,
+    SaleFactor = AfterSaleInvoice,
+    SaleRecordInsert = AfterSaleInvoice,
+    Out = AfterSaleInvoice,
+    ReturnSaleInvoiceCreated = AfterSaleReturnInvoice,
+    BackFromSaleRecordInsert = AfterSaleReturnInvoice,
+    RefuseOut = AfterSaleReturnInvoice,
+    BuyInvoiceCreated = AfterPurchaseInvoice,
+    PurchaseFactor = AfterPurchaseInvoice,
+    In = AfterPurchaseInvoice,
+    ReturnBuyInvoiceCreated = AfterPurchaseReturnInvoice,
+    RefuseIn = AfterPurchaseReturnInvoice,
+    ProformaRecordInsert = AfterPreInvoice,
+    DateBased = Specificscheduler,
+    Schedule = Specificscheduler,
+
+    /// <summary>
+    /// Triggers with no number of their own elsewhere, numbered on from MelroriaStandard.
+    /// SaveFactor, RecordInsert and End are the "no task" markers of the callers that use them.
+    /// </summary>
+    SaleFreeDocumentCreated = 1001,
+    SaveFactor = 1002,
+    POSFactor = 1003,
+    IssuanceWarehouseDocument = 1004,
+    BuildUp = 1005,
+    BirthDay = 1006,
+    CustomerClubSurveyTask = 1007,
+    OnRestaurantShopInvoiceWasSavedOne = 1008,
+    PrintRequested = 1009,
+    OnGeneratingOfferPriceRequest = 1010,
+    ShopInvoiceSaved = 1011,
+    PersonalCashBalance = 1012,
+    PersonalChequeInHandBalance = 1013,
+    RecordInsert = 1014,
+    RequestForProductRecordInsert = 1015,
+    OfferRecordInsert = 1016,
+    End = 1017,
+    Inventory = 1018,
+    OnAccountDocRegister = 1019,
+    AfterInvoiceRegister = 1020,
+    /// <summary>
+    /// The other copy of the input-model query calls the invoice auto-print trigger by this name.
+    /// </summary>
+    AutoPrintInvoice = AfterInvoiceRegister
 }
 
 // ══════════════════════════════════════════════════════════════
@@ -99,7 +170,15 @@ public enum UserTaskBeforeAfterType
     /// After is 1, so a default of 0 is neither after nor before.
     /// </summary>
     After = 1,
-    Before = 2
+    Before = 2,
+    /// <summary>
+    /// Another name for Before (survey create).
+    /// </summary>
+    BEFORE = Before,
+    /// <summary>
+    /// At the start itself (campaign create); the value after the existing ones.
+    /// </summary>
+    Start = 3
 }
 
 // ══════════════════════════════════════════════════════════════
@@ -112,7 +191,13 @@ public enum UserTaskTimeType
     /// </summary>
     Minutes = 1,
     Hour = 2,
-    Day = 3
+    Day = 3,
+    /// <summary>
+    /// Other names the callers use for the same units.
+    /// </summary>
+    Minute = Minutes,
+    Hours = Hour,
+    Days = Day
 }
 
 // ══════════════════════════════════════════════════════════════
@@ -142,7 +227,16 @@ public enum UserTaskConditionOperatorType
     GreaterThan = 1,
     LessThan = 2,
     EqualTo = 3,
-    Contain = 4
+    Contain = 4,
+    /// <summary>
+    /// Another name for EqualTo, used where conditions are checked on an event.
+    /// </summary>
+    Equal = EqualTo,
+    /// <summary>
+    /// Values after the existing ones.
+    /// </summary>
+    NoEqual = 5,
+    GreaterThanEqual = 6
 }
 
 // ══════════════════════════════════════════════════════════════
@@ -155,7 +249,11 @@ public enum UserTaskConditionLogicalOperatorType
     /// </summary>
     If = 0,
     And = 1,
-    Or = 2
+    Or = 2,
+    /// <summary>
+    /// No connector; the value after the existing ones.
+    /// </summary>
+    None = 3
 }
 
 // ══════════════════════════════════════════════════════════════
@@ -178,5 +276,12 @@ public enum UserTaskFieldType
     [Description("تاریخ")]
     Date = 2,
     [Description("بولین")]
-    Boolean = 3
+    Boolean = 3,
+    /// <summary>
+    /// The local names (solar date, amount) used where conditions are checked on an event.
+    /// </summary>
+    [Description("تاریخ")]
+    TarikhShamsi = Date,
+    [Description("عددی")]
+    Mablagh = Numeric
 }

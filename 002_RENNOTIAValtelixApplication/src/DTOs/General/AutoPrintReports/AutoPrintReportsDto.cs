@@ -46,4 +46,10 @@ public class AutoPrintReportsDto
     public string SessionId { get; set; }
 
     public string PrinterName { get; set; }
+
+    /// <summary>
+    /// Print type of the auto-print definition the request was made for (cash desk, store or
+    /// delivery), as the callers send it; the report row itself keeps no print type.
+    /// </summary>
+    public int? PrintType { get; set; }
 }

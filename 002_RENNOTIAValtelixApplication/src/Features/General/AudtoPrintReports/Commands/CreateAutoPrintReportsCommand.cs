@@ -4,7 +4,9 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.General.AutoPrintReports;
 using RENNOTIA.Valtelix.Application.Responses;
 
-namespace RENNOTIA.Valtelix.Application.Features.General.AudtoPrintReports.Commands
+// Every caller (auto-print resend, user-task and restaurant print handlers) reaches this command
+// through the AutoPrint.Queries namespace, so it is declared there.
+namespace RENNOTIA.Valtelix.Application.Features.General.AutoPrint.Queries
 {
     public class CreateAutoPrintReportsCommand : AutoPrintReportsDto, IRequest<BaseCommandResponse<long>>
     {

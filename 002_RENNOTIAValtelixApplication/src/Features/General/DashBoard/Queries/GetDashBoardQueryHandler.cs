@@ -5,6 +5,7 @@ using RENNOTIA.Valtelix.Application.DTOs.Accounting.SubsidiaryAccount;
 using RENNOTIA.Valtelix.Application.DTOs.General.DashBoard;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Utils;
+using Tools = RENNOTIA.Valtelix.Application.Utils.Tools;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.DashBoard.Queries;

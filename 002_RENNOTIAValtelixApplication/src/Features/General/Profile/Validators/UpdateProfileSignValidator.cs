@@ -2,6 +2,7 @@ using FluentValidation;
 using Microsoft.Extensions.Configuration;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Features.General.Profile.Commands;
+using RENNOTIA.Shared.Common.Models;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.Profile.Validators;

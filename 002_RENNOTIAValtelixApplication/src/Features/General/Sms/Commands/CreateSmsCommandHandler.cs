@@ -6,6 +6,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IServices;
 using RENNOTIA.Valtelix.Application.DTOs.General.Sms;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Utils;
+using Tools = RENNOTIA.Valtelix.Application.Utils.Tools;
 using RENNOTIA.Valtelix.Domain.Entities.SmsCenter;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.Sms.Commands

@@ -8,6 +8,7 @@ using RENNOTIA.Valtelix.Application.Features.General.UserTask.Queries;
 using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Utils;
+using Tools = RENNOTIA.Valtelix.Application.Utils.Tools;
 using RENNOTIA.Valtelix.Domain.Entities.General;
 using RENNOTIA.Valtelix.Domain.Enums.CustomerClub;
 using RENNOTIA.Valtelix.Domain.Enums.General;
@@ -179,7 +180,7 @@ internal sealed class ExecuteOnEventUserTaskCommandHandler : IRequestHandler<Exe
                 continue;
 
             // در صورتی که نوع محاسبه بین مقدار فیلد و مقدار پیش فرض باشد باید اولی را ست کنیم
-            if (condition.Operator == ConditionOperator.BetweenTwoValues && condition.OperandValue2.IsEmpty())
+            if (condition.Operator == ConditionOperator.Between && condition.OperandValue2.IsEmpty())
                 continue;
 
             // The field name is matched against public property names exactly as written,
@@ -195,7 +196,7 @@ internal sealed class ExecuteOnEventUserTaskCommandHandler : IRequestHandler<Exe
 
             switch (condition.Operator)
             {
-                case ConditionOperator.Equals:
+                case ConditionOperator.Equal:
                     if (condition.FieldType == UserTaskFieldType.TarikhShamsi)
                     {
                         var factorValue = propertyValue.ToDateTime();
@@ -227,7 +228,7 @@ internal sealed class ExecuteOnEventUserTaskCommandHandler : IRequestHandler<Exe
 
                     break;
 
-                case ConditionOperator.GreaterThanEqualTo:
+                case ConditionOperator.GreaterThanEqual:
                     if (condition.FieldType == UserTaskFieldType.TarikhShamsi)
                     {
                         var factorValue = propertyValue.ToDateTime();
@@ -253,7 +254,7 @@ internal sealed class ExecuteOnEventUserTaskCommandHandler : IRequestHandler<Exe
 
                     break;
 
-                case ConditionOperator.LessThanEqualTo:
+                case ConditionOperator.LessThanEqual:
                     if (condition.FieldType == UserTaskFieldType.TarikhShamsi)
                     {
                         var factorValue = propertyValue.ToDateTime();
@@ -304,7 +305,7 @@ internal sealed class ExecuteOnEventUserTaskCommandHandler : IRequestHandler<Exe
                 continue;
 
             // در صورتی که نوع محاسبه بین مقدار فیلد و مقدار پیش فرض باشد باید اولی را ست کنیم
-            if (condition.Operator == ConditionOperator.BetweenTwoValues && condition.OperandValue2.IsEmpty())
+            if (condition.Operator == ConditionOperator.Between && condition.OperandValue2.IsEmpty())
                 continue;
 
             // A field the record does not carry is skipped rather than counted as a failed match.
@@ -316,7 +317,7 @@ internal sealed class ExecuteOnEventUserTaskCommandHandler : IRequestHandler<Exe
 
             switch (condition.Operator)
             {
-                case ConditionOperator.Equals:
+                case ConditionOperator.Equal:
                     if (condition.FieldType == UserTaskFieldType.TarikhShamsi)
                     {
                         var factorValue = propertyValue.ToDateTime();
@@ -346,7 +347,7 @@ internal sealed class ExecuteOnEventUserTaskCommandHandler : IRequestHandler<Exe
 
                     break;
 
-                case ConditionOperator.GreaterThanEqualTo:
+                case ConditionOperator.GreaterThanEqual:
                     if (condition.FieldType == UserTaskFieldType.TarikhShamsi)
                     {
                         var factorValue = propertyValue.ToDateTime();
@@ -372,7 +373,7 @@ internal sealed class ExecuteOnEventUserTaskCommandHandler : IRequestHandler<Exe
 
                     break;
 
-                case ConditionOperator.LessThanEqualTo:
+                case ConditionOperator.LessThanEqual:
                     if (condition.FieldType == UserTaskFieldType.TarikhShamsi)
                     {
                         var factorValue = propertyValue.ToDateTime();
