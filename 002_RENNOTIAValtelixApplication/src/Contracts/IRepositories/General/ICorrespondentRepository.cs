@@ -60,5 +60,9 @@ namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.General
     Task<ResultSet<AudiencePurchaseDto>> GetListByPurchaseFilters(string filter);
     Task<long> GetFirst();
     Task<CorrespondentsDto?> GetByMobileNoAsync(string mobile);
+    /// <summary>
+    /// True when a correspondent with this code exists (shop invoice validators).
+    /// </summary>
+    Task<bool> IsExiteAsync(long code, CancellationToken cancellationToken = default);
   }
 }

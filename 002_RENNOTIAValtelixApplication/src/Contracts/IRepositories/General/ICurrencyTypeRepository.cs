@@ -21,5 +21,10 @@ namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.General
     Task<ResultSet<CurrencyTypeItemDto>> GetItemsAsync(string? search = null, string? selectedCode = null);
     Task<bool> IsEntityExistsAsync(long code);
     Task InsertLogAsync(string description, string operationName, string keyValue);
+    /// <summary>
+    /// True when a currency type with the given DTO's Code exists (shop invoice validators pass
+    /// only the code).
+    /// </summary>
+    Task<bool> IsExiteAsync(CurrencyTypeDto currencyType, CancellationToken cancellationToken = default);
   }
 }

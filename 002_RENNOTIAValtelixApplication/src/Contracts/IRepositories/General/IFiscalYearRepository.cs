@@ -31,5 +31,10 @@ namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.General
         /// </summary>
         Task<FiscalYearGapDto?> GetGapAsync();
         Task InsertLogAsync(string description, string operationName, string keyValue);
+        /// <summary>
+        /// True when any fiscal year meets the predicate (shop invoice validators ask for an
+        /// active year of a given code); the predicate runs over the years as read.
+        /// </summary>
+        Task<bool> IsExiteAsync(Func<FiscalYearDto, bool> predicate, CancellationToken cancellationToken = default);
     }
 }
