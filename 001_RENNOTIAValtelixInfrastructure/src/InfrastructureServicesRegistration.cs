@@ -1,3 +1,46 @@
+using Mapster;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using RENNOTIA.Valtelix.Application.Contracts.Caching;
+using RENNOTIA.Valtelix.Application.Contracts.Common.Interfaces;
+using RENNOTIA.Valtelix.Application.Contracts.DiscountEngin;
+using RENNOTIA.Valtelix.Application.Contracts.IApplicationProvider.Restaurant;
+using RENNOTIA.Valtelix.Application.Contracts.IApplicationService;
+using RENNOTIA.Valtelix.Application.Contracts.IApplicationService.Accounting;
+using RENNOTIA.Valtelix.Application.Contracts.IApplicationService.CustomerClub.Group;
+using RENNOTIA.Valtelix.Application.Contracts.IApplicationService.CustomerClub.Survey;
+using RENNOTIA.Valtelix.Application.Contracts.IApplicationService.CustomerClub.UserSurveyResponse;
+using RENNOTIA.Valtelix.Application.Contracts.IApplicationService.Restaurant;
+using RENNOTIA.Valtelix.Application.Contracts.IApplicationService.Restaurant.DigitalMenu;
+using RENNOTIA.Valtelix.Application.Contracts.IApplicationService.Session;
+using RENNOTIA.Valtelix.Application.Contracts.ICalculators;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Extended;
+using RENNOTIA.Valtelix.Application.Contracts.IServices;
+using RENNOTIA.Valtelix.Application.Contracts.Mapper;
+using RENNOTIA.Valtelix.Application.Contracts.Scripting;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Infrastructure.Caching;
+using RENNOTIA.Valtelix.Infrastructure.Helper;
+using RENNOTIA.Valtelix.Infrastructure.Mappers;
+using RENNOTIA.Valtelix.Infrastructure.Persistence;
+using RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationProvider.Restaurant;
+using RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService;
+using RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService.Accounting;
+using RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService.CustomerClub.Group;
+using RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService.CustomerClub.Survey;
+using RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService.CustomerClub.UserSurveyResponse;
+using RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService.DiscountEngin;
+using RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService.Restaurant;
+using RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService.Restaurant.DigitalMenu;
+using RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService.Session;
+using RENNOTIA.Valtelix.Infrastructure.Persistence.Calculators;
+using RENNOTIA.Valtelix.Infrastructure.Persistence.Extended;
+using RENNOTIA.Valtelix.Infrastructure.Persistence.Scripting;
+using RENNOTIA.Valtelix.Infrastructure.Services;
+using RENNOTIA.Valtelix.Infrastructure.StateTokenProvider;
+
 namespace RENNOTIA.Valtelix.Infrastructure;
 
 public static class InfrastructureServicesRegistration
@@ -6,7 +49,7 @@ public static class InfrastructureServicesRegistration
     {
         services.Configure<ConfigModel>(configuration.GetSection("Configuration"));
         services.AddScoped<ITalrozaService, TalrozaService>();
-        services.AddScoped<IValtelixService, ValtelixService>();
+        services.AddScoped<IGheyasService, ValtelixService>();
 
         services.AddScoped<ITokenHelper, TokenHelper>();
         services.AddScoped<ITranslate, Translate>();

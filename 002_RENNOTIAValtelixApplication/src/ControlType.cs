@@ -10,4 +10,8 @@ public enum ControlType
     Combo = 5,
     CheckBox = 6,
     ComboText = 7,
+    /// <summary>
+    /// Sent to the report renderer in place of Text: a value the report reads but does not show.
+    /// </summary>
+    Hidden = 8,
 }

@@ -72,7 +72,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Helper
 
         public string ChangeUserPasswordWasSuccessful => GetValue("کلمه عبور با موفقیت تعویض شد");
 
-        public string GheyasCloudSoftware => GetValue("نرم افزار ابری قیاس");
+        public string ValtelixCloudSoftware => GetValue("نرم افزار ابری قیاس");
 
         public string DeleteAllInformation => GetValue("حذف تمامی اطلاعات");
 
@@ -454,7 +454,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Helper
 
         public string InEffectiveInProfitAndLoss => GetValue("بی تاثیر در سود و زیان");
 
-        public string GheyasDefaultPattern => GetValue("الگوی پیش فرض قیاس");
+        public string ValtelixDefaultPattern => GetValue("الگوی پیش فرض قیاس");
 
         public string RegistrationFromSubsystem => GetValue("مورد ثبت از زير سيستم");
 

@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Http;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.DTOs.Translate;
 using RENNOTIA.Valtelix.Application.Models;
-using RENNOTIA.Valtelix.Infrastructure.Persists.Repository;
 using System.Collections.Concurrent;
 using System.Text.Json;
 using Utils;

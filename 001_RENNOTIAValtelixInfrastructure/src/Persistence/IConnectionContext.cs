@@ -60,6 +60,12 @@ public interface IConnectionContext
     Task<T?> QuerySingleOrDefaultAsync<T>(string sql, object? param = null);
     Task<int> InsertAsync<T>(string sql, object? param = null, int? timeOut = null, object? entity = null);
     Task<int> UpdateAsync<T>(string sql, object? param = null, int? timeOut = null, object? entity = null);
+    /// <summary>
+    /// Insert and update without a type write no change log; the repository writes its own log
+    /// (BaseFactorRepository.InsertLogAsync, for example).
+    /// </summary>
+    Task<int> InsertAsync(string sql, object? param = null, int? timeOut = null);
+    Task<int> UpdateAsync(string sql, object? param = null, int? timeOut = null);
     Task DeleteAsync<T>(string sql, object? param = null, int? timeOut = null);
     Task Delete2Async<T>(string sql, object? param = null, int? timeOut = null);
     Task BulkCopyAsync(DataTable table, string destinationTable);

@@ -1,6 +1,8 @@
+using System.Data;
+using Dapper;
+using Microsoft.Data.SqlClient;
 using Microsoft.Extensions.Configuration;
 using RENNOTIA.Valtelix.Application.Responses;
-using System.Data.SqlClient;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence;
@@ -24,66 +26,175 @@ public class LogDbContext(IConfiguration configuration) : IConnectionContext
         return new SqlConnection(_connectionString);
     }
 
-    public Task<int> ExecuteAsync(string sql, object? param = null, int? timeOut = null)
+    public async Task<int> ExecuteAsync(string sql, object? param = null, int? timeOut = null)
     {
-        throw new NotImplementedException();
+        using var connection = Create();
+        return await connection.ExecuteAsync(sql, param, commandTimeout: timeOut);
     }
 
-    public Task<T> ExecuteScalarAsync<T>(string sql, object? param = null)
+    public async Task<T> ExecuteScalarAsync<T>(string sql, object? param = null)
     {
-        throw new NotImplementedException();
+        using var connection = Create();
+        return await connection.ExecuteScalarAsync<T>(sql, param);
     }
 
-    public Task<IEnumerable<T>> QueryAsync<T>(string sql, object? param = null)
+    public async Task<IEnumerable<T>> QueryAsync<T>(string sql, object? param = null)
     {
-        throw new NotImplementedException();
+        using var connection = Create();
+        return await connection.QueryAsync<T>(sql, param);
     }
 
-    public Task<IEnumerable<TReturn>> QueryAsync<TFirst, TSecond, TReturn>(string sql, Func<TFirst, TSecond, TReturn> map,
+    public async Task<IEnumerable<TReturn>> QueryAsync<TFirst, TSecond, TReturn>(string sql, Func<TFirst, TSecond, TReturn> map,
         string splitOn, object? param = null)
     {
-        throw new NotImplementedException();
+        using var connection = Create();
+        return await connection.QueryAsync(sql, map, param, splitOn: splitOn);
     }
 
-    public Task<IEnumerable<TReturn>> QueryAsync<TFirst, TSecond, TThird, TReturn>(string sql,
+    public async Task<IEnumerable<TReturn>> QueryAsync<TFirst, TSecond, TThird, TReturn>(string sql,
         Func<TFirst, TSecond, TThird, TReturn> map, string splitOn, object? param = null)
     {
-        throw new NotImplementedException();
+        using var connection = Create();
+        return await connection.QueryAsync(sql, map, param, splitOn: splitOn);
     }
 
-    public Task<IEnumerable<TReturn>>
+    public async Task<IEnumerable<TReturn>>
         QueryAsync<TFirst, TSecond, TThird, TFourth, TReturn>(string sql,
             Func<TFirst, TSecond, TThird, TFourth, TReturn> map, string splitOn, object? param = null)
     {
-        throw new NotImplementedException();
+        using var connection = Create();
+        return await connection.QueryAsync(sql, map, param, splitOn: splitOn);
     }
 
-    public Task<IEnumerable<TReturn>>
+    public async Task<IEnumerable<TReturn>>
         QueryAsync<TFirst, TSecond, TThird, TFourth, TFifth, TReturn>(string sql,
             Func<TFirst, TSecond, TThird, TFourth, TFifth, TReturn> map, string splitOn, object? param = null)
     {
-        throw new NotImplementedException();
+        using var connection = Create();
+        return await connection.QueryAsync(sql, map, param, splitOn: splitOn);
     }
 
-    public Task<IEnumerable<TReturn>> QueryAsync<TFirst, TSecond, TThird, TFourth, TFifth, Sixth, TReturn>(string sql,
+    public async Task<IEnumerable<TReturn>> QueryAsync<TFirst, TSecond, TThird, TFourth, TFifth, Sixth, TReturn>(string sql,
         Func<TFirst, TSecond, TThird, TFourth, TFifth, Sixth, TReturn> map, string splitOn, object? param = null)
     {
-        throw new NotImplementedException();
+        using var connection = Create();
+        return await connection.QueryAsync(sql, map, param, splitOn: splitOn);
     }
 
-    public Task<T> QueryFirstAsync<T>(string sql, object? param = null)
+    public async Task<T> QueryFirstAsync<T>(string sql, object? param = null)
     {
-        throw new NotImplementedException();
+        using var connection = Create();
+        return await connection.QueryFirstAsync<T>(sql, param);
     }
 
-    public Task<T> QueryFirstOrDefaultAsync<T>(string sql, object? param = null)
+    public async Task<T> QueryFirstOrDefaultAsync<T>(string sql, object? param = null)
     {
-        throw new NotImplementedException();
+        using var connection = Create();
+        return await connection.QueryFirstOrDefaultAsync<T>(sql, param);
     }
 
-    public Task<ResultSet<T>> QueryMultipleAsync<T>(string sql, object? param = null)
+    public async Task<ResultSet<T>> QueryMultipleAsync<T>(string sql, object? param = null)
     {
-        throw new NotImplementedException();
+        using var connection = Create();
+        using var result = await connection.QueryMultipleAsync(sql, param);
+        return new ResultSet<T>
+        {
+            RecordCount = await result.ReadFirstAsync<int>(),
+            Result = await result.ReadAsync<T>(true),
+        };
+    }
+
+    public async Task<T> QuerySingleOrDefaultAsync<T>(string sql, object? param = null)
+    {
+        using var connection = Create();
+        return await connection.QuerySingleOrDefaultAsync<T>(sql, param);
+    }
+
+    /// <summary>
+    /// The stored-procedure variants take the procedure name and a name-to-value dictionary; a
+    /// DataTable value goes as a table-valued parameter.
+    /// </summary>
+    public async Task<IEnumerable<T>> QuerySpAsync<T>(string spName, Dictionary<string, object>? parameters = null)
+    {
+        using var connection = Create();
+        return await connection.QueryAsync<T>(spName, GetSpParameters(parameters), commandType: CommandType.StoredProcedure);
+    }
+
+    public async Task<int> ExecuteSpAsync(string spName, Dictionary<string, object>? parameters = null)
+    {
+        using var connection = Create();
+        return await connection.ExecuteAsync(spName, GetSpParameters(parameters), commandType: CommandType.StoredProcedure);
+    }
+
+    /// <summary>
+    /// The connection stays open while the caller reads the grids, and is closed with the reader.
+    /// </summary>
+    public async Task<SqlMapper.GridReader> QueryMultipleDataAsync(string sql, object? param = null)
+    {
+        // Dapper opens a closed connection itself and then closes it with the reader.
+        var connection = Create();
+        return await connection.QueryMultipleAsync(sql, param);
+    }
+
+    /// <summary>
+    /// The log database keeps no change log of its own, so insert, update and delete only run the
+    /// statement; entity is not read.
+    /// </summary>
+    public async Task<int> InsertAsync<T>(string sql, object? param = null, int? timeOut = null, object? entity = null)
+    {
+        return await ExecuteAsync(sql, param, timeOut);
+    }
+
+    public async Task<int> UpdateAsync<T>(string sql, object? param = null, int? timeOut = null, object? entity = null)
+    {
+        return await ExecuteAsync(sql, param, timeOut);
+    }
+
+    public async Task<int> InsertAsync(string sql, object? param = null, int? timeOut = null)
+    {
+        return await ExecuteAsync(sql, param, timeOut);
+    }
+
+    public async Task<int> UpdateAsync(string sql, object? param = null, int? timeOut = null)
+    {
+        return await ExecuteAsync(sql, param, timeOut);
+    }
+
+    public async Task DeleteAsync<T>(string sql, object? param = null, int? timeOut = null)
+    {
+        await ExecuteAsync(sql, param, timeOut);
+    }
+
+    public async Task Delete2Async<T>(string sql, object? param = null, int? timeOut = null)
+    {
+        await ExecuteAsync(sql, param, timeOut);
+    }
+
+    public async Task BulkCopyAsync(DataTable table, string destinationTable)
+    {
+        using var connection = Create();
+        await connection.OpenAsync();
+        using var bulk = new SqlBulkCopy(connection)
+        {
+            DestinationTableName = destinationTable
+        };
+        await bulk.WriteToServerAsync(table);
+    }
+
+    private static DynamicParameters GetSpParameters(Dictionary<string, object>? parameters)
+    {
+        var dynamicParameters = new DynamicParameters();
+        if (parameters != null)
+        {
+            foreach (var parameter in parameters)
+            {
+                if (parameter.Value is DataTable table)
+                    dynamicParameters.Add(parameter.Key, table.AsTableValuedParameter());
+                else
+                    dynamicParameters.Add(parameter.Key, parameter.Value);
+            }
+        }
+        return dynamicParameters;
     }
 
     /// <summary>

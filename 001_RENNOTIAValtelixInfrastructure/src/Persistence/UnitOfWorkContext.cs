@@ -8,7 +8,6 @@ using Microsoft.Extensions.Options;
 using Microsoft.FeatureManagement;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Banks;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Extended;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
 using RENNOTIA.Valtelix.Application.Models;
@@ -323,6 +322,16 @@ internal class UnitOfWorkContext : IUnitOfWorkContext, IConnectionContext
         if (changes.Count > 0)
             InsertLogAsync(changes, entityName: table, operationName: "ویرایش", keyNames: keyDisplays.Join(";"), keyValues: keyValues, parentKeyValue: parentKeyValue);
         return result;
+    }
+
+    public async Task<int> InsertAsync(string sql, object? param = null, int? timeOut = null)
+    {
+        return await Connection.ExecuteAsync(sql, param, transaction: Transaction, commandTimeout: timeOut);
+    }
+
+    public async Task<int> UpdateAsync(string sql, object? param = null, int? timeOut = null)
+    {
+        return await Connection.ExecuteAsync(sql, param, transaction: Transaction, commandTimeout: timeOut);
     }
 
     public async Task DeleteAsync<T>(string sql, object? param = null, int? timeOut = null)

@@ -1,3 +1,8 @@
+using System.Net.Mail;
+using RENNOTIA.Valtelix.Application.Contracts.IServices;
+using RENNOTIA.Valtelix.Application.DTOs.General.EmailCenter;
+using RENNOTIA.Valtelix.Application.Responses;
+
 namespace RENNOTIA.Valtelix.Infrastructure.Services;
 
 internal sealed class EmailService : IEmailService

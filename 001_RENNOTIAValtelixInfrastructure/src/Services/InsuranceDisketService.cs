@@ -1,3 +1,8 @@
+using System.Diagnostics;
+using RENNOTIA.Valtelix.Application.Contracts.IServices;
+using RENNOTIA.Valtelix.Application.DTOs.Salary.InsuranceDisk;
+using RENNOTIA.Valtelix.Application.Responses;
+
 namespace RENNOTIA.Valtelix.Infrastructure.Services;
 
 
@@ -74,7 +79,7 @@ internal sealed class InsuranceDisketService : IInsuranceDisketService
 
     private sealed class FileInsuranceModel
     {
-        public List<Dskwor> Dskwor { get; set; }
-        public DSKKAR Dskkar { get; set; }
+        public List<DSKWORDto> Dskwor { get; set; }
+        public DSKKARDto Dskkar { get; set; }
     }
 }

@@ -1,17 +1,61 @@
 using System.Globalization;
+using Microsoft.Extensions.Configuration;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IServices;
 using RENNOTIA.Valtelix.Application.DTOs.General.Report;
+using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Services;
 
 internal sealed class ReportService : IReportService
 {
     private readonly ITokenHelper _tokenHelper;
+    private readonly IConfiguration _configuration;
 
-    public ReportService(ITokenHelper tokenHelper)
+    public ReportService(ITokenHelper tokenHelper, IConfiguration configuration)
     {
         _tokenHelper = tokenHelper;
+        _configuration = configuration;
+    }
+
+    /// <summary>
+    /// Address of the report renderer, from Configuration:ReportAddress.
+    /// </summary>
+    private string ReportAddress => _configuration.GetSection("Configuration")["ReportAddress"];
+
+    /// <summary>
+    /// Asks the report renderer for the report in the given format. The parameters go as two
+    /// strings, values and captions, each "type:name=..." joined with '|'. The renderer opens the
+    /// database through dllSessionId and answers with the file as base64. A renderer that can't be
+    /// reached, or answers with an error, gives an error response with its message.
+    /// </summary>
+    public async Task<BaseCommandResponse<string>> GetBase64(string reportCode, IEnumerable<ReportParameterValueDto> parameters, string format, string dllSessionId)
+    {
+        var response = new BaseCommandResponse<string>();
+        try
+        {
+            var parameterList = parameters?.ToList() ?? [];
+            var request = new
+            {
+                reportCode,
+                format,
+                sessionId = dllSessionId,
+                lockSerial = _tokenHelper.LoginInfo?.LockSerial,
+                paramValues = GenerateParametersValueStr(parameterList),
+                paramCaptions = GenerateParametersCaptionStr(parameterList)
+            };
+            response.Data = await TeamTools.ExecuteWebApiAsync<string>(ReportAddress, request);
+            if (response.Data.IsEmpty())
+            {
+                response.Error = true;
+            }
+        }
+        catch (Exception e)
+        {
+            response.Error = true;
+            response.Message = e.Message;
+        }
+        return response;
     }
 
     public string WriteReport(string base64, string path, string format)

@@ -57,7 +57,7 @@ internal class TaxaService : ITaxTaxaService
                 TaxId = sresult.id,
                 Description = sresult.errors.ToStringEmpty(),
                 ReferenceNumber = sresult.id + ":" + (sresult.invoiceSerial).ToStringEmpty(),
-                FactorType = TaxSendType.Etaxa.ToInt(),// enum
+                FactorType = TaxSendType.Taxa.ToInt(),// enum
                 Title = "",
                 FactorSerial = invoice.innerSerial.ToLong()
             });

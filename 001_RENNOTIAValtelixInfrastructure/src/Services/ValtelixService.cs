@@ -1,6 +1,11 @@
+using Microsoft.Extensions.Options;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IServices;
+using RENNOTIA.Valtelix.Application.Models;
+
 namespace RENNOTIA.Valtelix.Infrastructure.Services;
 
-internal class ValtelixService : IValtelixService
+internal class ValtelixService : IGheyasService
 {
     private readonly ITokenHelper _tokenHelper;
     private readonly IOptions<ConfigModel> _config;

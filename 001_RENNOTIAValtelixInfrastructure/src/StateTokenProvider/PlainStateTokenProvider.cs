@@ -1,3 +1,6 @@
+using Microsoft.Extensions.Configuration;
+using RENNOTIA.Valtelix.Application.Contracts.Common.Interfaces;
+
 namespace RENNOTIA.Valtelix.Infrastructure.StateTokenProvider;
 
 internal class PlainStateTokenProvider : IClientStateTokenProvider

@@ -212,7 +212,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Calculators
             return result;
         }
 
-        public (decimal sum, decimal remaining) SmartRound(decimal number, decimal roundBase)
+        public (decimal Rounded, decimal Remainder) SmartRound(decimal number, decimal roundBase)
         {
             // A zero base returns the number unchanged.
             if (roundBase == 0) return (number, 0);
