@@ -55,13 +55,17 @@ public interface ITreasuryDocumentRepository
     /// <summary>
     /// Incoming cheques can be filtered by serials, article codes or cheque date.
     /// </summary>
-    Task<ResultSet<ChequeInLiteDto>> GetAllChequeInAsync(IEnumerable<long>? serials = null, IEnumerable<long>? articleCodes = null, DateTime? chequeDate = null);
+    Task<ResultSet<ChequeInLiteDto>> GetAllChequeInAsync(IEnumerable<long>? serials = null, IEnumerable<long>? articleCodes = null, DateTime? date = null);
     /// <summary>
     /// Returns the operations recorded against one incoming cheque.
     /// </summary>
     Task<IEnumerable<ChequeTurnoverDto>> GetChequeInTurnoverAsync(long chequeCode);
     Task<IEnumerable<ChequeTurnoverDto>> GetChequeOutTurnoverAsync(long chequeCode);
-    Task<TreasuryDocumentDto> GetAsync(long serial, string? filter = null, string? sort = null, TrsOperationType? trsOperationType = null);
+    /// <summary>
+    /// Received cheques that fall due on the given local date; the date string is passed as given.
+    /// </summary>
+    Task<ResultSet<ReceivedChequeByMaturityDateDto>> GetReceiptChequeByMaturityDateAsync(string maturityDateLocal);
+    Task<TreasuryDocumentDto> GetAsync(long serial, string? filter = null, string? sort = null, TrsOperationType? operationType = null);
     Task<long> GetMaxNumberAsync();
     Task<long> GetCountAsync(DateTime? fromDate, DateTime? toDate, long? serial = null);
     Task<long> GetChequeOpeningSerialAsync();
@@ -90,6 +94,10 @@ public interface ITreasuryDocumentRepository
     /// </summary>
     Task<bool> IsChequeIssuedAsync(long chequeBookCode, long chequeNumber);
     Task InsertLogAsync(string description, string operationName, string keyValue);
+    /// <summary>
+    /// A log entry that names no key value; what it concerns is told in the content itself.
+    /// </summary>
+    Task InsertLogAsync(string logContent, string operationName);
     Task<IEnumerable<TreasuryDocumentHeaderLiteDto>> GetAllHeaderAsync(IEnumerable<long> serials, short fiscalYear = 0);
     /// <summary>
     /// Takes the same filters as GetAllAsync, plus an action footer.

@@ -41,7 +41,7 @@ internal sealed class DeleteCapitalAccDocumentCommandHandler : IRequestHandler<D
         // documents no longer hold them.
         var accDocumentNumbers = await unitOfWork.CapitalDocumentRepository.GetAccDocumentNumbersAsync(request.Serials, fiscalYear);
         foreach (var serial in request.Serials)
-            await unitOfWork.CapitalDocumentRepository.UpdateAccDocumentNumberAsync(serial, fiscalYear: fiscalYear);
+            await unitOfWork.CapitalDocumentRepository.UpdateAccDocumentNumberAsync(serial, null, fiscalYear);
         // All collected numbers are deleted in one request on behalf of the treasury module.
         await _mediator.Send(new DeleteDocumentCommand()
         {

@@ -5,7 +5,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.Capitalist;
 using RENNOTIA.Valtelix.Application.Models;
-using RENNOTIA.Valtelix.Application.Reports;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Utils;
 

@@ -1,4 +1,3 @@
-using RENNOTIA.Valtelix.Application.Common;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.CashDesk;

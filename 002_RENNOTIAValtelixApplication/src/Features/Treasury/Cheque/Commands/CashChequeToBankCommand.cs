@@ -4,7 +4,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.Document;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Validator.Treasury.Document;
 using RENNOTIA.Valtelix.Domain.Enums;
 using RENNOTIA.Valtelix.Domain.Enums.Treasury;
 using System.Linq;
@@ -90,7 +89,7 @@ internal sealed class CashChequeToBankCommandHandler(IUnitOfWorkContext unitOfWo
                     Code = code,
                     Number = lastRow.ChequeNumber,
                     Date = lastRow.ChequeDate,
-                    Type = (Application.Enums.Treasury.ChequeType?)lastRow.ChequeType,
+                    Type = (Application.Enums.Treasury.ChequeType)lastRow.ChequeType,
                     CorrespondentCode = firstRow.FromCorrespondentCode,
                     Summary = chequeTurnover.First().ChequeSummary
                 }

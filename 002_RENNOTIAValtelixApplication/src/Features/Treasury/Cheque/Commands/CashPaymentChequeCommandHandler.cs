@@ -7,6 +7,7 @@ using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Enums.Treasury;
 using Utils;
+using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
 /// <summary>

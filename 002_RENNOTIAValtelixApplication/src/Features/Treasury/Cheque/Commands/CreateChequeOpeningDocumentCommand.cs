@@ -1,5 +1,6 @@
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.Cheque;
 using RENNOTIA.Valtelix.Application.Responses;
+using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
 /// <summary>

@@ -5,7 +5,6 @@ using RENNOTIA.Valtelix.Application.DTOs.Treasury.Document;
 using RENNOTIA.Valtelix.Application.Enums.Treasury;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Responses.HttpResult;
 using RENNOTIA.Valtelix.Domain.Enums;
 using RENNOTIA.Valtelix.Domain.Enums.Treasury;
 using System;

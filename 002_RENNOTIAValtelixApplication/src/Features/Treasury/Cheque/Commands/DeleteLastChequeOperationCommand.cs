@@ -1,9 +1,6 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Exceptions;
-using RENNOTIA.Valtelix.Application.Responses.HttpResult;
-using RENNOTIA.Valtelix.Domain.Entities.BaseData;
 using RENNOTIA.Valtelix.Domain.Enums;
-using RENNOTIA.Valtelix.Domain.Enums.States;
 using RENNOTIA.Valtelix.Domain.Enums.Treasury;
 using System;
 using System.Collections.Concurrent;
@@ -16,6 +13,7 @@ using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
+#region Requests
 #endregion Requests
 
 /// <summary>

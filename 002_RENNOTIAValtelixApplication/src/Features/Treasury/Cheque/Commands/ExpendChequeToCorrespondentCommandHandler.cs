@@ -6,7 +6,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Utils;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
-using RENNOTIA.Valtelix.Application.Contracts.Persistence;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.Document;
 using RENNOTIA.Valtelix.Application.Enums.Treasury;

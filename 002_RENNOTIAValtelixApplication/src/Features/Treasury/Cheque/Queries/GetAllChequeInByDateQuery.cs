@@ -1,6 +1,8 @@
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.Cheque;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Queries;
 

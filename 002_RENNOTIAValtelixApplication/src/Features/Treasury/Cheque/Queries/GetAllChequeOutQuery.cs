@@ -1,6 +1,9 @@
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.Cheque;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Queries;
 

@@ -3,6 +3,9 @@ using RENNOTIA.Valtelix.Application.DTOs.Treasury.Cheque;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Enums.Treasury;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Queries;
 

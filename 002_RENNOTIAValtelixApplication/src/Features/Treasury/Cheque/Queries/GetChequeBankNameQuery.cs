@@ -1,5 +1,7 @@
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Queries;
 

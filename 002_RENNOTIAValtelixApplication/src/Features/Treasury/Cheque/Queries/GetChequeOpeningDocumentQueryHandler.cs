@@ -1,4 +1,9 @@
 using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Queries;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.Cheque;
+using RENNOTIA.Valtelix.Application.Responses;
+using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Queries
 {

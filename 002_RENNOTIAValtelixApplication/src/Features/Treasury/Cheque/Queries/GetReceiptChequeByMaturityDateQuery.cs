@@ -1,5 +1,4 @@
 using AutoMapper;
-using RENNOTIA.Valtelix.Application.Contracts.Public;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;

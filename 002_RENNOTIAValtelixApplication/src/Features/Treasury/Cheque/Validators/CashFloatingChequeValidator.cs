@@ -3,8 +3,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.Cheque;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
-using RENNOTIA.Valtelix.Application.Specifications.Treasury.Cheque;
-using RENNOTIA.Shared.Kernel.Application.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,8 +2,6 @@ using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
-using RENNOTIA.Valtelix.Application.Specifications.Treasury.Cheque;
-using RENNOTIA.Shared.Kernel.Application.Common;
 using System;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Validators

@@ -31,7 +31,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.CostIncome.Commands
             
           // The repository result is not checked; success is reported whenever no exception is
           // thrown.
-          var result= await unitOfWork.CostIncomeTypeRepository.DeleteAsync(request.Code,request.Type);
+          await unitOfWork.CostIncomeTypeRepository.DeleteAsync(request.Code,request.Type);
 
             return new BaseCommandResponse<bool>
             {

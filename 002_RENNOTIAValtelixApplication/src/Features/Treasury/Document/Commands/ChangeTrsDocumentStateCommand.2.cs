@@ -3,7 +3,6 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Shared.Common.Exceptions;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;

@@ -9,13 +9,11 @@ using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Account.Query;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Utils;
-using RENNOTIA.Valtelix.Application.Validations;
 using RENNOTIA.Valtelix.Domain.Dtos.Treasury;
 using RENNOTIA.Valtelix.Domain.Entities.Treasury.DocumentAggregate;
 using RENNOTIA.Valtelix.Domain.Enums;
 using RENNOTIA.Valtelix.Domain.Enums.Treasury;
 using RENNOTIA.Valtelix.Domain.ValueObjects;
-using RENNOTIA.Shared.Common.Exceptions;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;
@@ -66,12 +64,12 @@ internal sealed partial class CreateTrsDocumentCommandHandler
         // The year and the issuer come from the logged-in user, not from the request.
         TreasuryDocument entity = new(
             date: request.Date,
-            year: _tokenHelper.LoginInfo.CurrentYear.ToShort(),
+            fiscalYear: _tokenHelper.LoginInfo.CurrentYear.ToShort(),
             summary: request.Summary,
-            issuer: _tokenHelper.LoginInfo.UserCode.ToInt(),
+            issuerUserCode: _tokenHelper.LoginInfo.UserCode.ToInt(),
             serial: request.Serial,
             number: request.Number,
-            referenceCode: null,
+            accDocumentNumber: null,
             type: request.Type,
             subSystem: (byte?)request.SubSystem
         );
@@ -170,7 +168,7 @@ internal sealed partial class CreateTrsDocumentCommandHandler
                 trackingCode: item.TrackingCode,
                 chequeIn: chequeIn,
                 chequeOut: chequeOut,
-                issuerSystem: -1,
+                code: -1,
                 trackingDate: item.TrackingDate,
                 cashFlowCode: item.CashFlowCode
             );
@@ -231,6 +229,17 @@ internal sealed partial class CreateTrsDocumentCommandHandler
             SubsidiaryAccountCode = subsidiary,
             FourthLevelAccountCodes = details
         }) ).Data;
+    }
+
+    /// <summary>
+    /// The item's summary: the operation type's name, the names of both sides and the item's own
+    /// summary, leaving out the parts that are empty.
+    /// </summary>
+    private string GetTrsArticleSummary(TrsOperationType trsOperationType, AssignorCommandDto? from,
+        AssignorCommandDto? to, string? summary)
+    {
+        return string.Join(" ", new[] { GetOperationTypeName(trsOperationType), from?.Name, to?.Name, summary }
+            .Where(x => x.IsNotEmpty()));
     }
 
     /// <summary>

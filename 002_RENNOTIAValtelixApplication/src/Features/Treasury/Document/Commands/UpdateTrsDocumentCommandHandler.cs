@@ -61,7 +61,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands
             // A fresh entity with the stored serial; the repository update replaces the document
             // by serial rather than patching rows.
             var entity = new TreasuryDocument(
-                 ct: request.Date,
+                 date: request.Date,
                  fiscalYear: doc.FiscalYear,
                  summary: request.Summary,
                  issuerUserCode: doc.IssuerUserCode,
@@ -166,11 +166,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands
                         amount: item.Amount,
                         currency: new Currency(item.CurrencyRate, item.CurrencyTypeCode ?? _baseCuurencyTypeCode),
                         commission: item.Commission,
-                        detailCode: null,
+                        baseCode: null,
                         trackingCode: item.TrackingCode,
-                        chequeData: chequeIn,
-                        chequeOutData: chequeOut,
-                        linkCode: item.Code,
+                        chequeIn: chequeIn,
+                        chequeOut: chequeOut,
+                        code: item.Code,
                         trackingDate: item.TrackingDate,
                         cashFlowCode: item.CashFlowCode);
             }

@@ -2,6 +2,7 @@ using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Utils;
+using RENNOTIA.Valtelix.Application.Enums.Treasury;
 using RENNOTIA.Valtelix.Domain.Enums;
 using RENNOTIA.Valtelix.Domain.Enums.Treasury;
 using Utils;
@@ -32,7 +33,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands
                     // module.
                     if (command.IssuerSystem == SystemModule.Treasury)
                     {
-                        var linkedSale = await unitOfWork.TreasuryDocumentRepository.GetLinkSaleSystemAsync(new() { command.Serial });
+                        var linkedSale = await unitOfWork.TreasuryDocumentRepository.GetLinkSaleSystemAsync(new[] { command.Serial });
 
                         if (linkedSale.IsNotEmpty())
                         {

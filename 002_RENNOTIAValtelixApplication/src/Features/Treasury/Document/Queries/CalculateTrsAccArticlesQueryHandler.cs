@@ -155,6 +155,17 @@ internal sealed partial class CalculateTrsAccArticlesQueryHandler : IRequestHand
     }
 
     /// <summary>
+    /// The voucher line's summary: the operation type's name and the other side's name, then the
+    /// line's own summary or, when it has none, the document's summary.
+    /// </summary>
+    private async Task<string> GetAccArticleSummary(TreasuryDocumentItem item, TreasuryDocumentItem item2, string documentSummary)
+    {
+        var summary = item.Summary.IsNotEmpty() ? item.Summary : documentSummary;
+        return string.Join(" ", new[] { GetOperationTypeName((TrsOperationType)item.TrsOperationType), item2.AssignorName, summary }
+            .Where(x => x.IsNotEmpty()));
+    }
+
+    /// <summary>
     /// Gives a translated name for each listed operation type and an empty string for any other
     /// type.
     /// </summary>

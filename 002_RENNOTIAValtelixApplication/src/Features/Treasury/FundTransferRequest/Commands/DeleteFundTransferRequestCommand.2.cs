@@ -2,13 +2,10 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs;
-using RENNOTIA.Valtelix.Application.Features.General.Country.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.BankAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;
-using RENNOTIA.Valtelix.Application.Interfaces;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Enums;
-using RENNOTIA.Valtelix.Domain.Validator;
 using System.Collections.Generic;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.FundTransferRequest.Commands;

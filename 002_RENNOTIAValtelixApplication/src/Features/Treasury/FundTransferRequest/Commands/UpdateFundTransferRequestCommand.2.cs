@@ -3,12 +3,9 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.FundTransferRequest;
-using RENNOTIA.Valtelix.Application.Features.General.Country.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.BankAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;
-using RENNOTIA.Valtelix.Application.Interfaces;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Validator;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.FundTransferRequest.Commands;
 

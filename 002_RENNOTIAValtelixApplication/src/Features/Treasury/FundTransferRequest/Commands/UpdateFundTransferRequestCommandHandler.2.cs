@@ -9,7 +9,6 @@ using RENNOTIA.Valtelix.Domain.Entities.Treasury;
 using RENNOTIA.Valtelix.Domain.Enums;
 using RENNOTIA.Valtelix.Domain.Enums.Treasury;
 using Utils;
-using Utils.Helpers;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.FundTransferRequest.Commands
 {

@@ -4,6 +4,7 @@ using RENNOTIA.Valtelix.Application.DTOs.Treasury.FundTransferRequest;
 using RENNOTIA.Valtelix.Application.Enums.Treasury;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
+using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.FundTransferRequest.Queries;
 

@@ -2,6 +2,7 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.FundTransferRequest;
 using RENNOTIA.Valtelix.Application.Responses;
+using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.FundTransferRequest.Queries;
 

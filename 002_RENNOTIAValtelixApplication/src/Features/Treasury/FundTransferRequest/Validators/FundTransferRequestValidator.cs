@@ -3,6 +3,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.FundTransferRequest;
 using RENNOTIA.Valtelix.Application.Features.Treasury.FundTransferRequest.Commands;
+using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.FundTransferRequest.Validators;
 

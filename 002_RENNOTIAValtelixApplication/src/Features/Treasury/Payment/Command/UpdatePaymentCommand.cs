@@ -7,6 +7,7 @@ using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Enums;
 using RENNOTIA.Valtelix.Domain.Enums.Treasury;
+using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Payment.Command;
 

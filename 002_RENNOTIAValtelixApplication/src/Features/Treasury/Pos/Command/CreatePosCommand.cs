@@ -3,6 +3,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.Pos;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Treasury;
+using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Pos.Command;
 

@@ -4,6 +4,7 @@ using RENNOTIA.Valtelix.Application.DTOs.Treasury.Pos;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Treasury;
 using Utils;
+using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Pos.Command;
 

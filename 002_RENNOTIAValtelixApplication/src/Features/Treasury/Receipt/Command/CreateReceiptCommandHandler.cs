@@ -310,7 +310,7 @@ internal sealed class CreateReceiptCommandHandler(
 
         // All items share one document, so the number is taken from its first header. It is null
         // when no header is returned.
-        var docHeaders = await unitOfWork.TreasuryDocumentRepository.GetAllHeaderAsync(new IN<long>(trsDocumentSerial));
+        var docHeaders = await unitOfWork.TreasuryDocumentRepository.GetAllHeaderAsync(new[] { trsDocumentSerial });
 
         var trsTask = new List<ReceiptTask>();
 

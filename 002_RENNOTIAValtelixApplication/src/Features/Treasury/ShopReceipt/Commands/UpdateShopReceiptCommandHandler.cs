@@ -93,7 +93,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.ShopReceipt.Commands
                     }
                     else
                     {
-                        to.SubsidiaryCode = toBankAccount.CashSubsidiaryAccountCode ?? 0;
+                        to.SubsidiaryCode = toBankAccount.CashSubsidiaryAccountCode;
                     }
                     
 

@@ -3,9 +3,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.Wallet;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Constants;
 using RENNOTIA.Valtelix.Domain.Entities.Treasury;
-using RENNOTIA.Valtelix.Domain.Exceptions;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Wallet.Commands;
 
