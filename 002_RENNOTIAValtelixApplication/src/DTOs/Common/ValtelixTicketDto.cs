@@ -1,5 +1,3 @@
-using RENNOTIA.Valtelix.Domain.Enums.Common;
-
 namespace RENNOTIA.Valtelix.Application.DTOs.Common
 {
     /// <summary>

@@ -32,7 +32,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Validators
                         context.AddFailure(string.Format(translate.GetValue("سریال فاکتورهای {0} به سامانه مودیان ارسال شده اند امکان بازگشت از قطعی وجود ندارد"), sentSerials.Join(",")));
                     }
 
-                    var rialControleCount = await unitOfWork.BaseFactorRepository.GetConfirmedCountAsync(currentFiscalYear, confirmed: true, serials: command.Serials);
+                    var rialControleCount = await unitOfWork.BaseFactorRepository.GetConfirmedCountAsync(currentFiscalYear, isInventoryEffectable: true, serials: command.Serials);
                     if (rialControleCount > 0)
                     {
                         context.AddFailure(string.Format(translate.Format_NumberOf_DocumentIsRialControle_ReturnOperationImpossible, rialControleCount));
