@@ -1,7 +1,6 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Article;
-using RENNOTIA.Valtelix.Application.DTOs.Accounting.CurrencyConversion;
 using RENNOTIA.Valtelix.Application.Enums.Accounting;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;

@@ -5,7 +5,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.BankStatement;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities;
-using RENNOTIA.Shared.Kernel;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

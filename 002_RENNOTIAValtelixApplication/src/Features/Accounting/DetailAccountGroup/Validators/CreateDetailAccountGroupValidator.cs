@@ -1,5 +1,4 @@
 using FluentValidation;
-using RENNOTIA.Valtelix.Application.Constants.Accounting;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Commands;

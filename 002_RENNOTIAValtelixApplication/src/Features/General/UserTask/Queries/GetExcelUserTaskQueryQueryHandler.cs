@@ -5,6 +5,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Utils;
+using Tools = RENNOTIA.Valtelix.Application.Utils.Tools;
 namespace RENNOTIA.Valtelix.Application.Features.General.UserTask.Queries;
 
 /// <summary>
@@ -28,9 +29,9 @@ internal sealed class GetExcelUserTaskQueryQueryHandler : IRequestHandler<GetExc
 
     public async Task<BaseCommandResponse<string>> Handle(GetExcelUserTaskQuery request, CancellationToken cancellationToken)
     {
-        // disablePaging of -1 returns all matching rows, so a large filter result ends up in one
+        // pageNo -1 returns all matching rows, so a large filter result ends up in one
         // file.
-        var data = await _unitOfWorkContext.GetUnitOfWork().UserTaskRepository.GetAllAsync(filter: request.Filter, sort: request.Sort, disablePaging: -1);
+        var data = await _unitOfWorkContext.GetUnitOfWork().UserTaskRepository.GetAllAsync(filter: request.Filter, sort: request.Sort, pageNo: -1);
         var tools = new Tools(_translate, _httpContextAccessor, _hostingEnvironment);
         var excel = tools.ExportExcel(data.Result, request.Columns);
         return new BaseCommandResponse<string>
