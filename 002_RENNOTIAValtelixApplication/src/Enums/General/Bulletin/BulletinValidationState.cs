@@ -7,5 +7,10 @@ public enum BulletinValidationState
 {
     All = 0,
     
-    Active = 1
+    Active = 1,
+
+    /// <summary>
+    /// Another name for Active, used by the bulletin repository: active and valid today.
+    /// </summary>
+    Valid = Active
 }

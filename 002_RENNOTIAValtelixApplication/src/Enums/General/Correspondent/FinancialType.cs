@@ -13,5 +13,10 @@ public enum FinancialType
 
     Supplier = 3,
 
-    Customer = 4
+    Customer = 4,
+
+    /// <summary>
+    /// Another name for Marketer, used where the filter reads the IsSeller column.
+    /// </summary>
+    Seller = Marketer
 }

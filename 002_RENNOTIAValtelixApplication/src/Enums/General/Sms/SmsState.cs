@@ -11,5 +11,13 @@ public enum SmsState
 
     Outbox,
 
-    Waiting
+    Waiting,
+
+    /// <summary>
+    /// Other names the SMS repository uses: a message registered to be sent waits, and a sent
+    /// one is in the outbox.
+    /// </summary>
+    Pending_Registration = Waiting,
+
+    Sent = Outbox
 }
