@@ -1,13 +1,10 @@
 using MediatR;
-using RENNOTIA.Valtelix.Application.Contracts.Logging;
 using RENNOTIA.Valtelix.Application.Responses;
 using System;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Article;
 using RENNOTIA.Valtelix.Application.Models;
 using AutoMapper;
-using RENNOTIA.Valtelix.Application.Features._Shared.Queries;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
-using RENNOTIA.Valtelix.Application.MediatR.Queries;
 using Utils;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Accounting;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;

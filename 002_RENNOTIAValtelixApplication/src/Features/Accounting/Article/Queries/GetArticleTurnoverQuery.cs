@@ -1,5 +1,4 @@
 using MediatR;
-using RENNOTIA.Valtelix.Application.Contracts.Logging;
 using RENNOTIA.Valtelix.Application.Responses;
 using System;
 using System.Collections.Generic;

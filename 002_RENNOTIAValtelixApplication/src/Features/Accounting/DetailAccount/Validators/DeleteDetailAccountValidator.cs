@@ -2,7 +2,6 @@ using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccount.Commands;
-using RENNOTIA.Valtelix.Application.Features.Accounting.Group.Commands;
 using RENNOTIA.Valtelix.Domain.Enums.Accounting;
 using Utils;
 

@@ -3,8 +3,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IApplicationService.Accounting;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
-using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document.Params;
-using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document.Queries;
 using RENNOTIA.Valtelix.Application.DTOs.General.Attachment;
 using RENNOTIA.Valtelix.Application.Enums.Accounting;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Core.Document;
