@@ -6,10 +6,8 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
 using RENNOTIA.Valtelix.Application.Enums.Accounting;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Responses.Helpers;
 using RENNOTIA.Valtelix.Domain.Enums;
 using RENNOTIA.Valtelix.Domain.Enums.Accounting;
-using RENNOTIA.Shared.Kernel.Application.Events;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands;

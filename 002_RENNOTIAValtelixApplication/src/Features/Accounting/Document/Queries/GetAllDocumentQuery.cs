@@ -1,10 +1,8 @@
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
 using RENNOTIA.Valtelix.Application.Enums.Accounting;
-using RENNOTIA.Valtelix.Application.Enums.Domain;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Entities.Accounting.DocumentAggregate.Specifications;
 using MediatR;
 using Utils;
 

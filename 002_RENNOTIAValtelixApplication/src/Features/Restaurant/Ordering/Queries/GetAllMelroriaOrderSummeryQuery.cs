@@ -1,4 +1,8 @@
-using RENNOTIA.Valtelix.Application.Paging;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
 

@@ -3,7 +3,6 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.Common;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
-using RENNOTIA.Valtelix.Application.Features.CustomerClub.Club.Clubs.Queries;
 using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Commands;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.CustomerClub.SurveyAggregate;
@@ -29,6 +28,6 @@ internal sealed class GetSurveyInfoQueryHandler : IRequestHandler<GetSurveyInfoQ
       
         // Entities are mapped back to SurveyInfoDto, so callers get the same type their predicate
         // was written against.
-        return BaseCommandResponse<IEnumerable<SurveyInfoDto>>.Success(result.Adapt<IEnumerable<SurveyInfoDto>>(), MessageText: "عملیات با موفقیت انجام شد");
+        return BaseCommandResponse<IEnumerable<SurveyInfoDto>>.Success(result.Adapt<IEnumerable<SurveyInfoDto>>(), message: "عملیات با موفقیت انجام شد");
     }
 }
