@@ -29,7 +29,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
             List<string> messages = [];
             // Orders come back from the repository, so serials that match no order are skipped
             // quietly.
-            var orders = await unitOfWork.OrderRepository.GetLitesAsync(request.Serials);
+            var orders = await unitOfWork.OrderRepository.GetLitesAsync(request.Serials, false);
             foreach (var order in orders)
             {
                 var articles = new List<DocumentItemParamDto>();

@@ -4,6 +4,7 @@ using RENNOTIA.Valtelix.Application.DTOs.Salary.InsuranceDisk;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Utils;
+using Tools = RENNOTIA.Valtelix.Application.Utils.Tools;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.InsuranceDisk.Query;
@@ -26,7 +27,7 @@ internal sealed class GetInsuranceDiskKeyValueQueryHandler : IRequestHandler<Get
     public async Task<BaseCommandResponse<InsuranceDiskKeyValueDto>> Handle(GetInsuranceDiskKeyValueQuery request, CancellationToken cancellationToken)
     {
 
-        var utils = new Tools(_translate);
+        var utils = new Tools(_translate, null, null);
             
         var res = (await _mediator.Send(new GetInsuranceDiskQuery
         {

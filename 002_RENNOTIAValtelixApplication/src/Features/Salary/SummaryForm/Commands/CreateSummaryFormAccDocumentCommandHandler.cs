@@ -2,6 +2,8 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Salary;
+using RENNOTIA.Valtelix.Application.DTOs.Salary.SummaryForm;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.WageReceipt;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.WageFactor;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account;

@@ -6,6 +6,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Utils;
+using Tools = RENNOTIA.Valtelix.Application.Utils.Tools;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.WageRuling.Queries;
 
@@ -27,9 +28,9 @@ internal sealed class ExportExcelNoneReceiptWageRulingQueryHandler : IRequestHan
   private readonly IUnitOfWorkContext _unitOfWorkContext;
   private readonly ITranslate _translate;
   private readonly IHttpContextAccessor _httpContextAccessor;
-  private readonly IHostingEnvironment _hostingEnvironment;
+  private readonly IWebHostEnvironment _hostingEnvironment;
 
-  public ExportExcelNoneReceiptWageRulingQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IHttpContextAccessor httpContextAccessor, IHostingEnvironment hostingEnvironment)
+  public ExportExcelNoneReceiptWageRulingQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IHttpContextAccessor httpContextAccessor, IWebHostEnvironment hostingEnvironment)
   {
     _unitOfWorkContext = unitOfWorkContext;
     _translate = translate;
