@@ -18,5 +18,33 @@ public enum DetailAccountLevel
     /// <summary>
     /// پروژه
     /// </summary>
-    Project = 22
+    Project = 22,
+
+    // Other names callers give the same three levels (Ko_State / Kol_State 20, 21, 22 in the
+    // SQL: detail postings are grouped on Hasab_No, cost centers on Mhazineh_no, projects on
+    // Project_No).
+    DetailAccount = Detail,
+    Tafsil = Detail,
+    CostCenterAccount = CostCenter,
+    Cost_Center = CostCenter,
+    ProjectAccount = Project,
+
+    // A detail account group carries the level of the accounts it holds (VTblMoain.Ko_State).
+    GroupDetail = Detail,
+    GroupCostCenter = CostCenter,
+    GroupProject = Project,
+
+    // Names the group-code handlers switch on: they give the project level the group prefix 992,
+    // the cost center level 991 and the detail level 990.
+    Reference = CostCenter,
+    POS = Detail,
+    HumanResource = Detail,
+    A = Project,
+    S = CostCenter,
+    D = Detail,
+
+    /// <summary>
+    /// All three levels at once (Ko_State IN (20, 21, 22)); no row is stored with it.
+    /// </summary>
+    Both = 23
 }

@@ -1,8 +1,11 @@
+using RENNOTIA.Valtelix.Application.Responses;
+
 namespace RENNOTIA.Valtelix.Application.DTOs.Dashboard;
 
 /// <summary>
-/// Has no members yet, so it serialises as an empty object.
+/// The shop-mode (Melroria) dashboard: the sale rows of the dashboard repository.
 /// </summary>
 public class MelroriaDashboardDto
 {
+    public ResultSet<SaleInfoDto> SaleInfo { get; set; }
 }

@@ -25,5 +25,19 @@ internal sealed partial class GetMelroriaDashboardQueryHandler : IRequestHandler
     public GetMelroriaDashboardQueryHandler(Contracts.IRepositories.IUnitOfWorkContext unitOfWorkContext)
         => _unitOfWorkContext = unitOfWorkContext;
 
+    /// <summary>
+    /// The shop-mode dashboard shows every sale row: no filter, sort or page is passed, so the
+    /// repository returns them all.
+    /// </summary>
+    public async Task<BaseCommandResponse<DTOs.Dashboard.MelroriaDashboardDto>> Handle(GetMelroriaDashboardQuery request, CancellationToken cancellationToken)
+    {
+        var saleInfo = await _unitOfWorkContext.GetUnitOfWork().DashboardRepository.GetAllAsync();
+
+        return new BaseCommandResponse<DTOs.Dashboard.MelroriaDashboardDto>
+        {
+            Data = new DTOs.Dashboard.MelroriaDashboardDto { SaleInfo = saleInfo }
+        };
+    }
+
     #endregion
 }

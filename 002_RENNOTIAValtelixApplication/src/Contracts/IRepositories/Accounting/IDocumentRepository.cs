@@ -57,7 +57,7 @@ public interface IDocumentRepository
 
     #region Queries
 
-    Task<DocumentDto> GetHeaderAsync(short fiscalYear, long number, bool isNote);
+    Task<DocumentDto> GetHeaderAsync(short fiscalYear, long number, bool isNote = false);
     Task<IEnumerable<DocumentHeaderLiteDto>> GetHeaderLiteByItemAsync(IEnumerable<long> itemCodes);
     /// <summary>
     /// Note vouchers and ordinary vouchers keep separate number, reference-code and daily-code
@@ -169,6 +169,10 @@ Task<ResultSet<AccountTurnoverByCurrencyDto>> GetAccountTurnoverByCurrencyAsync
     /// </summary>
     Task<bool> IsInTempStateAsync(IEnumerable<long> numbers);
     Task<bool> IsInCertainStateAsync(IEnumerable<long> numbers);
+    /// <summary>
+    /// Whether the voucher stored under number in the fiscal year is in the certain state.
+    /// </summary>
+    Task<bool> IsCertainedAsync(long number, short fiscalYear);
     Task<bool> IsInNoteStateAsync(IEnumerable<long> numbers);
     Task<bool> IsNoteDocumentExistsAsync(DateTime toDate);
     /// <summary>

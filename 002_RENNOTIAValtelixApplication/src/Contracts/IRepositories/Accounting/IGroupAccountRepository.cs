@@ -47,7 +47,7 @@ public interface IGroupAccountRepository
         DateTime? fromDate, DateTime? toDate, long? fromNumber, long? toNumber, bool? isFinalized,
         short? fromFiscalYear, short? toFiscalYear, IEnumerable<AccDocumentType> types, IEnumerable<DocumentStateTurnover> states, IEnumerable<Domain.Enums.SystemModule> issuerSystems,
         bool hasTurnover, bool hasBalance,
-        string? filter = null, string? sort = null, int pageNo = 0);
+        string? filter = null, string? sort = null, int pageNo = 0, string? selectionCriteria = null);
 
     /// <summary>
     /// Same filters as GetTurnoverAsync without sort or page; actionFooter shapes the returned
@@ -60,7 +60,7 @@ public interface IGroupAccountRepository
         DateTime? fromDate, DateTime? toDate, long? fromNumber, long? toNumber, bool? isFinalized,
         short? fromFiscalYear, short? toFiscalYear, IEnumerable<AccDocumentType> types, IEnumerable<DocumentStateTurnover> states, IEnumerable<Domain.Enums.SystemModule> issuerSystems,
         bool hasTurnover, bool hasBalance,
-        string? filter = null);
+        string? filter = null, string? selectionCriteria = null);
 
     #endregion
 

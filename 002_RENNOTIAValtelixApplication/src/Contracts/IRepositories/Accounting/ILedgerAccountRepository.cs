@@ -67,6 +67,15 @@ public interface ILedgerAccountRepository
         short? fromFiscalYear, short? toFiscalYear, IEnumerable<AccDocumentType> types, IEnumerable<DocumentStateTurnover> states, IEnumerable<Domain.Enums.SystemModule> issuerSystems,
         bool hasTurnover, bool hasBalance,
         string? filter = null);
+    /// <summary>
+    /// The same footer without the state and issuer system filters.
+    /// </summary>
+    Task<Application.DTOs.Accounting.Account.AccountTurnoverActionDto> GetTurnoverActionAsync
+        (string actionFooter, long? groupAccountCode, long? subsidiaryAccountCode, long? detailAccountCode, long? costCenterAccountCode, long? projectAccountCode,
+        DateTime? fromDate, DateTime? toDate, long? fromNumber, long? toNumber, bool? isFinalized,
+        short? fromFiscalYear, short? toFiscalYear, IEnumerable<AccDocumentType>? types,
+        bool hasTurnover, bool hasBalance,
+        string? filter = null);
 
     Task InsertLogAsync(string description, string operationName, string keyValue);
 }

@@ -1,10 +1,12 @@
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.DetailAccount;
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.DetailAccountGroup;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.SubsidiaryAccount;
 using RENNOTIA.Valtelix.Application.Enums.Accounting;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Accounting.SubsidiaryAccountAggregate;
 using RENNOTIA.Valtelix.Domain.Enums;
+using RENNOTIA.Valtelix.Domain.Enums.Accounting;
 
 namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Accounting;
 
@@ -101,6 +103,26 @@ public interface ISubsidiaryAccountRepository
     /// Whether any subsidiary account is defined under the ledger account.
     /// </summary>
     Task<bool> IsRelevantLedgerAccountAsync(long ledgerAccountCode);
+    /// <summary>
+    /// The detail account groups of one level among the given codes.
+    /// </summary>
+    Task<IEnumerable<DetailAccountGroupDto>> GetDetailAccountGroupsAsync(DetailAccountLevel level, IEnumerable<long>? codes);
+    /// <summary>
+    /// The detail account groups of one level, filtered, sorted and paged.
+    /// </summary>
+    Task<IEnumerable<DetailAccountGroupDto>> GetDetailAccountGroupsAsync(DetailAccountLevel level, string? filter = null,
+        string? sort = null, int pageNo = 0);
+    /// <summary>
+    /// The turnover action footer under the turnover filters, without the state and issuer system
+    /// filters.
+    /// </summary>
+    Task<AccountTurnoverActionDto> GetActionOfTurnoverAsync(string actionFooter, long? groupAccountCode,
+        long? ledgerAccountCode, long? detailAccountCode,
+        long? costCenterAccountCode, long? projectAccountCode,
+        DateTime? fromDate, DateTime? toDate,
+        long? fromNumber, long? toNumber, bool? isFinalized, short? fromFiscalYear, short? toFiscalYear,
+        IEnumerable<AccDocumentType> types,
+        bool hasTurnover, bool hasBalance, string? filter = null);
     Task<IEnumerable<SubsidiaryAccountLiteDto>> GetAllRelevantToDetailAccountGroupAsync(long? detailAccountGroupCode,
         string? filter = null, string? sort = null, int pageNo = 0);
 }

@@ -16,4 +16,9 @@ public class BankStatementParamDto
     /// StartDate bounds the first line that may be imported.
     /// </summary>
     public DateTime StartDate { get; set; }
+    /// <summary>
+    /// The start date as the user typed it, in the system calendar; the create and update
+    /// handlers convert it with GetSystemDate.
+    /// </summary>
+    public string? StartDateLocal { get; set; }
 }

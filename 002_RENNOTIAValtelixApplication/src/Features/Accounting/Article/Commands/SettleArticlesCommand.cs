@@ -32,7 +32,7 @@ internal sealed class SettleArticlesCommandHandler(
             .GetArticlesBySettlementStateAsync(DebitCreditType.Debit,
                                                false,
                                                fiscalYear: request.FiscalYear,
-                                               selectedCodes: request.DebitArticleCodes.Join(","));
+                                               selectionCriteria: request.DebitArticleCodes.Join(","));
 
         var debitArticles = debitResult.Result;
 
@@ -40,7 +40,7 @@ internal sealed class SettleArticlesCommandHandler(
             .GetArticlesBySettlementStateAsync(DebitCreditType.Credit,
                                                false,
                                                fiscalYear: request.FiscalYear,
-                                               selectedCodes: request.CreditArticleCodes.Join(","));
+                                               selectionCriteria: request.CreditArticleCodes.Join(","));
 
         // OrderBy on a bool puts false first. Credits whose remaining amount differs from every
         // debit remainder come before those that match one. The query is deferred, so the order is

@@ -11,7 +11,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.BankStatement.Comman
     /// Shared rules for create and update of a reconciliation setup; the update validator pulls
     /// these in with Include, so a change here affects both commands.
     /// </summary>
-    sealed class BankStatementCommandValidator : AbstractValidator<BankStatementCommandDto>
+    sealed class BankStatementCommandValidator : AbstractValidator<BankStatementParamDto>
     {
         public BankStatementCommandValidator(IUnitOfWorkContext unitOfWorkContext, 
             ITranslate translate)

@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.BankStatement.Commands
 {
-    public class CreateBankStatementCommand :  BankStatementCommandDto, IRequest<BaseCommandResponse<bool>>
+    public class CreateBankStatementCommand :  BankStatementParamDto, IRequest<BaseCommandResponse<bool>>
     {
 
 

@@ -49,7 +49,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.BankStatement.Comman
             // The response sets only Message, so Data stays at the default false even when the
             // delete succeeds.
             await _unitOfWorkContext.GetUnitOfWork().BankStatementRepository.DeleteAsync(request.Code);
-            return new() { Message = _translate.BankConflictWasSuccessfullyDeleted, };
+            return new() { Message = _translate.DeleteBankConflictWasSuccessful, };
         }
 
     }

@@ -46,7 +46,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.BankStatement.Comman
 
           
                     await unitOfWork.BankStatementRepository.UpdateAsync(entity);
-                    return new() { Data = true, Message = _translate.BankConflictWasSuccessfullyUpdated};
+                    return new() { Data = true, Message = _translate.EditBankConflictWasSuccessful};
 
 
 

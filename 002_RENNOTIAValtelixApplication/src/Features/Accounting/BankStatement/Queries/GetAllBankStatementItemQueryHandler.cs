@@ -29,7 +29,7 @@ public class GetAllBankStatementItemQueryHandler : IRequestHandler<GetAllBankSta
         // Local date strings are converted to system dates before the query, so the repository
         // only ever receives converted dates.
         var result = await unitOfWork.BankStatementRepository.GetAllItemAsync(
-            request.FromDateLocal.GetSystemDate(), request.ToDateLocal.GetSystemDate(), request.BankStatementCode, request.HasBankDiscrepancyLink, request.SelectionCriteria, request.Keywords, request.Sort,request.PageSize); 
-        return new BaseCommandResponse<ResultSet<BankStatementItemDto>>(result);
+            request.FromDateLocal.GetSystemDate(), request.ToDateLocal.GetSystemDate(), request.BankStatementCode, request.HasBankDiscrepancyLink, request.SelectionCriteria, request.Filter, request.Sort,request.PageNo); 
+        return new BaseCommandResponse<ResultSet<BankStatementItemDto>> { Data = result };
     }
 }

@@ -28,6 +28,6 @@ public class GetBankStatementBalanceQueryHandler : IRequestHandler<GetBankStatem
     {
         var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
         var result = await unitOfWork.BankStatementRepository.GetBankStatementBalance(request);
-        return new BaseCommandResponse<BankStatementBalanceDto>(result);
+        return new BaseCommandResponse<BankStatementBalanceDto> { Data = result };
     }
 }

@@ -4,6 +4,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
 using RENNOTIA.Valtelix.Application.Enums.Accounting;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Validators;
+using Tools = RENNOTIA.Valtelix.Application.Utils.Tools;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Core.Document;

@@ -19,23 +19,15 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands;
 
-public class CreateNoteDocumentCommand : IRequest<BaseCommandResponse<long>>
+/// <summary>
+/// The voucher fields come from NoteDocumentParamDto (CreateNoteDocumentCommand.cs).
+/// </summary>
+public partial class CreateNoteDocumentCommand : IRequest<BaseCommandResponse<long>>
 {
-    public RENNOTIA.Valtelix.Application.Enums.Accounting.AccDocumentType Type { get; set; }
-    public string Date { get; set; }
-    public short FiscalYear { get; set; }
-    public string Summary { get; set; }
-    public string IssuerUsername { get; set; }
-    public long Number { get; set; }
-    public long? DailyCode { get; set; }
-    public long ReferenceCode { get; set; }
-    public IEnumerable<DocumentItemParamDto> Items { get; set; }
-
     public short? AutoCertain { get; set; }
     public bool Recycle { get; set; }
     public bool NullIfEmpty { get; set; }
     public bool DeleteAttachment { get; set; }
-    public IEnumerable<AttachmentCommandDto> Attachments { get; set; }
 }
 
 /// <summary>

@@ -1,11 +1,8 @@
 using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Accounting.Currency;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account.Params;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
-using RENNOTIA.Valtelix.Application.DTOs.Accounting.FiscalYear;
-using RENNOTIA.Valtelix.Application.Features.Accounting.Setting.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 using MediatR;
 
@@ -15,4 +12,4 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands;
 /// Request to create a note voucher. All of its fields come from NoteDocumentParamDto, and the
 /// response carries a long value.
 /// </summary>
-public class CreateNoteDocumentCommand : NoteDocumentParamDto, IRequest<BaseCommandResponse<long>> { }
+public partial class CreateNoteDocumentCommand : NoteDocumentParamDto, IRequest<BaseCommandResponse<long>> { }

@@ -46,7 +46,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands
 			foreach (var item in request.Numbers)
 			{
 				if (request.DeleteAttachment)
-					await unitOfWork.AttachmentRepository.DeleteByKeyAsync(SystemModule.Acc, new PK<string>(item + ";" + request.FiscalYear), false);
+					await unitOfWork.AttachmentRepository.DeleteByKeyAsync(SystemModule.Acc, [item + ";" + request.FiscalYear], false);
 				await unitOfWork.DocumentRepository.DeleteAsync(item, request.FiscalYear);
 			}
 			// Runs once after the whole batch rather than per document, so the automatic codes of

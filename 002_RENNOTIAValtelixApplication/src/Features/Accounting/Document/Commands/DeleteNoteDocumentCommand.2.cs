@@ -59,7 +59,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands
 			foreach (var item in request.Numbers)
 			{
 				if (request.DeleteAttachment)
-					await unitOfWork.AttachmentRepository.DeleteByKeyAsync(SystemModule.Acc, new PK<string>(item + ";" + request.FiscalYear), true);
+					await unitOfWork.AttachmentRepository.DeleteByKeyAsync(SystemModule.Acc, [item + ";" + request.FiscalYear], true);
 				// Unlike ordinary document deletion, no automatic-code reset follows.
 				await unitOfWork.NoteDocumentRepository.DeleteAsync(item, request.FiscalYear);
 			}

@@ -30,7 +30,7 @@ public sealed class FinalizeDocumentCommandValidator : AbstractValidator<Finaliz
 
                 // This is the same query the handler runs, so both see the same set of vouchers.
                 var documents =
-                    await unitOfWork.DocumentRepository.GetLiteListAsync(fiscalYear: null, isNote: false,
+                    await unitOfWork.DocumentRepository.GetLiteListAsync(isFinalized: false,
                         toDate: toDate.Value);
                 if (!documents.Any())
                 {

@@ -36,7 +36,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands
             var numbers = request.Numbers.Where(x => x != destinationNumber);
 
             await unitOfWork.DocumentRepository.UpdateNumbersAsync(
-                destinationNumber: destinationNumber,
+                newNumber: destinationNumber,
                 numbers: numbers);
 
             foreach (long number in numbers)

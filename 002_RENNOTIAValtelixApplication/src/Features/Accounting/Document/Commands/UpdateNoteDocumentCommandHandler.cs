@@ -127,7 +127,7 @@ internal sealed class UpdateNoteDocumentCommandHandler(
 
         request.Items?.ToList().ForEach(x =>
         {
-            new Account(
+            new Domain.ValueObjects.Account(
                 x.Account.SubsidiaryCode,
                 x.Account.DetailCode,
                 x.Account.CostCenterCode,

@@ -16,10 +16,4 @@ internal sealed partial class
     /// The token helper is injected but is not read in this handler.
     /// </summary>
     private readonly Contracts.IHelpers.ITokenHelper _tokenHelper;
-
-    public GetAllStandardDescriptionQueryHandler(IUnitOfWorkContext unitOfWorkContext, Contracts.IHelpers.ITokenHelper tokenHelper)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-        _tokenHelper = tokenHelper;
-    }
 }
