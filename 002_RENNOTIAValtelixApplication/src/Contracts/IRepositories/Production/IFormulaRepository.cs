@@ -69,4 +69,19 @@ public interface IFormulaRepository
     Task<long> GetMaxSerialAsync();
 
     Task InsertLogAsync(string description, string operationName, string keyValue);
+
+    /// <summary>
+    /// True when a formula header or detail row uses the product.
+    /// </summary>
+    Task<bool> HasLinkProductAsync(long productCode);
+
+    /// <summary>
+    /// Names of the product's units that formula headers still use but that are not in units.
+    /// </summary>
+    Task<IEnumerable<string>> GetLinkedDeletedProductUnits(long productCode, IEnumerable<long> units);
+
+    /// <summary>
+    /// The same check on formula detail rows.
+    /// </summary>
+    Task<IEnumerable<string>> GetDetailLinkedDeletedProductUnits(long productCode, IEnumerable<long> units);
 }

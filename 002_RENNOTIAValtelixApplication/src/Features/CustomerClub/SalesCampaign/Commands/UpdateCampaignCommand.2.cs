@@ -14,6 +14,13 @@ using Utils;
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.SalesCampaign.Commands;
 
 
+
+public class UpdateCampaignCommand : CampaignParamDto, IRequest<BaseCommandResponse<bool>>
+{
+    public int Id { get; set; }
+}
+
+
 internal sealed class UpdateCampaignCommandHandler : IRequestHandler<UpdateCampaignCommand, BaseCommandResponse<bool>>
 {
     private IUnitOfWorkContext _unitOfWorkContext;
@@ -71,7 +78,7 @@ internal sealed class UpdateCampaignCommandHandler : IRequestHandler<UpdateCampa
             ConditionsNew = request.Conditions,
             Trigger = new UserTaskTriggerParamDto
             {
-                Type = UserTaskTriggerType.Schedule,
+                Type = UserTaskTriggerType.Specificscheduler,
                 Schedule = new UserTaskScheduleParamDto
                 {
                     Cycle = CycleType.Once
@@ -80,7 +87,7 @@ internal sealed class UpdateCampaignCommandHandler : IRequestHandler<UpdateCampa
             Message = new UserTaskMessageParamDto
             {
                 BeforeAfterType = UserTaskBeforeAfterType.After,
-                Type = UserTaskActionTypeMessage.SaleCampaign,
+                Type = UserTaskActionTypeMessage.CustomerClubCampaign,
                 SmsTemplateCode = request.Notification.TemplateCode,
                 SendType = (short)request.Notification.SendType,
                 ValueType = request.Notification.Offset,

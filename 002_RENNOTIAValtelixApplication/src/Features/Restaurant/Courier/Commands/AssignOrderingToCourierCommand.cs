@@ -9,12 +9,31 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Courier.Commands;
 
-internal sealed partial class AssignOrderingToCourierCommandHandler : IRequestHandler<AssignOrderingToCourierCommand, BaseCommandResponse<bool>>
+/// <summary>
+/// Assigns orderings to the courier identified by CorrespondentCode. When IsReAssing is set, each
+/// invoice item's existing courier row is deleted first, whichever courier holds it.
+/// </summary>
+public class AssignOrderingToCourierCommand : IRequest<BaseCommandResponse<bool>>
+{
+    public IEnumerable<long> OrderingCodes { get; set; }
+    public long CorrespondentCode { get; set; }
+    public bool IsReAssing { get; set; } = false;
+}
+
+internal sealed class AssignOrderingToCourierCommandHandler : IRequestHandler<AssignOrderingToCourierCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
     private readonly IMediator _mediator;
     private readonly ITokenHelper _tokenHelper;
+
+    public AssignOrderingToCourierCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IMediator mediator, ITokenHelper tokenHelper)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+        _translate = translate;
+        _mediator = mediator;
+        _tokenHelper = tokenHelper;
+    }
 
     public async Task<BaseCommandResponse<bool>> Handle(AssignOrderingToCourierCommand request, CancellationToken cancellationToken)
     {
@@ -117,6 +136,29 @@ internal sealed partial class AssignOrderingToCourierCommandHandler : IRequestHa
             Message = _translate.GetValue(
                 "پیک انتخاب‌شده به دلیل عدم تسویه، به سقف مجاز رسیده و امکان تحویل وجود ندارد")
         };
+    }
+    /// <summary>
+    /// Builds a single robot entry for the OnDeliverOrders trigger, raised as the logged-in user.
+    /// The dictionary keys are passed by name, so renaming one changes what the task receives.
+    /// </summary>
+    private async Task ExcecuteValtelixRobotAsync(long serial)
+    {
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        var issuerUserCode = _tokenHelper.LoginInfo.UserCode;
+        var stores = await unitOfWork.BaseFactorRepository.GetStoresAsync(serial, _tokenHelper.LoginInfo.CurrentYear.ToShort());
+        Dictionary<string, object> Gheyasdic = new Dictionary<string, object>();
+        Gheyasdic.Add("FiscalYear", _tokenHelper.LoginInfo.CurrentYear.ToShort());
+        Gheyasdic.Add("Serial", serial);
+        Gheyasdic.Add("IsDeliveryAutoPrint", 1);
+        Gheyasdic.Add("Stores", stores);
+        List<Dictionary<string, object>> Robots = new();
+        Robots.Add(Gheyasdic);
+        await _mediator.Send(new RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands.ExecuteOnEventUserTaskCommand()
+        {
+            TriggerType = UserTaskTriggerType.OnDeliverOrders,
+            EventUserCode = issuerUserCode,
+            RobotModel = Robots,
+        });
     }
 
 }

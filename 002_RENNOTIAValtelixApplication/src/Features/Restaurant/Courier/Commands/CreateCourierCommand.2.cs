@@ -7,7 +7,13 @@ using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Courier.Commands;
 
-internal sealed partial class CreateCourierCommandHandler : IRequestHandler<CreateCourierCommand, BaseCommandResponse<short>>
+/// <summary>
+/// Carries every courier field through CourierParamDto; the reply data is the new courier's short
+/// code.
+/// </summary>
+public class CreateCourierCommand : CourierParamDto, IRequest<BaseCommandResponse<short>>;
+
+internal sealed class CreateCourierCommandHandler : IRequestHandler<CreateCourierCommand, BaseCommandResponse<short>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
     private readonly ITranslate translate;

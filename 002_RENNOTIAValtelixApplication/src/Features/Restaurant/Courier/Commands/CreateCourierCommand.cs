@@ -15,8 +15,34 @@ public class CreateCourierCommand : CourierParamDto, IRequest<BaseCommandRespons
 {
 }
 
-internal sealed partial class CreateCourierCommandHandler : IRequestHandler<CreateCourierCommand, BaseCommandResponse<short>>
+internal sealed class CreateCourierCommandHandler : IRequestHandler<CreateCourierCommand, BaseCommandResponse<short>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
+
+    public CreateCourierCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+        _translate = translate;
+    }
+
+    public async Task<BaseCommandResponse<short>> Handle(CreateCourierCommand request, CancellationToken cancellationToken)
+    {
+
+
+                var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+                var entity = new Domain.Entities.Restaurant.CourierAggregate.Courier(request.CorrespondentCode
+                    , request.VehicleType
+                    , request.PlateNumber
+                    , request.Summary
+                    , request.IsActive
+                    , request.MaxUnsettledAmount
+                    , request.Share
+                    , request.ShareIsPercent);
+                await unitOfWork.CourierRepository.InsertAsync(entity);
+
+                // entity.Code is read after InsertAsync, so the returned code is whatever the
+                // insert leaves on the entity.
+                return new BaseCommandResponse<short>() { Data = entity.Code, Message = _translate.GetValue("ایجاد پیک با موفقیت انجام شد") };
+    }
 }

@@ -14,10 +14,17 @@ public class DeleteCourierCommand : IRequest<BaseCommandResponse<bool>>
 }
 
 
-internal sealed partial class DeleteCourierCommandHandler : IRequestHandler<DeleteCourierCommand, BaseCommandResponse<bool>>
+internal sealed class DeleteCourierCommandHandler : IRequestHandler<DeleteCourierCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
+
+
+    public DeleteCourierCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+        _translate = translate;
+    }
 
     public async Task<BaseCommandResponse<bool>> Handle(DeleteCourierCommand request, CancellationToken cancellationToken)
     {

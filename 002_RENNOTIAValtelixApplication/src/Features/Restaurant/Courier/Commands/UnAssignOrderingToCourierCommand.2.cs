@@ -16,7 +16,7 @@ public class UnAssignOrderingToCourierCommand : IRequest<BaseCommandResponse<boo
     public long OrderingCode { get; set; }
 }
 
-internal sealed partial class UnAssignOrderingToCourierCommandHandler : IRequestHandler<UnAssignOrderingToCourierCommand, BaseCommandResponse<bool>>
+internal sealed class UnAssignOrderingToCourierCommandHandler : IRequestHandler<UnAssignOrderingToCourierCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
     private readonly ITranslate translate;

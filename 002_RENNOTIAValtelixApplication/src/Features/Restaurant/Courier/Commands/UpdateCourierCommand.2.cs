@@ -29,7 +29,7 @@ public class UpdateCourierCommand : IRequest<BaseCommandResponse<bool>>
     public bool ShareIsPercent { get; set; }
 }
 
-internal sealed partial class UpdateCourierCommandHandler : IRequestHandler<UpdateCourierCommand, BaseCommandResponse<bool>>
+internal sealed class UpdateCourierCommandHandler : IRequestHandler<UpdateCourierCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
     private readonly ITranslate translate;
@@ -38,5 +38,30 @@ internal sealed partial class UpdateCourierCommandHandler : IRequestHandler<Upda
     {
         this.unitOfWorkContext = unitOfWorkContext;
         this.translate = translate;
+    }
+
+    public async Task<BaseCommandResponse<bool>> Handle(UpdateCourierCommand request, CancellationToken cancellationToken)
+    {
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+
+        // A new entity is built from the request alone, so every editable field is replaced with
+        // the values sent, null ones included.
+        var entity = new Domain.Entities.Restaurant.CourierAggregate.Courier(
+            vehicleType: request.VehicleType,
+            plateNumber: request.PlateNumber,
+            summary: request.Summary,
+            isActive: request.IsActive,
+            maxUnsettledAmount: request.MaxUnsettledAmount,
+            share: request.Share,
+            shareIsPercent: request.ShareIsPercent,
+            code: request.Code);
+
+        await unitOfWork.CourierRepository.UpdateAsync(entity);
+
+        return new BaseCommandResponse<bool>
+        {
+            Data = true,
+            Message = translate.GetValue("ویرایش پیک با موفقیت انجام شد")
+        };
     }
 }

@@ -5,12 +5,33 @@ using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Restaurant.CourierAggregate;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Courier.Commands;
+/// <summary>
+/// There is no CorrespondentCode here, so updating cannot move a courier to another correspondent.
+/// </summary>
+public class UpdateCourierCommand : IRequest<BaseCommandResponse<bool>>
+{
+    public short Code { get; set; }
+    public byte? VehicleType { get; set; }
+    public string? PlateNumber { get; set; }
+    public bool IsActive { get; set; }
+    public string? Summary { get; set; }
+    public decimal? MaxUnsettledAmount { get; set; }
+    public decimal Share { get; set; }
+    public bool ShareIsPercent { get; set; }
+}
 
 
-internal sealed partial class UpdateCourierCommandHandler : IRequestHandler<UpdateCourierCommand, BaseCommandResponse<bool>>
+internal sealed class UpdateCourierCommandHandler : IRequestHandler<UpdateCourierCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
+
+
+    public UpdateCourierCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+        _translate = translate;
+    }
 
     public async Task<BaseCommandResponse<bool>> Handle(UpdateCourierCommand request, CancellationToken cancellationToken)
     {

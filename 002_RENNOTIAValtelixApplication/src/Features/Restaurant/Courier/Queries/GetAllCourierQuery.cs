@@ -1,4 +1,3 @@
-using MediatR;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Courier;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Models;
@@ -12,7 +11,7 @@ public class GetAllCourierQuery : FilterModel, IRequest<BaseCommandResponse<Resu
 {
 }
 
-internal sealed partial class GetAllCourierQueryHandler : IRequestHandler<GetAllCourierQuery, BaseCommandResponse<ResultSet<CourierDto>>>
+internal sealed class GetAllCourierQueryHandler : IRequestHandler<GetAllCourierQuery, BaseCommandResponse<ResultSet<CourierDto>>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
 

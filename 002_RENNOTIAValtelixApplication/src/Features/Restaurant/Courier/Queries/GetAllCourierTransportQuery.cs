@@ -1,4 +1,3 @@
-using MediatR;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Courier;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Models;
@@ -6,7 +5,21 @@ using RENNOTIA.Valtelix.Application.Responses;
 using Utils;
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Courier.Queries;
 
-internal sealed partial class GetAllCourierTransportQueryHandler : IRequestHandler<GetAllCourierTransportQuery, BaseCommandResponse<ResultSet<CourierTransportDto>>>
+/// <summary>
+/// Lists one courier's deliveries, narrowed by settled state and by date and hour range, with
+/// filter, sort and page taken from FilterModel.
+/// </summary>
+public class GetAllCourierTransportQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<CourierTransportDto>>>
+{
+    public long CourierCorrespondentCode { get; set; }
+    public bool? IsSettle { get; set; }
+    public DateTime? FromDate { get; set; }
+    public DateTime? ToDate { get; set; }
+    public string? FromHour { get; set; }
+    public string? ToHour { get; set; }
+}
+
+internal sealed class GetAllCourierTransportQueryHandler : IRequestHandler<GetAllCourierTransportQuery, BaseCommandResponse<ResultSet<CourierTransportDto>>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
 

@@ -1,4 +1,3 @@
-using MediatR;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Courier;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
@@ -11,10 +10,16 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Courier.Queries;
 /// </summary>
 public class GetCourierItemsQuery : DTOs.ComboItemParamDto, IRequest<BaseCommandResponse<ResultSet<CourierItemDto>>>;
 
-internal sealed partial class GetCourierItemsQueryHandler : IRequestHandler<GetCourierItemsQuery, BaseCommandResponse<ResultSet<CourierItemDto>>>
+internal sealed class GetCourierItemsQueryHandler : IRequestHandler<GetCourierItemsQuery, BaseCommandResponse<ResultSet<CourierItemDto>>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
     private readonly ITokenHelper tokenHelper;
+
+    public GetCourierItemsQueryHandler(IUnitOfWorkContext unitOfWorkContext,ITokenHelper tokenHelper)
+    {
+        this.unitOfWorkContext = unitOfWorkContext;
+        this.tokenHelper = tokenHelper;
+    }
 
     public async Task<BaseCommandResponse<ResultSet<CourierItemDto>>> Handle(GetCourierItemsQuery request, CancellationToken cancellationToken)
     {

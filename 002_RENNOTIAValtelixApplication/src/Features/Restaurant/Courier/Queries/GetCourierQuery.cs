@@ -14,7 +14,7 @@ public class GetCourierQuery : IRequest<BaseCommandResponse<CourierDto>>
     public short Code { get; set; }
 }
 
-internal sealed partial class GetCourierQueryHandler : IRequestHandler<GetCourierQuery, BaseCommandResponse<CourierDto>>
+internal sealed class GetCourierQueryHandler : IRequestHandler<GetCourierQuery, BaseCommandResponse<CourierDto>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
 

@@ -1,10 +1,15 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Customer;
-using RENNOTIA.Valtelix.Application.Features.Restaurant.Settings.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Customers.Queries;
+
+public class GetCustomerByPhoneQuery :
+    IRequest<BaseCommandResponse<CustomerDto>>
+{
+    public string Phone { get; set; } = null!;
+}
 
 /// <summary>
 /// Looks up a restaurant customer by phone number. The phone is passed as given, with no trimming

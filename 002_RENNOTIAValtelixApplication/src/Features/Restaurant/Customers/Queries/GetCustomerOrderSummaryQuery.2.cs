@@ -5,6 +5,12 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Customers.Queries;
 
+public class GetCustomerOrderSummaryQuery :
+    IRequest<BaseCommandResponse<CustomerOrderSummaryDto>>
+{
+    public long Code { get; set; }
+}
+
 /// <summary>
 /// Returns an order summary for the customer with the given Code. The repository result goes back
 /// without any change.

@@ -1,4 +1,3 @@
-using MediatR;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Customer;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
@@ -14,7 +13,7 @@ public class GetCustomerQuery : IRequest<BaseCommandResponse<CustomerDto>>
     public long Code { get; set; }
 }
 
-internal sealed partial class GetCustomerQueryHandler : IRequestHandler<GetCustomerQuery, BaseCommandResponse<CustomerDto>>
+internal sealed class GetCustomerQueryHandler : IRequestHandler<GetCustomerQuery, BaseCommandResponse<CustomerDto>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
 

@@ -1,4 +1,3 @@
-using MediatR;
 using Microsoft.Extensions.Configuration;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
@@ -8,7 +7,16 @@ using RENNOTIA.Valtelix.Domain.Entities.Restaurant.DigitalMenuAggregate;
 using Utils;
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.DigitalMenuLink.Commands;
 
-internal sealed partial class CreateDigitalMenuLinkCommandQueryHandler : IRequestHandler<CreateDigitalMenuLinkCommandQuery, BaseCommandResponse<int>>
+/// <summary>
+/// Carries every field of DigitalMenuLinkDto. The handler returns the new record id, or 0 when a
+/// matching link already exists.
+/// </summary>
+public class CreateDigitalMenuLinkCommandQuery : DigitalMenuLinkDto, IRequest<BaseCommandResponse<int>>
+{
+
+}
+
+internal sealed class CreateDigitalMenuLinkCommandQueryHandler : IRequestHandler<CreateDigitalMenuLinkCommandQuery, BaseCommandResponse<int>>
 {
     private readonly IUnitOfWorkContext unitOfWorkContext;
     private readonly ITranslate translate;

@@ -8,11 +8,19 @@ using Utils;
 
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.DigitalMenuLink.Commands;
-internal sealed partial class UpdateDigitalMenuLinkCommandQueryHandler : IRequestHandler<UpdateDigitalMenuLinkCommandQuery, BaseCommandResponse<int>>
+internal sealed class UpdateDigitalMenuLinkCommandQueryHandler : IRequestHandler<UpdateDigitalMenuLinkCommandQuery, BaseCommandResponse<int>>
 {
     private IUnitOfWorkContext _unitOfWorkContext;
     private ITranslate _translate;
     private ITokenHelper _tokenHelper;
+    private IConfiguration _configuration;
+    public UpdateDigitalMenuLinkCommandQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, ITokenHelper tokenHelper, IConfiguration configuration)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+        _translate = translate;
+        _tokenHelper = tokenHelper;
+        _configuration = configuration;
+    }
 
     /// <summary>
     /// Looks up the existing link by the request's keys and overwrites only the first match,

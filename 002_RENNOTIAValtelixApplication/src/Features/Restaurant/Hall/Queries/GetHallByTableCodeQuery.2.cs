@@ -7,6 +7,14 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Hall.Queries;
 
+/// <summary>
+/// Finds the code of the hall that owns a given table.
+/// </summary>
+public class GetHallByTableCodeQuery : IRequest<BaseCommandResponse<short>>
+{
+    public short TableCode { get; set; }
+}
+
 internal sealed class GetHallByTableCodeQueryHandler : IRequestHandler<GetHallByTableCodeQuery, BaseCommandResponse<short>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

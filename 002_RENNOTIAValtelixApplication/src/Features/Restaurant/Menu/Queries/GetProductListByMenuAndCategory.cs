@@ -93,8 +93,8 @@ public sealed class GetProductPriceByMenuAndCategoryQueryHandler : IRequestHandl
 						temp.Price = p.Price;
 						temp.Tax = p.Tax;
 						temp.Toll = p.Toll;
-						// Only this query fills Fi. The second argument is always 0 here.
-						temp.Fi = _calculatePriceService.CalculateFi(p.Price, 0, temp.Discount, temp.DiscountIsPercent, temp.Tax, temp.Toll, temp.TaxInPrice);
+						// Only this query fills Fi. The second argument is always 0 here, and the quantity is one.
+						temp.Fi = _calculatePriceService.CalculateFi(p.Price, 0, temp.Discount, temp.DiscountIsPercent, temp.Tax, temp.Toll, temp.TaxInPrice, 1);
 					}
 					result.AddRange(tempResult);
 				}

@@ -11,6 +11,14 @@ using RENNOTIA.Valtelix.Domain.Entities.Restaurant.MenuCategoryAggregate;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.MenuCategory.Commands;
 
+/// <summary>
+/// Creating a category invalidates cached menu data under the shared tag.
+/// </summary>
+[CacheInvalidate("MenuRelated")]
+public class CreateMenuCategoryCommand : MenuCategoryParamDto, IRequest<BaseCommandResponse<short>>
+{
+}
+
 internal sealed class CreateMenuCategoryCommandHandler : IRequestHandler<CreateMenuCategoryCommand, BaseCommandResponse<short>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

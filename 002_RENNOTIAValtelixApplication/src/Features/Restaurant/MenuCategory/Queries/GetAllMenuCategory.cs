@@ -13,7 +13,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.MenuCategory.Queries
     {
     }
 
-    internal sealed partial class GetAllMenuCategoryQueryHandler : IRequestHandler<GetAllMenuCategoryQuery, BaseCommandResponse<ResultSet<MenuCategoryHeaderDto>?>>
+    internal sealed class GetAllMenuCategoryQueryHandler : IRequestHandler<GetAllMenuCategoryQuery, BaseCommandResponse<ResultSet<MenuCategoryHeaderDto>?>>
     {
         private readonly IUnitOfWorkContext unitOfWorkContext;
         public GetAllMenuCategoryQueryHandler(IUnitOfWorkContext unitOfWorkContext)

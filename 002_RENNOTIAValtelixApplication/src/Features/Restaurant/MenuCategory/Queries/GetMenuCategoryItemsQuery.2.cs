@@ -12,7 +12,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.MenuCategory.Queries
     {
     }
 
-    internal sealed partial class GetMenuCategoryItemsQueryHandler : IRequestHandler<GetMenuCategoryItemsQuery, BaseCommandResponse<ResultSet<ShortCodeNameDto>?>>
+    internal sealed class GetMenuCategoryItemsQueryHandler : IRequestHandler<GetMenuCategoryItemsQuery, BaseCommandResponse<ResultSet<ShortCodeNameDto>?>>
     {
         private readonly IUnitOfWorkContext unitOfWorkContext;
         public GetMenuCategoryItemsQueryHandler(IUnitOfWorkContext unitOfWorkContext)

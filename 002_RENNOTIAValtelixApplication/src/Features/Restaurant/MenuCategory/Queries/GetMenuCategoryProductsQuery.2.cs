@@ -6,8 +6,15 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.MenuCategory.Queries
 {
+    /// <summary>
+    /// Lists the products of a menu category.
+    /// </summary>
+    public class GetMenuCategoryProductsQuery : IRequest<BaseCommandResponse<IEnumerable<MenuCategoryProductDto>?>>
+    {
+        public short? Code { get; set; }
+    }
 
-    internal sealed partial class GetMenuCategoryProductsQueryHandler : IRequestHandler<GetMenuCategoryProductsQuery, BaseCommandResponse<IEnumerable<MenuCategoryProductDto>?>>
+    internal sealed class GetMenuCategoryProductsQueryHandler : IRequestHandler<GetMenuCategoryProductsQuery, BaseCommandResponse<IEnumerable<MenuCategoryProductDto>?>>
     {
         private readonly IUnitOfWorkContext unitOfWorkContext;
         public GetMenuCategoryProductsQueryHandler(IUnitOfWorkContext unitOfWorkContext)

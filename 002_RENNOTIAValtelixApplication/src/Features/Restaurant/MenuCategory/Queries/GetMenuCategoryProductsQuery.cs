@@ -17,7 +17,17 @@ public class GetMenuCategoryProductsQuery : IRequest<BaseCommandResponse<IEnumer
     public short? Code { get; set; }
 }
 
-internal sealed partial class GetMenuCategoryProductsQueryHandler : IRequestHandler<GetMenuCategoryProductsQuery, BaseCommandResponse<IEnumerable<MenuCategoryProductDto>>>
+internal sealed class GetMenuCategoryProductsQueryHandler : IRequestHandler<GetMenuCategoryProductsQuery, BaseCommandResponse<IEnumerable<MenuCategoryProductDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
+    public GetMenuCategoryProductsQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+    }
+
+    public async Task<BaseCommandResponse<IEnumerable<MenuCategoryProductDto>>> Handle(GetMenuCategoryProductsQuery request, CancellationToken cancellationToken)
+    {
+        var result = await _unitOfWorkContext.GetUnitOfWork().MenuCategoryRepository.GetProductsAsync(request.Code);
+        return new BaseCommandResponse<IEnumerable<MenuCategoryProductDto>>() { Data = result };
+    }
 }

@@ -8,6 +8,16 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.MenuCategory.Queries;
 
+/// <summary>
+/// Looks up one menu category by its code, optionally priced through the price list of a given
+/// menu.
+/// </summary>
+public class GetMenuCategoryQuery : IRequest<BaseCommandResponse<MenuCategoryDto>>
+{
+    public short Code { get; set; }
+    public short? MenuCode { get; set; }
+}
+
 internal sealed class GetMenuCategoryQueryHandler : IRequestHandler<GetMenuCategoryQuery, BaseCommandResponse<MenuCategoryDto>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

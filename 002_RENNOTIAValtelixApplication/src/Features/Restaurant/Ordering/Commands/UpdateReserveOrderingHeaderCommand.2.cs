@@ -18,6 +18,12 @@ using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands;
 
+public class UpdateReserveOrderingHeaderCommand : ReserveOrderingHeaderParamDto, IRequest<BaseCommandResponse<bool>>
+{
+    public long InvoiceSerial { set; get; }
+    public short FiscalYear { set; get; }
+}
+
 internal sealed class UpdateReserveOrderingHeaderCommandHandler : IRequestHandler<UpdateReserveOrderingHeaderCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -1,9 +1,21 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Models;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
+
+/// <summary>
+/// Filters for reservation orders. Type and InvoiceSerial narrow the result when set.
+/// </summary>
+public class GetAllReserveOrderingQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<ReserveOrderingDto>>>
+{
+    public DateTime? FromDate { get; set; }
+    public DateTime? ToDate   { get; set; }
+    public byte?     Type     { get; set; }
+    public long?     InvoiceSerial { get; set; }
+}
 
 /// <summary>
 /// Handles the reservation order list. There is no sale-model check here, so every caller gets

@@ -12,7 +12,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries
     /// <summary>
     /// Returns the code of the user who inserted the order with this serial and fiscal year.
     /// </summary>
-    internal sealed partial class GetOrderOwnerCodeQueryHandler : IRequestHandler<GetOrderOwnerCodeQuery, BaseCommandResponse<long>>
+    internal sealed class GetOrderOwnerCodeQueryHandler : IRequestHandler<GetOrderOwnerCodeQuery, BaseCommandResponse<long>>
     {
         private readonly IUnitOfWorkContext unitOfWorkContext;
 

@@ -13,7 +13,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries
     /// Builds one order's view for a serial in a fiscal year, filling local date strings and
     /// elapsed time on what the repository returns.
     /// </summary>
-    internal sealed partial class GetOrderingByInvoiceSerialQueryHandler : IRequestHandler<GetOrderingByInvoiceSerialQuery, BaseCommandResponse<OrderingDto>>
+    internal sealed class GetOrderingByInvoiceSerialQueryHandler : IRequestHandler<GetOrderingByInvoiceSerialQuery, BaseCommandResponse<OrderingDto>>
     {
         private readonly IUnitOfWorkContext unitOfWorkContext;
         private readonly ITokenHelper tokenHelper;

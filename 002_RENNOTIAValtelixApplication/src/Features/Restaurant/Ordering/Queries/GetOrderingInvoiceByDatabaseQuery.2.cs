@@ -23,7 +23,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries
     /// Same invoice build as GetOrderingInvoiceQuery, but it can read from a named database and
     /// omits the modifier-opening and unit fields on items.
     /// </summary>
-    internal sealed partial class GetOrderingInvoiceByDatabaseQueryHandler : IRequestHandler<GetOrderingInvoiceByDatabaseQuery, BaseCommandResponse<OrderingInvoiceDto>>
+    internal sealed class GetOrderingInvoiceByDatabaseQueryHandler : IRequestHandler<GetOrderingInvoiceByDatabaseQuery, BaseCommandResponse<OrderingInvoiceDto>>
     {
         private readonly IMediator mediator;
         private readonly IUnitOfWorkContext unitOfWorkContext;

@@ -20,7 +20,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries
     /// Builds an invoice for a serial in a fiscal year with settlements, items and totals, from the
     /// current database.
     /// </summary>
-    internal sealed partial class GetOrderingInvoiceQueryHandler : IRequestHandler<GetOrderingInvoiceQuery, BaseCommandResponse<OrderingInvoiceDto>>
+    internal sealed class GetOrderingInvoiceQueryHandler : IRequestHandler<GetOrderingInvoiceQuery, BaseCommandResponse<OrderingInvoiceDto>>
     {
         private readonly IMediator mediator;
         private readonly IUnitOfWorkContext unitOfWorkContext;

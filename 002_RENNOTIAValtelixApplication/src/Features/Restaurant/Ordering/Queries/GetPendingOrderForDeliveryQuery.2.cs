@@ -12,7 +12,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries
     /// <summary>
     /// Returns the serials of orders still pending delivery within the optional date range.
     /// </summary>
-    internal sealed partial class GetPendingOrderForDeliveryQueryHandler : IRequestHandler<GetPendingOrderForDeliveryQuery, BaseCommandResponse<IEnumerable<long>>>
+    internal sealed class GetPendingOrderForDeliveryQueryHandler : IRequestHandler<GetPendingOrderForDeliveryQuery, BaseCommandResponse<IEnumerable<long>>>
     {
         private readonly IUnitOfWorkContext unitOfWorkContext;
 

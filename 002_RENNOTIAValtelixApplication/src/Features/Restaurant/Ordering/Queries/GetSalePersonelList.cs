@@ -13,7 +13,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries
     /// <summary>
     /// Lists sales staff as code and name pairs for selection; the request carries no filter.
     /// </summary>
-    internal sealed partial class GetSalePersonelListQueryHandler : IRequestHandler<GetSalePersonelLitQuery, BaseCommandResponse<IEnumerable<CodeNameModel>>>
+    internal sealed class GetSalePersonelListQueryHandler : IRequestHandler<GetSalePersonelLitQuery, BaseCommandResponse<IEnumerable<CodeNameModel>>>
     {
         private readonly IUnitOfWorkContext unitOfWorkContext;
 

@@ -1,10 +1,29 @@
-using MediatR;
-using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Models;
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
 
-internal sealed partial class GetSalePersonelListQueryHandler : IRequestHandler<GetSalePersonelLitQuery, BaseCommandResponse<IEnumerable<CodeNameModel>>>
+/// <summary>
+/// Takes no parameters. The handler returns the repository's sale personnel list as code and name
+/// pairs, unfiltered.
+/// </summary>
+public class GetSalePersonelLitQuery : IRequest<BaseCommandResponse<IEnumerable<CodeNameModel>>>
+{
+}
+
+internal sealed class GetSalePersonelListQueryHandler : IRequestHandler<GetSalePersonelLitQuery, BaseCommandResponse<IEnumerable<CodeNameModel>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+    public GetSalePersonelListQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+    }
+
+    public async Task<BaseCommandResponse<IEnumerable<CodeNameModel>>> Handle(GetSalePersonelLitQuery request, CancellationToken cancellationToken)
+    {
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        var responseData = await unitOfWork.OrderingRepository.GetSalePersonelList();
+        return new BaseCommandResponse<IEnumerable<CodeNameModel>>
+        {
+            Data = responseData
+        };
+    }
 }

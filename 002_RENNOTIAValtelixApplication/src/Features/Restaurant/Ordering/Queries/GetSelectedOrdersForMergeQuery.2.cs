@@ -11,7 +11,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries
     /// <summary>
     /// Loads the full invoice for each order picked for merging, in the order given.
     /// </summary>
-    internal sealed partial class GetSelectedOrdersForMergeQueryHandler : IRequestHandler<GetSelectedOrdersForMergeQuery, BaseCommandResponse<IEnumerable<OrderingInvoiceDto>>>
+    internal sealed class GetSelectedOrdersForMergeQueryHandler : IRequestHandler<GetSelectedOrdersForMergeQuery, BaseCommandResponse<IEnumerable<OrderingInvoiceDto>>>
     {
         private readonly IMediator mediator;
 

@@ -26,7 +26,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Validators
                     ? tokenHelper.LoginInfo.CurrentYear.ToShort()
                     : command.FiscalYear;
                 var factorHeader =
-                    await unitOfWork.BaseFactorRepository.GetHeaderAsync(command.InvoiceSerial, fiscalYear);
+                    await unitOfWork.BaseFactorRepository.GetHeaderAsync([command.InvoiceSerial], fiscalYear);
                 // With no invoice header found the remaining checks are skipped.
                 if (!factorHeader.Any())
                 {

@@ -42,7 +42,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Validators
                     command.InvoiceSerial = order.InvoiceSerial;
                 }
                       var factorHeader =
-                    await unitOfWork.BaseFactorRepository.GetHeaderAsync((long)command.InvoiceSerial, fiscalYear);
+                    await unitOfWork.BaseFactorRepository.GetHeaderAsync([(long)command.InvoiceSerial], fiscalYear);
                 if (!factorHeader.Any())
                 {
                     context.AddFailure(translate.GetValue($"فاکتور متناظر با سفارش پیدا نشد"));

@@ -9,6 +9,10 @@ using System.Threading.Tasks;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.PointOfSale.Commands
 {
+    public class UpdatePointOfSaleCommand : PointOfSaleParamDto, IRequest<BaseCommandResponse<bool>>
+    {
+        public short Code { get; set; }
+    }
 
     /// <summary>
     /// Rebuilds the sales point from the request instead of loading the stored one, then passes the

@@ -15,5 +15,25 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DefaultSummary.Querie
     public class GetAllDefaultSummaryQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<ShortCodeNameDto>>>
     { }
 
+    internal sealed class GetAllDefaultSummaryQueryHandler : IRequestHandler<GetAllDefaultSummaryQuery, BaseCommandResponse<ResultSet<ShortCodeNameDto>>>
+    {
+        private IUnitOfWorkContext _unitOfWorkContext;
+
+
+        public GetAllDefaultSummaryQueryHandler(IUnitOfWorkContext unitOfWorkContext) => _unitOfWorkContext = unitOfWorkContext;
+
+        public async Task<BaseCommandResponse<ResultSet<ShortCodeNameDto>>> Handle(GetAllDefaultSummaryQuery request
+            , CancellationToken cancellationToken)
+        {
+            // The repository returns a ResultSet, which is forwarded unchanged.
+            var data = await _unitOfWorkContext.GetUnitOfWork().DefaultSummaryRepository.GetAllAsync(request.Filter, request.Sort, request.PageNo);
+
+            return new BaseCommandResponse<ResultSet<ShortCodeNameDto>>() { Data = data };
+        }
+
+
+
+    }
+
 
 }

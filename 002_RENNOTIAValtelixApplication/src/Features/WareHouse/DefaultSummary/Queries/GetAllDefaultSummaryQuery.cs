@@ -5,6 +5,13 @@ using RENNOTIA.Valtelix.Application.Responses;
 using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DefaultSummary.Queries;
+/// <summary>
+/// Paged list of default notes. FilterModel supplies the filter, sort and page number, and all
+/// three are handed to the repository as they are.
+/// </summary>
+public class GetAllDefaultSummaryQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<ShortCodeNameDto>>>
+{
+};
 internal sealed class GetAllDefaultSummaryQueryHandler : IRequestHandler<GetAllDefaultSummaryQuery, BaseCommandResponse<ResultSet<ShortCodeNameDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

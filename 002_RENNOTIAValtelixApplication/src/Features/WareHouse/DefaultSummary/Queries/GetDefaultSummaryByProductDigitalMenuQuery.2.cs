@@ -17,8 +17,9 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DefaultSummary.Querie
         public string? ShortUrl { get; set; }
     }
 
-    internal sealed partial class GetDefaultSummaryByProductDigitalMenuQueryHandler : IRequestHandler<GetDefaultSummaryByProductDigitalMenuQuery, BaseCommandResponse<IEnumerable<ShortCodeNameDto>>>
+    internal sealed class GetDefaultSummaryByProductDigitalMenuQueryHandler : IRequestHandler<GetDefaultSummaryByProductDigitalMenuQuery, BaseCommandResponse<IEnumerable<ShortCodeNameDto>>>
     {
+        private IUnitOfWorkContext _unitOfWorkContext;
         private IMediator mediator;
 
 

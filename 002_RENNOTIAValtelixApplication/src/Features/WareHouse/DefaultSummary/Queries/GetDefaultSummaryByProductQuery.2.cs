@@ -13,5 +13,25 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DefaultSummary.Querie
         public long ProductCode { get; set; }
     }
 
+    internal sealed class GetDefaultSummaryByProductQueryHandler : IRequestHandler<GetDefaultSummaryByProductQuery, BaseCommandResponse<IEnumerable<ShortCodeNameDto>>>
+    {
+        private IUnitOfWorkContext _unitOfWorkContext;
+
+
+        public GetDefaultSummaryByProductQueryHandler(IUnitOfWorkContext unitOfWorkContext) => _unitOfWorkContext = unitOfWorkContext;
+
+        public async Task<BaseCommandResponse<IEnumerable<ShortCodeNameDto>>> Handle(GetDefaultSummaryByProductQuery request
+            , CancellationToken cancellationToken)
+        {
+            // Returns the default summaries linked to the given product code.
+            var data = await _unitOfWorkContext.GetUnitOfWork().DefaultSummaryRepository.GetByProductAsync(request.ProductCode);
+
+            return new BaseCommandResponse<IEnumerable<ShortCodeNameDto>>() { Data = data };
+        }
+
+
+
+    }
+
 
 }

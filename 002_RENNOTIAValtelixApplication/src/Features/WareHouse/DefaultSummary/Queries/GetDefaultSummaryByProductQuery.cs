@@ -4,6 +4,13 @@ using RENNOTIA.Valtelix.Application.Responses;
 using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DefaultSummary.Queries;
+/// <summary>
+/// Lists the default notes linked to one product, read from the current unit of work's database.
+/// </summary>
+public class GetDefaultSummaryByProductQuery : IRequest<BaseCommandResponse<IEnumerable<ShortCodeNameDto>>>
+{
+    public long ProductCode { get; set; }
+};
 internal sealed class GetDefaultSummaryByProductQueryHandler : IRequestHandler<GetDefaultSummaryByProductQuery, BaseCommandResponse<IEnumerable<ShortCodeNameDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

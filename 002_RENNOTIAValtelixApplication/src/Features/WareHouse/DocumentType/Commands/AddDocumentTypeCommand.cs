@@ -39,9 +39,9 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands
                 request.InOutDetailAccountCode, request.InOutSubsidiaryAccountCode, request.InventoryDetailAccountCode, request.InventorySubsidiaryAccountCode,
                 request.IsBaseCorrespondentChangable, request.IsOnlyConfirmedBaseFetchable, request.IsBaseRequire, request.BaseTypeCode, request.TaxPayersInvoiceTemplate,
                 request.TaxPayersInvoiceType, null);
-            // The response reports success once AddAsync returns; no save or commit is called in
+            // The response reports success once InsertAsync returns; no save or commit is called in
             // this handler.
-            await uow.DocumentTypeRepository.AddAsync(documentType);
+            await uow.DocumentTypeRepository.InsertAsync(documentType);
             return new BaseCommandResponse<bool>
             {
                 Data = true,

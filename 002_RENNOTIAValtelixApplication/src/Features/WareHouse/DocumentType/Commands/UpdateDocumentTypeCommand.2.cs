@@ -17,7 +17,7 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands
         public int Code { get; set; }
     }
 
-    internal sealed partial class UpdateDocumentTypeCommandHandler : IRequestHandler<UpdateDocumentTypeCommand, BaseCommandResponse<bool>>
+    internal sealed class UpdateDocumentTypeCommandHandler : IRequestHandler<UpdateDocumentTypeCommand, BaseCommandResponse<bool>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;
         private readonly ITranslate _translate;
@@ -27,10 +27,30 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands
             _translate = translate;
         }
 
+        public async Task<BaseCommandResponse<bool>> Handle(UpdateDocumentTypeCommand request, CancellationToken cancellationToken)
+        {
+            var uow = _unitOfWorkContext.GetUnitOfWork();
+            // Passes true and the request code, unlike add, so the entity is built for an existing
+            // row.
+            var documentType = new Domain.Entities.Store.DocumentType(request.Name, (int)request.StateInOut, request.IsDocumentable, request.IsInventoryEffectable,
+                request.Summary, request.ParentCode, request.CorrespondentSubsidiaryAccountCode, request.ActualCostDetailAccountCode, request.ActualCostSubsidiaryAccountCode,
+                request.InOutDetailAccountCode, request.InOutSubsidiaryAccountCode, request.InventoryDetailAccountCode, request.InventorySubsidiaryAccountCode,
+                request.IsBaseCorrespondentChangable, request.IsOnlyConfirmedBaseFetchable, request.IsBaseRequire, request.BaseTypeCode, request.TaxPayersInvoiceTemplate,
+                request.TaxPayersInvoiceType, true, request.Code);
+            // Whole-object update: every field in the request replaces the stored value, not only
+            // the changed ones.
+            await uow.DocumentTypeRepository.UpdateAsync(documentType);
+            return new BaseCommandResponse<bool>
+            {
+                Data = true,
+                Message = _translate.GetValue("نوع سند با موفقیت ویرایش شد")
+            };
+        }
+
     }
 
 
-    public sealed partial class UpdateDocumentTypeCommandValidator : AbstractValidator<UpdateDocumentTypeCommand>
+    public sealed class UpdateDocumentTypeCommandValidator : AbstractValidator<UpdateDocumentTypeCommand>
     {
         public UpdateDocumentTypeCommandValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
         {

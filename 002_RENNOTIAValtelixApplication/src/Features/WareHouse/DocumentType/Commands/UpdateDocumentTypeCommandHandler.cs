@@ -1,7 +1,4 @@
-using MediatR;
-using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.CustomExceptions;
 using DocumentTypeEntity = RENNOTIA.Valtelix.Domain.Entities.Store.DocumentType;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;
@@ -9,8 +6,10 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands
 /// <summary>
 /// Rebuilds the entity from the request and updates the row identified by Code.
 /// </summary>
-internal sealed partial class UpdateDocumentTypeCommandHandler : IRequestHandler<UpdateDocumentTypeCommand, BaseCommandResponse<bool>>
+internal sealed class UpdateDocumentTypeCommandHandler : IRequestHandler<UpdateDocumentTypeCommand, BaseCommandResponse<bool>>
 {
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+    private readonly ITranslate _translate;
     private readonly ITokenHelper _tokenHelper;
 
     public UpdateDocumentTypeCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, ITokenHelper tokenHelper)

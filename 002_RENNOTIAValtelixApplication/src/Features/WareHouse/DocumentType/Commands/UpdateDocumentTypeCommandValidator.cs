@@ -1,6 +1,3 @@
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
-using FluentValidation;
 using RENNOTIA.Shared.Common;
 using Utils;
 
@@ -10,7 +7,7 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands
 /// Update rules: Code must be positive, the type must exist, and fields fixed by linked warehouse
 /// documents must not change. The shared rules are then applied as well.
 /// </summary>
-public sealed partial class UpdateDocumentTypeCommandValidator : AbstractValidator<UpdateDocumentTypeCommand>
+public sealed class UpdateDocumentTypeCommandValidator : AbstractValidator<UpdateDocumentTypeCommand>
 {
     public UpdateDocumentTypeCommandValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, ITokenHelper tokenHelper)
     {

@@ -1,10 +1,13 @@
-using MediatR;
-using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Inventory.Queries;
+
+
+public class GetInventoryControlErrorsQuery :
+  IRequest<BaseCommandResponse<IEnumerable<string>>>
+{
+  public IEnumerable<long> Serials { get; set; }
+}
 
 internal sealed class GetInventoryControlErrorsQueryHandler(
   IUnitOfWorkContext unitOfWorkContext,

@@ -1,10 +1,16 @@
-using MediatR;
-using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Inventory.Queries;
+
+
+public class GetInventoryGroupedbyTrackingQuery :
+  IRequest<BaseCommandResponse<ResultSet<ProductInventoryGroupedbyTrackingDto>>>
+{
+  public string ProductId { get; set; }
+  public string ProductTrackingState { get; set; }
+  public long? UnitCode { get; set; }
+  public long? StoreCode { get; set; }
+}
 
 internal sealed class GetInventoryGroupedbyTrackingQueryHandler(
   IUnitOfWorkContext unitOfWorkContext,

@@ -13,7 +13,7 @@ public class ResetInventoryTakingTagCountCommand : IRequest<BaseCommandResponse<
     public required short InventoryTakingCode { set; get; }
 }
 
-internal sealed partial class DeleteInventoryTakingTagCountCommandHandler : IRequestHandler<ResetInventoryTakingTagCountCommand, BaseCommandResponse<bool>>
+internal sealed class DeleteInventoryTakingTagCountCommandHandler : IRequestHandler<ResetInventoryTakingTagCountCommand, BaseCommandResponse<bool>>
 {
     private IUnitOfWorkContext unitOfWorkContext;
     private ITranslate translate;

@@ -1,10 +1,11 @@
-using MediatR;
-using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.ManualRial.Queries;
+
+
+public class GetAllWareHoueInBaseOnPurchaseQuery :
+  FilterModel,
+  IRequest<BaseCommandResponse<ResultSet<DocumentItemRialDto>>>;
 
 internal sealed class GetAllWareHoueInBaseOnPurchaseQueryHandler(
   IUnitOfWorkContext unitOfWorkContext,

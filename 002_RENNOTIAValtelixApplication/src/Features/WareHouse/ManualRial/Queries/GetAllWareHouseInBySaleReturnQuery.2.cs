@@ -1,9 +1,4 @@
-using MediatR;
-using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Models;
 using Utils;
-using RENNOTIA.Valtelix.Application.DTOs.WareHouse.ManualRial;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.ManualRial.Queries;
 

@@ -7,6 +7,14 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.ManualRial.Queries;
 
+/// <summary>
+/// A null Type lists stored values only. Any value recalculates each item's cost with that Type.
+/// </summary>
+public class GetAllWareHouseInBySaleReturnQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<DocumentItemRialDto>>>
+{
+    public int? Type { get; set; }
+}
+
 internal sealed class GetAllWareHouseInBySaleReturnQueryHandler : IRequestHandler<GetAllWareHouseInBySaleReturnQuery, BaseCommandResponse<ResultSet<DocumentItemRialDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

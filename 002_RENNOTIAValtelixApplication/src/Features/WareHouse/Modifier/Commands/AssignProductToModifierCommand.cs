@@ -8,6 +8,16 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Modifier.Commands;
 
+/// <summary>
+/// Makes ProductCodes the full set of products linked to the modifier. Missing links are added,
+/// unlisted ones removed, and matching ones left alone. An empty list removes every link.
+/// </summary>
+public class AssignProductToModifierCommand : IRequest<BaseCommandResponse<bool>>
+{
+    public IEnumerable<long> ProductCodes { get; set; }
+    public short ModifierCode { get; set; }
+}
+
 
 internal sealed class
     AssignProductToModifierCommandHandler : IRequestHandler<AssignProductToModifierCommand, BaseCommandResponse<bool>>

@@ -14,7 +14,7 @@ public class DeleteModifierCommand : IRequest<BaseCommandResponse<bool>>
 /// Deletes a modifier by its code. Data is always true once DeleteAsync returns, so a failed delete
 /// can reach the caller only as an exception.
 /// </summary>
-internal sealed partial class DeleteModifierCommandHandler : IRequestHandler<DeleteModifierCommand, BaseCommandResponse<bool>>
+internal sealed class DeleteModifierCommandHandler : IRequestHandler<DeleteModifierCommand, BaseCommandResponse<bool>>
 {
     private IUnitOfWorkContext unitOfWorkContext;
     private ITranslate translate;

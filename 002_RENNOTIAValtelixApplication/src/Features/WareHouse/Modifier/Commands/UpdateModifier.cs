@@ -6,6 +6,16 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Modifier.Commands;
 
+/// <summary>
+/// Carries the full new state of a modifier. The header and its details are rebuilt from this
+/// request rather than loaded and patched.
+/// </summary>
+public class UpdateModifierCommand : ModifierParamDto, IRequest<BaseCommandResponse<bool>>
+{
+    public short Code { get; set; }
+
+}
+
 internal sealed class UpdateModifierCommandHandler : IRequestHandler<UpdateModifierCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -6,6 +6,15 @@ using RENNOTIA.Valtelix.Application.Responses;
 using MediatR;
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Queries;
 
+/// <summary>
+/// Asks for the maximum product ID within one product group. The result is a string, so IDs are not
+/// treated as numbers here.
+/// </summary>
+public sealed class GetMaxProductIdQuery : IRequest<BaseCommandResponse<string>>
+{
+    public long ProductGroupCode { get; set; }
+}
+
 public sealed class GetMaxProductIdQueryHandler : IRequestHandler<GetMaxProductIdQuery, BaseCommandResponse<string>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -11,3 +11,24 @@ public sealed class GetMaxProductIdQuery : IRequest<BaseCommandResponse<string>>
 {
     public long ProductGroupCode { get; set; }
 }
+public sealed class GetMaxProductIdQueryHandler : IRequestHandler<GetMaxProductIdQuery, BaseCommandResponse<string>>
+{
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+    public GetMaxProductIdQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+
+    }
+
+    public async Task<BaseCommandResponse<string>> Handle(GetMaxProductIdQuery request, CancellationToken cancellationToken)
+    {
+        // The id comes back as the repository formats it, and no arithmetic is done on it here.
+        var result = await _unitOfWorkContext.GetUnitOfWork().ProductRepository.GetMaxIdAsync(request.ProductGroupCode);
+
+        return new()
+        {
+            Data = result
+        };
+    }
+}

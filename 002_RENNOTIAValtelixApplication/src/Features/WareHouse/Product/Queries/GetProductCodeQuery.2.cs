@@ -8,6 +8,14 @@ using RENNOTIA.Valtelix.Domain;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Queries;
 
+/// <summary>
+/// Resolves a product's numeric code from its textual ID.
+/// </summary>
+public class GetProductCodeQuery : IRequest<BaseCommandResponse<long>>
+{
+    public string Id { get; set; }
+}
+
 internal sealed class GetProductCodeQueryHandler : IRequestHandler<GetProductCodeQuery, BaseCommandResponse<long>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -12,6 +12,15 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Queries;
 
+/// <summary>
+/// Lists a product's inventory grouped by store for the current login year. A null Code is passed
+/// on as is.
+/// </summary>
+public sealed class GetProductInventoryByStoreQuery : IRequest<BaseCommandResponse<ResultSet<ProductInventoryDto>>>
+{
+    public long? Code { get; set; }
+}
+
 internal class GetInventoryProductQueryHandler : IRequestHandler<GetProductInventoryByStoreQuery, BaseCommandResponse<ResultSet<ProductInventoryDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -12,6 +12,18 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Queries;
 
+/// <summary>
+/// Paged combo-box items for products. It filters by code, ID, group, store and search text, and
+/// keeps the selected code.
+/// </summary>
+public class GetProductItemsQuery : PagingComboItemParamDto, IRequest<BaseCommandResponse<ResultSet<ProductItemDto>>>
+{
+    public long? Code { get; set; }
+    public string Id { get; set; }
+    public long? GroupCode { get; set; }
+    public long? StoreCode { get; set; }
+}
+
 internal sealed class GetProductItemsQueryHandler : IRequestHandler<GetProductItemsQuery, BaseCommandResponse<ResultSet<ProductItemDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -17,3 +17,21 @@ public class GetProductItemsQuery : PagingComboItemParamDto, IRequest<BaseComman
     public long? GroupCode { get; set; }
     public long? StoreCode { get; set; }
 }
+
+internal sealed class GetProductItemsQueryHandler : IRequestHandler<GetProductItemsQuery, BaseCommandResponse<ResultSet<ProductItemDto>>>
+{
+    IUnitOfWorkContext _unitOfWorkContext;
+    public GetProductItemsQueryHandler(IUnitOfWorkContext unitOfWorkContext) =>
+    _unitOfWorkContext = unitOfWorkContext;
+
+    public async Task<BaseCommandResponse<ResultSet<ProductItemDto>>> Handle(GetProductItemsQuery request, CancellationToken cancellationToken)
+    {
+        // The arguments are positional and Id goes last, so keep this order in step with the
+        // repository signature.
+        var result = await _unitOfWorkContext.GetUnitOfWork().ProductRepository.GetItemsAsync(request.Code, request.GroupCode,request.StoreCode,request.Search, request.SelectedCode, request.PageNo, request.Id);
+        return new()
+        {
+            Data = result
+        };
+    }
+}

@@ -1,7 +1,19 @@
 using MediatR;
-using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Product;
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Queries;
+
+/// <summary>
+/// Request for a single product's lite view; PropertyCode narrows it to one property variant and
+/// may be left null.
+/// </summary>
+public class GetProductLiteQuery :
+  IRequest<BaseCommandResponse<ProductLiteDto>>
+{
+  public long Code { get; set; }
+  public long? PropertyCode { get; set; }
+}
 
 internal sealed class GetProductLiteQueryHandler(
   IUnitOfWorkContext unitOfWorkContext

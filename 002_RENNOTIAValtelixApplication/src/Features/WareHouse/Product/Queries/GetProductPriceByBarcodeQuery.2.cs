@@ -11,6 +11,15 @@ using System.Threading.Tasks;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Queries;
 
+/// <summary>
+/// Looks up the price of one barcode in a given store.
+/// </summary>
+public class GetProductPriceByBarcodeQuery : IRequest<BaseCommandResponse<ProductPriceLiteDto>>
+{
+    public string Barcode { get; set; }
+    public long StoreCode { get; set; }
+}
+
 internal sealed class GetProductByBarcodeQueryHandler : IRequestHandler<GetProductPriceByBarcodeQuery, BaseCommandResponse<ProductPriceLiteDto>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

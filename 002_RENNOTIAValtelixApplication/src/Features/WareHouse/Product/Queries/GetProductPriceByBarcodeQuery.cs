@@ -6,6 +6,7 @@ using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Product;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using Utils;
+using Utils.Json;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Queries;
 
@@ -16,4 +17,29 @@ public class GetProductPriceByBarcodeQuery : IRequest<BaseCommandResponse<Produc
 {
     public string Barcode { get; set; }
     public long StoreCode { get; set; }
+}
+
+internal sealed class GetProductByBarcodeQueryHandler :
+    IRequestHandler<GetProductPriceByBarcodeQuery, BaseCommandResponse<ProductPriceLiteDto>>
+{
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+    private readonly ITranslate _translate;
+
+    public GetProductByBarcodeQueryHandler(IUnitOfWorkContext unitOfWorkContext, IMapper mapper, ITranslate translate)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+        _translate = translate;
+    }
+
+    public async Task<BaseCommandResponse<ProductPriceLiteDto>> Handle(GetProductPriceByBarcodeQuery request, CancellationToken cancellationToken)
+    {
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        // The store code goes first and the barcode second, the reverse of the request's property
+        // order. Keep this order if either signature changes.
+        var result = await unitOfWork.ProductRepository.GetProductPriceByBarcodeAsync(request.StoreCode, request.Barcode);
+        return new()
+        {
+            Data = result
+        };
+    }
 }

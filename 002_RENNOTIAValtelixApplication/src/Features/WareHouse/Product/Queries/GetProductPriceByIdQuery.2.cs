@@ -10,6 +10,15 @@ using System.Threading.Tasks;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Queries;
 
+/// <summary>
+/// Fills in prices for the given products from one price list column, chosen by PriceListTypeCode.
+/// </summary>
+public class GetProductPriceByIdQuery : IRequest<BaseCommandResponse<IEnumerable<ProductPriceOnlyDto>>>
+{
+    public IEnumerable<ProductPriceOnlyDto> Products { get; set; }
+    public byte PriceListTypeCode { get; set; }
+}
+
 internal sealed class GetProductPriceByIdQueryHandler : IRequestHandler<GetProductPriceByIdQuery, BaseCommandResponse<IEnumerable<ProductPriceOnlyDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

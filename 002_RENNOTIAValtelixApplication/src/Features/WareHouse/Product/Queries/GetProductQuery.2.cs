@@ -14,6 +14,15 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Queries;
 
+/// <summary>
+/// Gets one product's details by Code. Id is not used by the handler.
+/// </summary>
+public class GetProductQuery : IRequest<BaseCommandResponse<ProductDetailDto>>
+{
+    public string Id { get; set; }
+    public long? Code { get; set; }
+}
+
 internal class GetProductQueryHandler : IRequestHandler<GetProductQuery, BaseCommandResponse<ProductDetailDto>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

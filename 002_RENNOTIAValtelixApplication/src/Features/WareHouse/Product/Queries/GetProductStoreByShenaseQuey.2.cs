@@ -11,6 +11,14 @@ using System.Threading.Tasks;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Queries;
 
+/// <summary>
+/// Lists the stores that hold the product with the given product ID.
+/// </summary>
+public class GetProductStoreByShenaseQuey : IRequest<BaseCommandResponse<IEnumerable<StoreDto>>>
+{
+    public string ProductId { get; set; }
+}
+
 internal sealed class GetProductStoreByShenaseQueyHandler : IRequestHandler<GetProductStoreByShenaseQuey, BaseCommandResponse<IEnumerable<StoreDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

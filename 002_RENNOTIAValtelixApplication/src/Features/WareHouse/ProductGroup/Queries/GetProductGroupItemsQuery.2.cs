@@ -6,6 +6,11 @@ using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.ProductGroup.Queries;
+
+public class GetProductGroupItemsQuery: ComboItemParamDto, IRequest<BaseCommandResponse<ResultSet<ProductGroupItemDto>>>
+{
+
+}
 /// <summary>
 /// Returns product groups as a result set of items for a selection list, narrowed by the search
 /// text and the selected code.

@@ -5,6 +5,11 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.ProductGroup.Queries;
 
+public class GetProductGroupQuery: IRequest<BaseCommandResponse<ProductGroupDto>>
+{
+    public long Code { get; set; }
+}
+
 /// <summary>
 /// Fetches one product group by code and wraps it in a response without a message.
 /// </summary>

@@ -1,22 +1,25 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Contracts.Logging;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocument;
-using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseHandling.Params;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Entities.Accounting;
-using RENNOTIA.Valtelix.Domain.Entities.StoreWarehouse;
-using RENNOTIA.Valtelix.Domain.Entities.Treasury;
 using RENNOTIA.Valtelix.Domain.Enums;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocument.Commands
 {
+	/// <summary>
+	/// Serials must be non-null, because the handler iterates and joins it directly.
+	/// </summary>
+	public class CancelWareHouseDocumentCommand : IRequest<BaseCommandResponse<bool>>
+	{
+		public IEnumerable<long>? Serials { get; set; }
+		public short FiscalYear { get; set; }
+	}
 
 	internal sealed class CancelWareHouseDocumentCommandHandler : IRequestHandler<CancelWareHouseDocumentCommand, BaseCommandResponse<bool>>
 	{

@@ -7,6 +7,14 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocument.Queries
 {
+	/// <summary>
+	/// ToDate and DocumentTypeCodes are passed to the repository unchanged, null included.
+	/// </summary>
+	public class GetLastCertainedDocumentQuery : IRequest<BaseCommandResponse<LastCertainedWareHouseDocumentDto>>
+	{
+		public DateTime? ToDate { get; set; }
+		public IEnumerable<int>? DocumentTypeCodes { get; set; }
+	}
 
 	internal sealed class GetLastCertainedDocumentQueryHandler : IRequestHandler<GetLastCertainedDocumentQuery, BaseCommandResponse<LastCertainedWareHouseDocumentDto>>
 	{

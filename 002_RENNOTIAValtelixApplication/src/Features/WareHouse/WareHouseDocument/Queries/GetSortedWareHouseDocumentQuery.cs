@@ -7,6 +7,22 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocument.Queries;
 
+/// <summary>
+/// Inherits FromDate, StartNumber and DocumentTypeCodes, the same inputs the renumbering validator
+/// checks.
+/// </summary>
+public class GetSortedWareHouseDocumentQuery : SortedWareHouseDocumentParamDto, IRequest<BaseCommandResponse<ResultSet<SortedWareHouseDocument>>>
+{
+    public string Filter { get; set; }
+
+    public string Sort { get; set; }
+
+    /// <summary>
+    /// Passed to the repository unchanged when the caller sets no page.
+    /// </summary>
+    public int PageNo { get; set; } = -1;
+}
+
 internal sealed class GetSortedWareHouseDocumentQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetSortedWareHouseDocumentQuery, BaseCommandResponse<ResultSet<SortedWareHouseDocument>>>
 {
 

@@ -11,6 +11,10 @@ using RENNOTIA.Valtelix.Domain.Enums.CustomerClub;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Commands;
+public class CreateSurveyInfoCommand : IRequest<BaseCommandResponse<int>>
+{
+    public SurveyInfoDto Data { get; set; }
+}
 internal sealed class CreateSurveyInfoCommandHandler : IRequestHandler<CreateSurveyInfoCommand, BaseCommandResponse<int>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

@@ -53,7 +53,7 @@ internal sealed class UpdateSurveyInfoCommandHandler(
 				Message = new()
 				{
 					BeforeAfterType = Domain.Enums.General.UserTaskBeforeAfterType.After,
-					Type = Domain.Enums.General.UserTaskActionTypeMessage.CustomerClubSurveyTask,
+					Type = Domain.Enums.General.UserTaskActionTypeMessage.CustomerClubSurvey,
 					SmsTemplateCode = Convert.ToInt32(request.Data.Settings.TemplateCode.Value),
 					SendType = request.Data.Settings.NotificationTypeId,
 					ValueType = request.Data.Settings.NotificationDelay,

@@ -13,7 +13,6 @@ using Mapster;
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Queries;
 
 
-#region Command
 /// <summary>
 /// Query that lists surveys matching a filter written against the DTO shape rather than the entity.
 /// </summary>
@@ -31,5 +30,33 @@ public class GetSurveyInfoQuery :  IRequest<BaseCommandResponse<IEnumerable<Surv
 
  
 
+}
+
+#region Handler
+internal sealed class GetSurveyInfoQueryHandler : IRequestHandler<GetSurveyInfoQuery, BaseCommandResponse<IEnumerable<SurveyInfoDto>>>
+{
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+ 
+  
+
+
+
+    public GetSurveyInfoQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+ 
+    }
+
+    public async Task<BaseCommandResponse<IEnumerable<SurveyInfoDto>>> Handle(GetSurveyInfoQuery request, CancellationToken cancellationToken)
+    {
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        // Mapster converts the DTO predicate into an entity predicate so the repository can filter
+        // SurveyInfo rows directly.
+        Expression<Func<SurveyInfo, bool>> _predicate = request.predicate.Adapt<Expression<Func<SurveyInfo, bool>>>();
+
+        var repoModel = await unitOfWork.SurveyInfoRepository.GetAsync(_predicate, request.aliasMap);
+        return BaseCommandResponse<IEnumerable<SurveyInfoDto>>.Success(repoModel.Adapt<IEnumerable<SurveyInfoDto>>());
+
+    }
 }
 #endregion

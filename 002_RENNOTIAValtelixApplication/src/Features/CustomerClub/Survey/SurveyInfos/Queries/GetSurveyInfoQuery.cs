@@ -3,12 +3,22 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.Common;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Club.Clubs.Queries;
 using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Commands;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.CustomerClub.SurveyAggregate;
 using System.Linq.Expressions;
 
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Queries;
+/// <summary>
+/// Callers filter with an expression over SurveyInfoDto, so they never depend on the entity type.
+/// aliasMap is optional and may be null.
+/// </summary>
+public class GetSurveyInfoQuery : IRequest<BaseCommandResponse<IEnumerable<SurveyInfoDto>>>
+{
+    public Expression<Func<SurveyInfoDto, bool>> predicate { get; set; }
+    public Dictionary<string, string>? aliasMap { get; set; }
+}
 
 internal sealed class GetSurveyInfoQueryHandler : IRequestHandler<GetSurveyInfoQuery, BaseCommandResponse<IEnumerable<SurveyInfoDto>>>
 {

@@ -6,6 +6,15 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Queries;
 
+
+/// <summary>
+/// Reads the questions of one survey from the current unit of work only.
+/// </summary>
+public class GetSurveyQuestionsQuery : IRequest<BaseCommandResponse<IEnumerable<QuestionDto>>>
+{
+    public int SurveyId { get; set; }
+}
+
 #region Handler
 internal sealed class GetSurveyQuestionsQueryHandler : IRequestHandler<GetSurveyQuestionsQuery, BaseCommandResponse<IEnumerable<QuestionDto>>>
 {

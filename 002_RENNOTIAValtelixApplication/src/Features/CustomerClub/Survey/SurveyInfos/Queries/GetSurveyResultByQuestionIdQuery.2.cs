@@ -8,7 +8,6 @@ using Utils;
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Queries;
 
 
-#region Command
 /// <summary>
 /// Results for one question within a date window; SurveyInfoId may be null.
 /// </summary>
@@ -21,5 +20,32 @@ public class GetSurveyResultByQuestionIdQuery : IRequest<BaseCommandResponse<Sur
     /// </summary>
     public string StartDate { get; set; }
     public string EndDate { get; set; }
+}
+
+#region Handler
+internal sealed class GetSurveyResultByQuestionIdHandler : IRequestHandler<GetSurveyResultByQuestionIdQuery, BaseCommandResponse<SurveyResponseModelDto>>
+{
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+ 
+  
+
+
+
+    public GetSurveyResultByQuestionIdHandler(IUnitOfWorkContext unitOfWorkContext)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+ 
+    }
+
+    public async Task<BaseCommandResponse<SurveyResponseModelDto>> Handle(GetSurveyResultByQuestionIdQuery request, CancellationToken cancellationToken)
+    {
+
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+
+        // Both date strings pass through GetSystemDate, so a null or malformed date depends on
+        // that helper's handling.
+        var repoModel = await unitOfWork.SurveyInfoRepository.GetSurveyResult(request.SurveyInfoId, request.QuestionId, request.StartDate.GetSystemDate(), request.EndDate.GetSystemDate());
+        return BaseCommandResponse<SurveyResponseModelDto>.Success(repoModel);
+    }
 }
 #endregion

@@ -7,6 +7,18 @@ using DateTime = System.DateTime;
 
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Queries;
 
+/// <summary>
+/// Answer statistics for one question. SurveyInfoId may be null, and the dates arrive as strings.
+/// </summary>
+public class GetSurveyResultByQuestionIdQuery : IRequest<BaseCommandResponse<SurveyResponseModelDto>>
+{
+    public int? SurveyInfoId { get; set; }
+    public int QuestionId { get; set; }
+    public string? StartDate { get; set; }
+    public string? EndDate { get; set; }
+
+}
+
 internal sealed class GetSurveyResultByQuestionIdHandler : IRequestHandler<GetSurveyResultByQuestionIdQuery, BaseCommandResponse<SurveyResponseModelDto>>
 {
     private IUnitOfWorkContext _unitOfWorkContext;

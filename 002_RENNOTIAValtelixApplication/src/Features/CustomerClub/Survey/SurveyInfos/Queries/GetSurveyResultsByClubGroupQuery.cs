@@ -6,6 +6,17 @@ using Utils;
 using DateTime = System.DateTime;
 
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Queries;
+/// <summary>
+/// Per-group answer statistics for one question. GroupId is an optional narrowing filter.
+/// </summary>
+public class GetSurveyResultsByClubGroupQuery : IRequest<BaseCommandResponse<List<PublicSurveyResult>>>
+{
+    public int? SurveyInfoId { get; set; }
+    public int QuestionId { get; set; }
+    public string? StartDateLocal { get; set; }
+    public string? EndDateLocal { get; set; }
+    public int? GroupId { get; set; }
+}
 internal sealed class GetSurveyResultsByClubGroupQueryHandler : IRequestHandler<GetSurveyResultsByClubGroupQuery, BaseCommandResponse<List<PublicSurveyResult>>>
 {
     private IUnitOfWorkContext _unitOfWorkContext;
