@@ -6,7 +6,6 @@ using RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Restaurant.CourierAggregate;
 using RENNOTIA.Valtelix.Domain.Enums.General;
-using RENNOTIA.Shared.Common.Utilities;
 using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Courier.Commands;

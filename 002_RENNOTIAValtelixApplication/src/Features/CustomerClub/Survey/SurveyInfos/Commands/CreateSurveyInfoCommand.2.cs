@@ -2,6 +2,7 @@ using MediatR;
 using Microsoft.Extensions.Configuration;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Entities.CustomerClub.Club;
 using RENNOTIA.Valtelix.Domain.Entities.CustomerClub.SurveyAggregate;
 using System.Text.Json;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
@@ -73,7 +74,7 @@ internal sealed class CreateSurveyInfoCommandHandler : IRequestHandler<CreateSur
                 },
                 Message = new()
                 {
-                    BeforeAfterType = Domain.Enums.General.UserTaskBeforeAfterType.Before,
+                    BeforeAfterType = Domain.Enums.General.UserTaskBeforeAfterType.قبلا,
                     Type = Domain.Enums.General.UserTaskActionTypeMessage.ارسال_پیامک,
                     SmsTemplateCode = Convert.ToInt32(request.Data.Settings.TemplateCode.Value),
                     SendType = request.Data.Settings.NotificationTypeId,
