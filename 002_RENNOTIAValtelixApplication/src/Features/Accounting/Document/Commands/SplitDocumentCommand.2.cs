@@ -2,8 +2,6 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
-using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document.Params;
-using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Core.Document;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
 using RENNOTIA.Valtelix.Application.Responses;

@@ -5,14 +5,12 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
 using RENNOTIA.Valtelix.Application.Enums.Accounting;
-using RENNOTIA.Valtelix.Application.Features.Accounting.Installment.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Responses.Helpers;
-using RENNOTIA.Shared.Kernel.Application.Events;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands;
 
+#region Command
 #endregion
 
 #region Handler

@@ -15,21 +15,13 @@ namespace RENNOTIA.Valtelix.Application.Features.Translation.Dictionary.Queries;
 /// </summary>
 public partial class GetDictionaryListQueryHandler : IRequestHandler<GetDictionaryListQuery, BaseCommandResponse<IEnumerable<DictionaryDto>>>
 {
+    #region Fields
+
     private readonly ITalrozaService _talrozaService;
     private readonly Microsoft.Extensions.Configuration.IConfiguration _configuration;
 
 
     #endregion
 
-    #region Actions...
-
-    public GetDictionaryListQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITalrozaService talrozaService, Microsoft.Extensions.Configuration.IConfiguration configuration)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-        _talrozaService = talrozaService;
-        _configuration = configuration;
-    }
-
-    #endregion
 
 }
