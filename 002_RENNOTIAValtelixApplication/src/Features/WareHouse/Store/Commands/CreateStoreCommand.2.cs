@@ -8,6 +8,7 @@ using AutoMapper;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using Utils;
 using RENNOTIA.Valtelix.Domain.Entities;
+using RENNOTIA.Valtelix.Application.Contracts.Public;
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Store.Commands
 {
 
@@ -51,7 +52,7 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Store.Commands
     /// Name is required with at most 50 characters, summary is at most 100, and the store type must
     /// be a defined enum value.
     /// </summary>
-    internal sealed class StoreCommandValidator : AbstractValidator<StoreParamDto>
+    internal sealed class StoreCommandValidator : AbstractValidator<StoreCommandDto>
     {
         public StoreCommandValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
         {
