@@ -1,6 +1,7 @@
 using Mapster;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.FeatureManagement;
 using RENNOTIA.Valtelix.Application.Contracts.Caching;
 using RENNOTIA.Valtelix.Application.Contracts.Common.Interfaces;
 using RENNOTIA.Valtelix.Application.Contracts.DiscountEngin;
@@ -48,6 +49,10 @@ public static class InfrastructureServicesRegistration
     public static IServiceCollection ConfigureInfrastructureServices(this IServiceCollection services, IConfiguration configuration, List<ConnectionSectionModel> connectionSections)
     {
         services.Configure<ConfigModel>(configuration.GetSection("Configuration"));
+        // TokenHelper, Translate and UnitOfWorkContext read the request; UnitOfWorkContext also
+        // asks for the feature manager.
+        services.AddHttpContextAccessor();
+        services.AddFeatureManagement();
         services.AddScoped<ITalrozaService, TalrozaService>();
         services.AddScoped<IGheyasService, ValtelixService>();
 
