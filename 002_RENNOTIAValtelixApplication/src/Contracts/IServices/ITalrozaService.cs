@@ -86,6 +86,7 @@ public interface ITalrozaService
     Task<BaseCommandResponse<IEnumerable<CloudRequestDto>>> GetCloudRequestAsync(DateTime fromDate);
     Task<BaseCommandResponse<IEnumerable<CloudRequestDetailDto>>> GetCloudRequestDetailAsync(string databaseName);
     Task<string> GetTalrozaAutoSessionIdByKeyAsync(string key);
+    Task<bool> UpdateLicenseInfoAsync(string companyName, string lockSerial);
 
     #endregion
 
@@ -110,6 +111,7 @@ public interface ITalrozaService
 
     Task<BaseCommandResponse<IEnumerable<VersionChangeDto>>> GetAllVersionChangeAsync();
     Task<BaseCommandResponse<bool>> CreateVersionChangeAsync(VersionParamDto model);
+    Task<BaseCommandResponse<string>> GetLastVersionNameAsync(Enums.GheyasModule module);
 
     #endregion
 
