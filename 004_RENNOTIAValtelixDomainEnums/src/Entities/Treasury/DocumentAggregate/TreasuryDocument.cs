@@ -1,0 +1,77 @@
+using System.ComponentModel.DataAnnotations.Schema;
+using RENNOTIA.Valtelix.Domain.Dtos.Treasury;
+using RENNOTIA.Valtelix.Domain.Enums.Treasury;
+using RENNOTIA.Valtelix.Domain.ValueObjects;
+
+namespace RENNOTIA.Valtelix.Domain.Entities.Treasury.DocumentAggregate
+{
+    /// <summary>
+    /// A treasury document, table Trs_SanadS, with its lines in Trs_Rizsanad. Each operation adds
+    /// two lines: the side money leaves (From) and the side it reaches (To), the second linked to
+    /// the first through LinkCode. A serial or number of zero tells the repository to take the next
+    /// free one. AccDocumentNumber is the accounting voucher issued for it, if any.
+    /// </summary>
+    [Table("Trs_SanadS")]
+    public class TreasuryDocument
+    {
+        private readonly List<TreasuryDocumentItem> _items = new();
+
+        public TreasuryDocument(DateTime date, short fiscalYear, string summary, int issuerUserCode,
+            long? serial = null, long? number = null, long? accDocumentNumber = null, short? type = null,
+            byte? subSystem = null)
+        {
+            Date = date;
+            FiscalYear = fiscalYear;
+            Summary = summary;
+            IssuerUserCode = issuerUserCode;
+            Serial = serial ?? 0;
+            Number = number ?? 0;
+            AccDocumentNumber = accDocumentNumber;
+            Type = type;
+            SubSystem = subSystem;
+        }
+
+        public long Serial { get; set; }
+        public long Number { get; set; }
+        public DateTime Date { get; set; }
+        public short FiscalYear { get; set; }
+        public string Summary { get; set; }
+        public int IssuerUserCode { get; set; }
+        public long? AccDocumentNumber { get; set; }
+        public short? Type { get; set; }
+
+        /// <summary>
+        /// The shop subsystem the document comes from, if any.
+        /// </summary>
+        public byte? SubSystem { get; set; }
+        public IEnumerable<TreasuryDocumentItem> Items => _items;
+
+        /// <summary>
+        /// Adds one operation as two linked lines, From then To. The To line carries the
+        /// commission. code is the stored code of the From line when an existing operation is
+        /// rewritten; zero or less (a new operation) gives both lines temporary negative codes,
+        /// unique in this document, until the repository stores them.
+        /// </summary>
+        public void AddItem(TrsOperationType trsOperationType, AssignorDto from, AssignorDto to, string summary,
+            decimal amount, Currency currency, decimal? commission, long? baseCode, string trackingCode,
+            ChequeInDto chequeIn, ChequeOutDto chequeOut, long? code, string trackingDate, short? cashFlowCode)
+        {
+            var tracking = new Tracking(trackingCode, trackingDate);
+
+            var fromItem = new TreasuryDocumentItem(code > 0 ? code.Value : NextTemporaryCode(), null,
+                trsOperationType, from, summary, amount, currency, 0, baseCode, tracking, chequeIn, chequeOut,
+                cashFlowCode);
+            _items.Add(fromItem);
+
+            var toItem = new TreasuryDocumentItem(NextTemporaryCode(), fromItem.Code, trsOperationType, to, summary,
+                amount, currency, commission ?? 0, baseCode, tracking, chequeIn, chequeOut, cashFlowCode);
+            _items.Add(toItem);
+        }
+
+        private long NextTemporaryCode()
+        {
+            var lowest = _items.Count == 0 ? 0 : _items.Min(x => x.Code);
+            return Math.Min(lowest, 0) - 1;
+        }
+    }
+}
