@@ -52,16 +52,12 @@ public class MappsterConfig : IRegister
 
         #region ProductGroup
 
-        // The Map onto dest itself uses the source's ToString result, trimmed. TwoWays also
-        // registers the command-to-entity map.
+        // TwoWays also registers the command-to-entity map.
         config.NewConfig<Domain.Entities.Store.Kala_Grp, CreateProductGroupCommand>()
             .TwoWays()
-            .Map(dest => dest, src => src.ToString().Trim())
             ;
-        // Same setup as the create command, including the ToString-based Map.
         config.NewConfig<Domain.Entities.Store.Kala_Grp, UpdateProductGroupCommand>()
             .TwoWays()
-            .Map(dest => dest, src => src.ToString().Trim())
             ;
         config.NewConfig<ProductGroupDto, UpdateProductGroupCommand>()
             .TwoWays();
