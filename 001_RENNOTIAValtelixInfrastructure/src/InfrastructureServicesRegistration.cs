@@ -78,6 +78,8 @@ public static class InfrastructureServicesRegistration
 
         services.AddMapster();
         services.AddScoped<IServiceMapper, MapsterMapperAdapter>();
+        // AutoMapper profiles of this part (InfrastructureMpper), beside those of the Application part.
+        services.AddAutoMapper(typeof(InfrastructureServicesRegistration).Assembly);
 
         services.AddScoped<IScriptCollector, ScriptCollector>();
 
