@@ -114,6 +114,7 @@ public interface IUnitOfWork : IDisposable
     IDefaultSummaryRepository DefaultSummaryRepository { get; }
     IStoreRepository StoreRepository { get; }
     IUnitRepository UnitRepository { get; }
+    IPhoneBookRepository PhoneBookRepository { get; }
     IDashboardRepository DashboardRepository { get; }
     IProductGroupRepository ProductGroupRepository { get; }
     IWareHouseHandlingRepository WareHouseHandlingRepository { get; }
