@@ -50,6 +50,7 @@ internal class UnitOfWork : IUnitOfWork
     private ISurveyInfoRepository? _surveyInfoRepository;
     private ISurveyResponseRepository? _surveyResponseRepository; 
     private ISurveyLinkRepository? _surveyLinkRepository; 
+    private ISurveyResponseDetailRepository? _surveyResponseDetailRepository;
 
     /// <summary>
     /// Backs GroupAccountRepository. Several backing fields here do not share their property's
@@ -61,6 +62,7 @@ internal class UnitOfWork : IUnitOfWork
     /// </summary>
     private ILedgerAccountRepository? _generalLedgerRepository;
     private ISubsidiaryAccountRepository? _subsidiaryAccountRepository;
+    private ISubsidiaryFloatingRepository? _subsidiaryFloatingRepository;
     private IAccountingDocumentItemRepository? _accountingDocumentItemRepository;
     private IDictionaryRepository? _dictionaryRepository;
     private ILanguageRepository? _languageRepository;
@@ -258,6 +260,8 @@ internal class UnitOfWork : IUnitOfWork
     public ISurveyResponseRepository SurveyResponseRepository => _surveyResponseRepository ??= new RENNOTIA.Valtelix.Infrastructure.Persistence.CustomerClub.Survey.SurveyResponseRepository(_connectionContext);
 
     public ISurveyLinkRepository SurveyLinkRepository => _surveyLinkRepository ??= new RENNOTIA.Valtelix.Infrastructure.Persistence.CustomerClub.Survey.SurveyLinkRepository(_connectionContext);
+
+    public ISurveyResponseDetailRepository SurveyResponseDetailRepository => _surveyResponseDetailRepository ??= new RENNOTIA.Valtelix.Infrastructure.Persistence.CustomerClub.Survey.SurveyResponseDetailRepository(_connectionContext, _tokenHelper, _translate);
 
     public IBaseFactorRepository BaseFactorRepository => _baseFactorRepository ??= new RENNOTIA.Valtelix.Infrastructure.Persistence.Base.BaseFactorRepository(_connectionContext, _tokenHelper, _translate);
     public IDocumentRepository DocumentRepository => _documentRepository ??= new RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting.DocumentRepository(_connectionContext, _tokenHelper, _translate);
@@ -473,6 +477,8 @@ internal class UnitOfWork : IUnitOfWork
     public ILedgerAccountRepository LedgerAccountRepository => _generalLedgerRepository ??= new Persistence.Accounting.LedgerAccountRepository(_connectionContext, _tokenHelper, _translate);
 
     public ISubsidiaryAccountRepository SubsidiaryAccountRepository => _subsidiaryAccountRepository ??= new Persistence.Accounting.SubsidiaryAccountRepository(_connectionContext, _tokenHelper, _translate);
+
+    public ISubsidiaryFloatingRepository SubsidiaryFloatingRepository => _subsidiaryFloatingRepository ??= new Persistence.Accounting.SubsidiaryFloatingRepository(_connectionContext);
 
     public IAccountingDocumentItemRepository AccountingDocumentItemRepository => _accountingDocumentItemRepository ??= new Accounting.AccountingDocumentItemRepository(_connectionContext);
 

@@ -28,6 +28,7 @@ public interface IUnitOfWork : IDisposable
     IGroupAccountRepository GroupAccountRepository { get; }
     ILedgerAccountRepository LedgerAccountRepository { get; }
     ISubsidiaryAccountRepository SubsidiaryAccountRepository { get; }
+    ISubsidiaryFloatingRepository SubsidiaryFloatingRepository { get; }
     IAccountingDocumentItemRepository AccountingDocumentItemRepository { get; }
     #endregion Accounting
 
@@ -73,6 +74,7 @@ public interface IUnitOfWork : IDisposable
     ISurveyInfoRepository SurveyInfoRepository { get; }
     ISurveyResponseRepository SurveyResponseRepository { get; }
     ISurveyLinkRepository SurveyLinkRepository { get; }
+    ISurveyResponseDetailRepository SurveyResponseDetailRepository { get; }
     #endregion Survey
     #endregion Campaign
 
