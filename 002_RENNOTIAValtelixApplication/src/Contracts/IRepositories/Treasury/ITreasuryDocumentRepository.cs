@@ -47,7 +47,7 @@ public interface ITreasuryDocumentRepository
     /// isChequeIn picks between incoming and outgoing cheques.
     /// </summary>
     Task<ResultSet<ChequeDto>> GetAllChequeAsync(bool isChequeIn, IEnumerable<TrsOperationType>? trsOperationTypes = null, bool? isGaurantee = null,
-        short? fiscalYear = null, DateTime? documentToDate = null,
+        short? year = null, DateTime? endSalMali = null,
         string? selectionCriteria = null, string? filter = null, string? sort = null, int pageNo = -1);
     Task<ResultSet<ChequeOutLiteDto>> GetAllChequeOutAsync(IEnumerable<long>? serials = null, IEnumerable<long>? articleCodes = null,
         long? chequeBookCode = null, DateTime? date = null, DateTime? fromDate = null, DateTime? toDate = null,

@@ -7,6 +7,7 @@ using RENNOTIA.Valtelix.Application.DTOs.Treasury.Capitalist;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Utils;
+using Tools = RENNOTIA.Valtelix.Application.Utils.Tools;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Capitalist.Queries;
 

@@ -15,7 +15,7 @@ internal sealed partial class GetAllChequeBookQueryHandler : IRequestHandler<Get
     {
         // Filtering, sorting and paging are left to the repository, and its result set is returned
         // without mapping.
-        var items = await _unitOfWorkContext.GetUnitOfWork().ChequeBookRepository.GetAllAsync(request.Filter, request.Sort, request.PageNo);
+        var items = await unitOfWorkContext.GetUnitOfWork().ChequeBookRepository.GetAllAsync(request.Filter, request.Sort, request.PageNo);
         return new BaseCommandResponse<ResultSet<ChequeBookDto>>
         {
             Data = items

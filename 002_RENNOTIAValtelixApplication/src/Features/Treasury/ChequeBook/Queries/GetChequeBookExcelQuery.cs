@@ -4,6 +4,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Utils;
+using Tools = RENNOTIA.Valtelix.Application.Utils.Tools;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Hosting;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.ChequeBook;

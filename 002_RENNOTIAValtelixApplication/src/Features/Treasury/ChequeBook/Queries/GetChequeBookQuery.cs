@@ -14,7 +14,7 @@ internal sealed partial class GetChequeBookQueryHandler : IRequestHandler<GetChe
     {
         // A missing code is not an error here. Data is whatever GetAsync returns, null included,
         // and zero or unknown codes pass through unchecked.
-        var item = await _unitOfWorkContext.GetUnitOfWork().ChequeBookRepository.GetAsync(request.Code);
+        var item = await unitOfWorkContext.GetUnitOfWork().ChequeBookRepository.GetAsync(request.Code);
         return new BaseCommandResponse<ChequeBookDto>
         {
             Data = item

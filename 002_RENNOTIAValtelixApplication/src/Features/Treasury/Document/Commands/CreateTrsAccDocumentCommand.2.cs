@@ -47,7 +47,7 @@ internal sealed class CreateTrsAccDocumentCommandHandler
         var accArticlesBaseResponse = await _mediator.Send(new CalculateTrsAccArticlesQuery
         {
             Document = request.Document,
-            IssuerSystem = SystemModule.TRS
+            IssuerSystem = SystemModule.Trs
         }, cancellationToken);
 
         var accArticles = accArticlesBaseResponse.Data;
@@ -59,7 +59,7 @@ internal sealed class CreateTrsAccDocumentCommandHandler
             // The existing header is read first so its ReferenceCode and DailyCode carry over into
             // the update.
             var accDocument = await unitOfWork.DocumentRepository.GetHeaderAsync(request.Document.FiscalYear,
-                request.Document.AccDocumentNumber.Value);
+                request.Document.AccDocumentNumber.Value, false);
             // The treasury document's link to the voucher is cleared before the update is sent.
             await unitOfWork.TreasuryDocumentRepository.UpdateAccDocumentNumberAsync(request.Document.Serial, null);
             UpdateDocumentCommand command;
@@ -67,7 +67,7 @@ internal sealed class CreateTrsAccDocumentCommandHandler
             // document summary plus the translated issued-from suffix.
             return await _mediator.Send(command = new UpdateDocumentCommand
             {
-                RequesterSystem = SystemModule.TRS,
+                RequesterSystem = SystemModule.Trs,
                 Items = accArticles,
                 Summary = request.Document.Summary + " " + _translate.IssuedFromPaymentReceiptSystem,
                 Date = request.Document.Date,
@@ -84,7 +84,7 @@ internal sealed class CreateTrsAccDocumentCommandHandler
         // same summary suffix.
         return await _mediator.Send(new CreateDocumentCommand()
         {
-            IssuerSystem = SystemModule.TRS,
+            IssuerSystem = SystemModule.Trs,
             Summary = request.Document.Summary + " " + _translate.IssuedFromPaymentReceiptSystem,
             Date = request.Document.Date,
             Items = accArticles,

@@ -218,7 +218,7 @@ internal sealed partial class CreateTrsDocumentCommandHandler
         return (await _mediator.Send(new CreateTrsAccDocumentCommand
         {
             Document = entity,
-            IssuerSystem = issuerSystem ?? SystemModule.TRS
+            IssuerSystem = issuerSystem ?? SystemModule.Trs
         })).Data;
     }
 

@@ -72,7 +72,7 @@ internal sealed partial class CalculateTrsAccArticlesQueryHandler : IRequestHand
 
             // For base-currency lines this stays 0, so the currency debit and credit columns only
             // carry foreign amounts.
-            if (item.Currency.Code != baseCurrencyTypeCode)
+            if (item.Currency.CurrencyTypeCode != baseCurrencyTypeCode)
             {
                 actualAmount = item.CurrencyAmount;
             }
@@ -103,10 +103,10 @@ internal sealed partial class CalculateTrsAccArticlesQueryHandler : IRequestHand
                 TrackingCode = item.Tracking.Code,
                 TrackingDate = item.Tracking.Date,
                 Summary = $"{articleSummary} {_translate.GetValue("سند خزانه شماره")} {request.Document.Number}",
-                CurrencyRate = item.Currency.Rate,
-                CurrencyTypeCode = item.Currency.Code,
+                CurrencyRate = item.Currency.Rate ?? 1,
+                CurrencyTypeCode = item.Currency.CurrencyTypeCode,
                 CurrencyDebit = (isIssuerTrs ? actualAmount : decimal.Zero),
-                CurrencyCredit = (isIssuerTrs ? decimal.Zero : actualAmount) + (item.Currency.Code != baseCurrencyTypeCode ? item.Commission : decimal.Zero),
+                CurrencyCredit = (isIssuerTrs ? decimal.Zero : actualAmount) + (item.Currency.CurrencyTypeCode != baseCurrencyTypeCode ? item.Commission : decimal.Zero),
                 Index = num++
             });
 
@@ -123,9 +123,9 @@ internal sealed partial class CalculateTrsAccArticlesQueryHandler : IRequestHand
                     Debit = (item.Commission * item.Currency.Rate),
                     Credit = 0m,
                     Summary = $"{_translate.ForBankCommision} {_translate.GetValue("سند خزانه شماره")} {request.Document.Number}",
-                    CurrencyRate = item.Currency.Rate,
-                    CurrencyTypeCode = item.Currency.Code,
-                    CurrencyDebit = (item.Currency.Code != baseCurrencyTypeCode ? item.Commission : decimal.Zero),
+                    CurrencyRate = item.Currency.Rate ?? 1,
+                    CurrencyTypeCode = item.Currency.CurrencyTypeCode,
+                    CurrencyDebit = (item.Currency.CurrencyTypeCode != baseCurrencyTypeCode ? item.Commission : decimal.Zero),
                     CurrencyCredit = 0m,
                     Index = num++
                 });

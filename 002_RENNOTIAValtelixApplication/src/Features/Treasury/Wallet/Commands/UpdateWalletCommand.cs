@@ -19,7 +19,7 @@ internal sealed partial class UpdateWalletCommandHandler : IRequestHandler<Updat
 
     public async Task<BaseCommandResponse<bool>> Handle(UpdateWalletCommand request, CancellationToken cancellationToken)
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
         // The entity is built from the request with its Code rather than loaded first, so these
         // values are exactly what UpdateAsync receives. Key is not among them.
         var entity = new Domain.Entities.Treasury.Wallet(request.Name, request.BankAccountCode, request.Type, request.MobileNo, request.Summary, request.Code);
@@ -28,7 +28,7 @@ internal sealed partial class UpdateWalletCommandHandler : IRequestHandler<Updat
         var response = new BaseCommandResponse<bool>
         {
             Data = true,
-            Message = _translate.GetValue("کیف پول با موفقیت ویرایش شد")
+            Message = translate.GetValue("کیف پول با موفقیت ویرایش شد")
         };
 
         return response;

@@ -13,7 +13,7 @@ internal sealed partial class GetWalletBalanceQueryHandler : IRequestHandler<Get
             // Only the text before the first '|' in the decoded key is sent. A key with no '|' is
             // sent whole after decoding.
             var pass = request.WalletKey.DecodeStringDotNet().Split("|")[0];
-            var data = await _talrozaService.GetWalletBalanceAsync(pass);
+            var data = await talrozaService.GetWalletBalanceAsync(pass);
 
             return new BaseCommandResponse<int>()
             {
