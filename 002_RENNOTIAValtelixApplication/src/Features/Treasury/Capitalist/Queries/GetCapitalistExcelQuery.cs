@@ -20,9 +20,9 @@ internal sealed class GetCapitalistExcelQueryHandler : IRequestHandler<GetCapita
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
     private readonly IHttpContextAccessor _httpContextAccessor;
-    private readonly IHostingEnvironment _hostingEnvironment;
+    private readonly IWebHostEnvironment _hostingEnvironment;
 
-    public GetCapitalistExcelQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IHttpContextAccessor httpContextAccessor, IHostingEnvironment hostingEnvironment)
+    public GetCapitalistExcelQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IHttpContextAccessor httpContextAccessor, IWebHostEnvironment hostingEnvironment)
     {
         _unitOfWorkContext = unitOfWorkContext;
         _translate = translate;
