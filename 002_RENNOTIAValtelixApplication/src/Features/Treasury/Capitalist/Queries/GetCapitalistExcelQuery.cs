@@ -7,6 +7,7 @@ using RENNOTIA.Valtelix.Application.DTOs.Treasury.Capitalist;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Utils;
+using Tools = RENNOTIA.Valtelix.Application.Utils.Tools;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Capitalist.Queries;
 
@@ -19,9 +20,9 @@ internal sealed class GetCapitalistExcelQueryHandler : IRequestHandler<GetCapita
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
     private readonly IHttpContextAccessor _httpContextAccessor;
-    private readonly IHostingEnvironment _hostingEnvironment;
+    private readonly IWebHostEnvironment _hostingEnvironment;
 
-    public GetCapitalistExcelQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IHttpContextAccessor httpContextAccessor, IHostingEnvironment hostingEnvironment)
+    public GetCapitalistExcelQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IHttpContextAccessor httpContextAccessor, IWebHostEnvironment hostingEnvironment)
     {
         _unitOfWorkContext = unitOfWorkContext;
         _translate = translate;
