@@ -74,13 +74,13 @@ public class MappingProfile : Profile
         // so "  A " is stored as "A".
         CreateMap<Domain.Entities.Store.Kala_Grp, CreateProductGroupCommand>()
             .ReverseMap()
-            .AddTransform(x => string.IsNullOrEmpty(x)?null:x.Trim())
+            .AddTransform<string>(x => string.IsNullOrEmpty(x)?null:x.Trim())
             ;
         // Same string rule as the create command: empty becomes null and whitespace around values
         // is removed before the entity is written.
         CreateMap<Domain.Entities.Store.Kala_Grp, UpdateProductGroupCommand>()
             .ReverseMap()
-            .AddTransform(x => string.IsNullOrEmpty(x) ? null : x.Trim())
+            .AddTransform<string>(x => string.IsNullOrEmpty(x) ? null : x.Trim())
             ;
         CreateMap<ProductGroupDto, UpdateProductGroupCommand>().ReverseMap();
 

@@ -183,6 +183,14 @@ namespace RENNOTIA.Valtelix.Application.Utils
             return query;
         }
 
+        /// <summary>
+        /// The Shamsi (Persian calendar) date of the given time as yyyy/MM/dd, e.g. 1403/01/15.
+        /// </summary>
+        public static string GetShamsiDate(DateTime date)
+        {
+            return date.GetPersianDate();
+        }
+
         public static string GetSystemNameFa(SystemModule subSystem)
         {
             return subSystem switch

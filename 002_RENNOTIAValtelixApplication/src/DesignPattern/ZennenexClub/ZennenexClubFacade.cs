@@ -118,7 +118,7 @@ public class ZennenexClubFacade
         var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
         await unitOfWork.BaseFactorRepository.SetFactorIsSent(idForSetSend, 
             _tokenHelper?.LoginInfo?.CurrentYear.ToShort() ?? 
-               Tools.GetShamsiDate(DateTime.Now).Split("/").First().ToShort());
+               Application.Utils.Tools.GetShamsiDate(DateTime.Now).Split("/").First().ToShort());
 
         // Without this save the sent flags are never persisted and the same invoices are re-sent.
         unitOfWork.SaveChanges();
