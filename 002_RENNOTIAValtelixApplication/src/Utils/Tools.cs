@@ -13,11 +13,21 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Utils
 {
-    public class Tools(ITranslate translate, IHttpContextAccessor httpContextAccessor, IWebHostEnvironment hostingEnvironment)
+    public class Tools
     {
-        private readonly ITranslate _translate = translate;
-        private readonly IHttpContextAccessor _httpContextAccessor = httpContextAccessor;
-        private readonly IWebHostEnvironment _hostingEnvironment = hostingEnvironment;
+        private readonly ITranslate _translate;
+        private readonly IHttpContextAccessor _httpContextAccessor;
+        /// <summary>
+        /// The web root, where exported files are written so that they can be downloaded.
+        /// </summary>
+        private readonly string _webRootPath;
+
+        public Tools(ITranslate translate, IHttpContextAccessor httpContextAccessor, IWebHostEnvironment hostingEnvironment)
+        {
+            _translate = translate;
+            _httpContextAccessor = httpContextAccessor;
+            _webRootPath = hostingEnvironment?.WebRootPath;
+        }
 
         public Dictionary<string, string> GetColumnNames(Type type)
         {
@@ -59,6 +69,64 @@ namespace RENNOTIA.Valtelix.Application.Utils
             var dateFrom = (global::Utils.TextExtensions.RemoveRight(dateLocal, 2) + "01").GetDateTime().Value;
             dateTo = (global::Utils.TextExtensions.RemoveRight(dateLocal, 2) + day).GetDateTime().Value;
             return (dateFrom, dateTo);
+        }
+
+        /// <summary>
+        /// Writes the rows to an Excel file under the web root's temp_attachment folder and returns
+        /// the address to download it from. columns (property names separated by ",") gives the
+        /// columns and their order; with none, every property is written. The headers are the
+        /// captions from the documentation of T's properties when that file is beside the
+        /// assembly, else the property names.
+        /// </summary>
+        public string ExportExcel<T>(IEnumerable<T> list, string columns)
+        {
+            var properties = typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                .Where(x => x.CanRead && x.GetIndexParameters().Length == 0)
+                .ToList();
+            var names = columns.IsEmpty()
+                ? properties.Select(x => x.Name).ToList()
+                : columns.Split(',').Select(x => x.Trim()).Where(x => x.IsNotEmpty()).ToList();
+            var exported = names
+                .Select(name => properties.FirstOrDefault(x => x.Name.Equals(name, StringComparison.OrdinalIgnoreCase)))
+                .Where(x => x != null)
+                .Distinct()
+                .ToList();
+
+            var documentation = Path.Combine(AppContext.BaseDirectory, typeof(T).Assembly.GetName().Name + ".xml");
+            var captions = File.Exists(documentation) ? GetColumnNames(typeof(T)) : new Dictionary<string, string>();
+
+            var table = new System.Data.DataTable();
+            foreach (var property in exported)
+            {
+                var type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+                // Values the sheet cannot hold as they are (enums, lists, other objects) are written
+                // as text.
+                var isPlain = type.IsPrimitive || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime) || type == typeof(TimeSpan);
+                table.Columns.Add(property.Name, isPlain && type != typeof(char) ? type : typeof(string));
+            }
+
+            foreach (var item in list ?? [])
+            {
+                var row = table.NewRow();
+                foreach (var property in exported)
+                {
+                    var value = property.GetValue(item);
+                    row[property.Name] = value == null ? DBNull.Value : table.Columns[property.Name].DataType == typeof(string) ? value.ToString() : value;
+                }
+                table.Rows.Add(row);
+            }
+
+            var fileName = Guid.NewGuid().ToString().Replace("-", "").Substring(0, 20) + ".xlsx";
+            var path = _httpContextAccessor.HttpContext?.Request.PathBase.Value.ToStringEmpty();
+            var baseUrl = path.EndsWith("/") ? path : path + "/";
+            var excelFile = Path.Combine(_webRootPath ?? "", "temp_attachment", fileName);
+
+            table.ExportExcel(excelFile,
+                exported.Select(x => x.Name).Join(","),
+                exported.Select(x => captions.TryGetValue(x.Name, out var caption) && caption.IsNotEmpty() ? caption.Replace(",", " ") : x.Name).Join(","),
+                null, false);
+
+            return $"{baseUrl}temp_attachment/{fileName}";
         }
 
         public static string ReplaceMessage(string message, object model)

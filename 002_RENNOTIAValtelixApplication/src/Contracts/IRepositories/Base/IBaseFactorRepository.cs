@@ -32,6 +32,11 @@ public interface IBaseFactorRepository
     Task DeleteAsync(long serial, short fiscalYear);
     Task DeleteTaxInfoAsync(long serial, short fiscalYear);
     Task DeleteTrsSettlementAsync(IEnumerable<long> serials, short fiscalYear);
+    /// <summary>
+    /// Marks the invoices as sent to the customer club (IsSent), so that the sendable-invoice
+    /// query no longer picks them up.
+    /// </summary>
+    Task SetFactorIsSent(IEnumerable<long> serials, short fiscalYear);
 
     Task<IEnumerable<FactorHeaderDto>> GetHeaderAsync(IEnumerable<long> serials, short fiscalYear);
     Task<IEnumerable<FactorItemDto>> GetItemsAsync(long serial, short fiscalYear);

@@ -21,9 +21,9 @@ namespace RENNOTIA.Valtelix.Application.Features.General.Correspondent.Validator
                 var citiesResponse = await mediator.Send(new GetCityItemsQuery { PageNo = -1 });
                 var cities = citiesResponse.Data;
 
-                var checkModule = !(tokenHelper.LoginInfo.ActiveModule == GheyasModule.Melroria || 
-                                    tokenHelper.LoginInfo.ActiveModule == GheyasModule.Meldevik || 
-                                    tokenHelper.LoginInfo.ActiveModule == GheyasModule.CustomerClub);
+                var checkModule = !(tokenHelper.LoginInfo.ActiveModule == ValtelixModule.Melroria || 
+                                    tokenHelper.LoginInfo.ActiveModule == ValtelixModule.Meldevik || 
+                                    tokenHelper.LoginInfo.ActiveModule == ValtelixModule.CustomerClub);
 
                 foreach (var item in command.List)
                 {

@@ -17,9 +17,9 @@ internal sealed class GetExcelUserTaskQueryQueryHandler : IRequestHandler<GetExc
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
     private readonly IHttpContextAccessor _httpContextAccessor;
-    private readonly IHostingEnvironment _hostingEnvironment;
+    private readonly IWebHostEnvironment _hostingEnvironment;
 
-    public GetExcelUserTaskQueryQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IHttpContextAccessor httpContextAccessor, IHostingEnvironment hostingEnvironment)
+    public GetExcelUserTaskQueryQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IHttpContextAccessor httpContextAccessor, IWebHostEnvironment hostingEnvironment)
     {
         _unitOfWorkContext = unitOfWorkContext;
         _translate = translate;

@@ -92,7 +92,7 @@ namespace RENNOTIA.Valtelix.UI.Services.v1
         #region LoginProccessAsync
         [NonAction]
         public async Task<LoginInfoResultModel> LoginProccessAsync(LoginParamModel model,
-             string token = null, string tempRouteSerial = null, bool checkByUserName = false, int serverIndex = 0, string clientId = "", GheyasModule module = GheyasModule.Non)
+             string token = null, string tempRouteSerial = null, bool checkByUserName = false, int serverIndex = 0, string clientId = "", ValtelixModule module = ValtelixModule.Non)
         {
             ResultModel result = new();
 
@@ -100,7 +100,7 @@ namespace RENNOTIA.Valtelix.UI.Services.v1
                 model = new LoginParamModel();
             // A module above Non is recorded on the device details, which are created first if
             // absent.
-            if (module > GheyasModule.Non)
+            if (module > ValtelixModule.Non)
             {
                 if (model.RegistrationSystem == null)
                     model.RegistrationSystem = new DeviceDetailsModel();
@@ -177,7 +177,7 @@ namespace RENNOTIA.Valtelix.UI.Services.v1
                             loginInfoModel.ConnectionSection =
                                 ConnectionManager.GetConnectionSection(serverIndex, loginInfoModel.LockSerial);
 
-                            loginInfoModel.ActiveModule = module > GheyasModule.Non ? module : GheyasModule.Non;
+                            loginInfoModel.ActiveModule = module > ValtelixModule.Non ? module : ValtelixModule.Non;
 
                             var lockHeader = await _talrozaService.GetLockHeaderAsync(lockSerial);
 
@@ -228,7 +228,7 @@ namespace RENNOTIA.Valtelix.UI.Services.v1
                     if (cloudDbName.Count == 1 && !cloudDbName.First().Value.IsExpiredDate)
                     {
                         loginInfoModel = cloudDbName.First().Value;
-                        loginInfoModel.ActiveModule = module > GheyasModule.Non ? module : GheyasModule.Non;
+                        loginInfoModel.ActiveModule = module > ValtelixModule.Non ? module : ValtelixModule.Non;
                     }
                     else
                     {
@@ -274,7 +274,7 @@ namespace RENNOTIA.Valtelix.UI.Services.v1
                         else
                         {
                             var loginModel = new LoginInfoModel() { MultiSerial = loginList };
-                            loginModel.ActiveModule = module > GheyasModule.Non ? module : GheyasModule.Non;
+                            loginModel.ActiveModule = module > ValtelixModule.Non ? module : ValtelixModule.Non;
 
                             return new LoginInfoResultModel()
                             {
