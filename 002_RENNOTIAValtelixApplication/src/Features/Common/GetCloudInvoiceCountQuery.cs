@@ -1,6 +1,7 @@
 using RENNOTIA.Valtelix.Application.Contracts.IServices;
 using RENNOTIA.Valtelix.Application.DTOs.Common;
 using RENNOTIA.Valtelix.Application.Responses;
+using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.Common;
 

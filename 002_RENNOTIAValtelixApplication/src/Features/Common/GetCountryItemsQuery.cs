@@ -2,6 +2,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
+using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.Common;
 

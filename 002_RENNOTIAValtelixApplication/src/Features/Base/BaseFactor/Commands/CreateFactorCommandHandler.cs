@@ -15,7 +15,6 @@ using RENNOTIA.Valtelix.Domain.Entities.Base;
 using RENNOTIA.Valtelix.Domain.Enums;
 using RENNOTIA.Valtelix.Domain.Enums.Accounting;
 using RENNOTIA.Valtelix.Domain.Enums.General;
-using RENNOTIA.Valtelix.Domain.Enums.WareHouse;
 
 namespace RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 

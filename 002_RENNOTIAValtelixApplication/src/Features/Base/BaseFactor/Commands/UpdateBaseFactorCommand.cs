@@ -9,8 +9,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using Utils;
-using RENNOTIA.Valtelix.Application.Features.Treasury.Setting.Queries;
-using RENNOTIA.Valtelix.Application.Models.Base;
 using System.Linq;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.Correspondent.Queries;

@@ -1,6 +1,5 @@
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Base.Factor;
-using RENNOTIA.Valtelix.Application.Features.Base.BaseItem.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 using MediatR;
 using Microsoft.IdentityModel.Tokens;

@@ -1,6 +1,5 @@
 using MediatR;
 using Microsoft.Extensions.Configuration;
-using RENNOTIA.Valtelix.Application.Common;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Contracts.IServices;
 using RENNOTIA.Valtelix.Application.Models;

@@ -1,12 +1,10 @@
 using MediatR;
 using Microsoft.Extensions.Configuration;
-using RENNOTIA.Valtelix.Application.Common;
 using RENNOTIA.Valtelix.Application.Contracts.Caching;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Contracts.IServices;
 using RENNOTIA.Valtelix.Application.DTOs.Common.Lock;
-using RENNOTIA.Valtelix.Application.Features.Common.Sys.SystemConfig.Queries;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 

@@ -1,7 +1,6 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Extended;
-using RENNOTIA.Valtelix.Application.Features.Common.Settings.Queries;
 using RENNOTIA.Valtelix.Application.Features.Extended.Token.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.CompanyInfo.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.CurrencyType.Queries;

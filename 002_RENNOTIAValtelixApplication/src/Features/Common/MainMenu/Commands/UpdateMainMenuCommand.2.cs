@@ -1,5 +1,6 @@
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Dtos.MainMenu;
+using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.Common.MainMenu.Commands
 {

@@ -4,6 +4,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Dtos.MainMenu;
 using RENNOTIA.Valtelix.Domain.Entities.Common.MainMenu;
+using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.Common.MainMenu.Queries
 {

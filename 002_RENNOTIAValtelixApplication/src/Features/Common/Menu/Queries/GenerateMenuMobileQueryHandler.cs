@@ -1,12 +1,9 @@
-using Contracts.Persistence.Administration.MST;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Constants;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.DTOs.Common.Menu;
-using RENNOTIA.Valtelix.Application.DTOs.General.Company;
 using RENNOTIA.Valtelix.Application.DTOs.General.Role;
 using RENNOTIA.Valtelix.Application.Features.General.Role.Queries;
-using RENNOTIA.Valtelix.Application.Localizer;
 using RENNOTIA.Valtelix.Application.Responses;
 using System.Collections;
 using Utils;

@@ -4,6 +4,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IServices;
 using RENNOTIA.Valtelix.Application.DTOs.Extended;
 using RENNOTIA.Valtelix.Application.Extensions;
 using RENNOTIA.Valtelix.Application.Responses;
+using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.Common.VersionChange.Queries;
 

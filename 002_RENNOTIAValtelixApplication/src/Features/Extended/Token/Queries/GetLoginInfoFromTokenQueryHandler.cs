@@ -1,10 +1,8 @@
 using MediatR;
-using RENNOTIA.Valtelix.Application.Contracts.Logging;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Exceptions;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Enums.Extended;
 
 namespace RENNOTIA.Valtelix.Application.Features.Extended.Token.Queries;
 

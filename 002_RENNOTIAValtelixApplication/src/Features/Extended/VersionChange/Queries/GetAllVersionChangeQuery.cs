@@ -3,10 +3,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Extended;
 using RENNOTIA.Valtelix.Application.Enums;
 using RENNOTIA.Valtelix.Application.Extensions;
-using RENNOTIA.Valtelix.Application.Resources.Resx;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Specifications.Query;
-using RENNOTIA.Shared.Common.Helpers;
 
 namespace RENNOTIA.Valtelix.Application.Features.Extended.VersionChange.Queries;
 

@@ -1,4 +1,6 @@
 using RENNOTIA.Valtelix.Application.DTOs.Sale.Installment;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.Installment.Commands;
 

@@ -1,4 +1,8 @@
 using RENNOTIA.Valtelix.Application.DTOs.Sale.Installment;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Models;
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.Installment.Queries;
 

@@ -1,4 +1,7 @@
 using RENNOTIA.Valtelix.Application.DTOs.Sale.Installment;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.Installment.Queries;
 /// <summary>

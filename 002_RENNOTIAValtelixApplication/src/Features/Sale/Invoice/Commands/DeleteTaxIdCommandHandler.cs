@@ -1,3 +1,8 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Responses;
+
 namespace RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Commands;
 
 internal sealed class DeleteTaxIdCommandHandler : IRequestHandler<DeleteTaxIdCommand, BaseCommandResponse<bool>>

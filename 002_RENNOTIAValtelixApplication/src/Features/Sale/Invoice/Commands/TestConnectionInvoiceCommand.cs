@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Contracts.IServices;
-using RENNOTIA.Valtelix.Application.DTOs.Basic.Articles;
 using RENNOTIA.Valtelix.Application.Enums;
 using RENNOTIA.Valtelix.Application.Responses;
 using Utils;

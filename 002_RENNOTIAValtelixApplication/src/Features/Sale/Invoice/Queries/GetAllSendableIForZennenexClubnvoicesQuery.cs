@@ -3,6 +3,10 @@ using Utils;
 using RENNOTIA.Valtelix.Application.DTOs.ZennenexClub.Sync.Invoice;
 using RENNOTIA.Valtelix.Application.DTOs.ZennenexClub.Sync.ProductAndCategory;
 using RENNOTIA.Valtelix.Application.Utils;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Queries;
 

@@ -1,7 +1,5 @@
 using AutoMapper;
 using MediatR;
-using RENNOTIA.Valtelix.Application.Constants.Costing;
-using RENNOTIA.Valtelix.Application.Contracts.Constants.User;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.PriceListType;
 using RENNOTIA.Valtelix.Application.Responses;

@@ -1,3 +1,5 @@
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 namespace RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Queries
 {
     using Contracts.IRepositories;

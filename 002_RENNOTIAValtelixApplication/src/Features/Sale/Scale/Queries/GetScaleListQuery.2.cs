@@ -1,3 +1,6 @@
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Models;
 namespace RENNOTIA.Valtelix.Application.Features.Sale.Scale.Queries
 {
     using Contracts.IRepositories;

@@ -1,3 +1,5 @@
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 namespace RENNOTIA.Valtelix.Application.Features.Sale.Scale.Validators
 {
     using Commands;

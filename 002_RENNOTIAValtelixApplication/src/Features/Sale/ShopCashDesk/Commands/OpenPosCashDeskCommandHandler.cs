@@ -1,6 +1,4 @@
 using MediatR;
-using RENNOTIA.Valtelix.Application.Constants.Sale;
-using RENNOTIA.Valtelix.Application.Contracts.Constants.User;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;

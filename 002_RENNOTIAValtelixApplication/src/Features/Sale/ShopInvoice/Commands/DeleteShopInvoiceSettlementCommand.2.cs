@@ -5,13 +5,8 @@ using RENNOTIA.Valtelix.Application.Constants;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Contracts.IServices;
-using RENNOTIA.Valtelix.Application.Contracts.IServices.IAccounting;
-using RENNOTIA.Valtelix.Application.Contracts.IServices.IReports;
-using RENNOTIA.Valtelix.Application.DTOs.Accounting.AccDocument;
 using RENNOTIA.Valtelix.Application.DTOs.Base.Factor;
 using RENNOTIA.Valtelix.Application.Enums.Accounting;
-using RENNOTIA.Valtelix.Application.Features.Accounting.AccDocument.Commands;
-using RENNOTIA.Valtelix.Application.Features.Base.Container.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Commands;

@@ -12,7 +12,6 @@ using RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Enums.Base.Factor;
 using System.Collections.Generic;
 using System;
 

@@ -4,7 +4,6 @@ using RENNOTIA.Valtelix.Application.DTOs.Sale.ShopInvoice;
 using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Utility.Sale;
 using System;
 using System.Collections.Generic;
 using System.Threading;

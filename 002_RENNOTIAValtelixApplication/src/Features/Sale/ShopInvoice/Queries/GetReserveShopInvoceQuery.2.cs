@@ -2,7 +2,6 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.ShopInvoice;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Utility.Sale;
 using System;
 using System.Collections.Generic;
 using System.Threading;

@@ -1,6 +1,8 @@
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
+using MediatR;
+using FluentValidation;
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Commands
 {

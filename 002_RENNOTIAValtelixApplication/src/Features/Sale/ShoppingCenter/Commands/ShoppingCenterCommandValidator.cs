@@ -1,6 +1,7 @@
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.ShoppingCenter;
+using FluentValidation;
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Commands
 {

@@ -3,6 +3,8 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.ShoppingCenter;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Sale.ShoppingCenterAggregate;
+using MediatR;
+using FluentValidation;
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Commands
 {

@@ -1,4 +1,3 @@
-using Common.Extensions;
 using MediatR;
 using Microsoft.AspNetCore.Http.HttpResults;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
