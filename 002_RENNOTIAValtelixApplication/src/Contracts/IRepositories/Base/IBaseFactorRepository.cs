@@ -52,6 +52,10 @@ public interface IBaseFactorRepository
     /// </summary>
     Task<IEnumerable<long>?> GetStoresAsync(long serial, short fiscalYear);
     Task<List<long>> GetDeletedRowStore(long invoiceSerial, short fiscalYear);
+    /// <summary>
+    /// The lines of the stored invoice that the given item list no longer holds.
+    /// </summary>
+    Task<IEnumerable<FactorItemLiteDto>> GetDeletedProductsAsync(short fiscalYear, long serial, IEnumerable<FactorItemParamDto> items);
     Task<short> GetSaleModelCodeAsync(long serial, short fiscalYear);
     Task UpdateSaleModelCodeAsync(long serial, short fiscalYear, short saleModelCode, short? shoppingCenterCode = null);
     Task<IEnumerable<long>> GetReferencedDocumentSerialsAsync(long serial, short fiscalYear);

@@ -2,6 +2,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Base;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.Installment;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.Invoice;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.TaxPayers;
+using RENNOTIA.Valtelix.Application.DTOs.ZennenexClub.Sync.Invoice;
 using RENNOTIA.Valtelix.Application.Enums.Sale.Invoice;
 using RENNOTIA.Valtelix.Application.Enums.Sale.TaxPayers;
 using RENNOTIA.Valtelix.Application.Responses;
@@ -45,6 +46,16 @@ namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.Sale
             , string? toTrackingDate
             , string? selectionCriteria = null
             , string? filter = null);
+
+        /// <summary>
+        /// The treasury receipts that settled the installments of the given debit articles.
+        /// </summary>
+        Task<IEnumerable<InstallmentTrsDto>> GetInstallmentTrsAsync(IEnumerable<long> debitAccArticleCodes);
+
+        /// <summary>
+        /// The invoices of the fiscal year that are still to be sent to the customer club.
+        /// </summary>
+        Task<InvoiceSyncWrapper> GetAllSendableInvoices(short fiscalYear);
 
         /// <summary>
         /// Takes a set of serials, while the detail and payment lookups below take one serial at a

@@ -11,6 +11,19 @@ namespace RENNOTIA.Valtelix.Application.Enums.Sale.Invoice
 
         Failed = 2,
 
-        Pending = 3
+        Pending = 3,
+
+        /// <summary>
+        /// As a filter: any send state. No invoice is stored in this state; the number only has
+        /// to differ from the others.
+        /// </summary>
+        Neutral = 4,
+
+        /// <summary>
+        /// The names the repositories use for the same states.
+        /// </summary>
+        NotSent = UnSent,
+        UnSend = UnSent,
+        Send = Sent
     }
 }

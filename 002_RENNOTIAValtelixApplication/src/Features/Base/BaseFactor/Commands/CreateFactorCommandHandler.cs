@@ -15,6 +15,7 @@ using RENNOTIA.Valtelix.Domain.Entities.Base;
 using RENNOTIA.Valtelix.Domain.Enums;
 using RENNOTIA.Valtelix.Domain.Enums.Accounting;
 using RENNOTIA.Valtelix.Domain.Enums.General;
+using DocumentType = RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
 
 namespace RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 

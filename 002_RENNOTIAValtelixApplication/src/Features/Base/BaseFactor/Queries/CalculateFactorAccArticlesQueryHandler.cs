@@ -232,7 +232,7 @@ internal sealed class CalculateFactorAccArticlesQueryHandler
         // The correspondent's detail code is always added first, even when it is null, so the list
         // may contain nulls.
         var details=new List<long?>(){ request.Correspondent.DetailAccountCode};
-       var store=(await uow.StoreRepository.GetAsync(request.StoreCode));
+       var store=(await uow.StoreRepository.GetAsync(request.Store.Code));
         // The store must exist; only its detail code is optional.
         if (store.DetailAccountCode.HasValue)
         {

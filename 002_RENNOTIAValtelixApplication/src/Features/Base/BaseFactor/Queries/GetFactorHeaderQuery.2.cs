@@ -26,7 +26,7 @@ internal sealed class GetFactorHeaderQueryHandler : IRequestHandler<GetFactorHea
     public async Task<BaseCommandResponse<FactorHeaderDto>> Handle(GetFactorHeaderQuery request, CancellationToken cancellationToken)
     {
         var data = await _unitOfWorkContext.GetUnitOfWork()
-            .BaseFactorRepository.GetHeaderAsync(request.Serial, request.FiscalYear);
+            .BaseFactorRepository.GetHeaderAsync([request.Serial], request.FiscalYear);
 
         // Only the first header row is used; when nothing is found the response carries null data
         // rather than a failure.

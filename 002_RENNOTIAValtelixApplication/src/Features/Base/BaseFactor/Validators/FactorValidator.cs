@@ -219,7 +219,7 @@ public class FactorValidator : AbstractValidator<FactorParamDto>
                     if (item.ProductSerialNumber.ToStringEmpty().Contains("'"))
                         context.AddFailure(string.Format(translate.GetValue("استفاده از کاراکتر ' در سریال کالا در ردیف مربوط به کالای {0} مجاز نمی باشد"), i));
 
-                    if (!item.Product.CanSale && (DocumentTypeParent)documentTypeCode is DocumentTypeParent.sgGheyas or DocumentTypeParent.BuySGGheyas or DocumentTypeParent.PreInvoice)
+                    if (!item.Product.CanSale && (DocumentTypeParent)documentTypeCode is DocumentTypeParent.Sale or DocumentTypeParent.Purchase or DocumentTypeParent.PreInvoice)
                         context.AddFailure(string.Format(translate.Format_Row_ProductCantSale, i));
 
                     if (!item.Product.CanReturn && documentTypeCode == 10)

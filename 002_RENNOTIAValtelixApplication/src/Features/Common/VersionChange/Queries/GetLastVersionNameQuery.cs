@@ -10,7 +10,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Common.VersionChange.Queries;
 public class GetLastVersionNameQuery :
     IRequest<BaseCommandResponse<string>>
 {
-    public GheyasModule Module { get; set; }
+    public ValtelixModule Module { get; set; }
 }
 
 internal sealed class GetLastVersionNameQueryHandler(

@@ -21,7 +21,7 @@ public class SettleInstallmentValidator : AbstractValidator<SettleInstallmentCom
         {
             // The codes are joined into one comma-separated string, so the repository filters on
             // that text rather than on the list itself.
-            var installments = await unitOfWork.InvoiceRepository.GetAllInstallmentsAsync(debitArticleCodes: command.DebitAccArticleCodes.Join(","));
+            var installments = await unitOfWork.InvoiceRepository.GetAllInstallmentsAsync(selectionCriteria: command.DebitAccArticleCodes.Join(","));
             if (installments.Result.Any().Not())
             {
                 context.AddFailure(translate.GetValue("هیچ قسطی متناظر با کد آرتیکل بدهکار حسابداری پیدا نشد"));

@@ -26,7 +26,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Queries
         }
         public async Task<BaseCommandResponse<IEnumerable<InvoiceDetailedDto>>> Handle(GetInvoiceListQuery request, CancellationToken cancellationToken)
         {
-            if (request.TaxPayersSendStatus == TaxPayers.SendStatus.NotSend)
+            if (request.TaxPayersSendStatus == Enums.Sale.TaxPayers.SendStatus.NotSend)
             {
                 var taxPayersKeyValue = (await _mediator.Send(new GetTaxPayersKeyValueQuery())).Data;
                 string fromDate = taxPayersKeyValue.FromDate;

@@ -22,6 +22,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Queries
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;
         private readonly ITokenHelper _tokenHelper;
+        private readonly IMediator _mediator;
         public GetUnSentInvoiceInfoQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITokenHelper tokenHelper, IMediator mediator)
         {
             _unitOfWorkContext = unitOfWorkContext;

@@ -92,7 +92,7 @@ internal sealed class SettleShopInvoiceCommandHandler : IRequestHandler<SettleSh
             return;
 
         var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-        var factor = (await unitOfWork.BaseFactorRepository.GetHeaderAsync(ser: new(request.Serial), fiscalYear)).FirstOrDefault();
+        var factor = (await unitOfWork.BaseFactorRepository.GetHeaderAsync([request.Serial], fiscalYear)).FirstOrDefault();
         if (factor is null)
             return;
 
