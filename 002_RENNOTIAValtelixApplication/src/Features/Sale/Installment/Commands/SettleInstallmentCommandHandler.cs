@@ -54,7 +54,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.Installment.Commands
             // The instalments are looked up by the selected debit article codes, joined with
             // commas.
             var installments = await invoiceRepository
-                .GetAllInstallmentsAsync(null, null, null, orderArticleCodes: request.DebitAccArticleCodes.Join(","));
+                .GetAllInstallmentsAsync(null, null, null, selectionCriteria: request.DebitAccArticleCodes.Join(","));
 
             // All instalments must share the same detail, cost-center and project accounts,
             // because they are settled through one set of receipt accounts. An empty result forms
@@ -155,7 +155,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.Installment.Commands
             var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             var t = (await unitOfWork
                     .TreasuryDocumentRepository
-                    .GetAllHeaderAsync(new(trsDocumentSerial)))
+                    .GetAllHeaderAsync([trsDocumentSerial]))
                 .FirstOrDefault();
 
             if (t != null)
