@@ -4,6 +4,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Utils;
+using Tools = RENNOTIA.Valtelix.Application.Utils.Tools;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Hosting;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.ChequeBook;
@@ -24,9 +25,9 @@ internal sealed class GetChequeBookExcelQueryHandler
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
     private readonly IHttpContextAccessor _httpContextAccessor;
-    private readonly IHostingEnvironment _hostingEnvironment;
+    private readonly IWebHostEnvironment _hostingEnvironment;
 
-    public GetChequeBookExcelQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IHttpContextAccessor httpContextAccessor, IHostingEnvironment hostingEnvironment)
+    public GetChequeBookExcelQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IHttpContextAccessor httpContextAccessor, IWebHostEnvironment hostingEnvironment)
     {
         _unitOfWorkContext = unitOfWorkContext;
         _translate = translate;
