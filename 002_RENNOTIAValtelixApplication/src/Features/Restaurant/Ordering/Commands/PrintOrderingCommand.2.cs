@@ -6,7 +6,6 @@ using RENNOTIA.Valtelix.Application.Enums;
 using RENNOTIA.Valtelix.Application.Features.General.AutoPrint.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 using Utils;
-using RENNOTIA.Valtelix.Application.Features.General.AudtoPrintReports.Commands;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands;
 
