@@ -64,7 +64,7 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocument.Com
             if (trsDocumentSerials.Any())
                 await _mediator.Send(new DeleteTrsDocumentCommand
                 {
-                    RequesterSystem = SubSystem.WareHouse,
+                    RequesterSystem = SubSystem.WareHous,
                     Serials = trsDocumentSerials
                 });
 
@@ -73,7 +73,7 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocument.Com
                 {
                     DeleteAttachment = true,
                     Numbers = accDocumentNumbers,
-                    RequesterSystem = SubSystem.WareHouse
+                    RequesterSystem = SubSystem.WareHous
                 });
 
             return new BaseCommandResponse<bool>
