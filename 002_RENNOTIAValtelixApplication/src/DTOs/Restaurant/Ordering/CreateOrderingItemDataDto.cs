@@ -16,6 +16,10 @@ public class CreateOrderingItemDataDto
     public string? Summary { get; set; }
     public long? Code { get; set; }
     /// <summary>
+    /// The store the item is taken from; null leaves the choice to the order's handling.
+    /// </summary>
+    public long? StoreCode { get; set; }
+    /// <summary>
     /// Null entries are allowed here, so consumers must filter them before use.
     /// </summary>
     public IEnumerable<short?>? Modifiers { get; set; }

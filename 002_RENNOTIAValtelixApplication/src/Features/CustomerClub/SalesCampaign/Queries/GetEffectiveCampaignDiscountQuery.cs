@@ -4,6 +4,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Campaign;
 using RENNOTIA.Valtelix.Application.DTOs.DiscountEnginDto;
 using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.ValueObjects.DiscountEngin;
 
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.SalesCampaign.Queries
 {

@@ -524,8 +524,8 @@ internal sealed class GetBuildBasketOrderQueryHandler : IRequestHandler<GetBuild
         basketOrder.Summaries.SumPrice = basketOrder.OrderDetails.Where(x => x.IsPrimary).Sum(x => x.SumPrice);
         basketOrder.Summaries.SumNetPrice = basketOrder.OrderDetails.Sum(x => x.SumPrice - x.TotalDiscountInLine + x.TotalTaxInLine + x.TotalTollInLine);
         var newAmoount = _calculator.SmartRound(basketOrder.Summaries.SumNetPrice, roundSetting.Data.RoundAmountBase);
-        basketOrder.Summaries.SumNetPrice = newAmoount.round;
-        basketOrder.Summaries.RoundAmount = newAmoount.aRound;
+        basketOrder.Summaries.SumNetPrice = newAmoount.Rounded;
+        basketOrder.Summaries.RoundAmount = newAmoount.Remainder;
         ReorderBasketOrderDetails(basketOrder);
     }
     public void ReorderBasketOrderDetails(Order basketOrder)

@@ -13,6 +13,7 @@ using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.ValueAdded.Queries;
 using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Models.Enums;
 using RENNOTIA.Valtelix.Application.Responses;
 using System;
 using System.Collections.Generic;
@@ -81,8 +82,8 @@ internal sealed class GetCalculateUserDiscountQueryHandler : IRequestHandler<Get
 
             // PayAmount is the rounded figure and RoundAmount is the difference SmartRound
             // reports, so the two stay paired.
-            factorInformation.PayAmount = roundedAmount.amount;
-            factorInformation.RoundAmount = roundedAmount.roundDifference;
+            factorInformation.PayAmount = roundedAmount.Rounded;
+            factorInformation.RoundAmount = roundedAmount.Remainder;
             return factorInformation;
         }
         else
@@ -152,8 +153,8 @@ internal sealed class GetCalculateUserDiscountQueryHandler : IRequestHandler<Get
 
                 var roundedAmount = _priceCalculator.SmartRound(factorTotal, roundSetting.Data.RoundAmountBase);
 
-                factorInformation.PayAmount = roundedAmount.amount;
-                factorInformation.RoundAmount = roundedAmount.roundDifference;
+                factorInformation.PayAmount = roundedAmount.Rounded;
+                factorInformation.RoundAmount = roundedAmount.Remainder;
             }
 
             return new() { Data = factorInformation };

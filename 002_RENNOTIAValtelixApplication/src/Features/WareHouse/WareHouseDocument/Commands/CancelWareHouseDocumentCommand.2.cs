@@ -7,6 +7,8 @@ using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;
 using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Entities.Accounting;
+using RENNOTIA.Valtelix.Domain.Entities.Treasury;
 using RENNOTIA.Valtelix.Domain.Enums;
 using Utils;
 

@@ -64,7 +64,7 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocument.Com
             if (trsDocumentSerials.Any())
                 await _mediator.Send(new DeleteTrsDocumentCommand
                 {
-                    RequesterSystem = SubSystem.WareHous,
+                    RequesterSystem = SystemModule.WareHouse,
                     Serials = trsDocumentSerials
                 });
 
@@ -73,7 +73,7 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocument.Com
                 {
                     DeleteAttachment = true,
                     Numbers = accDocumentNumbers,
-                    RequesterSystem = SubSystem.WareHous
+                    RequesterSystem = SystemModule.WareHouse
                 });
 
             return new BaseCommandResponse<bool>
