@@ -3,6 +3,7 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Enums;
+using RENNOTIA.Valtelix.Application.Enums.General.Correspondent;
 using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Queries;
 using RENNOTIA.Valtelix.Application.Features.Common;
 using RENNOTIA.Valtelix.Application.Features.General.Correspondent.Commands;
