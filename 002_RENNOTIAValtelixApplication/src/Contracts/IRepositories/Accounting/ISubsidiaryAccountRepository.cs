@@ -79,7 +79,8 @@ public interface ISubsidiaryAccountRepository
         long? fromNumber, long? toNumber, bool? isFinalized, short? fromFiscalYear, short? toFiscalYear,
         IEnumerable<AccDocumentType> types, IEnumerable<DocumentStateTurnover> states,
         IEnumerable<SystemModule> issuerSystems,
-        bool hasTurnover, bool hasBalance, string filter = null, string sort = null, int pageNo = 0);
+        bool hasTurnover, bool hasBalance, string filter = null, string sort = null, int pageNo = 0,
+        string? selectionCriteria = null);
 
     Task<AccountTurnoverActionDto> GetTurnoverActionAsync(string actionFooter, long? groupAccountCode,
         long? ledgerAccountCode, long? detailAccountCode,
@@ -88,7 +89,7 @@ public interface ISubsidiaryAccountRepository
         long? fromNumber, long? toNumber, bool? isFinalized, short? fromFiscalYear, short? toFiscalYear,
         IEnumerable<AccDocumentType> types, IEnumerable<DocumentStateTurnover> states,
         IEnumerable<SystemModule> issuerSystems,
-        bool hasTurnover, bool hasBalance, string filter = null);
+        bool hasTurnover, bool hasBalance, string filter = null, string? selectionCriteria = null);
 
     /// <summary>
     /// keyValue is a string, so callers format numeric codes themselves.
