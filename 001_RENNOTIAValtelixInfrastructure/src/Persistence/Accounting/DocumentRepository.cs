@@ -18,7 +18,6 @@ using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Domain.Entities.Accounting;
 using RENNOTIA.Valtelix.Domain.Enums;
 using RENNOTIA.Valtelix.Domain.ValueObjects;
-using RENNOTIA.Valtelix.Utils;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
 {

@@ -8,7 +8,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Accounting;
 using RENNOTIA.Valtelix.Domain.Enums;
 using Utils;
-using static RENNOTIA.Valtelix.Application.Models.Tools.CommonActionModel;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting;
 internal sealed partial class GroupAccountRepository : GenericRepository, IGroupAccountRepository

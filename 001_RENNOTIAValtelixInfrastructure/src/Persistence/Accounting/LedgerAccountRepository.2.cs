@@ -123,4 +123,5 @@ WHERE 1=1
    {(hasTurnover ? " AND DebitTurnover + CreditTurnover > 0 " : "")}
    {(hasBalance ? " AND DebitBalance + CreditBalance > 0 " : "")}";
    }
+   #endregion
 }

@@ -1,5 +1,4 @@
 using Dapper;
-using RENNOTIA.Valtelix.Application.Constant;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Accounting;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account;

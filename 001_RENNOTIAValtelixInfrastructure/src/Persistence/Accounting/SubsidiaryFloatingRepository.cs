@@ -1,3 +1,4 @@
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.DetailAccountGroup;
 using Dapper;
 using RENNOTIA.Valtelix.Domain.Entities.Accounting;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Accounting;

@@ -1,3 +1,4 @@
+using RENNOTIA.Valtelix.Application.Models.Enums;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IApplicationService;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Basket;
@@ -7,7 +8,6 @@ using RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.WorkFlow.Queries;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Shared.Utils;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService;
 

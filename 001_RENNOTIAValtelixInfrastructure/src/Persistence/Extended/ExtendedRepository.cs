@@ -14,6 +14,7 @@ using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using System.Data.Common;
 using Utils;
+using PollQuestion = RENNOTIA.Valtelix.Domain.Entities.Extended.PollAggregate.PollQuestion;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Extended
 {

@@ -2,6 +2,7 @@ using Dapper;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.General;
 using RENNOTIA.Valtelix.Application.DTOs.General.Attachment;
 using RENNOTIA.Valtelix.Domain.Entities.General;
+using Attachment = RENNOTIA.Valtelix.Domain.Entities.General.Attachment;
 using RENNOTIA.Valtelix.Domain.Enums;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.General;

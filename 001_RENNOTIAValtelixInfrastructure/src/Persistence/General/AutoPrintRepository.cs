@@ -1,7 +1,6 @@
 using Dapper;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.General;
 using RENNOTIA.Valtelix.Application.DTOs.General.AutoPrint;
-using RENNOTIA.Valtelix.Application.DTOs.General.Printer;
 using RENNOTIA.Valtelix.Application.Enums;
 using RENNOTIA.Valtelix.Application.Responses;
 using Utils;

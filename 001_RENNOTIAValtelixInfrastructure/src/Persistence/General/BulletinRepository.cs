@@ -2,7 +2,6 @@ using Dapper;
 using Microsoft.Data.SqlClient;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.General;
-using RENNOTIA.Valtelix.Application.DTOs.Authentication.Users;
 using RENNOTIA.Valtelix.Application.DTOs.General.Bulletin;
 using RENNOTIA.Valtelix.Application.Enums.General.Bulletin;
 using RENNOTIA.Valtelix.Application.Models;

@@ -1,7 +1,6 @@
 using Dapper;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.General;
-using RENNOTIA.Valtelix.Application.DTOs.Authentication.Users;
 using RENNOTIA.Valtelix.Application.DTOs.General.CorrespondentGroup;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;

@@ -1,7 +1,6 @@
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.General;
 using RENNOTIA.Valtelix.Application.DTOs.Base;
 using RENNOTIA.Valtelix.Application.DTOs.General.KeyValue;
-using RENNOTIA.Valtelix.Infrastructure.Utils;
 using Dapper;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.General;

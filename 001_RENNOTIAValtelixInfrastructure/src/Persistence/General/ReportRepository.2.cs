@@ -2,7 +2,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories.General;
 using RENNOTIA.Valtelix.Application.DTOs.General.Report;
 using RENNOTIA.Valtelix.Application.Enums.General;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Infrastructure.Utils;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.General;
 

@@ -1,10 +1,10 @@
+using RENNOTIA.Valtelix.Application.Responses;
 using Dapper;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.General;
 using RENNOTIA.Valtelix.Application.Contracts.IServices;
 using RENNOTIA.Valtelix.Application.DTOs.General.Sms;
 using RENNOTIA.Valtelix.Application.Enums.General.Sms;
 using RENNOTIA.Valtelix.Domain.Entities.SmsCenter;
-using RENNOTIA.Valtelix.Domain.Primitives;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.General;

@@ -5,7 +5,6 @@ using RENNOTIA.Valtelix.Application.DTOs.General.User;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.General.UserAggregate;
-using RENNOTIA.Valtelix.Domain.Primitives;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.General;

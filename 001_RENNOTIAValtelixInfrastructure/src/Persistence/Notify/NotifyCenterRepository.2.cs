@@ -2,8 +2,6 @@ using System.Text;
 using Dapper;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Notify;
 using RENNOTIA.Valtelix.Domain.Dtos.Notify;
-using RENNOTIA.Valtelix.Domain.Entities.Notify;
-using RENNOTIA.Valtelix.Shared.Common.Utils;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Notify;    
     

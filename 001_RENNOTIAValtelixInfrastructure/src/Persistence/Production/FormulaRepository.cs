@@ -5,8 +5,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Production;
 using RENNOTIA.Valtelix.Application.DTOs.Production.Formula;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Production.FormulaAggregate;
-using RENNOTIA.Shared.Common.Extensions;
-using RENNOTIA.Shared.Common.Bases;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Production;
 

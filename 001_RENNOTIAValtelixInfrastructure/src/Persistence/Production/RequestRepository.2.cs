@@ -2,14 +2,11 @@ using Dapper;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Accounting;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Production;
-using RENNOTIA.Valtelix.Application.DTOs.Accounting.Production.Request;
 using RENNOTIA.Valtelix.Application.DTOs.Production.Request;
-using RENNOTIA.Valtelix.Application.DTOs.Stock.Good;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Accounting;
 using RENNOTIA.Valtelix.Domain.Entities.Production;
-using RENNOTIA.Valtelix.Shared.Common.Utils;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Production;
 

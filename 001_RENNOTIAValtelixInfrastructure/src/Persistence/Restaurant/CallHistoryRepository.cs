@@ -1,5 +1,4 @@
 using Dapper;
-using RENNOTIA.Valtelix.Application.Common.Persistence;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Restaurant;
 using RENNOTIA.Valtelix.Application.Models;
 

@@ -5,8 +5,6 @@ using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Courier;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Restaurant.CourierAggregate;
-using static RENNOTIA.Valtelix.Utils.TextExtensions;
-using static RENNOTIA.Valtelix.Utils.DateExtensions;
 using static RENNOTIA.Valtelix.Infrastructure.Persistence.GenericRepository;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Restaurant;

@@ -5,7 +5,6 @@ using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Courier;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Restaurant.CourierAggregate;
-using RENNOTIA.Valtelix.Domain.Entities.Restaurant.OrderingAggregate;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Restaurant;
@@ -21,6 +20,7 @@ public sealed partial class CourierRepository :
         this._tokenHelper = tokenHelper;
     }
 
+    #region Ordering
     public async Task InsertOrderingAsync(Courier_Transport entity)
     {
         var sql = @"INSERT INTO Res_Courier_Transport(CorrespondentCode,InvoiceItemCode,RegDate)

@@ -8,7 +8,6 @@ using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Hall;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Restaurant.HallAggregate;
-using RENNOTIA.Valtelix.Infrastructure.Utils;
 using static Dapper.SqlMapper;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Restaurant;

@@ -1,8 +1,6 @@
 using Dapper;
-using RENNOTIA.Valtelix.Application.Contracts.Infrastructure;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Salary;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.EducationType;
-using RENNOTIA.Valtelix.Application.Exceptions.Salary;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Salary;

@@ -1,5 +1,4 @@
 using Dapper;
-using RENNOTIA.Valtelix.Application.Contracts.Infrastructure;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Salary;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.Loan;
 using RENNOTIA.Valtelix.Application.Models;

@@ -1,5 +1,4 @@
 using Dapper;
-using RENNOTIA.Valtelix.Application.Contracts.Infrastructure;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Salary;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;

@@ -5,7 +5,6 @@ using RENNOTIA.Valtelix.Application.DTOs.Salary.TaxDisk;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.WageReceipt;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Salary;
-using RENNOTIA.Shared.Kernel.Utils;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -13,67 +13,6 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Salary;
 internal sealed partial class WorkshopRepository : GenericRepository, IWorkshopRepository
 {
 
-    public async Task InsertAsync(Domain.Entities.Salary.Workshop entity)
-    {
-        var sql = 
-            (entity.Code <= 0 ? " SET @Code = (SELECT ISNULL(MAX(Code),0)+1 FROM HD_Workshop ) " : "") +
-        @"
-INSERT INTO HD_Workshop(
-   Code,
-   Name,
-   TelNo,
-   Address,
-   InsurBranch,
-   AccDlCode,
-   Responsible,
-   CityCode,
-   Description,
-   CodeMoainCompanyInsure,
-   CodeTasfzilCompanyInsure,
-   CodeMoainCompanyTax,
-   CodeTafzilCompanyTax) 
-VALUES (
-   @Code,
-   @Name,
-   @Tel,
-   @Address,
-   @InsuranceBranchCode,
-   @DetailAccountCode,
-   @CorrespondentCode,
-   @CityCode,
-   @Summary,
-   @InsuranceSubsidiaryAccountCode,
-   @InsuranceDetailAccountCode,
-   @TaxSubsidiaryAccountCode,
-   @TaxDetailAccountCode) ";
-        // The output mapping copies a generated @Code back into entity.Code. When a code was
-        // supplied, it simply returns the same value.
-        await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity).Output(entity, x => x.Code));
-    }
-
-    /// <summary>
-    /// Code is the key and is never changed by an update.
-    /// </summary>
-    public async Task UpdateAsync(Domain.Entities.Salary.Workshop entity)
-    {
-        var sql =
-       $@"UPDATE HD_Workshop
-SET Name = @Name,
-   TelNo = @Tel,
-   Address = @Address,
-   InsurBranch = @InsuranceBranchCode,
-   AccDlCode = @DetailAccountCode,
-   Responsible = @CorrespondentCode,
-   CityCode = @CityCode,
-   Description = @Summary,
-   CodeMoainCompanyInsure = @InsuranceSubsidiaryAccountCode,
-   CodeTasfzilCompanyInsure = @InsuranceDetailAccountCode,
-   CodeMoainCompanyTax = @TaxSubsidiaryAccountCode,
-   CodeTafzilCompanyTax = @TaxDetailAccountCode
-WHERE Code = @Code";
-        await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity));
-    }
-
     public async Task<WorkshopDto?> GetAsync(long code)
     {
         var sql = GetSql(code: code);

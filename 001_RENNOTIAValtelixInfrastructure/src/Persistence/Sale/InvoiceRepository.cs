@@ -1,24 +1,19 @@
 using System.Linq.Expressions;
 using Dapper;
-using RENNOTIA.Valtelix.Application.Contracts.Configurations;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Base;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Sale;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.Installment;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.Invoice;
-using RENNOTIA.Valtelix.Application.DTOs.Sale.Return;
-using RENNOTIA.Valtelix.Application.DTOs.Sale.Sale3;
-using RENNOTIA.Valtelix.Application.DTOs.Sale.SaleOrder;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.TaxPayers;
 using RENNOTIA.Valtelix.Application.DTOs.ZennenexClub.Sync.Invoice;
 using RENNOTIA.Valtelix.Application.Enums.Sale.Invoice;
 using RENNOTIA.Valtelix.Application.Enums.Sale.TaxPayers;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Entities.Sale;
 using RENNOTIA.Valtelix.Infrastructure.Persistence.Base;
+using RENNOTIA.Valtelix.Domain.Entities.Sale;
 using Utils;
-using IInstallmentRepository= RENNOTIA.Valtelix.Application.Contracts.IRepositories.Sale.IInstallmentRepository;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Sale;
 

@@ -1,7 +1,6 @@
 using Dapper;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.SmsCenter;
-using RENNOTIA.Valtelix.Application.Contracts.Persistence;
 using RENNOTIA.Valtelix.Application.DTOs.SmsCenter.SmsTemplate;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;

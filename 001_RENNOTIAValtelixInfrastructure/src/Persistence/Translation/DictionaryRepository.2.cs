@@ -1,6 +1,5 @@
 using Dapper;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Translation;
-using RENNOTIA.Valtelix.Application.Contracts.Persistence;
 using RENNOTIA.Valtelix.Application.DTOs.Translate;
 using RENNOTIA.Valtelix.Domain.Entities.Translate;
 using System.Text;

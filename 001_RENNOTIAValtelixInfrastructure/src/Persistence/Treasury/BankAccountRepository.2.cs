@@ -6,7 +6,6 @@ using Application.DTOs.Treasury.BankAccount;
 using Application.Responses;
 using Dapper;
 using Domain.Entities.Treasury;
-using RENNOTIA.Valtelix.Utils;
 using System.Data;
 
 
@@ -15,6 +14,7 @@ internal sealed partial class BankAccountRepository : GenericRepository, IBankAc
     private readonly ITokenHelper _TokenHelper;
     private readonly ITranslate _Translate;
 
+    #region IBankAccountRepository
     public async Task InsertAsync(BankAccount entity)
     {
 

@@ -21,6 +21,7 @@ internal sealed partial class BankAccountRepository : GenericRepository, IBankAc
         _tokenHelper = tokenHelper;
         _translate = translate;
     }
+    #endregion
 
     public async Task<BankAccountDto> GetAsync(long code)
     {

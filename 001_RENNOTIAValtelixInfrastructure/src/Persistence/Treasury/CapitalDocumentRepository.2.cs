@@ -4,8 +4,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Treasury;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.CapitalDocument;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Domain.Entities.Treasury.CapitalDocumentAggregate;
-using RENNOTIA.Shared.Kernel.Persistence;
-using RENNOTIA.Shared.Kernel.Sutilities;
 using RENNOTIA.Valtelix.Application.Responses;
 using System.Data;
 using Utils;
@@ -14,6 +12,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Treasury
 {
     internal sealed partial class CapitalDocumentRepository : GenericRepository, ICapitalDocumentRepository
     {
+        #region Fields
         #endregion
 
         #region Builder

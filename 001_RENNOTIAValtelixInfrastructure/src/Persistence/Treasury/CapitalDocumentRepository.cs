@@ -17,6 +17,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Treasury
         private readonly ITranslate _translate;
         private readonly ITokenHelper _tokenHelper;
 
+        #region ICapitalDocumentRepository
         public async Task UpdateAccDocumentNumberAsync(long serial, long? accDocumentNumber, short fiscalYear)
         {
             // The cast to object lets the literal "NULL" and the number share one conditional

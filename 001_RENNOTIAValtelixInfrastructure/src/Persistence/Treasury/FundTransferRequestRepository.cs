@@ -1,3 +1,9 @@
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Treasury;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.FundTransferRequest;
+using RENNOTIA.Valtelix.Application.Enums.Treasury;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Entities.Treasury;
 using System.Globalization;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Treasury;

@@ -1,3 +1,9 @@
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Treasury;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.Pos;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Entities.Treasury;
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Treasury;
 
 /// <summary>

@@ -1,10 +1,6 @@
 using Dapper;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.WareHouse;
-using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Barcode;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Common.Extensions.Configurations;
-using RENNOTIA.Valtelix.Common.Exceptions;
-using RENNOTIA.Valtelix.Common.Helpers;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

@@ -3,14 +3,9 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories.WareHouse;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DefaultSummary;
 using RENNOTIA.Valtelix.Application.DTOs;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Common.Exceptions;
-using RENNOTIA.Valtelix.Common.Extensions.Configurations;
-using RENNOTIA.Valtelix.Common.Helpers;
-using RENNOTIA.Valtelix.Common.Utils;
 using RENNOTIA.Valtelix.Domain.Entities.Store;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using RENNOTIA.Valtelix.Common.Models;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.WareHouse;
 

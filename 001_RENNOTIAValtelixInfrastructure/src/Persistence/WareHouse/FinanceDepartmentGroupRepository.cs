@@ -1,5 +1,4 @@
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.WareHouse;
-using RENNOTIA.Valtelix.Application.Contracts.Persistence.Services;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 

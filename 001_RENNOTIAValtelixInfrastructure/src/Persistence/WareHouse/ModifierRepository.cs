@@ -1,3 +1,7 @@
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories.WareHouse;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Entities.Store.ModifierAggregate;
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.WareHouse;
 
 internal sealed partial class ModifierRepository : GenericRepository, IModifierRepository

@@ -1,3 +1,5 @@
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories.WareHouse;
+using RENNOTIA.Valtelix.Application.Responses;
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.WareHouse;
 
 internal sealed class PhoneBookRepository : GenericRepository, IPhoneBookRepository

@@ -9,45 +9,10 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.WareHouse;
 internal sealed partial class ProductGroupRepository : GenericRepository, IProductGroupRepository
 {
 
+    #region Fields
     #endregion
 
     #region Get
-    /// <summary>
-    /// واکشی لیست گروه های کالا
-    /// </summary>
-    /// <param name="request"></param>
-    /// <returns></returns>
-    public async Task<IEnumerable<ProductGroupDto>> GetAllAsync(GetAllProductGroupQuery request)
-    {
-        var sql = $@" 
-                SELECT G1.Code
-                      ,G1.Name 
-                      ,G1.ParentCode  
-                      ,ChildCount =  Gr.ChildCount 
-                      ,G1.Id
-                      ,ProductCount = Pr.ProductCount
-                      ,FullName = G1.FullNamePath
-					  ,FullId =  ISNULL(G3.Id,'') + ISNULL(G2.Id,'') + ISNULL(G1.Id,'') 
-                  FROM Kala_grp G1
-				  LEFT JOIN Kala_Grp G2 ON G2.Code = G1.ParentCode
-				  LEFT JOIN Kala_Grp G3 ON G3.Code = G2.ParentCode
-                  OUTER APPLY (
-                                SELECT ChildCount = COUNT(*)
-                                  FROM Kala_grp
-                                 WHERE ParentCode = G1.Code
-                              ) Gr   
-                  OUTER APPLY (
-                                SELECT ProductCount = COUNT(*)
-                                  FROM Kala
-                                 WHERE ParentCode = G1.Code
-                              ) Pr
-                 WHERE 1=1
-                 {(request.HasSubGroup.HasValue ? $"AND Gr.ChildCount {(request.HasSubGroup.Value ? "<>":"=")} 0" :"")}
-            ";
-        sql = GetSqlPaging(sql,request.Filter,request.PageNo,request.Sort,null,100);
-        return await _connectionContext.QueryAsync<ProductGroupDto>(sql);
-    }
-
 
     #endregion
 

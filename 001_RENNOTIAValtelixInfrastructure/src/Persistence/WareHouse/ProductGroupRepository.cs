@@ -1,3 +1,6 @@
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories.WareHouse;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Entities.Store;
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.WareHouse;
 
 internal sealed partial class ProductGroupRepository : GenericRepository, IProductGroupRepository

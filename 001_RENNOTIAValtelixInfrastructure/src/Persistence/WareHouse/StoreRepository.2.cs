@@ -25,12 +25,6 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.WareHouse
 			return result;
 		}
 
-		public async Task<ResultSet<StoresDto>> GetAllAsync(bool? isAllProductCredit, Application.Enums.StoreType? storeType, string filter = default, string sort = default, int pageNo = default)
-		{
-			var sql = GetSql(isAllProductCredit: isAllProductCredit, storeType: storeType);
-			return await GetAllAsync<StoresDto>(sql, filter, pageNo, sort);
-		}
-
 		public async Task<ResultSet<StoreItemDto>> GetItemsAsync(bool? isAllProductCredit, long? productCode = default, string search = null, string selectedCode = null, int? pageNo = default)
 		{
 			// The selected code steers the sort and the search text becomes the filter, so a combo
@@ -98,41 +92,5 @@ ORDER BY Code";
 			return await _connectionContext.QueryFirstOrDefaultAsync<long>(sql);
 		}
 
-		/// <summary>
-		/// Shared select for single and list reads. A missing store type is read as 1, the ordinary
-		/// store, for both the label and the type filter.
-		/// </summary>
-		private string GetSql(long? code = default, bool? isAllProductCredit = null, Application.Enums.StoreType? storeType = null)
-		{
-			var loginInfo = _tokenHelper.LoginInfo;
-
-			return $@"SELECT 
-   An.Code,
-   An.Name,
-   An.IsActive,
-   Summary = Tozih,
-   StoreType = ISNULL(AnbarType,1),
-   StoreTypeName = 
-       CASE 
-           WHEN ISNULL(AnbarType,1) = 3 THEN N'{_translate.GetValue("انبار تولیدی")}'
-           WHEN ISNULL(AnbarType,1) = 2 THEN N'{_translate.GetValue("انبار فروشگاهی")}'
-           ELSE N'{_translate.GetValue("انبار عادی")}'
-       END,
-   DetailAccountCode = An.codetafsil,
-   DetailAccountName = Tf.Name,
-   IsAllProductCredit = ISNULL(IsAllKalacredit,0),
-   IsAllUserCredit = ISNULL(IsAllUsercredit,0),
-   BranchCode = An.CodeShobeh,
-   BranchName = Sh.Name
-FROM Anbar An 
-LEFT JOIN Tbltafzili Tf ON An.codetafsil = Tf.Code
-LEFT JOIN GN_Shobeh Sh ON An.CodeShobeh = Sh.Code
-{(loginInfo.IsAdminUser.Not() ? $"LEFT JOIN An_linkUserAnbar Li ON Li.CodeAnbar = An.code AND Li.UserCode = {loginInfo.UserCode}" : "")}               
-WHERE 1=1
-   {(loginInfo.BranchCode > 0 && loginInfo.BranchCode is not null ? $" AND An.CodeShobeh = {loginInfo.BranchCode}" : "")}
-   {(isAllProductCredit.HasValue ? $"AND ISNULL(IsAllKalacredit,0) = {isAllProductCredit.ToInt()}" : "")}
-   {(storeType.HasValue ? $"AND ISNULL(AnbarType,1) = { storeType.ToInt()}" : "")}
-   {(code.HasValue ? $"AND An.Code = {code}" : "")}";
-		}
 	}
 }

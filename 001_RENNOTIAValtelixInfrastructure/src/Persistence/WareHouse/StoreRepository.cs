@@ -110,7 +110,7 @@ WHERE Code = @Code";
       await _connectionContext.ExecuteAsync(sql);
    }
    public async Task<ResultSet<StoresDto>> GetAllAsync(bool? isAllProductCredit,
-                                                       Enums.StoreType? storeType,
+                                                       Application.Enums.StoreType? storeType,
                                                        string? filter = null,
                                                        string? sort = null, int pageNo = 0)
    {
@@ -191,7 +191,7 @@ WHERE CodeAnbar = {storeCode}";
    /// type. Label quotes are doubled so they embed in N'...' literals. WHERE 1=1 lets each optional
    /// filter start with AND. A BranchCode of 0 or less applies no branch filter.
    /// </summary>
-   private string GetSql(long? code = null, bool? isAllProductCredit = null, Enums.StoreType? storeType = null)
+   private string GetSql(long? code = null, bool? isAllProductCredit = null, Application.Enums.StoreType? storeType = null)
    {
       var loginInfo = _tokenHelper.LoginInfo;
 

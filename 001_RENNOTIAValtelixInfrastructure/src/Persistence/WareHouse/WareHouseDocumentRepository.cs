@@ -15,6 +15,8 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.WareHouse;
 /// </summary>
 internal sealed partial class WareHouseDocumentRepository : BaseFactorRepository, IWareHouseDocumentRepository
 {
+    #region IWareHouseDocumentRepository
+    #region Update
 
     /// <summary>
     /// When isUpdateSumPrice is set, SumMablagh is overwritten with the same value as the cost.

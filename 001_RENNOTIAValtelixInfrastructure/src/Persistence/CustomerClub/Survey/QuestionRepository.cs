@@ -1,22 +1,16 @@
 using Dapper;
-using RENNOTIA.Valtelix.Application.Contracts.Infrastructure;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.CustomerClub.Survey;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
-using RENNOTIA.Valtelix.Application.DTOs.Product;
 using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.Questions.Queries;
-using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.Survey.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.CustomerClub.SurveyAggregate;
 using RENNOTIA.Valtelix.Infrastructure.Helper;
-using RENNOTIA.Valtelix.Infrastructure.Persistence.Operator;
-using RENNOTIA.Shared.Common.Exceptions;
 using RENNOTIA.Shared.Common.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
-using RENNOTIA.Shared.Common.Contracts;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.CustomerClub.Survey
 {

@@ -15,7 +15,6 @@ using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.DTOs.Common.Lock;
 using RENNOTIA.Valtelix.Application.Features.Common.Lock.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Shared.Common.Extensions;
 using RENNOTIA.Valtelix.Domain.Enums.Restaurant;
 
 using Mapster;
