@@ -36,6 +36,19 @@ internal sealed class AccountingDocumentItemRepository : GenericRepository, IAcc
       return await _connectionContext.QueryAsync<DetailAccountGroupDto>(sql, new { Code = code, GroupCodes = groupCodes });
    }
 
+   /// <summary>
+   /// True when any article of the subsidiary account carries a detail account.
+   /// </summary>
+   public async Task<bool> IsRelevantDetailAccountGroupAsync(long code)
+   {
+      const string sql = @"SELECT COUNT(*)
+  FROM TblDetail Dt 
+ INNER JOIN TblTafzili Tf ON Tf.Code = Dt.Hasab_No
+ WHERE Dt.Moain_No = @Code";
+
+      return await _connectionContext.ExecuteScalarAsync<int>(sql, new { Code = code }) > 0;
+   }
+
    #endregion
 
    #region  CostCenterAccountGroup
@@ -60,6 +73,19 @@ internal sealed class AccountingDocumentItemRepository : GenericRepository, IAcc
       return await _connectionContext.QueryAsync<DetailAccountGroupDto>(sql, new { Code = code, GroupCodes = groupCodes });
    }
 
+   /// <summary>
+   /// True when any article of the subsidiary account carries a cost center account.
+   /// </summary>
+   public async Task<bool> IsRelevantCostCenterAccountGroupAsync(long code)
+   {
+      const string sql = @"SELECT COUNT(*)
+  FROM TblDetail Dt 
+ INNER JOIN TblTafzili Tf ON Tf.Code = Dt.Mhazineh_NO
+ WHERE Dt.Moain_No = @Code";
+
+      return await _connectionContext.ExecuteScalarAsync<int>(sql, new { Code = code }) > 0;
+   }
+
    #endregion
 
    #region ProjectAccountGroup
@@ -82,6 +108,19 @@ internal sealed class AccountingDocumentItemRepository : GenericRepository, IAcc
 {(groupCodes.Count > 0 ? "WHERE CodeMoain NOT IN @GroupCodes" : "")}";
 
       return await _connectionContext.QueryAsync<DetailAccountGroupDto>(sql, new { Code = code, GroupCodes = groupCodes });
+   }
+
+   /// <summary>
+   /// True when any article of the subsidiary account carries a project account.
+   /// </summary>
+   public async Task<bool> IsRelevantProjectAccountGroupAsync(long code)
+   {
+      const string sql = @"SELECT COUNT(*)
+  FROM TblDetail Dt 
+ INNER JOIN TblTafzili Tf ON Tf.Code = Dt.Project_No
+ WHERE Dt.Moain_No = @Code";
+
+      return await _connectionContext.ExecuteScalarAsync<int>(sql, new { Code = code }) > 0;
    }
 
    #endregion

@@ -763,6 +763,19 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
             return await _connectionContext.ExecuteScalarAsync<long>(sqlCommand) == numbers.Count();
         }
 
+        /// <summary>
+        /// True when the document of that number and fiscal year is in the certain state.
+        /// </summary>
+        public async Task<bool> IsCertainedAsync(long number, short fiscalYear)
+        {
+            var sqlCommand = $"SELECT COUNT(*) {Environment.NewLine}" +
+                             $"FROM TblSanad WITH(NOLOCK) {Environment.NewLine}" +
+                             $"WHERE SalMali = @FiscalYear{Environment.NewLine}" +
+                             $"   AND Code = @Number{Environment.NewLine}" +
+                             $"   AND Gatee = 1 ";
+            return await _connectionContext.ExecuteScalarAsync<long>(sqlCommand, new { Number = number, FiscalYear = fiscalYear }) > 0;
+        }
+
         public async Task<bool> IsInNoteStateAsync(IEnumerable<long> numbers)
         {
             var sqlCommand = $"SELECT COUNT(*) FROM NoteSanad WITH(NOLOCK) WHERE SalMali = {_fiscalYear} AND Code IN ({numbers.Join(",")}) ";

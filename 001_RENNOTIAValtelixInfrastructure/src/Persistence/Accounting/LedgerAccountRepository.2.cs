@@ -62,6 +62,19 @@ SELECT @Code   ";
       return await GetActionFooterAsync<AccountTurnoverActionDto>(actionFooter, sql, filter);
 
    }
+   /// <summary>
+   /// The footer without the state and issuer system filters: documents of every state and every
+   /// issuer system count.
+   /// </summary>
+   public async Task<AccountTurnoverActionDto?> GetTurnoverActionAsync(
+      string actionFooter, long? groupAccountCode, long? subsidiaryAccountCode, long? detailAccountCode, long? costCenterAccountCode, long? projectAccountCode,
+      DateTime? fromDate, DateTime? toDate, long? fromNumber, long? toNumber, bool? isFinalized, short? fromFiscalYear, short? toFiscalYear,
+      IEnumerable<AccDocumentType>? types,
+      bool hasTurnover, bool hasBalance, string? filter = null)
+      => await GetTurnoverActionAsync(actionFooter, groupAccountCode, subsidiaryAccountCode, detailAccountCode, costCenterAccountCode, projectAccountCode,
+         fromDate, toDate, fromNumber, toNumber, isFinalized, fromFiscalYear, toFiscalYear,
+         types ?? [], null, null, hasTurnover, hasBalance, filter);
+
    private string GetTurnoverSql(
          long? groupAccountCode, long? subsidiaryAccountCode, long? detailAccountCode, long? costCenterAccountCode, long? projectAccountCode,
          DateTime? fromDate, DateTime? toDate, long? fromNumber, long? toNumber, bool? isFinalized, short? fromFiscalYear, short? toFiscalYear,

@@ -103,6 +103,20 @@ WHERE Code IN ({codes.Join(",")})
     }
 
     /// <summary>
+    /// Confirmation is the IssanadUpdated flag that IsConfirmedAsync reads; only rows of the given
+    /// fiscal year change.
+    /// </summary>
+    public async Task ChangeConfirmationStateAsync(short fiscalYear, IEnumerable<long> codes, bool confirmationState)
+    {
+        const string sql = @"UPDATE Hs_sanadMarja 
+SET IssanadUpdated = @State
+WHERE Code IN @Codes 
+   AND SalMali = @FiscalYear";
+
+        _ = await _connectionContext.ExecuteAsync(sql, new { State = confirmationState.ToInt(), Codes = codes, FiscalYear = fiscalYear });
+    }
+
+    /// <summary>
     /// Codes are matched only within the given fiscal year; an empty list would produce "IN ()",
     /// which SQL Server rejects.
     /// </summary>

@@ -446,7 +446,50 @@ INNER JOIN ValtelixPlusExtDbApp..Gn_Version T2 ON T2.AppBuild = T1.VerA
 WHERE ISNULL(T1.PlatFormType,0) = 1 AND ISNULL(T1.SubSystemCode,1) = {subSystem.ToInt()}";
 
             // Newest changes come first, ordered by code.
-            return await GetAllAsync<VersionChangeDto>(sql, orderBy: "Code desc");
+            return await GetAllAsync<VersionChangeDto>(sql, sort: "Code desc");
+        }
+
+        /// <summary>
+        /// The changes listed under one version name, with the same columns and order as the list
+        /// by sub-system.
+        /// </summary>
+        public async Task<ResultSet<VersionChangeDto>> GetAllVersionChangeAsync(string name)
+        {
+            const string sql = @"SELECT
+   T1.Code,
+   T1.Title,
+   T1.Type,
+   TypeName = 
+       CASE 
+           WHEN ISNULL(T1.Type,1) = 1 THEN N'اضافه شده'
+           WHEN ISNULL(T1.Type,1) = 2 THEN N'رفع شده'
+           WHEN ISNULL(T1.Type,1) = 3 THEN N'بهبود یافته'
+           WHEN ISNULL(T1.Type,1) = 4 THEN N'تغییر یافته'
+           WHEN ISNULL(T1.Type,1) = 5 THEN N'امنیتی'
+           WHEN ISNULL(T1.Type,1) = 6 THEN N'حذف شده'
+       END,  
+   VersionName = T1.VerA,
+   VersionPersianDate = dbo.Fn_Gn_GetDate10(T2.CreateDate)
+FROM ValtelixPlusExtDbApp..Gn_VersionChanges T1
+INNER JOIN ValtelixPlusExtDbApp..Gn_Version T2 ON T2.AppBuild = T1.VerA
+WHERE ISNULL(T1.PlatFormType,0) = 1 AND T1.VerA = @Name";
+
+            return await GetAllAsync<VersionChangeDto>(sql, sort: "Code desc", param: new { Name = name });
+        }
+
+        /// <summary>
+        /// The name of the newest version that has changes for the module's sub-system; null when
+        /// there is none.
+        /// </summary>
+        public async Task<string> GetLastVersionNameAsync(ValtelixModule module)
+        {
+            const string sql = @"SELECT TOP 1 T1.VerA
+FROM ValtelixPlusExtDbApp..Gn_VersionChanges T1
+INNER JOIN ValtelixPlusExtDbApp..Gn_Version T2 ON T2.AppBuild = T1.VerA
+WHERE ISNULL(T1.PlatFormType,0) = 1 AND ISNULL(T1.SubSystemCode,1) = @SubSystem
+ORDER BY T2.CreateDate DESC, T1.Code DESC";
+
+            return await _connectionContext.QueryFirstOrDefaultAsync<string>(sql, new { SubSystem = module.ToInt() });
         }
     }
 }

@@ -778,6 +778,12 @@ WHERE 1=1
       string sql = $@"SELECT COUNT(*) FROM Tarafh WHERE Code = {code}";
       return await this._connectionContext.ExecuteScalarAsync<long>(sql) > 0;
    }
+   /// <summary>
+   /// Same existence test as IsEntityExistsAsync, under the name the shop invoice validators use.
+   /// </summary>
+   public async Task<bool> IsExiteAsync(long code, CancellationToken cancellationToken = default) {
+      return await IsEntityExistsAsync(code);
+   }
    public async Task<bool> IsDuplicatedAsync(string fullName, long? code = null) {
       string sql = $@"SELECT COUNT(*) FROM TarafhV
 WHERE Replace(FullNameFamil,' ','') = @FullName

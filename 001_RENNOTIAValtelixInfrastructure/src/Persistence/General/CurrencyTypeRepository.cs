@@ -132,6 +132,14 @@ FROM HS_Arzha ";
         return await _connectionContext.ExecuteScalarAsync<long>(sql, new { Code = code }) > 0;
     }
     /// <summary>
+    /// True when a currency type with the code of the given one exists.
+    /// </summary>
+    public async Task<bool> IsExiteAsync(CurrencyTypeDto currencyType, CancellationToken cancellationToken = default)
+    {
+        return await IsEntityExistsAsync(currencyType.Code);
+    }
+
+    /// <summary>
     /// ثبت لاگ عملیات بر روی موجودیت 
     /// </summary>
     /// <param name="description">شرح عملیات</param>

@@ -133,6 +133,15 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.General
         }
 
         /// <summary>
+        /// True when any fiscal year of the list matches the predicate.
+        /// </summary>
+        public async Task<bool> IsExiteAsync(Func<FiscalYearDto, bool> predicate, CancellationToken cancellationToken = default)
+        {
+            var fiscalYears = await GetAllAsync();
+            return fiscalYears.Result.Any(predicate);
+        }
+
+        /// <summary>
         /// The three tests catch a new range that covers an existing year, or has its start or its
         /// end inside one. Bounds are inclusive, so years that share a boundary day overlap. For
         /// example, 2024-01-01..2024-12-31 and 2024-12-31..2025-12-30 share 2024-12-31. Excluding

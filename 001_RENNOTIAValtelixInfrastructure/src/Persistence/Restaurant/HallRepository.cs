@@ -305,6 +305,12 @@ internal sealed class HallRepository : GenericRepository, IHallRepository
         return await _connectionContext.QueryAsync<HallSummaryDto>(sql);
     }
 
+    /// <summary>
+    /// The tables of one hall.
+    /// </summary>
+    public async Task<ResultSet<HallTableDto>> GetTablesAsync(short code)
+        => await GetTablesAsync((short?)code);
+
     public async Task<ResultSet<HallTableDto>> GetTablesAsync(short? code)
     {
         string sql = "SELECT * FROM Res_Hall_Table \r\nWHERE 1=1 \r\n";

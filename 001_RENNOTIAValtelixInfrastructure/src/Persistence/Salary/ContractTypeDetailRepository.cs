@@ -132,11 +132,14 @@ WHERE Code = @Code";
         }
 
         /// <summary>
-        /// Without a contract type code every period of every type is returned.
+        /// Without a contract type code every period of every type is returned. selectionCriteria,
+        /// when given, is a WHERE clause applied over the rate columns of that list.
         /// </summary>
-        public async Task<ResultSet<ContractTypeDetailDto>> GetAllAsync(int? contractTypeCode, string filter = null, string sort = null, int pageNo = -1)
+        public async Task<ResultSet<ContractTypeDetailDto>> GetAllAsync(int? contractTypeCode, string filter = null, string sort = null, int pageNo = -1, string? selectionCriteria = null)
         {
             string sql = GetSql(contractTypeCode: contractTypeCode);
+            if (!string.IsNullOrWhiteSpace(selectionCriteria))
+                sql = $"SELECT * FROM ({sql}) T {selectionCriteria}";
             return await base.GetAllAsync<ContractTypeDetailDto>(sql, filter, pageNo, sort);
         }
 

@@ -53,6 +53,18 @@ WHERE 1=1
         return await GetAllAsync<WageFactorDto>(sql, filter, pageNo, sort);
     }
 
+    /// <summary>
+    /// Factors matching sqlCondition, a WHERE clause over the factor columns as GetSql names them
+    /// (Type, IsAmount, LatinName ...).
+    /// </summary>
+    public async Task<ResultSet<WageFactorDto>> GetAllAsync(string sqlCondition, int pageNumber = -1)
+    {
+        var sql = $@"SELECT * FROM ({GetSql()}) T
+{sqlCondition}";
+
+        return await GetAllAsync<WageFactorDto>(sql, pageNo: pageNumber);
+    }
+
     public async Task<ResultSet<WageFactorItemDto>> GetItemsAsync(bool? isDec = null, bool? isAmount = null, WageFactorType? type = null, string? search = null, string? selectedCode = null)
     {
         var sortTemp = GetSortCombo(selectedCode, "Priority", "Code");

@@ -41,6 +41,25 @@ WHERE CodeDore = {inventoryTakingCode}";
     }
 
     /// <summary>
+    /// Clears the surplus document link of every stock count of the login's fiscal year that
+    /// points at one of the given warehouse documents.
+    /// </summary>
+    public async Task UnLinkAdditionalWareHouseDocumentAsync(IEnumerable<long> serials)
+    {
+        const string sql = "UPDATE An_DoreAnbargardani SET CodeSanadEzafi = NULL WHERE CodeSanadEzafi IN @Serials AND SalMali = @FiscalYear";
+        await _connectionContext.ExecuteAsync(sql, new { Serials = serials, FiscalYear = _fiscalYear });
+    }
+
+    /// <summary>
+    /// Clears the shortage document link the same way.
+    /// </summary>
+    public async Task UnLinkDeductionWareHouseDocumentAsync(IEnumerable<long> serials)
+    {
+        const string sql = "UPDATE An_DoreAnbargardani SET CodeSanadKasr = NULL WHERE CodeSanadKasr IN @Serials AND SalMali = @FiscalYear";
+        await _connectionContext.ExecuteAsync(sql, new { Serials = serials, FiscalYear = _fiscalYear });
+    }
+
+    /// <summary>
     /// ExecuteScalarAsync&lt;long&gt; returns 0 when no stock count has this surplus document, so 0
     /// means "not linked".
     /// </summary>
