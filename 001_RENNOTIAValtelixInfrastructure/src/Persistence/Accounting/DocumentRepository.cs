@@ -18,7 +18,6 @@ using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Domain.Entities.Accounting;
 using RENNOTIA.Valtelix.Domain.Enums;
 using RENNOTIA.Valtelix.Domain.ValueObjects;
-using RENNOTIA.Valtelix.Utils;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
 {
@@ -762,6 +761,19 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
                              $"   AND ISNULL(IsSanadUpdated,0)= 0 {Environment.NewLine}" +
                              $"   AND Code IN ({numbers.Join(",")}) ";
             return await _connectionContext.ExecuteScalarAsync<long>(sqlCommand) == numbers.Count();
+        }
+
+        /// <summary>
+        /// True when the document of that number and fiscal year is in the certain state.
+        /// </summary>
+        public async Task<bool> IsCertainedAsync(long number, short fiscalYear)
+        {
+            var sqlCommand = $"SELECT COUNT(*) {Environment.NewLine}" +
+                             $"FROM TblSanad WITH(NOLOCK) {Environment.NewLine}" +
+                             $"WHERE SalMali = @FiscalYear{Environment.NewLine}" +
+                             $"   AND Code = @Number{Environment.NewLine}" +
+                             $"   AND Gatee = 1 ";
+            return await _connectionContext.ExecuteScalarAsync<long>(sqlCommand, new { Number = number, FiscalYear = fiscalYear }) > 0;
         }
 
         public async Task<bool> IsInNoteStateAsync(IEnumerable<long> numbers)

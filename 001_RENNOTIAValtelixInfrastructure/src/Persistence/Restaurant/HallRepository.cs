@@ -8,7 +8,6 @@ using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Hall;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Restaurant.HallAggregate;
-using RENNOTIA.Valtelix.Infrastructure.Utils;
 using static Dapper.SqlMapper;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Restaurant;
@@ -305,6 +304,12 @@ internal sealed class HallRepository : GenericRepository, IHallRepository
 
         return await _connectionContext.QueryAsync<HallSummaryDto>(sql);
     }
+
+    /// <summary>
+    /// The tables of one hall.
+    /// </summary>
+    public async Task<ResultSet<HallTableDto>> GetTablesAsync(short code)
+        => await GetTablesAsync((short?)code);
 
     public async Task<ResultSet<HallTableDto>> GetTablesAsync(short? code)
     {
