@@ -110,6 +110,16 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Base
             string sql = $"DELETE Factor_TasvehTrs WHERE Factor_Salmali = {fiscalYear} AND Factor_No IN ({serials.Join(",")})";
             await _connectionContext.ExecuteAsync(sql);
         }
+
+        /// <summary>
+        /// Marks the invoices as sent to the customer club, so that the sendable-invoice query
+        /// (IsSent = 0) no longer picks them up.
+        /// </summary>
+        public async Task SetFactorIsSent(IEnumerable<long> serials, short fiscalYear)
+        {
+            const string sql = "UPDATE Factor SET IsSent = 1 WHERE SalMali = @FiscalYear AND Code IN @Serials";
+            await _connectionContext.ExecuteAsync(sql, new { FiscalYear = fiscalYear, Serials = serials.ToList() });
+        }
         #endregion
 
         #region Properites
@@ -452,6 +462,41 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Base
             return await _connectionContext.QueryAsync<long>(sql);
         }
        
+        /// <summary>
+        /// The stored lines of the invoice whose code the given item list no longer holds: the same
+        /// lines UpdateItemsAsync removes when the invoice is saved with these items. New items
+        /// (no code yet) keep no stored line.
+        /// </summary>
+        public async Task<IEnumerable<FactorItemLiteDto>> GetDeletedProductsAsync(short fiscalYear, long serial, IEnumerable<FactorItemParamDto> items)
+        {
+            var keptCodes = items?.Where(x => x.Code > 0).Select(x => x.Code!.Value).ToList() ?? [];
+            #region query
+            const string sql = """
+                SELECT
+                   Code = Rz.Code,
+                   ProductCode = Rz.Code_Kala,
+                   ProductPropertyCode = Rz.CodePartProperty,
+                   ProductName = LTRIM(RTRIM(ISNULL(Pr.Name, Ka.Name))),
+                   ProductId = Ka.Shenaseh + ISNULL('-' + CAST(Rz.CodePartProperty as varchar), ''),
+                   UnitCode = Rz.Code_Unit,
+                   UnitName = Un.Name,
+                   StoreCode = Rz.Code_Anbar,
+                   StoreName = An.Name,
+                   Qty = ABS(Rz.Qty),
+                   InCode = Rz.CodeRizIn
+                FROM RizFactor Rz
+                INNER JOIN Kala Ka ON Ka.Code = Rz.Code_Kala
+                LEFT JOIN Kala_Unit Un ON Un.Code = Rz.Code_Unit
+                LEFT JOIN Anbar An ON An.Code = Rz.Code_Anbar
+                LEFT JOIN An_PartProperty Pr ON Pr.Code = Rz.CodePartProperty
+                WHERE Rz.Factor_No = @Serial
+                  AND Rz.SalMali = @FiscalYear
+                  AND Rz.Code NOT IN @KeptCodes
+                """;
+            #endregion
+            return await _connectionContext.QueryAsync<FactorItemLiteDto>(sql, new { Serial = serial, FiscalYear = fiscalYear, KeptCodes = keptCodes });
+        }
+
         public async Task<List<long>> GetDeletedRowStore(long invoiceSerial , short fiscalYear)
         {
             #region query
