@@ -88,7 +88,7 @@ WHERE Ko_State {(level != DetailAccountLevel.Both ? $"= {level.ToInt()}" : "IN(2
       var baseSql = GetSql(level: level);
 
       return await GetAllAsync<DetailAccountGroupDto>(
-         sql: baseSql, filter: filter, page.GetValueOrDefault(1), sort: sort
+         sqlCommand: baseSql, filter: filter, page.GetValueOrDefault(1), sort: sort
       );
    }
 

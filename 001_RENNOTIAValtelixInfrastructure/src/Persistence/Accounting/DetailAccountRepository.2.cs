@@ -156,7 +156,7 @@ INNER JOIN tblMoain Mo ON Mo.Code = Tf.CodeMoain
 WHERE " + (selectedId.IsNotEmpty() ? "Tf.Id=@SelectedKey" : "Tf.Code = @SelectedKey");
 
             return await GetAllAsync<DetailAccountItemDto>(sql, filter, pageNo, sort,
-                parameters: new { SelectedKey = (selectedId.IsNotEmpty() ? selectedId : selectedCode)?.Split("|")[0] });
+                param: new { SelectedKey = (selectedId.IsNotEmpty() ? selectedId : selectedCode)?.Split("|")[0] });
         }
 
         public async Task<ResultSet<DetailAccountItemDto>> GetItemsByLevelAsync(DetailAccountLevel level, long? subsidiaryAccountCode, long? groupCode,
@@ -388,7 +388,7 @@ WHERE (T2.Balance > ISNULL(EtebarBD,0) AND ISNULL(EtebarBD,0) > 0) OR (T2.Balanc
             IEnumerable<SystemModule> issuerSystems, bool hasTurnover, bool hasBalance, string? filter = null, string? sort = null, int pageNo = 0)
         {
             var sql = GetTurnoverSql(level, groupAccountCode, ledgerAccountCode, subsidiaryAccountCode, detailAccountCode, costCenterAccountCode, projectAccountCode, fromDate, toDate, fromNumber, toNumber, isFinalized, fromFiscalYear, toFiscalYear, types, states,issuerSystems, hasTurnover, hasBalance);
-            return await GetAllAsync<DetailAccountTurnoverDto>(sql, filter, pageNo, sort, parameters: new {FromDate=fromDate,ToDate=toDate});
+            return await GetAllAsync<DetailAccountTurnoverDto>(sql, filter, pageNo, sort, param: new {FromDate=fromDate,ToDate=toDate});
         }
 
         public async Task<AccountTurnoverActionDto?> GetTurnoverActionAsync(string actionFooter,DetailAccountLevel level, long? groupAccountCode,

@@ -1105,7 +1105,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
                              "   @Type," + Environment.NewLine +
                              "   @BranchCode," + Environment.NewLine +
                              "   'TblSanad'";
-            await _connectionContext.InsertAsync(sqlCommand, new DynamicParameters(entity), logModel: entity);
+            await _connectionContext.InsertAsync<Document>(sqlCommand, new DynamicParameters(entity), entity: entity);
         }
 
 
@@ -1137,7 +1137,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
                              "   @CurrencyTypeCode," + Environment.NewLine +
                              "   @CurrencyDebit," + Environment.NewLine +
                              "   @CurrencyCredit";
-            await _connectionContext.InsertAsync(sqlCommand, new DynamicParameters(entity), logModel: entity);
+            await _connectionContext.InsertAsync<DocumentItem>(sqlCommand, new DynamicParameters(entity), entity: entity);
         }
 
         /// <summary>
@@ -1161,7 +1161,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
                 entity.Summary, DateLocal = entity.DateLocal, entity.Date, entity.FiscalYear
             };
 
-            await _connectionContext.UpdateAsync(sqlCommand, parameters, logModel: entity);
+            await _connectionContext.UpdateAsync<Document>(sqlCommand, parameters, entity: entity);
         }
 
         private async Task UpdateItemAsync(DocumentItem item)
@@ -1192,7 +1192,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
                 item.DocumentNumber, item.FiscalYear, item.Code
             };
 
-            await _connectionContext.UpdateAsync(sqlCommand, parameters, logModel: item);
+            await _connectionContext.UpdateAsync<DocumentItem>(sqlCommand, parameters, entity: item);
         }
 
         /// <summary>

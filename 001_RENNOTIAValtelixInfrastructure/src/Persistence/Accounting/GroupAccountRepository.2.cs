@@ -117,7 +117,7 @@ WHERE Replace(Name,' ','') = @Name
     public async Task InsertLogAsync(string description, string operationName, string keyValue)
     {
         // When there is no login, the user code falls back to 0.
-        await _connectionContext.InsertGeneralLogAsync(description,
+        await InsertGeneralLogAsync(description,
           operationName, _tokenHelper.LoginInfo?.UserCode.ToInt() ?? 0, keyValue, "Code", _translate.GetValue("گروه حساب")!);
     }
 

@@ -88,10 +88,10 @@ WHERE Code = {code}";
     {
         var sql = GetSql(groupCode: groupCode);
         return await GetAllAsync<LedgerAccountDto>(
-                sql: sql,
+                sqlCommand: sql,
                 filter: filter,
                 pageNo: pageNo,
-                sorts: sort);
+                sort: sort);
     }
 
     public async Task<ResultSet<CodeNameModel>> GetItemsAsync(
@@ -100,18 +100,18 @@ WHERE Code = {code}";
         int page = 0)
     {
         var sorts = GetSortCombo(
-            toValue: selectedCode,
-            valueField: nameof(LedgerAccountDto.Code),
-            firstValueDescriptor: nameof(LedgerAccountDto.Code));
+            selectedCode: selectedCode,
+            defaultSort: nameof(LedgerAccountDto.Code),
+            fieldCode: nameof(LedgerAccountDto.Code));
         var filter = GetFilterCombo(search, nameof(LedgerAccountDto.Code), nameof(LedgerAccountDto.Name));
 
         string sql = $@"SELECT Code,
    Name
 FROM TblKol ";
         return await GetAllAsync<CodeNameModel>(
-            sql: sql,
+            sqlCommand: sql,
             filter: filter,
-            sorts: sorts,
+            sort: sorts,
             pageNo: page);
     }
 
@@ -172,9 +172,9 @@ WHERE Replace(Name,' ','') = @Name
             fromDate, toDate, fromNumber, toNumber, isFinalized, fromFiscalYear, toFiscalYear,
             types, states, issuerSystems, hasTurnover, hasBalance, selectionCriteria);
         var resultSet = await GetAllAsync<LedgerAccountTurnoverDto>(
-            sql: sql,
+            sqlCommand: sql,
             filter: filter,
-            sorts: sort,
+            sort: sort,
             pageNo: pageNo
         );
         return resultSet;

@@ -163,7 +163,7 @@ WHERE Code IN ({codes.Join(",")})
 
         // The date bounds go in as parameters because GetSql references @FromDate and @ToDate
         // rather than inlining them.
-        return await GetAllAsync<ReferenceDocumentDto>(sql: sql,
+        return await GetAllAsync<ReferenceDocumentDto>(sqlCommand: sql,
                                                        filter: filter,
                                                        pageNo: pageNo,
                                                        sort: sort,
@@ -195,12 +195,12 @@ WHERE Code IN ({codes.Join(",")})
                                      string operationName,
                                      string keyValue)
     {
-        _ = await InsertGeneralLogAsync(description: description,
-                                        module: operationName,
-                                        user: this._tokenHelper.LoginInfo?.UserCode.ToInt() ?? 0,
+        await InsertGeneralLogAsync(description: description,
+                                        operationName: operationName,
+                                        userCode: this._tokenHelper.LoginInfo?.UserCode.ToInt() ?? 0,
                                         keyValue: keyValue,
                                         keyName: "Code;FiscalYear",
-                                        entityName: this._translate.GetValue("سند مرجع"));
+                                        tblName: this._translate.GetValue("سند مرجع"));
     }
 
     #endregion

@@ -90,19 +90,19 @@ WHERE Code = @Code";
     {
         var sql = GetSql(subsidiaryAccountCode: subsidiaryAccountCode);
 
-        return await GetAllAsync<StandardDescriptionDto>(sql: sql, filter, pageNo, sort);
+        return await GetAllAsync<StandardDescriptionDto>(sqlCommand: sql, filter, pageNo, sort);
     }
 
     public async Task InsertLogAsync(string description,
                                      string operationName,
                                      string keyValue)
     {
-        _ = await InsertGeneralLogAsync(description: description,
-                                        module: operationName,
-                                        user: this._tokenHelper.LoginInfo?.UserCode.ToInt() ?? 0,
+        await InsertGeneralLogAsync(description: description,
+                                        operationName: operationName,
+                                        userCode: this._tokenHelper.LoginInfo?.UserCode.ToInt() ?? 0,
                                         keyValue: keyValue,
                                         keyName: "Code",
-                                        entityName: this._translate.GetValue("شرح استاندارد حسابداری"));
+                                        tblName: this._translate.GetValue("شرح استاندارد حسابداری"));
     }
 
     #endregion

@@ -39,7 +39,7 @@ internal sealed class CampaignRepository(IConnectionContext connectionContext) :
         #endregion
         // The output parameter writes the new identity back into entity.Id, and the discount loop
         // below depends on it to set each discount's parent id.
-        await _connectionContext.ExecuteAsync(sql, new Dapper.DynamicParameters(entity).Output(entity, x => x.Id));
+        await _connectionContext.ExecuteAsync(sql, new global::Dapper.DynamicParameters(entity).Output(entity, x => x.Id));
 
         if (entity.Discounts != null)
         {
@@ -68,7 +68,7 @@ internal sealed class CampaignRepository(IConnectionContext connectionContext) :
                         WHERE Id = @Id
                   """;
         #endregion
-        var affectedRows = await _connectionContext.ExecuteAsync(sql, new Dapper.DynamicParameters(entity));
+        var affectedRows = await _connectionContext.ExecuteAsync(sql, new global::Dapper.DynamicParameters(entity));
 
         // Children are replaced rather than merged: targets go first because they are found
         // through their discounts, then discounts, then the current Discounts collection is
@@ -222,7 +222,7 @@ internal sealed class CampaignRepository(IConnectionContext connectionContext) :
         bool? isActive = null)
     {
         var whereClauses = new List<string>();
-        var parameters = new Dapper.DynamicParameters();
+        var parameters = new global::Dapper.DynamicParameters();
 
         if (startDate != null)
         {
@@ -398,7 +398,7 @@ internal sealed class CampaignRepository(IConnectionContext connectionContext) :
 
         // As with campaigns, the generated Id is written back into the discount before its targets
         // are linked to it.
-        await _connectionContext.ExecuteAsync(sql, new Dapper.DynamicParameters(entity).Output(entity, x => x.Id));
+        await _connectionContext.ExecuteAsync(sql, new global::Dapper.DynamicParameters(entity).Output(entity, x => x.Id));
 
         if (entity.Targets != null)
         {
@@ -426,7 +426,7 @@ internal sealed class CampaignRepository(IConnectionContext connectionContext) :
                   """;
         #endregion
 
-        await _connectionContext.ExecuteAsync(sql, new Dapper.DynamicParameters(entity).Output(entity, x => x.Id));
+        await _connectionContext.ExecuteAsync(sql, new global::Dapper.DynamicParameters(entity).Output(entity, x => x.Id));
     }
 
     private async Task DeleteDiscountAsync(int campaignId)

@@ -179,7 +179,7 @@ WHERE ISNULL(IsSeen, 0) <> 1
 
             // A notice with a null LockSerial or a null NameWebUser applies to everyone. Notices
             // with IsSeen set to 1 are hidden, and a null IsSeen counts as unseen.
-            return await GetAllAsync<BannerDto>(sql, filter, pageNo, sort, parameters: new
+            return await GetAllAsync<BannerDto>(sql, filter, pageNo, sort, param: new
             {
                 LockSerial = lockSerial,
                 UserName = username

@@ -508,7 +508,7 @@ FROM CustomerOrders;";
       return await this.GetActionFooterAsync<CorrespondentActionDto>(actionFooter, sql, filter);
    }
    public async Task<ResultSet<CorrespondentItemDto>> GetItemsAsync(bool? isAudience = null, FinancialType? financialType = null, bool? assignToPersonnel = null, bool? isActive = null, string? search = null, string? selectedCode = null, int pageNo = 1, bool? byIdentity = null) {
-      var sortCombo = GetSortCombo(selectedCode, "Code desc", primaryKeyName: "Code");
+      var sortCombo = GetSortCombo(selectedCode, "Code desc", fieldCode: "Code");
       var filterCombo = GetFilterCombo(search, "Code", "Name", "Code,Name,MobileNo,MobileNo2,Tel,Tel2,Tel3");
       if (byIdentity is { } value && value) {
          filterCombo = "WHERE ((Code=" + search.ToLong(-1) + "))";
@@ -569,7 +569,7 @@ WHERE 1=1
  WHERE LEN(MobileNo)>9 
    AND SUBSTRING(BirthDate,6,5) = SUBSTRING(@BirthDate,6,5)
    AND IsActive = 1";
-      var result = await base.GetAllAsync<CorrespondentItemDto>(sql, model: new {BirthDate = birthDate});
+      var result = await base.GetAllAsync<CorrespondentItemDto>(sql, param: new {BirthDate = birthDate});
       return result;
    }
    public async Task<bool> HasLinkDetailAccountAsync(long detailAccountCode) {

@@ -149,8 +149,8 @@ FROM HS_Arzha ";
     {
         await InsertGeneralLogAsync(description, operationName,
                              _tokenHelper.LoginInfo?.UserCode.ToInt(-1)??0, 
-                             keyValue, keyFieldName:"Code", 
-                             tableName: _translate.GetValue("نوع ارز"));
+                             keyValue, keyName:"Code", 
+                             tblName: _translate.GetValue("نوع ارز"));
     }
     #endregion Methods
     #region Private Methods

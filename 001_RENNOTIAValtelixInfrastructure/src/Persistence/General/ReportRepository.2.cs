@@ -20,8 +20,8 @@ internal sealed class ReportRepository(IConnectionContext connectionContext)
         string? selectedCode = null)
     {
         // The combo sort is used when present, and otherwise the list is ordered by Code.
-        string valueName = (GetSortCombo(selectedCode: selectedCode, valueName: "Name", displayName: "Code") ?? "Code");
-        string filter = GetFilterCombo(search: search, valueName: "Code", displayName: "Name")!;
+        string valueName = (GetSortCombo(selectedCode: selectedCode, defaultSort: "Name", fieldCode: "Code") ?? "Code");
+        string filter = GetFilterCombo(search: search, fieldCode: "Code", fieldName: "Name")!;
 
         var sql = $"""
             SELECT 
@@ -48,7 +48,7 @@ internal sealed class ReportRepository(IConnectionContext connectionContext)
                                             filter: filter,
                                             pageNo: 1,
                                             sort: valueName,
-                                            cmdParams: new { ReportGroupName = reportGroupName });
+                                            param: new { ReportGroupName = reportGroupName });
     }
 
     /// <summary>

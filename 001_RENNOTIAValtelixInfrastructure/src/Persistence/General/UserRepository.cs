@@ -270,7 +270,7 @@ WHERE T1.CodeUser = {code}";
         sort ??= "Code";
         var sql = GetSql(name: name, mobileNo: mobileNo, isActive: isActive, databaseName: databaseName);
 
-        return await base.GetAllAsync<UserDto>(sql, filter, pageNo, sort, parametter: new { name, mobileNo });
+        return await base.GetAllAsync<UserDto>(sql, filter, pageNo, sort, param: new { name, mobileNo });
     }
 
     public async Task<ResultSet<CodeNameModel>> GetAllInBranchAsync(long branchCode)

@@ -83,7 +83,7 @@ WHERE Code = @Code";
         public async Task<ResultSet<CodeNameModel>> GetItemsAsync(string? search = null, string? selectedCode = null, int? pageNo = 1)
         {
             string sort = GetSortCombo(selectedCode, "Name", "Code");
-            string filter = GetFilterCombo(search: search, codeFields: "Code", nameFields: "Name");
+            string filter = GetFilterCombo(search: search, fieldCode: "Code", fieldName: "Name");
 
             var sql = @"SELECT 
    Code,
@@ -91,7 +91,7 @@ WHERE Code = @Code";
 FROM Tl_HazinehKhadamatTypes ";
 
             // A null page number falls back to page 1.
-            return await GetAllAsync<CodeNameModel>(sql: sql, filter: filter, pageNo: pageNo ?? 1, sort: sort);
+            return await GetAllAsync<CodeNameModel>(sqlCommand: sql, filter: filter, pageNo: pageNo ?? 1, sort: sort);
         }
 
         /// <summary>
@@ -127,8 +127,8 @@ WHERE 1=1
                 operationName: operationName,
                 userCode: _tokenHelper.LoginInfo?.UserCode.ToInt() ?? 0,
                 keyValue: keyValue,
-                entityName: "Code",
-                screenName: _translate.GetValue("نوع هزینه تولید"));
+                keyName: "Code",
+                tblName: _translate.GetValue("نوع هزینه تولید"));
         }
     }
 }

@@ -89,7 +89,7 @@ WHERE Code = @Code";
         await InsertGeneralLogAsync(description: description,
                                        operationName: operationName,
                                         userCode: ((LoginInfoModel?)tokenHelper.LoginInfo)?.UserCode.ToInt(-1) ?? -1,
-                                       keyValue: keyValue, logKeyName: nameof(Request.Code), commandTypeText: translate.GetValue("درخواست تولید"));
+                                       keyValue: keyValue, keyName: nameof(Request.Code), tblName: translate.GetValue("درخواست تولید"));
 
     }
 }

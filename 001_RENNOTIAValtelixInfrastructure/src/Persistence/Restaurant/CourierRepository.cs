@@ -129,7 +129,7 @@ T.Date,T.Time,Fc.CodeAtf,Sl.NetPrice,Od.Code,Od.DeliveryLat,Od.DeliveryLng,
 Fc.EtcTel,DeliveryCourierShareAmount,Fc.RoundAmount,Fc.SalMali";
 
         return await GetAllAsync<CourierTransportDto>(
-            sql: sqlContext,
+            sqlCommand: sqlContext,
             filter: filter,
             pageNo: pageNo,
             sort: sort

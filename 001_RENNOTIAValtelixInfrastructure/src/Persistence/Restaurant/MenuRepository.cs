@@ -244,7 +244,7 @@ FROM Res_Menu
 WHERE 1=1 
    AND IsActive = 1";
 
-        return await GetAllAsync<MenuItemDto>(sqlCommand, filterCommand, filterColumnsCount: 1, sort: sortCommand);
+        return await GetAllAsync<MenuItemDto>(sqlCommand, filterCommand, sort: sortCommand);
     }
     public async Task<ResultSet<MenuItemDto>> GetItemsBySaloonAsync(
         string? search = null,
@@ -264,7 +264,7 @@ WHERE 1=1
    AND IsActive = 1
    {(hallCode is not null && hallCode > 0 ? $"AND Code in (select MenuCode from Res_Hall_Menu where HallCode = {hallCode})" : "")}";
 
-        return await GetAllAsync<MenuItemDto>(sqlCommand, filterCommand, filterColumnsCount: 1, sort: sortCommand);
+        return await GetAllAsync<MenuItemDto>(sqlCommand, filterCommand, sort: sortCommand);
     }
     /// <summary>
     /// Categories come back in their OrderNo order.
@@ -329,11 +329,10 @@ WHERE 1=1
         // when no translation is found.
         await InsertGeneralLogAsync(description: description,
             operationName: operationName,
-            userId: _tokenHelper.LoginInfo?.UserCode.ToInt(-1) ?? 0,
+            userCode: _tokenHelper.LoginInfo?.UserCode.ToInt(-1) ?? 0,
             keyValue: keyValue,
             keyName: nameof(Menu.Code),
-            tableNameFa: _translate.GetValue("منو") ?? nameof(Menu),
-            tableNameEn: nameof(Menu));
+            tblName: _translate.GetValue("منو") ?? nameof(Menu));
     }
     /// <summary>
     /// Lists products in the menu's categories that carry at least one auto-opening modifier

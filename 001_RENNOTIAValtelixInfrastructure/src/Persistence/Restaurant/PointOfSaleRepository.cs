@@ -241,7 +241,7 @@ LEFT JOIN Anbar An ON Ps.WareHouseCode = An.Code";
             // selectedCode is handed to the sort helper, so the current selection can be ordered
             // relative to the rest by name.
             string sort = GetSortCombo(selectedCode, "Name", "Code");
-            string filter = GetFilterCombo(search: search, codeFields: "Code", nameFields: "Name");
+            string filter = GetFilterCombo(search: search, fieldCode: "Code", fieldName: "Name");
 
             var sql = @"SELECT 
    Code,
@@ -249,7 +249,7 @@ LEFT JOIN Anbar An ON Ps.WareHouseCode = An.Code";
 FROM Sl_PointOfSale";
 
             // Lookups always request page 1.
-            return await GetAllAsync<ShortCodeNameDto>(sql: sql, filter: filter, pageNo: 1, sort: sort);
+            return await GetAllAsync<ShortCodeNameDto>(sqlCommand: sql, filter: filter, pageNo: 1, sort: sort);
         }
 
         public async Task InsertLogAsync(string description, string operationName, string keyValue)
@@ -260,8 +260,8 @@ FROM Sl_PointOfSale";
                 operationName: operationName,
                 userCode: _tokenHelper.LoginInfo?.UserCode.ToInt() ?? 0,
                 keyValue: keyValue,
-                entityName: "Code",
-                screenName: _translate.GetValue("مرکز فروش pos"));
+                keyName: "Code",
+                tblName: _translate.GetValue("مرکز فروش pos"));
         }
 
         private async Task InsertUserAsync(short code, int userCode)

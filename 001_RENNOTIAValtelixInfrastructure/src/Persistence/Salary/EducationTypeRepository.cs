@@ -73,7 +73,7 @@ internal sealed class EducationTypeRepository(IConnectionContext connectionConte
     /// </summary>
     public async Task<ResultSet<CodeNameModel>> GetItemsAsync(string? search = null, string? selectedCode = null)
     {
-        var sorter = GetSortCombo(selectedCode, sortFieldName: "Name");
+        var sorter = GetSortCombo(selectedCode, defaultSort: "Name");
         var filter = GetFilterCombo(search);
 
         const string sql = "SELECT Code,Name FROM HD_Education";

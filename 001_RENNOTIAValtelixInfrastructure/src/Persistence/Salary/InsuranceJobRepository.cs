@@ -66,7 +66,7 @@ internal sealed class InsuranceJobRepository(IConnectionContext connectionContex
 
     public async Task<ResultSet<CodeNameModel>> GetItemsAsync(string? search = null, string? selectedCode = null)
     {
-        var sorter = GetSortCombo(selectedCode, sortFieldName: "Name");
+        var sorter = GetSortCombo(selectedCode, defaultSort: "Name");
         var filter = GetFilterCombo(search);
 
         // Reuses the full select, so rows also carry InsuranceCode besides the Code and Name that

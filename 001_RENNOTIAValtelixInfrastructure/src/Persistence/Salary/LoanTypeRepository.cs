@@ -64,7 +64,7 @@ internal sealed class LoanTypeRepository(IConnectionContext connectionContext) :
     /// </summary>
     public async Task<ResultSet<CodeNameModel>> GetItemsAsync(string? search = null, string? selectedCode = null)
     {
-        var sorter = GetSortCombo(selectedCode, sortFieldName: "Name");
+        var sorter = GetSortCombo(selectedCode, defaultSort: "Name");
         var filter = GetFilterCombo(search);
 
         var query = GetSql();

@@ -97,7 +97,7 @@ WHERE Code = @Code";
     {
         var sql = GetSql(fromDate, toDate);
         return await GetAllAsync<SummaryFormDto>(sql, filter, pageNo, sort,
-            parameters: new { FromDate = fromDate, ToDate = toDate });
+            param: new { FromDate = fromDate, ToDate = toDate });
     }
 
     public async Task<long> GetMaxCodeAsync()

@@ -4,7 +4,7 @@ using Application.Contracts.IHelpers;
 using Application.Contracts.IRepositories.Treasury;
 using Application.DTOs.Treasury.BankAccount;
 using Application.Responses;
-using Dapper;
+using global::Dapper;
 using Domain.Entities.Treasury;
 using System.Data;
 

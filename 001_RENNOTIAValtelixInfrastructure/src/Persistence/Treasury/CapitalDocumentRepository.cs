@@ -63,7 +63,7 @@ WHERE Code = {serial}
                selectionCriteria: selectionCriteria);
 
             return await base.GetAllAsync<CapitalDocumentHeaderDto>(
-            sqlText: sqlText,
+            sqlCommand: sqlText,
             filter: filter,
             pageNo: pageNo,
             sort: sort);
@@ -77,7 +77,7 @@ WHERE Code = {serial}
         {
             var sqlText = GetItemSql(documentSerial);
             return await base.GetAllAsync<CapitalDocumentItemDto>(
-            sqlText: sqlText,
+            sqlCommand: sqlText,
             filter: filter,
             pageNo: pageNo,
             sort: sort);

@@ -192,9 +192,9 @@ internal sealed class CapitalistRepository : GenericRepository, ICapitalistRepos
         // When there is no login info, the log is written with user code 0.
         await this.InsertGeneralLogAsync(description, operationName,
             this.tokenHelper.LoginInfo?.UserCode.ToInt() ?? 0,
-            Code: keyValue,
-            TablePhysicalName: "Code",
-            TableLogicalName: this.translate.GetValue("تنخواه دار"));
+            keyValue: keyValue,
+            keyName: "Code",
+            tblName: this.translate.GetValue("تنخواه دار"));
     }
 
     #region Private 

@@ -150,7 +150,7 @@ WHERE Code=@Code";
                 filter: filter,
                 pageNo: 1,
                 sort: sort,
-                selectList: selectList);
+                fields: selectList);
         }
 
         public async Task<bool> HasLinkSubsidiaryAccountAsync(long subsidiaryAccountCode)

@@ -50,7 +50,7 @@ VALUES (
    @PrintForm)";
 
             await _connectionContext.ExecuteAsync(sql,
-                new Dapper.DynamicParameters(entity)
+                new global::Dapper.DynamicParameters(entity)
                     .Output(entity, x => x.Code));
         }
 
@@ -72,8 +72,8 @@ VALUES(
    @User
 )";
 
-            await _connectionContext.InsertAsync(sql,
-                new Dapper.DynamicParameters(cancelledChequeBookSheet),
+            await _connectionContext.InsertAsync<CancelledChequeBookSheet>(sql,
+                new global::Dapper.DynamicParameters(cancelledChequeBookSheet),
                 entity: cancelledChequeBookSheet);
         }
 
@@ -90,7 +90,7 @@ SET Code_Bank = @BankCode,
     PrintForm = @PrintForm 
 WHERE Code = @Code ";
 
-            await _connectionContext.ExecuteAsync(sql, new Dapper.DynamicParameters(entity));
+            await _connectionContext.ExecuteAsync(sql, new global::Dapper.DynamicParameters(entity));
         }
 
         public async Task DeleteAsync(long code)
@@ -102,7 +102,7 @@ WHERE Code = @Code ";
         public async Task DeleteCancelledChequeBookSheetAsync(CancelledChequeBookSheet cancelledChequeBookSheet)
         {
             var sql = @"DELETE CancelledChequeBookSheet WHERE ChequeBookCode = @ChequeBookCode AND ChequeNumber = @ChequeNumber";
-            await _connectionContext.Delete2Async(sql, cancelledChequeBookSheet);
+            await _connectionContext.Delete2Async<CancelledChequeBookSheet>(sql, cancelledChequeBookSheet);
         }
         /// <summary>
         /// Returns the default value when no book with this code passes the branch filter in
@@ -208,7 +208,7 @@ $@"{GetSql()}
             string fields = "Code,Name,BankCode,BankName,FromNumber,ToNumber";
 
             // Page 1 with a fixed field list keeps lookup results small.
-            return await GetAllAsync<ChequeBookItemsDto>(sql, mainFilterCombo, 1, mainSortCombo, fieldsToSelect: fields);
+            return await GetAllAsync<ChequeBookItemsDto>(sql, mainFilterCombo, 1, mainSortCombo, fields: fields);
         }
 
         public async Task<bool> HasLinkBankAsync(long bankCode)

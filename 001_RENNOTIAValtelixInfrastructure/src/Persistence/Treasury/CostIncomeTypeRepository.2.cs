@@ -45,7 +45,7 @@ VALUES (
    @CashFlowCode)
 SET @Code = SCOPE_IDENTITY()";
 
-            await _connectionContext.ExecuteAsync(sql, new Dapper.DynamicParameters(entity ).Output(entity , x=>x.Code));
+            await _connectionContext.ExecuteAsync(sql, new global::Dapper.DynamicParameters(entity ).Output(entity , x=>x.Code));
         }
         public async Task UpdateAsync(CostIncomeType entity)
         {
@@ -59,7 +59,7 @@ SET @Code = SCOPE_IDENTITY()";
      WHERE Code = @Code 
        AND Type = {entity.Type}";
 
-            await _connectionContext.ExecuteAsync(sql, new Dapper.DynamicParameters(entity));
+            await _connectionContext.ExecuteAsync(sql, new global::Dapper.DynamicParameters(entity));
         }
 
         /// <summary>

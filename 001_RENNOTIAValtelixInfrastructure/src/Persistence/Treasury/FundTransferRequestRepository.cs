@@ -1,3 +1,5 @@
+using RENNOTIA.Valtelix.Application.Models;
+using Dapper;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Treasury;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.FundTransferRequest;

@@ -26,7 +26,7 @@ SET
    MaxSelectCount = @MaxSelectCount
 WHERE Code = @Code";
         
-        await _connectionContext.ExecuteAsync(sql, new Dapper.DynamicParameters(entity));
+        await _connectionContext.ExecuteAsync(sql, new global::Dapper.DynamicParameters(entity));
         
         //findeng detail items
         var oldItems = await GetDetailsByHeaderAsync(entity.Code);

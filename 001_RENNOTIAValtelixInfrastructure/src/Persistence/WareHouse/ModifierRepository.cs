@@ -1,3 +1,4 @@
+using Dapper;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.WareHouse;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;

@@ -261,7 +261,7 @@ ORDER BY Id";
                 entity);
 
             // بروزرسانی گزینه‌ها:
-            var existingOptions = (await _connectionContext.QueryAsync<Question_Option>(
+            var existingOptions = (await _connectionContext.QueryAsync<QuestionOption>(
                 "SELECT * FROM Club_QuestionOptions WHERE QuestionId = @Id", new { Id = entity.Id }))
                 .ToList();
 
