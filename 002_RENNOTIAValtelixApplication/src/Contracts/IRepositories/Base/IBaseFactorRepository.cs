@@ -32,6 +32,11 @@ public interface IBaseFactorRepository
     Task DeleteAsync(long serial, short fiscalYear);
     Task DeleteTaxInfoAsync(long serial, short fiscalYear);
     Task DeleteTrsSettlementAsync(IEnumerable<long> serials, short fiscalYear);
+    /// <summary>
+    /// Marks the invoices as sent to the customer club (IsSent), so that the sendable-invoice
+    /// query no longer picks them up.
+    /// </summary>
+    Task SetFactorIsSent(IEnumerable<long> serials, short fiscalYear);
 
     Task<IEnumerable<FactorHeaderDto>> GetHeaderAsync(IEnumerable<long> serials, short fiscalYear);
     Task<IEnumerable<FactorItemDto>> GetItemsAsync(long serial, short fiscalYear);
@@ -52,6 +57,10 @@ public interface IBaseFactorRepository
     /// </summary>
     Task<IEnumerable<long>?> GetStoresAsync(long serial, short fiscalYear);
     Task<List<long>> GetDeletedRowStore(long invoiceSerial, short fiscalYear);
+    /// <summary>
+    /// The lines of the stored invoice that the given item list no longer holds.
+    /// </summary>
+    Task<IEnumerable<FactorItemLiteDto>> GetDeletedProductsAsync(short fiscalYear, long serial, IEnumerable<FactorItemParamDto> items);
     Task<short> GetSaleModelCodeAsync(long serial, short fiscalYear);
     Task UpdateSaleModelCodeAsync(long serial, short fiscalYear, short saleModelCode, short? shoppingCenterCode = null);
     Task<IEnumerable<long>> GetReferencedDocumentSerialsAsync(long serial, short fiscalYear);

@@ -3,6 +3,7 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Enums;
+using RENNOTIA.Valtelix.Application.Enums.General.Correspondent;
 using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Queries;
 using RENNOTIA.Valtelix.Application.Features.Common;
 using RENNOTIA.Valtelix.Application.Features.General.Correspondent.Commands;
@@ -21,9 +22,9 @@ namespace RENNOTIA.Valtelix.Application.Features.General.Correspondent.Validator
                 var citiesResponse = await mediator.Send(new GetCityItemsQuery { PageNo = -1 });
                 var cities = citiesResponse.Data;
 
-                var checkModule = !(tokenHelper.LoginInfo.ActiveModule == GheyasModule.Melroria || 
-                                    tokenHelper.LoginInfo.ActiveModule == GheyasModule.Meldevik || 
-                                    tokenHelper.LoginInfo.ActiveModule == GheyasModule.CustomerClub);
+                var checkModule = !(tokenHelper.LoginInfo.ActiveModule == ValtelixModule.Melroria || 
+                                    tokenHelper.LoginInfo.ActiveModule == ValtelixModule.Meldevik || 
+                                    tokenHelper.LoginInfo.ActiveModule == ValtelixModule.CustomerClub);
 
                 foreach (var item in command.List)
                 {
