@@ -415,9 +415,9 @@ WHERE (T2.Balance > ISNULL(EtebarBD,0) AND ISNULL(EtebarBD,0) > 0) OR (T2.Balanc
             // so the same report serves the Level1, CostCenter and Activity detail levels.
             var levelSql = level switch
             {
-                DetailAccountLevel.Level1 => "Hasab_No",
+                DetailAccountLevel.Detail => "Hasab_No",
                 DetailAccountLevel.CostCenter => "Mhazineh_no",
-                DetailAccountLevel.Activity => "Project_No",
+                DetailAccountLevel.Project => "Project_No",
                 _ => ""
             };
             // Turnover rows come from VTblTafzili LEFT JOINed to the summed movements, so accounts
@@ -446,8 +446,8 @@ WHERE (T2.Balance > ISNULL(EtebarBD,0) AND ISNULL(EtebarBD,0) > 0) OR (T2.Balanc
        WHERE (1 = 1)  
            AND CodeSanadType IN ({(types.Any() is false ? "-1" : types.Select(x => (int)x).Join(","))})
            {(issuerSystems!=null? $"AND SystemSanad IN ({(issuerSystems.Any()? issuerSystems.Select(x=>"'"+GetSystemName(x) +"'").Join(","): "'-1'")})":"")}
-           {(states != null && states.Contains(DocumentStateTurnover.Temporary).Not() && states.Contains(DocumentStateTurnover.Permanent) ? "AND Gatee = 1" : "")}
-           {(states != null && states.Contains(DocumentStateTurnover.Permanent).Not() && states.Contains(DocumentStateTurnover.Temporary) ? "AND Gatee = 0" : "")}
+           {(states != null && states.Contains(DocumentStateTurnover.Temp).Not() && states.Contains(DocumentStateTurnover.Certain) ? "AND Gatee = 1" : "")}
+           {(states != null && states.Contains(DocumentStateTurnover.Certain).Not() && states.Contains(DocumentStateTurnover.Temp) ? "AND Gatee = 0" : "")}
            {(groupAccountCode.HasValue ? $"AND Code_Group = {groupAccountCode}" : "")} 
            {(ledgerAccountCode.HasValue ? $"AND CodeKol = {ledgerAccountCode}" : "")} 
            {(subsidiaryAccountCode.HasValue ? $"AND Moain_No = {subsidiaryAccountCode}" : "")} 
@@ -466,9 +466,9 @@ WHERE (T2.Balance > ISNULL(EtebarBD,0) AND ISNULL(EtebarBD,0) > 0) OR (T2.Balanc
        GROUP BY {levelSql}
        )T ON T.Code = Rz.Code 
    WHERE 1=1
-       {(level == DetailAccountLevel.Level1 ? "AND Kol_State NOT IN (20, 22) " : "")}
+       {(level == DetailAccountLevel.Detail ? "AND Kol_State NOT IN (20, 22) " : "")}
        {(level == DetailAccountLevel.CostCenter ? "AND kol_state>= 20 AND Rz.CodeKol = 991" : "")}
-       {(level == DetailAccountLevel.Activity ? "AND kol_state>= 20 AND Rz.CodeKol = 990" : "")}
+       {(level == DetailAccountLevel.Project ? "AND kol_state>= 20 AND Rz.CodeKol = 990" : "")}
 )T 
 WHERE 1=1   
 {(subsidiaryAccountCode != null ? $" AND Code IN (SELECT Code FROM VTblTafzili_MoainLink WHERE Moain_No = {subsidiaryAccountCode}) " : "")}

@@ -893,7 +893,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
                                             fiscalYear,
                                             fromDate,
                                             toDate,
-                                            new List<AccDocumentType> { AccDocumentType.Temporary },
+                                            new List<AccDocumentType> { AccDocumentType.Normal },
                                             null,
                                             null,
                                             false,
@@ -941,7 +941,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
             articleType = articleType == DebitCreditType.Credit ? DebitCreditType.Debit : DebitCreditType.Credit;
             var sqlCommand = $"SELECT T1.*{Environment.NewLine}" +
                              $"FROM ({Environment.NewLine}" +
-                             $"   {GetArticlesSql(_fiscalYear, _fiscalYear, types: new List<AccDocumentType> { AccDocumentType.Temporary }, debitCreditType: articleType, selectionCriteria: selectionCriteria)}" + Environment.NewLine +
+                             $"   {GetArticlesSql(_fiscalYear, _fiscalYear, types: new List<AccDocumentType> { AccDocumentType.Normal }, debitCreditType: articleType, selectionCriteria: selectionCriteria)}" + Environment.NewLine +
                              $") T1{Environment.NewLine}" +
                              $"INNER JOIN ({Environment.NewLine}" +
                              $"   SELECT DISTINCT ArticleCode = {(articleType == DebitCreditType.Credit ? "ArtiklBes" : "ArtiklBed")}{Environment.NewLine}" +

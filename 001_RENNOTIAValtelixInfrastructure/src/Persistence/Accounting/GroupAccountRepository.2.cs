@@ -141,8 +141,8 @@ WHERE Replace(Name,' ','') = @Name
        WHERE (1 = 1) 
            AND CodeSanadType IN ({(!types.Any() ? "-1" : types.Select(x => (int)x).Join(","))})
            {(issuerSystems != null ? $@"AND SystemSanad IN ({(!issuerSystems.Any() ? "'-1'" : issuerSystems.Select(x => "'" + GetSystemName(x) + "'").Join(","))})" : "")}
-           {((states != null && !states.Contains(DocumentStateTurnover.Final) && states.Contains(DocumentStateTurnover.Temporary)) ? "AND Gatee = 1" : "")}
-           {((states != null && !states.Contains(DocumentStateTurnover.Temporary) && states.Contains(DocumentStateTurnover.Final)) ? "AND Gatee = 0" : "")}
+           {((states != null && !states.Contains(DocumentStateTurnover.Temp) && states.Contains(DocumentStateTurnover.Certain)) ? "AND Gatee = 1" : "")}
+           {((states != null && !states.Contains(DocumentStateTurnover.Certain) && states.Contains(DocumentStateTurnover.Temp)) ? "AND Gatee = 0" : "")}
            {(ledgerAccountCode != null ? $"AND CodeKol = {ledgerAccountCode}" : "")} 
            {(subsidiaryAccountCode != null ? $"AND Moain_No = {subsidiaryAccountCode}" : "")} 
            {(detailAccountCode != null ? $"AND hasab_no = {detailAccountCode}" : "")} 

@@ -144,8 +144,8 @@ internal sealed partial class GroupAccountRepository :
        WHERE (1 = 1) 
            AND CodeSanadType IN ({(types.Any() ? types.Select(x => (int)x).Join(",") : "-1")})
            {(issuerSystems != null ? $"AND SystemSanad IN ({(issuerSystems.Any() ? issuerSystems.Select(x => "'" + GetSystemName(x) + "'").Join(",") : "'-1'")})" : "")}
-           {(states != null && states.Contains(DocumentStateTurnover.Temporary).Not() && states.Contains(DocumentStateTurnover.Confirmed) ? "AND Gatee = 1" : "")}
-           {(states != null && states.Contains(DocumentStateTurnover.Confirmed).Not() && states.Contains(DocumentStateTurnover.Temporary) ? "AND Gatee = 0" : "")}
+           {(states != null && states.Contains(DocumentStateTurnover.Temp).Not() && states.Contains(DocumentStateTurnover.Certain) ? "AND Gatee = 1" : "")}
+           {(states != null && states.Contains(DocumentStateTurnover.Certain).Not() && states.Contains(DocumentStateTurnover.Temp) ? "AND Gatee = 0" : "")}
            {(ledgerAccountCode != null ? $"AND CodeKol = {ledgerAccountCode}" : "")} 
            {(subsidiaryAccountCode != null ? $"AND Moain_No = {subsidiaryAccountCode}" : "")} 
            {(detailAccountCode != null ? $"AND hasab_no = {detailAccountCode}" : "")} 

@@ -235,8 +235,8 @@ WHERE Replace(Name,' ','') = @Name
            AND CodeSanadType IN ({(!types.Any() ? "-1" : types.Select(x => (int)x).Join(","))})
            {(issuerSystems != null ? "AND SystemSanad IN (" +
                 (!issuerSystems.Any() ? "'-1'" : issuerSystems.Select(x => "'" + GetSystemName(x) + "'").Join(",")) + ")" : "")}
-           {(states != null && !states.Contains(DocumentStateTurnover.EliminationDocuments) && states.Contains(DocumentStateTurnover.ClosingDocuments) ? "AND Gatee = 1" : "")}
-           {(states != null && !states.Contains(DocumentStateTurnover.ClosingDocuments) && states.Contains(DocumentStateTurnover.EliminationDocuments) ? "AND Gatee = 0" : "")}
+           {(states != null && !states.Contains(DocumentStateTurnover.Temp) && states.Contains(DocumentStateTurnover.Certain) ? "AND Gatee = 1" : "")}
+           {(states != null && !states.Contains(DocumentStateTurnover.Certain) && states.Contains(DocumentStateTurnover.Temp) ? "AND Gatee = 0" : "")}
            {(groupAccountCode.HasValue ? $"AND Code_Group = {groupAccountCode}" : "")} 
            {(subsidiaryAccountCode.HasValue ? $"AND Moain_No = {subsidiaryAccountCode}" : "")} 
            {(detailAccountCode.HasValue ? $"AND hasab_no = {detailAccountCode}" : "")} 

@@ -167,7 +167,7 @@ WHERE Code IN ({codes.Join(",")})
                                                        filter: filter,
                                                        pageNo: pageNo,
                                                        sort: sort,
-                                                       where: new { fromDate, toDate }
+                                                       param: new { fromDate, toDate }
                                                        );
     }
 

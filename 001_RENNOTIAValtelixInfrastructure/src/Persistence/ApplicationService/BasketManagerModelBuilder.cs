@@ -87,7 +87,7 @@ public class BasketManagerModelBuilder : IBasketManagerModelBuilder
     
     private async Task<long> GetDefaultCustomerCode()
     {
-        var result = await _mediator.Send(new GetKeyValueQuery { Key = nameof(Enums.RestaurantKeys.DefaultCustomer) });
+        var result = await _mediator.Send(new GetKeyValueQuery { Key = nameof(RestaurantKeys.DefaultCustomer) });
         return result.Data.ToLong();
     }
 

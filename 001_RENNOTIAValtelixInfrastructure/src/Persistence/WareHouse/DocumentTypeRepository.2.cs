@@ -160,7 +160,7 @@ internal sealed class DocumentTypeRepository(IConnectionContext connectionContex
 
             """ 
             + 
-            (isSale.HasValue? $"AND IsAnbar = {isSale.Value.Not().ToByte()}": "");
+            (isSale.HasValue? $"AND IsAnbar = {isSale.Value.Not().ToInt()}": "");
 
         return await GetAllAsync<DocumentTypeParentDto>(sql, null, 0);
     }

@@ -11,5 +11,10 @@ public enum DocumentState
 
     Certain = 3,
 
-    Final = 4
+    Final = 4,
+
+    /// <summary>
+    /// A filter value, not a state a document is saved in: certain or final documents (3 or 4).
+    /// </summary>
+    Intermediate = 5
 }
