@@ -13,13 +13,11 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting;
 
 internal sealed partial class LedgerAccountRepository : GenericRepository, ILedgerAccountRepository
 {
-   private ITokenHelper tokenHelper;
-   private ITranslate translate;
 
    public async Task<long> GetMaxCodeAsync(long groupAccountCode)
    {
-      short headerLength = tokenHelper.LoginInfo!.LedgerAccountLength;
-      short groupLength = tokenHelper.LoginInfo!.GroupAccountLength;
+      short headerLength = _tokenHelper.LoginInfo!.LedgerAccountLength;
+      short groupLength = _tokenHelper.LoginInfo!.GroupAccountLength;
       // Only the first (ledger length - group length) characters of this string are used, so that
       // difference must not exceed its fifty characters.
       string zeros = "00000000000000000000000000000000000000000000000000";
@@ -119,7 +117,7 @@ SELECT @Code   ";
            {(toFiscalYear.HasValue && fromFiscalYear != toFiscalYear ? $"AND SalMali <= {toFiscalYear}" : "")}
            {(fromDate.HasValue ? "AND Doc_DateM >= " + fromDate.GetSystemDateToSql() : "")}
            {(toDate.HasValue ? "AND Doc_DateM <= " + toDate.GetSystemDateToSql() : "")}
-           {(tokenHelper.LoginInfo!.BranchCode.HasValue ? $"AND CodeOwnerShobeh = {tokenHelper.LoginInfo!.BranchCode}" : "")}
+           {(_tokenHelper.LoginInfo!.BranchCode.HasValue ? $"AND CodeOwnerShobeh = {_tokenHelper.LoginInfo!.BranchCode}" : "")}
        GROUP BY CodeKol 
        )Tmp ON Ko.Code = Tmp.CodeKol 
    INNER JOIN Hesab_Groups Hg ON Hg.Code = Ko.Code_Group 

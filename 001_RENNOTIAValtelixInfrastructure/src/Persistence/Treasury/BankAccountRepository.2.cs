@@ -11,8 +11,6 @@ using System.Data;
 
 internal sealed partial class BankAccountRepository : GenericRepository, IBankAccountRepository
 {
-    private readonly ITokenHelper _TokenHelper;
-    private readonly ITranslate _Translate;
 
     #region IBankAccountRepository
     public async Task InsertAsync(BankAccount entity)
@@ -141,9 +139,9 @@ WHERE IsNull(T1.IsActive,0)=1
             {
                 // A key is built only for terminal rows, from the login database, the server index
                 // (0 when absent) and the terminal's own fields.
-                item.PosKey = GetPosKey(_TokenHelper.LoginInfo.Database, item.PosType, item.PosServerIp,
+                item.PosKey = GetPosKey(_tokenHelper.LoginInfo.Database, item.PosType, item.PosServerIp,
                     item.PosTerminalId, item.PosAcceptorId, item.PosSerialNo, item.PosIp,
-                    _TokenHelper.LoginInfo.ServerIndex ?? 0);
+                    _tokenHelper.LoginInfo.ServerIndex ?? 0);
             }
         }
 

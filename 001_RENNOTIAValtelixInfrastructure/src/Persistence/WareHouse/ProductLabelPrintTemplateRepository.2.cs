@@ -10,10 +10,9 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.WareHouse;
 
 internal sealed partial class ProductLabelPrintTemplateRepository : GenericRepository, IProductLabelPrintTemplateRepository
 {
-    private readonly ITranslate _translate;
 
     private string Translate(string key)
     {
-        return _translate.GetValue(key)?.Replace("'", "''");
+        return cui.GetValue(key)?.Replace("'", "''");
     }
 }
