@@ -156,7 +156,7 @@ INNER JOIN tblMoain Mo ON Mo.Code = Tf.CodeMoain
 WHERE " + (selectedId.IsNotEmpty() ? "Tf.Id=@SelectedKey" : "Tf.Code = @SelectedKey");
 
             return await GetAllAsync<DetailAccountItemDto>(sql, filter, pageNo, sort,
-                parameters: new { SelectedKey = (selectedId.IsNotEmpty() ? selectedId : selectedCode)?.Split("|")[0] });
+                param: new { SelectedKey = (selectedId.IsNotEmpty() ? selectedId : selectedCode)?.Split("|")[0] });
         }
 
         public async Task<ResultSet<DetailAccountItemDto>> GetItemsByLevelAsync(DetailAccountLevel level, long? subsidiaryAccountCode, long? groupCode,
@@ -388,7 +388,7 @@ WHERE (T2.Balance > ISNULL(EtebarBD,0) AND ISNULL(EtebarBD,0) > 0) OR (T2.Balanc
             IEnumerable<SystemModule> issuerSystems, bool hasTurnover, bool hasBalance, string? filter = null, string? sort = null, int pageNo = 0)
         {
             var sql = GetTurnoverSql(level, groupAccountCode, ledgerAccountCode, subsidiaryAccountCode, detailAccountCode, costCenterAccountCode, projectAccountCode, fromDate, toDate, fromNumber, toNumber, isFinalized, fromFiscalYear, toFiscalYear, types, states,issuerSystems, hasTurnover, hasBalance);
-            return await GetAllAsync<DetailAccountTurnoverDto>(sql, filter, pageNo, sort, parameters: new {FromDate=fromDate,ToDate=toDate});
+            return await GetAllAsync<DetailAccountTurnoverDto>(sql, filter, pageNo, sort, param: new {FromDate=fromDate,ToDate=toDate});
         }
 
         public async Task<AccountTurnoverActionDto?> GetTurnoverActionAsync(string actionFooter,DetailAccountLevel level, long? groupAccountCode,
@@ -415,9 +415,9 @@ WHERE (T2.Balance > ISNULL(EtebarBD,0) AND ISNULL(EtebarBD,0) > 0) OR (T2.Balanc
             // so the same report serves the Level1, CostCenter and Activity detail levels.
             var levelSql = level switch
             {
-                DetailAccountLevel.Level1 => "Hasab_No",
+                DetailAccountLevel.Detail => "Hasab_No",
                 DetailAccountLevel.CostCenter => "Mhazineh_no",
-                DetailAccountLevel.Activity => "Project_No",
+                DetailAccountLevel.Project => "Project_No",
                 _ => ""
             };
             // Turnover rows come from VTblTafzili LEFT JOINed to the summed movements, so accounts
@@ -446,8 +446,8 @@ WHERE (T2.Balance > ISNULL(EtebarBD,0) AND ISNULL(EtebarBD,0) > 0) OR (T2.Balanc
        WHERE (1 = 1)  
            AND CodeSanadType IN ({(types.Any() is false ? "-1" : types.Select(x => (int)x).Join(","))})
            {(issuerSystems!=null? $"AND SystemSanad IN ({(issuerSystems.Any()? issuerSystems.Select(x=>"'"+GetSystemName(x) +"'").Join(","): "'-1'")})":"")}
-           {(states != null && states.Contains(DocumentStateTurnover.Temporary).Not() && states.Contains(DocumentStateTurnover.Permanent) ? "AND Gatee = 1" : "")}
-           {(states != null && states.Contains(DocumentStateTurnover.Permanent).Not() && states.Contains(DocumentStateTurnover.Temporary) ? "AND Gatee = 0" : "")}
+           {(states != null && states.Contains(DocumentStateTurnover.Temp).Not() && states.Contains(DocumentStateTurnover.Certain) ? "AND Gatee = 1" : "")}
+           {(states != null && states.Contains(DocumentStateTurnover.Certain).Not() && states.Contains(DocumentStateTurnover.Temp) ? "AND Gatee = 0" : "")}
            {(groupAccountCode.HasValue ? $"AND Code_Group = {groupAccountCode}" : "")} 
            {(ledgerAccountCode.HasValue ? $"AND CodeKol = {ledgerAccountCode}" : "")} 
            {(subsidiaryAccountCode.HasValue ? $"AND Moain_No = {subsidiaryAccountCode}" : "")} 
@@ -466,9 +466,9 @@ WHERE (T2.Balance > ISNULL(EtebarBD,0) AND ISNULL(EtebarBD,0) > 0) OR (T2.Balanc
        GROUP BY {levelSql}
        )T ON T.Code = Rz.Code 
    WHERE 1=1
-       {(level == DetailAccountLevel.Level1 ? "AND Kol_State NOT IN (20, 22) " : "")}
+       {(level == DetailAccountLevel.Detail ? "AND Kol_State NOT IN (20, 22) " : "")}
        {(level == DetailAccountLevel.CostCenter ? "AND kol_state>= 20 AND Rz.CodeKol = 991" : "")}
-       {(level == DetailAccountLevel.Activity ? "AND kol_state>= 20 AND Rz.CodeKol = 990" : "")}
+       {(level == DetailAccountLevel.Project ? "AND kol_state>= 20 AND Rz.CodeKol = 990" : "")}
 )T 
 WHERE 1=1   
 {(subsidiaryAccountCode != null ? $" AND Code IN (SELECT Code FROM VTblTafzili_MoainLink WHERE Moain_No = {subsidiaryAccountCode}) " : "")}
