@@ -117,7 +117,7 @@ namespace RENNOTIA.Valtelix.Application.Utils
             }
 
             var fileName = Guid.NewGuid().ToString().Replace("-", "").Substring(0, 20) + ".xlsx";
-            var path = _httpContextAccessor.HttpContext?.Request.PathBase.Value.ToStringEmpty();
+            var path = (_httpContextAccessor?.HttpContext?.Request.PathBase.Value).ToStringEmpty();
             var baseUrl = path.EndsWith("/") ? path : path + "/";
             var excelFile = Path.Combine(_webRootPath ?? "", "temp_attachment", fileName);
 
