@@ -15,13 +15,12 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
     /// </summary>
     internal sealed partial class GetEmailKeyValueQueryHandler : IRequestHandler<GetEmailKeyValueQuery, BaseCommandResponse<EmailKeyValueDto>>
     {
-        private readonly IUnitOfWorkContext _uowContext;
 
         public async Task<BaseCommandResponse<EmailKeyValueDto>> Handle(GetEmailKeyValueQuery request, CancellationToken cancellationToken)
         {
 
             // All five reads share this one unit of work and run one after another.
-            IUnitOfWork unitOfWork = _uowContext.GetUnitOfWork();
+            IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
             string name = await unitOfWork.KeyValueRepository.GetValueAsync("Email_Name");
             string port = await unitOfWork.KeyValueRepository.GetValueAsync("Email_Port");

@@ -10,11 +10,10 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
 {
     internal sealed partial class GetKeyValueQueryHandler : IRequestHandler<GetKeyValueQuery, BaseCommandResponse<string>>
     {
-        private readonly IUnitOfWorkContext _uowContext;
 
         public async Task<BaseCommandResponse<string>> Handle(GetKeyValueQuery request, CancellationToken cancellationToken)
         {
-            IUnitOfWork unitOfWork = _uowContext.GetUnitOfWork();
+            IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
             // An empty Description is replaced by "Public" on the request object itself, so the
             // caller sees the changed value afterwards.

@@ -16,11 +16,10 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
     /// </summary>
     internal sealed partial class GetProductionKeyValueQueryHandler : IRequestHandler<GetProductionKeyValueQuery, BaseCommandResponse<ProductionKeyValueDto>>
     {
-        private readonly IUnitOfWorkContext _uowContext;
 
         public async Task<BaseCommandResponse<ProductionKeyValueDto>> Handle(GetProductionKeyValueQuery request, CancellationToken cancellationToken)
         {
-            IUnitOfWork unitOfWork = _uowContext.GetUnitOfWork();
+            IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
             // Each key feeds exactly one DTO property through its variable; the reads do not
             // depend on each other, so their order is free.

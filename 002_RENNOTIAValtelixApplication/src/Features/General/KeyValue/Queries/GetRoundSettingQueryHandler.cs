@@ -12,11 +12,10 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
 
     internal sealed partial class GetRoundSettingQueryHandler : IRequestHandler<GetRoundSettingQuery, BaseCommandResponse<RoundSettingDto>>
     {
-        private readonly IUnitOfWorkContext _uowContext;
 
         public async Task<BaseCommandResponse<RoundSettingDto>> Handle(GetRoundSettingQuery request, CancellationToken cancellationToken)
         {
-            IUnitOfWork unitOfWork = _uowContext.GetUnitOfWork();
+            IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
             // Both keys are always read, even when the switch turns out off.
             string isAllowRound = await unitOfWork.KeyValueRepository.GetValueAsync("AllowRoundingLimit");

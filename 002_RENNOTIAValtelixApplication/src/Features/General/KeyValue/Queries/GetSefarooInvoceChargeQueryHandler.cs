@@ -18,11 +18,10 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
     /// </summary>
     internal sealed partial class GetSefarooInvoceChargeQueryHandler : IRequestHandler<GetSefarooInvoiceChargeQuery, BaseCommandResponse<List<InvoiceChargeSettingDto>>>
     {
-        private readonly IUnitOfWorkContext _uowContext;
 
         public async Task<BaseCommandResponse<List<InvoiceChargeSettingDto>>> Handle(GetSefarooInvoiceChargeQuery request, CancellationToken cancellationToken)
         {
-            IUnitOfWork unitOfWork = _uowContext.GetUnitOfWork();
+            IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             List<InvoiceChargeSettingDto> result = new List<InvoiceChargeSettingDto>();
             if (string.IsNullOrEmpty(request.Key))
             {

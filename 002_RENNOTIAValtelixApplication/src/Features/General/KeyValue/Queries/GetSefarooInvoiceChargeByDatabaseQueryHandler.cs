@@ -14,13 +14,12 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
 
     internal sealed partial class GetSefarooInvoiceChargeByDatabaseQueryHandler : IRequestHandler<GetSefarooInvoiceChargeByDatabaseQuery, BaseCommandResponse<List<InvoiceChargeSettingDto>>>
     {
-        private readonly IUnitOfWorkContext _uowContext;
 
         public async Task<BaseCommandResponse<List<InvoiceChargeSettingDto>>> Handle(GetSefarooInvoiceChargeByDatabaseQuery request, CancellationToken cancellationToken)
         {
             // A null or empty DatabaseName uses the current unit of work; any other name opens one
             // for that database.
-            IUnitOfWork unitOfWork = string.IsNullOrEmpty(request.DatabaseName) ? _uowContext.GetUnitOfWork() : _uowContext.Create(request.DatabaseName, true);
+            IUnitOfWork unitOfWork = string.IsNullOrEmpty(request.DatabaseName) ? _unitOfWorkContext.GetUnitOfWork() : _unitOfWorkContext.Create(request.DatabaseName, true);
             List<InvoiceChargeSettingDto> result = new List<InvoiceChargeSettingDto>();
             // No key means the whole SefarooService section; a key narrows it to that key's
             // entries.

@@ -13,14 +13,13 @@ public class GetSelectPriceMethodForCalDiscountQuery : IRequest<BaseCommandRespo
 
 internal sealed partial class GetSelectPriceMethodForCalDiscountQueryHandler : IRequestHandler<GetSelectPriceMethodForCalDiscountQuery, BaseCommandResponse<PriceMethodForCalDiscountDto>>
 {
-    IUnitOfWorkContext _unitOfWorkContext { get; }
 
     /// <summary>
     /// If no method is stored, the DTO's own default for SelectionPriceMethodology stays in place.
     /// </summary>
     public async Task<BaseCommandResponse<PriceMethodForCalDiscountDto>> Handle(GetSelectPriceMethodForCalDiscountQuery request, CancellationToken cancellationToken)
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
         var result= new PriceMethodForCalDiscountDto();
         string? methodPrice = await unitOfWork.KeyValueRepository.GetValueAsync("PriceSelectionMethodForCalDiscount", "Public");
         // Both null and "" count as not set, so the enum is only assigned when text is present.

@@ -12,7 +12,6 @@ public class GetWebHookUrlKeyValueQuery : IRequest<BaseCommandResponse<string>>
 
 internal sealed partial class GetWebHookUrlKeyValueQueryHandler : IRequestHandler<GetWebHookUrlKeyValueQuery, BaseCommandResponse<string>>
 {
-    IUnitOfWorkContext _unitOfWorkContext { get; }
 
     /// <summary>
     /// Returns the stored webhook URL as it is, with no format check. An empty value still comes
@@ -20,7 +19,7 @@ internal sealed partial class GetWebHookUrlKeyValueQueryHandler : IRequestHandle
     /// </summary>
     public async Task<BaseCommandResponse<string>> Handle(GetWebHookUrlKeyValueQuery request, CancellationToken cancellationToken)
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
         string url = await unitOfWork.KeyValueRepository.GetValueAsync("WebhookUrl", "Public");
        
