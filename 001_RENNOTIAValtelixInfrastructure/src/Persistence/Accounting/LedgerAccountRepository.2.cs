@@ -13,13 +13,11 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting;
 
 internal sealed partial class LedgerAccountRepository : GenericRepository, ILedgerAccountRepository
 {
-   private ITokenHelper tokenHelper;
-   private ITranslate translate;
 
    public async Task<long> GetMaxCodeAsync(long groupAccountCode)
    {
-      short headerLength = tokenHelper.LoginInfo!.LedgerAccountLength;
-      short groupLength = tokenHelper.LoginInfo!.GroupAccountLength;
+      short headerLength = _tokenHelper.LoginInfo!.LedgerAccountLength;
+      short groupLength = _tokenHelper.LoginInfo!.GroupAccountLength;
       // Only the first (ledger length - group length) characters of this string are used, so that
       // difference must not exceed its fifty characters.
       string zeros = "00000000000000000000000000000000000000000000000000";
@@ -104,8 +102,8 @@ SELECT @Code   ";
        WHERE (1 = 1) 
            AND CodeSanadType IN ({(!types.Any() ? "-1" : types.Select(x => (int)x).Join(","))})
            {(issuerSystems != null ? $"AND SystemSanad IN ({(!issuerSystems.Any() ? "'-1'" : issuerSystems.Select(x => $"'{GetSystemName(x)}'").Join(","))})" : "")}
-           {(states != null && !states.Contains(DocumentStateTurnover.Unfinalized) && states.Contains(DocumentStateTurnover.Finalized) ? "AND Gatee = 1" : "")}
-           {(states != null && !states.Contains(DocumentStateTurnover.Finalized) && states.Contains(DocumentStateTurnover.Unfinalized) ? "AND Gatee = 0" : "")}
+           {(states != null && !states.Contains(DocumentStateTurnover.Temp) && states.Contains(DocumentStateTurnover.Certain) ? "AND Gatee = 1" : "")}
+           {(states != null && !states.Contains(DocumentStateTurnover.Certain) && states.Contains(DocumentStateTurnover.Temp) ? "AND Gatee = 0" : "")}
            {(groupAccountCode.HasValue ? $"AND Code_Group = {groupAccountCode}" : "")} 
            {(subsidiaryAccountCode.HasValue ? $"AND Moain_No = {subsidiaryAccountCode}" : "")} 
            {(detailAccountCode.HasValue ? $"AND hasab_no = {detailAccountCode}" : "")} 
@@ -119,7 +117,7 @@ SELECT @Code   ";
            {(toFiscalYear.HasValue && fromFiscalYear != toFiscalYear ? $"AND SalMali <= {toFiscalYear}" : "")}
            {(fromDate.HasValue ? "AND Doc_DateM >= " + fromDate.GetSystemDateToSql() : "")}
            {(toDate.HasValue ? "AND Doc_DateM <= " + toDate.GetSystemDateToSql() : "")}
-           {(tokenHelper.LoginInfo!.BranchCode.HasValue ? $"AND CodeOwnerShobeh = {tokenHelper.LoginInfo!.BranchCode}" : "")}
+           {(_tokenHelper.LoginInfo!.BranchCode.HasValue ? $"AND CodeOwnerShobeh = {_tokenHelper.LoginInfo!.BranchCode}" : "")}
        GROUP BY CodeKol 
        )Tmp ON Ko.Code = Tmp.CodeKol 
    INNER JOIN Hesab_Groups Hg ON Hg.Code = Ko.Code_Group 
