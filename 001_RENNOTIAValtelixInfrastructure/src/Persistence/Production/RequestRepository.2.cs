@@ -12,8 +12,6 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Production;
 
 internal sealed partial class RequestRepository:GenericRepository, IRequestRepository
 {
-    ITokenHelper tokenHelper;
-    ITranslate translate;
     public async Task InsertAsync(Request entity)
     {
         // When Code is zero or negative, the next code is MAX(Code)+1 over the table (1 when it is
@@ -88,8 +86,8 @@ WHERE Code = @Code";
     {
         await InsertGeneralLogAsync(description: description,
                                        operationName: operationName,
-                                        userCode: ((LoginInfoModel?)tokenHelper.LoginInfo)?.UserCode.ToInt(-1) ?? -1,
-                                       keyValue: keyValue, keyName: nameof(Request.Code), tblName: translate.GetValue("درخواست تولید"));
+                                        userCode: ((LoginInfoModel?)_tokenHelper.LoginInfo)?.UserCode.ToInt(-1) ?? -1,
+                                       keyValue: keyValue, keyName: nameof(Request.Code), tblName: _translate.GetValue("درخواست تولید"));
 
     }
 }

@@ -15,17 +15,12 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands;
 
 internal sealed partial class UpdateDocumentCommandHandler : IRequestHandler<UpdateDocumentCommand, BaseCommandResponse<long>>
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-    private readonly ITranslate _translate;
-    private readonly IMediator _mediator;
-    private readonly ITokenHelper _tokenHelper;
-    private readonly IDocumentValidation _documentValidation;
 
     public async Task<BaseCommandResponse<long>> Handle(UpdateDocumentCommand request, CancellationToken cancellationToken)
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
-        var documentQueryResult = await _mediator.Send(new GetDocumentQuery
+        var documentQueryResult = await mediator.Send(new GetDocumentQuery
         {
             FiscalYear = request.FiscalYear, 
             Number = request.CurrentNumber,
@@ -57,7 +52,7 @@ internal sealed partial class UpdateDocumentCommandHandler : IRequestHandler<Upd
                 {
                    
                     Data = request.CurrentNumber,
-                    Message = _translate.GetValue("ویرایش ریز سند با موفقیت انجام شد")
+                    Message = translate.GetValue("ویرایش ریز سند با موفقیت انجام شد")
                 };
             }
 
@@ -75,7 +70,7 @@ internal sealed partial class UpdateDocumentCommandHandler : IRequestHandler<Upd
             // Debit and credit are rounded to the base currency's decimals with the default
             // to-even rounding: with 2 decimals, 10.005 becomes 10.00 and 10.015 becomes 10.02.
             // Currency amounts are not rounded.
-            var baseCurrencyTypeDecimalCount = _tokenHelper.LoginInfo.BaseCurrencyDecimalCount;
+            var baseCurrencyTypeDecimalCount = tokenHelper.LoginInfo.BaseCurrencyDecimalCount;
 
             request.Items
                 ?.ToList()
@@ -107,17 +102,17 @@ internal sealed partial class UpdateDocumentCommandHandler : IRequestHandler<Upd
             // This check receives only number, date and fiscal year, so it runs after the update
             // is written. Any error is thrown with its messages one per line.
             var balanceTypeErrors =
-                await _documentValidation.GetBalanceTypeOfSubsidiariesErrorsAsync(updateItem.Number, updateItem.Date, updateItem.FiscalYear);
+                await documentValidation.GetBalanceTypeOfSubsidiariesErrorsAsync(updateItem.Number, updateItem.Date, updateItem.FiscalYear);
             if (balanceTypeErrors.Any()) throw new ApplicationException(balanceTypeErrors.Join("\n"));
 
             var detailAccountErrors =
-                await _documentValidation.GetDetailAccountMaxCreditErrorsAsync(updateItem);
+                await documentValidation.GetDetailAccountMaxCreditErrorsAsync(updateItem);
             if (detailAccountErrors.Any()) throw new ApplicationException(detailAccountErrors.Join("\n"));
 
             // attachments
             if (request.RequesterSystem == SystemModule.Accounting) // only attachments of document
             {
-                await _mediator.Send(new UpdateDocumentAttachmentCommand
+                await mediator.Send(new UpdateDocumentAttachmentCommand
                 {
                     Attachments = request.Attachments,
                     Key = $"{updateItem.Number};{updateItem.FiscalYear}",
@@ -128,7 +123,7 @@ internal sealed partial class UpdateDocumentCommandHandler : IRequestHandler<Upd
             return new BaseCommandResponse<long>
             {
                 Data = updateItem.Number,
-                Message = string.Format(_translate.GetValue("سند حسابداری شماره {0} با موفقیت ویرایش شد"),
+                Message = string.Format(translate.GetValue("سند حسابداری شماره {0} با موفقیت ویرایش شد"),
                     updateItem.Number)
             };
         }
@@ -155,7 +150,7 @@ internal sealed partial class UpdateDocumentCommandHandler : IRequestHandler<Upd
         }
 
         // Delete runs before create. The returned number is the new voucher's, not CurrentNumber.
-        var deleteResult = await _mediator.Send(new DeleteNoteDocumentCommand
+        var deleteResult = await mediator.Send(new DeleteNoteDocumentCommand
         {
             Numbers = new long[] { request.CurrentNumber },
             FiscalYear = request.FiscalYear,
@@ -165,7 +160,7 @@ internal sealed partial class UpdateDocumentCommandHandler : IRequestHandler<Upd
 
         // The note is recreated as a temporary voucher. Fiscal year, branch and type come from the
         // stored note, not the request.
-        var result = await _mediator.Send(new CreateDocumentCommand
+        var result = await mediator.Send(new CreateDocumentCommand
         {
             Attachments = attachments,
             Items = request.Items,

@@ -13,10 +13,9 @@ namespace RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 
 internal sealed partial class ChangeFactorStateCommandHandler : IRequestHandler<ChangeFactorCertainedStateCommand, BaseCommandResponse<bool>>
 {
-    private IUnitOfWorkContext _uof;
     public async Task<BaseCommandResponse<bool>> Handle(ChangeFactorCertainedStateCommand request, CancellationToken cancellationToken)
     {
-        var unitOfWork = _uof.GetUnitOfWork();
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
         // The fiscal year comes from the login token, not from the request, so only current-year
         // invoices are changed.
         var currentFiscalYear = _tokenHelper.LoginInfo.CurrentYear.ToShort();

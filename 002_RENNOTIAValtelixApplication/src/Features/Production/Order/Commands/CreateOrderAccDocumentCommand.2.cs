@@ -12,14 +12,13 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
 {
     internal sealed partial class CreateOrderAccDocumentCommandHandler : IRequestHandler<CreateOrderAccDocumentCommand, BaseCommandResponse<long>>
     {
-        private readonly IUnitOfWorkContext _unitOfWorkContext;
         /// <summary>
         /// Produced and wasted items become debit lines, while consumed items and costs become
         /// credit lines. Any balance check is left to the document command.
         /// </summary>
         public async Task<BaseCommandResponse<long>> Handle(CreateOrderAccDocumentCommand request, CancellationToken cancellationToken)
         {
-            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = _uow.GetUnitOfWork();
 
             // This keeps only the number of the last voucher created. With an empty serial list it
             // stays 0 and the message is empty.

@@ -20,15 +20,13 @@ public class CreateRequestCommand : RequestParamDto, IRequest<BaseCommandRespons
 
 internal sealed partial class CreateRequestCommandHandler : IRequestHandler<CreateRequestCommand, BaseCommandResponse<long>>
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-    private readonly ITranslate _translate;
 
     public async Task<BaseCommandResponse<long>> Handle(CreateRequestCommand request, CancellationToken cancellationToken)
     {
 
 
 
-            var unitOfWork =  _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork =  unitOfWorkContext.GetUnitOfWork();
 
             var entity = new Domain.Entities.Production.Request
             (
@@ -50,9 +48,9 @@ internal sealed partial class CreateRequestCommandHandler : IRequestHandler<Crea
 
             // Insert and log are separate calls. If logging throws, the inserted request is not
             // undone by this handler.
-            await unitOfWork.RequestRepository.InsertLogAsync(_translate.GetValue("ایجاد درخواست تولید جدید"), "Ins", entity.Code.ToString());
+            await unitOfWork.RequestRepository.InsertLogAsync(translate.GetValue("ایجاد درخواست تولید جدید"), "Ins", entity.Code.ToString());
 
-            return new BaseCommandResponse<long>() { Data = entity.Code, Message = _translate.GetValue("درخواست تولید با موفقیت ثبت شد") };
+            return new BaseCommandResponse<long>() { Data = entity.Code, Message = translate.GetValue("درخواست تولید با موفقیت ثبت شد") };
         
     }
 }

@@ -18,14 +18,12 @@ public class UpdateRequestCommand : RequestParamDto, IRequest<BaseCommandRespons
 
 internal sealed partial class UpdateRequestCommandHandler : IRequestHandler<UpdateRequestCommand, BaseCommandResponse<bool>>
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-    private readonly ITranslate _translate;
 
     public async Task<BaseCommandResponse<bool>> Handle(UpdateRequestCommand request, CancellationToken cancellationToken)
     {
 
 
-            var unitOfWork =  _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork =  unitOfWorkContext.GetUnitOfWork();
 
             // The entity is built only from the request, with Code last and null in the RegDate
             // position. Any field left out of the request reaches UpdateAsync as its default.
@@ -46,9 +44,9 @@ internal sealed partial class UpdateRequestCommandHandler : IRequestHandler<Upda
             await unitOfWork.RequestRepository.UpdateAsync(entity);
 
             // The log is keyed by request.Code with action "Edit", matching "Ins" on create.
-            await unitOfWork.RequestRepository.InsertLogAsync(_translate.GetValue("ویرایش درخواست تولید"), "Edit", request.Code.ToString());
+            await unitOfWork.RequestRepository.InsertLogAsync(translate.GetValue("ویرایش درخواست تولید"), "Edit", request.Code.ToString());
 
-            return new BaseCommandResponse<bool>() { Data = true, Message = _translate.GetValue("درخواست تولید با موفقیت ویرایش شد") };
+            return new BaseCommandResponse<bool>() { Data = true, Message = translate.GetValue("درخواست تولید با موفقیت ویرایش شد") };
         
     }
 }

@@ -11,14 +11,13 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Request.Queries;
 
 internal sealed partial class GetAllRequestQueryHandler : IRequestHandler<GetAllRequestQuery, BaseCommandResponse<ResultSet<RequestDto>>>
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
 
     public async Task<BaseCommandResponse<ResultSet<RequestDto>>> Handle(GetAllRequestQuery request, CancellationToken cancellationToken)
     {
 
 
             // Arguments are positional, so their order must match the repository signature.
-            var result = await _unitOfWorkContext.GetUnitOfWork().RequestRepository.GetAllAsync(request.HasRemained, request.ProductCode, request.ProductPropertyCode, request.Filter, request.Sort, request.PageNo);
+            var result = await unitOfWorkContext.GetUnitOfWork().RequestRepository.GetAllAsync(request.HasRemained, request.ProductCode, request.ProductPropertyCode, request.Filter, request.Sort, request.PageNo);
             foreach (var item in result.Result)
             {
                 // RegDate is converted unconditionally. Tracking and required dates go through ?.,

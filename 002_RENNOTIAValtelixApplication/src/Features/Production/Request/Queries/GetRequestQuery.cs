@@ -21,13 +21,12 @@ public class GetRequestQuery : IRequest<BaseCommandResponse<RequestDto>>
 /// </summary>
 internal sealed partial class GetRequestQueryHandler : IRequestHandler<GetRequestQuery, BaseCommandResponse<RequestDto>>
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
 
     public async Task<BaseCommandResponse<RequestDto>> Handle(GetRequestQuery request, CancellationToken cancellationToken)
     {
 
 
-            var result = await _unitOfWorkContext.GetUnitOfWork().RequestRepository.GetAsync(request.Code);
+            var result = await unitOfWorkContext.GetUnitOfWork().RequestRepository.GetAsync(request.Code);
             if (result != null)
             {
                 // Same local-date conversion as the list query. Only RegDate is assumed present.

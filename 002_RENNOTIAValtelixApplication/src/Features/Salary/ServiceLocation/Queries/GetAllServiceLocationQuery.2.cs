@@ -8,12 +8,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries;
 internal sealed partial class GetAllServiceLocationQueryHandler : IRequestHandler<GetAllServiceLocationQuery, BaseCommandResponse<ResultSet<ServiceLocationDto>>>
 {
     #region Constructors & Headers
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
     #endregion
     #region BaseQuery
     public async Task<BaseCommandResponse<ResultSet<ServiceLocationDto>>> Handle(GetAllServiceLocationQuery request, CancellationToken cancellationToken)
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
         var serviceLocations = await unitOfWork.ServiceLocationRepository.GetAllAsync(request.Filter, request.Sort, request.PageNo);
         return new BaseCommandResponse<ResultSet<ServiceLocationDto>>
         {

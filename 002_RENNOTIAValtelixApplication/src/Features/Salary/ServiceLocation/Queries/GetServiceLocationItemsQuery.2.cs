@@ -8,12 +8,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries;
 internal sealed partial class GetServiceLocationItemsQueryHandler : IRequestHandler<GetServiceLocationItemsQuery, BaseCommandResponse<ResultSet<CodeNameModel>>>
 {
     #region Constructors & Headers
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
     #endregion
     #region BaseQuery
     public async Task<BaseCommandResponse<ResultSet<CodeNameModel>>> Handle(GetServiceLocationItemsQuery request, CancellationToken cancellationToken)
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
         var itemRespons = await unitOfWork.ServiceLocationRepository.GetItemsAsync(request.Search, request.SelectedCode);
         return new BaseCommandResponse<ResultSet<CodeNameModel>>
         {

@@ -7,12 +7,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries;
 internal sealed partial class GetServiceLocationMaxCodeQueryHandler : IRequestHandler<GetServiceLocationMaxCodeQuery, BaseCommandResponse<int>>
 {
     #region Constructors & Headers
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
     #endregion
     #region BaseQuery
     public async Task<BaseCommandResponse<int>> Handle(GetServiceLocationMaxCodeQuery request, CancellationToken cancellationToken)
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
         var maxCode = await unitOfWork.ServiceLocationRepository.GetMaxCodeAsync();
         return new BaseCommandResponse<int>
 

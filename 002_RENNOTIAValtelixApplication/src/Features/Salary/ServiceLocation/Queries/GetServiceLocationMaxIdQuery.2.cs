@@ -6,12 +6,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries;
 internal sealed partial class GetServiceLocationMaxIdQueryHandler : IRequestHandler<GetServiceLocationMaxIdQuery, BaseCommandResponse<int>>
 {
     #region Constructors & Headers
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
     #endregion
     #region BaseQuery
     public async Task<BaseCommandResponse<int>> Handle(GetServiceLocationMaxIdQuery request, CancellationToken cancellationToken)
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
         var maxId = await unitOfWork.ServiceLocationRepository.GetMaxIdAsync();
         return new BaseCommandResponse<int>
         {

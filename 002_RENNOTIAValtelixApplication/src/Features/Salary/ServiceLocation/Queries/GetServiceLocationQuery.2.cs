@@ -6,12 +6,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries;
 internal sealed partial class GetServiceLocationQueryHandler : IRequestHandler<GetServiceLocationQuery, BaseCommandResponse<ServiceLocationDto>>
 {
     #region Constructors & Headers
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
     #endregion
     #region BaseQuery
     public async Task<BaseCommandResponse<ServiceLocationDto>> Handle(GetServiceLocationQuery request, CancellationToken cancellationToken)
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
         var serviceLocation = await unitOfWork.ServiceLocationRepository.GetAsync(request.Code);
         return new BaseCommandResponse<ServiceLocationDto>
         {

@@ -11,19 +11,17 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Commands;
 internal sealed partial class DeleteSummaryFormCommandHandler : IRequestHandler<DeleteSummaryFormCommand, BaseCommandResponse<bool>>
 {
     #region Constructors & Headers
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-    private readonly ITranslate _translate;
     #endregion
     #region BaseCommand
     public async Task<BaseCommandResponse<bool>> Handle(DeleteSummaryFormCommand request, CancellationToken cancellationToken)
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
         await unitOfWork.SummaryFormRepository.DeleteAsync(request.Code);
 
         return new BaseCommandResponse<bool>
         {
             Data = true,
-            Message = _translate.GetValue("صورتخلاصه با موفقیت حذف شد")
+            Message = translate.GetValue("صورتخلاصه با موفقیت حذف شد")
         };
     }
     #endregion

@@ -10,13 +10,12 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.WageFactor.Queries;
 /// </summary>
 internal sealed partial class GetWageFactorQueryHandler : IRequestHandler<GetWageFactorQuery, BaseCommandResponse<WageFactorDto>>
 {
-    private IUnitOfWorkContext _unitOfWorkContext;
 
     public async Task<BaseCommandResponse<WageFactorDto>> Handle(GetWageFactorQuery request, CancellationToken cancellationToken)
     {
         // The result goes back as-is. A code with no row gives whatever the repository returns,
         // and nothing here turns that into an error.
-        var item = await _unitOfWorkContext.GetUnitOfWork().WageFactorRepository.GetAsync(request.Code);
+        var item = await unitOfWorkContext.GetUnitOfWork().WageFactorRepository.GetAsync(request.Code);
         return new()
         {
             Data = item

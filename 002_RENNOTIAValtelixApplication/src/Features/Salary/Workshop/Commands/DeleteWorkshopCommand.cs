@@ -8,20 +8,18 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Commands;
 internal sealed partial class DeleteWorkshopCommandHandler : IRequestHandler<DeleteWorkshopCommand,
     BaseCommandResponse<bool>>
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-    private readonly ITranslate _translate;
 
     public async Task<BaseCommandResponse<bool>> Handle(DeleteWorkshopCommand request,
         CancellationToken cancellationToken)
     {
         // No link check happens here; the rule against deleting a workshop with wage rulings lives
         // in DeleteWorkshopValidator.
-        await _unitOfWorkContext.GetUnitOfWork().WorkshopRepository.DeleteAsync(request.Code);
+        await unitOfWorkContext.GetUnitOfWork().WorkshopRepository.DeleteAsync(request.Code);
 
         // Data is true whenever DeleteAsync completes without throwing.
         return new BaseCommandResponse<bool>
         {
-            Message = _translate.GetValue("کارگاه با موفقیت حذف شد"),
+            Message = translate.GetValue("کارگاه با موفقیت حذف شد"),
             Data = true
         };
     }

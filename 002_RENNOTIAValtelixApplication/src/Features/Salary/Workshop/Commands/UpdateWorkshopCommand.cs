@@ -9,8 +9,6 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Commands;
 internal sealed partial class UpdateWorkshopCommandHandler : IRequestHandler<UpdateWorkshopCommand,
     BaseCommandResponse<bool>>
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-    private readonly ITranslate _translate;
 
     public async Task<BaseCommandResponse<bool>> Handle(UpdateWorkshopCommand request,
         CancellationToken cancellationToken)
@@ -21,11 +19,11 @@ internal sealed partial class UpdateWorkshopCommandHandler : IRequestHandler<Upd
         var entity = new Domain.Entities.Salary.Workshop(request.Code, request.Name, request.InsuranceSubsidiaryAccountCode,
             request.InsuranceDetailAccountCode, request.TaxSubsidiaryAccountCode, request.TaxDetailAccountCode, request.DetailAccountCode,
             request.CorrespondentCode, request.InsuranceBranchCode, request.Summary, request.Tel, request.Address, null);
-        await _unitOfWorkContext.GetUnitOfWork().WorkshopRepository.UpdateAsync(entity);
+        await unitOfWorkContext.GetUnitOfWork().WorkshopRepository.UpdateAsync(entity);
 
         return new BaseCommandResponse<bool>
         {
-            Message = _translate.GetValue("کارگاه با موفقیت ویرایش شد"),
+            Message = translate.GetValue("کارگاه با موفقیت ویرایش شد"),
             Data = true
         };
     }

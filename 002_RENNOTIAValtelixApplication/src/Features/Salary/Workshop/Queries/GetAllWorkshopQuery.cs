@@ -9,14 +9,13 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Queries;
 internal sealed partial class GetAllWorkshopQueryHandler : IRequestHandler<GetAllWorkshopQuery,
     BaseCommandResponse<ResultSet<WorkshopDto>>>
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
 
     public async Task<BaseCommandResponse<ResultSet<WorkshopDto>>> Handle(GetAllWorkshopQuery request,
         CancellationToken cancellationToken)
     {
         // Filter, sort and page number go to the repository unchanged; this handler adds no checks
         // or message of its own.
-        var result = await _unitOfWorkContext
+        var result = await unitOfWorkContext
             .GetUnitOfWork()
             .WorkshopRepository
             .GetAllAsync(request.Filter, request.Sort, request.PageNo);

@@ -9,13 +9,12 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Queries;
 internal sealed partial class GetWorkshopItemsQueryHandler : IRequestHandler<GetWorkshopItemsQuery,
     BaseCommandResponse<ResultSet<CodeNameModel>>>
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
 
     public async Task<BaseCommandResponse<ResultSet<CodeNameModel>>> Handle(GetWorkshopItemsQuery request, CancellationToken cancellationToken)
     {
         // Both the search text and the selected code are handed to the repository, which decides
         // how they shape the item list.
-        var result = await _unitOfWorkContext
+        var result = await unitOfWorkContext
             .GetUnitOfWork()
             .WorkshopRepository
             .GetItemsAsync(request.Search, request.SelectedCode);

@@ -14,7 +14,6 @@ internal sealed partial class GetPriceListTypeItemsQueryHandler : IRequestHandle
 {
     #region Fields
 
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
 
     #endregion
 
@@ -22,7 +21,7 @@ internal sealed partial class GetPriceListTypeItemsQueryHandler : IRequestHandle
     {
         // The request carries no parameters into the repository call, so every caller gets the
         // same result set.
-        var result = await _unitOfWorkContext.GetUnitOfWork().PriceListTypeRepository.GetItemsAsync();
+        var result = await unitOfWorkContext.GetUnitOfWork().PriceListTypeRepository.GetItemsAsync();
 
         return new BaseCommandResponse<ResultSet<PriceListTypeItemDto>> { Data = result };
     }

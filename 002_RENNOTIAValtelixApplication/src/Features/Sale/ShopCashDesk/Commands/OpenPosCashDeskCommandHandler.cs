@@ -13,15 +13,12 @@ internal sealed partial class OpenPosCashDeskCommandHandler : IRequestHandler<Op
 {
     #region Fields
 
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-    private readonly ITokenHelper _tokenHelper;
-    private readonly ITranslate _translate;
 
     #endregion
 
     public async Task<BaseCommandResponse<long>> Handle(OpenPosCashDeskCommand request, CancellationToken cancellationToken)
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
         // The fiscal year and user come from the login token, not the request, so a client cannot
         // open a desk for another user or year. If they cannot be converted, -1 is stored.
@@ -30,15 +27,15 @@ internal sealed partial class OpenPosCashDeskCommandHandler : IRequestHandler<Op
             request.ShoppingCenterCode,
             request.InitialBalance,
             request.Summary,
-            _tokenHelper.LoginInfo.CurrentYear.ToShort(-1),
-            _tokenHelper.LoginInfo.UserCode.ToInt(-1)
+            tokenHelper.LoginInfo.CurrentYear.ToShort(-1),
+            tokenHelper.LoginInfo.UserCode.ToInt(-1)
         );
 
         // The generated code is read from the entity after the insert, so the insert must finish
         // before the response is built.
         await unitOfWork.PosCashDeskRepository.InsertAsync(entity);
 
-        return new BaseCommandResponse<long> { Data = entity!.Code, Message = _translate.GetValue("صندوق فروشگاهی با موفقیت ایجاد شد") };
+        return new BaseCommandResponse<long> { Data = entity!.Code, Message = translate.GetValue("صندوق فروشگاهی با موفقیت ایجاد شد") };
     }
 
 }
