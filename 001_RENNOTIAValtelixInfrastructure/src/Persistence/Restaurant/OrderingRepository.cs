@@ -332,6 +332,13 @@ WHERE Tozihat = @Section ";
         /// the order's RegDate day, while the from/to range filters the invoice's DateM.
         /// </summary>
         public async Task<ResultSet<DeliveryOrderingDto>> GetAllDeliveryAsync(DateTime? date, DateTime? fromDate, string fromHour, DateTime? toDate, string toHour, bool? isSettle, bool? isCanceled, bool? isReserve, string filter, string sort, int pageNo)
+            => await GetAllDeliveryAsync(date, fromDate, fromHour, toDate, toHour, isSettle, isCanceled, isReserve, null, filter, sort, pageNo);
+
+        /// <summary>
+        /// The same list limited to the customers of one delivery zone; a null zoneCode lists every
+        /// zone.
+        /// </summary>
+        public async Task<ResultSet<DeliveryOrderingDto>> GetAllDeliveryAsync(DateTime? date, DateTime? fromDate, string fromHour, DateTime? toDate, string toHour, bool? isSettle, bool? isCanceled, bool? isReserve, int? zoneCode, string filter, string sort, int pageNo)
         {
             string businessQuery = "";
             string configCode = nameof(KeyValueModel.SefarooService);
@@ -495,8 +502,9 @@ WHERE Tozihat = @Section ";
                {(isCanceled != null && !isCanceled.Value ? "AND F.IsEbtal = 0 " : "")}
                {(isReserve != null && isReserve.Value ? "AND ISNULL(Od.IsReserve,0) = 1" : "")}
                {(isReserve != null && !isReserve.Value ? "AND  ISNULL(Od.IsReserve,0) = 0" : "")}
+               {(zoneCode.HasValue ? "AND Th.ZoneCode = @ZoneCode" : "")}
             """;
-            return await GetAllAsync<DeliveryOrderingDto>(businessQuery, filter, pageNo, sort, null);
+            return await GetAllAsync<DeliveryOrderingDto>(businessQuery, filter, pageNo, sort, null, new { ZoneCode = zoneCode });
         }
         /// <summary>
         /// This is the paged takeaway list: Type 2 orders with no delivery time. Its Factor join is
@@ -1440,5 +1448,73 @@ WHERE Code=@Code AND SalMali=@SalMali         ";
             await InsertGeneralLogAsync(description, operationName, userCode, keyValue, "انصراف", "انصراف از ثبت فاکتور", "");
         }
 
+        /// <summary>
+        /// Customers whose restaurant invoices (not canceled) are not settled in full, each with
+        /// how many such invoices they have and what remains owed on them.
+        /// </summary>
+        public async Task<ResultSet<DebitCustomerDto>> GetAllDebitCustomersAsync(FilterModel filter)
+        {
+            var sql = $"""
+            SELECT 
+               CustomerCode,
+               CustomerName = MAX(CustomerName),
+               MobileNo = MAX(MobileNo),
+               InvoiceCount = COUNT(*),
+               DebitAmount = SUM(RemainedAmount)
+            FROM ({GetUnPaidFactorSql()}) U
+            GROUP BY CustomerCode
+            """;
+
+            return await GetAllAsync<DebitCustomerDto>(sql, filter.Filter, filter.PageNo, filter.Sort ?? "DebitAmount DESC");
+        }
+
+        /// <summary>
+        /// Restaurant invoices (not canceled) whose settlements do not cover their total; a null
+        /// customerCode lists those of every customer.
+        /// </summary>
+        public async Task<ResultSet<UnPaidFactorDto>> GetAllUnpainFactors(FilterModel filter, long? customerCode)
+        {
+            var sql = $"""
+            SELECT * 
+            FROM ({GetUnPaidFactorSql()}) U
+            WHERE 1=1
+               {(customerCode.HasValue ? "AND CustomerCode = @CustomerCode" : "")}
+            """;
+
+            return await GetAllAsync<UnPaidFactorDto>(sql, filter.Filter, filter.PageNo, filter.Sort ?? "InvoiceDate DESC", null, new { CustomerCode = customerCode });
+        }
+
+        /// <summary>
+        /// Settlements are the Sl_payInfo rows of the invoice other than type 4, as in the order
+        /// lists; the total is the invoice's net price from V_An_SanadPrice.
+        /// </summary>
+        private static string GetUnPaidFactorSql() => """
+            SELECT 
+               InvoiceSerial = F.Code,
+               FiscalYear = F.SalMali,
+               InvoiceNumber = F.Id,
+               InvoiceDate = F.DateM,
+               CustomerCode = F.Code_Tarafh,
+               CustomerName = Th.FullNameFamil,
+               Th.MobileNo,
+               TotalPrice = ISNULL(Fc.TotalPrice,0),
+               SettleAmount = ISNULL(Ts.SettleAmount,0),
+               RemainedAmount = ISNULL(Fc.TotalPrice,0) - ISNULL(Ts.SettleAmount,0)
+            FROM Res_Ordering Od
+            INNER JOIN Factor F ON F.Code = Od.InvoiceSerial AND F.SalMali = Od.InvoiceFiscalYear
+            INNER JOIN TarafHV Th ON Th.Code = F.Code_Tarafh
+            LEFT JOIN V_An_SanadPrice Fc ON Fc.FC_Code = Od.InvoiceSerial AND Fc.SalMali = Od.InvoiceFiscalYear
+            LEFT JOIN (
+               SELECT
+                   SettleAmount = SUM(Mablagh),
+                   InvoiceSerial = CodeSanad,
+                   FiscalYear = SalMali
+               FROM Sl_payInfo
+               WHERE CodeNoeePardakht != 4
+               GROUP By CodeSanad,SalMali
+            ) Ts ON Ts.InvoiceSerial = Od.InvoiceSerial AND Ts.FiscalYear = Od.InvoiceFiscalYear
+            WHERE F.IsEbtal = 0
+               AND ISNULL(Fc.TotalPrice,0) > ISNULL(Ts.SettleAmount,0)
+            """;
     }
 }

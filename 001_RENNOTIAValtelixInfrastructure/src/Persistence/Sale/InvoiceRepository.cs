@@ -886,6 +886,20 @@ WHERE Fc_SalMali = @FiscalYear
         await _connectionContext.ExecuteAsync(sql);
     }
 
+    /// <summary>
+    /// Sets the tax type and template of the invoices of the fiscal year, leaving their article 9
+    /// flag as it is.
+    /// </summary>
+    public async Task UpdateTaxTypeAndTemplateAsync(IEnumerable<long> invoiceSerials, short fiscalYear, int taxType, int taxTemplate)
+    {
+        const string sql = @"UPDATE Factor 
+   SET CodeTaxType = @TaxType
+      ,CodeTaxTmpl = @TaxTemplate
+ WHERE SalMali = @FiscalYear 
+   AND Code IN @InvoiceSerials";
+        await _connectionContext.ExecuteAsync(sql, new { TaxType = taxType, TaxTemplate = taxTemplate, FiscalYear = fiscalYear, InvoiceSerials = invoiceSerials });
+    }
+
     public async Task UpdateTaxIdAsync(long fiscalYear, long invoiceSerial, string? taxId, string? referencedTaxId)
     {
         // With an empty taxId, a second statement in the same batch also clears

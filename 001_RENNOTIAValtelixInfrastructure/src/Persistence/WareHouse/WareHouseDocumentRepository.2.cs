@@ -231,7 +231,43 @@ WHERE Fc.SalMali = {_fiscalYear}
   AND Ty.StateMojodi = 1
   AND Ty.CodeMoadel = 12";
 
-            return await this.GetAllAsync<DocumentItemRialDto>(sql: sql, orderByClause: "DocumentDate DESC, DocumentTime");
+            return await this.GetAllAsync<DocumentItemRialDto>(sqlCommand: sql, sort: "DocumentDate DESC, DocumentTime");
+        }
+
+        /// <summary>
+        /// Incoming lines of the login's fiscal year whose document model takes its prime cost by
+        /// hand (HasManualRialAnbar), with their current prime cost and unit price.
+        /// </summary>
+        public async Task<ResultSet<DocumentItemRialDto>> GetManualListForRialAsync()
+        {
+            const string sql = @"SELECT ProductId = Ka_Shenaseh + ISNULL('-' + CAST(rz_codepartproperty as varchar), ''),  
+   ProductName = Ka.NameKala,
+   ProductSerialNumber = rz.SerialNo,
+   ProductCode = rz.RZ_Code_kala,
+   PropertyCode = CodePartProperty, 
+   UnitName = rz.UN_Name,
+   UnitCode = rz.RZ_Code_Unit,
+   Qty = rz.RZ_Qty, 
+   DocumentNumber = Fc.id, 
+   DocumentDate = Fc.DateM,  
+   DocumentTime = InsertTime,
+   PrimeCost = rz.Rz_GeymatTamamShodeh,  
+   Code = rz.RZ_Code, 
+   Price = Rz_GeymatTamamShodeh/ RZ_Qty 
+FROM Factor Fc  
+INNER JOIN FactorTypes Ty ON Ty.Code=Fc.State  
+INNER JOIN Full_RizFactor Rz ON Rz.RZ_Factor_No=Fc.Code 
+                            AND Rz.Rz_SalMali = Fc.SalMali  
+INNER JOIN V_An_KalaPartProperty Ka ON Ka.Code = Rz.RZ_Code_kala 
+                                   AND ISNULL(Ka.CodePartProperty,0) = ISNULL(Rz.Rz_CodePartProperty,0)  
+WHERE Fc.SalMali = @FiscalYear 
+  AND Rz.RZ_Qty > 0 
+  AND Ty.NoeeGardesh = 1
+  AND Ty.StateMojodi = 1
+  AND Ty.CodeMoadel IN (SELECT Code FROM v_MoadelBaFactorTypes WHERE HasManualRialAnbar = 1)";
+
+            // Dates run newest first, while times within the same date run ascending.
+            return await GetAllAsync<DocumentItemRialDto>(sql, sort: "DocumentDate DESC, DocumentTime", param: new { FiscalYear = _fiscalYear });
         }
 
 
@@ -269,7 +305,7 @@ WHERE Rz.SalMali = {fiscalYear}
    {(productTrackingState.IsNotEmpty() ? " AND ISNULL(State_Serialkala,'0') = @ProductTrackingState" : "AND (ISNULL(Rz.SerialNo,'') <> '' or ISNULL(Rz.ExpireDate,'') <> '')")}
    GROUP BY ISNULL(Rz.SerialNo,''),Ka.shenaseh,Rz.CodePartProperty,Rz.ExpireDate,U.ZaribTabdil";
 
-            return await this.GetAllAsync<ProductInventoryGroupedbyTrackingDto>(sql: sql, parameters: new { ProductId = productId ,ProductTrackingState = productTrackingState});
+            return await this.GetAllAsync<ProductInventoryGroupedbyTrackingDto>(sqlCommand: sql, param: new { ProductId = productId ,ProductTrackingState = productTrackingState});
         }
 
 
@@ -277,7 +313,7 @@ WHERE Rz.SalMali = {fiscalYear}
         {
             var sql = GetItemsSql(fiscalYear, serials, fromDate, toDate, documentTypeCode, isCanceled, trackingCode, isSaleDocument);
 
-            return await this.GetAllAsync<WareHouseDocumentItemLongDto>(sql: sql, filter: filter, pageNumber: pageNo, orderByClause: sort, parameters: new { TrackingCode = trackingCode });
+            return await this.GetAllAsync<WareHouseDocumentItemLongDto>(sqlCommand: sql, filter: filter, pageNo: pageNo, sort: sort, param: new { TrackingCode = trackingCode });
         }
 
         /// <summary>
@@ -551,7 +587,7 @@ INNER JOIN (
        AND IsSanadUpdated = 0
    )T ON T.Serial = F.Code AND T.FiscalYear = F.SalMali";
 
-            return await this.GetAllAsync<SortedWareHouseDocument>(sql: sql, filter: filter, pageNumber: pageNo, orderByClause: sort);
+            return await this.GetAllAsync<SortedWareHouseDocument>(sqlCommand: sql, filter: filter, pageNo: pageNo, sort: sort);
         }
 
         /// <summary>

@@ -64,7 +64,7 @@ WHERE Fc.SalMali = {_fiscalYear}
   AND Ty.CodeMoadel = 10";
 
         // Dates run newest first, while times within the same date run ascending.
-        return await GetAllAsync<DocumentItemRialDto>(sql, orderBy: "DocumentDate DESC, DocumentTime");
+        return await GetAllAsync<DocumentItemRialDto>(sql, sort: "DocumentDate DESC, DocumentTime");
     }
 
     /// <summary>

@@ -6,4 +6,9 @@ namespace RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
 /// </summary>
 public class DebitCustomerDto
 {
+    public long CustomerCode { get; set; }
+    public string CustomerName { get; set; }
+    public string MobileNo { get; set; }
+    public int InvoiceCount { get; set; }
+    public decimal DebitAmount { get; set; }
 }

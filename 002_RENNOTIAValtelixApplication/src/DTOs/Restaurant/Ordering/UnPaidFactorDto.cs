@@ -7,4 +7,13 @@ namespace RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
 /// </summary>
 public class UnPaidFactorDto
 {
+    public long InvoiceSerial { get; set; }
+    public short FiscalYear { get; set; }
+    public long InvoiceNumber { get; set; }
+    public DateTime InvoiceDate { get; set; }
+    public long CustomerCode { get; set; }
+    public string CustomerName { get; set; }
+    public decimal TotalPrice { get; set; }
+    public decimal SettleAmount { get; set; }
+    public decimal RemainedAmount { get; set; }
 }
