@@ -147,7 +147,7 @@ WHERE 1=1
 
             return fieldsUpdate.Join();
         }
-        else if (type != WageFactorType.Combined && (type != WageFactorType.Addition || isAmount))
+        else if (type != WageFactorType.Status && (type != WageFactorType.Performance || isAmount))
         {
             fieldsUpdate.Add("CodeMoain = @SubsidiaryAccountCode");
         }
@@ -162,7 +162,7 @@ WHERE 1=1
 
         switch (type)
         {
-            case WageFactorType.InsurTempFactors:
+            case WageFactorType.Computational:
                 fieldsUpdate.Add("HasInsur = @HasInsurance");
                 fieldsUpdate.Add("HasTax = @HasTax");
                 fieldsUpdate.Add("IsContinuous = @IsContinuous");
@@ -170,7 +170,7 @@ WHERE 1=1
                 fieldsUpdate.Add("IsNoEffectInsuranceDailyAmount = @IsNoEffectInsuranceDailyAmount");
                 break;
 
-            case WageFactorType.Deduction:
+            case WageFactorType.Ruling:
                 fieldsUpdate.Add("HasExtWork = @HasExtWork");
                 fieldsUpdate.Add("HasImpactOfDays = @HasWorkingDaysEffect");
                 fieldsUpdate.Add("HasMonthRate = @HasMonthRate");
@@ -184,7 +184,7 @@ WHERE 1=1
                 fieldsUpdate.Add("IsActive = @IsActive");
                 break;
 
-            case WageFactorType.Addition:
+            case WageFactorType.Performance:
                 if (isAmount)
                 {
                     fieldsUpdate.Add("HasInsur = @HasInsurance");
