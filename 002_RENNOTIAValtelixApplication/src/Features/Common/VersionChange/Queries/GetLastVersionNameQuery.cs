@@ -36,8 +36,8 @@ internal sealed class GetLastVersionNameQueryHandler(
         if (isCloud || isDemo)
         {
             // Only Data is taken from the service response. Any message in that response is
-            // dropped.
-            version = (await _talrozaService.GetLastVersionNameAsync(request.Module)).Data;
+            // dropped. The service names the module by GheyasModule, at the same numbers.
+            version = (await _talrozaService.GetLastVersionNameAsync((GheyasModule)request.Module)).Data;
         }
         else
         {
