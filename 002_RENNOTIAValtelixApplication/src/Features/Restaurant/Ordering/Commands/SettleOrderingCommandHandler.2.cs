@@ -217,8 +217,8 @@ internal sealed class SettleOrderingCommandHandler : IRequestHandler<SettleOrder
         await _mediator.Send(new ExecuteOnEventUserTaskCommand {
             TriggerType = UserTaskTriggerType.ShopInvoiceSaved,
             EventUserCode = issuerUserCode,
-            RobotModel = new {
-                EventParams = eventParams
+            RobotModel = new[] {
+                eventParams
             }
         });
     }

@@ -25,7 +25,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Validators
                 var order = await unitOfWork.OrderingRepository.GetAsync(command.Code, 0);
 
                 var factorHeader =
-                    await unitOfWork.BaseFactorRepository.GetHeaderAsync(order.InvoiceSerial, order.InvoiceFiscalYear);
+                    await unitOfWork.BaseFactorRepository.GetHeaderAsync([order.InvoiceSerial], order.InvoiceFiscalYear);
                 // An order with no matching invoice header stops here, so the approval and
                 // accounting checks never run.
                 if (!factorHeader.Any())

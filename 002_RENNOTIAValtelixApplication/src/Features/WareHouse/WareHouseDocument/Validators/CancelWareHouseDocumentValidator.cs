@@ -32,7 +32,7 @@ public class CancelWareHouseDocumentValidator : AbstractValidator<CancelWareHous
                 // Headers for all serials are loaded in one call for the command's fiscal year.
                 // Referenced documents are still queried once per serial further down.
                 var documents = await unitOfWork.WareHouseDocumentRepository.GetHeaderLiteAsync(
-                    serialNumbers: command.Serials,documentTypes: null, calculationDate: null, command.FiscalYear);
+                    serials: command.Serials,documentTypeCodes: null, fromDate: null, command.FiscalYear);
 
                 foreach (var item in command.Serials)
                 {
