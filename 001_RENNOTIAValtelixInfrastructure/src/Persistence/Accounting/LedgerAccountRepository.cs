@@ -88,10 +88,10 @@ WHERE Code = {code}";
     {
         var sql = GetSql(groupCode: groupCode);
         return await GetAllAsync<LedgerAccountDto>(
-                sql: sql,
+                sqlCommand: sql,
                 filter: filter,
                 pageNo: pageNo,
-                sorts: sort);
+                sort: sort);
     }
 
     public async Task<ResultSet<CodeNameModel>> GetItemsAsync(
@@ -100,18 +100,18 @@ WHERE Code = {code}";
         int page = 0)
     {
         var sorts = GetSortCombo(
-            toValue: selectedCode,
-            valueField: nameof(LedgerAccountDto.Code),
-            firstValueDescriptor: nameof(LedgerAccountDto.Code));
+            selectedCode: selectedCode,
+            defaultSort: nameof(LedgerAccountDto.Code),
+            fieldCode: nameof(LedgerAccountDto.Code));
         var filter = GetFilterCombo(search, nameof(LedgerAccountDto.Code), nameof(LedgerAccountDto.Name));
 
         string sql = $@"SELECT Code,
    Name
 FROM TblKol ";
         return await GetAllAsync<CodeNameModel>(
-            sql: sql,
+            sqlCommand: sql,
             filter: filter,
-            sorts: sorts,
+            sort: sorts,
             pageNo: page);
     }
 
@@ -172,9 +172,9 @@ WHERE Replace(Name,' ','') = @Name
             fromDate, toDate, fromNumber, toNumber, isFinalized, fromFiscalYear, toFiscalYear,
             types, states, issuerSystems, hasTurnover, hasBalance, selectionCriteria);
         var resultSet = await GetAllAsync<LedgerAccountTurnoverDto>(
-            sql: sql,
+            sqlCommand: sql,
             filter: filter,
-            sorts: sort,
+            sort: sort,
             pageNo: pageNo
         );
         return resultSet;
@@ -235,8 +235,8 @@ WHERE Replace(Name,' ','') = @Name
            AND CodeSanadType IN ({(!types.Any() ? "-1" : types.Select(x => (int)x).Join(","))})
            {(issuerSystems != null ? "AND SystemSanad IN (" +
                 (!issuerSystems.Any() ? "'-1'" : issuerSystems.Select(x => "'" + GetSystemName(x) + "'").Join(",")) + ")" : "")}
-           {(states != null && !states.Contains(DocumentStateTurnover.EliminationDocuments) && states.Contains(DocumentStateTurnover.ClosingDocuments) ? "AND Gatee = 1" : "")}
-           {(states != null && !states.Contains(DocumentStateTurnover.ClosingDocuments) && states.Contains(DocumentStateTurnover.EliminationDocuments) ? "AND Gatee = 0" : "")}
+           {(states != null && !states.Contains(DocumentStateTurnover.Temp) && states.Contains(DocumentStateTurnover.Certain) ? "AND Gatee = 1" : "")}
+           {(states != null && !states.Contains(DocumentStateTurnover.Certain) && states.Contains(DocumentStateTurnover.Temp) ? "AND Gatee = 0" : "")}
            {(groupAccountCode.HasValue ? $"AND Code_Group = {groupAccountCode}" : "")} 
            {(subsidiaryAccountCode.HasValue ? $"AND Moain_No = {subsidiaryAccountCode}" : "")} 
            {(detailAccountCode.HasValue ? $"AND hasab_no = {detailAccountCode}" : "")} 
