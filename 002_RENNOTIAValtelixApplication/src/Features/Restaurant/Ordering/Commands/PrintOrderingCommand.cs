@@ -3,7 +3,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.General.AutoPrint;
 using RENNOTIA.Valtelix.Application.Enums;
-using RENNOTIA.Valtelix.Application.Features.General.AudtoPrintReports.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.AutoPrint.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 using Utils;
