@@ -13,10 +13,4 @@ internal sealed partial class CreateNoteDocumentCommandHandler : IRequestHandler
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
     private readonly ITokenHelper _tokenHelper;
-    public CreateNoteDocumentCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, ITokenHelper tokenHelper)
-    {
-        _unitOfWorkContext = unitOfWorkContext;
-        _translate = translate;
-        _tokenHelper = tokenHelper;
-    }
 }
