@@ -1,0 +1,43 @@
+using AutoMapper;
+using MediatR;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+
+namespace RENNOTIA.Valtelix.UI.Services.v2.Base;
+
+/// <summary>
+/// Base of the v2 API controllers: holds what every action needs to send its request to the
+/// mediator. A controller of a module derives from that module's base (SaleApi, GeneralApi ...),
+/// which gives it its route; one that sets its own route derives from this class directly.
+/// </summary>
+[Produces("application/json")]
+[ApiController]
+[ApiExplorerSettings(GroupName = "v2")]
+public abstract class BaseApi : ControllerBase
+{
+    protected readonly IMediator _mediator;
+    protected readonly IMapper _mapper = null!;
+    protected readonly ITokenHelper _tokenHelper = null!;
+    protected readonly ITranslate _translate;
+    protected readonly IHttpContextAccessor _httpContextAccessor;
+    protected readonly IWebHostEnvironment _webHostEnvironment;
+
+    protected BaseApi(IMediator mediator, ITranslate translate, IHttpContextAccessor httpContextAccessor,
+        IWebHostEnvironment webHostEnvironment)
+    {
+        _mediator = mediator;
+        _translate = translate;
+        _httpContextAccessor = httpContextAccessor;
+        _webHostEnvironment = webHostEnvironment;
+    }
+
+    protected BaseApi(IMediator mediator, IMapper mapper, ITokenHelper tokenHelper, ITranslate translate,
+        IHttpContextAccessor httpContextAccessor, IWebHostEnvironment webHostEnvironment)
+        : this(mediator, translate, httpContextAccessor, webHostEnvironment)
+    {
+        _mapper = mapper;
+        _tokenHelper = tokenHelper;
+    }
+}

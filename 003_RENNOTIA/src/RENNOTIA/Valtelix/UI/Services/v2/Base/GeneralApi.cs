@@ -1,0 +1,21 @@
+using AutoMapper;
+using MediatR;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+
+namespace RENNOTIA.Valtelix.UI.Services.v2.Base;
+
+/// <summary>
+/// Base of the General module's v2 API controllers: Api/v2/General/<controller>/<action>.
+/// </summary>
+[Route("Api/v2/General/[controller]/[action]")]
+public abstract class GeneralApi(
+    IMediator mediator,
+    IMapper mapper,
+    ITokenHelper tokenHelper,
+    ITranslate translate,
+    IHttpContextAccessor httpContextAccessor,
+    IWebHostEnvironment webHostEnvironment)
+    : BaseApi(mediator, mapper, tokenHelper, translate, httpContextAccessor, webHostEnvironment);
