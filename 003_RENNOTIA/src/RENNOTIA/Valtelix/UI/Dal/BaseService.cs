@@ -1,14 +1,9 @@
 using System.Runtime.Serialization.DataContracts;
-using RENNOTIA.Valtelix.Application.Contracts.IDa;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IServices;
-using RENNOTIA.Valtelix.Application.Features.Queries.CB2;
 using RENNOTIA.Valtelix.Application.Models;
-using RENNOTIA.Valtelix.Domain.Core.InformationTax;
-using RENNOTIA.Valtelix.Domain.Core.InformationTax.Direct;
 using System.Collections.Concurrent;
 using System.Text.Json.Serialization.Metadata;
-using static RENNOTIA.Valtelix.Application.Features.Services.LoginMessges;
 
 namespace RENNOTIA.Valtelix.UI.Dal
 {
@@ -49,6 +44,6 @@ namespace RENNOTIA.Valtelix.UI.Dal
         /// </summary>
         public static Microsoft.Data.SqlClient.SqlConnection GetConnection(Microsoft.Data.SqlClient.SqlConnection connection = null) =>
                 connection ?? 
-                UI.Utils.ConnectionManager.GetConnection();
+                global::Utils.ConnectionManager.GetConnection();
     }
 }

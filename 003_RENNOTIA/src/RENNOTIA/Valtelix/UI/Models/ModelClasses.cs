@@ -18,7 +18,7 @@ namespace RENNOTIA.Valtelix.UI.Models
         public decimal TollValue { get; set; }
         public string? Description { get; set; }
     }
-    public class SaleDocumentModel
+    public partial class SaleDocumentModel
     {
         public SaleDocumentHeaderModel Header { get; set; } = new();
         /// <summary>

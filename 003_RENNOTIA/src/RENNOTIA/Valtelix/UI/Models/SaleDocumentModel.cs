@@ -1,4 +1,3 @@
-using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Document;
 using RENNOTIA.Valtelix.UI.Models.Sale;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
@@ -6,7 +5,7 @@ using System.Text.Json.Serialization;
 
 namespace RENNOTIA.Valtelix.UI.Models
 {
-    public class SaleDocumentModel
+    public partial class SaleDocumentModel
     {
         public int DocumentNumber { get; set; }
 

@@ -1,5 +1,4 @@
 using RENNOTIA.Valtelix.Application.Models;
-using RENNOTIA.Valtelix.Application.Models.Sales;
 
 namespace RENNOTIA.Valtelix.UI.Models
 {

@@ -1,3 +1,4 @@
+using _ = Utils.TextExtensions;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;
 using RENNOTIA.Valtelix.UI.Models;

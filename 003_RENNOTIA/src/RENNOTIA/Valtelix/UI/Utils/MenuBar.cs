@@ -1,7 +1,6 @@
 using Utils;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;
-using RENNOTIA.Valtelix.Application.Identity;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.UI.Models;
 

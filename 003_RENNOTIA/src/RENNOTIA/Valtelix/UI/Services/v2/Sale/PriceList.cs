@@ -5,7 +5,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Features.Sale.Price.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.Price.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.DTOs.Sale.PriceList;
 using RENNOTIA.Valtelix.UI.Services.v2.Base;
 using RENNOTIA.Valtelix.UI.Utils;
 using Microsoft.AspNetCore.Http;

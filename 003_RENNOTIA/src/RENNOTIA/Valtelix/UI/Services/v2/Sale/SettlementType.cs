@@ -3,8 +3,6 @@ using MediatR;
 using Microsoft.AspNetCore.Mvc;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.SettlementType;
-using RENNOTIA.Valtelix.Application.Features.Account.Bank.Queries;
-using RENNOTIA.Valtelix.Application.Features.Sale.PointOfSale.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.SettlementType.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.SettlementType.Queries;
 using RENNOTIA.Valtelix.Application.Models;

@@ -1,7 +1,6 @@
 using System.Text.Json.Serialization;
 using RENNOTIA.Valtelix.Application.Enums.Accounting;
 using RENNOTIA.Valtelix.UI.Models.v2.General.Attachment;
-using RENNOTIA.Valtelix.UI.Services.v2.Accounting.Document;
 
 namespace RENNOTIA.Valtelix.UI.Models.v2.Accounting.Document;
 

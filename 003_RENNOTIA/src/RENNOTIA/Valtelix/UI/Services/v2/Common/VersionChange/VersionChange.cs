@@ -8,7 +8,6 @@ using RENNOTIA.Valtelix.Application.DTOs.Extended;
 using RENNOTIA.Valtelix.Application.Features.Common.VersionChange.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.UI.Services.v2.Base;
-using RENNOTIA.Shared.Common.Extentions;
 using Utils;
 
 namespace RENNOTIA.Valtelix.UI.Services.v2.Common.VersionChange;
