@@ -1,16 +1,11 @@
-using Application.Resources.Dalsafen.PO;
 using Microsoft.AspNetCore.Mvc;
-using RENNOTIA.Valtelix.Application.Resources.Dalsafen.Accounting;
-using RENNOTIA.Valtelix.Application.ViewModels.Accounting;
-using RENNOTIA.Valtelix.UI.Areas.Dalsafen.Models;
 using RENNOTIA.Valtelix.UI.Controllers;
 using RENNOTIA.Valtelix.UI.Models;
 using RENNOTIA.Shared.Common;
-using Utility;
 
 namespace RENNOTIA.Valtelix.UI.Controllers
 {
-    public partial class AccountingController
+    public partial class AccountingController : Controller
     {
         /// <summary>
         /// Serves only the filter screen; the view's scripts later fetch the rows, totals and Excel

@@ -61,4 +61,6 @@ public class AccountingReportTurnover
     public IEnumerable<CurrencyTypeItemDto> CurrencyTypes { get; set; }
     public IEnumerable<FiscalYearItemDto> FiscalYears { get; set; }
     public bool IsRemainedMod { get; set; }
+    public int From { get; set; }
+    public int To { get; set; }
 }

@@ -1,3 +1,5 @@
+using RENNOTIA.Valtelix.Application.DTOs.Common.Menu;
+
 namespace RENNOTIA.Valtelix.UI.Models;
 
 /// <summary>
@@ -23,6 +25,9 @@ public class MenuModel
     /// </summary>
     public string GhIdByCode { get; set; }
     public string Href { get; set; }
+    public bool IsActive { get; set; }
+    public long Height { get; set; }
+    public long Width { get; set; }
     public long DocumentTypeCode { get; set; }
     public int DocumentTypeParentCode { get; set; }
     public long SaleSystemCode { get; set; }
@@ -31,6 +36,11 @@ public class MenuModel
     /// The "add" button shown beside a list entry, opening the page that issues a new document.
     /// </summary>
     public AddButtonMenuModel AddButton { get; set; }
+    /// <summary>
+    /// What the signed-in user may do on the entry's page; not mapped from the menu data, set
+    /// after mapping.
+    /// </summary>
+    public PermissionAction[] PermissionAction { get; set; }
 }
 
 /// <summary>
@@ -44,4 +54,8 @@ public class AddButtonMenuModel
     public string GhIdByCode { get; set; }
     public string Href { get; set; }
     public bool OpenInTabPage { get; set; }
+    public bool IsActive { get; set; }
+    public long Height { get; set; }
+    public long Width { get; set; }
+    public PermissionAction[] PermissionAction { get; set; }
 }
