@@ -15,7 +15,7 @@ using static RENNOTIA.Valtelix.Domain.Enums.Treasury;
 
 namespace RENNOTIA.Valtelix.UI.Dal;
 
-public class SaleServices : BaseService
+public partial class SaleServices : BaseService
 {
 
     #region For Seyaghi & Gheyasi

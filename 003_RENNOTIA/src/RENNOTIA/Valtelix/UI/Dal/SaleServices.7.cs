@@ -10,7 +10,7 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.UI.Dal
 {
-    public class SaleServices : BaseService
+    public partial class SaleServices : BaseService
     {
         /// <summary>
         /// Builds the sales voucher and the treasury receipts for one user's unposted shop invoices

@@ -76,7 +76,7 @@ using static RENNOTIA.Valtelix.UI.Dal.RepositoryServices;
 
 namespace RENNOTIA.Valtelix.UI.Dal
 {
-    public class SaleServices : BaseService
+    public partial class SaleServices : BaseService
     {
 
         /// <summary>

@@ -6,7 +6,7 @@ using RENNOTIA.Valtelix.UI.Models;
 
 namespace RENNOTIA.Valtelix.UI.Dal;
 
-public class SaleServices: BaseService
+public partial class SaleServices: BaseService
 {
     
     /// <summary>

@@ -18,7 +18,7 @@ using RENNOTIA.Valtelix.UI.Models;
 
 namespace RENNOTIA.Valtelix.UI.Services.v1
 {
-    public class GeneralApi : BaseApi
+    public partial class GeneralApi : BaseApi
     {
         /// <summary>
         /// Reads the uploaded sheet and handles it according to the first dash-separated part of

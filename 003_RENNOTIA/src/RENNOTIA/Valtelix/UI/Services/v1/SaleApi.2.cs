@@ -21,7 +21,7 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.UI.Services.v1;
 
-public class SaleApi : BaseApi
+public partial class SaleApi : BaseApi
 {
     #region SaleProcess
 
