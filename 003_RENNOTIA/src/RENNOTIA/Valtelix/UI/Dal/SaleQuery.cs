@@ -1,6 +1,5 @@
 using RENNOTIA.Valtelix.UI.Utils;
-using RENNOTIA.Valtelix.UI.Utils.EnumManager;
-using RENNOTIA.Valtelix.UI.Utils.Priralix.Data.Service;
+using static RENNOTIA.Valtelix.UI.Utils.EnumManager;
 
 namespace RENNOTIA.Valtelix.UI.Dal;
 
