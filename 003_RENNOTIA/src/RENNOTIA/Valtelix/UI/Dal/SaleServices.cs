@@ -388,4 +388,27 @@ public partial class SaleServices: BaseService
         return returnValue;
     }
 
+    /// <summary>
+    /// The store a row moves: its own store when it names one, otherwise the document's store, and
+    /// 0 when neither is set (the row checks then reject it).
+    /// </summary>
+    private static long ResolveItemStoreCode(AnDocument anSanad, SaleDocumentArtiklDto item) =>
+        item.StoreCode > 0 ? item.StoreCode : (anSanad.Anbar?.Code > 0 ? anSanad.Anbar.Code : 0);
+
+    /// <summary>
+    /// The store's name for the stock messages: the document's own store name for its store, any
+    /// other store read once from Anbar and kept in the cache the caller passes for the document.
+    /// </summary>
+    private static async Task<string> ResolveStoreNameForRemaineAsync(SqlConnection connection, AnDocument anSanad, long storeCode, Dictionary<long, string> storeNameCache)
+    {
+        if (storeNameCache.TryGetValue(storeCode, out var storeName))
+            return storeName;
+
+        storeName = storeCode == anSanad.Anbar?.Code && anSanad.Anbar.Name.IsNotEmpty()
+            ? anSanad.Anbar.Name
+            : (await RepositoryServices.RunGetSqlResultAsync(connection, "SELECT Name FROM Anbar WHERE Code=@StoreCode", new { StoreCode = storeCode })).ToStringEmpty();
+        storeNameCache[storeCode] = storeName;
+        return storeName;
+    }
+
 }
