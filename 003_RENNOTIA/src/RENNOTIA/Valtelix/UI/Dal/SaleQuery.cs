@@ -1,3 +1,5 @@
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IServices;
 using RENNOTIA.Valtelix.UI.Utils;
 using static RENNOTIA.Valtelix.UI.Utils.EnumManager;
 
@@ -5,6 +7,10 @@ namespace RENNOTIA.Valtelix.UI.Dal;
 
 public partial class SaleQuery : BaseService
 {
+    public SaleQuery(MediatR.IMediator mediator, Microsoft.AspNetCore.Http.IHttpContextAccessor httpContextAccessor, ITalrozaService talrozaService, IGheyasService gheyasService, ITokenHelper tokenHelper, ITranslate translate, ITaxKeysanService keysunService, ITaxDirectService taxService)
+        : base(mediator, httpContextAccessor, talrozaService, gheyasService, tokenHelper, translate, keysunService, taxService)
+    {
+    }
 
     #region "hybrid" browsing
 
