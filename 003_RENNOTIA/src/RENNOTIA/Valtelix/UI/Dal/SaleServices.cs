@@ -3,11 +3,18 @@ using System.Data;
 using Utils;
 using RENNOTIA.Valtelix.UI.Utils;
 using RENNOTIA.Valtelix.UI.Models;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IServices;
 
 namespace RENNOTIA.Valtelix.UI.Dal;
 
 public partial class SaleServices: BaseService
 {
+    public SaleServices(MediatR.IMediator mediator, Microsoft.AspNetCore.Http.IHttpContextAccessor httpContextAccessor, ITalrozaService talrozaService, IGheyasService gheyasService, ITokenHelper tokenHelper, ITranslate translate, ITaxKeysanService keysunService, ITaxDirectService taxService)
+        : base(mediator, httpContextAccessor, talrozaService, gheyasService, tokenHelper, translate, keysunService, taxService)
+    {
+    }
+
     
     /// <summary>
     /// Validates each row in order and mostly stops at the first failing row. It also writes back
