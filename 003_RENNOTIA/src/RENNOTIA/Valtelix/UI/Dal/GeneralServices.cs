@@ -10,8 +10,6 @@ using System.Security.Claims;
 using System.Text;
 using System.Transactions;
 using Utils;
-using Utils.Net.Mail;
-using Utils.PdfReport;
 using LoginInfoModel = RENNOTIA.Valtelix.Application.Models.LoginInfoModel;
 using static RENNOTIA.Valtelix.UI.Utils.EnumManager;
 

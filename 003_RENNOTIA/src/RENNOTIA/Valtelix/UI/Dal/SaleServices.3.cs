@@ -1,5 +1,4 @@
 using RENNOTIA.Valtelix.UI.Models;
-using RENNOTIA.Valtelix.UI.Resources;
 using RENNOTIA.Valtelix.UI.Utils;
 using System.Collections;
 using System.Data;
