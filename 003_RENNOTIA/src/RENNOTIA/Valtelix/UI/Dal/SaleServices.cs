@@ -402,20 +402,4 @@ public partial class SaleServices: BaseService
     private static long ResolveItemStoreCode(AnDocument anSanad, SaleDocumentArtiklDto item) =>
         item.StoreCode > 0 ? item.StoreCode : (anSanad.Anbar?.Code > 0 ? anSanad.Anbar.Code : 0);
 
-    /// <summary>
-    /// The store's name for the stock messages: the document's own store name for its store, any
-    /// other store read once from Anbar and kept in the cache the caller passes for the document.
-    /// </summary>
-    private static async Task<string> ResolveStoreNameForRemaineAsync(SqlConnection connection, AnDocument anSanad, long storeCode, Dictionary<long, string> storeNameCache)
-    {
-        if (storeNameCache.TryGetValue(storeCode, out var storeName))
-            return storeName;
-
-        storeName = storeCode == anSanad.Anbar?.Code && anSanad.Anbar.Name.IsNotEmpty()
-            ? anSanad.Anbar.Name
-            : (await RepositoryServices.RunGetSqlResultAsync(connection, "SELECT Name FROM Anbar WHERE Code=@StoreCode", new { StoreCode = storeCode })).ToStringEmpty();
-        storeNameCache[storeCode] = storeName;
-        return storeName;
-    }
-
 }
