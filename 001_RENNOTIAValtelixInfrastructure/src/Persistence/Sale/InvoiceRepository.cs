@@ -29,11 +29,10 @@ internal sealed class InvoiceRepository(
     : BaseFactorRepository(connectionContext, tokenHelper, translate), IInvoiceRepository
 {
     /// <summary>
-    /// A missing login or missing year becomes -1, and every query scoped by _fiscalYear then
-    /// filters on SalMali = -1. A non-numeric year makes short.Parse throw while the repository is
-    /// being constructed.
+    /// A missing login becomes -1, and every query scoped by _fiscalYear then filters on
+    /// SalMali = -1.
     /// </summary>
-    private readonly short _fiscalYear = short.Parse(tokenHelper.LoginInfo?.CurrentYear ?? "-1");
+    private readonly short _fiscalYear = (tokenHelper.LoginInfo?.CurrentYear ?? -1).ToShort(-1);
     private readonly ITranslate _translate = translate;
 
     public async Task<ResultSet<InvoiceDto>> GetAll2(
@@ -110,7 +109,7 @@ INNER JOIN Factor ON Factor.Code = Fc.FC_Code AND factor.SalMali = Fc.SalMali
 /* اگر AnbarCode هدر برای سند چندانباره نامعتبر باشد، INNER سند را از لیست مالیات حذف می‌کرد */
 LEFT JOIN Anbar An ON An.Code= Fc.AnbarCode  
 WHERE 1=1
-" + (sendStatus != SendStatus.All && sendStatus == SendStatus.SentValid
+" + (sendStatus != SendStatus.All && sendStatus == SendStatus.SuccessSend
              ? " AND Len(Fc.TaxId)>10  AND ISNULL(IsEbtal,0) = 0"
              : "") + @"
 " + (fiscalYear.HasValue ? $"AND Fc.SalMali = {fiscalYear}" : "");
@@ -781,18 +780,18 @@ WHERE Fc_SalMali={_fiscalYear}
    AND FT_CodeMoadel IN (1,10,24,25,26,27,28,29) 
    AND SumMablagh > 0" + sendStatus switch
         {
-            SendStatus.NotSent => " AND Fc.TaxReferenceNumber IS NULL AND Len(IsNull(Fc.TaxId,Space(0)))<10 And Fc_IsEbtal<>1 ",
-            SendStatus.Sent => " AND Len(IsNull(Fc.TaxId,Space(0)))<10 And Fc.TaxReferenceNumber IS NOT Null",
-            SendStatus.SentValid => " AND Len(IsNull(Fc.TaxId,Space(0)))>10 And Fc_IsEbtal<>1",
-            SendStatus.OriginalSaleInvoice => " AND Len(IsNull(Fc.TaxId,Space(0)))>10 AND Ft_CodeMoadel=25 ",
-            SendStatus.CopySaleInvoice => " AND Len(IsNull(Fc.TaxId,Space(0)))<10 AND Ft_CodeMoadel=25 ",
-            SendStatus.Canceled => " AND Len(IsNull(Fc.TaxId,Space(0)))>10 AND (Ft_CodeMoadel IN (24,26,27,28,29) OR IsEbtal = 1) ",
-            SendStatus.Replica => " AND Len(IsNull(Fc.TaxId,Space(0)))<10 AND Ft_CodeMoadel IN (24,26,27,28,29) ",
+            SendStatus.NotSend => " AND Fc.TaxReferenceNumber IS NULL AND Len(IsNull(Fc.TaxId,Space(0)))<10 And Fc_IsEbtal<>1 ",
+            SendStatus.FailedSend => " AND Len(IsNull(Fc.TaxId,Space(0)))<10 And Fc.TaxReferenceNumber IS NOT Null",
+            SendStatus.SuccessSend => " AND Len(IsNull(Fc.TaxId,Space(0)))>10 And Fc_IsEbtal<>1",
+            SendStatus.SuccessCorrected => " AND Len(IsNull(Fc.TaxId,Space(0)))>10 AND Ft_CodeMoadel=25 ",
+            SendStatus.FailedCorrected => " AND Len(IsNull(Fc.TaxId,Space(0)))<10 AND Ft_CodeMoadel=25 ",
+            SendStatus.SuccessCanceled => " AND Len(IsNull(Fc.TaxId,Space(0)))>10 AND (Ft_CodeMoadel IN (24,26,27,28,29) OR IsEbtal = 1) ",
+            SendStatus.FailedCanceled => " AND Len(IsNull(Fc.TaxId,Space(0)))<10 AND Ft_CodeMoadel IN (24,26,27,28,29) ",
             _ => string.Empty
         } + errorStatus switch
         {
-            ErrorStatus.ValidError => " AND Fc_Code IN (SELECT FactorSerial From TaxError WHERE SalMali=@fiscalYear)",
-            ErrorStatus.NotError => " AND Fc_Code NOT IN (SELECT FactorSerial From TaxError WHERE SalMali=@fiscalYear)",
+            ErrorStatus.Failed => " AND Fc_Code IN (SELECT FactorSerial From TaxError WHERE SalMali=@fiscalYear)",
+            ErrorStatus.Success => " AND Fc_Code NOT IN (SELECT FactorSerial From TaxError WHERE SalMali=@fiscalYear)",
             _ => string.Empty
         });
 

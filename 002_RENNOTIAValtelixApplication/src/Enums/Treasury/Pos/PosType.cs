@@ -16,5 +16,8 @@ namespace RENNOTIA.Valtelix.Application.Enums.Treasury.Pos
         Sepehr = 9,         //  درگاه جدید بانک سپهر
         Sadad = 10,          //  درگاه پرداخت بانک ملی
         Ap = 11,          //  درگاه پرداخت بانک آینده
+        SadadIranKish = 12,   //  دستگاه سداد روی شبکه ایران کیش
+        MellatIranKish = 13,  //  دستگاه ملت روی شبکه ایران کیش
+        SaderatIranKish = 14, //  دستگاه صادرات روی شبکه ایران کیش
     }
 }
