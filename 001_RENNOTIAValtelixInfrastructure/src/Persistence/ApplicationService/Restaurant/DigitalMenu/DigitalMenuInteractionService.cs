@@ -118,7 +118,7 @@ public class DigitalMenuInteractionService : IDigitalMenuInteractionService
                 // A thumbnail of length 0 or 1 is treated as absent, and the static placeholder
                 // image is used instead.
                 headerModel.LogeImageBase64 = companyInfo.Data.PicThumb is not null && companyInfo.Data.PicThumb.Length > 1
-                    ? Utils.TextExtensions.ToBase64Image(companyInfo.Data.PicThumb)
+                    ? Utils.TextExtensions.ToBase64Image(Convert.ToBase64String(companyInfo.Data.PicThumb))
                     : "~/img/pages/menu/411.svg";
 
                 //لود اطلاعات دسته بندی ها
@@ -262,7 +262,7 @@ public class DigitalMenuInteractionService : IDigitalMenuInteractionService
                 {
                     model = productData.FirstOrDefault().Adapt<MenuProductPriceLiteDigitalDto>();
                 }
-                model.Style = ProductStyle.Detail;
+                model.Style = ProductStyle.Single;
                 model.Mode = digitalMenuData.Data.FirstOrDefault().Mode ?? -1;
                 return BaseCommandResponse<MenuProductPriceLiteDigitalDto>.Success(model, "عملیات با موفقیت انجام شد", "");
             }
@@ -324,7 +324,7 @@ public class DigitalMenuInteractionService : IDigitalMenuInteractionService
                 var mode = digitalMenuData.Data.FirstOrDefault().Mode ?? -1;
                 foreach (var item in model)
                 {
-                    item.Style = ProductStyle.Search;
+                    item.Style = ProductStyle.InSearch;
                     item.Mode = mode;
                 }
                 return BaseCommandResponse<List<MenuProductPriceLiteDigitalDto>>.Success(model, "عملیات با موفقیت انجام شد", "");
@@ -383,7 +383,7 @@ public class DigitalMenuInteractionService : IDigitalMenuInteractionService
                 // A link that carries a hall code is priced as a hall sale; any other link is
                 // priced as a plain digital menu sale. The sale type affects the invoice charges
                 // that are applied.
-                var saleType = digitalMenuData.Data.First().HallCode != null ? SaleTypes.Hall : SaleTypes.DigitalMenu;
+                var saleType = digitalMenuData.Data.First().HallCode != null ? Application.Models.Enums.SaleTypes.hall : Application.Models.Enums.SaleTypes.none;
 
                 var productData = await mediator.Send(new GetProductInMenuQuery
                 {
@@ -494,10 +494,10 @@ public class DigitalMenuInteractionService : IDigitalMenuInteractionService
                 // payable price then replaces PayablePrice, and the leftover is kept in
                 // RoundAmount for display.
                 var roundRes = calculatorService.SmartRound(finalCart.PayablePrice, roundSetting.Data.RoundAmountBase);
-                finalCart.RoundAmount = roundRes.roundToHand;
-                finalCart.PayablePrice = roundRes.basePayablePrice;
+                finalCart.RoundAmount = roundRes.Remainder;
+                finalCart.PayablePrice = roundRes.Rounded;
                 finalCart.RoundAmountBase = roundSetting.Data.RoundAmountBase;
-                var model = new DigitalMenuCartDto { Cart = finalCart, SharedDbCode = code, CurrentModule = MelroriaModule.Restaurant };
+                var model = new DigitalMenuCartDto { Cart = finalCart, SharedDbCode = code, CurrentModule = MelroriaModule.DigitalMenu };
                 model.TableInfo = await GetTableInfo(code, ct);
 
                 return BaseCommandResponse<DigitalMenuCartDto>.Success(model, "عملیات با موفقیت انجام شد", "");
