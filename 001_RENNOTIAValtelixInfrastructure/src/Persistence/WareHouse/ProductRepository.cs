@@ -1,5 +1,6 @@
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.WareHouse;
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Menu;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Product;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
@@ -451,15 +452,38 @@ WHERE Ka.Shenaseh = @Id";
     public async Task<ProductDetailDto> GetProductByCode(long code)
     {
         var sql = $@"{ProductSelect},
-   Ka.PicThumb
+   Ka.PicThumb,
+   TaxTypeName = Tx.Name
 FROM Kala Ka
 LEFT JOIN Kala_Unit Un ON Un.Code = Ka.Unit
 LEFT JOIN Kala_Grp Gr ON Gr.Code = Ka.ParentCode
+LEFT JOIN Sl_Tax Tx ON Tx.Code = Ka.TaxType
 WHERE Ka.Code = @Code";
 
         var product = await _connectionContext.QueryFirstOrDefaultAsync<ProductDetailDto>(sql, new { Code = code });
         if (product is null)
             return null!;
+
+        // The service accounts come back only when their subsidiary account is set; the caller
+        // looks up the detail, cost center and project names.
+        product.SaleServiceAccount = (await _connectionContext.QueryFirstOrDefaultAsync<AccountDto>(@"SELECT 
+   SubsidiaryCode = Ka.CodeMoein,
+   SubsidiaryName = M.Name,
+   DetailCode = Ka.CodeTafsili,
+   CostCenterCode = Ka.CodeMHazineh,
+   ProjectCode = Ka.CodeProject
+FROM Kala Ka
+LEFT JOIN TblMoain M ON M.Code = Ka.CodeMoein
+WHERE Ka.Code = @Code AND Ka.CodeMoein IS NOT NULL", new { Code = code }))!;
+        product.PurchaseServiceAccount = (await _connectionContext.QueryFirstOrDefaultAsync<AccountDto>(@"SELECT 
+   SubsidiaryCode = Ka.PurchaseCodeMoein,
+   SubsidiaryName = M.Name,
+   DetailCode = Ka.PurchaseCodeTafsili,
+   CostCenterCode = Ka.PurchaseCodeMHazineh,
+   ProjectCode = Ka.PurchaseCodeProject
+FROM Kala Ka
+LEFT JOIN TblMoain M ON M.Code = Ka.PurchaseCodeMoein
+WHERE Ka.Code = @Code AND Ka.PurchaseCodeMoein IS NOT NULL", new { Code = code }))!;
 
         product.Barcodes = await _connectionContext.QueryAsync<string>(
             "SELECT BarCode FROM An_BarCodeKala WHERE CodeKala = @Code", new { Code = code });
