@@ -364,9 +364,14 @@ WHERE 1=1
 {(storeCode.HasValue ? "AND (Ls.CodeKala IS NOT NULL OR ISNULL(An.IsAllKalacredit,0) = 1)" : "")}
 {(groupCode.HasValue ? "AND Ka.ParentCode = @GroupCode" : "")}
 ) T
-WHERE 1=1 {(string.IsNullOrWhiteSpace(selectionCriteria) ? "" : "AND " + selectionCriteria)}";
+WHERE 1=1 {(string.IsNullOrWhiteSpace(selectionCriteria) ? "" : "AND Code IN @SelectionCodes")}";
 
-        return await GetAllAsync<ProductDto>(sql, filter, pageNo, sort, fields, new { StoreCode = storeCode, GroupCode = groupCode });
+        // selectionCriteria is a comma-separated list of product codes, as in the sibling
+        // repositories; empty pieces are dropped.
+        var selectionCodes = (selectionCriteria ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
+            .Select(long.Parse).ToList();
+
+        return await GetAllAsync<ProductDto>(sql, filter, pageNo, sort, fields, new { StoreCode = storeCode, GroupCode = groupCode, SelectionCodes = selectionCodes });
     }
 
     public async Task<ResultSet<ProductItemDto>> GetItemsAsync(long? code = null, long? groupCode = null, long? storeCode = null,
