@@ -115,11 +115,11 @@ namespace Utils
             return "'" + date.ToString("yyyy/MM/dd", new CultureInfo("en-US")) + "'";
         }
 
-        public static DateTime? GetSystemDate(this string date, string time = null)
+        public static DateTime? GetSystemDate(this string date, string time = null, DateTime? defaultDate = null)
         {
             if (date.IsEmpty())
             {
-                return null;
+                return defaultDate;
             }
 
             date = date.Trim();
