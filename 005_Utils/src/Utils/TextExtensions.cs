@@ -193,6 +193,26 @@ namespace Utils
             return defaultValue;
         }
 
+        public static byte ToByte(this object value, byte defaultValue = 0)
+        {
+            if (value is byte b)
+            {
+                return b;
+            }
+
+            if (TryGetDecimal(value, out var d) && d >= byte.MinValue && d <= byte.MaxValue)
+            {
+                return Convert.ToByte(d);
+            }
+
+            return defaultValue;
+        }
+
+        /// <summary>
+        /// Passes the value to func and returns its result, so a value can be turned into another inline.
+        /// </summary>
+        public static TResult To<T, TResult>(this T value, Func<T, TResult> func) => func(value);
+
         public static short ToShort(this object value, short defaultValue = 0)
         {
             if (value is short s)
