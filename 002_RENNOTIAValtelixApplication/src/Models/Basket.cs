@@ -22,6 +22,8 @@ namespace RENNOTIA.Valtelix.Application.Models
 
         public long ProductCode { get; set; }
         public string ProductName { get; set; }
+        public long? StoreCode { get; set; }
+        public string StoreName { get; set; }
         public List<short> ModifierCode { get; set; } = new();
         public decimal Price { get; set; }
         public string Image { get; set; }

@@ -6,6 +6,7 @@ namespace RENNOTIA.Valtelix.Application.Models
     public class Order
     {
         public long Number { get; set; }
+        public bool RemoveServiceCost { get; set; }
         public short? HallCode { get; set; }
         public short? FiscalYear { get; set; }
         public short TableCode { get; set; }
@@ -90,6 +91,8 @@ namespace RENNOTIA.Valtelix.Application.Models
         public long ProductCode { get; set; }
         public long? ProductPropertyCode { get; set; }
         public string ProductName { get; set; }
+        public long? StoreCode { get; set; }
+        public string StoreName { get; set; }
         public byte? ProductNature { get; set; }
         public decimal Qty { get; set; }
         public decimal Tax { get; set; }
@@ -164,5 +167,6 @@ namespace RENNOTIA.Valtelix.Application.Models
         public string TableCode { get; set; }
         public string ElapsedTime { get; set; }
         public List<long> FactorCodes { get; set; } = [];
+        public List<DTOs.Restaurant.Ordering.HallOrderingDto> FactorDetails { get; set; } = [];
     }
 }
