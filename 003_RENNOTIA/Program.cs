@@ -1,11 +1,14 @@
 using RENNOTIA.Valtelix.Application;
 using RENNOTIA.Valtelix.Application.Middleware;
+using RENNOTIA.Valtelix.UI.Mapper;
 
 var builder = WebApplication.CreateBuilder(args);
 
 builder.Services.AddControllersWithViews();
 builder.Services.AddRazorPages();
 builder.Services.ConfigureApplicationServices();
+builder.Services.AddAutoMapper(cfg => cfg.AddProfile<UIMapper>());
+UIMapsterConfig.RegisterMappings();
 // Handlers ask for services the Infrastructure part registers (ITranslate, ITokenHelper, ...);
 // until that part is joined here, they are checked when first asked for, not at start.
 builder.Host.UseDefaultServiceProvider(o => o.ValidateOnBuild = false);
