@@ -152,7 +152,7 @@ public class CartService : ICartService
                 Qty = (int)detail.Qty,
                 Description = detail.Description,
                 AutoOpenModifierModal = detail.HasAutoOpenModifier,
-                Modifiers = detail.Modifiers.ToDictionary(s => s.Name, s => s.Code),
+                Modifiers = detail.Modifiers.ToDictionary(s => s.Name, s => (long)s.Code),
                 rowNo = counter
             });
             counter += 1000;
@@ -177,7 +177,7 @@ public class CartService : ICartService
                 Qty = (int)detail.Qty,
                 Description = detail.Description,
                 AutoOpenModifierModal = detail.HasAutoOpenModifier,
-                Modifiers = detail.Modifiers.ToDictionary(s => s.Name, s => s.Code),
+                Modifiers = detail.Modifiers.ToDictionary(s => s.Name, s => (long)s.Code),
                 rowNo = counter
             });
             counter += 1000;
