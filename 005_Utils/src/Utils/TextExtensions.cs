@@ -161,72 +161,33 @@ namespace Utils
         }
 
         /// <summary>
+        /// The value as T when it is one, else its number when that fits between min and max, else the default value
+        /// </summary>
+        private static T ToNumber<T>(object value, T defaultValue, decimal min, decimal max, Func<decimal, T> convert)
+        {
+            if (value is T t)
+            {
+                return t;
+            }
+
+            return TryGetDecimal(value, out var d) && d >= min && d <= max ? convert(d) : defaultValue;
+        }
+
+        /// <summary>
         /// تبدیل به عدد صحیح؛ اگر ممکن نباشد مقدار پیش فرض
         /// </summary>
-        public static int ToInt(this object value, int defaultValue = 0)
-        {
-            if (value is int i)
-            {
-                return i;
-            }
+        public static int ToInt(this object value, int defaultValue = 0) => ToNumber(value, defaultValue, int.MinValue, int.MaxValue, Convert.ToInt32);
 
-            if (TryGetDecimal(value, out var d) && d >= int.MinValue && d <= int.MaxValue)
-            {
-                return Convert.ToInt32(d);
-            }
+        public static long ToLong(this object value, long defaultValue = 0) => ToNumber(value, defaultValue, long.MinValue, long.MaxValue, Convert.ToInt64);
 
-            return defaultValue;
-        }
-
-        public static long ToLong(this object value, long defaultValue = 0)
-        {
-            if (value is long l)
-            {
-                return l;
-            }
-
-            if (TryGetDecimal(value, out var d) && d >= long.MinValue && d <= long.MaxValue)
-            {
-                return Convert.ToInt64(d);
-            }
-
-            return defaultValue;
-        }
-
-        public static byte ToByte(this object value, byte defaultValue = 0)
-        {
-            if (value is byte b)
-            {
-                return b;
-            }
-
-            if (TryGetDecimal(value, out var d) && d >= byte.MinValue && d <= byte.MaxValue)
-            {
-                return Convert.ToByte(d);
-            }
-
-            return defaultValue;
-        }
+        public static byte ToByte(this object value, byte defaultValue = 0) => ToNumber(value, defaultValue, byte.MinValue, byte.MaxValue, Convert.ToByte);
 
         /// <summary>
         /// Passes the value to func and returns its result, so a value can be turned into another inline.
         /// </summary>
         public static TResult To<T, TResult>(this T value, Func<T, TResult> func) => func(value);
 
-        public static short ToShort(this object value, short defaultValue = 0)
-        {
-            if (value is short s)
-            {
-                return s;
-            }
-
-            if (TryGetDecimal(value, out var d) && d >= short.MinValue && d <= short.MaxValue)
-            {
-                return Convert.ToInt16(d);
-            }
-
-            return defaultValue;
-        }
+        public static short ToShort(this object value, short defaultValue = 0) => ToNumber(value, defaultValue, short.MinValue, short.MaxValue, Convert.ToInt16);
 
         public static decimal ToDecimal(this object value, decimal defaultValue = 0)
         {
