@@ -1,9 +1,16 @@
 using Microsoft.AspNetCore.Http;
+using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Campaign;
+using RENNOTIA.Valtelix.Application.DTOs.DiscountEnginDto;
+using RENNOTIA.Valtelix.Application.DTOs.General.UserTask;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.Loan;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.TaxRate;
 using RENNOTIA.Valtelix.Application.DTOs.Translate;
 using RENNOTIA.Valtelix.Application.Features.Salary.Loan.Validators;
 using RENNOTIA.Valtelix.Application.Features.Salary.TaxRate.Validators;
+using RENNOTIA.Valtelix.Domain.Enums.CustomerClub;
+using RENNOTIA.Valtelix.Domain.Enums.General;
+using RENNOTIA.Valtelix.Domain.ValueObjects.DiscountEngin;
+using RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService.DiscountEngin;
 using RENNOTIA.Valtelix.Infrastructure.Helper;
 using RENNOTIA.Valtelix.Infrastructure.Persistence.Calculators;
 using Utils;
@@ -57,6 +64,30 @@ public class RuleTests
         Assert.Equal((12_000m, 300m), prices.SmartRound(12_300, 500));
         Assert.Equal((12_200m, 0m), prices.SmartRound(12_700, 500));
         Assert.Equal((12_345m, 0m), prices.SmartRound(12_345, 0));
+    }
+
+    [Fact]
+    public async Task Campaign_discounts_apply_where_conditions_pass_and_keep_the_best_per_product()
+    {
+        var calculator = new DiscountEnginCalculator(new DiscountEngineConditionEvaluator(new DefaultDiscountFieldInterpreter(), null));
+        var today = DateTime.Today;
+        CampaignDto Campaign(decimal minTotal, params CampaignDiscountDto[] discounts) => new()
+        {
+            Conditions = [new UserTaskConditionNewDto { FieldName = "TotalAmount", FieldType = UserTaskFieldType.Numeric, Operator = ConditionOperator.GreaterThan, OperandValue1 = minTotal.ToString() }],
+            Discounts = discounts
+        };
+        CampaignDiscountDto Discount(bool isPercent, decimal amount, decimal maxAmount, params long[] products) => new()
+        {
+            IsPercent = isPercent, Amount = amount, MaxAmount = maxAmount, StartDate = today.AddDays(-1), EndDate = today,
+            Targets = products.Select(p => new CampaignTargetDto { Code = p }).ToList()
+        };
+
+        var result = await calculator.CalculateDiscountForProducts(
+            [Campaign(1_000, Discount(true, 15, 25_000, 1), Discount(false, 800, 0)), Campaign(10_000, Discount(true, 90, 0))],
+            new DiscountContext(new Dictionary<string, object> { ["TotalAmount"] = 5_000m }) { CustomerPurchaseAmount = 5_000 },
+            new TargetsDto { OrderDate = today, TargetsPrice = [new() { ProductCode = 1, Price = 200_000 }, new() { ProductCode = 2, Price = 500 }] });
+
+        Assert.Equal([(1L, 25_000L), (2L, 500L)], result.OrderBy(r => r.ProductCode).Select(r => (r.ProductCode, r.DiscountAmount)));
     }
 
     [Fact]
