@@ -13,6 +13,7 @@ using RENNOTIA.Valtelix.Domain.ValueObjects.DiscountEngin;
 using RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService.DiscountEngin;
 using RENNOTIA.Valtelix.Infrastructure.Helper;
 using RENNOTIA.Valtelix.Infrastructure.Persistence.Calculators;
+using Tools = RENNOTIA.Valtelix.Application.Utils.Tools;
 using Utils;
 using Xunit;
 
@@ -144,5 +145,25 @@ public class RuleTests
         });
 
         Assert.Equal(failures, result.Errors.Count);
+    }
+
+    [Fact]
+    public void User_task_conditions_become_a_where_clause_with_literals_kept_inside_quotes()
+    {
+        Assert.Equal("WHERE 1 = 1 ", Tools.ConvertConditionToSql(null));
+
+        var sql = Tools.ConvertConditionToSql([
+            new UserTaskConditionNewDto { FieldName = "Mablagh", FieldType = UserTaskFieldType.Numeric, Operator = ConditionOperator.Between, OperandValue1 = "1,500", OperandValue2 = "x" },
+            new UserTaskConditionNewDto { FieldName = "Name]x", FieldType = UserTaskFieldType.String, Operator = ConditionOperator.Like, OperandValue1 = "O'Neil" }
+        ]);
+
+        Assert.Equal("WHERE 1 = 1  AND CAST([Mablagh] as decimal(25,4)) between 1500 AND NULL AND CAST([Name]]x] as nvarchar(max)) like N'%O''Neil%'", sql);
+    }
+
+    [Fact]
+    public void Message_placeholders_take_the_model_values_and_unknown_ones_are_blanked()
+    {
+        Assert.Equal("Dear Ali, your code is 12. ", Tools.ReplaceMessage("Dear @@Name, your code is @@Code. @@Missing", new { Name = "Ali", Code = 12 }));
+        Assert.Equal("a@@b Ali", Tools.ReplaceMessage("a@@b @@Name", new Dictionary<string, object> { ["Name"] = "Ali" }));
     }
 }
