@@ -124,13 +124,6 @@ ORDER BY Radif DESC ";
       return result;
    }
 
-   /// <summary>
-   /// The balance query under the name its query handler uses: the statement code and the date
-   /// come from the request.
-   /// </summary>
-   public async Task<BankStatementBalanceDto> GetBankStatementBalance(Application.Features.Accounting.BankStatement.Queries.GetBankStatementBalanceQuery request)
-      => await GetBalanceAsync(request.Code, request.ToDate);
-
    public async Task<ResultSet<BankStatementDto>> GetAllAsync(string filter = null, string sort = null, int pageNo = -1)
    {
       string sql = GetSql();
@@ -275,32 +268,6 @@ WHERE CodeRiz = @Code";
    }
 
    /// <summary>
-   /// The statement lines under the name the bank statement and discrepancy handlers use; same
-   /// filters and paging as GetAllItemAsync.
-   /// </summary>
-   public async Task<ResultSet<BankStatementItemDto>> GetItemsAsync(DateTime? fromDate = null,
-      DateTime? toDate = null,
-      long? bankStatementCode = null,
-      bool? hasDiscrepancyLink = null,
-      string? selectionCriteria = null,
-      string? filter = null,
-      string? sort = null,
-      int pageNo = 0)
-      => await GetAllItemAsync(fromDate, toDate, bankStatementCode, hasDiscrepancyLink, selectionCriteria, filter, sort, pageNo);
-
-   /// <summary>
-   /// Footer totals over the same lines GetItemsAsync lists.
-   /// </summary>
-   public async Task<BankStatementItemActionDto> GetItemsActionAsync(string actionFooter,
-      DateTime? fromDate = null,
-      DateTime? toDate = null,
-      long? bankStatementCode = null,
-      bool? hasDiscrepancyLink = null,
-      string? selectionCriteria = null,
-      string? filter = null)
-      => await GetItemActionAsync(actionFooter, fromDate, toDate, bankStatementCode, hasDiscrepancyLink, selectionCriteria, filter);
-
-   /// <summary>
    /// Each filter is added only when given; hasDiscrepancyLink null means linked and unlinked lines
    /// are both kept.
    /// </summary>
@@ -369,25 +336,6 @@ VALUES (
       string sql = $"DELETE Hs_LinkConfilict WHERE CodeLink IN ({linkCodes.Join(",")})";
 
       await _connectionContext.ExecuteAsync(sql);
-   }
-
-   /// <summary>
-   /// Same insert as InsertDiscrepancyLinkAsync, under the name the discrepancy commands use.
-   /// </summary>
-   public async Task InsertLinkAsync(Domain.Entities.Accounting.DocumentBankStatementLink entity)
-      => await InsertDiscrepancyLinkAsync(entity);
-
-   /// <summary>
-   /// Deletes the given links; with no codes there is nothing to delete.
-   /// </summary>
-   public async Task DeleteLinkAsync(IEnumerable<long>? linkCodes)
-   {
-      if (linkCodes == null || !linkCodes.Any())
-         return;
-
-      const string sql = "DELETE Hs_LinkConfilict WHERE CodeLink IN @LinkCodes";
-
-      await _connectionContext.ExecuteAsync(sql, new { LinkCodes = linkCodes });
    }
 
    /// <summary>

@@ -1,4 +1,3 @@
-using RENNOTIA.Valtelix.Application.Features.Accounting.BankStatement.Queries;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.BankStatement;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
@@ -51,22 +50,6 @@ public interface IBankStatementRepository
     /// </summary>
     Task<bool> HasLinkDocumentAsync(long documentNumber, short fiscalYear);
     Task<bool> HasItem(long code);
-
-    /// <summary>
-    /// The statement rows under the same filters as GetAllItemAsync; selectionCriteria may carry
-    /// the joined row codes the caller picked.
-    /// </summary>
-    Task<ResultSet<BankStatementItemDto>> GetItemsAsync(DateTime? fromDate = null, DateTime? toDate = null,
-        long? bankStatementCode = null, bool? hasDiscrepancyLink = null, string? selectionCriteria = null,
-        string? filter = null, string? sort = null, int pageNo = 0);
-    Task<BankStatementItemActionDto> GetItemsActionAsync(string actionFooter, DateTime? fromDate = null, DateTime? toDate = null,
-        long? bankStatementCode = null, bool? hasDiscrepancyLink = null, string? selectionCriteria = null, string? filter = null);
-    Task<BankStatementBalanceDto> GetBankStatementBalance(GetBankStatementBalanceQuery request);
-    /// <summary>
-    /// Links of a bank discrepancy: one row per bank statement row, all sharing one link code.
-    /// </summary>
-    Task InsertLinkAsync(DocumentBankStatementLink entity);
-    Task DeleteLinkAsync(IEnumerable<long>? linkCodes);
 
     #region template
     Task<ResultSet<CodeNameModel>> GetTemplateItemsAsync();

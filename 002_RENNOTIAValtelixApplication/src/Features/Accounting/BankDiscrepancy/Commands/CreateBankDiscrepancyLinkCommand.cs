@@ -58,7 +58,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.BankDiscrepancy.Comm
                 var bankStatementItemCodeJoin = request.BankStatementItemCodes.Join(",");
                 // Codes are sent as a single comma-joined string, for example {3, 7} becomes
                 // "3,7". The null arguments and false leave the other filters unset.
-                var result = await unitOfWork.BankStatementRepository.GetItemsAsync(null,null,null,false,bankStatementItemCodeJoin);
+                var result = await unitOfWork.BankStatementRepository.GetAllItemAsync(null,null,null,false,bankStatementItemCodeJoin);
 
                 BankStatementItems = result.Result.ToList();
 
@@ -97,7 +97,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.BankDiscrepancy.Comm
             prevCode,
             false);
 
-                await unitOfWork.BankStatementRepository.InsertLinkAsync(entity);
+                await unitOfWork.BankStatementRepository.InsertDiscrepancyLinkAsync(entity);
                 prevCode = entity.Code;
             }
             foreach (var article in DocumentArticles)
@@ -151,7 +151,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.BankDiscrepancy.Comm
                    {
                        hasBankStatementItems = true;
                        var bankStatementItemCodeJoin = c.BankStatementItemCodes.Join(",");
-                       var BankStatementItems = (await unitOfWork.BankStatementRepository.GetItemsAsync(null, null, null, false, bankStatementItemCodeJoin)).Result;
+                       var BankStatementItems = (await unitOfWork.BankStatementRepository.GetAllItemAsync(null, null, null, false, bankStatementItemCodeJoin)).Result;
 
                        // A lower count than the requested codes means some lines are missing or
                        // already matched. Duplicate codes in the request also cause this mismatch.

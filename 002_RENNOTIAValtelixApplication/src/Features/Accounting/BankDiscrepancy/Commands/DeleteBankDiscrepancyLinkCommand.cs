@@ -37,7 +37,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.BankDiscrepancy.Comm
         public async Task<BaseCommandResponse<bool>> Handle(DeleteBankDiscrepancyLinkCommand request, CancellationToken cancellationToken)
         {
 
-            await _unitOfWorkContext.GetUnitOfWork().BankStatementRepository.DeleteLinkAsync(request.LinkCodes);
+            await _unitOfWorkContext.GetUnitOfWork().BankStatementRepository.DeleteDiscrepancyLinkAsync(request.LinkCodes);
             return new() { Message = _translate.DeleteRelationtWasSuccessful, Data = true };
 
 

@@ -25,7 +25,7 @@ internal sealed class AddBankStatementItemCommandHandler(IUnitOfWorkContext unit
 
         // All existing rows of the statement are loaded with no date bounds, so the delete step
         // below sees every row.
-        var items = (await unitOfWork.BankStatementRepository.GetItemsAsync(null, null, request.BankStatementCode)).Result;
+        var items = (await unitOfWork.BankStatementRepository.GetAllItemAsync(null, null, request.BankStatementCode)).Result;
 
         var oldRowsCodes = new List<long>();
         // Rows on or after the start date that are absent from the request are deleted. An empty

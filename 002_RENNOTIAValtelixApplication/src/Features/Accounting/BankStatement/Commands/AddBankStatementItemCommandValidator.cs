@@ -19,7 +19,7 @@ public sealed class AddBankStatementItemCommandValidator : AbstractValidator<Add
         {
             var bankStatement = await unitOfWork.BankStatementRepository.GetAsync(c.BankStatementCode);
 
-            var oldItems = (await unitOfWork.BankStatementRepository.GetItemsAsync(null, null, c.BankStatementCode)).Result.OrderBy(x => x.Index);
+            var oldItems = (await unitOfWork.BankStatementRepository.GetAllItemAsync(null, null, c.BankStatementCode)).Result.OrderBy(x => x.Index);
 
             // The cut date is the request's start date when given, otherwise the statement's own
             // start date.

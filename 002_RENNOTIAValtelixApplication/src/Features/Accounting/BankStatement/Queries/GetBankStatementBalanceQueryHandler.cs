@@ -27,7 +27,7 @@ public class GetBankStatementBalanceQueryHandler : IRequestHandler<GetBankStatem
         CancellationToken cancellationToken)
     {
         var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-        var result = await unitOfWork.BankStatementRepository.GetBankStatementBalance(request);
+        var result = await unitOfWork.BankStatementRepository.GetBalanceAsync(request.Code, request.ToDate);
         return new BaseCommandResponse<BankStatementBalanceDto> { Data = result };
     }
 }

@@ -31,7 +31,7 @@ internal sealed class GetBankStatementItemsActionQueryHandler(IUnitOfWorkContext
         var toDateEn = request.ToDateLocal.GetSystemDate();
         // ActionFooter selects the action the repository runs over the filtered rows. The date
         // range, link flag and criteria narrow the same rows the paged list query returns.
-        var result = await unitOfWork.BankStatementRepository.GetItemsActionAsync(request.ActionFooter ,fromDateEn, toDateEn, request.BankStatementCode,
+        var result = await unitOfWork.BankStatementRepository.GetItemActionAsync(request.ActionFooter ,fromDateEn, toDateEn, request.BankStatementCode,
             request.HasBankDiscrepancyLink, request.SelectionCriteria, request.Filter);
 
         return new BaseCommandResponse<BankStatementItemActionDto>

@@ -29,7 +29,7 @@ internal sealed class GetBankStatementItemsQueryHandler(IUnitOfWorkContext unitO
         var toDateEn = request.ToDateLocal.GetSystemDate();
         // Sorting and paging are applied by the repository. Only the current page comes back, so
         // the loop below touches only that page's rows.
-        var result = await unitOfWork.BankStatementRepository.GetItemsAsync(fromDateEn, toDateEn, request.BankStatementCode,
+        var result = await unitOfWork.BankStatementRepository.GetAllItemAsync(fromDateEn, toDateEn, request.BankStatementCode,
             request.HasBankDiscrepancyLink, request.SelectionCriteria, request.Filter, request.Sort, request.PageNo);
 
         // Each row's TrackingDateLocal is filled from its stored TrackingDate so the caller gets
