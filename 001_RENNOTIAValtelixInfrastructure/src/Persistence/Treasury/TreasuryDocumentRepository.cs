@@ -97,13 +97,14 @@ VALUES(
     public async Task UpdateAsync(TreasuryDocument entity)
     {
         // The fiscal year, issuer and confirmation stay as stored. A number of zero or less keeps
-        // the stored number.
+        // the stored number, and a null type or subsystem keeps the stored one (the edit handler
+        // builds its entity without them, and the cheque opening document is found by its type).
         const string sql = @"UPDATE Trs_SanadS SET
    CodeAtfSanad = CASE WHEN @Number > 0 THEN @Number ELSE CodeAtfSanad END,
    Datem = @Date,
    Summery = @Summary,
-   Type = @Type,
-   SubSystem = @SubSystem
+   Type = ISNULL(@Type, Type),
+   SubSystem = ISNULL(@SubSystem, SubSystem)
 WHERE Code = @Serial";
 
         await _connectionContext.ExecuteAsync(sql, new
@@ -227,21 +228,24 @@ WHERE S.SalMali = @FiscalYear
 
     public async Task<TreasuryDocumentDto> GetAsync(long serial, string? filter = null, string? sort = null, TrsOperationType? operationType = null)
     {
-        const string sql = @"SELECT
-   Serial = Code,
-   Number = CodeAtfSanad,
-   [Date] = Datem,
-   Summary = Summery,
-   IsConfirmed = ISNULL(IsConfirmed, 0),
-   AccDocumentNumber = CodeHs_Sanad,
-   IssuerUserCode,
-   FiscalYear = SalMali,
-   SubSystemCode = CAST(SubSystem AS tinyint)
-FROM Trs_SanadS WITH(NOLOCK)
-WHERE Code = @Serial";
+        // With an operation type, a document without a line of that type counts as not found.
+        var sql = $@"SELECT
+   Serial = S.Code,
+   Number = S.CodeAtfSanad,
+   [Date] = S.Datem,
+   Summary = S.Summery,
+   IsConfirmed = ISNULL(S.IsConfirmed, 0),
+   AccDocumentNumber = S.CodeHs_Sanad,
+   S.IssuerUserCode,
+   FiscalYear = S.SalMali,
+   SubSystemCode = CAST(S.SubSystem AS tinyint)
+FROM Trs_SanadS S WITH(NOLOCK)
+WHERE S.Code = @Serial
+{(operationType.HasValue ? "AND EXISTS (SELECT 1 FROM Trs_Rizsanad R WHERE R.CodeSanadS = S.Code AND R.CodeNoeAmaliyat = @TrsOperationType)" : "")}";
 
         // An unknown serial gives null, which the callers test for.
-        var result = await _connectionContext.QueryFirstOrDefaultAsync<TreasuryDocumentDto>(sql, new { Serial = serial });
+        var result = await _connectionContext.QueryFirstOrDefaultAsync<TreasuryDocumentDto>(sql,
+            new { Serial = serial, TrsOperationType = (int?)operationType });
         if (result == null)
         {
             return null!;
