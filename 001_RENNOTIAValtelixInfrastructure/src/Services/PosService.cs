@@ -1,3 +1,4 @@
+using Microsoft.Extensions.Configuration;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IServices;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury;
@@ -16,13 +17,18 @@ namespace RENNOTIA.Valtelix.Infrastructure.Services;
 public class PosService : IPosService
 {
     private readonly ITranslate _translate;
-    private static string StartPaymentUrl => "https://cpcpos.seppay.ir/v1/PcPosTransaction/StartPayment";
-    private static string GetIdentifierUrl => "https://cpcpos.seppay.ir/v1/PcPosTransaction/ReciveIdentifier";
-    private static string GetTokenUrl => "https://idn.seppay.ir/connect/token";
+    private readonly IConfiguration _configuration;
+    /// <summary>
+    /// Addresses of the terminal provider, from Configuration:PcPosAddress and Configuration:PcPosIdentityAddress.
+    /// </summary>
+    private string StartPaymentUrl => _configuration.GetSection("Configuration")["PcPosAddress"] + "/v1/PcPosTransaction/StartPayment";
+    private string GetIdentifierUrl => _configuration.GetSection("Configuration")["PcPosAddress"] + "/v1/PcPosTransaction/ReciveIdentifier";
+    private string GetTokenUrl => _configuration.GetSection("Configuration")["PcPosIdentityAddress"] + "/connect/token";
 
-    public PosService(ITranslate translate)
+    public PosService(ITranslate translate, IConfiguration configuration)
     {
         _translate = translate;
+        _configuration = configuration;
     }
 
     /// <summary>
