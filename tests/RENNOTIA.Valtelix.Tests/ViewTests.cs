@@ -1,0 +1,25 @@
+using System.Net;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Xunit;
+
+namespace RENNOTIA.Valtelix.Tests;
+
+public class ViewTests : IClassFixture<WebApplicationFactory<Program>>
+{
+    private readonly WebApplicationFactory<Program> _factory;
+
+    public ViewTests(WebApplicationFactory<Program> factory) => _factory = factory;
+
+    [Theory]
+    [InlineData("/Accounting/ReportTurnover", "grdTurnover")]
+    public async Task A_built_view_opens_from_its_action(string url, string marker)
+    {
+        using var client = _factory.CreateClient();
+        using var response = await client.GetAsync(url);
+        var body = await response.Content.ReadAsStringAsync();
+        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+        Assert.Equal("text/html", response.Content.Headers.ContentType?.MediaType);
+        Assert.Contains("<html", body);
+        Assert.Contains(marker, body);
+    }
+}
