@@ -1,8 +1,9 @@
 namespace UI.Classes;
 
 /// <summary>
-/// Labels of the accounting report screens (Views/Accounting/ReportTurnover.cshtml). Each text is
-/// the one the field or grid column it labels carries on the other copies of that screen.
+/// Labels of the accounting report screens (Views/Accounting/ReportTurnover.cshtml). Where the
+/// compiled copies of that screen label the same field or grid column, the text is theirs; the
+/// others follow the name and the field they label.
 /// </summary>
 public static class UIText
 {
