@@ -28,6 +28,9 @@ public enum DetailAccountLevel
     CostCenterAccount = CostCenter,
     Cost_Center = CostCenter,
     ProjectAccount = Project,
+    // The detail account is the fourth level of the account tree (CodeTafsil4 = Hasab_No in the
+    // SQL, beside CodeTafsil5/CodeTafsil6 for project and cost center).
+    DetailAccount4 = Detail,
 
     // A detail account group carries the level of the accounts it holds (VTblMoain.Ko_State).
     GroupDetail = Detail,

@@ -5,6 +5,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.DTOs.Extended;
+using RENNOTIA.Valtelix.Application.Enums;
 using RENNOTIA.Valtelix.Application.Features.Common.VersionChange.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.UI.Services.v2.Base;
@@ -38,7 +39,7 @@ public class VersionChange : BaseApi
     {
         var query = new GetAllVersionChangeQuery()
         {
-            Name = model.Name
+            SubSystem = Enum.Parse<ValtelixModule>(model.Name, true)
         };
         var response = await _mediator.Send(query);
         // Ok always sends status 200, so callers must read the outcome from the response body.
