@@ -20,16 +20,18 @@ namespace RENNOTIA.Valtelix.Application.Features.Common.Menu.Queries
         private readonly IMediator mediator;
         private readonly ITranslate translate;
         private readonly IConfiguration configuration;
+        private readonly ITokenHelper tokenHelper;
         /// <summary>
         /// Dependencies for the rest of the partial handler: unit of work, mediator for nested
-        /// requests, translation, and configuration.
+        /// requests, translation, configuration, and the signed-in user's login info.
         /// </summary>
-        public GetValtelixMenuQueryHandler(IUnitOfWorkContext unitOfWorkContext, IMediator mediator, ITranslate translate, IConfiguration configuration)
+        public GetValtelixMenuQueryHandler(IUnitOfWorkContext unitOfWorkContext, IMediator mediator, ITranslate translate, IConfiguration configuration, ITokenHelper tokenHelper)
         {
             this.unitOfWorkContext = unitOfWorkContext;
             this.mediator = mediator;
             this.translate = translate;
             this.configuration = configuration;
+            this.tokenHelper = tokenHelper;
         }
     }
 }
