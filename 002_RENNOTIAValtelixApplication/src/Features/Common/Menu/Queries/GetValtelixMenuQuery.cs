@@ -17,10 +17,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Common.Menu.Queries
     internal sealed partial class GetValtelixMenuQueryHandler : IRequestHandler<GetValtelixMenuQuery, BaseCommandResponse<IEnumerable<SystemMenuDto>>>
     {
         private readonly IUnitOfWorkContext unitOfWorkContext;
-        private readonly IMediator mediator;
-        private readonly ITranslate translate;
+        private readonly IMediator _mediator;
+        private readonly ITranslate _translate;
         private readonly IConfiguration configuration;
-        private readonly ITokenHelper tokenHelper;
+        private readonly ITokenHelper _tokenHelper;
         /// <summary>
         /// Dependencies for the rest of the partial handler: unit of work, mediator for nested
         /// requests, translation, configuration, and the signed-in user's login info.
@@ -28,10 +28,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Common.Menu.Queries
         public GetValtelixMenuQueryHandler(IUnitOfWorkContext unitOfWorkContext, IMediator mediator, ITranslate translate, IConfiguration configuration, ITokenHelper tokenHelper)
         {
             this.unitOfWorkContext = unitOfWorkContext;
-            this.mediator = mediator;
-            this.translate = translate;
+            _mediator = mediator;
+            _translate = translate;
             this.configuration = configuration;
-            this.tokenHelper = tokenHelper;
+            _tokenHelper = tokenHelper;
         }
     }
 }
