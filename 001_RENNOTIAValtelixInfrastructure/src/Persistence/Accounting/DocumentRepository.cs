@@ -870,6 +870,16 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
         }
 
         /// <summary>
+        /// Removes every settlement in which these lines are the credit side.
+        /// </summary>
+        public async Task DeleteByCreditArticleAsync(IEnumerable<long> creditArticleCodes)
+        {
+            var sqlCommand = $"DELETE Hs_ArtiklPassed{Environment.NewLine}" +
+                             "WHERE ArtiklBes IN @CreditArticleCodes";
+            await _connectionContext.ExecuteAsync(sqlCommand, new { CreditArticleCodes = creditArticleCodes });
+        }
+
+        /// <summary>
         /// Detaches every current-year document from the given reference documents.
         /// </summary>
         public async Task UnLinkReferenceDocumentAsync(IEnumerable<long> referenceDocumentCodes)

@@ -193,6 +193,10 @@ Task<ResultSet<AccountTurnoverByCurrencyDto>> GetAccountTurnoverByCurrencyAsync
     /// Removes settlements for every listed debit article in one call.
     /// </summary>
     Task DeleteByDebitArticleAsync(IEnumerable<long> debitArticleCodes);
+    /// <summary>
+    /// Removes settlements for every listed credit article in one call.
+    /// </summary>
+    Task DeleteByCreditArticleAsync(IEnumerable<long> creditArticleCodes);
     Task UnLinkReferenceDocumentAsync(IEnumerable<long> referenceDocumentCodes);
 
     #endregion

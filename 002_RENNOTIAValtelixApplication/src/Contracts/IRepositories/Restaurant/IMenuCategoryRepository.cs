@@ -41,4 +41,9 @@ public interface IMenuCategoryRepository
     /// productCode is a list of nullable longs; loadImage defaults to false.
     /// </summary>
     Task<IEnumerable<MenuCategoryProductDto>> GetProductsByMenuAsync(short? priceListTypeCode, List<long?> productCode = null, short? menuCode = null, bool loadImage = false);
+
+    /// <summary>
+    /// One row per category and product pair; a category with no products comes as one row with null product fields.
+    /// </summary>
+    Task<IEnumerable<CategoriesWithProducts>> GetCategoriesWithProduct();
 }

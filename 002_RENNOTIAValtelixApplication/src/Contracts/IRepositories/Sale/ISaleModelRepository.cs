@@ -1,4 +1,5 @@
 using RENNOTIA.Valtelix.Application.DTOs.Sale.SaleModel;
+using RENNOTIA.Valtelix.Application.Enums;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Sale.SaleModelAggregate;
 
@@ -22,7 +23,7 @@ public interface ISaleModelRepository
     Task<bool> IsUsedInFactorAsync(short code);
     Task<SaleModelDto> GetAsync(short code);
     Task<SaleModelDto> GetSaleModelAsync(short code);
-    Task<ResultSet<SaleModelHeaderDto>> GetAllAsync(string? filter = null, string? sort = null, int pageNo = -1);
+    Task<ResultSet<SaleModelHeaderDto>> GetAllAsync(string? filter = null, string? sort = null, int pageNo = -1, ValtelixModule? module = default);
 
     /// <summary>
     /// Returns only codes, while the next method returns header rows for the same user.

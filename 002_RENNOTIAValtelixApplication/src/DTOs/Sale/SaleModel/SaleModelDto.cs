@@ -11,7 +11,7 @@ public class SaleModelDto : SaleModelHeaderDto
     public IEnumerable<CodeNameModel> Users { get; set; } = null!;
     public IEnumerable<CodeNameModel> Poses { get; set; } = null!;
     public IEnumerable<CodeNameModel> Wallets { get; set; } = null!;
-    public DefaultPaymentDto DefaultPayment { get; set; } = null!;
+    public SaleModelDefaultPaymentDto DefaultPayment { get; set; } = null!;
 }
 
 public class SaleModelHeaderDto

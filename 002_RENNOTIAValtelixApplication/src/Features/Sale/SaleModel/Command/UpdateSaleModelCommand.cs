@@ -1,4 +1,5 @@
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.DTOs.General.KeyValue;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.SaleModel;
 using RENNOTIA.Valtelix.Application.Responses;
 using FluentValidation;
@@ -70,7 +71,7 @@ public class UpdateSaleModelCommand : IRequest<BaseCommandResponse<bool>>
     public IEnumerable<long> Poses { get; set; } = null!;
 
     public IEnumerable<long> Wallets { get; set; } = null!;
-    public DefaultPaymentDto? DefaultPayment { get; set; }
+    public SaleModelDefaultPaymentDto? DefaultPayment { get; set; }
 }
 
 /// <summary>

@@ -18,9 +18,5 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Queries
 
     internal sealed partial class GetAllSaleModelQueryHandler : IRequestHandler<GetAllSaleModelQuery, BaseCommandResponse<ResultSet<SaleModelHeaderDto>>>
     {
-        public GetAllSaleModelQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-        {
-            _unitOfWorkContext = unitOfWorkContext;
-        }
     }
 }

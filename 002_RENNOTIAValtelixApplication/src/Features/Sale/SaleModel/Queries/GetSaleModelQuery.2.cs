@@ -15,9 +15,5 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Queries
 
     internal sealed partial class GetSaleModelQueryHandler : IRequestHandler<GetSaleModelQuery, BaseCommandResponse<SaleModelDto>>
     {
-        public GetSaleModelQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-        {
-            _unitOfWorkContext = unitOfWorkContext;
-        }
     }
 }
