@@ -67,7 +67,7 @@ public class CreateShopInvoicePosCommandCustomMapper(IConfiguration configuratio
     : MapsterTypeAdapterConfigurationHandler<CreateShopInvoicePosCommand, BaseCommandResponse<long>>(configuration, reportRunnerService)
 {
     public override TypeAdapterConfig Configurations => TypeAdapterConfig<CreateShopInvoicePosCommand, BaseCommandResponse<long>>
-              .NewConfig();
+              .NewConfig().Config;
 
     protected override IEnumerable<ReportConfig>? BuildReports() => null;
 }

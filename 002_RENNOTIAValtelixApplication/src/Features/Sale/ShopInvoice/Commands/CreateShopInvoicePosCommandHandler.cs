@@ -46,11 +46,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Commands
             short fiscalYear = _tokenHelper.LoginInfo.CurrentYear.ToShort(-1);
             // Sale uses the lowest-coded document type under parent 1, and every other type uses
             // parent 10.
-            var documentType = request.Type == Domain.Enums.Sale.PosInvoiceType.Sale
+            var documentType = request.Type == Application.Enums.Sale.PosInvoiceType.Sale
                 ? documentTypes.Result.Where(x => x.ParentCode == 1).OrderBy(x => x.Code).FirstOrDefault()
                 : documentTypes.Result.Where(x => x.ParentCode == 10).OrderBy(x => x.Code).FirstOrDefault();
             List<FactorItemParamDto> factorItems = new();
-            foreach (ShopInvoiceItemParamDto item in request.Items)
+            foreach (var item in request.Items)
             {
                 factorItems.Add(new FactorItemParamDto
                 {

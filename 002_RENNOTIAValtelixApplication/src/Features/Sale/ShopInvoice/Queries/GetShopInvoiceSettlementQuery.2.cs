@@ -51,7 +51,7 @@ public class GetShopInvoiceSettlementQueryCustomMapper(IConfiguration configurat
     : MapsterTypeAdapterConfigurationHandler<GetShopInvoiceSettlementQuery, ShopInvoiceSettlementDto>(configuration, reportRunnerService)
 {
     public override TypeAdapterConfig Configurations => TypeAdapterConfig<GetShopInvoiceSettlementQuery, ShopInvoiceSettlementDto>
-              .NewConfig();
+              .NewConfig().Config;
 
     protected override IEnumerable<ReportConfig>? BuildReports() => null;
 }

@@ -61,7 +61,7 @@ public class GetShopInvoiceSettlementSummaryQueryCustomMapper(IConfiguration con
     : MapsterTypeAdapterConfigurationHandler<GetShopInvoiceSettlementSummaryQuery, ShopInvoiceSettlementSummaryDto>(configuration, reportRunnerService)
 {
     public override TypeAdapterConfig Configurations => TypeAdapterConfig<GetShopInvoiceSettlementSummaryQuery, ShopInvoiceSettlementSummaryDto>
-        .NewConfig();
+        .NewConfig().Config;
 
     protected override IEnumerable<ReportConfig>? BuildReports() => null;
 }
