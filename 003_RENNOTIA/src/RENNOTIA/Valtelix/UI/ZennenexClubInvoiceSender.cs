@@ -24,7 +24,7 @@ namespace RENNOTIA.Valtelix.UI
             _isCustomerClubEnable = config["ZennenexClub:IsEnable"].ToBool();
         }
 
-        public async Task Execute(IJobExecutionContext context)
+        public async ValueTask Execute(IJobExecutionContext context, CancellationToken cancellationToken)
         {
             try
             {

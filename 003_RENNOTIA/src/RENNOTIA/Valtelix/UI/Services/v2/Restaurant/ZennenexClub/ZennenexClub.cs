@@ -7,11 +7,8 @@ using RENNOTIA.Valtelix.Application.Contracts.IServices;
 using RENNOTIA.Valtelix.Application.DesignPattern.ZennenexClub;
 using RENNOTIA.Valtelix.Application.DTOs.ZennenexClub;
 using RENNOTIA.Valtelix.Application.DTOs.ZennenexClub.Discount;
-using RENNOTIA.Valtelix.Application.DTOs.ZennenexClub.PointPayment;
-using RENNOTIA.Valtelix.Application.DTOs.ZennenexClub.ReceiptBased;
 using RENNOTIA.Valtelix.Application.Enums;
 using RENNOTIA.Valtelix.Application.Utils;
-using RENNOTIA.Valtelix.Domain.IConfigures;
 
 using System;
 using System.Net;
