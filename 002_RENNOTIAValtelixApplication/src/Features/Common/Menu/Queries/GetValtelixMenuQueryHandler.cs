@@ -1,13 +1,38 @@
 using Utils;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
+using RENNOTIA.Valtelix.Application.Enums.WareHouse;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.UI.Models;
+using MenuModel = RENNOTIA.Valtelix.Application.DTOs.Common.Menu.SystemMenuDto;
+using AddButtonMenuModel = RENNOTIA.Valtelix.Application.DTOs.Common.Menu.SystemMenuAddButtonDto;
 
-namespace RENNOTIA.Valtelix.UI.Utils;
+namespace RENNOTIA.Valtelix.Application.Features.Common.Menu.Queries;
 
-public partial class MenuBar
+/// <summary>
+/// The Valtelix menu: Handle returns the flat list IxrevikMenu builds. Role limits are not applied
+/// here; GenerateMenuQuery and GenerateMenuDataQuery apply them.
+/// </summary>
+internal sealed partial class GetValtelixMenuQueryHandler
 {
+    /// <summary>
+    /// The sale system numbers the list links pass as salesystemcode. They differ from
+    /// SaleSystemType: Shop is 3 here and 2 there, and POS is 2 here and 4 there.
+    /// </summary>
+    private enum SaleSystemParent
+    {
+        Trade = 1,
+        POS = 2,
+        Shop = 3
+    }
+
+    /// <summary>
+    /// The contacts entry 425 is added only for users whose modules include Melroria (5) or
+    /// Meldevik (6).
+    /// </summary>
+    public async Task<BaseCommandResponse<IEnumerable<MenuModel>>> Handle(GetValtelixMenuQuery request, CancellationToken cancellationToken)
+        => new() { Data = await IxrevikMenu(_tokenHelper.LoginInfo.Modules.Any(x => x.Code == 6 || x.Code == 5)) };
+
     /// <summary>
     /// Returns the whole menu as one flat list, and the tree exists only through ParentID. Every
     /// top-level section (IsMain) hangs under 1000, each header hangs under its section, and each
@@ -303,7 +328,7 @@ public partial class MenuBar
         // These are pre-invoice types for trade header 22. The same filter runs again for shop
         // header 25, so each pre-invoice type appears once under each sale system. The two copies
         // have different IDs and permission keys.
-        var documentType =  documentTypes.Where(c => c.ParentCode == EnumManager.DocumentTypeParentCode.PreInvoice.ToInt(-1)).ToList()??[];
+        var documentType =  documentTypes.Where(c => c.ParentCode == DocumentTypeParent.PreInvoice.ToInt(-1)).ToList()??[];
        // A grouping node 221 is added only when there are two or more pre-invoice types. With
        // exactly one type, the loop below hangs that entry straight under header 22. With none,
        // nothing at all is added for pre-invoices. The group node takes the first type's Code as
@@ -318,9 +343,9 @@ public partial class MenuBar
                 GhId= "N_Web_PishFactor",
                 IsExpand = true,
                 DocumentTypeCode = documentType[0].Code,
-                DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.PreInvoice.ToInt(-1),
-                SaleSystemCode = EnumManager.SaleSystem.Trade.ToInt(-1),
-                SaleSystemParentCode = EnumManager.SaleSystemParent.Trade.ToInt(-1)
+                DocumentTypeParentCode = DocumentTypeParent.PreInvoice.ToInt(-1),
+                SaleSystemCode = SaleSystemType.Trade.ToInt(-1),
+                SaleSystemParentCode = SaleSystemParent.Trade.ToInt(-1)
             });
         
         // One entry is added per document type, in the order the query returned them. Inside the
@@ -352,7 +377,7 @@ public partial class MenuBar
                 GhIdByCode = $"N_Web_PishFactor_{documentTypeCode}",
                 OpenInTabPage = true,
                 CloseAfterLoading=false,
-                Href = $"Sale/FactorList?sanadtype={documentTypeCode}&salesystemcode={EnumManager.SaleSystemParent.Trade.ToInt(-1)}&parent={EnumManager.DocumentTypeParentCode.PreInvoice.ToInt(-1)}",
+                Href = $"Sale/FactorList?sanadtype={documentTypeCode}&salesystemcode={SaleSystemParent.Trade.ToInt(-1)}&parent={DocumentTypeParent.PreInvoice.ToInt(-1)}",
                 AddButton = new AddButtonMenuModel
                 {
                     IconId = 221,
@@ -363,9 +388,9 @@ public partial class MenuBar
                     OpenInTabPage = true
                 },
                 DocumentTypeCode = documentTypeCode,
-                DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.PreInvoice.ToInt(-1),
-                SaleSystemCode = EnumManager.SaleSystem.Trade.ToInt(-1),
-                SaleSystemParentCode = EnumManager.SaleSystemParent.Trade.ToInt(-1)
+                DocumentTypeParentCode = DocumentTypeParent.PreInvoice.ToInt(-1),
+                SaleSystemCode = SaleSystemType.Trade.ToInt(-1),
+                SaleSystemParentCode = SaleSystemParent.Trade.ToInt(-1)
             });
         }
 
@@ -376,7 +401,7 @@ public partial class MenuBar
         // Sale types for trade follow the same pattern with group 222 and children 2221, 2222 and
         // so on. Keys are "N_Web_Forosh_{code}" and "N_Web_Forosh_Add{code}". The add button
         // passes both cashDeskAcc and storeAcc.
-        documentType =  documentTypes.Where(c => c.ParentCode == EnumManager.DocumentTypeParentCode.Sale.ToInt(-1)).ToList() ?? [];
+        documentType =  documentTypes.Where(c => c.ParentCode == DocumentTypeParent.Sale.ToInt(-1)).ToList() ?? [];
       
         
       
@@ -392,9 +417,9 @@ public partial class MenuBar
                 GhId = "N_Web_Forosh",
                 IsExpand = true,
                 DocumentTypeCode = documentType[0].Code,
-                DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.Sale.ToInt(-1),
-                SaleSystemCode = EnumManager.SaleSystem.Trade.ToInt(-1),
-                SaleSystemParentCode = EnumManager.SaleSystemParent.Trade.ToInt(-1)
+                DocumentTypeParentCode = DocumentTypeParent.Sale.ToInt(-1),
+                SaleSystemCode = SaleSystemType.Trade.ToInt(-1),
+                SaleSystemParentCode = SaleSystemParent.Trade.ToInt(-1)
             });
         
         for (int i = 0; i < documentType.Count; i++)
@@ -412,7 +437,7 @@ public partial class MenuBar
                 GhId = $"N_Web_Forosh",
                 GhIdByCode = $"N_Web_Forosh_{documentTypeCode}" ,
                 OpenInTabPage = true,CloseAfterLoading=false, 
-                Href = $"Sale/FactorList?sanadtype={documentTypeCode}&salesystemcode={EnumManager.SaleSystemParent.Trade.ToInt(-1)}&parent={EnumManager.DocumentTypeParentCode.Sale.ToInt(-1)}",
+                Href = $"Sale/FactorList?sanadtype={documentTypeCode}&salesystemcode={SaleSystemParent.Trade.ToInt(-1)}&parent={DocumentTypeParent.Sale.ToInt(-1)}",
                 AddButton = new AddButtonMenuModel
                 {
                     IconId = 222,
@@ -423,9 +448,9 @@ public partial class MenuBar
                     OpenInTabPage = true
                 },
                  DocumentTypeCode = documentTypeCode,
-                 DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.Sale.ToInt(-1),
-                 SaleSystemCode = EnumManager.SaleSystem.Trade.ToInt(-1),
-                 SaleSystemParentCode = EnumManager.SaleSystemParent.Trade.ToInt(-1)
+                 DocumentTypeParentCode = DocumentTypeParent.Sale.ToInt(-1),
+                 SaleSystemCode = SaleSystemType.Trade.ToInt(-1),
+                 SaleSystemParentCode = SaleSystemParent.Trade.ToInt(-1)
             });
         }
 
@@ -435,7 +460,7 @@ public partial class MenuBar
 
         // Purchase types for trade use group 223 and children 2231 and up, with keys
         // "N_Web_Kharid_{code}" and "N_Web_Kharid_Add{code}".
-        documentType =  documentTypes.Where(c => c.ParentCode == EnumManager.DocumentTypeParentCode.Purchase.ToInt(-1)).ToList() ?? [];
+        documentType =  documentTypes.Where(c => c.ParentCode == DocumentTypeParent.Purchase.ToInt(-1)).ToList() ?? [];
      
         
      
@@ -451,9 +476,9 @@ public partial class MenuBar
                 GhId = $"N_Web_Kharid",
                 IsExpand = true,
                 DocumentTypeCode = documentType[0].Code,
-                DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.Purchase.ToInt(-1),
-                SaleSystemCode = EnumManager.SaleSystem.Trade.ToInt(-1),
-                SaleSystemParentCode = EnumManager.SaleSystemParent.Trade.ToInt(-1)
+                DocumentTypeParentCode = DocumentTypeParent.Purchase.ToInt(-1),
+                SaleSystemCode = SaleSystemType.Trade.ToInt(-1),
+                SaleSystemParentCode = SaleSystemParent.Trade.ToInt(-1)
             });
 
 
@@ -471,7 +496,7 @@ public partial class MenuBar
                 GhId = $"N_Web_Kharid",
                 GhIdByCode = $"N_Web_Kharid_{documentTypeCode}" ,
                 OpenInTabPage = true,CloseAfterLoading=false,
-                Href = $"Sale/FactorList?sanadtype={documentTypeCode}&salesystemcode={EnumManager.SaleSystemParent.Trade.ToInt(-1)}&parent={EnumManager.DocumentTypeParentCode.Purchase.ToInt(-1)}",
+                Href = $"Sale/FactorList?sanadtype={documentTypeCode}&salesystemcode={SaleSystemParent.Trade.ToInt(-1)}&parent={DocumentTypeParent.Purchase.ToInt(-1)}",
                 AddButton = new AddButtonMenuModel
                 {
                     IconId = 223,
@@ -482,9 +507,9 @@ public partial class MenuBar
                     OpenInTabPage = true
                 },
                  DocumentTypeCode = documentTypeCode,
-                 DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.Purchase.ToInt(-1),
-                 SaleSystemCode = EnumManager.SaleSystem.Trade.ToInt(-1),
-                 SaleSystemParentCode = EnumManager.SaleSystemParent.Trade.ToInt(-1)
+                 DocumentTypeParentCode = DocumentTypeParent.Purchase.ToInt(-1),
+                 SaleSystemCode = SaleSystemType.Trade.ToInt(-1),
+                 SaleSystemParentCode = SaleSystemParent.Trade.ToInt(-1)
             });
         }
 
@@ -494,7 +519,7 @@ public partial class MenuBar
 
         // Sales-return types for trade use group 224 and children 2241 and up, with keys built on
         // "N_Web_Marji_Frosh".
-        documentType =  documentTypes.Where(c => c.ParentCode == EnumManager.DocumentTypeParentCode.ReturnSale.ToInt(-1)).ToList() ?? [];
+        documentType =  documentTypes.Where(c => c.ParentCode == DocumentTypeParent.ReturnSale.ToInt(-1)).ToList() ?? [];
       
        
         
@@ -509,9 +534,9 @@ public partial class MenuBar
                 GhId = $"N_Web_Marji_Frosh",
                 IsExpand = true,
                 DocumentTypeCode = documentType[0].Code,
-                DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.ReturnSale.ToInt(-1),
-                SaleSystemCode = EnumManager.SaleSystem.Trade.ToInt(-1),
-                SaleSystemParentCode = EnumManager.SaleSystemParent.Trade.ToInt(-1)
+                DocumentTypeParentCode = DocumentTypeParent.ReturnSale.ToInt(-1),
+                SaleSystemCode = SaleSystemType.Trade.ToInt(-1),
+                SaleSystemParentCode = SaleSystemParent.Trade.ToInt(-1)
             });
 
         for (int i = 0; i < documentType.Count; i++)
@@ -528,7 +553,7 @@ public partial class MenuBar
                 GhId = $"N_Web_Marji_Frosh",
                 GhIdByCode = $"N_Web_Marji_Frosh_{documentTypeCode}" ,
                 OpenInTabPage = true,CloseAfterLoading=false,
-                Href = $"Sale/FactorList?sanadtype={documentTypeCode}&salesystemcode={EnumManager.SaleSystemParent.Trade.ToInt(-1)}&parent={EnumManager.DocumentTypeParentCode.ReturnSale.ToInt(-1)}",
+                Href = $"Sale/FactorList?sanadtype={documentTypeCode}&salesystemcode={SaleSystemParent.Trade.ToInt(-1)}&parent={DocumentTypeParent.ReturnSale.ToInt(-1)}",
                 AddButton = new AddButtonMenuModel
                 {
                     IconId = 224,
@@ -539,9 +564,9 @@ public partial class MenuBar
                     OpenInTabPage = true
                 },
                 DocumentTypeCode = documentTypeCode,
-                DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.ReturnSale.ToInt(-1),
-                SaleSystemCode = EnumManager.SaleSystem.Trade.ToInt(-1),
-                SaleSystemParentCode = EnumManager.SaleSystemParent.Trade.ToInt(-1)
+                DocumentTypeParentCode = DocumentTypeParent.ReturnSale.ToInt(-1),
+                SaleSystemCode = SaleSystemType.Trade.ToInt(-1),
+                SaleSystemParentCode = SaleSystemParent.Trade.ToInt(-1)
             });
         }
 
@@ -551,7 +576,7 @@ public partial class MenuBar
 
         // Purchase-return types for trade use group 225 and children 2251 and up, with keys built
         // on "N_Web_Marjo_Kharid".
-        documentType =  documentTypes.Where(c => c.ParentCode == EnumManager.DocumentTypeParentCode.ReturnPurchase.ToInt(-1)).ToList() ?? [];
+        documentType =  documentTypes.Where(c => c.ParentCode == DocumentTypeParent.ReturnPurchase.ToInt(-1)).ToList() ?? [];
        
        
         // Group node 225 is added only for two or more purchase-return types.
@@ -565,9 +590,9 @@ public partial class MenuBar
                 GhId = $"N_Web_Marjo_Kharid",
                 IsExpand = true,
                 DocumentTypeCode = documentType[0].Code,
-                DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.ReturnPurchase.ToInt(-1),
-                SaleSystemCode = EnumManager.SaleSystem.Trade.ToInt(-1),
-                SaleSystemParentCode = EnumManager.SaleSystemParent.Trade.ToInt(-1)
+                DocumentTypeParentCode = DocumentTypeParent.ReturnPurchase.ToInt(-1),
+                SaleSystemCode = SaleSystemType.Trade.ToInt(-1),
+                SaleSystemParentCode = SaleSystemParent.Trade.ToInt(-1)
             });
 
         for (int i = 0; i < documentType.Count; i++)
@@ -584,7 +609,7 @@ public partial class MenuBar
                 GhId = $"N_Web_Marjo_Kharid",
                 GhIdByCode =  $"N_Web_Marjo_Kharid_{documentTypeCode}" ,
                 OpenInTabPage = true,CloseAfterLoading=false,
-                Href = $"Sale/FactorList?sanadtype={documentTypeCode}&salesystemcode={EnumManager.SaleSystemParent.Trade.ToInt(-1)}&parent={EnumManager.DocumentTypeParentCode.ReturnPurchase.ToInt(-1)}",
+                Href = $"Sale/FactorList?sanadtype={documentTypeCode}&salesystemcode={SaleSystemParent.Trade.ToInt(-1)}&parent={DocumentTypeParent.ReturnPurchase.ToInt(-1)}",
                 AddButton = new AddButtonMenuModel
                 {
                     IconId = 225,
@@ -595,9 +620,9 @@ public partial class MenuBar
                     OpenInTabPage = true
                 },
                  DocumentTypeCode = documentTypeCode,
-                 DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.ReturnPurchase.ToInt(-1),
-                 SaleSystemCode = EnumManager.SaleSystem.Trade.ToInt(-1),
-                 SaleSystemParentCode = EnumManager.SaleSystemParent.Trade.ToInt(-1)
+                 DocumentTypeParentCode = DocumentTypeParent.ReturnPurchase.ToInt(-1),
+                 SaleSystemCode = SaleSystemType.Trade.ToInt(-1),
+                 SaleSystemParentCode = SaleSystemParent.Trade.ToInt(-1)
             });
         }
 
@@ -614,7 +639,7 @@ public partial class MenuBar
         // This shop group follows the same rules as the trade groups, but with IDs 250 to 254. Its
         // children are therefore 2501, 2511, 2521 and so on. It reuses the trade icons 221 to 225,
         // and its permission keys are separate from the trade keys.
-        documentType =  documentTypes.Where(c => c.ParentCode == EnumManager.DocumentTypeParentCode.PreInvoice.ToInt(-1)).ToList()??[];
+        documentType =  documentTypes.Where(c => c.ParentCode == DocumentTypeParent.PreInvoice.ToInt(-1)).ToList()??[];
       
         
      
@@ -630,9 +655,9 @@ public partial class MenuBar
                 GhId = $"N_Web_PishInvoicing",
                 IsExpand = true,
                 DocumentTypeCode = documentType[0].Code,
-                DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.PreInvoice.ToInt(-1),
-                SaleSystemCode = EnumManager.SaleSystem.Shop.ToInt(-1),
-                SaleSystemParentCode = EnumManager.SaleSystemParent.Shop.ToInt(-1)
+                DocumentTypeParentCode = DocumentTypeParent.PreInvoice.ToInt(-1),
+                SaleSystemCode = SaleSystemType.Shop.ToInt(-1),
+                SaleSystemParentCode = SaleSystemParent.Shop.ToInt(-1)
             });
 
         // Shop entries differ from the trade ones in two ways. The list page gets SaleSystem.Shop
@@ -653,20 +678,20 @@ public partial class MenuBar
                 GhId = $"N_Web_PishInvoicing",
                 GhIdByCode = $"N_Web_PishInvoicing_{documentTypeCode}",
                 OpenInTabPage = true,CloseAfterLoading=false,
-                Href = $"Sale/FactorList?sanadtype={documentTypeCode}&salesystemcode={EnumManager.SaleSystem.Shop.ToInt(-1)}&parent={EnumManager.DocumentTypeParentCode.PreInvoice.ToInt(-1)}",
+                Href = $"Sale/FactorList?sanadtype={documentTypeCode}&salesystemcode={SaleSystemType.Shop.ToInt(-1)}&parent={DocumentTypeParent.PreInvoice.ToInt(-1)}",
                 AddButton = new AddButtonMenuModel
                 {
                     IconId = 221,
                     Caption = caption ,
                     GhId = $"N_Web_PishInvoicing",
                     GhIdByCode = $"N_Web_PishInvoicing_Add{documentTypeCode}",
-                    Href = $"Sale/Shop2?sanadType={documentTypeCode}&salesystemcode={EnumManager.SaleSystem.Shop.ToInt(-1)}",
+                    Href = $"Sale/Shop2?sanadType={documentTypeCode}&salesystemcode={SaleSystemType.Shop.ToInt(-1)}",
                     OpenInTabPage = true
                 },
                 DocumentTypeCode = documentTypeCode,
-                DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.PreInvoice.ToInt(-1),
-                SaleSystemCode = EnumManager.SaleSystem.Shop.ToInt(-1),
-                SaleSystemParentCode = EnumManager.SaleSystemParent.Shop.ToInt(-1)
+                DocumentTypeParentCode = DocumentTypeParent.PreInvoice.ToInt(-1),
+                SaleSystemCode = SaleSystemType.Shop.ToInt(-1),
+                SaleSystemParentCode = SaleSystemParent.Shop.ToInt(-1)
             });
         }
 
@@ -676,7 +701,7 @@ public partial class MenuBar
 
         // Sale types for shop use group 251, children 2511 and up, and keys built on
         // "N_Web_Invoicing".
-        documentType =  documentTypes.Where(c => c.ParentCode == EnumManager.DocumentTypeParentCode.Sale.ToInt(-1)).ToList() ?? [];
+        documentType =  documentTypes.Where(c => c.ParentCode == DocumentTypeParent.Sale.ToInt(-1)).ToList() ?? [];
       
         
      
@@ -691,9 +716,9 @@ public partial class MenuBar
                 GhId =  $"N_Web_Invoicing",
                 IsExpand = true,
                 DocumentTypeCode = documentType[0].Code,
-                DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.Sale.ToInt(-1),
-                SaleSystemCode = EnumManager.SaleSystem.Shop.ToInt(-1),
-                SaleSystemParentCode = EnumManager.SaleSystemParent.Shop.ToInt(-1)
+                DocumentTypeParentCode = DocumentTypeParent.Sale.ToInt(-1),
+                SaleSystemCode = SaleSystemType.Shop.ToInt(-1),
+                SaleSystemParentCode = SaleSystemParent.Shop.ToInt(-1)
             });
 
         for (int i = 0; i < documentType.Count; i++)
@@ -710,20 +735,20 @@ public partial class MenuBar
                 GhId = $"N_Web_Invoicing",
                 GhIdByCode = $"N_Web_Invoicing_{documentTypeCode}",
                 OpenInTabPage = true,CloseAfterLoading=false,
-                Href = $"Sale/FactorList?sanadtype={documentTypeCode}&salesystemcode={EnumManager.SaleSystem.Shop.ToInt(-1)}&parent={EnumManager.DocumentTypeParentCode.Sale.ToInt(-1)}",
+                Href = $"Sale/FactorList?sanadtype={documentTypeCode}&salesystemcode={SaleSystemType.Shop.ToInt(-1)}&parent={DocumentTypeParent.Sale.ToInt(-1)}",
                 AddButton = new AddButtonMenuModel
                 {
                     IconId = 222,
                     Caption = caption,  
                     GhId = $"N_Web_Invoicing",
                     GhIdByCode = $"N_Web_Invoicing_Add{documentTypeCode}",
-                    Href = $"Sale/Shop2?sanadType={documentTypeCode}&salesystemcode={EnumManager.SaleSystem.Shop.ToInt(-1)}",
+                    Href = $"Sale/Shop2?sanadType={documentTypeCode}&salesystemcode={SaleSystemType.Shop.ToInt(-1)}",
                     OpenInTabPage = true
                 },
                 DocumentTypeCode = documentTypeCode,
-                DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.Sale.ToInt(-1),
-                SaleSystemCode = EnumManager.SaleSystem.Shop.ToInt(-1),
-                SaleSystemParentCode = EnumManager.SaleSystemParent.Shop.ToInt(-1)
+                DocumentTypeParentCode = DocumentTypeParent.Sale.ToInt(-1),
+                SaleSystemCode = SaleSystemType.Shop.ToInt(-1),
+                SaleSystemParentCode = SaleSystemParent.Shop.ToInt(-1)
             });
         }
 
@@ -733,7 +758,7 @@ public partial class MenuBar
 
         // Purchase types for shop use group 252, children 2521 and up, and keys built on
         // "N_Web_invoicingkh".
-        documentType =  documentTypes.Where(c => c.ParentCode == EnumManager.DocumentTypeParentCode.Purchase.ToInt(-1)).ToList()??[];
+        documentType =  documentTypes.Where(c => c.ParentCode == DocumentTypeParent.Purchase.ToInt(-1)).ToList()??[];
       
        
        
@@ -748,9 +773,9 @@ public partial class MenuBar
                 GhId = $"N_Web_invoicingkh",
                 IsExpand = true,
                 DocumentTypeCode = documentType[0].Code,
-                DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.Purchase.ToInt(-1),
-                SaleSystemCode = EnumManager.SaleSystem.Shop.ToInt(-1),
-                SaleSystemParentCode = EnumManager.SaleSystemParent.Shop.ToInt(-1)
+                DocumentTypeParentCode = DocumentTypeParent.Purchase.ToInt(-1),
+                SaleSystemCode = SaleSystemType.Shop.ToInt(-1),
+                SaleSystemParentCode = SaleSystemParent.Shop.ToInt(-1)
             });
 
         for (int i = 0; i < documentType.Count; i++)
@@ -767,20 +792,20 @@ public partial class MenuBar
                 GhId = $"N_Web_invoicingkh",
                 GhIdByCode = $"N_Web_invoicingkh_{documentTypeCode}",
                 OpenInTabPage = true, CloseAfterLoading=false,
-                Href = $"Sale/FactorList?sanadtype={documentTypeCode}&salesystemcode={EnumManager.SaleSystem.Shop.ToInt(-1)}&parent={EnumManager.DocumentTypeParentCode.Purchase.ToInt(-1)}",
+                Href = $"Sale/FactorList?sanadtype={documentTypeCode}&salesystemcode={SaleSystemType.Shop.ToInt(-1)}&parent={DocumentTypeParent.Purchase.ToInt(-1)}",
                 AddButton = new AddButtonMenuModel
                 {
                     IconId = 223,
                     Caption = caption ,
                     GhId = $"N_Web_invoicingkh",
                     GhIdByCode = $"N_Web_invoicingkh_Add{documentTypeCode}",
-                    Href = $"Sale/Shop2?sanadType={documentTypeCode}&salesystemcode={EnumManager.SaleSystem.Shop.ToInt(-1)}",
+                    Href = $"Sale/Shop2?sanadType={documentTypeCode}&salesystemcode={SaleSystemType.Shop.ToInt(-1)}",
                     OpenInTabPage = true
                 },
                 DocumentTypeCode = documentTypeCode,
-                DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.Purchase.ToInt(-1),
-                SaleSystemCode = EnumManager.SaleSystem.Shop.ToInt(-1),
-                SaleSystemParentCode = EnumManager.SaleSystemParent.Shop.ToInt(-1)
+                DocumentTypeParentCode = DocumentTypeParent.Purchase.ToInt(-1),
+                SaleSystemCode = SaleSystemType.Shop.ToInt(-1),
+                SaleSystemParentCode = SaleSystemParent.Shop.ToInt(-1)
             });
         }
 
@@ -790,7 +815,7 @@ public partial class MenuBar
 
         // Sales-return types for shop use group 253, children 2531 and up, and keys built on
         // "N_Web_marjoFo".
-        documentType =  documentTypes.Where(c => c.ParentCode == EnumManager.DocumentTypeParentCode.ReturnSale.ToInt(-1)).ToList()??[];
+        documentType =  documentTypes.Where(c => c.ParentCode == DocumentTypeParent.ReturnSale.ToInt(-1)).ToList()??[];
       
         
      
@@ -805,9 +830,9 @@ public partial class MenuBar
                 GhId = $"N_Web_marjoFo",
                 IsExpand = true,
                 DocumentTypeCode = documentType[0].Code,
-                DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.ReturnSale.ToInt(-1),
-                SaleSystemCode = EnumManager.SaleSystem.Shop.ToInt(-1),
-                SaleSystemParentCode = EnumManager.SaleSystemParent.Shop.ToInt(-1)
+                DocumentTypeParentCode = DocumentTypeParent.ReturnSale.ToInt(-1),
+                SaleSystemCode = SaleSystemType.Shop.ToInt(-1),
+                SaleSystemParentCode = SaleSystemParent.Shop.ToInt(-1)
             });
 
         for (int i = 0; i < documentType.Count; i++)
@@ -824,20 +849,20 @@ public partial class MenuBar
                 GhId = $"N_Web_marjoFo",
                 GhIdByCode =  $"N_Web_marjoFo_{documentTypeCode}",
                 OpenInTabPage = true, CloseAfterLoading=false,
-                Href = $"Sale/FactorList?sanadtype={documentTypeCode}&salesystemcode={EnumManager.SaleSystem.Shop.ToInt(-1)}&parent={EnumManager.DocumentTypeParentCode.ReturnSale.ToInt(-1)}",
+                Href = $"Sale/FactorList?sanadtype={documentTypeCode}&salesystemcode={SaleSystemType.Shop.ToInt(-1)}&parent={DocumentTypeParent.ReturnSale.ToInt(-1)}",
                 AddButton = new AddButtonMenuModel
                 {
                     IconId = 224,
                     Caption = caption ,
                     GhId = $"N_Web_marjoFo",
                     GhIdByCode = $"N_Web_marjoFo_Add{documentTypeCode}",
-                    Href = $"Sale/Shop2?sanadType={documentTypeCode}&salesystemcode={EnumManager.SaleSystem.Shop.ToInt(-1)}",
+                    Href = $"Sale/Shop2?sanadType={documentTypeCode}&salesystemcode={SaleSystemType.Shop.ToInt(-1)}",
                     OpenInTabPage = true
                 },
                 DocumentTypeCode = documentTypeCode,
-                DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.ReturnSale.ToInt(-1),
-                SaleSystemCode = EnumManager.SaleSystem.Shop.ToInt(-1),
-                SaleSystemParentCode = EnumManager.SaleSystemParent.Shop.ToInt(-1)
+                DocumentTypeParentCode = DocumentTypeParent.ReturnSale.ToInt(-1),
+                SaleSystemCode = SaleSystemType.Shop.ToInt(-1),
+                SaleSystemParentCode = SaleSystemParent.Shop.ToInt(-1)
             });
         }
 
@@ -847,7 +872,7 @@ public partial class MenuBar
 
         // Purchase-return types for shop use group 254, children 2541 and up, and keys built on
         // "N_Web_marjoKh".
-        documentType =  documentTypes.Where(c => c.ParentCode == EnumManager.DocumentTypeParentCode.ReturnPurchase.ToInt(-1)).ToList() ?? [];
+        documentType =  documentTypes.Where(c => c.ParentCode == DocumentTypeParent.ReturnPurchase.ToInt(-1)).ToList() ?? [];
       
        
         
@@ -863,9 +888,9 @@ public partial class MenuBar
                 GhId =  $"N_Web_marjoKh",
                 IsExpand = true,
                 DocumentTypeCode = documentType[0].Code,
-                DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.ReturnPurchase.ToInt(-1),
-                SaleSystemCode = EnumManager.SaleSystem.Shop.ToInt(-1),
-                SaleSystemParentCode = EnumManager.SaleSystemParent.Shop.ToInt(-1)
+                DocumentTypeParentCode = DocumentTypeParent.ReturnPurchase.ToInt(-1),
+                SaleSystemCode = SaleSystemType.Shop.ToInt(-1),
+                SaleSystemParentCode = SaleSystemParent.Shop.ToInt(-1)
             });
 
         for (int i = 0; i < documentType.Count; i++)
@@ -882,20 +907,20 @@ public partial class MenuBar
                 GhId =  $"N_Web_marjoKh",
                 GhIdByCode = $"N_Web_marjoKh_{documentTypeCode}",
                 OpenInTabPage = true,CloseAfterLoading=false,
-                Href = $"Sale/FactorList?sanadtype={documentTypeCode}&salesystemcode={EnumManager.SaleSystem.Shop.ToInt(-1)}&parent={EnumManager.DocumentTypeParentCode.ReturnPurchase.ToInt(-1)}",
+                Href = $"Sale/FactorList?sanadtype={documentTypeCode}&salesystemcode={SaleSystemType.Shop.ToInt(-1)}&parent={DocumentTypeParent.ReturnPurchase.ToInt(-1)}",
                 AddButton = new AddButtonMenuModel
                 {
                     IconId = 225,
                     Caption = caption ,
                     GhId = $"N_Web_marjoKh",
                     GhIdByCode = $"N_Web_marjoKh_Add{documentTypeCode}",
-                    Href = $"Sale/Shop2?sanadType={documentTypeCode}&salesystemcode={EnumManager.SaleSystem.Shop.ToInt(-1)}" ,
+                    Href = $"Sale/Shop2?sanadType={documentTypeCode}&salesystemcode={SaleSystemType.Shop.ToInt(-1)}" ,
                     OpenInTabPage = true
                 },
                 DocumentTypeCode = documentTypeCode,
-                DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.ReturnPurchase.ToInt(-1),
-                SaleSystemCode = EnumManager.SaleSystem.Shop.ToInt(-1),
-                SaleSystemParentCode = EnumManager.SaleSystemParent.Shop.ToInt(-1)
+                DocumentTypeParentCode = DocumentTypeParent.ReturnPurchase.ToInt(-1),
+                SaleSystemCode = SaleSystemType.Shop.ToInt(-1),
+                SaleSystemParentCode = SaleSystemParent.Shop.ToInt(-1)
             });
         }
 
@@ -936,7 +961,7 @@ public partial class MenuBar
 
         // The register invoice uses the sale document type with the lowest Code. If there is no
         // sale type, entry 241 is left out, but 243 to 245 are still added under header 24.
-        var documentType1 = documentTypes.OrderBy(x => x.Code).Where(c => c.ParentCode == EnumManager.DocumentTypeParentCode.Sale.ToInt(-1)).ToList().FirstOrDefault() ?? null;
+        var documentType1 = documentTypes.OrderBy(x => x.Code).Where(c => c.ParentCode == DocumentTypeParent.Sale.ToInt(-1)).ToList().FirstOrDefault() ?? null;
         
         if (documentType1 != null)
             sbMenu.Add(new MenuModel
@@ -945,11 +970,11 @@ public partial class MenuBar
                 GhId = $"N_Web_Sl_Froshghahi"  ,
                 OpenInTabPage = true,CloseAfterLoading=false,
                 Href = $"Sale/Shop?sanadType={documentType1.Code}" +
-                       $"&salesystemcode={EnumManager.SaleSystem.POS.ToInt(-1)}",
+                       $"&salesystemcode={SaleSystemType.POS.ToInt(-1)}",
                 DocumentTypeCode = documentType1.Code,
-                DocumentTypeParentCode = EnumManager.DocumentTypeParentCode.Sale.ToInt(-1),
-                SaleSystemCode = (int) EnumManager.SaleSystem.POS,
-                SaleSystemParentCode = EnumManager.SaleSystemParent.POS.ToInt(-1)
+                DocumentTypeParentCode = DocumentTypeParent.Sale.ToInt(-1),
+                SaleSystemCode = (int) SaleSystemType.POS,
+                SaleSystemParentCode = SaleSystemParent.POS.ToInt(-1)
             });
         
          sbMenu.Add(new MenuModel
@@ -957,14 +982,14 @@ public partial class MenuBar
                 ID = 243, Caption = _translate.CashRegisterDocuments,IconId = 243, ParentID = 24,
                 GhId = "N_Web_Sl_SanadListFroshghahi",
                 OpenInTabPage = true,
-                Href = $"Sale/ShopContainer?salesystemcode={EnumManager.SaleSystem.POS.ToInt(-1)}"
+                Href = $"Sale/ShopContainer?salesystemcode={SaleSystemType.POS.ToInt(-1)}"
             });
         sbMenu.Add(new MenuModel
             {
                 ID = 244, Caption = _translate.OpenCloseCashRegister,IconId = 244, ParentID = 24,
                 GhId = "N_Web_Sl_OpenClose",
                 OpenInTabPage = true,
-                Href = $"Sale/ShopCashOpenClose?salesystemcode={EnumManager.SaleSystem.POS.ToInt(-1)}"
+                Href = $"Sale/ShopCashOpenClose?salesystemcode={SaleSystemType.POS.ToInt(-1)}"
             });
         sbMenu.Add(new MenuModel
             {
