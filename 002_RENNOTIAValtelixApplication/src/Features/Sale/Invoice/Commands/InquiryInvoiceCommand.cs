@@ -1,5 +1,4 @@
 using MediatR;
-using RENNOTIA.Valtelix.Domain.Common;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Contracts.IServices;
