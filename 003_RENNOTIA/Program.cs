@@ -1,7 +1,12 @@
 using RENNOTIA.Valtelix.Application;
 using RENNOTIA.Valtelix.Application.Middleware;
+using Quartz;
+using RENNOTIA.Valtelix.Application.Contracts.IApplicationService.Restaurant.AutoPrint.Dispatch;
 using RENNOTIA.Valtelix.Infrastructure;
+using RENNOTIA.Valtelix.UI;
 using RENNOTIA.Valtelix.UI.Mapper;
+using RENNOTIA.Valtelix.UI.Services.Base;
+using Stubs.AutoPrint;
 
 var builder = WebApplication.CreateBuilder(args);
 
@@ -12,9 +17,14 @@ builder.Services.AddAutoMapper(cfg => cfg.AddProfile<UIMapper>());
 UIMapsterConfig.RegisterMappings();
 builder.Services.ConfigureInfrastructureServices(builder.Configuration,
     builder.Configuration.GetSection("ConnectionSections").Get<List<ConnectionSectionModel>>() ?? []);
-// The two ResendAutoPrintReport handlers ask for IAutoPrintDispatcher, which nothing implements yet;
-// until it exists, services are checked when first asked for, not at start.
-builder.Host.UseDefaultServiceProvider(o => o.ValidateOnBuild = false);
+// The print client the resend-print commands hand their jobs to is a device-side program: a stand-in (stubs/).
+builder.Services.AddScoped<IAutoPrintDispatcher, LoggingAutoPrintDispatcher>();
+// What the v1 API controllers hand their base.
+builder.Services.AddScoped<BaseApiConfig>();
+// The customer club invoice sender runs every ZennenexClub:SendIntervalMinutes; it does nothing while the club is off.
+builder.Services.AddQuartz(q => q.ScheduleJob<ZennenexClubInvoiceSender>(trigger => trigger.StartNow()
+    .WithSimpleSchedule(s => s.WithInterval(TimeSpan.FromMinutes(builder.Configuration.GetValue("ZennenexClub:SendIntervalMinutes", 5))).RepeatForever())));
+builder.Services.AddQuartzHostedService();
 
 var app = builder.Build();
 

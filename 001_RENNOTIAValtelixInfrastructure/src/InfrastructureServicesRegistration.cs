@@ -75,6 +75,9 @@ public static class InfrastructureServicesRegistration
         services.AddScoped<IInsuranceDisketService, InsuranceDisketService>();
 
         services.AddScoped<IWalletService, WalletService>();
+        // The customer club service posts to api/RNS/CCB/Zennenex/... under the cloud API address.
+        services.AddScoped<IZennenexClubService, ZennenexClubService>();
+        services.AddHttpClient("Zennenex", client => client.BaseAddress = new Uri(configuration["Configuration:ApiAddress"] + "/"));
 
         services.AddMapster();
         services.AddScoped<IServiceMapper, MapsterMapperAdapter>();

@@ -1,3 +1,4 @@
+using RENNOTIA.Valtelix.Application.DesignPattern.ZennenexClub;
 using System.Reflection;
 using AutoMapper;
 using FluentValidation;
@@ -37,6 +38,9 @@ public static class ApplicationServicesRegistration
 
         // Mapster maps are read from the global settings (Adapt), so they are registered there.
         TypeAdapterConfig.GlobalSettings.Scan(assembly);
+
+        // The customer club's sync steps, used by the club API and the invoice sender job.
+        services.AddScoped<ZennenexClubFacade>();
 
         return services;
     }

@@ -10,11 +10,20 @@ public class ViewTests : IClassFixture<WebApplicationFactory<Program>>
 
     public ViewTests(WebApplicationFactory<Program> factory) => _factory = factory;
 
+    [Fact]
+    public async Task A_view_without_a_signed_in_user_goes_to_the_login()
+    {
+        using var client = _factory.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
+        using var response = await client.GetAsync("/Accounting/ReportTurnover");
+        Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
+        Assert.EndsWith("/login#clear", response.Headers.Location?.ToString());
+    }
+
     [Theory]
     [InlineData("/Accounting/ReportTurnover", "grdTurnover")]
     public async Task A_built_view_opens_from_its_action(string url, string marker)
     {
-        using var client = _factory.CreateClient();
+        using var client = SignedIn.CreateClient(_factory);
         using var response = await client.GetAsync(url);
         var body = await response.Content.ReadAsStringAsync();
         Assert.Equal(HttpStatusCode.OK, response.StatusCode);

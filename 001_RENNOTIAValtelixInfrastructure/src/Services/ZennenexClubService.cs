@@ -40,7 +40,7 @@ public class ZennenexClubService : IZennenexClubService
         client.DefaultRequestHeaders.Remove("Authorization");
         // The transport header carries the configured TalrozaToken. The club's own login token
         // travels in the request body instead.
-        client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", _configuration["TalrozaToken"]);
+        client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", _configuration["Configuration:TalrozaToken"]);
 
         // If the token list is empty, this still sends "Bearer " followed by nothing.
         allProductCategory.ZennenexToken = "Bearer " + tokenResult.Results!.FirstOrDefault();
@@ -78,7 +78,7 @@ public class ZennenexClubService : IZennenexClubService
             return new ZennenexResultDto<ZennenexDefaultResult>("خطایی در دریافت توکن رخ داد");
         }
         client.DefaultRequestHeaders.Remove("Authorization");
-        client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", _configuration["TalrozaToken"]);
+        client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", _configuration["Configuration:TalrozaToken"]);
 
         invoiceSyncWrapper.ZennenexToken = "Bearer " + tokenResult.Results!.FirstOrDefault();
         var result = await client.PostAsJsonAsync("api/RNS/CCB/Zennenex/ZennenexUpdateInvoices", invoiceSyncWrapper);
@@ -112,7 +112,7 @@ public class ZennenexClubService : IZennenexClubService
             return new ZennenexResultDto<RestaurantDiscountResultDto>("خطایی در دریافت توکن رخ داد");
         }
         client.DefaultRequestHeaders.Remove("Authorization");
-        client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", _configuration["TalrozaToken"]);
+        client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", _configuration["Configuration:TalrozaToken"]);
 
         discountRequest.ZennenexToken = "Bearer " + tokenResult.Results!.FirstOrDefault();
 
@@ -148,7 +148,7 @@ public class ZennenexClubService : IZennenexClubService
             return new ZennenexResultDto<ZennenexDefaultResult>("خطایی در دریافت توکن رخ داد");
         }
         client.DefaultRequestHeaders.Remove("Authorization");
-        client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", _configuration["TalrozaToken"]);
+        client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", _configuration["Configuration:TalrozaToken"]);
 
         usedRequest.ZennenexToken = "Bearer " + tokenResult.Results!.FirstOrDefault();
         var result = await client.PostAsJsonAsync("api/RNS/CCB/Zennenex/ZennenexSetDiscountUsed", usedRequest);
@@ -178,7 +178,7 @@ public class ZennenexClubService : IZennenexClubService
     private async Task<ZennenexResultDto<LoginResultDto>> LoginByCredential(LoginDto dto)
     {
         var client = _httpClient.CreateClient("Zennenex");
-        client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", _configuration["TalrozaToken"]);
+        client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", _configuration["Configuration:TalrozaToken"]);
         var result = await (await client.PostAsJsonAsync("api/RNS/CCB/Zennenex/ZennenexLoginByCredential", dto)).Content.ReadFromJsonAsync<ZennenexResultDto<LoginResultDto>>();
         if (!result.IsSuccessfull)
         {
