@@ -685,6 +685,9 @@ GROUP BY Ka.Name, Ka.Code, Ka.Shenaseh, Rz.Code_Anbar, An.Name, Ka.Unit, Un.Name
             "SELECT COUNT(*) FROM Kala WHERE Name = @Name" + (code.HasValue ? " AND Code <> @Code" : ""),
             new { Name = name, Code = code }) > 0;
 
+    public async Task<bool> IsExiteAsync(long code, CancellationToken cancellationToken = default) =>
+        await _connectionContext.ExecuteScalarAsync<int>("SELECT COUNT(*) FROM Kala WHERE Code = @Code", new { Code = code }) > 0;
+
     public async Task<bool> IsVariableRateUnitExistsAsync(long? code = null) =>
         await _connectionContext.ExecuteScalarAsync<int>(
             "SELECT COUNT(*) FROM AN_SecondaryKalaUnits WHERE ISNULL(IsVariableRate,0) = 1" + (code.HasValue ? " AND CodeKala = @Code" : ""),

@@ -82,6 +82,10 @@ public interface IProductRepository
     Task<ResultSet<ProductInventoryDto>> GetInventoryGroupByStore(short fiscalYear, bool isEffectiveInventory = true,
         long? productCode = null, long? propertyCode = null, string? toDateLocal = null, string? filter = null, string? sort = null, int pageNo = -1);
     Task<bool> IsDuplicatedAsync(string name, long? code = null);
+    /// <summary>
+    /// True when a product with this code exists (shop invoice validators).
+    /// </summary>
+    Task<bool> IsExiteAsync(long code, CancellationToken cancellationToken = default);
     Task<bool> IsVariableRateUnitExistsAsync(long? code = null);
     Task<IEnumerable<SecondaryUnitDto>> GetUnitLinkDetailAsync(long? productCode = null);
     /// <summary>
