@@ -30,6 +30,9 @@ var app = builder.Build();
 
 // ContextManager (Utils) reads the request through this accessor, e.g. BaseUrlAddress in TokenMiddleware.
 ContextManager.HttpContextAccessor = app.Services.GetRequiredService<IHttpContextAccessor>();
+// The program's folders, for the image, key and log paths built from them.
+ContextManager.WebRootPath = app.Environment.WebRootPath;
+ContextManager.ContentRootPath = app.Environment.ContentRootPath;
 
 app.UseMiddleware<RequestTimingMiddleware>();
 app.UseStaticFiles();
