@@ -76,9 +76,9 @@ namespace RENNOTIA.Valtelix.Application.Utils
         /// the address to download it from. columns (property names separated by ",") gives the
         /// columns and their order; with none, every property is written. The headers are the
         /// captions from the documentation of T's properties when that file is beside the
-        /// assembly, else the property names.
+        /// assembly, else the property names. addRowNumber puts a row-number column first.
         /// </summary>
-        public string ExportExcel<T>(IEnumerable<T> list, string columns)
+        public string ExportExcel<T>(IEnumerable<T> list, string columns, bool addRowNumber = false)
         {
             var properties = typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance)
                 .Where(x => x.CanRead && x.GetIndexParameters().Length == 0)
@@ -124,7 +124,7 @@ namespace RENNOTIA.Valtelix.Application.Utils
             table.ExportExcel(excelFile,
                 exported.Select(x => x.Name).Join(","),
                 exported.Select(x => captions.TryGetValue(x.Name, out var caption) && caption.IsNotEmpty() ? caption.Replace(",", " ") : x.Name).Join(","),
-                null, false);
+                null, addRowNumber);
 
             return $"{baseUrl}temp_attachment/{fileName}";
         }
