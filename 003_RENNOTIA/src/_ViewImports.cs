@@ -2,6 +2,8 @@ using RENNOTIA.Valtelix.UI;
 using Microsoft.AspNetCore.Html;
 using RENNOTIA.Valtelix.UI.Components;
 using Microsoft.Extensions.FileProviders;
+using RENNOTIA.Valtelix.Shared.Kernel;
+using Shared.Lib;
 using Utils;
 using RENNOTIA.Shared.Common;
 using Microsoft.AspNetCore.Http;

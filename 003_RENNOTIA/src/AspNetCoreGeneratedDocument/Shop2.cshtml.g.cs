@@ -73,7 +73,7 @@ namespace AspNetCoreGeneratedDocument
         private Task RenderInlineScriptAsync()
         {
             WriteLiteral(InlineScriptStart);
-            Write(_tokenHelper.LoginInfo.ActiveModule == RENNOTIA.Valtelix.Application.Enums.ValtelixModule.MeldevikPardakht ? "true" : "false");
+            Write(_tokenHelper.LoginInfo.ActiveModule == RENNOTIA.Valtelix.Application.Enums.GheyasModule.MeldevikPardakht ? "true" : "false");
             WriteLiteral(InlineScriptEnd);
             return Task.CompletedTask;
         }

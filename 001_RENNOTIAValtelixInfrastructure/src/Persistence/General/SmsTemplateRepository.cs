@@ -1,11 +1,10 @@
-using RENNOTIA.Valtelix.Application.DTOs.SmsCenter.SmsTemplate;
-using RENNOTIA.Valtelix.Domain.Entities.SmsCenter;
 using Dapper;
 using System.Linq.Expressions;
 
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.General;
 using RENNOTIA.Valtelix.Domain.Entities.General;
 using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.DTOs.General.SmsTemplate;
 using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.General;

@@ -65,7 +65,7 @@ VALUES(
 
         // Only Serial is mapped back as an output, so after the call entity.Serial holds the
         // stored key. A Number computed in SQL is not copied back into the entity.
-        await _connectionContext.ExecuteAsync(sql, new global::Dapper.DynamicParameters(entity).Output(entity, x => x.Serial));
+        await _connectionContext.ExecuteAsync(sql, new Dapper.DynamicParameters(entity).Output(entity, x => x.Serial));
     }
 
     public async Task InsertCostAsync(Domain.Entities.Production.OrderAggregate.OrderCost entity)
@@ -87,7 +87,7 @@ VALUES (
    @Amount,
    @Summary)";
 
-        await _connectionContext.ExecuteAsync(sql, new global::Dapper.DynamicParameters(entity).Output(entity, x => x.Code));
+        await _connectionContext.ExecuteAsync(sql, new Dapper.DynamicParameters(entity).Output(entity, x => x.Code));
     }
 
     /// <summary>
@@ -131,7 +131,7 @@ SET
    RegDate = @RegDateFa
 WHERE Code = @Serial   ";
 
-        await _connectionContext.ExecuteAsync(sql, new global::Dapper.DynamicParameters(entity));
+        await _connectionContext.ExecuteAsync(sql, new Dapper.DynamicParameters(entity));
     }
 
     public async Task UpdateCompletedStateAsync(long serial, bool isCompleted)
@@ -169,7 +169,7 @@ SET
 WHERE Code = @Code
    AND CodeSefaresh = @OrderSerial";
 
-        await _connectionContext.ExecuteAsync(sql, new global::Dapper.DynamicParameters(entity));
+        await _connectionContext.ExecuteAsync(sql, new Dapper.DynamicParameters(entity));
     }
 
     /// <summary>

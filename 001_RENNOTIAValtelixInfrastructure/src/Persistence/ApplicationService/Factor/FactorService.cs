@@ -1,4 +1,5 @@
 using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IApplicationService.Factor;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
 using RENNOTIA.Valtelix.Application.DTOs.Base.Factor;

@@ -58,20 +58,20 @@ internal sealed class GetNotifyCenterQueryHandler:IRequestHandler<GetNotifyCente
         // Each module has a different notice code in cloud and non-cloud deployments.
         if (isCloud)
         {
-            if (_tokenHelper.LoginInfo.ActiveModule == ValtelixModule.Melroria)
+            if (_tokenHelper.LoginInfo.ActiveModule == GheyasModule.Melroria)
                 return 26;
-            if (_tokenHelper.LoginInfo.ActiveModule == ValtelixModule.Meldevik)
+            if (_tokenHelper.LoginInfo.ActiveModule == GheyasModule.Meldevik)
                 return 28;
-            if (_tokenHelper.LoginInfo.ActiveModule == ValtelixModule.Gheyas)
+            if (_tokenHelper.LoginInfo.ActiveModule == GheyasModule.Gheyas)
                 return 24;
         }
         else
         {
-            if (_tokenHelper.LoginInfo.ActiveModule == ValtelixModule.Melroria)
+            if (_tokenHelper.LoginInfo.ActiveModule == GheyasModule.Melroria)
                 return 25;
-            if (_tokenHelper.LoginInfo.ActiveModule == ValtelixModule.Meldevik)
+            if (_tokenHelper.LoginInfo.ActiveModule == GheyasModule.Meldevik)
                 return 27;
-            if (_tokenHelper.LoginInfo.ActiveModule == ValtelixModule.Gheyas)
+            if (_tokenHelper.LoginInfo.ActiveModule == GheyasModule.Gheyas)
                 return 1;
         }
         

@@ -1,4 +1,3 @@
-using IHelpers = RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using System;
 using System.Linq;
 using FluentValidation;

@@ -9,6 +9,17 @@ using System.Text.Json.Serialization;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands;
+/// <summary>
+/// Moves a set of vouchers from FromState to ToState; both enums bind from their names in JSON.
+/// </summary>
+public class ChangeDocumentStateCommand : IRequest<BaseCommandResponse<bool>>
+{
+    public IEnumerable<long> Numbers { get; set; }
+    [JsonConverter(typeof(JsonStringEnumConverter))]
+    public DocumentState FromState { get; set; }
+    [JsonConverter(typeof(JsonStringEnumConverter))]
+    public DocumentState ToState { get; set; }
+}
 
 internal sealed class ChangeDocumentStateCommandHandler : IRequestHandler<ChangeDocumentStateCommand, BaseCommandResponse<bool>>
 {

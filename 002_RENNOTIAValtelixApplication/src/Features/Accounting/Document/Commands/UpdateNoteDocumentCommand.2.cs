@@ -21,6 +21,19 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands;
 
+/// <summary>
+/// Edit request for a note or journal entry; CurrentNumber and CurrentState identify the stored
+/// entry, while Number may carry a new number.
+/// </summary>
+public class UpdateNoteDocumentCommand : NoteDocumentParamDto, IRequest<BaseCommandResponse<long>>
+{
+    public long CurrentNumber { get; set; }
+
+    public DocumentState CurrentState { get; set; }
+
+    public SystemModule RequesterSystem { get; set; }
+}
+
 internal sealed class
     UpdateNoteDocumentCommandHandler : IRequestHandler<UpdateNoteDocumentCommand, BaseCommandResponse<long>>
 {

@@ -11,6 +11,26 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
 
+/// <summary>
+/// Paged listing of entry headers; dates arrive as local strings, and every other filter is
+/// optional and forwarded as given.
+/// </summary>
+public class GetAllDocumentQuery : FilterModel,
+    IRequest<BaseCommandResponse<ResultSet<DocumentHeaderDto>>>
+{
+    public long? FromNumber { get; set; }
+    public long? ToNumber { get; set; }
+    public DocumentState? State { get; set; }
+    public string FromDateLocal { get; set; }
+    public string ToDateLocal { get; set; }
+    public bool? HasReferenceDocument { get; set; }
+    public string SelectionCriteria { get; set; }
+    public string Fields { get; set; }
+    public AccDocumentType? Type { get; set; }
+    public bool? IsNote { get; set; }
+    public SystemModule? IssuerSystem { get; set; }
+}
+
 internal sealed class GetAllDocumentQueryHandler : IRequestHandler<GetAllDocumentQuery,
     BaseCommandResponse<ResultSet<DocumentHeaderDto>>>
 {

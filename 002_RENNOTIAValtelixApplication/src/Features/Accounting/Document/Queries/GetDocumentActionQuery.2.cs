@@ -11,6 +11,24 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
 
+/// <summary>
+/// Computes the footer totals chosen by ActionFooter over the same filters as the listing, without
+/// paging or sorting.
+/// </summary>
+public class GetDocumentActionQuery : ActionFooterModel, IRequest<BaseCommandResponse<DocumentActionDto>>
+{
+    public long? FromNumber { get; set; }
+    public long? ToNumber { get; set; }
+    public DocumentState? State { get; set; }
+    public string FromDateLocal { get; set; }
+    public string ToDateLocal { get; set; }
+    public bool? HasReferenceDocument { get; set; }
+    public string SelectionCriteria { get; set; }
+    public AccDocumentType? Type { get; set; }
+    public bool? IsNote { get; set; }
+    public SystemModule? IssuerSystem { get; set; }
+}
+
 internal sealed class GetDocumentActionQueryHandler : IRequestHandler<GetDocumentActionQuery,
     BaseCommandResponse<DocumentActionDto>>
 {

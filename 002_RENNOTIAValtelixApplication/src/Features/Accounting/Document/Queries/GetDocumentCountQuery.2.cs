@@ -7,6 +7,16 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
 
+/// <summary>
+/// Counts entries; every filter is optional, with null passed to the repository as no limit.
+/// </summary>
+public class GetDocumentCountQuery : IRequest<BaseCommandResponse<long>>
+{
+    public DateTime? FromDate { get; set; }
+    public DateTime? ToDate { get; set; }
+    public short? FiscalYear { get; set; }
+}
+
 internal sealed class GetDocumentCountQueryHandler : IRequestHandler<GetDocumentCountQuery, BaseCommandResponse<long>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

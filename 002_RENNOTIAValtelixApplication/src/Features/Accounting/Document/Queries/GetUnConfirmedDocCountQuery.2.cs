@@ -8,6 +8,17 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
 
+/// <summary>
+/// Counts unconfirmed entries between two dates as strings passed through unchanged, with IsMarja
+/// forwarded as is.
+/// </summary>
+public class GetUnConfirmedDocCountQuery : IRequest<BaseCommandResponse<int>>
+{
+    public string fromDate;
+    public bool IsMarja;
+    public string toDate;
+}
+
 internal sealed class
     GetUnConfirmedDocCountQueryHandler : IRequestHandler<GetUnConfirmedDocCountQuery, BaseCommandResponse<int>>
 {

@@ -17,3 +17,19 @@ public class GetAllLedgerAccountQuery : IRequest<BaseCommandResponse<ResultSet<L
     public string Sort { get; set; }
     public int PageNo { get; set; } = 1;
 }
+
+internal sealed class GetAllLedgerAccountQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetAllLedgerAccountQuery, BaseCommandResponse<ResultSet<LedgerAccountDto>>>
+{
+    public async Task<BaseCommandResponse<ResultSet<LedgerAccountDto>>> Handle(GetAllLedgerAccountQuery request, CancellationToken cancellationToken)
+    {
+        // GroupCode, Filter and Sort are passed on exactly as received, null included; the
+        // repository decides how to treat them.
+        var result = await unitOfWorkContext.GetUnitOfWork().LedgerAccountRepository
+            .GetAllAsync(request.GroupCode, request.Filter, request.Sort, request.PageNo);
+
+        return new BaseCommandResponse<ResultSet<LedgerAccountDto>>
+        {
+            Data = result
+        };
+    }
+}

@@ -18,7 +18,7 @@ public sealed class CreateStandardDescriptionCommandValidator : AbstractValidato
 /// Holds the rules shared by the create and update commands. Both include it through Include, so
 /// one change here applies to both.
 /// </summary>
-internal sealed class StandardDescriptionCommandValidator : AbstractValidator<StandardDescriptionParamDto>
+internal sealed class StandardDescriptionCommandValidator : AbstractValidator<StandardDescriptionCommandDto>
 {
     public StandardDescriptionCommandValidator(ITranslate translate)
     {

@@ -6,6 +6,7 @@ using RENNOTIA.Valtelix.Application.DTOs.Accounting.SubsidiaryAccount;
 using RENNOTIA.Valtelix.Application.Enums;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Enums.Accounting;
+using RENNOTIA.Valtelix.Domain.IRepositories.Accounting;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Queries
 {

@@ -8,6 +8,15 @@ using RENNOTIA.Valtelix.Domain.Enums;
 
 namespace RENNOTIA.Valtelix.Application.Features.Common.DocumentLock.Queries;
 
+/// <summary>
+/// SystemName is either a module number (an int or a numeric string) or a raw object name.
+/// </summary>
+public class IsDocumentLockQuery : IRequest<BaseCommandResponse<bool>>
+{
+    public object SystemName { get; set; }
+    public long DocumentIdentity { get; set; }
+}
+
 internal sealed class IsDocumentLockQueryHandler(ITokenHelper tokenHelper, ITranslate translate) : IRequestHandler<IsDocumentLockQuery, BaseCommandResponse<bool>>
 {
     private ITokenHelper tokenHelper = tokenHelper;

@@ -1,5 +1,6 @@
 using MediatR;
 using Microsoft.Extensions.Configuration;
+using RENNOTIA.Valtelix.Application.Common;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Contracts.IServices;
 using RENNOTIA.Valtelix.Application.Models;
@@ -8,6 +9,16 @@ using RENNOTIA.Valtelix.Domain.Entities.Extended.LockAggregate;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Common.Lock.Commands;
+
+/// <summary>
+/// Binds a licence serial to a CPU id by storing an encoded "serial=cpuId" pair as an extended
+/// property.
+/// </summary>
+public class ActiveLockCommand : IRequest<BaseCommandResponse<bool>>
+{
+    public string LockSerial { get; set; }
+    public string CpuId { get; set; }
+}
 internal sealed class ActiveLockCommandHandler : IRequestHandler<ActiveLockCommand, BaseCommandResponse<bool>>
 {
     private IUnitOfWorkContext _unitOfWorkContext;

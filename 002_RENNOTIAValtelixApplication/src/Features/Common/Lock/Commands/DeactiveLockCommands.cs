@@ -7,6 +7,10 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Common.Lock.Commands;
 
+public class DeactiveLockCommand : IRequest<BaseCommandResponse<bool>>
+{
+}
+
 internal sealed class DeactiveLockCommandHandler(ITalrozaService talrozaService,IConfiguration configuration, IUnitOfWorkContext unitOfWorkContext,ITranslate translate) : IRequestHandler<DeactiveLockCommand, BaseCommandResponse<bool>>
 {
     private ITalrozaService talrozaService = talrozaService;

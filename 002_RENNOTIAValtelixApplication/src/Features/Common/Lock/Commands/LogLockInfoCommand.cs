@@ -4,6 +4,15 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Common.Lock.Commands;
 
+public class LogLockInfoCommand : IRequest<BaseCommandResponse<string>>
+{
+    public string Version { get; set; }
+    public string DatabaseName { get; set; }
+    public string LockSerial { get; set; }
+    public string CpuId { get; set; }
+    public string? Ip { get; set; }
+}
+
 /// <summary>
 /// Builds one pipe-separated line with these fields: serial, database count, database size, user
 /// count, CPU id, host name with version, version, owner and mobile number, and IP.

@@ -9,6 +9,15 @@ using RENNOTIA.Valtelix.Domain.Entities.Extended.LockAggregate;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Common.Lock.Commands;
+
+/// <summary>
+/// Refreshes the locally stored licence from the licensing service; in cloud mode nothing is stored
+/// and success is returned.
+/// </summary>
+public class UpdateLockCommand : IRequest<BaseCommandResponse<bool>>
+{
+    public string LockSerial { get; set; }
+}
 internal sealed class UpdateLockCommandHandler : IRequestHandler<UpdateLockCommand, BaseCommandResponse<bool>>
 {
     private ITalrozaService _talrozaService;

@@ -5,6 +5,11 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Common.Lock.Commands;
 
+public class UpdateLockCompanyNameCommand : IRequest<BaseCommandResponse<bool>>
+{
+    public string CompanyName { get; set; }
+}
+
 /// <summary>
 /// Sends the company name to the remote service for the serial of the current login. LoginInfo is
 /// dereferenced without a null check, so a logged-in user is required. Returns true once the call

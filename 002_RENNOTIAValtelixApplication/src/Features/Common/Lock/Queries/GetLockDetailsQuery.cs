@@ -9,6 +9,16 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Common.Lock.Queries;
 
+/// <summary>
+/// Asks for the module rows of one lock. When UseCacheOnly is true, a non-empty cached list is
+/// returned before any remote or database read.
+/// </summary>
+public class GetLockDetailsQuery : IRequest<BaseCommandResponse<IEnumerable<LockDetailDto>>>
+{
+    public string LockSerial { get; set; }
+    public bool UseCacheOnly { get; set; }
+}
+
 internal sealed class GetLockDetailsQueryHandler(ITalrozaService talrozaService, IConfiguration configuration,
     IUnitOfWorkContext unitOfWorkContext, ITranslate translate, ICacheService cacheService) : IRequestHandler<GetLockDetailsQuery, BaseCommandResponse<IEnumerable<LockDetailDto>>>
 {

@@ -8,6 +8,14 @@ using RENNOTIA.Valtelix.Application.Responses;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Common.Lock.Queries;
+
+/// <summary>
+/// Maps module technical codes to the menus they unlock.
+/// </summary>
+public class GetMenuIdByTechnicalCodeQuery : IRequest<BaseCommandResponse<IEnumerable<LockMenuIdDto>>>
+{
+    public IEnumerable<int> TechnicalCodes { get; set; }
+}
 internal sealed class GetMenuIdByTechnicalCodeQueryHandler : IRequestHandler<GetMenuIdByTechnicalCodeQuery, BaseCommandResponse<IEnumerable<LockMenuIdDto>>>
 {
     private ITalrozaService _talrozaService;

@@ -6,6 +6,15 @@ using RENNOTIA.Valtelix.Application.Features.Common.Lock.Commands;
 using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Common.Lock.Queries;
+
+/// <summary>
+/// Answers whether the active licence includes the module with the given technical code.
+/// </summary>
+public class HasModuleInLockQuery : IRequest<BaseCommandResponse<bool>>
+{
+   public int ModuleTechnicalCode { get; set; }
+   public string LockSerial { get; set; }
+}
 internal sealed class HasModuleInLockQueryHandler : IRequestHandler<HasModuleInLockQuery, BaseCommandResponse<bool>>
 {
     private IMediator _mediator;

@@ -1,5 +1,6 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.General.Bank;
 using RENNOTIA.Valtelix.Application.DTOs.General.Branch;
 using RENNOTIA.Valtelix.Application.Responses;
 

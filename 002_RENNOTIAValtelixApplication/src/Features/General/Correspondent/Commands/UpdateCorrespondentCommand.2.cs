@@ -10,6 +10,14 @@ using RENNOTIA.Valtelix.Domain.Entities.General;
 using Utils;
 namespace RENNOTIA.Valtelix.Application.Features.General.Correspondent.Commands;
 
+/// <summary>
+/// Editing a contact invalidates the cached entries under this key.
+/// </summary>
+[CacheInvalidate("Audiencelated")]
+public class UpdateCorrespondentCommand : CorrespondentParamDto, IRequest<BaseCommandResponse<bool>>
+{
+}
+
 internal sealed class UpdateCorrespondentCommandHandler(
     IUnitOfWorkContext unitOfWorkContext,
     ITranslate translate,

@@ -4,6 +4,19 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
 namespace RENNOTIA.Valtelix.Application.Features.General.Correspondent.Commands;
 
+/// <summary>
+/// Partial update limited to names, birthday, email and address of one contact.
+/// </summary>
+public class UpdateCorrespondentLiteCommand : IRequest<BaseCommandResponse<bool>>
+{
+    public long Code { get; set; }
+    public string FName { get; set; }
+    public string LName { get; set; }
+    public string BirthDay { get; set; }
+    public string Email { get; set; }
+    public string Address { get; set; }
+}
+
 internal sealed class UpdateCorrespondentLiteCommandHandler(
     IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
     : IRequestHandler<UpdateCorrespondentLiteCommand, BaseCommandResponse<bool>>

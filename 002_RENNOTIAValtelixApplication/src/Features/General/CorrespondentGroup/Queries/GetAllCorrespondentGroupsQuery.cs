@@ -1,4 +1,3 @@
-using MediatR;
 using System.ComponentModel.DataAnnotations;
 using RENNOTIA.Valtelix.Application.DTOs.General.CorrespondentGroup;
 using RENNOTIA.Valtelix.Application.Responses;

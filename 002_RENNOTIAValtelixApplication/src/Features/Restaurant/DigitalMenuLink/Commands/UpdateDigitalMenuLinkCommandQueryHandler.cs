@@ -29,7 +29,7 @@ internal sealed class UpdateDigitalMenuLinkCommandQueryHandler : IRequestHandler
     public async Task<BaseCommandResponse<int>> Handle(UpdateDigitalMenuLinkCommandQuery request, CancellationToken cancellationToken)
     {
         var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-        var result = await unitOfWork.DigitalMenuLinkRepository.Get(id: null, lockSerial: request.LockSerial, mode: request.Mode, menuCode: request.MenuCode, hallCode: request.HallCode, tableCode: request.TableCode);
+        var result = await unitOfWork.DigitalMenuLinkRepository.Get(lockSerial: request.LockSerial, mode: request.Mode, menuCode: request.MenuCode, hallCode: request.HallCode, tableCode: request.TableCode);
 
         int id = 0;
         if (!result.Any())

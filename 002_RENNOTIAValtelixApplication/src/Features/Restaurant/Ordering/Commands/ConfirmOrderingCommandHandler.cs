@@ -1,7 +1,3 @@
-using MediatR;
-using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Queries;
 using RENNOTIA.Valtelix.Domain.Enums.General;

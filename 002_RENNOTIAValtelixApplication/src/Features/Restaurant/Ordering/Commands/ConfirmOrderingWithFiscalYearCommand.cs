@@ -1,5 +1,3 @@
-using MediatR;
-using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands;

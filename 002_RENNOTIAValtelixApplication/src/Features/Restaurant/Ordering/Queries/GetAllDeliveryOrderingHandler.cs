@@ -1,7 +1,3 @@
-using MediatR;
-using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Paging;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;

@@ -1,6 +1,3 @@
-using MediatR;
-using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using MediatR;
-using RENNOTIA.Valtelix.Application.Responses;
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
 
 public class GetBuildReserveOrderQuery : IRequest<BaseCommandResponse<Order>>

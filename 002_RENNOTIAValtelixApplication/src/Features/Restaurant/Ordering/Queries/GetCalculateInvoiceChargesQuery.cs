@@ -1,4 +1,3 @@
-using MediatR;
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
 
 using Models;

@@ -10,6 +10,13 @@ using RENNOTIA.Shared.Common.Exceptions;
 using RENNOTIA.Shared.Common.Extensions;
 using System;
 namespace RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Commands;
+#region Request
+public class ChangeTaxPayersControlInvoiceCommand : IRequest<BaseCommandResponse<bool>>
+{
+    public IEnumerable<long> InvoiceSerials { get; set; }
+
+    public bool TaxPayersIsControled { get; set; }
+}
 #endregion
 #region Handler
 /// <summary>

@@ -19,12 +19,51 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Queries;
 #region Request
 #endregion
 #region Handler
-internal sealed partial class GetInvoiceListQueryHandler : IRequestHandler<GetInvoiceListQuery,
+internal sealed class GetInvoiceListQueryHandler : IRequestHandler<GetInvoiceListQuery,
     BaseCommandResponse<IEnumerable<InvoiceDetailedDto>>>
 {
     #region Private Fields
     private readonly IUnitOfWorkContext unitOfWorkContext;
 
     private readonly ITokenHelper tokenHelper;
+
+    private readonly IMediator _mediator;
+    #endregion
+    #region Ctor
+    public GetInvoiceListQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITokenHelper tokenHelper, IMediator mediator)
+    {
+        this.unitOfWorkContext = unitOfWorkContext;
+        this.tokenHelper = tokenHelper;
+        _mediator = mediator;
+    }
+    #endregion
+    public async Task<BaseCommandResponse<IEnumerable<InvoiceDetailedDto>>> Handle(GetInvoiceListQuery request, CancellationToken cancellationToken)
+    {
+        if (request.TaxPayersSendStatus == SendStatus.NotSend)
+        {
+            var dataDates = (await _mediator.Send(new GetTaxPayersKeyValueQuery())).Data;
+            if (dataDates.FromDate.IsNotEmpty())
+            {
+                request.Filter += " AND CAST(FactorDate as date) >=" + (dataDates.FromDate!.GetSystemDate().GetSystemDateToSql());
+            }
+            if (dataDates.ToDate.IsNotEmpty())
+            {
+                request.Filter += " AND CAST(FactorDate as date) <=" + dataDates.ToDate!.GetSystemDate().GetSystemDateToSql();
+            }
+        }
+        var fiscalYear = tokenHelper.LoginInfo.CurrentYear;
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+        var TaxSendOnlyControled = (await _mediator.Send(new GetKeyValueQuery()
+        {
+            Key = "TaxSendOnlyControled",
+
+        })).ToBool();
+
+        var data = await unitOfWork.InvoiceRepository.GetAll(fiscalYear, request.TaxPayersSendStatus,request.TaxPayersErrorStatus, TaxSendOnlyControled, request.Filter, request.Sort, request.PageNo, request.Fields);
+        return new BaseCommandResponse<IEnumerable<InvoiceDetailedDto>>
+        {
+            Data = data
+        };
+    }
 }
 #endregion

@@ -345,7 +345,7 @@ public class CreateShopInvoiceCommandCustomMapper(IConfiguration configuration, 
     : MapsterTypeAdapterConfigurationHandler<CreateShopInvoiceCommand, BaseCommandResponse<long>>(configuration, reportRunnerService)
 {
     public override TypeAdapterConfig Configurations => TypeAdapterConfig<CreateShopInvoiceCommand, BaseCommandResponse<long>>
-              .NewConfig().Config;
+              .NewConfig();
 
     protected override IEnumerable<ReportConfig>? BuildReports() => null;
 }

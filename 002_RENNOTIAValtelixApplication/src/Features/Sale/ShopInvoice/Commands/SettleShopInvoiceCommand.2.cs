@@ -63,7 +63,7 @@ internal sealed class SettleShopInvoiceCommandHandler(IUnitOfWorkContext unitOfW
     {
         // The sale-model check applies only in the Meldevik module and only to existing,
         // non-pre-invoice Meldevik invoices; every other case passes unchecked.
-        if (tokenHelper.LoginInfo.ActiveModule != ValtelixModule.Meldevik)
+        if (tokenHelper.LoginInfo.ActiveModule != GheyasModule.Meldevik)
             return;
 
         if (request.Details == null || request.Details.Any().Not())

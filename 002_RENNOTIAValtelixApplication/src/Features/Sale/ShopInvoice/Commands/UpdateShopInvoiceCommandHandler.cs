@@ -94,7 +94,7 @@ internal sealed class UpdateShopInvoiceCommandHandler(
             ? request.SaleModelCode.Value
             : await unitOfWork.BaseFactorRepository.GetSaleModelCodeAsync(request.Serial, fiscalYear);
 
-        if (_tokenHelper.LoginInfo.ActiveModule == ValtelixModule.Meldevik
+        if (_tokenHelper.LoginInfo.ActiveModule == GheyasModule.Meldevik
             && invoice.SaleSystemCode == ((int)ShopSystemType.Meldevik).ToLong(-1)
             && saleModelCode > 0)
         {

@@ -8,6 +8,8 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Capitalist.Commands;
 
+public class CreateCapitalistCommand : CapitalistParamDto, IRequest<BaseCommandResponse<long>> { }
+
 public sealed class CreateCapitalistCommandValidator : AbstractValidator<CreateCapitalistCommand>
 {
     public CreateCapitalistCommandValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)

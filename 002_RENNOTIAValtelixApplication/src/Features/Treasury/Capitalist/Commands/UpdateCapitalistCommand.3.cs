@@ -7,7 +7,7 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Capitalist.Commands;
 
-public partial class UpdateCapitalistCommand : CapitalistParamDto, IRequest<BaseCommandResponse>
+public class UpdateCapitalistCommand : CapitalistParamDto, IRequest<BaseCommandResponse>
 {
     public UpdateCapitalistCommand(long code)
     {

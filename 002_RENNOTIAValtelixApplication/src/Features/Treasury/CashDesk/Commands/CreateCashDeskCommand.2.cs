@@ -9,6 +9,21 @@ using RENNOTIA.Valtelix.Domain.Entities.Treasury.CashDeskAggregate;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.CashDesk.Commands;
 
+/// <summary>
+/// Creates a cash desk; when no detail account code is given, a new detail account is created from
+/// the desk's name, group and currency.
+/// </summary>
+public class CreateCashDeskCommand : CashDeskParamDto, IRequest<BaseCommandResponse<long>>
+{
+    public long? Code { get; set; }
+
+    public long? CurrencyTypeCode { get; set; }
+
+    public long? DetailAccountGroupCode { get; set; }
+
+    public long? DetailAccountCode { get; set; }
+}
+
 internal sealed class CreateCashDeskCommandHandler
     (IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IMediator mediator) : IRequestHandler<CreateCashDeskCommand, BaseCommandResponse<long>>
 {

@@ -7,6 +7,15 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.CashDesk.Commands;
 
+/// <summary>
+/// Deletes a cash desk and then tries to delete its linked detail account.
+/// </summary>
+public class DeleteCashDeskCommand : IRequest<BaseCommandResponse<bool>>
+{
+    public long Code { get; set; }
+
+}
+
 internal sealed class DeleteCashDeskCommandHandler
     (IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IMediator mediator) : IRequestHandler<DeleteCashDeskCommand, BaseCommandResponse<bool>>
 {

@@ -8,6 +8,15 @@ using RENNOTIA.Valtelix.Domain.Entities.Treasury.CashDeskAggregate;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.CashDesk.Commands;
 
+/// <summary>
+/// Updates a cash desk and renames its detail account when the desk name changes.
+/// </summary>
+public class UpdateCashDeskCommand : CashDeskParamDto, IRequest<BaseCommandResponse<bool>>
+{
+    public long Code { get; set; }
+
+}
+
 internal sealed class UpdateCashDeskCommandHandler
     (IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IMediator mediator) : IRequestHandler<UpdateCashDeskCommand, BaseCommandResponse<bool>>
 {

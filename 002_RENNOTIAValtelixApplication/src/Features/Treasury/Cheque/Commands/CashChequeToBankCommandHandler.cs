@@ -13,6 +13,17 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
 
+/// <summary>
+/// Deposits received cheques straight into the given bank account, one document per cheque.
+/// </summary>
+public class CashChequeToBankCommand : IRequest<BaseCommandResponse<string>>
+{
+    public string Summary { get; set; }
+    public DateTime Date { get; set; }
+    public IEnumerable<long> ChequeCodes { get; set; }
+    public long BankAccountCode { get; set; }
+}
+
 internal sealed class CashChequeToBankCommandHandler : IRequestHandler<CashChequeToBankCommand, BaseCommandResponse<string>>
 {
     #region Constructor  

@@ -12,6 +12,18 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
 
+/// <summary>
+/// Moves received cheques from the cash desk holding them into the given cash desk, one document
+/// per cheque.
+/// </summary>
+public class CashChequeToCashDeskCommand : IRequest<BaseCommandResponse<string>>
+{
+    public string Summary { get; set; }
+    public DateTime Date { get; set; }
+    public IEnumerable<long> ChequeCodes { get; set; }
+    public long CashDeskCode { get; set; }
+}
+
 internal sealed class CashChequeToCashDeskCommandHandler : IRequestHandler<CashChequeToCashDeskCommand, BaseCommandResponse<string>>
 {
     #region Constructor  

@@ -7,6 +7,8 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Commands;
 
+public class CreateChequeBookCommand : ChequeBookParamDto, IRequest<BaseCommandResponse<long>> { }
+
 public sealed class CreateChequeBookCommandValidator : AbstractValidator<CreateChequeBookCommand>
 {
     public CreateChequeBookCommandValidator(ITranslate translate)

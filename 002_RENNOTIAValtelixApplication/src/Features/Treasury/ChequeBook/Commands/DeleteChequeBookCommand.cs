@@ -5,6 +5,14 @@ using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Commands;
 
+/// <summary>
+/// Deletes by code alone; no book is loaded first.
+/// </summary>
+public class DeleteChequeBookCommand : IRequest<BaseCommandResponse<bool>>
+{
+    public long Code { get; set; }
+}
+
 internal sealed class DeleteChequeBookCommandHandler : IRequestHandler<DeleteChequeBookCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;

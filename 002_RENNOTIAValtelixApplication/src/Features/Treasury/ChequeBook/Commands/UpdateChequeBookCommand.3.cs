@@ -10,7 +10,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Commands;
 /// <summary>
 /// The code comes in through the constructor, apart from the editable fields in the body.
 /// </summary>
-public partial class UpdateChequeBookCommand : ChequeBookParamDto, IRequest<BaseCommandResponse>
+public class UpdateChequeBookCommand : ChequeBookParamDto, IRequest<BaseCommandResponse>
 {
     public UpdateChequeBookCommand(long code)
     {

@@ -1,7 +1,3 @@
-using MediatR;
-using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using DocumentTypeEntity = RENNOTIA.Valtelix.Domain.Entities.Store.DocumentType;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;

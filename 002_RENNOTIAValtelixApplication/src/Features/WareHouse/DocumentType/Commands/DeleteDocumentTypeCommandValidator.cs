@@ -1,6 +1,3 @@
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
-using FluentValidation;
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;
 
 public sealed class DeleteDocumentTypeCommandValidator : AbstractValidator<DeleteDocumentTypeCommand>

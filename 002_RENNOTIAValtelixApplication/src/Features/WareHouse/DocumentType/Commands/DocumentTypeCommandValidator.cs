@@ -1,6 +1,3 @@
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
-using FluentValidation;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
 using RENNOTIA.Valtelix.Application.Enums.WareHouse;
 using RENNOTIA.Shared.Common;

@@ -1,5 +1,3 @@
-using MediatR;
-using RENNOTIA.Valtelix.Application.Responses;
 using System.Text.Json.Serialization;
 using RENNOTIA.Valtelix.Application.DTOs;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;

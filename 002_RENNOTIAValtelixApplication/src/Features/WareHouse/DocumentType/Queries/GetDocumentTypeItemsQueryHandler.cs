@@ -1,6 +1,3 @@
-using MediatR;
-using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;

@@ -1,5 +1,3 @@
-using MediatR;
-using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Models;
 
 namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;

@@ -10,6 +10,8 @@ using System.Security.Claims;
 using System.Text;
 using System.Transactions;
 using Utils;
+using Utils.Net.Mail;
+using Utils.PdfReport;
 using LoginInfoModel = RENNOTIA.Valtelix.Application.Models.LoginInfoModel;
 using static RENNOTIA.Valtelix.UI.Utils.EnumManager;
 
@@ -424,7 +426,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                 if (!returnValue.Result)
                     return returnValue;
             }
-            AccountingServices accountingServices = new(_mediator, _httpContextAccessor, _talrozaService, _gheyasService, _tokenHelper, _translate, _keysunService, _taxService);
+            AccountingServices accountingServices = new(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
             using var transaction = new TransactionScope(TransactionScopeOption.Required, TimeSpan.FromHours(1), TransactionScopeAsyncFlowOption.Enabled);
             var connection = GetConnection();
             try

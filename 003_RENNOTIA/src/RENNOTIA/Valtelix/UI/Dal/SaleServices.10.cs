@@ -13,7 +13,7 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.UI.Dal
 {
-    public partial class SaleServices : BaseService 
+    public class SaleServices : BaseService 
     {
         public async Task<ControlStoreDataSet> GetFactorStorErrors(string toDate)
         {

@@ -13,7 +13,7 @@ using RENNOTIA.Valtelix.Application.Enums.Production;
 
 namespace RENNOTIA.Valtelix.UI.Dal
 {
-    public partial class SaleServices :BaseService
+    public class SaleServices :BaseService
     {
 
         public async Task<ResultModel> GetInsertSqlFactorAsync(SqlConnection connection, AnDocument AnSanad)

@@ -1,4 +1,5 @@
 using RENNOTIA.Valtelix.UI.Models;
+using RENNOTIA.Valtelix.UI.Resources;
 using RENNOTIA.Valtelix.UI.Utils;
 using System.Collections;
 using System.Data;
@@ -19,7 +20,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
         /// </summary>
         public async Task<ResultModel> EditAnSanadServisecAsync(SqlConnection? connection, AnDocument Ansanad, List<TrsDocumentArtiklDto> TrsRizSanad, List<PaymentPartDetailModel>? paymentPartList, decimal RoundsanadValue, List<SaleArticleProduct>? deletedProducts = null)
         {
-            GeneralServices generalServices = new(_mediator, _httpContextAccessor, _talrozaService, _gheyasService, _tokenHelper, _translate, _keysunService, _taxService);
+            GeneralServices generalServices = new(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
             long DefaultCustomer = (await generalServices.GetKeyValueAsync("DefaultCustomer", "Public", false, connection)).ToLong(-1);
             // The free-text customer description is kept only for the default customer. Any other
             // customer clears it.
@@ -274,8 +275,8 @@ WHERE TypeCode = 4
                        AND Code = {Ansanad.Code}
                 ";
 
-            AccountingServices accountingServices = new(_mediator, _httpContextAccessor, _talrozaService, _gheyasService, _tokenHelper, _translate, _keysunService, _taxService);
-            TrsServices trsServices = new(_mediator, _httpContextAccessor, _talrozaService, _gheyasService, _tokenHelper, _translate, _keysunService, _taxService);
+            AccountingServices accountingServices = new(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
+            TrsServices trsServices = new(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
             string? registrationSystem = "Anbar";
             // registrationSystem is "Sale" for sale parent types and "Anbar" otherwise. It selects
             // the accounting summary text and is passed to every treasury and accounting call.

@@ -3,8 +3,10 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;
 using RENNOTIA.Valtelix.Application.Features.General.Role.Queries;
 using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Models.Plugin;
 using RENNOTIA.Valtelix.UI.Models;
 using RENNOTIA.Valtelix.UI.Utils;
+using RENNOTIA.Valtelix.UI.Utils.Auth;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -247,7 +249,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                 }
             }
 
-            var accountingServices = new AccountingServices(_mediator, _httpContextAccessor, _talrozaService,_gheyasService, _tokenHelper, _translate, _keysunService, _taxService);
+            var accountingServices = new AccountingServices(_mediator, _httpContextAccessor, _talrozaService,_valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
             // The insert, the tafsil-level lookup and the RizFactor update share one ambient
             // transaction with a one-hour timeout. Any early return before Complete disposes the
             // scope and rolls back everything written on this connection.
@@ -290,7 +292,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
             var deleteList = new List<string>();
             deleteList.Add(accDocumentCode.ToString());
 
-            var accountingServices = new AccountingServices(_mediator, _httpContextAccessor, _talrozaService,_gheyasService, _tokenHelper, _translate, _keysunService, _taxService);
+            var accountingServices = new AccountingServices(_mediator, _httpContextAccessor, _talrozaService,_valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
 
             // The voucher delete and the clearing of Code_Hs_SanadAn commit together or not at
             // all. On failure this returns without Complete, so the links stay as they were.
@@ -496,7 +498,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
 
         public async Task<bool> GetAlarmPriceListChangeAccessAsync()
         {
-            var generalServices = new GeneralServices(_mediator, _httpContextAccessor, _talrozaService, _gheyasService, _tokenHelper, _translate, _keysunService, _taxService);
+            var generalServices = new GeneralServices(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
             var result = await generalServices.GetKeyValueAsync("AlarmPriceListChange", "Public");
             // Access depends on the form role only when the "AlarmPriceListChange" key is exactly
             // "1". Any other value returns false.

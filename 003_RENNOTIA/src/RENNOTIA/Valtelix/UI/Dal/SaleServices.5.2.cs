@@ -15,7 +15,7 @@ using static RENNOTIA.Valtelix.Domain.Enums.Treasury;
 
 namespace RENNOTIA.Valtelix.UI.Dal;
 
-public partial class SaleServices : BaseService
+public class SaleServices : BaseService
 {
 
     #region For Seyaghi & Gheyasi

@@ -163,7 +163,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                    AND CodeMoadel=1 and SaleSystemCode=5 and CodeUserInsert={UserCode} and CodeHsSanad is null and Rz.Salmali={LoginInfo.CurrentYear}
                  GROUP BY Code_Kala,Ka.Unit,Rz.Code_Anbar,Ka.IsServices,Rz.Shenaseh,ISNULL(Pr.Name,Rz.NameKala),Rz.CodePartProperty 
             ";
-                var accountingServices = new AccountingServices(_mediator, _httpContextAccessor, _talrozaService, _gheyasService, _tokenHelper, _translate, _keysunService, _taxService);
+                var accountingServices = new AccountingServices(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
                 var dataset = await RunGetTempDataSetAsync(connection, sqlCommand, param);
                 if (dataset.Count > 0)
                 {
@@ -330,7 +330,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                 // exists. Otherwise the voucher holds only the goods lines.
                 if (payReceiveArticleList.Count > 0)
                 {
-                    var trsServices = new TrsServices(_mediator, _httpContextAccessor, _talrozaService, _gheyasService, _tokenHelper, _translate, _keysunService, _taxService);
+                    var trsServices = new TrsServices(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
                     HsDocument HsTrsdocument = new HsDocument();
                     TrsSanad.TrsDetail = await trsServices.MappingTrsArtikles(payReceiveArticleList, connection, false);
                     await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);

@@ -5,7 +5,7 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.UI.Dal
 {
-    public partial class SaleServices : BaseService
+    public class SaleServices : BaseService
     {
         private async Task<ResultModel> SaveMelroriaSystemSaleAsync(SqlConnection connection,long? costumercode,long UserCode, DateTime FromDateime, DateTime ToDateime, HsDocument AnHsdocument)
         {

@@ -24,7 +24,7 @@ using static System.Runtime.InteropServices.JavaScript.JSType;
 
 namespace RENNOTIA.Valtelix.UI.Dal
 {
-    public partial class SaleServices : BaseService
+    public class SaleServices : BaseService
     {
         /// <summary>
         /// Posts one cash-session close of return purchases for one customer account and user over

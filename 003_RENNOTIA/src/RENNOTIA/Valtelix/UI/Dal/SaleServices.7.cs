@@ -10,7 +10,7 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.UI.Dal
 {
-    public partial class SaleServices : BaseService
+    public class SaleServices : BaseService
     {
         /// <summary>
         /// Builds the sales voucher and the treasury receipts for one user's unposted shop invoices
@@ -83,7 +83,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                  GROUP BY Code_Kala,Ka.Unit,Rz.Code_Anbar,Ka.IsServices,Rz.Shenaseh,ISNULL(Pr.Name,Rz.NameKala),Rz.CodePartProperty,Rz.Code_SL_Centers 
             ";
 
-            AccountingServices accountingServices = new AccountingServices(_mediator, _httpContextAccessor, _talrozaService, _gheyasService, _tokenHelper, _translate, _keysunService, _taxService);
+            AccountingServices accountingServices = new AccountingServices(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
 
             var dataset = await connection.RunGetTempDataSetAsync(sqlCommand, param);
             // محاسبه جمع گرد به صورت جداگانه برای اضافه شدن به حسابداری مشتری در نخستین سطر سند
@@ -316,7 +316,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
 
             if (payReceiveArticleList.Count > 0)
             {
-                TrsServices trsServices = new TrsServices(_mediator, _httpContextAccessor, _talrozaService, _gheyasService, _tokenHelper, _translate, _keysunService, _taxService);
+                TrsServices trsServices = new TrsServices(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
                 HsDocument HsTrsdocument = new HsDocument();
                 TrsSanad.TrsDetail = await trsServices.MappingTrsArtikles(payReceiveArticleList, connection, false);
                 await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);

@@ -80,7 +80,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                  GROUP BY Code_Kala,Ka.Unit,Rz.Code_Anbar,Ka.IsServices,Rz.Shenaseh,ISNULL(Pr.Name,Rz.NameKala),Rz.CodePartProperty,Rz.Code_SL_Centers 
             ";
 
-            var accountingServices=new AccountingServices(_mediator, _httpContextAccessor, _talrozaService, _gheyasService, _tokenHelper, _translate, _keysunService, _taxService);
+            var accountingServices=new AccountingServices(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
             var dataset = await RepositoryServices.RunGetTempDataSetAsync(connection, sqlCommand, new { FromDate = FromDateime, ToDate = ToDateime });
 
             if (dataset.Count > 0)
@@ -285,7 +285,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
 
             if (payReceiveArticleList.Count > 0)
             {
-                var trsServices = new TrsServices(_mediator, _httpContextAccessor, _talrozaService, _gheyasService, _tokenHelper, _translate, _keysunService, _taxService);
+                var trsServices = new TrsServices(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
 
                 var HsTrsdocument = new HsDocument();
 

@@ -76,7 +76,7 @@ using static RENNOTIA.Valtelix.UI.Dal.RepositoryServices;
 
 namespace RENNOTIA.Valtelix.UI.Dal
 {
-    public partial class SaleServices : BaseService
+    public class SaleServices : BaseService
     {
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                  GROUP BY Code_Kala,Ka.Unit,Rz.Code_Anbar,Ka.IsServices,Rz.Shenaseh,ISNULL(Pr.Name,Rz.NameKala),Rz.CodePartProperty,Rz.Code_SL_Centers 
             ";
             List<object> dataset = await RunGetTempDataSetAsync(connection, sqlCommand, param);
-            AccountingServices accountingServices = new AccountingServices(_mediator, _httpContextAccessor, _talrozaService, _gheyasService, _tokenHelper, _translate, _keysunService,_taxService);
+            AccountingServices accountingServices = new AccountingServices(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper, _translate, _keysunService,_taxService);
             if (dataset.Count > 0)
             {
                 // Maps each sales center code to the indexes of its rows, so each center is posted
@@ -335,7 +335,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
             // A treasury document is written only when at least one refund line exists.
             if (payReceiveArticleList.Count > 0)
             {
-                TrsServices trsServices = new TrsServices(_mediator, _httpContextAccessor, _talrozaService, _gheyasService, _tokenHelper, _translate, _keysunService, _taxService);
+                TrsServices trsServices = new TrsServices(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
                 HsDocument HsTrsdocument = new HsDocument();
 
                 TrsSanad.TrsDetail = await trsServices.MappingTrsArtikles(payReceiveArticleList, connection, false);

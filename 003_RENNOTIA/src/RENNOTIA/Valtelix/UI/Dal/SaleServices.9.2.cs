@@ -88,7 +88,7 @@ public partial class SaleServices : BaseService
                             "                 GROUP BY Code_Kala,Ka.Unit,Ka.IsServices,Rz.Shenaseh,ISNULL(Pr.Name,Rz.NameKala),Rz.CodePartProperty \r\n" +
                             "            ";
 
-        AccountingServices accountingServices = new AccountingServices(_mediator, _httpContextAccessor, _talrozaService, _gheyasService, _tokenHelper,
+        AccountingServices accountingServices = new AccountingServices(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper,
                                                                                    _translate, _keysunService, _taxService);
 
         var dataset = await RepositoryServices.RunGetTempDataSetAsync(connection, sqlCommand, new { PosSystemCode = Possystem.Code });
@@ -237,7 +237,7 @@ public partial class SaleServices : BaseService
         }
 
         if (payReceiveArticleList.Count > 0) {
-            TrsServices trsServices = new TrsServices(_mediator, _httpContextAccessor, _talrozaService, _gheyasService, _tokenHelper,
+            TrsServices trsServices = new TrsServices(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper,
                                                                     _translate, _keysunService, _taxService);
 
             var HsTrsdocument = new HsDocument();

@@ -79,7 +79,7 @@ public partial class SaleServices :BaseService
                    AND CodeMoadel = 1
                  GROUP BY Code_Kala,Ka.Unit,Ka.IsServices,Rz.Shenaseh,ISNULL(Pr.Name,Rz.NameKala),Rz.CodePartProperty 
             ";
-        var accountingServices = new AccountingServices(_mediator, _httpContextAccessor, _talrozaService, _gheyasService, _tokenHelper, _translate, _keysunService, _taxService);
+        var accountingServices = new AccountingServices(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
         var dataset = await RepositoryServices.RunGetTempDataSetAsync(connection, sqlCommand, new { PosSystemCode = Possystem.Code });
         // With no sale rows, Details stays empty. The voucher can still be posted from treasury
         // lines alone, and it is then marked "Trs".
@@ -222,7 +222,7 @@ public partial class SaleServices :BaseService
         #endregion
         // A treasury document is created only if at least one cash, cheque or card receipt exists.
         if (payReceiveArticleList.Count > 0) {
-            var trsServices = new TrsServices(_mediator, _httpContextAccessor, _talrozaService, _gheyasService, _tokenHelper, _translate, _keysunService, _taxService);
+            var trsServices = new TrsServices(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
             var HsTrsdocument = new HsDocument();
             TrsSanad.TrsDetail = await trsServices.MappingTrsArtikles(payReceiveArticleList, connection, false);
             await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);

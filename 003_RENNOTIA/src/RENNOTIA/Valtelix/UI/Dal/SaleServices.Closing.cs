@@ -54,7 +54,7 @@ public partial class SaleServices
 		// quantity is 0. IsNull on Hesab_No makes parties without an account number count as the
 		// default customer. CodeHsSanad is null keeps invoices that are already posted out.
 		string sqlCommand = " \r\n                SELECT CodeKala = Rz.Code_Kala\r\n                      ,CodeUnit = Ka.Unit\r\n                      ,ZaribTabdil = 1\r\n                      ,Rz.Code_Anbar\r\n                      ,SumMablagh = SUM(SumMablagh * Zarib_Arz)\r\n                      ,QtyOut = SUM(ABS(QtyMain))\r\n                      ,QtyIn = 0\r\n                      ,Takhfif_Riz = SUM(Takhfif_Riz * Zarib_Arz)\r\n                      ,Avarez = SUM(MablaghAvarez * Zarib_Arz)\r\n                      ,Maliyat = SUM(MablaghMaliyat * Zarib_Arz)\r\n                      ,Khales = SUM(SumMablagh * Zarib_Arz) - SUM(Takhfif_Riz * Zarib_Arz) + SUM(MablaghAvarez * Zarib_Arz) + SUM(MablaghMaliyat * Zarib_Arz)\r\n                      ,Fi = CASE \r\n                                WHEN SUM(ABS(QtyMain)) = 0 THEN 0 \r\n                                ELSE (SUM(SumMablagh * Zarib_Arz)/SUM(ABS(QtyMain)) ) \r\n                            END\r\n                      ,Ka.IsServices\r\n                      ,ProductId = Rz.Shenaseh\r\n                      ,ProductName = ISNULL(Pr.Name,Rz.NameKala)\r\n                      ,CodePart = Rz.CodePartProperty\r\n                      ,SaleCenterCode = Rz.Code_SL_Centers\r\n                  FROM v_An_RizSanad1 RZ WITH(NOLOCK) \r\n                 INNER JOIN kala KA ON KA.Code=RZ.Code_kala \r\n                 INNER JOIN TarafHV Tar ON Tar.Code=RZ.Code_Tarafh\r\n                 LEFT JOIN An_PartProperty Pr ON Pr.Code = Rz.CodePartProperty\r\n                 WHERE Rz.datem between @FromDate and @ToDate\r\n                   AND CodeMoadel IN (13) and SaleSystemCode in (5,6) and CodeUserInsert=" + UserCode + " and CodeHsSanad is null and Rz.Salmali=" + $"{((LoginInfoModel)LoginInfo).CurrentYear}" + "\r\n                   And IsNull(Tar.Hesab_No," + $"{defaultCustomerSl.ToLong(-1L)}" + ")=" + $"{costumercode.ToLong(-1L)}" + " \r\n                 GROUP BY Code_Kala,Ka.Unit,Rz.Code_Anbar,Ka.IsServices,Rz.Shenaseh,ISNULL(Pr.Name,Rz.NameKala),Rz.CodePartProperty,Rz.Code_SL_Centers \r\n            ";
-		AccountingServices accountingServices = new AccountingServices(_mediator, _httpContextAccessor, _talrozaService, _gheyasService, _tokenHelper, _translate, _keysunService, _taxService);
+		AccountingServices accountingServices = new AccountingServices(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
 		List<dynamic> dataset = await RepositoryServices.RunGetTempDataSetAsync((IDbConnection)connection, sqlCommand, param);
 		if (dataset.Count > 0)
 		{
@@ -179,7 +179,7 @@ public partial class SaleServices
 		}
 		if (payReceiveArticleList.Count > 0)
 		{
-			TrsServices trsServices = new TrsServices(_mediator, _httpContextAccessor, _talrozaService, _gheyasService, _tokenHelper, _translate, _keysunService, _taxService);
+			TrsServices trsServices = new TrsServices(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
 			HsDocument HsTrsdocument = new HsDocument();
 			// Cheque status is left unchanged while the treasury articles are mapped.
 			TrsSanad.TrsDetail = await trsServices.MappingTrsArtikles(payReceiveArticleList, connection, UpdateCherequeStatus: false);

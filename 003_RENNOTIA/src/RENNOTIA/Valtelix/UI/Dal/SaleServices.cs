@@ -3,18 +3,11 @@ using System.Data;
 using Utils;
 using RENNOTIA.Valtelix.UI.Utils;
 using RENNOTIA.Valtelix.UI.Models;
-using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
-using RENNOTIA.Valtelix.Application.Contracts.IServices;
 
 namespace RENNOTIA.Valtelix.UI.Dal;
 
-public partial class SaleServices: BaseService
+public class SaleServices: BaseService
 {
-    public SaleServices(MediatR.IMediator mediator, Microsoft.AspNetCore.Http.IHttpContextAccessor httpContextAccessor, ITalrozaService talrozaService, IGheyasService gheyasService, ITokenHelper tokenHelper, ITranslate translate, ITaxKeysanService keysunService, ITaxDirectService taxService)
-        : base(mediator, httpContextAccessor, talrozaService, gheyasService, tokenHelper, translate, keysunService, taxService)
-    {
-    }
-
     
     /// <summary>
     /// Validates each row in order and mostly stops at the first failing row. It also writes back
@@ -394,12 +387,5 @@ public partial class SaleServices: BaseService
 
         return returnValue;
     }
-
-    /// <summary>
-    /// The store a row moves: its own store when it names one, otherwise the document's store, and
-    /// 0 when neither is set (the row checks then reject it).
-    /// </summary>
-    private static long ResolveItemStoreCode(AnDocument anSanad, SaleDocumentArtiklDto item) =>
-        item.StoreCode > 0 ? item.StoreCode : (anSanad.Anbar?.Code > 0 ? anSanad.Anbar.Code : 0);
 
 }

@@ -21,6 +21,6 @@ internal sealed class GetSurveyDetailsHandler : IRequestHandler<GetSurveyDetails
         // Whatever GetAllSurveyData returns is wrapped as a success, because this handler adds no
         // not-found check of its own.
         var result = await _unitOfWorkContext.GetUnitOfWork().SurveyInfoRepository.GetAllSurveyData(request.Id);
-        return BaseCommandResponse<SurveyModifyDto>.Success(result, message: "عملیات با موفقیت انجام شد");
+        return BaseCommandResponse<SurveyModifyDto>.Success(result, MessageText: "عملیات با موفقیت انجام شد");
     }
 }

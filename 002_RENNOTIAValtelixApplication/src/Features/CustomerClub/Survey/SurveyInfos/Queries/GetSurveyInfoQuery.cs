@@ -38,6 +38,6 @@ internal sealed class GetSurveyInfoQueryHandler : IRequestHandler<GetSurveyInfoQ
       
         // Entities are mapped back to SurveyInfoDto, so callers get the same type their predicate
         // was written against.
-        return BaseCommandResponse<IEnumerable<SurveyInfoDto>>.Success(result.Adapt<IEnumerable<SurveyInfoDto>>(), message: "عملیات با موفقیت انجام شد");
+        return BaseCommandResponse<IEnumerable<SurveyInfoDto>>.Success(result.Adapt<IEnumerable<SurveyInfoDto>>(), MessageText: "عملیات با موفقیت انجام شد");
     }
 }

@@ -33,7 +33,7 @@ internal sealed class GetSurveyItemsQueryHandler : IRequestHandler<GetSurveyItem
         // Only Search, SelectedCode and PageNo are passed on to the repository. The paged
         // ResultSet it builds is returned unchanged.
         var result = await _unitOfWorkContext.GetUnitOfWork().SurveyInfoRepository.GetItemsAsync(request.Search, request.SelectedCode, request.PageNo);
-        return BaseCommandResponse<ResultSet<SurveyItemsDto>>.Success(result, message: "عملیات با موفقیت انجام شد");
+        return BaseCommandResponse<ResultSet<SurveyItemsDto>>.Success(result, MessageText: "عملیات با موفقیت انجام شد");
     }
 
 }

@@ -29,6 +29,6 @@ internal sealed class GetSurveyQuestionsQueryHandler : IRequestHandler<GetSurvey
         var _uow = _unitOfWorkContext.GetUnitOfWork();
         // The repository's question list is returned as is, with no mapping or filtering here.
         var result = await _uow.SurveyInfoRepository.GetQuestions(request.SurveyId);
-        return BaseCommandResponse<IEnumerable<QuestionDto>>.Success(result, message: "عملیات با موفقیت انجام شد");
+        return BaseCommandResponse<IEnumerable<QuestionDto>>.Success(result, MessageText: "عملیات با موفقیت انجام شد");
     }
 }

@@ -38,6 +38,6 @@ internal sealed class GetSurveyResultByQuestionIdHandler : IRequestHandler<GetSu
             request.QuestionId,
             startDate,
             endDate);
-        return BaseCommandResponse<SurveyResponseModelDto>.Success(result, message: "عملیات با موفقیت انجام شد");
+        return BaseCommandResponse<SurveyResponseModelDto>.Success(result, MessageText: "عملیات با موفقیت انجام شد");
     }
 }

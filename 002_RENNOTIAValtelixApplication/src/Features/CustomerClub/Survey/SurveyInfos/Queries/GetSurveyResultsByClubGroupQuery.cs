@@ -38,6 +38,6 @@ internal sealed class GetSurveyResultsByClubGroupQueryHandler : IRequestHandler<
            endDate,
             request.GroupId
             );
-        return BaseCommandResponse<List<PublicSurveyResult>>.Success(result, message: "عملیات با موفقیت انجام شد");
+        return BaseCommandResponse<List<PublicSurveyResult>>.Success(result, MessageText: "عملیات با موفقیت انجام شد");
     }
 }

@@ -18,7 +18,7 @@ using RENNOTIA.Valtelix.UI.Models;
 
 namespace RENNOTIA.Valtelix.UI.Services.v1
 {
-    public partial class GeneralApi : BaseApi
+    public class GeneralApi : BaseApi
     {
         /// <summary>
         /// Reads the uploaded sheet and handles it according to the first dash-separated part of

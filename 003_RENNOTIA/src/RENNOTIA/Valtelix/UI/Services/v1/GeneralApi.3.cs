@@ -14,15 +14,25 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.Data.SqlClient;
 using Microsoft.Extensions.Configuration;
 using Newtonsoft.Json;
+using RENNOTIA.Valtelix.Application.Common.Extension.BaseData;
+using RENNOTIA.Valtelix.Application.Common.Helpers;
 using RENNOTIA.Valtelix.Application.Contracts.Caching;
+using RENNOTIA.Valtelix.Application.Contracts.Persistence.General;
 using RENNOTIA.Valtelix.Application.DTOs.Common.Lock;
 using RENNOTIA.Valtelix.Application.DTOs.General.User;
 using RENNOTIA.Valtelix.Application.Enums;
 using RENNOTIA.Valtelix.Application.Features.Common.Lock.Commands;
 using RENNOTIA.Valtelix.Application.Features.Common.Login.Queries;
+using RENNOTIA.Valtelix.Application.Features.Common.TableInfo.Queries;
+using RENNOTIA.Valtelix.Application.Features.Common.TableTree.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.GlobalSetting.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.Old.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.Ticket.Commands.CreateTicket;
+using RENNOTIA.Valtelix.Application.Features.General.Ticket.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.User.Queries;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Domain.Entities.General;
+using RENNOTIA.Valtelix.UI.Common.Helpers.Http;
 using RENNOTIA.Valtelix.UI.Dal;
 using RENNOTIA.Valtelix.UI.Models;
 using RENNOTIA.Valtelix.UI.Utils;
@@ -82,7 +92,7 @@ namespace RENNOTIA.Valtelix.UI.Services.v1
         #region LoginProccessAsync
         [NonAction]
         public async Task<LoginInfoResultModel> LoginProccessAsync(LoginParamModel model,
-             string token = null, string tempRouteSerial = null, bool checkByUserName = false, int serverIndex = 0, string clientId = "", ValtelixModule module = ValtelixModule.Non)
+             string token = null, string tempRouteSerial = null, bool checkByUserName = false, int serverIndex = 0, string clientId = "", GheyasModule module = GheyasModule.Non)
         {
             ResultModel result = new();
 
@@ -90,7 +100,7 @@ namespace RENNOTIA.Valtelix.UI.Services.v1
                 model = new LoginParamModel();
             // A module above Non is recorded on the device details, which are created first if
             // absent.
-            if (module > ValtelixModule.Non)
+            if (module > GheyasModule.Non)
             {
                 if (model.RegistrationSystem == null)
                     model.RegistrationSystem = new DeviceDetailsModel();
@@ -167,7 +177,7 @@ namespace RENNOTIA.Valtelix.UI.Services.v1
                             loginInfoModel.ConnectionSection =
                                 ConnectionManager.GetConnectionSection(serverIndex, loginInfoModel.LockSerial);
 
-                            loginInfoModel.ActiveModule = module > ValtelixModule.Non ? module : ValtelixModule.Non;
+                            loginInfoModel.ActiveModule = module > GheyasModule.Non ? module : GheyasModule.Non;
 
                             var lockHeader = await _talrozaService.GetLockHeaderAsync(lockSerial);
 
@@ -218,7 +228,7 @@ namespace RENNOTIA.Valtelix.UI.Services.v1
                     if (cloudDbName.Count == 1 && !cloudDbName.First().Value.IsExpiredDate)
                     {
                         loginInfoModel = cloudDbName.First().Value;
-                        loginInfoModel.ActiveModule = module > ValtelixModule.Non ? module : ValtelixModule.Non;
+                        loginInfoModel.ActiveModule = module > GheyasModule.Non ? module : GheyasModule.Non;
                     }
                     else
                     {
@@ -264,7 +274,7 @@ namespace RENNOTIA.Valtelix.UI.Services.v1
                         else
                         {
                             var loginModel = new LoginInfoModel() { MultiSerial = loginList };
-                            loginModel.ActiveModule = module > ValtelixModule.Non ? module : ValtelixModule.Non;
+                            loginModel.ActiveModule = module > GheyasModule.Non ? module : GheyasModule.Non;
 
                             return new LoginInfoResultModel()
                             {

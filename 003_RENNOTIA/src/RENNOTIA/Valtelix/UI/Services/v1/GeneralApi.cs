@@ -165,7 +165,7 @@ public partial class GeneralApi : BaseApi
     /// configured database. It returns a failed result rather than throwing.
     /// </summary>
     [NonAction]
-    public async Task<LoginInfoResultModel> LoginProccessAsync(LoginParamModel model, string? token = null, string? tempRouteSerial = null, bool checkByUserName = false, int serverIndex = 0, string clientId = "", ValtelixModule module = ValtelixModule.NONE)
+    public async Task<LoginInfoResultModel> LoginProccessAsync(LoginParamModel model, string? token = null, string? tempRouteSerial = null, bool checkByUserName = false, int serverIndex = 0, string clientId = "", GheyasModule module = GheyasModule.NONE)
     {
         ResultModel result = new ResultModel();
         model ??= new LoginParamModel();
@@ -241,7 +241,7 @@ public partial class GeneralApi : BaseApi
 
                         var sectionConnection = ConnectionManager.GetConnectionSection(serverIndex, loginInfoModel.LockSerial);
                         loginInfoModel.ConnectionSection = sectionConnection;
-                        loginInfoModel.ActiveModule = module > 0 ? module : ValtelixModule.NONE;
+                        loginInfoModel.ActiveModule = module > 0 ? module : GheyasModule.NONE;
 
 
                         var lockHeader = await _talrozaService.GetLockHeaderAsync(lockSerial);
@@ -287,7 +287,7 @@ public partial class GeneralApi : BaseApi
                 if (cloudDbName.Count == 1 && cloudDbName.First().Value.IsExpiredDate == false)
                 {
                     loginInfoModel = cloudDbName.First().Value;
-                    loginInfoModel.ActiveModule = module > 0 ? module : ValtelixModule.NONE;
+                    loginInfoModel.ActiveModule = module > 0 ? module : GheyasModule.NONE;
                 }
                 else
                 {
@@ -338,7 +338,7 @@ public partial class GeneralApi : BaseApi
                     {
                         MultiSerial = loginList
                     };
-                    loginModel.ActiveModule = module > 0 ? module : ValtelixModule.NONE;
+                    loginModel.ActiveModule = module > 0 ? module : GheyasModule.NONE;
                     return new LoginInfoResultModel { LoginInfo = loginModel, Result = result };
                 }
             }

@@ -21,7 +21,7 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.UI.Services.v1;
 
-public partial class SaleApi : BaseApi
+public class SaleApi : BaseApi
 {
     #region SaleProcess
 

@@ -36,7 +36,7 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.UI.Services.v1;
 
-public partial class SaleApi : BaseApi
+public class SaleApi : BaseApi
 {
     public async Task<ShopSaveResult> DoCheckAndSaveAsync(List<SaleDocumentArticleModel> Artikles, DocumentHeaderModel Header,
         List<TrsDocumentArticleParamModel> TrsArtikles, List<PaymentPartModel> paymentPartList, bool IsAllowZeroPrice, decimal RoundValue)
