@@ -93,11 +93,6 @@ public class TeamTools
     }
 
     /// <summary>
-    /// ویژگی های شی به صورت نام و مقدار (برای پارامترهای دستور SQL)
-    /// </summary>
-    public static Dictionary<string, object> GetDictionary(object model) => model.GetDictionary();
-
-    /// <summary>
     /// رونوشت کامل (عمیق) شی به نوع T با ویژگی های هم نام
     /// </summary>
     public static T MappingModel<T>(object model) => model.MappingModel<T>();

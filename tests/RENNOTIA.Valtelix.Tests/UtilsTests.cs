@@ -115,16 +115,6 @@ public class UtilsTests
     }
 
     [Theory]
-    [InlineData("0013542419", true)]
-    [InlineData("0013542418", false)]
-    [InlineData("1111111111", false)]
-    [InlineData("12345", false)]
-    public void National_code_check_digit(string code, bool valid)
-    {
-        Assert.Equal(valid, code.IsValidNationalCode());
-    }
-
-    [Theory]
     [InlineData("09121234567", true)]
     [InlineData("+989121234567", true)]
     [InlineData("0912123456", false)]

@@ -396,13 +396,7 @@ namespace Utils
             return length >= value.Length ? string.Empty : value[Math.Max(length, 0)..];
         }
 
-        public static bool ContainsIgnoreCase(this string value, string text) => value != null && text != null && value.Contains(text, StringComparison.OrdinalIgnoreCase);
-
         public static bool EqualsIgnoreCase(this string value, string text) => string.Equals(value, text, StringComparison.OrdinalIgnoreCase);
-
-        public static bool StartsWithIgnoreCase(this string value, string text) => value != null && text != null && value.StartsWith(text, StringComparison.OrdinalIgnoreCase);
-
-        public static bool EndsWithIgnoreCase(this string value, string text) => value != null && text != null && value.EndsWith(text, StringComparison.OrdinalIgnoreCase);
 
         /// <summary>
         /// ی و ک عربی به فارسی
@@ -491,39 +485,6 @@ namespace Utils
             return System.Text.RegularExpressions.Regex.IsMatch(value.Trim(), @"^[^@\s]+@[^@\s]+\.[^@\s]+$");
         }
 
-        /// <summary>
-        /// کد ملی ده رقمی با رقم کنترل
-        /// </summary>
-        public static bool IsValidNationalCode(this string value)
-        {
-            if (value.IsEmpty())
-            {
-                return false;
-            }
-
-            var code = NormalizeDigits(value.Trim());
-            if (code.Length < 8 || code.Length > 10 || code.Any(c => c < '0' || c > '9'))
-            {
-                return false;
-            }
-
-            code = code.PadLeft(10, '0');
-            if (code.Distinct().Count() == 1)
-            {
-                return false;
-            }
-
-            var sum = 0;
-            for (var i = 0; i < 9; i++)
-            {
-                sum += (code[i] - '0') * (10 - i);
-            }
-
-            var remainder = sum % 11;
-            var check = code[9] - '0';
-            return remainder < 2 ? check == remainder : check == 11 - remainder;
-        }
-
         #endregion
 
         #region Convert
@@ -535,8 +496,6 @@ namespace Utils
         {
             return value.ToDecimal().ToString("N" + Math.Max(decimalCount, 0), CultureInfo.GetCultureInfo("en-US"));
         }
-
-        public static byte[] ToByteArray(this object value) => value as byte[];
 
         public static byte[] FromBase64(this string value) => value.IsEmpty() ? Array.Empty<byte>() : Convert.FromBase64String(value);
 
@@ -565,28 +524,6 @@ namespace Utils
 
             var index = value.IndexOf(separator);
             return index < 0 ? value : value[..index];
-        }
-
-        /// <summary>
-        /// ویژگی های عمومی شی به صورت نام و مقدار (مثلا برای پارامترهای دستور SQL)
-        /// </summary>
-        public static Dictionary<string, object> GetDictionary(this object value)
-        {
-            var result = new Dictionary<string, object>();
-            if (value == null)
-            {
-                return result;
-            }
-
-            foreach (var property in value.GetType().GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
-            {
-                if (property.GetIndexParameters().Length == 0)
-                {
-                    result[property.Name] = property.GetValue(value);
-                }
-            }
-
-            return result;
         }
 
         /// <summary>
