@@ -7,8 +7,12 @@ using RENNOTIA.Valtelix.UI;
 using RENNOTIA.Valtelix.UI.Mapper;
 using RENNOTIA.Valtelix.UI.Services.Base;
 using Stubs.AutoPrint;
+using Stubs.SqlServer;
 
 var builder = WebApplication.CreateBuilder(args);
+// No SQL Server runs here: the setting Configuration:DbProvider names the stand-in (stubs/SqlServer).
+if (builder.Configuration["Configuration:DbProvider"] == SqlServerStandIn.ProviderName)
+    SqlServerStandIn.Register(builder.Configuration["SqlServerStandIn:DataFolder"]);
 
 builder.Services.AddControllersWithViews();
 builder.Services.AddRazorPages();

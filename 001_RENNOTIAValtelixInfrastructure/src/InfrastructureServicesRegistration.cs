@@ -49,6 +49,7 @@ public static class InfrastructureServicesRegistration
     public static IServiceCollection ConfigureInfrastructureServices(this IServiceCollection services, IConfiguration configuration, List<ConnectionSectionModel> connectionSections)
     {
         services.Configure<ConfigModel>(configuration.GetSection("Configuration"));
+        DbConnectionFactory.ProviderName = configuration["Configuration:DbProvider"];
         // TokenHelper, Translate and UnitOfWorkContext read the request; UnitOfWorkContext also
         // asks for the feature manager.
         services.AddHttpContextAccessor();

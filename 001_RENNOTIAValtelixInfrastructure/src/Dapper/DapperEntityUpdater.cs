@@ -53,7 +53,7 @@ public class DapperEntityUpdater<TEntity, TKey> : IDapperEntityUpdater<TEntity, 
 
         // A new connection per call, disposed when the method ends. Dapper opens it because it
         // starts closed.
-        using var connection = new SqlConnection(_connectionString);
+        using var connection = RENNOTIA.Valtelix.Infrastructure.Persistence.DbConnectionFactory.Create(_connectionString);
 
         await connection.ExecuteAsync(sql, parameters);
     }

@@ -20,10 +20,10 @@ public class LogDbContext(IConfiguration configuration) : IConnectionContext
     /// The connection string is rebuilt on every call, so a new connection never uses an unset
     /// field. The caller owns the returned connection and must dispose it.
     /// </summary>
-    public SqlConnection Create()
+    public System.Data.Common.DbConnection Create()
     {
         SetConnectionString();
-        return new SqlConnection(_connectionString);
+        return DbConnectionFactory.Create(_connectionString);
     }
 
     public async Task<int> ExecuteAsync(string sql, object? param = null, int? timeOut = null)
@@ -174,11 +174,7 @@ public class LogDbContext(IConfiguration configuration) : IConnectionContext
     {
         using var connection = Create();
         await connection.OpenAsync();
-        using var bulk = new SqlBulkCopy(connection)
-        {
-            DestinationTableName = destinationTable
-        };
-        await bulk.WriteToServerAsync(table);
+        await DbConnectionFactory.BulkCopyAsync(connection, null, table, destinationTable);
     }
 
     private static DynamicParameters GetSpParameters(Dictionary<string, object>? parameters)

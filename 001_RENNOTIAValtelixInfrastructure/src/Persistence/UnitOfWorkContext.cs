@@ -80,7 +80,7 @@ internal class UnitOfWorkContext : IUnitOfWorkContext, IConnectionContext
         {
             SetConnectionString(databaseName);
         }
-        var conn = new SqlConnection(_connectionString);
+        var conn = DbConnectionFactory.Create(_connectionString);
         _unitOfWork = new UnitOfWork(conn, this, _tokenHelper, _translate, isTransaction, _mapper, _mediator, _featureManager, _webSessionWriteContext);
         _databaseName = conn.Database;
         return _unitOfWork;
@@ -392,15 +392,7 @@ internal class UnitOfWorkContext : IUnitOfWorkContext, IConnectionContext
 
     public async Task BulkCopyAsync(DataTable table, string destinationTable)
     {
-        var conn = (SqlConnection)Connection;
-        var transaction = (SqlTransaction)Transaction;
-
-        using var bulk = new SqlBulkCopy(conn, SqlBulkCopyOptions.Default, transaction)
-        {
-            DestinationTableName = destinationTable
-        };
-
-        await bulk.WriteToServerAsync(table);
+        await DbConnectionFactory.BulkCopyAsync(Connection, Transaction, table, destinationTable);
     }
 
     #region Private helper methods
@@ -640,7 +632,7 @@ internal class UnitOfWorkContext : IUnitOfWorkContext, IConnectionContext
                 $"MultipleActiveResultSets=True;" +
                 $"trustServerCertificate=true;";
 
-            using var logConnection = new SqlConnection(connectionString);
+            using var logConnection = DbConnectionFactory.Create(connectionString);
 
             DateTime requestTime = _httpContextAccessor.HttpContext.Items.ContainsKey("RequestTime")
                 ? (DateTime)_httpContextAccessor.HttpContext.Items["RequestTime"]

@@ -44,14 +44,8 @@ internal sealed class WebSessionWriteContext : IWebSessionWriteContext
 
         await connection.ExecuteAsync(createTempTableSql);
 
-        using (var bulk = new SqlBulkCopy(connection)
-        {
-            DestinationTableName = "#SessionUpdates"
-        })
-        {
-            await bulk.WriteToServerAsync(table);
-            await connection.ExecuteAsync(updateSql);
-        }
+        await DbConnectionFactory.BulkCopyAsync(connection, null, table, "#SessionUpdates");
+        await connection.ExecuteAsync(updateSql);
     }
 
     #region Private Helpers
@@ -60,16 +54,16 @@ internal sealed class WebSessionWriteContext : IWebSessionWriteContext
     /// The connection is disposed once the action's task completes, so the action must not hand it
     /// out.
     /// </summary>
-    private async Task<T> WithConnection<T>(Func<SqlConnection, Task<T>> action)
+    private async Task<T> WithConnection<T>(Func<System.Data.Common.DbConnection, Task<T>> action)
     {
         await using var connection = CreateConnection();
         await connection.OpenAsync();
         return await action(connection);
     }
 
-    private SqlConnection CreateConnection()
+    private System.Data.Common.DbConnection CreateConnection()
     {
-        return new SqlConnection(BuildConnectionString());
+        return DbConnectionFactory.Create(BuildConnectionString());
     }
 
     private string BuildConnectionString()
