@@ -34,8 +34,8 @@ internal sealed class Runner
     private static readonly Regex ParamRef = new(@"@[A-Za-z0-9_$#@]+", RegexOptions.Compiled);
     private static readonly Regex TablePlaceholder = new(@"\{\{(tv|tf):([^}]+)\}\}", RegexOptions.Compiled);
 
+    private readonly Session _session;
     private readonly StandInDatabase _db;
-    private readonly StandInConnection? _conn;
     private readonly BatchResult _result;
     private Frame _frame = new();
     private bool _nocount;
@@ -43,14 +43,14 @@ internal sealed class Runner
     private int _savepoints;
     private List<(Routine Routine, List<string> Args)> _tableFunctions = new();
 
-    public Runner(StandInDatabase db, StandInConnection? conn, BatchResult result)
+    public Runner(Session session, BatchResult result)
     {
-        _db = db;
-        _conn = conn;
+        _session = session;
+        _db = session.Db;
         _result = result;
     }
 
-    private TSqlTranslator Translator() => new(_db);
+    private TSqlTranslator Translator() => new(_session);
 
     // ---------- entry points ----------
 
@@ -216,14 +216,13 @@ internal sealed class Runner
                     return Flow.Next;
                 }
             case CreateProcedureStatement or CreateFunctionStatement:
-                _db.AddRoutine(FragmentText(st));
+                _db.AddRoutine(_session, FragmentText(st));
                 return Flow.Next;
             case DropTableStatement dt:
                 foreach (var o in dt.Objects)
                 {
                     SqlNonQuery("DROP TABLE " + (dt.IsIfExists ? "IF EXISTS " : "") + Translator().TableName(o));
                     _frame.Temp.Remove(o.BaseIdentifier.Value);
-                    _conn?.TempTables.Remove(o.BaseIdentifier.Value);
                 }
                 _db.SchemaChanged();
                 return Flow.Next;
@@ -232,10 +231,10 @@ internal sealed class Runner
                 _db.SchemaChanged();
                 return Flow.Next;
             case DropProcedureStatement dp:
-                foreach (var o in dp.Objects) _db.DropRoutine(o.BaseIdentifier.Value);
+                foreach (var o in dp.Objects) _db.DropRoutine(_session, o.BaseIdentifier.Value);
                 return Flow.Next;
             case DropFunctionStatement df:
-                foreach (var o in df.Objects) _db.DropRoutine(o.BaseIdentifier.Value);
+                foreach (var o in df.Objects) _db.DropRoutine(_session, o.BaseIdentifier.Value);
                 return Flow.Next;
             case TruncateTableStatement tt:
                 SqlNonQuery("DELETE FROM " + Translator().TableName(tt.TableName));
@@ -258,10 +257,10 @@ internal sealed class Runner
         return Regex.Replace(message, @"%[-+ 0#]*\d*(\.\d+)?[dsiuxXo]", _ => i < args.Length ? Convert.ToString(args[i++], CultureInfo.InvariantCulture) ?? "" : "");
     }
 
+    // A temp table made in a procedure goes when it ends; one made by the batch stays with the connection.
     private void TrackTemp(string name)
     {
-        if (_frame != null && _depth > 0) _frame.Temp.Add(name);
-        else _conn?.TempTables.Add(name);
+        if (_depth > 0) _frame.Temp.Add(name);
     }
 
     private int _depth;
@@ -311,13 +310,13 @@ internal sealed class Runner
 
     private string Cached(TSqlFragment key, Func<string> make, TSqlTranslator translator)
     {
-        if (_db.Translations.TryGetValue(key, out var v) && v is (string text, List<(Routine, List<string>)> fns))
+        if (_db.TryTranslation(key, out var v) && v is (string text, List<(Routine, List<string>)> fns))
         {
             _tableFunctions = fns;
             return text;
         }
         var sql = make();
-        _db.Translations[key] = (sql, translator.TableFunctions);
+        _db.SetTranslation(key, (sql, translator.TableFunctions));
         _tableFunctions = translator.TableFunctions;
         return sql;
     }
@@ -381,7 +380,7 @@ internal sealed class Runner
         var prefix = target is NamedTableReference nn && nn.SchemaObject.DatabaseIdentifier != null && !_db.IsSelf(nn.SchemaObject.DatabaseIdentifier.Value)
             ? TSqlTranslator.Quote(nn.SchemaObject.DatabaseIdentifier.Value) + "." : "";
         var t = SqlQuery("SELECT " + TSqlTranslator.Quote(column) + " FROM " + prefix + TSqlTranslator.Quote(table) + " WHERE rowid = last_insert_rowid()", null);
-        if (t.Rows.Count > 0 && t.Rows[0][0] is not DBNull) _db.LastIdentity = Convert.ToInt64(t.Rows[0][0], CultureInfo.InvariantCulture);
+        if (t.Rows.Count > 0 && t.Rows[0][0] is not DBNull) _session.LastIdentity = Convert.ToInt64(t.Rows[0][0], CultureInfo.InvariantCulture);
     }
 
     private string? IdentityColumn(string table, string? n2)
@@ -419,7 +418,7 @@ internal sealed class Runner
                         var values = new Dictionary<string, object?>(StringComparer.OrdinalIgnoreCase);
                         foreach (var p in pr.Parameters.Skip(2))
                             values[p.Variable!.Name.TrimStart('@')] = Scalar(p.ParameterValue);
-                        var nested = new Runner(_db, _conn, target) { _depth = _depth + 1 };
+                        var nested = new Runner(_session, target) { _depth = _depth + 1 };
                         nested.RunBatch(sql, values);
                         _rowcount = nested._rowcount;
                         return;
@@ -450,7 +449,7 @@ internal sealed class Runner
             case ExecutableStringList list:
                 {
                     var sql = string.Concat(list.Strings.Select(s => Convert.ToString(Scalar(s), CultureInfo.InvariantCulture)));
-                    var nested = new Runner(_db, _conn, target) { _depth = _depth + 1 };
+                    var nested = new Runner(_session, target) { _depth = _depth + 1 };
                     nested.RunBatch(sql, new Dictionary<string, object?>());
                     _rowcount = nested._rowcount;
                     return;
@@ -467,7 +466,7 @@ internal sealed class Runner
     private (object? Return, Dictionary<string, object?> Outputs) CallProcedure(Routine routine, Dictionary<string, object?> named, List<object?> positional, List<string> outputs, BatchResult? into = null)
     {
         var proc = routine.Procedure!;
-        var runner = new Runner(_db, _conn, into ?? _result) { _depth = _depth + 1 };
+        var runner = new Runner(_session, into ?? _result) { _depth = _depth + 1 };
         var frame = runner._frame;
         for (var i = 0; i < proc.Parameters.Count; i++)
         {
@@ -559,7 +558,7 @@ internal sealed class Runner
     {
         var fn = routine.Function!;
         var ret = (TableValuedFunctionReturnType)fn.ReturnType;
-        var runner = new Runner(_db, _conn, new BatchResult()) { _depth = _depth + 1 };
+        var runner = new Runner(_session, new BatchResult()) { _depth = _depth + 1 };
         var name = ret.DeclareTableVariableBody.VariableName.Value.ToLowerInvariant();
         var physical = "__tv" + Interlocked.Increment(ref _tableCounter) + "_" + name.TrimStart('@');
         runner.SqlNonQuery(Translator().CreateTable(TSqlTranslator.Quote(physical), ret.DeclareTableVariableBody.Definition, true, out _));
@@ -651,8 +650,8 @@ internal sealed class Runner
 
     private SqliteCommand Command(string sql, (string, object?)[] extra)
     {
-        var cmd = _db.Conn.CreateCommand();
-        cmd.Transaction = _db.Tx;
+        var cmd = _session.Conn.CreateCommand();
+        cmd.Transaction = _session.Tx;
         cmd.CommandText = sql;
         var seen = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         foreach (var (n, v) in extra)
@@ -668,8 +667,8 @@ internal sealed class Runner
             switch (name.ToLowerInvariant())
             {
                 case "@__rowcount": value = _rowcount; break;
-                case "@__identity": value = _db.LastIdentity == 0 ? null : _db.LastIdentity; break;
-                case "@__trancount": value = _db.Tx != null ? 1 : 0; break;
+                case "@__identity": value = _session.LastIdentity == 0 ? null : _session.LastIdentity; break;
+                case "@__trancount": value = _session.Tx != null ? 1 : 0; break;
                 default:
                     if (!_frame.Vars.TryGetValue(name, out var v))
                     {
@@ -700,8 +699,8 @@ internal sealed class Runner
 
     private long Changes()
     {
-        using var cmd = _db.Conn.CreateCommand();
-        cmd.Transaction = _db.Tx;
+        using var cmd = _session.Conn.CreateCommand();
+        cmd.Transaction = _session.Tx;
         cmd.CommandText = "SELECT changes()";
         return (long)cmd.ExecuteScalar()!;
     }
@@ -720,8 +719,8 @@ internal sealed class Runner
         if (keepTemp) names.AddRange(frame.Temp.Where(n => n.StartsWith("__tv")));
         foreach (var n in names.Distinct())
         {
-            using var cmd = _db.Conn.CreateCommand();
-            cmd.Transaction = _db.Tx;
+            using var cmd = _session.Conn.CreateCommand();
+            cmd.Transaction = _session.Tx;
             cmd.CommandText = "DROP TABLE IF EXISTS temp." + TSqlTranslator.Quote(n);
             cmd.ExecuteNonQuery();
         }

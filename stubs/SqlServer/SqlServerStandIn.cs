@@ -47,9 +47,8 @@ public sealed class StandInConnection : DbConnection
 {
     private string _connectionString = "";
     private ConnectionState _state = ConnectionState.Closed;
-    internal StandInDatabase? Db;
+    internal Session? Session;
     internal StandInTransaction? Transaction;
-    internal readonly List<string> TempTables = new();
 
     public StandInConnection() { }
     public StandInConnection(string connectionString) => _connectionString = connectionString;
@@ -77,13 +76,17 @@ public sealed class StandInConnection : DbConnection
         var b = new DbConnectionStringBuilder { ConnectionString = _connectionString };
         b["initial catalog"] = databaseName;
         _connectionString = b.ConnectionString;
-        if (_state == ConnectionState.Open) Db = StandInDatabase.Get(Database);
+        if (_state == ConnectionState.Open)
+        {
+            Session!.Conn.Dispose();
+            Session = StandInDatabase.Get(Database).Open();
+        }
     }
 
     public override void Open()
     {
         if (_state == ConnectionState.Open) throw new InvalidOperationException("The connection is already open.");
-        Db = StandInDatabase.Get(Database);
+        Session = StandInDatabase.Get(Database).Open();
         _state = ConnectionState.Open;
     }
 
@@ -97,9 +100,9 @@ public sealed class StandInConnection : DbConnection
     {
         if (_state != ConnectionState.Open) return;
         Transaction?.Rollback();
-        if (TempTables.Count > 0 && Db != null)
-            Db.DropTables(TempTables);
-        TempTables.Clear();
+        // Its temp tables go with its SQLite connection.
+        Session?.Conn.Dispose();
+        Session = null;
         _state = ConnectionState.Closed;
     }
 
@@ -129,7 +132,8 @@ public sealed class StandInTransaction : DbTransaction
     {
         _connection = connection;
         _level = level;
-        connection.Db!.BeginTransaction();
+        var session = connection.Session!;
+        lock (session.Gate) session.Tx = session.Conn.BeginTransaction(deferred: true);
     }
 
     protected override DbConnection DbConnection => _connection;
@@ -143,7 +147,21 @@ public sealed class StandInTransaction : DbTransaction
         if (_done) return;
         _done = true;
         _connection.Transaction = null;
-        _connection.Db!.EndTransaction(commit);
+        var session = _connection.Session;
+        if (session?.Tx == null) return;
+        lock (session.Gate)
+        {
+            try
+            {
+                if (commit) session.Tx.Commit();
+                else session.Tx.Rollback();
+            }
+            finally
+            {
+                session.Tx.Dispose();
+                session.Tx = null;
+            }
+        }
     }
 
     protected override void Dispose(bool disposing)
@@ -218,7 +236,7 @@ public sealed class StandInCommand : DbCommand
         foreach (DbParameter p in _parameters)
             if (p.Direction != ParameterDirection.ReturnValue)
                 values[p.ParameterName.TrimStart('@')] = p.Value;
-        var result = conn.Db!.Execute(conn, CommandText, CommandType == CommandType.StoredProcedure, values);
+        var result = StandInDatabase.Execute(conn.Session!, CommandText, CommandType == CommandType.StoredProcedure, values);
         foreach (DbParameter p in _parameters)
         {
             if (p.Direction == ParameterDirection.ReturnValue) p.Value = result.ReturnValue ?? 0;

@@ -1,7 +1,7 @@
 // Stand-in, not the program's own code: part of the SQL Server stand-in (see SqlServerStandIn.cs).
-// One database: its SQLite file, the one SQLite connection the process shares for it, its stored
-// procedures and functions (kept as their CREATE text in __routines), and the making of a new file
-// from the schema.
+// One database: its SQLite file, its stored procedures and functions (kept as their CREATE text in
+// __routines), and the making of a new file from the schema. Each open connection is a Session: its
+// own SQLite connection (so its own temp tables and transaction, as a SQL Server session has).
 using System.Collections.Concurrent;
 using System.Data;
 using System.Text.RegularExpressions;
@@ -18,6 +18,15 @@ internal sealed class Routine
     public CreateFunctionStatement? Function;
 }
 
+internal sealed class Session
+{
+    public StandInDatabase Db = null!;
+    public SqliteConnection Conn = null!;
+    public SqliteTransaction? Tx;
+    public long LastIdentity;
+    public readonly object Gate = new();
+}
+
 internal sealed class StandInDatabase
 {
     private static readonly ConcurrentDictionary<string, Lazy<StandInDatabase>> All = new(StringComparer.OrdinalIgnoreCase);
@@ -26,15 +35,11 @@ internal sealed class StandInDatabase
 
     public readonly string Catalog;
     public readonly string FilePath;
-    public readonly SqliteConnection Conn;
-    public readonly object Gate = new();
-    public SqliteTransaction? Tx;
-    private readonly SemaphoreSlim _txGate = new(1, 1);
+    private readonly object _gate = new();
     private readonly Dictionary<string, Routine> _routines = new(StringComparer.OrdinalIgnoreCase);
     private readonly Dictionary<string, string> _attached = new(StringComparer.OrdinalIgnoreCase);
     private readonly Dictionary<string, string[]> _columns = new(StringComparer.OrdinalIgnoreCase);
-    public readonly Dictionary<TSqlFragment, object> Translations = new(ReferenceEqualityComparer.Instance);
-    public long LastIdentity;
+    private readonly Dictionary<TSqlFragment, object> _translations = new(ReferenceEqualityComparer.Instance);
 
     public static StandInDatabase Get(string catalog)
     {
@@ -47,42 +52,62 @@ internal sealed class StandInDatabase
         Catalog = catalog;
         FilePath = path;
         var isNew = !File.Exists(path);
-        Conn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = path, Pooling = false }.ToString());
-        Conn.Open();
-        Exec("PRAGMA journal_mode=WAL; PRAGMA busy_timeout=30000; PRAGMA foreign_keys=OFF; PRAGMA recursive_triggers=OFF;");
-        TSqlFunctions.Register(Conn, this);
-        Exec("CREATE TABLE IF NOT EXISTS __routines (name TEXT PRIMARY KEY COLLATE NOCASE, text TEXT)");
-        lock (Gate)
+        var session = Open(attach: false);
+        try
         {
+            Exec(session, "CREATE TABLE IF NOT EXISTS __routines (name TEXT PRIMARY KEY COLLATE NOCASE, text TEXT)");
             foreach (var other in SchemaCatalogs())
-                if (!other.Equals(catalog, StringComparison.OrdinalIgnoreCase)) AttachName(other);
-            if (isNew) CreateFromSchema();
-            LoadRoutines();
+                if (!IsSelf(other)) Get(other);
+            Attach(session);
+            if (isNew) CreateFromSchema(session);
+            LoadRoutines(session);
+        }
+        finally { session.Conn.Dispose(); }
+    }
+
+    /// <summary>A new session: its SQLite connection, with the functions, the collation and the other databases.</summary>
+    public Session Open(bool attach = true)
+    {
+        var session = new Session { Db = this };
+        session.Conn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = FilePath, Pooling = false }.ToString());
+        session.Conn.Open();
+        Exec(session, "PRAGMA journal_mode=WAL; PRAGMA busy_timeout=30000; PRAGMA foreign_keys=OFF;");
+        TSqlFunctions.Register(session.Conn, session);
+        if (attach)
+        {
+            Attach(session);
+            lock (_gate)
+                foreach (var r in _routines.Values) RegisterFunction(session, r);
+        }
+        return session;
+    }
+
+    private void Attach(Session session)
+    {
+        foreach (var other in SchemaCatalogs())
+        {
+            if (IsSelf(other)) continue;
+            using var cmd = session.Conn.CreateCommand();
+            cmd.CommandText = "ATTACH DATABASE @file AS " + TSqlTranslator.Quote(other);
+            cmd.Parameters.AddWithValue("@file", Get(other).FilePath);
+            cmd.ExecuteNonQuery();
         }
     }
 
-    private void Exec(string sql)
+    private static void Exec(Session session, string sql)
     {
-        using var cmd = Conn.CreateCommand();
+        using var cmd = session.Conn.CreateCommand();
         cmd.CommandText = sql;
-        cmd.Transaction = Tx;
+        cmd.Transaction = session.Tx;
         cmd.ExecuteNonQuery();
     }
 
     public bool IsSelf(string name) => name.Equals(Catalog, StringComparison.OrdinalIgnoreCase);
 
     /// <summary>Another database, reached through ATTACH under its own name.</summary>
-    public string AttachName(string name)
-    {
-        if (_attached.ContainsKey(name)) return name;
-        var other = Get(name);
-        using var cmd = Conn.CreateCommand();
-        cmd.CommandText = "ATTACH DATABASE @file AS " + TSqlTranslator.Quote(name);
-        cmd.Parameters.AddWithValue("@file", other.FilePath);
-        cmd.ExecuteNonQuery();
-        _attached[name] = other.FilePath;
-        return name;
-    }
+    public string AttachName(string name) =>
+        SchemaCatalogs().Contains(name, StringComparer.OrdinalIgnoreCase) ? name
+            : throw new StandInSqlException($"Database '{name}' does not exist.", 911);
 
     /// <summary>The databases the schema names by USE: each is made beside the main one.</summary>
     private static string[] SchemaCatalogs()
@@ -98,7 +123,7 @@ internal sealed class StandInDatabase
 
     // ---------- the schema ----------
 
-    private void CreateFromSchema()
+    private void CreateFromSchema(Session session)
     {
         if (!Directory.Exists(SqlServerStandIn.SchemaFolder)) return;
         var named = SchemaCatalogs();
@@ -122,15 +147,15 @@ internal sealed class StandInDatabase
             CreateViewStatement => 2,
             _ => 3
         };
-        using var tx = Conn.BeginTransaction();
-        Tx = tx;
+        using var tx = session.Conn.BeginTransaction();
+        session.Tx = tx;
         try
         {
-            var runner = new Runner(this, null, new BatchResult());
+            var runner = new Runner(session, new BatchResult());
             foreach (var st in mine.OrderBy(Pass)) runner.RunTop(st);
             tx.Commit();
         }
-        finally { Tx = null; }
+        finally { session.Tx = null; }
     }
 
     public static TSqlScript Parse(string sql)
@@ -148,22 +173,30 @@ internal sealed class StandInDatabase
 
     // ---------- routines ----------
 
-    private void LoadRoutines()
+    private void LoadRoutines(Session session)
     {
         var texts = new List<string>();
-        using (var cmd = Conn.CreateCommand())
+        using (var cmd = session.Conn.CreateCommand())
         {
             cmd.CommandText = "SELECT text FROM __routines";
-            cmd.Transaction = Tx;
             using var r = cmd.ExecuteReader();
             while (r.Read()) texts.Add(r.GetString(0));
         }
-        foreach (var t in texts) AddRoutine(t, store: false);
+        foreach (var t in texts) AddRoutine(session, t, store: false);
     }
 
-    public Routine? GetRoutine(string name) => _routines.TryGetValue(name, out var r) ? r : null;
+    public Routine? GetRoutine(string name)
+    {
+        lock (_gate) return _routines.TryGetValue(name, out var r) ? r : null;
+    }
 
-    public void AddRoutine(string text, bool store = true)
+    private void RegisterFunction(Session session, Routine routine)
+    {
+        if (routine.Function?.ReturnType is ScalarFunctionReturnType)
+            session.Conn.CreateFunction<object?>(routine.Name, args => CallScalar(session, routine, args));
+    }
+
+    public void AddRoutine(Session session, string text, bool store = true)
     {
         var st = Parse(text).Batches.SelectMany(b => b.Statements).First();
         var routine = new Routine { Text = text };
@@ -176,18 +209,20 @@ internal sealed class StandInDatabase
             case CreateFunctionStatement f:
                 routine.Name = f.Name.BaseIdentifier.Value;
                 routine.Function = f;
-                if (f.ReturnType is ScalarFunctionReturnType)
-                    Conn.CreateFunction<object?>(routine.Name, args => CallScalar(routine, args));
+                RegisterFunction(session, routine);
                 break;
             default:
                 throw TSqlTranslator.Unsupported(st, "routine");
         }
-        _routines[routine.Name] = routine;
-        Translations.Clear();
+        lock (_gate)
+        {
+            _routines[routine.Name] = routine;
+            _translations.Clear();
+        }
         if (store)
         {
-            using var cmd = Conn.CreateCommand();
-            cmd.Transaction = Tx;
+            using var cmd = session.Conn.CreateCommand();
+            cmd.Transaction = session.Tx;
             cmd.CommandText = "INSERT OR REPLACE INTO __routines (name, text) VALUES (@n, @t)";
             cmd.Parameters.AddWithValue("@n", routine.Name);
             cmd.Parameters.AddWithValue("@t", text);
@@ -195,92 +230,68 @@ internal sealed class StandInDatabase
         }
     }
 
-    public void DropRoutine(string name)
+    public void DropRoutine(Session session, string name)
     {
-        _routines.Remove(name);
-        using var cmd = Conn.CreateCommand();
-        cmd.Transaction = Tx;
+        lock (_gate) _routines.Remove(name);
+        using var cmd = session.Conn.CreateCommand();
+        cmd.Transaction = session.Tx;
         cmd.CommandText = "DELETE FROM __routines WHERE name = @n";
         cmd.Parameters.AddWithValue("@n", name);
         cmd.ExecuteNonQuery();
     }
 
-    private object? CallScalar(Routine routine, object?[] args)
+    private static object? CallScalar(Session session, Routine routine, object?[] args)
     {
-        var runner = new Runner(this, null, new BatchResult());
+        var runner = new Runner(session, new BatchResult());
         var value = runner.CallFunction(routine, args);
         return TSqlFunctions.ToSqlite(value);
     }
 
     // ---------- tables ----------
 
-    public string[] Columns(string table, string? database)
+    public string[] Columns(Session session, string table, string? database)
     {
         var key = (database ?? "") + "." + table;
-        if (_columns.TryGetValue(key, out var cols)) return cols;
+        lock (_gate)
+            if (_columns.TryGetValue(key, out var cols)) return cols;
         var list = new List<string>();
-        using var cmd = Conn.CreateCommand();
-        cmd.Transaction = Tx;
+        using var cmd = session.Conn.CreateCommand();
+        cmd.Transaction = session.Tx;
         cmd.CommandText = "SELECT name FROM pragma_table_info(@t" + (database != null && !IsSelf(database) ? ", @d" : "") + ")";
         cmd.Parameters.AddWithValue("@t", table);
         if (database != null && !IsSelf(database)) cmd.Parameters.AddWithValue("@d", database);
         using (var r = cmd.ExecuteReader())
             while (r.Read()) list.Add(r.GetString(0));
-        return _columns[key] = list.ToArray();
+        lock (_gate) return _columns[key] = list.ToArray();
     }
 
     public void SchemaChanged()
     {
-        _columns.Clear();
-        Translations.Clear();
-    }
-
-    public void DropTables(IEnumerable<string> names)
-    {
-        lock (Gate)
+        lock (_gate)
         {
-            foreach (var n in names)
-            {
-                try { Exec("DROP TABLE IF EXISTS temp." + TSqlTranslator.Quote(n)); }
-                catch (SqliteException) { }
-            }
-            SchemaChanged();
+            _columns.Clear();
+            _translations.Clear();
         }
     }
 
-    // ---------- transactions and batches ----------
-
-    public void BeginTransaction()
+    public bool TryTranslation(TSqlFragment key, out object? value)
     {
-        if (!_txGate.Wait(TimeSpan.FromSeconds(60)))
-            throw new StandInSqlException("Lock request time out period exceeded: another transaction holds the database.", 1222);
-        lock (Gate) Tx = Conn.BeginTransaction();
+        lock (_gate) return _translations.TryGetValue(key, out value);
     }
 
-    public void EndTransaction(bool commit)
+    public void SetTranslation(TSqlFragment key, object value)
     {
-        lock (Gate)
-        {
-            try
-            {
-                if (commit) Tx?.Commit();
-                else Tx?.Rollback();
-            }
-            finally
-            {
-                Tx?.Dispose();
-                Tx = null;
-                _txGate.Release();
-            }
-        }
+        lock (_gate) _translations[key] = value;
     }
 
-    internal BatchResult Execute(StandInConnection conn, string text, bool isProcedure, Dictionary<string, object?> parameters)
+    // ---------- batches ----------
+
+    internal static BatchResult Execute(Session session, string text, bool isProcedure, Dictionary<string, object?> parameters)
     {
         var result = new BatchResult();
-        lock (Gate)
+        lock (session.Gate)
         {
-            var runner = new Runner(this, conn, result);
+            var runner = new Runner(session, result);
             try
             {
                 if (isProcedure) runner.RunProcedureCall(text, parameters);

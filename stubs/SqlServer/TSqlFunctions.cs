@@ -15,7 +15,7 @@ internal static class TSqlFunctions
     private static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
     public const string DateFormat = "yyyy-MM-dd HH:mm:ss.fff";
 
-    public static void Register(SqliteConnection c, StandInDatabase db)
+    public static void Register(SqliteConnection c, Session session)
     {
         c.CreateCollation("TSQL", (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), StringComparison.OrdinalIgnoreCase));
         c.CreateFunction<object?, object?, object?>("tsql_add", (object? a, object? b) => Add(a, b));
@@ -62,10 +62,10 @@ internal static class TSqlFunctions
         c.CreateFunction("tsql_translate", (object? s, object? from, object? to) => s is null or DBNull ? null : Translate(Str(s), Str(from!), Str(to!)));
         c.CreateFunction("tsql_like", (object?[] a) => Null(a, 2) ? null : (object)(LikeRegex(Str(a[1]!), a.Length > 2 ? Str(a[2]!) : null).IsMatch(Str(a[0]!)) ? 1L : 0L));
         c.CreateFunction("tsql_split_json", (object? s, object? sep) => s is null or DBNull ? "[]" : JsonSerializer.Serialize(Str(s).Split(Str(sep!))));
-        c.CreateFunction("tsql_db_name", (object?[] a) => db.Catalog);
+        c.CreateFunction("tsql_db_name", (object?[] a) => session.Db.Catalog);
         c.CreateFunction("tsql_host_name", () => Environment.MachineName);
-        c.CreateFunction("tsql_object_id", (object?[] a) => ObjectId(c, db, a));
-        c.CreateFunction("tsql_ident_current", (object? t) => IdentCurrent(c, db, Str(t!)));
+        c.CreateFunction("tsql_object_id", (object?[] a) => ObjectId(session, a));
+        c.CreateFunction("tsql_ident_current", (object? t) => IdentCurrent(session, Str(t!)));
     }
 
     private static bool Null(object?[] a, int n) => a.Take(n).Any(x => x is null or DBNull);
@@ -405,14 +405,14 @@ internal static class TSqlFunctions
 
     // ---------- catalog ----------
 
-    private static object? ObjectId(SqliteConnection c, StandInDatabase db, object?[] a)
+    private static object? ObjectId(Session s, object?[] a)
     {
         if (a.Length == 0 || a[0] is null or DBNull) return null;
         var name = Str(a[0]!);
         var temp = name.StartsWith("tempdb", StringComparison.OrdinalIgnoreCase);
         name = name.Split('.')[^1].Trim('[', ']');
-        using var cmd = c.CreateCommand();
-        cmd.Transaction = db.Tx;
+        using var cmd = s.Conn.CreateCommand();
+        cmd.Transaction = s.Tx;
         cmd.CommandText = temp || name.StartsWith('#')
             ? "SELECT rowid FROM sqlite_temp_master WHERE name = @n COLLATE NOCASE"
             : "SELECT rowid FROM sqlite_master WHERE name = @n COLLATE NOCASE UNION ALL SELECT -rowid FROM __routines WHERE name = @n COLLATE NOCASE";
@@ -420,10 +420,10 @@ internal static class TSqlFunctions
         return cmd.ExecuteScalar() ?? DBNull.Value;
     }
 
-    private static object? IdentCurrent(SqliteConnection c, StandInDatabase db, string table)
+    private static object? IdentCurrent(Session s, string table)
     {
-        using var cmd = c.CreateCommand();
-        cmd.Transaction = db.Tx;
+        using var cmd = s.Conn.CreateCommand();
+        cmd.Transaction = s.Tx;
         cmd.CommandText = "SELECT seq FROM sqlite_sequence WHERE name = @n COLLATE NOCASE";
         cmd.Parameters.AddWithValue("@n", table.Split('.')[^1].Trim('[', ']'));
         return cmd.ExecuteScalar() ?? DBNull.Value;

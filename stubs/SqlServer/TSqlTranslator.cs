@@ -10,15 +10,17 @@ namespace Stubs.SqlServer;
 
 internal sealed class TSqlTranslator
 {
+    private readonly Session _session;
     private readonly StandInDatabase _db;
     private readonly Dictionary<string, string> _substitutions; // inline function parameters
     private readonly List<Dictionary<string, QuerySpecification>> _applyScopes = new();
     private readonly List<List<TableReference>> _fromScopes = new();
     public readonly List<(Routine Routine, List<string> Args)> TableFunctions = new();
 
-    public TSqlTranslator(StandInDatabase db, Dictionary<string, string>? substitutions = null)
+    public TSqlTranslator(Session session, Dictionary<string, string>? substitutions = null)
     {
-        _db = db;
+        _session = session;
+        _db = session.Db;
         _substitutions = substitutions ?? new(StringComparer.OrdinalIgnoreCase);
     }
 
@@ -288,7 +290,7 @@ internal sealed class TSqlTranslator
             for (var i = 0; i < fn.Parameters.Count; i++)
                 subs[fn.Parameters[i].VariableName.Value.ToLowerInvariant()] = i < args.Count && args[i] is not DefaultLiteral ? "(" + Expr(args[i]) + ")" :
                     fn.Parameters[i].Value != null ? "(" + Expr(fn.Parameters[i].Value) + ")" : "NULL";
-            var inner = new TSqlTranslator(_db, subs);
+            var inner = new TSqlTranslator(_session, subs);
             return "(" + inner.Select(sel.SelectStatement) + ")" + a;
         }
         // A function that fills a table: the runner fills it before the statement runs.
@@ -399,7 +401,7 @@ internal sealed class TSqlTranslator
     {
         switch (t)
         {
-            case NamedTableReference n: return _db.Columns(n.SchemaObject.BaseIdentifier.Value, n.SchemaObject.DatabaseIdentifier?.Value);
+            case NamedTableReference n: return _db.Columns(_session, n.SchemaObject.BaseIdentifier.Value, n.SchemaObject.DatabaseIdentifier?.Value);
             case QueryDerivedTable d when d.QueryExpression is QuerySpecification qs: return ApplyColumns(qs);
             case QualifiedJoin j: return SourceColumns(j.FirstTableReference).Concat(SourceColumns(j.SecondTableReference));
             case UnqualifiedJoin u: return SourceColumns(u.FirstTableReference).Concat(SourceColumns(u.SecondTableReference));
