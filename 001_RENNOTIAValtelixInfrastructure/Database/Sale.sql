@@ -1,0 +1,119 @@
+-- Sale.sql: the Sale module's objects that the issue-22 routes read and write - price lists and their types, settlement types,
+-- shopping centers, sale systems, invoice settlement links, the tax-office tables, and the procedure that saves a price.
+
+CREATE TABLE Sl_PriceListType (
+   Code SMALLINT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL
+)
+GO
+
+-- One price row per product, unit and (optional) property; Price0 is the default price, Price1 to Price6 the other lists.
+CREATE TABLE Sl_PriceList (
+   Code INT IDENTITY(1,1) PRIMARY KEY,
+   CodeKala BIGINT NOT NULL,
+   CodeUnit BIGINT NOT NULL,
+   CodePartProperty BIGINT NULL,
+   Price0 DECIMAL(28, 6) NULL,
+   Price1 DECIMAL(28, 6) NULL,
+   Price2 DECIMAL(28, 6) NULL,
+   Price3 DECIMAL(28, 6) NULL,
+   Price4 DECIMAL(28, 6) NULL,
+   Price5 DECIMAL(28, 6) NULL,
+   Price6 DECIMAL(28, 6) NULL
+)
+GO
+
+CREATE TABLE Sl_PardakhtTypes (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL,
+   Tozihat NVARCHAR(MAX) NULL,
+   CodeMoadelTax SMALLINT NULL
+)
+GO
+
+-- Shopping centers; State is ShoppingCenterType (1 buy, 2 sale, 0 both), HesabNo the detail account.
+CREATE TABLE Sl_Centers (
+   Code SMALLINT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL,
+   State INT NOT NULL,
+   Tozihat NVARCHAR(MAX) NULL,
+   HesabNo BIGINT NULL
+)
+GO
+
+CREATE TABLE Sl_linkSL_Centers_User (
+   CodeSl_Centers SMALLINT NOT NULL,
+   UserCode INT NOT NULL,
+   PRIMARY KEY (CodeSl_Centers, UserCode)
+)
+GO
+
+CREATE TABLE SaleSystemParent (
+   Code INT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NULL
+)
+GO
+
+CREATE TABLE SaleSystem (
+   Code INT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NULL,
+   ParentCode INT NULL
+)
+GO
+
+-- The treasury document a sale or warehouse document was settled by.
+CREATE TABLE Factor_TasvehTrs (
+   Factor_No BIGINT NOT NULL,
+   Factor_Salmali SMALLINT NOT NULL,
+   Id_SanadTrs BIGINT NOT NULL,
+   PRIMARY KEY (Factor_Salmali, Factor_No, Id_SanadTrs)
+)
+GO
+
+-- Invoices sent to the tax office; DateFactor holds the local date (10 characters) followed by the time.
+CREATE TABLE Gn_TaxFactor (
+   IdFactor BIGINT NOT NULL,
+   SalMali SMALLINT NOT NULL,
+   DateFactor NVARCHAR(20) NULL,
+   TaxReferenceNumber NVARCHAR(100) NULL,
+   TaxId NVARCHAR(100) NULL,
+   TmpTaxId NVARCHAR(100) NULL,
+   PRIMARY KEY (SalMali, IdFactor)
+)
+GO
+
+CREATE TABLE TaxError (
+   Code INT IDENTITY(1,1) PRIMARY KEY,
+   SalMali SMALLINT NULL,
+   FactorSerial BIGINT NULL,
+   ReferenceNumber NVARCHAR(100) NULL,
+   ErrorMessage NVARCHAR(MAX) NULL,
+   ErrorCode NVARCHAR(100) NULL
+)
+GO
+
+-- Saves one price row (PriceListRepository runs it once a row): updates the row of the product, unit and property, or adds it.
+CREATE PROCEDURE Sp_Sl_SavePriceList
+   @ProductCode BIGINT,
+   @UnitCode BIGINT,
+   @PropertyCode BIGINT,
+   @Price0 DECIMAL(28, 6),
+   @Price1 DECIMAL(28, 6),
+   @Price2 DECIMAL(28, 6),
+   @Price3 DECIMAL(28, 6),
+   @Price4 DECIMAL(28, 6),
+   @Price5 DECIMAL(28, 6),
+   @Price6 DECIMAL(28, 6)
+AS
+BEGIN
+   IF EXISTS (SELECT 1 FROM Sl_PriceList
+              WHERE CodeKala = @ProductCode AND CodeUnit = @UnitCode AND ISNULL(CodePartProperty, -1) = ISNULL(@PropertyCode, -1))
+      UPDATE Sl_PriceList
+         SET Price0 = @Price0, Price1 = @Price1, Price2 = @Price2, Price3 = @Price3,
+             Price4 = @Price4, Price5 = @Price5, Price6 = @Price6
+       WHERE CodeKala = @ProductCode AND CodeUnit = @UnitCode AND ISNULL(CodePartProperty, -1) = ISNULL(@PropertyCode, -1)
+   ELSE
+      INSERT INTO Sl_PriceList (CodeKala, CodeUnit, CodePartProperty, Price0, Price1, Price2, Price3, Price4, Price5, Price6)
+      VALUES (@ProductCode, @UnitCode, @PropertyCode, @Price0, @Price1, @Price2, @Price3, @Price4, @Price5, @Price6)
+END
+GO
