@@ -899,7 +899,7 @@ internal sealed class TSqlTranslator
                 cols.Add(Quote(colName) + " AS (" + Expr(c.ComputedColumnExpression) + ")");
                 continue;
             }
-            var type = TypeName(c.DataType);
+            var type = TypeName(c.DataType).Replace("(MAX)", "");
             var sb = new StringBuilder(Quote(colName)).Append(' ');
             if (c.IdentityOptions != null)
             {

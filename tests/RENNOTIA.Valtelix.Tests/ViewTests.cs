@@ -4,11 +4,11 @@ using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
 
-public class ViewTests : IClassFixture<WebApplicationFactory<Program>>
+public class ViewTests : IClassFixture<StandInProgram>
 {
-    private readonly WebApplicationFactory<Program> _factory;
+    private readonly StandInProgram _factory;
 
-    public ViewTests(WebApplicationFactory<Program> factory) => _factory = factory;
+    public ViewTests(StandInProgram factory) => _factory = factory;
 
     [Fact]
     public async Task A_view_without_a_signed_in_user_goes_to_the_login()
@@ -23,7 +23,7 @@ public class ViewTests : IClassFixture<WebApplicationFactory<Program>>
     [InlineData("/Accounting/ReportTurnover", "grdTurnover")]
     public async Task A_built_view_opens_from_its_action(string url, string marker)
     {
-        using var client = SignedIn.CreateClient(_factory);
+        using var client = await SignedIn.CreateClientAsync(_factory);
         using var response = await client.GetAsync(url);
         var body = await response.Content.ReadAsStringAsync();
         Assert.Equal(HttpStatusCode.OK, response.StatusCode);

@@ -1,0 +1,70 @@
+using Dapper;
+using MediatR;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
+using RENNOTIA.Valtelix.Application.Features.Common.Login.Commands;
+using Stubs.SqlServer;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace RENNOTIA.Valtelix.Tests;
+
+/// <summary>
+/// The program started on the SQL Server stand-in, with a fresh data folder: its database is made
+/// anew from the schema.
+/// </summary>
+public class StandInProgram : WebApplicationFactory<Program>
+{
+    public string DataFolder { get; } = Path.Combine(Path.GetTempPath(), "valtelix-tests", Guid.NewGuid().ToString("N"));
+
+    protected override void ConfigureWebHost(IWebHostBuilder builder)
+    {
+        builder.UseSetting("Configuration:DbProvider", SqlServerStandIn.ProviderName);
+        builder.UseSetting("SqlServerStandIn:DataFolder", DataFolder);
+    }
+
+    /// <summary>SQL on the program's database, as someone at the server would run it.</summary>
+    public async Task<int> ExecuteAsync(string sql, object? param = null)
+    {
+        _ = Services;
+        using var connection = new StandInConnection("initial catalog=ValtelixPlus");
+        return await connection.ExecuteAsync(sql, param);
+    }
+
+    public async Task<IEnumerable<T>> QueryAsync<T>(string sql, object? param = null)
+    {
+        _ = Services;
+        using var connection = new StandInConnection("initial catalog=ValtelixPlus");
+        return await connection.QueryAsync<T>(sql, param);
+    }
+
+    public async Task<TResponse> SendAsync<TResponse>(IRequest<TResponse> request)
+    {
+        using var scope = Services.CreateScope();
+        return await scope.ServiceProvider.GetRequiredService<IMediator>().Send(request);
+    }
+}
+
+/// <summary>
+/// A client of the started program whose user has signed in: the program's own login
+/// (AutoLoginCommand) writes the web session row that TokenMiddleware reads, for the system admin
+/// of a company whose fiscal year and base currency the try puts in first.
+/// </summary>
+public static class SignedIn
+{
+    public static async Task<HttpClient> CreateClientAsync(StandInProgram program)
+    {
+        if (!(await program.QueryAsync<int>("SELECT UserCode FROM LUsers WHERE State = 3")).Any())
+        {
+            await program.ExecuteAsync(@"INSERT INTO LUsers (UserCode, UserName, IsAdminUser, State) VALUES (1, N'admin', 1, 3);
+INSERT INTO HS_SalMali (Code, Tozihat, Start_DateM, End_DateM, Start_Date, End_Date, IsActive) VALUES (1403, N'1403', '2024-03-20', '2025-03-20', '1403/01/01', '1403/12/30', 1);
+INSERT INTO HS_Arzha (Code, Name, IsBase_currency, DecimalCount) VALUES (1, N'ریال', 1, 0);
+INSERT INTO Gn_CompanyInfo (Name) VALUES (N'Test company');");
+        }
+        var login = await program.SendAsync(new AutoLoginCommand());
+        var client = program.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
+        client.DefaultRequestHeaders.Add("X-User-Token", login.Data.SessionId + ":0");
+        return client;
+    }
+}
