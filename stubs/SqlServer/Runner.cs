@@ -283,12 +283,30 @@ internal sealed class Runner
             var tr = Translator();
             tr.Ctes(s.WithCtesAndXmlNamespaces, sb);
             sb.Append(tr.Query(copy));
-            var table = SqlQuery(sb.ToString(), tr);
-            // Each row assigns in turn; the last row's values stand.
-            foreach (var row in table.Rows)
+            var names = new HashSet<string>(sets.Select(x => x.Variable.Name), StringComparer.OrdinalIgnoreCase);
+            var reads = new VariableFinder();
+            foreach (var x in sets) x.Expression.Accept(reads);
+            if (!reads.Names.Overlaps(names))
+            {
+                var table = SqlQuery(sb.ToString(), tr);
+                // Each row assigns in turn; the last row's values stand.
+                foreach (var row in table.Rows)
+                    for (var i = 0; i < sets.Count; i++)
+                        Assign(sets[i].Variable.Name, sets[i].AssignmentKind, row[i] is DBNull ? null : row[i]);
+                _rowcount = table.Rows.Count;
+                return;
+            }
+            // The values read the variables they set (SELECT @s = @s + x): row by row, each with the values before it.
+            long n = 0;
+            while (true)
+            {
+                var one = SqlQuery("SELECT * FROM (" + sb + ") LIMIT 1 OFFSET " + n, tr);
+                if (one.Rows.Count == 0) break;
                 for (var i = 0; i < sets.Count; i++)
-                    Assign(sets[i].Variable.Name, sets[i].AssignmentKind, row[i] is DBNull ? null : row[i]);
-            _rowcount = table.Rows.Count;
+                    Assign(sets[i].Variable.Name, sets[i].AssignmentKind, one.Rows[0][i] is DBNull ? null : one.Rows[0][i]);
+                n++;
+            }
+            _rowcount = n;
             return;
         }
         var translator = Translator();
@@ -460,6 +478,12 @@ internal sealed class Runner
     }
 
     private static readonly object DefaultMarker = new();
+
+    private sealed class VariableFinder : TSqlFragmentVisitor
+    {
+        public readonly HashSet<string> Names = new(StringComparer.OrdinalIgnoreCase);
+        public override void Visit(VariableReference node) => Names.Add(node.Name);
+    }
 
     private sealed record TableVariableArgument(string Physical);
 
