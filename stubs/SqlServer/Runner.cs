@@ -693,6 +693,16 @@ internal sealed class Runner
     private void SqlNonQuery(string sql, TSqlTranslator? translator = null)
     {
         sql = Resolve(sql);
+        if (_session.Tx != null && _session.TxOnlyRead)
+        {
+            // A deferred SQLite transaction that has read keeps its snapshot and can't write once
+            // another connection has committed; SQL Server's read committed has no such snapshot,
+            // so the first write starts the transaction afresh (nothing was written in it).
+            _session.Tx.Rollback();
+            _session.Tx.Dispose();
+            _session.Tx = _session.Conn.BeginTransaction(deferred: true);
+        }
+        _session.TxOnlyRead = false;
         using var cmd = Command(sql, Array.Empty<(string, object?)>());
         cmd.ExecuteNonQuery();
     }

@@ -133,7 +133,7 @@ public sealed class StandInTransaction : DbTransaction
         _connection = connection;
         _level = level;
         var session = connection.Session!;
-        lock (session.Gate) session.Tx = session.Conn.BeginTransaction(deferred: true);
+        lock (session.Gate) { session.Tx = session.Conn.BeginTransaction(deferred: true); session.TxOnlyRead = true; }
     }
 
     protected override DbConnection DbConnection => _connection;

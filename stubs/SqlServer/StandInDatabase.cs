@@ -23,6 +23,8 @@ internal sealed class Session
     public StandInDatabase Db = null!;
     public SqliteConnection Conn = null!;
     public SqliteTransaction? Tx;
+    /// <summary>The program's transaction has only read so far: SQL Server's read committed lets its first write see others' commits.</summary>
+    public bool TxOnlyRead;
     public long LastIdentity;
     public readonly object Gate = new();
 }

@@ -109,6 +109,8 @@ public class MappingProfile : Profile
 
         CreateMap<CreateUnitCommand, Domain.Dtos.UnitParamDto>();
         CreateMap<UpdateUnitCommand, Domain.Dtos.UnitParamDto>();
+        CreateMap<Features.WareHouse.PhoneBook.Commands.CreatePhoneBookCommand, Domain.Dtos.PhoneBookParamDto>();
+        CreateMap<Features.WareHouse.PhoneBook.Commands.UpdatePhoneBookCommand, Domain.Dtos.PhoneBookParamDto>();
 
         #endregion
 

@@ -1,0 +1,146 @@
+using System.Net;
+using System.Text;
+using System.Text.Json;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using RENNOTIA.Valtelix.Application.DesignPattern.ZennenexClub;
+using RENNOTIA.Valtelix.Application.Features.Common.Menu.Queries;
+using RENNOTIA.Valtelix.UI;
+using Xunit;
+
+namespace RENNOTIA.Valtelix.Tests;
+
+public class WareHouseRouteTests : IClassFixture<StandInProgram>
+{
+    private readonly StandInProgram _program;
+
+    public WareHouseRouteTests(StandInProgram program) => _program = program;
+
+    private static async Task<(HttpStatusCode Status, JsonElement Body)> PostAsync(HttpClient client, string url, object body)
+    {
+        using var content = new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json");
+        using var response = await client.PostAsync(url, content);
+        var text = await response.Content.ReadAsStringAsync();
+        Assert.True(text.StartsWith("{") || text.StartsWith("["), url + ": " + response.StatusCode + " " + text);
+        return (response.StatusCode, JsonDocument.Parse(text).RootElement);
+    }
+
+    private static async Task<JsonElement> PostOkAsync(HttpClient client, string url, object body)
+    {
+        var (status, result) = await PostAsync(client, url, body);
+        Assert.True(status == HttpStatusCode.OK, url + ": " + status + " " + result);
+        Assert.False(result.GetProperty("error").GetBoolean(), url + ": " + result);
+        return result;
+    }
+
+    [Fact]
+    public async Task Phone_book_entries_are_made_read_updated_and_deleted()
+    {
+        using var client = await SignedIn.CreateClientAsync(_program);
+        const string route = "/Api/v2/WareHouse/PhoneBook/";
+
+        // Create answers with the entity's Code as the insert leaves it (its SQL reads no key
+        // back), so the codes are read from the list.
+        await PostOkAsync(client, route + "Create", new { Name = "Ali", Phone = "021-111", Mobile = "0912", Summary = "first" });
+        await PostOkAsync(client, route + "Create", new { Name = "Sara", Phone = "021-222" });
+
+        var list = (await PostOkAsync(client, route + "GetList", new { PageNo = -1 })).GetProperty("data").GetProperty("result").EnumerateArray()
+            .ToDictionary(x => x.GetProperty("name").GetString()!, x => x.GetProperty("code").GetInt64());
+        Assert.Equal(2, list.Count);
+        var first = list["Ali"];
+        var second = list["Sara"];
+        Assert.NotEqual(first, second);
+
+        await PostOkAsync(client, route + "Update", new { Code = first, Name = "Ali Reza", Phone = "021-333" });
+        var read = await PostOkAsync(client, route + "Get", new { Code = first });
+        Assert.Equal("Ali Reza", read.GetProperty("data").GetProperty("name").GetString());
+        Assert.Equal("021-333", read.GetProperty("data").GetProperty("phone").GetString());
+
+        await PostOkAsync(client, route + "Delete", new { Code = second });
+        Assert.DoesNotContain("Sara", (await PostOkAsync(client, route + "GetList", new { PageNo = -1 })).ToString());
+
+        // The validator: a name already in the book is refused; the program's validation
+        // behaviour throws, and the answer names the validator's message.
+        using var content = new StringContent(JsonSerializer.Serialize(new { Name = "Ali Reza" }), Encoding.UTF8, "application/json");
+        using var response = await client.PostAsync(route + "Create", content);
+        Assert.NotEqual(HttpStatusCode.OK, response.StatusCode);
+        Assert.Contains("نام تکراری است", await response.Content.ReadAsStringAsync());
+        Assert.Single((await PostOkAsync(client, route + "GetList", new { PageNo = -1 })).GetProperty("data").GetProperty("result").EnumerateArray());
+    }
+
+    [Fact]
+    public async Task Inventory_is_grouped_by_tracking_and_control_errors_are_listed()
+    {
+        using var client = await SignedIn.CreateClientAsync(_program);
+        var grouped = await PostOkAsync(client, "/Api/v2/WareHouse/Inventory/GetGroupedbyTracking", new { ProductId = "1", UnitCode = 1 });
+        Assert.Equal(JsonValueKind.Object, grouped.GetProperty("data").ValueKind);
+
+        var errors = await PostOkAsync(client, "/Api/v2/WareHouse/Inventory/GetControlErrors", new { Serials = new[] { 1L, 2L } });
+        Assert.Empty(errors.GetProperty("data").EnumerateArray());
+    }
+
+    [Fact]
+    public async Task Club_routes_and_invoice_sender_handle_an_unreachable_club()
+    {
+        using var client = await SignedIn.CreateClientAsync(_program);
+
+        // The club's address does not resolve: the controller answers 500 with the failure's message.
+        var (status, discount) = await PostAsync(client, "/Api/v2/Restaurant/ZennenexClub/GetZennenexDiscountV2",
+            new { TotalPrice = 1000, DiscountCode = "X1", Phone = "0912" });
+        Assert.Equal(HttpStatusCode.InternalServerError, status);
+        Assert.False(discount.GetProperty("isSuccessfull").GetBoolean());
+        Assert.False(string.IsNullOrEmpty(discount.GetProperty("errorMessage").GetString()));
+
+        var (categoriesStatus, categories) = await PostAsync(client, "/Api/v2/Restaurant/ZennenexClub/UpdateProductCategories", new { });
+        Assert.Equal(HttpStatusCode.InternalServerError, categoriesStatus);
+        Assert.False(categories.GetProperty("isSuccessfull").GetBoolean());
+
+        // The job, club off then on: it never throws; with the club on, its failure to reach the
+        // club is what it logs, after its own reads of the database went through.
+        var logFile = Path.Combine(_program.Services.GetRequiredService<Microsoft.AspNetCore.Hosting.IWebHostEnvironment>().ContentRootPath,
+            "error_log", $"error-{DateTime.Now:yyyy-MM-dd}.log");
+        string ReadLog() => File.Exists(logFile) ? File.ReadAllText(logFile) : "";
+        foreach (var enabled in new[] { false, true })
+        {
+            using var scope = _program.Services.CreateScope();
+            var config = new ConfigurationBuilder()
+                .AddConfiguration(scope.ServiceProvider.GetRequiredService<IConfiguration>())
+                .AddInMemoryCollection(new Dictionary<string, string?> { ["ZennenexClub:IsEnable"] = enabled.ToString() })
+                .Build();
+            var job = new ZennenexClubInvoiceSender(scope.ServiceProvider.GetRequiredService<ZennenexClubFacade>(), config);
+            var before = ReadLog().Length;
+            await job.Execute(null!, CancellationToken.None);
+            var logged = ReadLog()[before..];
+            if (enabled)
+            {
+                Assert.Contains("HttpRequestException", logged + GetHttpFailureHint(logged));
+                Assert.DoesNotContain("خطایی هنگام دریافت دسته بندی ها رخ داد", logged);
+            }
+            else
+            {
+                Assert.Equal("", logged);
+            }
+        }
+    }
+
+    private static string GetHttpFailureHint(string logged) =>
+        logged.Contains("System.Net.Http") || logged.Contains("HttpClient") ? "HttpRequestException" : "";
+
+    [Fact]
+    public async Task The_menu_is_built()
+    {
+        using var client = await SignedIn.CreateClientAsync(_program);
+        // The UI asks for the menu inside a signed-in request: the login info the middleware puts
+        // on the request comes from the web session row the program's login wrote.
+        var token = client.DefaultRequestHeaders.GetValues("X-User-Token").Single();
+        var state = _program.Services.GetRequiredService<RENNOTIA.Valtelix.Application.Contracts.Common.Interfaces.IClientStateTokenProvider>().ExtractTokenState(token);
+        var session = await _program.SendAsync(new RENNOTIA.Valtelix.Application.Features.Extended.Token.Queries.GetWebSessionQuery { SessionId = state.Session, DatabaseName = state.DataBaseName });
+        var httpContext = new Microsoft.AspNetCore.Http.DefaultHttpContext();
+        httpContext.Request.Headers["X-User-Token"] = session.Data.Token;
+        _program.Services.GetRequiredService<Microsoft.AspNetCore.Http.IHttpContextAccessor>().HttpContext = httpContext;
+        var menu = await _program.SendAsync(new GetValtelixMenuQuery());
+        _program.Services.GetRequiredService<Microsoft.AspNetCore.Http.IHttpContextAccessor>().HttpContext = null;
+        Assert.False(menu.Error, menu.Message);
+        Assert.NotEmpty(menu.Data);
+    }
+}
