@@ -113,7 +113,9 @@ public class WareHouseRouteTests : IClassFixture<StandInProgram>
             var logged = ReadLog()[before..];
             if (enabled)
             {
-                Assert.Contains("HttpRequestException", logged + GetHttpFailureHint(logged));
+                // The club's address (Configuration:ApiAddress) does not resolve.
+                Assert.Contains("api.provider.example", logged);
+                Assert.Contains("ZennenexClubService.UpdateProductCategories", logged);
                 Assert.DoesNotContain("خطایی هنگام دریافت دسته بندی ها رخ داد", logged);
             }
             else
@@ -122,9 +124,6 @@ public class WareHouseRouteTests : IClassFixture<StandInProgram>
             }
         }
     }
-
-    private static string GetHttpFailureHint(string logged) =>
-        logged.Contains("System.Net.Http") || logged.Contains("HttpClient") ? "HttpRequestException" : "";
 
     [Fact]
     public async Task The_menu_is_built()
