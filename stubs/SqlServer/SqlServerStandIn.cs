@@ -133,7 +133,7 @@ public sealed class StandInTransaction : DbTransaction
         _connection = connection;
         _level = level;
         var session = connection.Session!;
-        lock (session.Gate) session.Tx = session.Conn.BeginTransaction(deferred: true);
+        lock (session.Gate) session.TxWanted = true;
     }
 
     protected override DbConnection DbConnection => _connection;
@@ -148,6 +148,7 @@ public sealed class StandInTransaction : DbTransaction
         _done = true;
         _connection.Transaction = null;
         var session = _connection.Session;
+        if (session != null) session.TxWanted = false;
         if (session?.Tx == null) return;
         lock (session.Gate)
         {

@@ -23,6 +23,9 @@ internal sealed class Session
     public StandInDatabase Db = null!;
     public SqliteConnection Conn = null!;
     public SqliteTransaction? Tx;
+    // A transaction the program began: SQLite's is begun at the first batch that may write, so the
+    // reads before it see what others committed meanwhile (SQL Server's read committed), not a snapshot.
+    public bool TxWanted;
     public long LastIdentity;
     public readonly object Gate = new();
 }
@@ -286,6 +289,8 @@ internal sealed class StandInDatabase
 
     // ---------- batches ----------
 
+    private static readonly Regex MayWrite = new(@"\b(INSERT|UPDATE|DELETE|MERGE|EXEC|EXECUTE|CREATE|DROP|ALTER|TRUNCATE|INTO)\b", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+
     internal static BatchResult Execute(Session session, string text, bool isProcedure, Dictionary<string, object?> parameters)
     {
         var result = new BatchResult();
@@ -294,6 +299,8 @@ internal sealed class StandInDatabase
             var runner = new Runner(session, result);
             try
             {
+                if (session.TxWanted && session.Tx == null && (isProcedure || MayWrite.IsMatch(text)))
+                    session.Tx = session.Conn.BeginTransaction(deferred: true);
                 if (isProcedure) runner.RunProcedureCall(text, parameters);
                 else runner.RunBatch(text, parameters);
             }

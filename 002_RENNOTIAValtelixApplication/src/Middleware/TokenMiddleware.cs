@@ -39,7 +39,17 @@ namespace RENNOTIA.Valtelix.Application.Middleware
             DateTimeType dateType = resultRequest.Item2;
             if (isNextInvoke)
             {
-                await _next.Invoke(context);
+                // The request's unit of work is committed when the action ends without an exception,
+                // and its connection is released either way (an uncommitted one rolls back).
+                try
+                {
+                    await _next.Invoke(context);
+                    unitOfWorkContext.GetUnitOfWork().SaveChanges();
+                }
+                finally
+                {
+                    unitOfWorkContext.GetUnitOfWork().Dispose();
+                }
                 if (context.Response.StatusCode == 404 && context.Request.Path.ToStringEmpty().ToLower() != "/Error404".ToLower())
                 {
                     if (context.Request.Method.ToLower() != "POST".ToLower())
