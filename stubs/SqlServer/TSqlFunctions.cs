@@ -510,6 +510,8 @@ internal static class TSqlFunctions
             {
                 var values = table.Rows.Select(row => row[i]).Where(v => v is not DBNull).ToList();
                 type = values.Count == 0 ? typeof(string)
+                    // SQL Server's COUNT(*), int literals and arithmetic on them give int.
+                    : values.All(v => v is long l && l is >= int.MinValue and <= int.MaxValue) ? typeof(int)
                     : values.All(v => v is long) ? typeof(long)
                     : values.All(v => v is long or double) ? typeof(double)
                     : values.All(v => v is byte[]) ? typeof(byte[]) : typeof(string);
