@@ -1,6 +1,8 @@
 using System.Net;
 using System.Text;
 using System.Text.Json;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -65,9 +67,13 @@ public class GeneralRouteTests : IClassFixture<StandInProgram>
     public async Task Profile_sign_and_picture_are_stored_and_cleared()
     {
         using var client = await SignedIn.CreateClientAsync(_program);
+        // The image folders a deployed site has; the files are written beside the database rows.
+        var webRoot = _program.Services.GetRequiredService<IWebHostEnvironment>().WebRootPath ?? string.Empty;
+        Directory.CreateDirectory(Path.Combine(webRoot, "Images", "UserSign"));
+        Directory.CreateDirectory(Path.Combine(webRoot, "Images", "User"));
         await PostAsync(client, "/Api/v2/General/Profile/UpdateSign", new { Sign = new byte[] { 1, 2, 3 } });
         await PostAsync(client, "/Api/v2/General/Profile/UpdatePicThumb", new { PicThumb = new byte[] { 4, 5 } });
-        var stored = (await _program.QueryAsync<int>("SELECT LENGTH(UserSign) + LENGTH(PicThumb) FROM LUsers WHERE UserCode = 1")).Single();
+        var stored = (await _program.QueryAsync<int>("SELECT DATALENGTH(UserSign) + DATALENGTH(PicThumb) FROM LUsers WHERE UserCode = 1")).Single();
         Assert.Equal(5, stored);
 
         await PostAsync(client, "/Api/v2/General/Profile/UpdateSign", new { Sign = (byte[]?)null });
