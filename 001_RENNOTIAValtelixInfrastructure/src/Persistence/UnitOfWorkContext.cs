@@ -83,6 +83,7 @@ internal class UnitOfWorkContext : IUnitOfWorkContext, IConnectionContext
         var conn = DbConnectionFactory.Create(_connectionString);
         _unitOfWork = new UnitOfWork(conn, this, _tokenHelper, _translate, isTransaction, _mapper, _mediator, _featureManager, _webSessionWriteContext);
         _databaseName = conn.Database;
+        if (_httpContextAccessor?.HttpContext != null) _httpContextAccessor.HttpContext.Items["_unitOfWork"] = _unitOfWork;
         return _unitOfWork;
     }
 

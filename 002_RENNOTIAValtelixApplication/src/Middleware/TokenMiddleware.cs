@@ -44,11 +44,11 @@ namespace RENNOTIA.Valtelix.Application.Middleware
                 try
                 {
                     await _next.Invoke(context);
-                    unitOfWorkContext.GetUnitOfWork().SaveChanges();
+                    (context.Items["_unitOfWork"] as IUnitOfWork)?.SaveChanges();
                 }
                 finally
                 {
-                    unitOfWorkContext.GetUnitOfWork().Dispose();
+                    (context.Items["_unitOfWork"] as IUnitOfWork)?.Dispose();
                 }
                 if (context.Response.StatusCode == 404 && context.Request.Path.ToStringEmpty().ToLower() != "/Error404".ToLower())
                 {
