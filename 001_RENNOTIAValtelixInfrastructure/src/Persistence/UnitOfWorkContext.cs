@@ -26,8 +26,19 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence;
 
-internal class UnitOfWorkContext : IUnitOfWorkContext, IConnectionContext
+internal class UnitOfWorkContext : IUnitOfWorkContext, IConnectionContext, IDisposable
 {
+    /// <summary>
+    /// The end of the request's scope ends its unit of work: committed unless the answer is a
+    /// server error (then rolled back), and its connection closed.
+    /// </summary>
+    public void Dispose()
+    {
+        if (_unitOfWork == null) return;
+        if ((_httpContextAccessor?.HttpContext?.Response.StatusCode ?? 200) < 500) _unitOfWork.SaveChanges();
+        _unitOfWork.Dispose();
+    }
+
     IDbConnection Connection => _unitOfWork.GetConnection();
 
     IDbTransaction Transaction => _unitOfWork.GetTransaction();

@@ -1,0 +1,116 @@
+using System.Net;
+using System.Text;
+using System.Text.Json;
+using Xunit;
+
+namespace RENNOTIA.Valtelix.Tests;
+
+public class SaleRouteTests : IClassFixture<StandInProgram>
+{
+    private readonly StandInProgram _program;
+
+    public SaleRouteTests(StandInProgram program) => _program = program;
+
+    private static async Task<(HttpStatusCode Status, string Text)> SendAsync(HttpClient client, string url, object body)
+    {
+        using var content = new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json");
+        using var response = await client.PostAsync(url, content);
+        return (response.StatusCode, await response.Content.ReadAsStringAsync());
+    }
+
+    private static async Task<JsonElement> PostAsync(HttpClient client, string url, object body)
+    {
+        var (status, text) = await SendAsync(client, url, body);
+        Assert.True(status == HttpStatusCode.OK, url + ": " + status + " " + text);
+        return text.Length == 0 ? default : JsonDocument.Parse(text).RootElement;
+    }
+
+    [Fact]
+    public async Task Settlement_types_are_made_read_updated_and_deleted()
+    {
+        using var client = await SignedIn.CreateClientAsync(_program);
+        const string route = "/Api/v2/Sale/SettlementType/";
+
+        var first = await PostAsync(client, route + "Create", new { Name = "Cash", TaxEquivalentCode = 1, Summary = "by hand" });
+        var second = await PostAsync(client, route + "Create", new { Name = "Card", TaxEquivalentCode = 2 });
+        var firstCode = first.GetProperty("data").GetInt64();
+        var secondCode = second.GetProperty("data").GetInt64();
+        Assert.NotEqual(firstCode, secondCode);
+
+        var one = await PostAsync(client, route + "Get", new { Code = firstCode });
+        Assert.Equal("Cash", one.GetProperty("data").GetProperty("name").GetString());
+
+        var list = await PostAsync(client, route + "GetList", new { Filter = "", PageNo = 1 });
+        Assert.Contains("Card", list.ToString());
+
+        await PostAsync(client, route + "Update", new { Code = secondCode, Name = "Card reader", TaxEquivalentCode = 3 });
+        var items = await PostAsync(client, route + "GetItems", new { Search = "reader" });
+        Assert.Contains("Card reader", items.ToString());
+
+        await PostAsync(client, route + "Delete", new { Code = firstCode });
+        var left = await PostAsync(client, route + "GetList", new { Filter = "", PageNo = 1 });
+        Assert.DoesNotContain("Cash", left.ToString());
+
+        var (status, text) = await SendAsync(client, route + "Create", new { Name = "", TaxEquivalentCode = 1 });
+        Assert.NotEqual(HttpStatusCode.OK, status == HttpStatusCode.OK && text.Contains("\"data\":0") ? HttpStatusCode.OK : status);
+        Assert.Contains("نام نوع تسویه وارد نشده است", text);
+    }
+
+    [Fact]
+    public async Task Price_list_update_saves_prices_through_the_procedure()
+    {
+        using var client = await SignedIn.CreateClientAsync(_program);
+        var body = new
+        {
+            PriceList = new[]
+            {
+                new { ProductCode = 7L, PropertyCode = (long?)null, UnitCode = 1L, Price0 = 1000m, Price1 = 900m, Price2 = 0m, Price3 = 0m, Price4 = 0m, Price5 = 0m, Price6 = 0m }
+            }
+        };
+        var result = await PostAsync(client, "/Api/v2/Sale/PriceList/Update", body);
+        Assert.True(result.GetProperty("data").GetBoolean());
+
+        body.PriceList[0] = body.PriceList[0] with { Price0 = 1200m };
+        await PostAsync(client, "/Api/v2/Sale/PriceList/Update", body);
+
+        var prices = (await _program.QueryAsync<decimal>("SELECT Price0 FROM Sl_PriceList WHERE CodeKala = @Code", new { Code = 7 })).ToList();
+        Assert.Equal(new[] { 1200m }, prices);
+    }
+
+    [Fact]
+    public async Task Pos_types_are_listed_and_point_of_sale_has_no_actions()
+    {
+        using var client = await SignedIn.CreateClientAsync(_program);
+        var items = await PostAsync(client, "/Api/v2/Treasury/PosType/GetItems", new { });
+        Assert.True(items.GetProperty("data").GetProperty("result").GetArrayLength() > 0, items.ToString());
+
+        var (status, _) = await SendAsync(client, "/Api/v2/Sale/PointOfSale/GetItems", new { });
+        Assert.Equal(HttpStatusCode.NotFound, status);
+    }
+
+    [Fact]
+    public async Task Sale_api_v1_lists_and_tax_office_calls()
+    {
+        await _program.ExecuteAsync("INSERT INTO Sl_Centers (Code, Name, State) VALUES (@Code, @Name, @State)", new { Code = 5, Name = "North mall", State = 2 });
+        using var client = await SignedIn.CreateClientAsync(_program);
+
+        var centers = await PostAsync(client, "/SaleApi/GetShoppingCenterList", new { PageNo = 1 });
+        Assert.Contains("North mall", centers.ToString());
+
+        var stores = await PostAsync(client, "/SaleApi/GetStoreList", new { PageNo = 1 });
+        Assert.Equal(JsonValueKind.Array, stores.ValueKind);
+
+        var key = "-----BEGIN PRIVATE KEY-----\nABC\nDEF\n-----END PRIVATE KEY-----\n";
+        var (keyStatus, keyText) = await SendAsync(client, "/SaleApi/ReadPrivateKey", new { File = Encoding.UTF8.GetBytes(key) });
+        Assert.True(keyStatus == HttpStatusCode.OK, keyStatus + " " + keyText);
+        Assert.Contains("ABCDEF", keyText);
+        await _program.ExecuteAsync("INSERT INTO Gn_TaxFactor (IdFactor, SalMali, DateFactor, TaxReferenceNumber, TaxId) VALUES (@Id, 1403, '1403/02/01', 'R1', 'failed')", new { Id = 11 });
+        await PostAsync(client, "/SaleApi/RemoveFailTaxFactor", new { ToDateLocal = "1403/12/29" });
+        var reference = await _program.QueryAsync<string?>("SELECT TaxReferenceNumber FROM Gn_TaxFactor WHERE IdFactor = @Id", new { Id = 11 });
+        Assert.Null(reference.Single());
+
+        var (inquiryStatus, inquiryText) = await SendAsync(client, "/SaleApi/InqueryTaxFactor", new { ToDateLocal = "1403/12/29" });
+        Assert.True(inquiryStatus != HttpStatusCode.OK, inquiryStatus + " " + inquiryText);
+
+    }
+}
