@@ -64,7 +64,12 @@ internal sealed class Runner
                 foreach (var st in batch.Statements)
                     if (Run(st) == Flow.Return) return;
         }
-        finally { DropFrameTables(_frame, keepTemp: true); }
+        finally
+        {
+            DropFrameTables(_frame, keepTemp: true);
+            // A batch's output parameters come back with the values the batch left in them.
+            foreach (var p in parameters) _result.Outputs[p.Key.TrimStart('@')] = _frame.Vars["@" + p.Key.TrimStart('@').ToLowerInvariant()].Value;
+        }
     }
 
     public void RunTop(TSqlStatement st) => Run(st);
