@@ -509,7 +509,9 @@ internal static class TSqlFunctions
             else
             {
                 var values = table.Rows.Select(row => row[i]).Where(v => v is not DBNull).ToList();
+                // An expression of whole numbers (COUNT, a literal, CAST AS INT) is SQL Server's int while it fits one.
                 type = values.Count == 0 ? typeof(string)
+                    : values.All(v => v is long l && l >= int.MinValue && l <= int.MaxValue) ? typeof(int)
                     : values.All(v => v is long) ? typeof(long)
                     : values.All(v => v is long or double) ? typeof(double)
                     : values.All(v => v is byte[]) ? typeof(byte[]) : typeof(string);
