@@ -50,6 +50,7 @@ public static class InfrastructureServicesRegistration
     {
         services.Configure<ConfigModel>(configuration.GetSection("Configuration"));
         DbConnectionFactory.ProviderName = configuration["Configuration:DbProvider"];
+        Utils.ConnectionManager.Create = DbConnectionFactory.Create;
         // TokenHelper, Translate and UnitOfWorkContext read the request; UnitOfWorkContext also
         // asks for the feature manager.
         services.AddHttpContextAccessor();

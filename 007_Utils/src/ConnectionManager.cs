@@ -34,7 +34,13 @@ public class ConnectionManager
     /// <summary>
     /// اتصال (باز نشده) به پایگاه داده کاربر جاری (از توکن X-User-Token)؛ isTransactional=false اتصال را در تراکنش جاری شرکت نمی دهد
     /// </summary>
-    public static SqlConnection GetConnection(bool isTransactional = true)
+    /// <summary>
+    /// Makes the connection from its connection string; set at start to the program's one place
+    /// that makes connections (a SqlConnection unless a setting names the stand-in).
+    /// </summary>
+    public static Func<string, System.Data.Common.DbConnection>? Create { get; set; }
+
+    public static System.Data.Common.DbConnection GetConnection(bool isTransactional = true)
     {
         int? serverIndex = null;
         string lockSerial = null;
@@ -73,6 +79,6 @@ public class ConnectionManager
             Enlist = isTransactional
         };
 
-        return new SqlConnection(builder.ConnectionString);
+        return Create?.Invoke(builder.ConnectionString) ?? new SqlConnection(builder.ConnectionString);
     }
 }

@@ -113,6 +113,8 @@ public class SaleRouteTests : IClassFixture<StandInProgram>
 
         var (inquiryStatus, inquiryText) = await SendAsync(client, "/SaleApi/InqueryTaxFactor", new { ToDateLocal = "1403/12/29" });
         Assert.True(inquiryStatus != HttpStatusCode.OK, inquiryStatus + " " + inquiryText);
+        // No invoice has been sent to the tax office, so the program stops before calling it.
+        Assert.Contains("صورتحساب ارسال شده ای پیدا نشد", inquiryText);
 
     }
 }

@@ -35,8 +35,18 @@ internal class UnitOfWorkContext : IUnitOfWorkContext, IConnectionContext, IDisp
     public void Dispose()
     {
         if (_unitOfWork == null) return;
-        if ((_httpContextAccessor?.HttpContext?.Response.StatusCode ?? 200) < 500) _unitOfWork.SaveChanges();
+        End();
         _unitOfWork.Dispose();
+    }
+
+    private bool _ended, _onStarting;
+
+    // Before the answer goes out (or at the scope's end when there is none).
+    private void End()
+    {
+        if (_ended || _unitOfWork == null) return;
+        _ended = true;
+        if ((_httpContextAccessor?.HttpContext?.Response.StatusCode ?? 200) < 500) _unitOfWork.SaveChanges();
     }
 
     IDbConnection Connection => _unitOfWork.GetConnection();
@@ -93,6 +103,12 @@ internal class UnitOfWorkContext : IUnitOfWorkContext, IConnectionContext, IDisp
         }
         var conn = DbConnectionFactory.Create(_connectionString);
         _unitOfWork = new UnitOfWork(conn, this, _tokenHelper, _translate, isTransaction, _mapper, _mediator, _featureManager, _webSessionWriteContext);
+        _ended = false;
+        if (!_onStarting && _httpContextAccessor?.HttpContext is { } httpContext)
+        {
+            _onStarting = true;
+            httpContext.Response.OnStarting(() => { End(); return Task.CompletedTask; });
+        }
         _databaseName = conn.Database;
         return _unitOfWork;
     }

@@ -42,7 +42,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
         /// A connection passed in is returned unchanged, so callers can share one connection and
         /// its state. Only a null argument falls through to ConnectionManager.
         /// </summary>
-        public static Microsoft.Data.SqlClient.SqlConnection GetConnection(Microsoft.Data.SqlClient.SqlConnection connection = null) =>
+        public static System.Data.Common.DbConnection GetConnection(System.Data.Common.DbConnection connection = null) =>
                 connection ?? 
                 global::Utils.ConnectionManager.GetConnection();
     }
