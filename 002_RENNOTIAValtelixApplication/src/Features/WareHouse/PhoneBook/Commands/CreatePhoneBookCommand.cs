@@ -43,7 +43,6 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.PhoneBook.Commands
             var dto = _mapper.Map<PhoneBookParamDto>(request);
             var entity = new Domain.Entities.Store.PhoneBook(dto);
             await unitOfWork.PhoneBookRepository.InsertAsync(entity);
-            unitOfWork.SaveChanges();
 
             return new BaseCommandResponse<long> { Data = entity.Code, Message = _translate.GetValue("دفترچه تلفن با موفقیت ایجاد شد") };
 

@@ -24,7 +24,6 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.PhoneBook.Commands
         public async Task<BaseCommandResponse<bool>> Handle(DeletePhoneBookCommand request, CancellationToken cancellationToken)
         {
             await _unitOfWorkContext.GetUnitOfWork().PhoneBookRepository.DeleteAsync(request.Code);
-            _unitOfWorkContext.GetUnitOfWork().SaveChanges();
             return new BaseCommandResponse<bool> { Data = true, Message = _translate.GetValue("دفترچه تلفن با موفقیت حذف شد") };
         }
     }

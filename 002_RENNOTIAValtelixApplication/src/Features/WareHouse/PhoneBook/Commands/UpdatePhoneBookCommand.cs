@@ -42,7 +42,6 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.PhoneBook.Commands
             var dto = _mapper.Map<PhoneBookParamDto>(request);
             var entity = new Domain.Entities.Store.PhoneBook(dto);
             await _unitOfWorkContext.GetUnitOfWork().PhoneBookRepository.UpdateAsync(entity);
-            _unitOfWorkContext.GetUnitOfWork().SaveChanges();
             return new BaseCommandResponse<bool> { Data = true, Message = _translate.GetValue("دفترچه تلفن با موفقیت ویرایش شد") };
         }
     }
