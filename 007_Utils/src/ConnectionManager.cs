@@ -32,14 +32,14 @@ public class ConnectionManager
     }
 
     /// <summary>
-    /// اتصال (باز نشده) به پایگاه داده کاربر جاری (از توکن X-User-Token)؛ isTransactional=false اتصال را در تراکنش جاری شرکت نمی دهد
-    /// </summary>
-    /// <summary>
     /// Makes the connection from its connection string; set at start to the program's one place
     /// that makes connections (a SqlConnection unless a setting names the stand-in).
     /// </summary>
     public static Func<string, System.Data.Common.DbConnection>? Create { get; set; }
 
+    /// <summary>
+    /// اتصال (باز نشده) به پایگاه داده کاربر جاری (از توکن X-User-Token)؛ isTransactional=false اتصال را در تراکنش جاری شرکت نمی دهد
+    /// </summary>
     public static System.Data.Common.DbConnection GetConnection(bool isTransactional = true)
     {
         int? serverIndex = null;
