@@ -1,9 +1,13 @@
 using Dapper;
 using MediatR;
+using System.Text.Json;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.Common.Login.Commands;
+using RENNOTIA.Valtelix.Application.Models;
 using Stubs.SqlServer;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -39,10 +43,33 @@ public class StandInProgram : WebApplicationFactory<Program>
         return await connection.QueryAsync<T>(sql, param);
     }
 
+    /// <summary>The login that SignedIn made: requests sent through SendAsync carry it.</summary>
+    public TGn_LoginInfo? LoginInfo { get; set; }
+
+    /// <summary>
+    /// A request with no route, sent through the started program's IMediator in a scope of its
+    /// own, signed in as TokenMiddleware signs a request in (the login info on the request), and
+    /// its unit of work ended as the middleware ends it.
+    /// </summary>
     public async Task<TResponse> SendAsync<TResponse>(IRequest<TResponse> request)
     {
         using var scope = Services.CreateScope();
-        return await scope.ServiceProvider.GetRequiredService<IMediator>().Send(request);
+        var accessor = scope.ServiceProvider.GetRequiredService<IHttpContextAccessor>();
+        var context = new DefaultHttpContext { RequestServices = scope.ServiceProvider };
+        if (LoginInfo != null) context.Request.Headers["X-User-Token"] = JsonSerializer.Serialize(LoginInfo);
+        var previous = accessor.HttpContext;
+        accessor.HttpContext = context;
+        try
+        {
+            var response = await scope.ServiceProvider.GetRequiredService<IMediator>().Send(request);
+            (context.Items["_unitOfWork"] as IUnitOfWork)?.SaveChanges();
+            return response;
+        }
+        finally
+        {
+            (context.Items["_unitOfWork"] as IUnitOfWork)?.Dispose();
+            accessor.HttpContext = previous;
+        }
     }
 }
 
@@ -62,7 +89,9 @@ INSERT INTO HS_SalMali (Code, Tozihat, Start_DateM, End_DateM, Start_Date, End_D
 INSERT INTO HS_Arzha (Code, Name, IsBase_currency, DecimalCount) VALUES (1, N'ریال', 1, 0);
 INSERT INTO Gn_CompanyInfo (Name) VALUES (N'Test company');");
         }
+        program.LoginInfo = null;
         var login = await program.SendAsync(new AutoLoginCommand());
+        program.LoginInfo = login.Data;
         var client = program.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
         client.DefaultRequestHeaders.Add("X-User-Token", login.Data.SessionId + ":0");
         return client;

@@ -129,16 +129,8 @@ public class WareHouseRouteTests : IClassFixture<StandInProgram>
     public async Task The_menu_is_built()
     {
         using var client = await SignedIn.CreateClientAsync(_program);
-        // The UI asks for the menu inside a signed-in request: the login info the middleware puts
-        // on the request comes from the web session row the program's login wrote.
-        var token = client.DefaultRequestHeaders.GetValues("X-User-Token").Single();
-        var state = _program.Services.GetRequiredService<RENNOTIA.Valtelix.Application.Contracts.Common.Interfaces.IClientStateTokenProvider>().ExtractTokenState(token);
-        var session = await _program.SendAsync(new RENNOTIA.Valtelix.Application.Features.Extended.Token.Queries.GetWebSessionQuery { SessionId = state.Session, DatabaseName = state.DataBaseName });
-        var httpContext = new Microsoft.AspNetCore.Http.DefaultHttpContext();
-        httpContext.Request.Headers["X-User-Token"] = session.Data.Token;
-        _program.Services.GetRequiredService<Microsoft.AspNetCore.Http.IHttpContextAccessor>().HttpContext = httpContext;
+        // The UI asks for the menu inside a signed-in request.
         var menu = await _program.SendAsync(new GetValtelixMenuQuery());
-        _program.Services.GetRequiredService<Microsoft.AspNetCore.Http.IHttpContextAccessor>().HttpContext = null;
         Assert.False(menu.Error, menu.Message);
         Assert.NotEmpty(menu.Data);
     }
