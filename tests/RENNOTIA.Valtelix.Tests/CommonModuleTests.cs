@@ -1,0 +1,37 @@
+using RENNOTIA.Valtelix.Application.Features.Common.Login.Queries;
+using RENNOTIA.Valtelix.Application.Features.Extended.Token.Queries;
+using Xunit;
+
+namespace RENNOTIA.Valtelix.Tests;
+
+public class CommonModuleTests : IClassFixture<StandInProgram>
+{
+    private readonly StandInProgram _program;
+
+    public CommonModuleTests(StandInProgram program) => _program = program;
+
+    [Fact]
+    public async Task A_user_signs_in_with_name_and_password_and_gets_a_web_session()
+    {
+        using var client = await SignedIn.CreateClientAsync(_program);
+        // A user row as CreateUserCommand writes it (that command also needs a correspondent of the General module).
+        await _program.ExecuteAsync("INSERT INTO LUsers (UserCode, UserName, PassWord, IsAdminUser, IsActiveUser) VALUES (2, N'sara', N'p4ss', 0, 1)");
+
+        var login = await _program.SendAsync(new GenerateLoginInfoQuery { CheckByUserName = true, UserName = "sara", Password = "p4ss" });
+        Assert.False(login.Error, login.Message);
+        Assert.Equal("sara", login.Data.UserName);
+        var session = await _program.SendAsync(new GetWebSessionQuery { SessionId = login.Data.SessionId });
+        Assert.NotNull(session.Data);
+
+        var wrong = await _program.SendAsync(new GenerateLoginInfoQuery { CheckByUserName = true, UserName = "sara", Password = "nope" });
+        Assert.True(wrong.Error);
+    }
+
+    [Fact]
+    public async Task Web_sessions_are_counted_by_those_with_a_lock_serial()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        Assert.Equal(0, (await _program.SendAsync(new GetWebSessionCountQuery())).Data);
+        Assert.Equal(0, (await _program.SendAsync(new GetWebSessionCountByLockSerialQuery())).Data);
+    }
+}
