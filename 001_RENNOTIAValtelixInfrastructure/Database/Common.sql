@@ -1,6 +1,46 @@
 -- Common.sql: the Common module's objects that the issue-22 routes read - the version list and its changes
 -- (Common/VersionChange GetList and GetLastName), which live in ValtelixPlusExtDbApp.
 
+-- The main menu's items and their add buttons (Common/MainMenu); the program writes an item's ID itself.
+CREATE TABLE TblMenuItems (
+   ID INT NOT NULL PRIMARY KEY,
+   ParentID INT NULL,
+   Caption NVARCHAR(200) NULL,
+   IconId INT NULL,
+   Href NVARCHAR(500) NULL,
+   IsActive BIT NOT NULL DEFAULT 1,
+   IsMobile BIT NOT NULL DEFAULT 0,
+   OpenInTabPage BIT NULL,
+   IsExpand BIT NOT NULL DEFAULT 0,
+   IsMain BIT NOT NULL DEFAULT 0,
+   IsHeader BIT NOT NULL DEFAULT 0,
+   GhId NVARCHAR(100) NULL,
+   GhIdByCode NVARCHAR(100) NULL,
+   Height BIGINT NOT NULL DEFAULT 0,
+   Width BIGINT NOT NULL DEFAULT 0,
+   CloseAfterLoading BIT NOT NULL DEFAULT 0,
+   DocumentTypeCode BIGINT NULL,
+   DocumentTypeParentCode BIGINT NULL,
+   SaleSystemCode BIGINT NULL,
+   SaleSystemParentCode BIGINT NULL,
+   MenuAppId SMALLINT NULL
+)
+GO
+CREATE TABLE TblMenuAddButtons (
+   ID INT IDENTITY(1,1) PRIMARY KEY,
+   MenuID INT NOT NULL,
+   Caption NVARCHAR(200) NULL,
+   IconId INT NULL,
+   Href NVARCHAR(500) NULL,
+   IsActive BIT NOT NULL DEFAULT 1,
+   OpenInTabPage BIT NULL,
+   GhId NVARCHAR(100) NULL,
+   GhIdByCode NVARCHAR(100) NULL,
+   Height BIGINT NOT NULL DEFAULT 0,
+   Width BIGINT NOT NULL DEFAULT 0
+)
+GO
+
 USE ValtelixPlusExtDbApp
 GO
 

@@ -167,7 +167,7 @@ internal sealed class StandInDatabase
         var parser = new TSql170Parser(true);
         var fragment = parser.Parse(new StringReader(sql), out var errors);
         if (errors.Count > 0)
-            throw new StandInSqlException("Incorrect syntax: " + string.Join("; ", errors.Select(e => $"line {e.Line}: {e.Message}")), 102);
+            throw new StandInSqlException("Incorrect syntax: " + string.Join("; ", errors.Select(e => $"line {e.Line}: {e.Message}: " + sql.Split('\n').ElementAtOrDefault(e.Line - 1)?.Trim())), 102);
         s = (TSqlScript)fragment;
         if (Parsed.Count > 20000) Parsed.Clear();
         Parsed[sql] = s;

@@ -1,5 +1,6 @@
 using RENNOTIA.Valtelix.Application.Features.Common.Login.Queries;
 using RENNOTIA.Valtelix.Application.Features.Extended.Token.Queries;
+using RENNOTIA.Valtelix.Application.Features.Common.MainMenu.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -33,5 +34,20 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
         await SignedIn.CreateClientAsync(_program);
         Assert.Equal(0, (await _program.SendAsync(new GetWebSessionCountQuery())).Data);
         Assert.Equal(0, (await _program.SendAsync(new GetWebSessionCountByLockSerialQuery())).Data);
+    }
+
+    [Fact]
+    public async Task Main_menu_items_are_made_and_deleted()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        foreach (var (id, caption) in new[] { (1, "zz Sale"), (2, "zz Buy") })
+        {
+            var created = await _program.SendAsync(new CreateMainMenuCommand { ID = id, Caption = caption, MenuAppId = 1, IsActive = true });
+            Assert.False(created.Error, created.Message + created.Description);
+        }
+        Assert.Equal(["zz Buy", "zz Sale"], (await _program.QueryAsync<string>("SELECT Caption FROM TblMenuItems WHERE MenuAppId = 1")).Order());
+
+        Assert.False((await _program.SendAsync(new DeleteMainMenuCommand { Id = 2 })).Error);
+        Assert.Equal(["zz Sale"], await _program.QueryAsync<string>("SELECT Caption FROM TblMenuItems"));
     }
 }

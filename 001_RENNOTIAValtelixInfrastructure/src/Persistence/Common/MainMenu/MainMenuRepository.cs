@@ -22,7 +22,7 @@ public class MainMenuRepository : GenericRepository, IMainMenuRepository
     {
         // Removes only the add-button rows of menu item id; the menu item itself stays.
         var sqlQuery = @" DELETE FROM TblMenuAddButtons WHERE [MenuID]=@Id ";
-        await _connectionContext.ExecuteAsync(sqlQuery, id);
+        await _connectionContext.ExecuteAsync(sqlQuery, new { Id = id });
     }
 
     public async Task<bool> DeleteByIdentityAsync(int identity)
@@ -32,7 +32,7 @@ public class MainMenuRepository : GenericRepository, IMainMenuRepository
         var sqlQuery =
                   @" DELETE FROM TblMenuAddButtons WHERE [MenuID]=@Id  DELETE FROM TblMenuItems  WHERE ID = @Id  ";
 
-        int affectedRows = await _connectionContext.ExecuteAsync(sqlQuery, identity);
+        int affectedRows = await _connectionContext.ExecuteAsync(sqlQuery, new { Id = identity });
 
         // Counts rows from both statements, so true can come from deleting buttons alone even when
         // no menu item had that ID.
@@ -82,7 +82,7 @@ public class MainMenuRepository : GenericRepository, IMainMenuRepository
 ,TblMenuAddButtons.Width AS Width_AddButt
     FROM dbo.TblMenuAddButtons
     RIGHT OUTER JOIN dbo.TblMenuItems ON TblMenuAddButtons.MenuID = TblMenuItems.ID 
-WHERE " + whereClause;
+" + whereClause;
 
         // splitOn MenuID starts the second object at that column, so ID_AddButt, the button's own
         // ID, stays on the menu item side and the button's ID is not filled from it.
