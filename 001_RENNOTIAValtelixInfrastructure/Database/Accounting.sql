@@ -91,8 +91,12 @@ FROM Tblmoain Mo
 INNER JOIN Tblkol Ko ON Ko.Code = Mo.CodeKol
 GO
 
+-- The detail account groups with their own state (the coding settings count them).
 CREATE VIEW VTblKol_Control AS
-SELECT Code, Name, Code_Group, State FROM Tblkol
+SELECT Mo.Code, Mo.Name, Mo.CodeKol, Mo.State
+FROM Tblmoain Mo
+INNER JOIN Tblkol Ko ON Ko.Code = Mo.CodeKol
+WHERE Ko.State IN (20, 21, 22)
 GO
 
 CREATE VIEW VTblTafzili_Control AS

@@ -1,8 +1,13 @@
 using RENNOTIA.Valtelix.Application.Exceptions;
+using RENNOTIA.Valtelix.Application.Features.Accounting.Account.Query;
+using RENNOTIA.Valtelix.Application.Features.Accounting.CodeingSetting.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.CodeingSetting.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Queries;
+using RENNOTIA.Valtelix.Application.Features.Accounting.StandardDescription.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.StandardDescription.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Queries;
 using Xunit;
@@ -21,7 +26,7 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
 
     /// <summary>
     /// Signs in; the login carries the coding lengths of the company's chart of accounts
-    /// (group 1 digit, ledger 2, subsidiary 4, detail group 3, detail 5).
+    /// (group 1 digit, ledger 2, subsidiary 4, detail group 3, detail 8).
     /// </summary>
     private async Task SignInAsync()
     {
@@ -31,7 +36,7 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         login.LedgerAccountLength = 2;
         login.SubsidiaryAccountLength = 4;
         login.DetailAccountGroupLength = 3;
-        login.DetailAccountLength = 5;
+        login.DetailAccountLength = 8;
     }
 
     private async Task<T> OkAsync<T>(MediatR.IRequest<RENNOTIA.Valtelix.Application.Responses.BaseCommandResponse<T>> request)
@@ -75,5 +80,57 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         var refused = await Assert.ThrowsAsync<ValidationException>(() =>
             _program.SendAsync(new CreateLedgerAccountCommand { Code = 31, GroupAccountCode = 2, Name = "Wrong" }));
         Assert.Contains("کد حساب کل باید با کد گروه مرتبط با آن شروع شود", refused.Message);
+    }
+
+    [Fact]
+    public async Task Standard_descriptions_are_made_changed_listed_by_subsidiary_and_deleted()
+    {
+        await SignInAsync();
+        await EnsureChartAsync();
+        var general = await OkAsync(new CreateStandardDescriptionCommand { Summary = "Monthly rent" });
+        var cash = await OkAsync(new CreateStandardDescriptionCommand { Summary = "Cash count", SubsidiaryAccountCode = 1101 });
+        Assert.NotEqual(general, cash);
+
+        await OkAsync(new UpdateStandardDescriptionCommand { Code = cash, Summary = "Cash count at close", SubsidiaryAccountCode = 1101 });
+        var read = await OkAsync(new GetStandardDescriptionQuery { Code = cash });
+        Assert.Equal("Cash count at close", read.Summary);
+        Assert.Equal("Cash", read.SubsidiaryAccountName);
+
+        // A subsidiary's list holds its own descriptions and those of no subsidiary.
+        var forCash = (await OkAsync(new GetAllStandardDescriptionQuery { SubsidiaryAccountCode = 1101, PageNo = -1 })).Result.Select(x => x.Code).ToList();
+        Assert.Contains(general, forCash);
+        Assert.Contains(cash, forCash);
+
+        await OkAsync(new DeleteStandardDescriptionCommand { Code = general });
+        Assert.DoesNotContain(general, (await OkAsync(new GetAllStandardDescriptionQuery { PageNo = -1 })).Result.Select(x => x.Code));
+
+        var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateStandardDescriptionCommand { Summary = " " }));
+        Assert.Contains("لطفا شرح را وارد کنید", refused.Message);
+    }
+
+    [Fact]
+    public async Task Coding_lengths_are_saved_once_then_changed_and_accounts_are_counted()
+    {
+        await SignInAsync();
+        await EnsureChartAsync();
+        // Lengths as the login carries them: no level changes, so existing accounts don't block.
+        await OkAsync(new SetCodeingSettingCommand { GroupAccountLength = 1, LedgerAccountLength = 2, SubsidiaryAccountLength = 4, DetailAccountGroupLength = 3, DetailAccountLength = 8 });
+        await OkAsync(new SetCodeingSettingCommand { GroupAccountLength = 1, LedgerAccountLength = 2, SubsidiaryAccountLength = 4, DetailAccountGroupLength = 4, DetailAccountLength = 9 });
+        Assert.Single(await _program.QueryAsync<int>("SELECT LenTafsil FROM HS_CodeingLength"));
+
+        var setting = await OkAsync(new GetCodeingSettingQuery());
+        Assert.Equal(9, setting.DetailAccountLength);
+        Assert.Equal(4, setting.DetailAccountGroupLength);
+        Assert.True(setting.SubsidiaryAccountCount >= 1);
+
+        var count = await OkAsync(new GetAccountCountQuery());
+        Assert.Equal(setting.GroupAccountCount, count.GroupAccountCount);
+        Assert.Equal(setting.LedgerAccountCount, count.LedgerAccountCount);
+        Assert.True(count.SubsidiaryAccountCount >= 1);
+
+        // Changing a level's length while accounts of that level stand is refused.
+        var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new SetCodeingSettingCommand
+            { GroupAccountLength = 2, LedgerAccountLength = 3, SubsidiaryAccountLength = 5, DetailAccountGroupLength = 3, DetailAccountLength = 8 }));
+        Assert.Contains("برای تغییر طول گروه حساب نباید هیچ حسابی از این نوع در سیستم موجود باشد", refused.Message);
     }
 }
