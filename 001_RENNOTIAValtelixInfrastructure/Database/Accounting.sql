@@ -30,7 +30,7 @@ GO
 
 CREATE TABLE TblTafzili (
    Code BIGINT NOT NULL PRIMARY KEY,
-   Id NVARCHAR(50) NULL,
+   Id BIGINT NULL,
    Name NVARCHAR(200) NOT NULL,
    LatinName NVARCHAR(200) NULL,
    State INT NOT NULL DEFAULT 0,
@@ -101,4 +101,9 @@ GO
 
 CREATE VIEW VTblTafzili_Control AS
 SELECT Code, Id, Name, CodeMoain, State FROM TblTafzili
+GO
+
+-- The ledger accounts the detail levels' groups stand under (DetailAccountGroupDefaultAccounts), State being the level
+-- (DetailAccountLevel: Detail 21, CostCenter 20, Project 22).
+INSERT INTO Tblkol (Code, Name, State) VALUES (990, N'DetailBalance', 21), (991, N'SubsidiaryBalance', 20), (992, N'Clearing', 22)
 GO

@@ -2,6 +2,10 @@ using RENNOTIA.Valtelix.Application.Exceptions;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Account.Query;
 using RENNOTIA.Valtelix.Application.Features.Accounting.CodeingSetting.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.CodeingSetting.Queries;
+using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccount.Queries;
+using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Commands;
@@ -10,6 +14,7 @@ using RENNOTIA.Valtelix.Application.Features.Accounting.StandardDescription.Comm
 using RENNOTIA.Valtelix.Application.Features.Accounting.StandardDescription.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Queries;
+using RENNOTIA.Valtelix.Domain.Enums.Accounting;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -132,5 +137,46 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new SetCodeingSettingCommand
             { GroupAccountLength = 2, LedgerAccountLength = 3, SubsidiaryAccountLength = 5, DetailAccountGroupLength = 3, DetailAccountLength = 8 }));
         Assert.Contains("برای تغییر طول گروه حساب نباید هیچ حسابی از این نوع در سیستم موجود باشد", refused.Message);
+    }
+
+    [Fact]
+    public async Task Detail_account_groups_and_their_detail_accounts_are_made_listed_and_looked_up()
+    {
+        await SignInAsync();
+        // A detail-level group's code is its level's account (990) followed by the Id.
+        var people = await OkAsync(new CreateDetailAccountGroupCommand { Id = "104", Name = "People", Level = DetailAccountLevel.D });
+        Assert.Equal(990104, people.Code);
+        Assert.Equal((int)DetailAccountLevel.Detail, people.Level);
+        var projects = await OkAsync(new CreateDetailAccountGroupCommand { Id = "105", Name = "Projects", Level = DetailAccountLevel.A });
+        Assert.Equal(992105, projects.Code);
+        Assert.Equal((int)DetailAccountLevel.Project, projects.Level);
+
+        var ali = await OkAsync(new CreateDetailAccountCommand { GroupCode = people.Code, Name = "Ali", CurrencyTypeCode = 1 });
+        var sara = await OkAsync(new CreateDetailAccountCommand { GroupCode = people.Code, Name = "Sara", CurrencyTypeCode = 1 });
+        Assert.Equal(ali.Code + 1, sara.Code);
+        Assert.Equal(ali.Id + 1, sara.Id);
+
+        var inGroup = (await OkAsync(new GetAllDetailAccountQuery { GroupCode = people.Code })).Result.Select(x => x.Name).ToList();
+        Assert.Equal(["Ali", "Sara"], inGroup.OrderBy(x => x));
+        Assert.Equal(sara.Code, await OkAsync(new GetDetailAccountCodeByIdQuery { Id = sara.Id }));
+        Assert.Equal(sara.Id + 1, await OkAsync(new GetMaxDetailAccountIdQuery { GroupCode = people.Code }));
+        Assert.True(await OkAsync(new IsDuplicatedDetailAccountQuery { Name = "S a r a" }));
+        Assert.False(await OkAsync(new IsDuplicatedDetailAccountQuery { Name = "Sara", Code = sara.Code }));
+        var items = (await OkAsync(new GetDetailAccountItemsQuery { GroupCode = people.Code, PageNo = -1 })).Result;
+        Assert.Equal(2, items.Count());
+
+        var groups = (await OkAsync(new GetAllDetailAccountGroupQuery { Level = DetailAccountLevel.Both, PageNo = -1 })).Result.Select(x => x.Code).ToList();
+        Assert.Contains(people.Code, groups);
+        Assert.Contains(projects.Code, groups);
+
+        // A group with detail accounts stays; an empty one goes.
+        var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteDetailAccountGroupCommand { Code = people.Code }));
+        Assert.Contains("دارای سطح تفصیلی می باشد", refused.Message);
+        await OkAsync(new DeleteDetailAccountGroupCommand { Code = projects.Code });
+        Assert.DoesNotContain(projects.Code, (await OkAsync(new GetAllDetailAccountGroupQuery { Level = DetailAccountLevel.Both, PageNo = -1 })).Result.Select(x => x.Code));
+
+        // The validator: a detail account in a group that does not stand.
+        var unknown = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateDetailAccountCommand { GroupCode = 990999, Name = "Nobody", CurrencyTypeCode = 1 }));
+        Assert.Contains("کد گروه وارد شده نامعتبر است", unknown.Message);
     }
 }

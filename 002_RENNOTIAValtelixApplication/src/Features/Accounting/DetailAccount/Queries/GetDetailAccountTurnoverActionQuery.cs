@@ -1,4 +1,6 @@
 using MediatR;
+using Utils;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account;
 using RENNOTIA.Valtelix.Domain.Enums.Accounting;
 using RENNOTIA.Valtelix.Application.Enums.Accounting;
@@ -42,4 +44,23 @@ public class GetDetailAccountTurnoverActionQuery : ActionFooterModel,IRequest<Ba
     public IEnumerable<AccDocumentType>? Types { get; set; }
     public IEnumerable<DocumentStateTurnover>? States { get; set; }
     public IEnumerable<SystemModule>? IssuerSystems { get; set; }
+}
+
+internal sealed class GetDetailAccountTurnoverActionQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetDetailAccountTurnoverActionQuery, BaseCommandResponse<AccountTurnoverActionDto>>
+{
+    private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
+
+    public async Task<BaseCommandResponse<AccountTurnoverActionDto>> Handle(GetDetailAccountTurnoverActionQuery request, CancellationToken cancellationToken)
+    {
+        // The same selection as the turnover list, so the footer totals its rows.
+        var footer = await _unitOfWorkContext.GetUnitOfWork().DetailAccountRepository.GetTurnoverActionAsync(
+            request.ActionFooter, request.Level, request.GroupAccountCode, request.LedgerAccountCode, request.SubsidiaryAccountCode,
+            request.DetailAccountCode, request.CostCenterAccountCode, request.ProjectAccountCode,
+            request.FromDateLocal.GetSystemDate(defaultDate: default), request.ToDateLocal.GetSystemDate(defaultDate: default),
+            request.FromNumber, request.ToNumber, request.IsFinalized, request.FromFiscalYear, request.ToFiscalYear,
+            request.Types ?? [], request.States ?? [], request.IssuerSystems,
+            request.HasTurnover, request.HasBalance, request.Filter);
+
+        return new BaseCommandResponse<AccountTurnoverActionDto> { Data = footer };
+    }
 }

@@ -1,4 +1,6 @@
 using MediatR;
+using Utils;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.DetailAccount;
 using RENNOTIA.Valtelix.Application.Enums.Accounting;
 using RENNOTIA.Valtelix.Application.Models;
@@ -42,4 +44,22 @@ public class GetDetailAccountTurnoverQuery : FilterModel, IRequest<BaseCommandRe
     public IEnumerable<DocumentStateTurnover> States { get; set; }
     public IEnumerable<SystemModule> IssuerSystems { get; set; }
     public string selectionCriteria { get; set; }
+}
+
+internal sealed class GetDetailAccountTurnoverQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetDetailAccountTurnoverQuery, BaseCommandResponse<ResultSet<DetailAccountTurnoverDto>>>
+{
+    private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
+
+    public async Task<BaseCommandResponse<ResultSet<DetailAccountTurnoverDto>>> Handle(GetDetailAccountTurnoverQuery request, CancellationToken cancellationToken)
+    {
+        var items = await _unitOfWorkContext.GetUnitOfWork().DetailAccountRepository.GetTurnoverAsync(
+            request.Level, request.GroupAccountCode, request.LedgerAccountCode, request.SubsidiaryAccountCode,
+            request.DetailAccountCode, request.CostCenterAccountCode, request.ProjectAccountCode,
+            request.FromDateLocal.GetSystemDate(defaultDate: default), request.ToDateLocal.GetSystemDate(defaultDate: default),
+            request.FromNumber, request.ToNumber, request.IsFinalized, request.FromFiscalYear, request.ToFiscalYear,
+            request.Types ?? [], request.States ?? [], request.IssuerSystems,
+            request.HasTurnover, request.HasBalance, request.Filter, request.Sort, request.PageNo);
+
+        return new BaseCommandResponse<ResultSet<DetailAccountTurnoverDto>> { Data = items };
+    }
 }
