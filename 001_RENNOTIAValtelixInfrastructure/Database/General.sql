@@ -9,7 +9,9 @@ CREATE TABLE TarafH (
    MobileNo NVARCHAR(50) NULL,
    CodeMelli NVARCHAR(20) NULL,
    Tozihat NVARCHAR(MAX) NULL,
-   IsActive BIT NULL
+   IsActive BIT NULL,
+   Hesab_No BIGINT NULL,
+   CodeGrp BIGINT NULL
 )
 GO
 

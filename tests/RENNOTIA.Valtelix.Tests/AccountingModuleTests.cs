@@ -6,6 +6,11 @@ using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccount.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Queries;
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account.Params;
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
+using RENNOTIA.Valtelix.Application.Enums.Accounting;
+using RENNOTIA.Valtelix.Application.Features.Accounting.Core.Document;
+using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Commands;
@@ -178,5 +183,61 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         // The validator: a detail account in a group that does not stand.
         var unknown = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateDetailAccountCommand { GroupCode = 990999, Name = "Nobody", CurrencyTypeCode = 1 }));
         Assert.Contains("کد گروه وارد شده نامعتبر است", unknown.Message);
+    }
+
+    /// <summary>A document of the fiscal year 1403: cash debited, suppliers credited.</summary>
+    private static CreateDocumentCommand Document(long number, decimal amount, DateTime date, DocumentState state = DocumentState.Temp) => new()
+    {
+        IssuerSystem = Domain.Enums.SystemModule.Hesab,
+        State = state,
+        Type = AccDocumentType.Normal,
+        FiscalYear = 1403,
+        Number = number,
+        DailyCode = number,
+        ReferenceCode = number,
+        Date = date,
+        Summary = "Document " + number,
+        IssuerUsername = "admin",
+        Items =
+        [
+            new DocumentItemParamDto { Index = 1, Summary = "cash in", Debit = amount, Credit = 0, CurrencyTypeCode = 1, Account = new AccountParamDto { SubsidiaryCode = 1101 } },
+            new DocumentItemParamDto { Index = 2, Summary = "owed", Debit = 0, Credit = amount, CurrencyTypeCode = 1, Account = new AccountParamDto { SubsidiaryCode = 2101 } }
+        ]
+    };
+
+    private async Task EnsureDocumentsAsync()
+    {
+        if ((await _program.QueryAsync<long>("SELECT Code FROM TblSanad WHERE Code = 1 AND SalMali = 1403")).Any()) return;
+        await OkAsync(Document(1, 1000, new DateTime(2024, 5, 1)));
+        await OkAsync(Document(2, 250, new DateTime(2024, 4, 1), DocumentState.Certain));
+    }
+
+    [Fact]
+    public async Task Documents_are_made_with_their_articles_and_read_back()
+    {
+        await SignInAsync();
+        await EnsureChartAsync();
+        if (!(await _program.QueryAsync<long>("SELECT Code FROM Tblmoain WHERE Code = 2101")).Any())
+        {
+            await OkAsync(new CreateGroupAccountCommand { Code = 2, Name = "Liabilities" });
+            await OkAsync(new CreateLedgerAccountCommand { Code = 21, GroupAccountCode = 2, Name = "Payables" });
+            await OkAsync(new CreateSubsidiaryAccountCommand { Code = 2101, LedgerAccountCode = 21, Name = "Suppliers", DetailAccountGroupCodes = [] });
+        }
+        await EnsureDocumentsAsync();
+
+        var first = await OkAsync(new GetDocumentQuery { Number = 1, FiscalYear = 1403 });
+        Assert.Equal("Document 1", first.Summary);
+        Assert.Equal(2, first.Items.Count());
+        Assert.Equal(1000m, first.Items.Sum(x => x.Debit));
+        Assert.Equal("1403/02/12", first.DateLocal);
+
+        var all = (await OkAsync(new GetAllDocumentQuery { PageNo = -1 })).Result.ToDictionary(x => x.Number);
+        Assert.Equal(250m, all[2].SumDebit);
+        Assert.True(all[2].IsCertained);
+        Assert.False(all[1].IsCertained);
+
+        // The validator: a number already taken.
+        var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(Document(2, 10, new DateTime(2024, 6, 1))));
+        Assert.Contains("شماره سند تکراری است", refused.Message);
     }
 }
