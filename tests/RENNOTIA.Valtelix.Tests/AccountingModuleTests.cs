@@ -10,6 +10,8 @@ using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account.Params;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
 using RENNOTIA.Valtelix.Application.Enums.Accounting;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Core.Document;
+using RENNOTIA.Valtelix.Application.Features.Accounting.Account.Command;
+using RENNOTIA.Valtelix.Application.Features.Accounting.Article.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Queries;
@@ -185,8 +187,8 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         Assert.Contains("کد گروه وارد شده نامعتبر است", unknown.Message);
     }
 
-    /// <summary>A document of the fiscal year 1403: cash debited, suppliers credited.</summary>
-    private static CreateDocumentCommand Document(long number, decimal amount, DateTime date, DocumentState state = DocumentState.Temp) => new()
+    /// <summary>A document of the fiscal year 1403: cash (or the account given) debited, suppliers credited.</summary>
+    private static CreateDocumentCommand Document(long number, decimal amount, DateTime date, DocumentState state = DocumentState.Temp, long debitAccount = 1101) => new()
     {
         IssuerSystem = Domain.Enums.SystemModule.Hesab,
         State = state,
@@ -200,13 +202,20 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         IssuerUsername = "admin",
         Items =
         [
-            new DocumentItemParamDto { Index = 1, Summary = "cash in", Debit = amount, Credit = 0, CurrencyTypeCode = 1, Account = new AccountParamDto { SubsidiaryCode = 1101 } },
+            new DocumentItemParamDto { Index = 1, Summary = "cash in", Debit = amount, Credit = 0, CurrencyTypeCode = 1, Account = new AccountParamDto { SubsidiaryCode = debitAccount } },
             new DocumentItemParamDto { Index = 2, Summary = "owed", Debit = 0, Credit = amount, CurrencyTypeCode = 1, Account = new AccountParamDto { SubsidiaryCode = 2101 } }
         ]
     };
 
     private async Task EnsureDocumentsAsync()
     {
+        await EnsureChartAsync();
+        if (!(await _program.QueryAsync<long>("SELECT Code FROM Tblmoain WHERE Code = 2101")).Any())
+        {
+            await OkAsync(new CreateGroupAccountCommand { Code = 2, Name = "Liabilities" });
+            await OkAsync(new CreateLedgerAccountCommand { Code = 21, GroupAccountCode = 2, Name = "Payables" });
+            await OkAsync(new CreateSubsidiaryAccountCommand { Code = 2101, LedgerAccountCode = 21, Name = "Suppliers", DetailAccountGroupCodes = [] });
+        }
         if ((await _program.QueryAsync<long>("SELECT Code FROM TblSanad WHERE Code = 1 AND SalMali = 1403")).Any()) return;
         await OkAsync(Document(1, 1000, new DateTime(2024, 5, 1)));
         await OkAsync(Document(2, 250, new DateTime(2024, 4, 1), DocumentState.Certain));
@@ -216,13 +225,6 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
     public async Task Documents_are_made_with_their_articles_and_read_back()
     {
         await SignInAsync();
-        await EnsureChartAsync();
-        if (!(await _program.QueryAsync<long>("SELECT Code FROM Tblmoain WHERE Code = 2101")).Any())
-        {
-            await OkAsync(new CreateGroupAccountCommand { Code = 2, Name = "Liabilities" });
-            await OkAsync(new CreateLedgerAccountCommand { Code = 21, GroupAccountCode = 2, Name = "Payables" });
-            await OkAsync(new CreateSubsidiaryAccountCommand { Code = 2101, LedgerAccountCode = 21, Name = "Suppliers", DetailAccountGroupCodes = [] });
-        }
         await EnsureDocumentsAsync();
 
         var first = await OkAsync(new GetDocumentQuery { Number = 1, FiscalYear = 1403 });
@@ -239,5 +241,48 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         // The validator: a number already taken.
         var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(Document(2, 10, new DateTime(2024, 6, 1))));
         Assert.Contains("شماره سند تکراری است", refused.Message);
+    }
+
+    [Fact]
+    public async Task Articles_are_listed_totalled_and_counted_and_turnover_sums_them_by_group()
+    {
+        await SignInAsync();
+        await EnsureDocumentsAsync();
+
+        var cash = (await OkAsync(new GetAllArticleQuery { SubsidiaryAccountCodes = [1101], FromFiscalYear = 1403, ToFiscalYear = 1403, PageNo = -1 })).Result.ToList();
+        Assert.Equal([1L, 2L], cash.Select(x => x.DocumentNumber).OrderBy(x => x));
+        Assert.Equal(1250m, cash.Sum(x => x.Debit));
+
+        var footer = await OkAsync(new GetAllArticleActionQuery { ActionFooter = "Debit=SUM,Credit=SUM", FromFiscalYear = 1403, ToFiscalYear = 1403, FromNumber = 1, ToNumber = 2, SubsidiaryAccountCodes = [1101, 2101] });
+        Assert.Equal(1250m, footer.Debit);
+        Assert.Equal(1250m, footer.Credit);
+        Assert.Equal(2, await OkAsync(new GetArticleCountQuery { Account = new AccountParamDto { SubsidiaryCode = 1101 } }));
+
+        // Turnover by group over documents 1 and 2: only the certain one when only certain ones are asked for.
+        var all = (await OkAsync(new GetGroupAccountTurnoverQuery { Types = [AccDocumentType.Normal], FromNumber = 1, ToNumber = 2, PageNo = -1 })).Result.ToDictionary(x => x.Code);
+        Assert.Equal(1250m, all[1].DebitBalance);
+        Assert.Equal(1250m, all[2].CreditBalance);
+        var certain = (await OkAsync(new GetGroupAccountTurnoverQuery { Types = [AccDocumentType.Normal], States = [DocumentStateTurnover.Certain], FromNumber = 1, ToNumber = 2, PageNo = -1 })).Result.ToDictionary(x => x.Code);
+        Assert.Equal(250m, certain[1].DebitTurnover);
+        Assert.Equal(0m, certain[1].CreditTurnover);
+    }
+
+    [Fact]
+    public async Task Articles_of_an_account_are_transferred_to_another_unless_a_document_is_certain()
+    {
+        await SignInAsync();
+        await EnsureDocumentsAsync();
+        await OkAsync(new CreateSubsidiaryAccountCommand { Code = 1102, LedgerAccountCode = 11, Name = "Petty cash", DetailAccountGroupCodes = [] });
+        await OkAsync(new CreateSubsidiaryAccountCommand { Code = 1103, LedgerAccountCode = 11, Name = "Safe", DetailAccountGroupCodes = [] });
+        await OkAsync(Document(3, 40, new DateTime(2024, 6, 1), debitAccount: 1102));
+
+        await OkAsync(new TransferAccountCommand { FromAccount = new AccountParamDto { SubsidiaryCode = 1102 }, ToAccount = new AccountParamDto { SubsidiaryCode = 1103 } });
+        Assert.Equal(0, await OkAsync(new GetArticleCountQuery { Account = new AccountParamDto { SubsidiaryCode = 1102 } }));
+        Assert.Equal(1, await OkAsync(new GetArticleCountQuery { Account = new AccountParamDto { SubsidiaryCode = 1103 } }));
+
+        // Suppliers stand in the certain document 2: their articles stay.
+        var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new TransferAccountCommand
+            { FromAccount = new AccountParamDto { SubsidiaryCode = 2101 }, ToAccount = new AccountParamDto { SubsidiaryCode = 1103 } }));
+        Assert.Contains("قطعی و یا نهایی شده است امکان انتقال وجود ندارد", refused.Message);
     }
 }

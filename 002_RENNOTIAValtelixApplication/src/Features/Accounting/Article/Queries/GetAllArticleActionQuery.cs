@@ -1,4 +1,5 @@
 using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Article;
 using RENNOTIA.Valtelix.Application.Enums.Accounting;
 using RENNOTIA.Valtelix.Application.Models;
@@ -34,4 +35,23 @@ public class GetAllArticleActionQuery : ActionFooterModel, IRequest<BaseCommandR
     public bool? IsSettled { get; set; }
     public IEnumerable<AccDocumentType> Types { get; set; }
     public string SelectionCriteria { get; set; }
+}
+
+internal sealed class GetAllArticleActionQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetAllArticleActionQuery, BaseCommandResponse<ArticleActionDto>>
+{
+    private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
+
+    public async Task<BaseCommandResponse<ArticleActionDto>> Handle(GetAllArticleActionQuery request, CancellationToken cancellationToken)
+    {
+        // The same selection as the article list, so the footer totals its rows.
+        var result = await _unitOfWorkContext.GetUnitOfWork().DocumentRepository.GetArticlesActionAsync(
+            request.ActionFooter, request.FromFiscalYear, request.ToFiscalYear, request.Types, request.SubsidiaryAccountCodes,
+            null, request.FromNumber, request.ToNumber, request.FromDate, request.ToDate,
+            request.GroupAccountCode, request.LedgerAccountCode, request.DetailAccountCode,
+            request.CostCenterAccountCode, request.ProjectAccountCode, request.ReferenceDocumentCode,
+            request.HasReferenceDocument, request.CurrencyTypeCode, request.IsFinalized,
+            request.HasBankDiscrepancyLink, request.IsSettled, request.SelectionCriteria, request.Filter);
+
+        return new BaseCommandResponse<ArticleActionDto> { Data = result };
+    }
 }

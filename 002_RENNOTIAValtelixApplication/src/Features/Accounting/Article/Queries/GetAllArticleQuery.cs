@@ -1,4 +1,5 @@
 using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Article;
 using RENNOTIA.Valtelix.Application.Enums.Accounting;
@@ -44,4 +45,29 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.Article.Queries
         public int GroupedCommercialBook { get; set; }
     }
 
+
+    internal sealed class GetAllArticleQueryHandler : IRequestHandler<GetAllArticleQuery, BaseCommandResponse<ResultSet<ArticleDto>>>
+    {
+        private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+        public GetAllArticleQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+        {
+            _unitOfWorkContext = unitOfWorkContext;
+        }
+
+        public async Task<BaseCommandResponse<ResultSet<ArticleDto>>> Handle(GetAllArticleQuery request, CancellationToken cancellationToken)
+        {
+            var result = await _unitOfWorkContext.GetUnitOfWork().DocumentRepository.GetArticlesAsync(
+                request.FromFiscalYear, request.ToFiscalYear, request.Types, request.SubsidiaryAccountCodes,
+                null, request.FromNumber, request.ToNumber, request.FromDate, request.ToDate,
+                request.GroupAccountCode, request.LedgerAccountCode, request.DetailAccountCode,
+                request.CostCenterAccountCode, request.ProjectAccountCode, request.ReferenceDocumentCode,
+                request.HasReferenceDocument, request.CurrencyTypeCode, request.IsFinalized,
+                request.HasBankDiscrepancyLink, request.LoadPreviousBalance, request.IsSettled,
+                request.SelectionCriteria, request.States, request.GroupedCommercialBook,
+                request.Filter, request.Sort, request.PageNo);
+
+            return new BaseCommandResponse<ResultSet<ArticleDto>> { Data = result };
+        }
+    }
 }
