@@ -1,4 +1,4 @@
-using FluentValidation;
+using RENNOTIA.Valtelix.Application.Exceptions;
 using RENNOTIA.Valtelix.Application.Enums.Treasury;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalistType.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalistType.Queries;
