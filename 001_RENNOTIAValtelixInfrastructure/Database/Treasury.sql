@@ -128,6 +128,45 @@ CREATE TABLE Trs_Hazineh_Daramad (
 )
 GO
 
+-- Cheque books: the sheets AzNo..TaNo of a bank account's book; PrintForm names a report of group 'printchak'.
+CREATE TABLE DASTACHAK (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   Code_Bank BIGINT NOT NULL,
+   AzNo BIGINT NOT NULL,
+   TaNo BIGINT NOT NULL,
+   Tozihat NVARCHAR(200) NULL,
+   Name NVARCHAR(100) NOT NULL,
+   PrintForm NVARCHAR(50) NULL
+)
+GO
+
+CREATE TABLE CancelledChequeBookSheet (
+   ChequeBookCode BIGINT NOT NULL,
+   ChequeNumber BIGINT NOT NULL,
+   Date DATETIME NULL,
+   [User] INT NULL,
+   PRIMARY KEY (ChequeBookCode, ChequeNumber)
+)
+GO
+
+-- Cheques: chek_in 1 for a cheque received, 0 for one issued from a cheque book (Code_Dastachak).
+CREATE TABLE CHAK (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   chek_in BIT NOT NULL,
+   Chk_No NVARCHAR(50) NULL,
+   SayadId NVARCHAR(50) NULL,
+   Date_VosulM DATETIME NULL,
+   Code_TarafH BIGINT NULL,
+   Code_Dastachak BIGINT NULL,
+   CheckType TINYINT NULL,
+   NameBank NVARCHAR(200) NULL,
+   TelCheck NVARCHAR(50) NULL,
+   ChkTozihat NVARCHAR(MAX) NULL,
+   IsBounced BIT NULL,
+   Mablagh DECIMAL(28, 6) NULL
+)
+GO
+
 -- The Persian (solar) date of @Date as yyyy/MM/dd, as Fn_Gn_GetDate10 gives it.
 CREATE FUNCTION GN_FN_FarsiDate (@Date DATETIME)
 RETURNS NVARCHAR(10)
@@ -161,4 +200,16 @@ BEGIN
    END
    RETURN @Result
 END
+GO
+
+USE ValtelixPlusExtDbApp
+GO
+
+-- The program's system reports (RepGrp names the group, e.g. 'printchak' for cheque print forms; Lang NULL or 'Fa').
+CREATE TABLE Gn_tblReports (
+   Code INT NOT NULL PRIMARY KEY,
+   RepName NVARCHAR(200) NOT NULL,
+   RepGrp NVARCHAR(100) NULL,
+   Lang NVARCHAR(10) NULL
+)
 GO

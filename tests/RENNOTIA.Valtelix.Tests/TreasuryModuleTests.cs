@@ -4,6 +4,8 @@ using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalistType.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalistType.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CashFlow.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CashFlow.Queries;
+using RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CostIncome.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CostIncomeType.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Pos.Command;
@@ -89,6 +91,25 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         await _program.SendAsync(new DeleteCostIncomeTypeCommand { Code = rent.Data, Type = CostIncomeCommandType.Income });
         var kept = await _program.QueryAsync<string>("SELECT Name FROM Trs_Hazineh_Daramad");
         Assert.Equal(new[] { "Fuel and oil" }, kept);
+    }
+
+    [Fact]
+    public async Task Cheque_books_list_their_sheets_from_first_to_last_number()
+    {
+        using var client = await SignedIn.CreateClientAsync(_program);
+
+        var first = await _program.SendAsync(new CreateChequeBookCommand { Name = "Book A", BankCode = 1, PrintForm = "1", FromNumber = 100, ToNumber = 104 });
+        var second = await _program.SendAsync(new CreateChequeBookCommand { Name = "Book B", BankCode = 1, PrintForm = "1", FromNumber = 200, ToNumber = 201 });
+        Assert.NotEqual(first.Data, second.Data);
+
+        var sheets = await _program.SendAsync(new GetAllChequeBookSheetQuery { ChequeBookCode = first.Data });
+        Assert.Equal(new long[] { 100, 101, 102, 103, 104 }, sheets.Data.Result.Select(x => x.Number));
+        Assert.All(sheets.Data.Result, x => Assert.Equal(0, x.State));
+        var others = await _program.SendAsync(new GetAllChequeBookSheetQuery { ChequeBookCode = second.Data });
+        Assert.Equal(2, others.Data.RecordCount);
+
+        var blank = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateChequeBookCommand { Name = "Book C", BankCode = 1, PrintForm = "1", FromNumber = 0, ToNumber = 5 }));
+        Assert.Contains("از شماره درست وارد نشده است", blank.Message);
     }
 
     [Fact]
