@@ -7,6 +7,10 @@ using RENNOTIA.Valtelix.Application.Features.Treasury.CashFlow.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CostIncome.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Payment.Command;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Receipt.Command;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.Payment;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.Receipt;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CostIncomeType.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Pos.Command;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Pos.Queries;
@@ -126,5 +130,25 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
 
         var log = await _program.SendAsync(new GetAllPosLogQuery { Code = 404 });
         Assert.Empty(log.Data.Result);
+    }
+
+    [Fact]
+    public async Task Payments_and_receipts_with_an_empty_line_or_no_serial_are_refused_and_write_no_document()
+    {
+        using var client = await SignedIn.CreateClientAsync(_program);
+
+        var payment = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreatePaymentCommand
+        {
+            Summary = "Rent", Date = DateTime.Today, Items = new[] { new PaymentItemCommandDto { Amount = 500 } }
+        }));
+        Assert.Contains(string.Format("ردیف {0} اطلاعات مربوط به دریافت وارد نشده است", 1), payment.Message);
+
+        var receipt = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new UpdateReceiptCommand
+        {
+            Summary = "Sale", Date = DateTime.Today, Items = new[] { new ReceiptItemCommandDto { Amount = 500, Income = new ReceiptItemIncomeCommandDto() } }
+        }));
+        Assert.Contains("سریال سند خزانه وارد نشده است", receipt.Message);
+
+        Assert.Equal(0, (await _program.QueryAsync<long>("SELECT COUNT(*) FROM Trs_SanadS")).Single());
     }
 }
