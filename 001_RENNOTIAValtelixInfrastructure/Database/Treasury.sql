@@ -44,7 +44,8 @@ CREATE TABLE Trs_Rizsanad (
 )
 GO
 
--- Bank accounts (ParentCode NULL) and card terminals (ParentCode = the terminal's bank account) share one table.
+-- Bank accounts (ParentCode NULL), card terminals (ParentCode = the terminal's bank account, PosType < 100) and wallets
+-- (PosType >= 100) share one table.
 CREATE TABLE BANK (
    Code BIGINT NOT NULL PRIMARY KEY,
    Name NVARCHAR(500) NOT NULL,
@@ -63,7 +64,9 @@ CREATE TABLE BANK (
    SerialNo NVARCHAR(100) NULL,
    TerminalID NVARCHAR(100) NULL,
    AcceptorID NVARCHAR(100) NULL,
-   ServerIP NVARCHAR(100) NULL
+   ServerIP NVARCHAR(100) NULL,
+   MobileNo NVARCHAR(50) NULL,
+   WalletKey NVARCHAR(MAX) NULL
 )
 GO
 
@@ -103,6 +106,131 @@ CREATE TABLE Khz_TankhahUser (
    CodeUser INT NOT NULL,
    CodeTankhahdar BIGINT NOT NULL,
    PRIMARY KEY (CodeTankhahdar, CodeUser)
+)
+GO
+
+-- A capitalist as the lists name it.
+CREATE VIEW V_Khz_Tankhahdar
+AS
+SELECT
+   Code,
+   FullName = Name,
+   IsActive
+FROM KHZ_Tankhahdar
+GO
+
+-- Capital documents (a capitalist's expense documents) and their lines.
+CREATE TABLE KHZ_SanadTankhah (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   Code_Tankhah BIGINT NOT NULL,
+   Date_SanadM DATETIME NULL,
+   Tozihat NVARCHAR(MAX) NULL,
+   User_Id INT NULL,
+   State BIT NULL,
+   SalMali SMALLINT NOT NULL,
+   CodeUser BIGINT NULL,
+   CodeHs_Sanad BIGINT NULL
+)
+GO
+
+CREATE TABLE Khz_Riz_SanadTankhah (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   Code_Sanad BIGINT NOT NULL,
+   Mablagh DECIMAL(28, 6) NULL,
+   Summery NVARCHAR(MAX) NULL,
+   DatePeyGiriM DATETIME NULL,
+   CodePeyGiri NVARCHAR(100) NULL,
+   Radif INT NULL,
+   CodeMoain BIGINT NULL,
+   CodeTafsil4 BIGINT NULL,
+   CodeProject BIGINT NULL,
+   CodeMHazineh BIGINT NULL
+)
+GO
+
+-- A capital document with its capitalist's accounts and the sum of its lines.
+CREATE VIEW v_KHZ_SanadTankhah
+AS
+SELECT
+   S.Code,
+   S.SalMali,
+   S.CodeUser,
+   S.Tozihat,
+   S.Date_SanadM,
+   S.State,
+   S.User_Id,
+   S.CodeHs_Sanad,
+   CodeTankhahDar = S.Code_Tankhah,
+   T.Name,
+   MoainTankhah = T.CodeMoain,
+   NameMoainTankhah = Mo.Name,
+   Th.Hesab_No,
+   IdTf4 = Tf4.Id,
+   Namef4 = Tf4.Name,
+   Tafsil5Tankhah = T.CodeTafsil5,
+   IDTf5 = Tf5.Id,
+   Namef5 = Tf5.Name,
+   Tafsil6Tankhah = T.CodeTafsil6,
+   IDTf6 = Tf6.Id,
+   Namef6 = Tf6.Name,
+   Sum_Mablagh = (SELECT ISNULL(SUM(R.Mablagh), 0) FROM Khz_Riz_SanadTankhah R WHERE R.Code_Sanad = S.Code)
+FROM KHZ_SanadTankhah S
+LEFT JOIN KHZ_Tankhahdar T ON T.Code = S.Code_Tankhah
+LEFT JOIN TarafHV Th ON Th.Code = T.Code_TarafH
+LEFT JOIN Tblmoain Mo ON Mo.Code = T.CodeMoain
+LEFT JOIN TblTafzili Tf4 ON Tf4.Code = Th.Hesab_No
+LEFT JOIN TblTafzili Tf5 ON Tf5.Code = T.CodeTafsil5
+LEFT JOIN TblTafzili Tf6 ON Tf6.Code = T.CodeTafsil6
+GO
+
+-- Cash desks and the users allowed on them (all users when IsAllUserCredit is 1).
+CREATE TABLE Khz_Sandogh (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   HesabNo BIGINT NULL,
+   NameMasul NVARCHAR(200) NOT NULL,
+   Tozihat NVARCHAR(MAX) NULL,
+   Moain_Nagd BIGINT NULL,
+   Moain_ChekNz BIGINT NULL,
+   HesabChkBr BIGINT NULL,
+   Moain_Tazmin BIGINT NULL,
+   IsActive BIT NULL,
+   CashDeskType TINYINT NULL,
+   IsAllUserCredit BIT NULL
+)
+GO
+
+CREATE TABLE Trs_SandoghUsers (
+   CodeUser INT NOT NULL,
+   CodeSandogh BIGINT NOT NULL,
+   PRIMARY KEY (CodeSandogh, CodeUser)
+)
+GO
+
+-- Fund transfer requests (State 0 when made); Id_SanadTrs is the treasury document made for the request.
+CREATE TABLE Trs_DarkhastEnteghal (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   State TINYINT NULL,
+   Az_Sandog BIGINT NULL,
+   Az_Bank BIGINT NULL,
+   Az_TarafH BIGINT NULL,
+   Az_Moain BIGINT NULL,
+   Az_Project BIGINT NULL,
+   Az_MarkazHazineh BIGINT NULL,
+   Be_sandog BIGINT NULL,
+   Be_bank BIGINT NULL,
+   Be_TarafH BIGINT NULL,
+   Be_Moain BIGINT NULL,
+   Be_Project BIGINT NULL,
+   Be_MarkazHazineh BIGINT NULL,
+   DateRequest NVARCHAR(10) NULL,
+   DateRequestM DATETIME NULL,
+   SummeryRequest NVARCHAR(MAX) NULL,
+   Mablagh DECIMAL(28, 6) NULL,
+   Mablagh_Be DECIMAL(28, 6) NULL,
+   CodeUserRequest INT NULL,
+   ZaribArzBase DECIMAL(28, 6) NULL,
+   Karmozd DECIMAL(28, 6) NULL,
+   Id_SanadTrs BIGINT NULL
 )
 GO
 
