@@ -495,7 +495,12 @@ internal sealed class TSqlTranslator
         // An unqualified name that only an APPLY gives.
         for (var i = _applyScopes.Count - 1; i >= 0; i--)
         {
-            if (_applyScopes[i].Count == 0) continue;
+            if (_applyScopes[i].Count == 0)
+            {
+                // A column of a table in this scope's own FROM (an APPLY's own query) is that column, not the APPLY's.
+                if (_applyScopes.Take(i).Any(a => a.Count > 0) && _fromScopes[i].SelectMany(SourceColumns).Contains(col, StringComparer.OrdinalIgnoreCase)) break;
+                continue;
+            }
             foreach (var ap in _applyScopes[i].Values)
             {
                 if (!ApplyColumns(ap).Contains(col, StringComparer.OrdinalIgnoreCase)) continue;

@@ -12,6 +12,7 @@ using RENNOTIA.Valtelix.Application.Features.Treasury.Receipt.Command;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.Payment;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.Receipt;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CostIncomeType.Queries;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Pos.Command;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Pos.Queries;
 using Xunit;
@@ -149,6 +150,7 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         }));
         Assert.Contains("سریال سند خزانه وارد نشده است", receipt.Message);
 
-        Assert.Equal(0, (await _program.QueryAsync<long>("SELECT COUNT(*) FROM Trs_SanadS")).Single());
+        var documents = await _program.SendAsync(new GetAllTreasuryDocumentQuery());
+        Assert.Empty(documents.Data.Result);
     }
 }
