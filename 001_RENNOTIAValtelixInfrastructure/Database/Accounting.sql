@@ -73,6 +73,8 @@ CREATE TABLE TblTafzili (
    EtebarBD DECIMAL(18, 4) NULL,
    EtebarBs DECIMAL(18, 4) NULL,
    CodeArz INT NULL
+   CodeShobeh BIGINT NULL,
+   CodeArz BIGINT NULL
 )
 GO
 
