@@ -1,5 +1,5 @@
--- General.sql: the General module's objects that the issue-22 routes read - correspondents (TarafH and its view TarafHV,
--- joined by the user list, the document headers and the club invoice sender) and branches (GN_Shobeh, joined by the store list).
+-- General.sql: the General module's objects - correspondents (TarafH, TarafHV), branches (GN_Shobeh), role limits, the user
+-- links a user delete clears, and the key-value procedure (Sp_KeyValue); the shared tables stand in Shared.sql.
 
 CREATE TABLE TarafH (
    Code BIGINT NOT NULL PRIMARY KEY,
@@ -15,7 +15,9 @@ GO
 
 CREATE TABLE GN_Shobeh (
    Code BIGINT NOT NULL PRIMARY KEY,
-   Name NVARCHAR(200) NOT NULL
+   Name NVARCHAR(200) NOT NULL,
+   IsActive BIT NULL,
+   CodeTafsil BIGINT NULL
 )
 GO
 
@@ -33,4 +35,52 @@ SELECT
    Tozihat,
    IsActive
 FROM TarafH
+GO
+
+-- The limits a role puts on its users: a whole form (ItemName '-1'), a button (TypeCode 3), a general access key (TypeCode 4).
+CREATE TABLE Gn_RolLimits (
+   CodeRol BIGINT NOT NULL,
+   FormName NVARCHAR(200) NOT NULL,
+   ItemName NVARCHAR(200) NOT NULL,
+   TypeCode INT NULL
+)
+GO
+
+CREATE TABLE Gn_AlarmSeen (
+   CodeAlarm BIGINT NOT NULL,
+   CodeUser INT NOT NULL
+)
+GO
+
+CREATE TABLE Th_LinkTarafHGroupsUser (
+   CodeGroup BIGINT NOT NULL,
+   CodeUser INT NOT NULL
+)
+GO
+
+-- The cash desks and petty-cash holders a user may work with; a user delete clears them.
+CREATE TABLE Trs_SandoghUsers (
+   CodeSandogh BIGINT NOT NULL,
+   CodeUser INT NOT NULL
+)
+GO
+
+CREATE TABLE Khz_TankhahUser (
+   CodeTankhahdar BIGINT NOT NULL,
+   CodeUser INT NOT NULL
+)
+GO
+
+-- Writes a key's value in a section: the row is updated when it stands, else inserted.
+CREATE PROCEDURE Sp_KeyValue
+   @Key NVARCHAR(100),
+   @Value NVARCHAR(MAX),
+   @Section NVARCHAR(100)
+AS
+BEGIN
+   IF EXISTS (SELECT 1 FROM KeyValue WHERE Key_ = @Key AND Tozihat = @Section)
+      UPDATE KeyValue SET Value_ = @Value WHERE Key_ = @Key AND Tozihat = @Section
+   ELSE
+      INSERT INTO KeyValue (Key_, Value_, Tozihat) VALUES (@Key, @Value, @Section)
+END
 GO

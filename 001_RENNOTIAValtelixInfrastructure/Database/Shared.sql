@@ -43,6 +43,7 @@ GO
 CREATE TABLE Gn_ShobehUsers (
    CodeShobeh BIGINT NOT NULL,
    CodeUser INT NOT NULL,
+   IsDefault BIT NULL,
    PRIMARY KEY (CodeShobeh, CodeUser)
 )
 GO
@@ -102,6 +103,7 @@ CREATE TABLE HS_ArzPrices (
    CodeArz BIGINT NOT NULL,
    PriceInReal DECIMAL(28, 6) NOT NULL,
    AzDateTime DATETIME NOT NULL,
+   TaTime NVARCHAR(8) NULL,
    Tozihat NVARCHAR(MAX) NULL
 )
 GO

@@ -1,0 +1,164 @@
+using RENNOTIA.Valtelix.Application.Exceptions;
+using RENNOTIA.Valtelix.Application.Features.General.Branch.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.Branch.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.CurrencyRate.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.CurrencyRate.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.CurrencyType.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.CurrencyType.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.Role.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.Role.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.User.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.User.Queries;
+using Xunit;
+
+namespace RENNOTIA.Valtelix.Tests;
+
+/// <summary>
+/// The General module's jobs through the started program: requests with no route go through its
+/// IMediator in a signed-in scope.
+/// </summary>
+public class GeneralModuleTests : IClassFixture<StandInProgram>
+{
+    private readonly StandInProgram _program;
+
+    public GeneralModuleTests(StandInProgram program) => _program = program;
+
+    [Fact]
+    public async Task Currency_types_are_made_listed_and_deleted()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        var dollar = (await _program.SendAsync(new CreateCurrencyTypeCommand { Name = "Dollar", DecimalCount = 2, Summary = "US" })).Data;
+        var euro = (await _program.SendAsync(new CreateCurrencyTypeCommand { Name = "Euro", DecimalCount = 2 })).Data;
+        Assert.NotEqual(dollar, euro);
+
+        var list = (await _program.SendAsync(new GetListCurrencyTypeQuery { Filter = "WHERE 1=1", Sort = "Code", PageNo = 1 })).Data.Result.Select(c => c.Name).ToList();
+        Assert.Contains("Dollar", list);
+        Assert.Contains("Euro", list);
+        Assert.Equal("US", (await _program.SendAsync(new GetCurrencyTypeQuery { Code = dollar })).Data.Summary);
+
+        await _program.SendAsync(new DeleteCurrencyTypeCommand { Code = euro });
+        Assert.Null((await _program.SendAsync(new GetCurrencyTypeQuery { Code = euro })).Data);
+
+        // A second base currency is refused while the company has one.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCurrencyTypeCommand { Name = "Gold", IsBase = true }));
+    }
+
+    [Fact]
+    public async Task Currency_rates_are_made_and_read_by_date()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        var pound = (await _program.SendAsync(new CreateCurrencyTypeCommand { Name = "Pound", DecimalCount = 2 })).Data;
+        await _program.SendAsync(new CreateCurrencyRateCommand { CurrencyTypeCode = pound, Rate = 500, FromDate = new DateTime(2025, 1, 1) });
+        await _program.SendAsync(new CreateCurrencyRateCommand { CurrencyTypeCode = pound, Rate = 600, FromDate = new DateTime(2025, 2, 1) });
+
+        var rates = (await _program.SendAsync(new GetAllCurrencyRateQuery { Filter = "WHERE 1=1", Sort = "Code", PageNo = 1 })).Data.Result.Where(r => r.CurrencyTypeCode == pound).ToList();
+        Assert.Equal(2, rates.Count);
+        var january = (await _program.SendAsync(new GetCurrencyRateByDateQuery { CurrencyTypeCode = pound, Date = new DateTime(2025, 1, 20) })).Data;
+        Assert.Equal(500m, january.Rate);
+
+        // A currency with rates is not deleted, and a rate needs its currency.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteCurrencyTypeCommand { Code = pound }));
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCurrencyRateCommand { Rate = 1, FromDate = DateTime.Today }));
+    }
+
+    [Fact]
+    public async Task Key_values_are_written_and_read_back_by_section()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        await _program.SendAsync(new SetKeyValueCommand { Key = "Theme", Value = "dark" });
+        await _program.SendAsync(new SetKeyValueCommand { Key = "Theme", Value = "light", Section = "Shop" });
+        await _program.SendAsync(new SetKeyValueCommand { Key = "Theme", Value = "blue" });
+
+        Assert.Equal("blue", (await _program.SendAsync(new GetKeyValueQuery { Key = "Theme" })).Data);
+        Assert.Equal("light", (await _program.SendAsync(new GetKeyValueQuery { Key = "Theme", Description = "Shop" })).Data);
+        Assert.Single(await _program.QueryAsync<string>("SELECT Value_ FROM KeyValue WHERE Key_ = 'Theme' AND Tozihat = 'Public'"));
+    }
+
+    [Fact]
+    public async Task Roles_are_listed_checked_and_deleted()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        // Roles and their limits are made by the desktop program: no command of this one makes them.
+        await _program.ExecuteAsync(@"INSERT INTO Gn_Rols (Code, Name, IsWebRol) VALUES (11, N'Cashier', 1), (12, N'Clerk', 1), (13, N'Desktop', 0);
+INSERT INTO Gn_RolLimits (CodeRol, FormName, ItemName, TypeCode) VALUES (12, N'N_Web_Sl_ListGheymat', N'-1', 1)");
+
+        var roles = (await _program.SendAsync(new GetAllRoleQuery())).Data.Select(r => r.Name).ToList();
+        Assert.Contains("Cashier", roles);
+        Assert.Contains("Clerk", roles);
+        Assert.DoesNotContain("Desktop", roles);
+
+        // The admin user has no limits.
+        Assert.True((await _program.SendAsync(new CheckRoleFormLimitQuery { FormId = "N_Web_Sl_ListGheymat" })).Data);
+
+        await _program.SendAsync(new DeleteRoleCommand { Code = 11 });
+        Assert.DoesNotContain("Cashier", (await _program.SendAsync(new GetAllRoleQuery())).Data.Select(r => r.Name));
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteRoleCommand { Code = 99 }));
+    }
+
+    [Fact]
+    public async Task Role_form_limit_stops_a_user_whose_role_holds_the_form()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        await _program.ExecuteAsync(@"INSERT INTO Gn_Rols (Code, Name, IsWebRol) VALUES (21, N'Seller', 1);
+INSERT INTO Gn_RolLimits (CodeRol, FormName, ItemName, TypeCode) VALUES (21, N'N_Web_Sl_ListGheymat', N'-1', 1), (21, N'N_Web_Other', N'Save', 3)");
+        var seller = (await _program.SendAsync(new CreateUserCommand { Name = "seller", Password = "1", CorrespondentCode = 1, IsActive = true, Roles = new long[] { 21 } })).Data;
+
+        _program.LoginInfo!.UserCode = seller;
+        _program.LoginInfo.IsAdminUser = false;
+        try
+        {
+            Assert.False((await _program.SendAsync(new CheckRoleFormLimitQuery { FormId = "N_Web_Sl_ListGheymat" })).Data);
+            // A button limit does not close the whole form.
+            Assert.True((await _program.SendAsync(new CheckRoleFormLimitQuery { FormId = "N_Web_Other" })).Data);
+        }
+        finally
+        {
+            await SignedIn.CreateClientAsync(_program);
+        }
+
+        // A role a user holds is not deleted.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteRoleCommand { Code = 21 }));
+    }
+
+    [Fact]
+    public async Task Users_are_made_listed_and_deleted_with_their_links()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        await _program.ExecuteAsync("INSERT INTO Gn_Rols (Code, Name, IsWebRol) VALUES (31, N'Stock', 1)");
+        var ali = (await _program.SendAsync(new CreateUserCommand { Name = "ali", Password = "1", CorrespondentCode = 1, IsActive = true, MobileNo = "09121234567", Roles = new long[] { 31 } })).Data;
+        var reza = (await _program.SendAsync(new CreateUserCommand { Name = "reza", Password = "2", CorrespondentCode = 1, IsActive = true })).Data;
+
+        var names = (await _program.SendAsync(new GetAllUserQuery { Filter = "WHERE 1=1", Sort = "Code", PageNo = 1 })).Data.Result.Select(u => u.Name).ToList();
+        Assert.Contains("ali", names);
+        Assert.Contains("reza", names);
+
+        await _program.SendAsync(new DeleteUserCommand { Code = ali });
+        Assert.Empty(await _program.QueryAsync<int>("SELECT UserCode FROM LUsers WHERE UserCode = @Code", new { Code = ali }));
+        Assert.Empty(await _program.QueryAsync<int>("SELECT CodeUser FROM Gn_RolsUsers WHERE CodeUser = @Code", new { Code = ali }));
+        Assert.Single(await _program.QueryAsync<int>("SELECT UserCode FROM LUsers WHERE UserCode = @Code", new { Code = reza }));
+
+        // A name already taken is refused.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateUserCommand { Name = "reza", Password = "3", CorrespondentCode = 1 }));
+    }
+
+    [Fact]
+    public async Task Branches_are_made_updated_and_the_default_one_read()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        var north = (await _program.SendAsync(new CreateBranchCommand { Name = "North", IsActive = true })).Data;
+        var south = (await _program.SendAsync(new CreateBranchCommand { Name = "South", IsActive = true })).Data;
+        Assert.Equal(north + 1, south);
+        await _program.SendAsync(new UpdateBranchCommand { Code = south, Name = "South side", IsActive = false });
+
+        // A user's default branch is set by the desktop program.
+        await _program.ExecuteAsync("INSERT INTO Gn_ShobehUsers (CodeShobeh, CodeUser, IsDefault) VALUES (@North, 1, 0), (@South, 1, 1)", new { North = north, South = south });
+        var current = (await _program.SendAsync(new GetCurrentBranchQuery { UserCode = 1, DatabaseName = "ValtelixPlus" })).Data;
+        Assert.Equal(south, current.Code);
+        Assert.Equal("South side", current.Name);
+
+        await _program.SendAsync(new DeleteBranchCommand { Code = north });
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM GN_Shobeh WHERE Code = @Code", new { Code = north }));
+    }
+}
