@@ -9,7 +9,17 @@ CREATE TABLE TarafH (
    MobileNo NVARCHAR(50) NULL,
    CodeMelli NVARCHAR(20) NULL,
    Tozihat NVARCHAR(MAX) NULL,
-   IsActive BIT NULL
+   IsActive BIT NULL,
+   CodeGrp BIGINT NULL
+)
+GO
+
+-- Correspondent groups; a group's users (Th_LinkTarafHGroupsUser) see its correspondents unless IsAllUserCredit.
+CREATE TABLE Th_TarafHGroups (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL,
+   Tozihat NVARCHAR(MAX) NULL,
+   IsAllUserCredit BIT NULL
 )
 GO
 
@@ -83,4 +93,22 @@ BEGIN
    ELSE
       INSERT INTO KeyValue (Key_, Value_, Tozihat) VALUES (@Key, @Value, @Section)
 END
+GO
+
+-- Bulletins (announcements) shown to the users between two Persian dates.
+CREATE TABLE Ed_Boltan (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL,
+   Body NVARCHAR(MAX) NULL,
+   DateValidFrom NVARCHAR(10) NULL,
+   DateValidTo NVARCHAR(10) NULL,
+   TimeValidFrom NVARCHAR(8) NULL,
+   TimeValidTo NVARCHAR(8) NULL,
+   Active BIT NULL,
+   WebLink NVARCHAR(500) NULL,
+   DateCreate NVARCHAR(10) NULL,
+   IconImage VARBINARY(MAX) NULL,
+   AttCodes NVARCHAR(MAX) NULL,
+   IsModal BIT NULL
+)
 GO

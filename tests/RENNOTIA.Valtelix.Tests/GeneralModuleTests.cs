@@ -1,6 +1,11 @@
 using RENNOTIA.Valtelix.Application.Exceptions;
 using RENNOTIA.Valtelix.Application.Features.General.Branch.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Branch.Queries;
+using RENNOTIA.Valtelix.Application.Enums.General.Bulletin;
+using RENNOTIA.Valtelix.Application.Features.General.Bulletin.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.Bulletin.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.CurrencyRate.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.CurrencyRate.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.CurrencyType.Commands;
@@ -160,5 +165,52 @@ INSERT INTO Gn_RolLimits (CodeRol, FormName, ItemName, TypeCode) VALUES (21, N'N
 
         await _program.SendAsync(new DeleteBranchCommand { Code = north });
         Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM GN_Shobeh WHERE Code = @Code", new { Code = north }));
+    }
+
+    [Fact]
+    public async Task Correspondent_groups_are_made_with_their_users_and_deleted()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        var buyers = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Buyers", Summary = "retail", IsAllUserCredit = false, Users = new[] { 1 } })).Data;
+        var sellers = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Sellers", Users = Array.Empty<int>() })).Data;
+
+        var all = (await _program.SendAsync(new GetAllCorrespondentGroupQuery { Filter = "WHERE 1=1", Sort = "Code", PageNo = 1 })).Data;
+        Assert.Equal(new[] { "Buyers", "Sellers" }, all.Result.Select(g => g.Name));
+        var detail = (await _program.SendAsync(new GetCorrespondentGroupQuery { Code = buyers })).Data;
+        Assert.Equal("admin", Assert.Single(detail.Users).Name);
+
+        await _program.SendAsync(new UpdateCorrespondentGroupCommand { Code = buyers, Name = "Buyers", Users = Array.Empty<int>() });
+        Assert.Empty((await _program.SendAsync(new GetCorrespondentGroupQuery { Code = buyers })).Data.Users);
+
+        // A group holding a correspondent is not deleted; an empty one is.
+        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, CodeGrp) VALUES (501, N'Reza', @Group)", new { Group = sellers });
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteCorrespondentGroupCommand { Code = sellers }));
+        await _program.SendAsync(new DeleteCorrespondentGroupCommand { Code = buyers });
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Th_TarafHGroups WHERE Code = @Code", new { Code = buyers }));
+
+        // A name already taken is refused.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Sellers", Users = Array.Empty<int>() }));
+    }
+
+    [Fact]
+    public async Task Bulletins_are_made_and_only_the_valid_ones_listed_as_valid()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        var current = (await _program.SendAsync(new CreateBulletinCommand { Name = "Holiday", Body = "Closed on Friday", FromDateLocal = "1400/01/01", ToDateLocal = "1499/12/29", FromTime = "08:00", ToTime = "18:00", IsActive = true, FileName = "" })).Data;
+        var old = (await _program.SendAsync(new CreateBulletinCommand { Name = "Old news", Body = "Past", FromDateLocal = "1400/01/01", ToDateLocal = "1400/12/29", FromTime = "08:00", ToTime = "18:00", IsActive = true, FileName = "" })).Data;
+
+        var all = (await _program.SendAsync(new GetAllBulletinQuery { ValidationState = BulletinValidationState.All })).Data.Result.Select(b => b.Name).ToList();
+        Assert.Contains("Holiday", all);
+        Assert.Contains("Old news", all);
+        var valid = (await _program.SendAsync(new GetAllBulletinQuery { ValidationState = BulletinValidationState.Valid })).Data.Result.Select(b => b.Name).ToList();
+        Assert.Equal(new[] { "Holiday" }, valid);
+
+        await _program.SendAsync(new UpdateBulletinCommand { Code = current, Name = "Holiday", Body = "Closed on Saturday", FromDateLocal = "1400/01/01", ToDateLocal = "1499/12/29", FromTime = "08:00", ToTime = "18:00", IsActive = true, FileName = "" });
+        Assert.Equal("Closed on Saturday", (await _program.SendAsync(new GetBulletinQuery { Code = current })).Data.Body);
+
+        await _program.SendAsync(new DeleteBulletinCommand { Code = old });
+        Assert.Null((await _program.SendAsync(new GetBulletinQuery { Code = old })).Data);
+
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateBulletinCommand { Name = "", Body = "x", FromDateLocal = "1400/01/01", ToDateLocal = "1400/01/02", FromTime = "08:00", ToTime = "09:00", FileName = "" }));
     }
 }
