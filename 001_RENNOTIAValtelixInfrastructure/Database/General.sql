@@ -10,7 +10,8 @@ CREATE TABLE TarafH (
    CodeMelli NVARCHAR(20) NULL,
    Tozihat NVARCHAR(MAX) NULL,
    IsActive BIT NULL,
-   CodeGrp BIGINT NULL
+   CodeGrp BIGINT NULL,
+   Email NVARCHAR(200) NULL
 )
 GO
 
@@ -110,5 +111,84 @@ CREATE TABLE Ed_Boltan (
    IconImage VARBINARY(MAX) NULL,
    AttCodes NVARCHAR(MAX) NULL,
    IsModal BIT NULL
+)
+GO
+
+-- Alarms: the schedule of a user task (from/to date and time, cycle, week days, repeat), with its last run.
+CREATE TABLE Gn_Alarm (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   AzDate NVARCHAR(10) NULL,
+   TaDate NVARCHAR(10) NULL,
+   AzTime NVARCHAR(8) NULL,
+   TaTime NVARCHAR(8) NULL,
+   Every SMALLINT NULL,
+   LimitStr NVARCHAR(50) NULL,
+   AlarmType SMALLINT NULL,
+   RetryCount SMALLINT NULL,
+   RetryType SMALLINT NULL,
+   SnoozeOnMH SMALLINT NULL,
+   SnoozeEvery SMALLINT NULL,
+   RegDate DATETIME NULL,
+   Dismissed BIT NOT NULL DEFAULT 0,
+   CodeUser INT NULL,
+   LastSnoozeDate NVARCHAR(10) NULL,
+   LastSnooze NVARCHAR(8) NULL,
+   SnoozeCycle INT NULL
+)
+GO
+
+-- Message templates (the SMS and e-mail texts a user task sends).
+CREATE TABLE GN_SmsDefaults (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   Title NVARCHAR(200) NULL,
+   Message NVARCHAR(MAX) NULL,
+   EventCode INT NULL
+)
+GO
+
+-- User tasks: what runs (a message, a report, an auto-print) when the trigger fires, on the schedule of its alarm.
+CREATE TABLE Gn_TaskList (
+   Code INT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NULL,
+   RegDate NVARCHAR(10) NULL,
+   IsActive BIT NULL,
+   TextTemplate BIGINT NULL,
+   RunOn INT NULL,
+   CodeAlarm BIGINT NULL,
+   Dsc NVARCHAR(MAX) NULL,
+   CndFieldL1 INT NULL,
+   CndOpL1 INT NULL,
+   CndValueL1 NVARCHAR(200) NULL,
+   AndOr2 INT NULL,
+   CndFieldL2 INT NULL,
+   CndOpL2 INT NULL,
+   CndValueL2 NVARCHAR(200) NULL,
+   AndOr3 INT NULL,
+   CndFieldL3 INT NULL,
+   CndOpL3 INT NULL,
+   CndValueL3 NVARCHAR(200) NULL,
+   SendOnCount SMALLINT NULL,
+   SendOnMinHour INT NULL,
+   SendAfterBefor INT NULL,
+   SendAfterDoc INT NULL,
+   CodeType SMALLINT NULL,
+   UserNotify BIGINT NULL,
+   RunState SMALLINT NULL,
+   PerHourMinute INT NULL,
+   ActionType INT NULL,
+   ReportCode NVARCHAR(50) NULL,
+   ReportParameters NVARCHAR(MAX) NULL
+)
+GO
+
+CREATE TABLE Gn_TaskList_Condition (
+   Code INT NOT NULL PRIMARY KEY,
+   TaskCode INT NOT NULL,
+   FieldName NVARCHAR(200) NULL,
+   FieldType INT NULL,
+   Operator INT NULL,
+   LogicalOperator INT NULL,
+   OperandValue1 NVARCHAR(200) NULL,
+   OperandValue2 NVARCHAR(200) NULL
 )
 GO

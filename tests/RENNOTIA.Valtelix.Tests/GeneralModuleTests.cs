@@ -14,7 +14,14 @@ using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.Role.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Role.Queries;
+using RENNOTIA.Valtelix.Application.DTOs.General.UserTask;
+using RENNOTIA.Valtelix.Application.Enums.General;
+using RENNOTIA.Valtelix.Application.Features.General.SmsTemplate.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.User.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.UserTask.Queries;
+using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Commands;
+using RENNOTIA.Valtelix.Domain.Enums.General;
 using RENNOTIA.Valtelix.Application.Features.General.User.Queries;
 using Xunit;
 
@@ -212,5 +219,53 @@ INSERT INTO Gn_RolLimits (CodeRol, FormName, ItemName, TypeCode) VALUES (21, N'N
         Assert.Null((await _program.SendAsync(new GetBulletinQuery { Code = old })).Data);
 
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateBulletinCommand { Name = "", Body = "x", FromDateLocal = "1400/01/01", ToDateLocal = "1400/01/02", FromTime = "08:00", ToTime = "09:00", FileName = "" }));
+    }
+
+    [Fact]
+    public async Task Message_templates_are_exported_to_excel()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        await _program.SendAsync(new CreateSmsTemplateCommand { Title = "Welcome", Message = "Hello {Name}", EventCode = 1 });
+        await _program.SendAsync(new CreateSmsTemplateCommand { Title = "Reminder", Message = "Your invoice is due", EventCode = 2 });
+
+        var file = (await _program.SendAsync(new GetExcelSmsTemplateQuery { Filter = "WHERE Title LIKE N'%e%'", Sort = "Code", Columns = "Code,Title,Message" })).Data;
+        Assert.Contains("temp_attachment/", file);
+    }
+
+    [Fact]
+    public async Task User_tasks_are_made_with_their_alarm_listed_switched_and_deleted()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        var template = (await _program.SendAsync(new CreateSmsTemplateCommand { Title = "Birthday", Message = "Happy birthday", EventCode = 3 })).Data;
+        CreateUserTaskCommand NewTask(string name) => new()
+        {
+            Name = name,
+            IsActive = true,
+            Trigger = new UserTaskTriggerParamDto
+            {
+                Type = UserTaskTriggerType.Specificscheduler,
+                Schedule = new UserTaskScheduleParamDto { Cycle = CycleType.Weekly, CycleWeek = new List<WeekDays> { WeekDays.Saturday, WeekDays.Monday } },
+            },
+            Message = new UserTaskMessageParamDto { SmsTemplateCode = (int)template, SendType = 1, TimeType = UserTaskTimeType.Day, ValueType = 1 },
+            FromDateLocal = "1400/01/01",
+            FromTime = "08:00",
+        };
+        var greet = (await _program.SendAsync(NewTask("Greet"))).Data;
+        var remind = (await _program.SendAsync(NewTask("Remind"))).Data;
+
+        var tasks = (await _program.SendAsync(new GetAllUserTaskQuery { TiggerType = UserTaskTriggerType.Specificscheduler })).Data.Result.ToList();
+        Assert.Equal(new[] { "Greet", "Remind" }, tasks.Select(t => t.Name).OrderBy(n => n));
+        var one = (await _program.SendAsync(new GetUserTaskQuery { Code = (int)greet })).Data;
+        Assert.Equal("0101000", one.WeekDaysStr);
+        Assert.Equal("Birthday", one.SmsTemplateName);
+
+        await _program.SendAsync(new ChangeStateUserTaskCommand { Code = (int)remind, IsActive = false });
+        Assert.False((await _program.SendAsync(new GetUserTaskQuery { Code = (int)remind })).Data.IsActive);
+
+        var alarm = (await _program.QueryAsync<long>("SELECT CodeAlarm FROM Gn_TaskList WHERE Code = @Code", new { Code = greet })).Single();
+        await _program.SendAsync(new DeleteUserTaskCommand { Code = (int)greet });
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Gn_Alarm WHERE Code = @Code", new { Code = alarm }));
+
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(NewTask("")));
     }
 }
