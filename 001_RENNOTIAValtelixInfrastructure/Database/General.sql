@@ -192,3 +192,132 @@ CREATE TABLE Gn_TaskList_Condition (
    OperandValue2 NVARCHAR(200) NULL
 )
 GO
+
+-- The e-mails waiting to be sent and the ones sent (with the last send error).
+CREATE TABLE Gn_Email_Center (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   MsgText NVARCHAR(MAX) NULL,
+   EmailAddress NVARCHAR(200) NULL,
+   ActiveDate NVARCHAR(10) NULL,
+   ActiveTime NVARCHAR(8) NULL,
+   RegDate NVARCHAR(10) NULL,
+   RegTime NVARCHAR(8) NULL,
+   ReportCode NVARCHAR(50) NULL,
+   ReportParameters NVARCHAR(MAX) NULL,
+   SendReciveDate NVARCHAR(10) NULL,
+   SendReciveTime NVARCHAR(8) NULL,
+   LastError NVARCHAR(MAX) NULL
+)
+GO
+
+-- The SMS messages waiting to be sent and the ones sent, with the provider's answer.
+CREATE TABLE Gn_SmsCenter (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   TelNo NVARCHAR(50) NULL,
+   ActiveDate NVARCHAR(10) NULL,
+   ActiveTime NVARCHAR(8) NULL,
+   SmsState INT NULL,
+   RegDate NVARCHAR(10) NULL,
+   RegTime NVARCHAR(8) NULL,
+   MsgText NVARCHAR(MAX) NULL,
+   Priority INT NULL,
+   DeliveryState INT NULL,
+   CodeSmsService INT NULL,
+   SendReciveDate NVARCHAR(10) NULL,
+   SendReciveTime NVARCHAR(8) NULL,
+   LastError NVARCHAR(MAX) NULL,
+   ReturnID NVARCHAR(100) NULL
+)
+GO
+
+-- Correspondents by mobile number with their full name, as the SMS list shows the receiver.
+CREATE VIEW V_TarafHesab
+AS
+SELECT
+   Code,
+   FullName = LTRIM(RTRIM(ISNULL(Name, N'') + N' ' + ISNULL(Famil, N''))),
+   MobileNo
+FROM TarafH
+GO
+
+-- Files attached to a document, by module (GroupName) and document key (SanadKey).
+CREATE TABLE Gn_Attachs (
+   Id BIGINT IDENTITY(1,1) PRIMARY KEY,
+   GroupName NVARCHAR(50) NULL,
+   SanadKey NVARCHAR(100) NULL,
+   DateAttach DATETIME NULL,
+   Caption NVARCHAR(200) NULL,
+   FileName NVARCHAR(200) NULL,
+   AttachData VARBINARY(MAX) NULL
+)
+GO
+
+-- The company's own reports (IsNew 1) and the system's printed forms, by group and language.
+CREATE TABLE TblReports (
+   Code INT NOT NULL,
+   IsNew BIT NOT NULL DEFAULT 0,
+   RepName NVARCHAR(200) NULL,
+   RepGrp NVARCHAR(100) NULL,
+   Lang NVARCHAR(5) NULL,
+   PRIMARY KEY (Code, IsNew)
+)
+GO
+
+-- A report group's datasets and the parameters they ask for.
+CREATE TABLE Gn_ReportEntityDatasets (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   CodeEntity BIGINT NOT NULL
+)
+GO
+
+CREATE TABLE Gn_ReportDataSetParams (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   CodeEntDatatSet BIGINT NOT NULL,
+   CtrlName NVARCHAR(100) NULL,
+   CtrlCaption NVARCHAR(200) NULL,
+   DefSqlValue NVARCHAR(MAX) NULL,
+   ListSql NVARCHAR(MAX) NULL,
+   SystemId INT NULL,
+   CtrlType NVARCHAR(50) NULL,
+   Tozihat NVARCHAR(MAX) NULL,
+   Radif INT NULL
+)
+GO
+
+USE ValtelixPlusExtDbApp
+GO
+
+-- The reports the program ships with, shared by every company.
+CREATE TABLE Gn_tblReports (
+   Code INT NOT NULL PRIMARY KEY,
+   RepName NVARCHAR(200) NULL,
+   RepGrp NVARCHAR(100) NULL,
+   Lang NVARCHAR(5) NULL
+)
+GO
+
+CREATE TABLE Gn_ReportEntity (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   ReportGroup NVARCHAR(100) NOT NULL
+)
+GO
+
+CREATE TABLE Gn_ReportEntityDatasets (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   CodeEntity BIGINT NOT NULL
+)
+GO
+
+CREATE TABLE Gn_ReportDataSetParams (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   CodeEntDatatSet BIGINT NOT NULL,
+   CtrlName NVARCHAR(100) NULL,
+   CtrlCaption NVARCHAR(200) NULL,
+   DefSqlValue NVARCHAR(MAX) NULL,
+   ListSql NVARCHAR(MAX) NULL,
+   SystemId INT NULL,
+   CtrlType NVARCHAR(50) NULL,
+   Tozihat NVARCHAR(MAX) NULL,
+   Radif INT NULL
+)
+GO

@@ -1,21 +1,30 @@
 using RENNOTIA.Valtelix.Application.Exceptions;
+using RENNOTIA.Valtelix.Application.Features.General.Attachment.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Branch.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Branch.Queries;
 using RENNOTIA.Valtelix.Application.Enums.General.Bulletin;
 using RENNOTIA.Valtelix.Application.Features.General.Bulletin.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Bulletin.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.CompanyInfo.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.CompanyInfo.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.CurrencyRate.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.CurrencyRate.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.CurrencyType.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.CurrencyType.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.EmailCenter.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.EmailCenter.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.Report.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.Role.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Role.Queries;
 using RENNOTIA.Valtelix.Application.DTOs.General.UserTask;
 using RENNOTIA.Valtelix.Application.Enums.General;
+using RENNOTIA.Valtelix.Application.Enums.General.Sms;
+using RENNOTIA.Valtelix.Application.Features.General.Sms.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.Sms.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.SmsTemplate.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.User.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands;
@@ -23,6 +32,7 @@ using RENNOTIA.Valtelix.Application.Features.General.UserTask.Queries;
 using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Commands;
 using RENNOTIA.Valtelix.Domain.Enums.General;
 using RENNOTIA.Valtelix.Application.Features.General.User.Queries;
+using RENNOTIA.Valtelix.Domain.Enums;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -267,5 +277,94 @@ INSERT INTO Gn_RolLimits (CodeRol, FormName, ItemName, TypeCode) VALUES (21, N'N
         Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Gn_Alarm WHERE Code = @Code", new { Code = alarm }));
 
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(NewTask("")));
+    }
+
+    [Fact]
+    public async Task Company_info_is_updated_and_keeps_its_owner_when_none_is_given()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        await _program.SendAsync(new UpdateCompanyInfoCommand { OwnerName = "Owner one", Name = "Acme", Tel = "021-1", Stamp = new byte[] { 1, 2 } });
+        await _program.SendAsync(new UpdateCompanyInfoCommand { Name = "Acme Trading", Tel = "021-2", IsReal = true, Stamp = new byte[] { 1, 2 } });
+
+        var info = (await _program.SendAsync(new GetCompanyInfoQuery { LoadPicThumb = true })).Data;
+        Assert.Equal("Owner one", info.OwnerName);
+        Assert.Equal("Acme Trading", info.Name);
+        Assert.Equal(new byte[] { 1, 2 }, info.Stamp);
+        Assert.Null((await _program.SendAsync(new GetCompanyInfoQuery())).Data.Stamp);
+
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new UpdateCompanyInfoCommand { Name = "Acme", Summary = new string('x', 301) }));
+    }
+
+    [Fact]
+    public async Task Emails_are_queued_and_marked_sent()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        await _program.SendAsync(new CreateEmailCommand { EmailAddress = "a@example.com", Message = "Invoice 1" });
+        await _program.SendAsync(new CreateEmailCommand { EmailAddress = "b@example.com", Message = "Invoice 2" });
+
+        var waiting = (await _program.SendAsync(new GetAllEmailQuery { IsSent = false })).Data.Result.ToList();
+        Assert.Equal(new[] { "a@example.com", "b@example.com" }, waiting.Select(e => e.EmailAddress).OrderBy(a => a));
+
+        var first = waiting.Single(e => e.EmailAddress == "a@example.com").Code;
+        await _program.SendAsync(new UpdateEmailCommand { Code = first, SendDateLocal = "1405/01/01", SendTime = "10:00" });
+        var sent = (await _program.SendAsync(new GetAllEmailQuery { IsSent = true })).Data.Result;
+        Assert.Equal(first, Assert.Single(sent).Code);
+    }
+
+    [Fact]
+    public async Task Sms_messages_wait_with_their_receiver_and_are_deleted()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil, MobileNo) VALUES (601, N'Sara', N'Karimi', '09120000001')");
+        await _program.SendAsync(new CreateSmsCommand { MobileNo = "09120000001", Message = "Your order is ready" });
+        await _program.SendAsync(new CreateSmsCommand { MobileNo = "09120000002", Message = "Welcome" });
+
+        var waiting = (await _program.SendAsync(new GetAllSmsQuery { State = SmsState.Pending_Registration })).Data.Result.ToList();
+        Assert.Equal("Sara Karimi", waiting.Single(s => s.MobileNo == "09120000001").Name);
+        Assert.Equal(2, waiting.Count);
+
+        await _program.SendAsync(new DeleteSmsCommand { Codes = waiting.Where(s => s.MobileNo == "09120000002").Select(s => s.Code) });
+        Assert.Single((await _program.SendAsync(new GetAllSmsQuery { State = SmsState.Pending_Registration })).Data.Result);
+
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateSmsCommand { MobileNo = "09120000001", Message = "" }));
+    }
+
+    [Fact]
+    public async Task Attachments_are_stored_under_their_module_moved_and_deleted()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        await _program.SendAsync(new CreateAttachmentCommand { IssuerSystem = SystemModule.Sale, Key = "7;1403", FileName = "invoice.pdf", Data = new byte[] { 1, 2, 3 } });
+        await _program.SendAsync(new CreateAttachmentCommand { IssuerSystem = SystemModule.Hesab, Key = "7;1403", FileName = "note.txt", Data = new byte[] { 4 }, IsNote = true });
+
+        var rows = (await _program.QueryAsync<(long Id, string GroupName, string FileName)>("SELECT Id, GroupName, FileName FROM Gn_Attachs WHERE SanadKey = '7;1403' ORDER BY Id")).ToList();
+        Assert.Equal(new[] { "Sale", "HesabNote" }, rows.Select(r => r.GroupName));
+
+        await _program.SendAsync(new UpdateAttachmentCommand { Code = rows[0].Id, IssuerSystem = SystemModule.Sale, Key = "8;1403" });
+        Assert.Single(await _program.QueryAsync<long>("SELECT Id FROM Gn_Attachs WHERE SanadKey = '8;1403' AND GroupName = 'Sale'"));
+
+        await _program.SendAsync(new DeleteAttachmentCommand { Code = rows[1].Id });
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Id FROM Gn_Attachs WHERE Id = @Id", new { rows[1].Id }));
+    }
+
+    [Fact]
+    public async Task Reports_of_a_group_and_their_parameters_are_read()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        // The shipped reports and the company's own come with the programs' setup: nothing here makes them.
+        await _program.ExecuteAsync(@"INSERT INTO ValtelixPlusExtDbApp..Gn_tblReports (Code, RepName, RepGrp, Lang) VALUES (1, N'Invoice', N'Sale', NULL), (2, N'Invoice EN', N'Sale', 'En'), (3, N'Cheque', N'printchak', NULL);
+INSERT INTO TblReports (Code, IsNew, RepName, RepGrp, Lang) VALUES (1, 1, N'My invoice', N'Sale', 'Fa');
+INSERT INTO ValtelixPlusExtDbApp..Gn_ReportEntity (Code, ReportGroup) VALUES (9, N'Sale');
+INSERT INTO ValtelixPlusExtDbApp..Gn_ReportEntityDatasets (Code, CodeEntity) VALUES (90, 9);
+INSERT INTO ValtelixPlusExtDbApp..Gn_ReportDataSetParams (Code, CodeEntDatatSet, CtrlName, CtrlCaption, DefSqlValue, CtrlType, Radif)
+VALUES (1, 90, N'FromYear', N'Year', N'@@SalMali', N'Combo', 2), (2, 90, N'Customer', N'Customer', NULL, NULL, 1)");
+
+        var items = (await _program.SendAsync(new GetReportItemsQuery { GroupName = "Sale" })).Data.Result.ToList();
+        Assert.Equal(new[] { "1", "1-1" }, items.Select(i => i.Code).OrderBy(c => c));
+
+        var parameters = (await _program.SendAsync(new GetReportParametersQuery { GroupName = "Sale", IsSystemic = true })).Data.ToList();
+        Assert.Equal(new[] { "Customer", "FromYear" }, parameters.Select(p => p.Name));
+        Assert.Equal(((int)ControlType.Text).ToString(), parameters[0].CtrlType);
+        Assert.Equal(((int)ControlType.Combo).ToString(), parameters[1].CtrlType);
+        Assert.Equal(_program.LoginInfo!.CurrentYear.ToString(), parameters[1].DefaultValue);
     }
 }
