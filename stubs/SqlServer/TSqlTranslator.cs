@@ -493,8 +493,10 @@ internal sealed class TSqlTranslator
             return Quote(qualifier) + "." + Quote(col);
         }
         // An unqualified name that only an APPLY gives.
-        for (var i = _applyScopes.Count - 1; i >= 0; i--)
+        for (var i = _applyScopes.Count - 1; i >= 0 && _applyScopes.Any(a => a.Count > 0); i--)
         {
+            // A name the scope's own tables give is theirs (inside an APPLY, its own FROM), not an outer APPLY's.
+            if (_fromScopes[i].SelectMany(SourceColumns).Contains(col, StringComparer.OrdinalIgnoreCase)) break;
             if (_applyScopes[i].Count == 0) continue;
             foreach (var ap in _applyScopes[i].Values)
             {
