@@ -284,6 +284,27 @@ CREATE TABLE Gn_ReportDataSetParams (
 )
 GO
 
+-- Auto-print settings: which report is printed on which printer, how many copies, for which hall or sale model and users.
+CREATE TABLE Gn_AutoPrint (
+   Code BIGINT IDENTITY(1,1) PRIMARY KEY,
+   Name NVARCHAR(200) NULL,
+   PrintType INT NULL,
+   ReportCode NVARCHAR(50) NULL,
+   PrinterName NVARCHAR(200) NULL,
+   PrintCount INT NULL,
+   InventoryCode INT NULL,
+   HallCode INT NULL,
+   SaleModelCode INT NULL,
+   Tozihat NVARCHAR(MAX) NULL
+)
+GO
+
+CREATE TABLE Gn_AutoPrintUsers (
+   GnAutoPrintCode BIGINT NOT NULL,
+   UserCode INT NOT NULL
+)
+GO
+
 USE ValtelixPlusExtDbApp
 GO
 

@@ -1,5 +1,7 @@
 using RENNOTIA.Valtelix.Application.Exceptions;
+using RENNOTIA.Valtelix.Application.Features.General.Alarm.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Attachment.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.AutoPrint.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.Branch.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Branch.Queries;
 using RENNOTIA.Valtelix.Application.Enums.General.Bulletin;
@@ -33,6 +35,7 @@ using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Commands;
 using RENNOTIA.Valtelix.Domain.Enums.General;
 using RENNOTIA.Valtelix.Application.Features.General.User.Queries;
 using RENNOTIA.Valtelix.Domain.Enums;
+using Utils;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -272,7 +275,11 @@ INSERT INTO Gn_RolLimits (CodeRol, FormName, ItemName, TypeCode) VALUES (21, N'N
         await _program.SendAsync(new ChangeStateUserTaskCommand { Code = (int)remind, IsActive = false });
         Assert.False((await _program.SendAsync(new GetUserTaskQuery { Code = (int)remind })).Data.IsActive);
 
-        var alarm = (await _program.QueryAsync<long>("SELECT CodeAlarm FROM Gn_TaskList WHERE Code = @Code", new { Code = greet })).Single();
+        // Expiring a task's alarm ends its schedule now.
+        await _program.SendAsync(new ExpireAlarmCommand { Code = one.AlarmCode });
+        Assert.StartsWith(DateTime.Now.GetSystemDate(), (await _program.SendAsync(new GetUserTaskQuery { Code = (int)greet })).Data.ToDateTimeLocal);
+
+        var alarm = one.AlarmCode;
         await _program.SendAsync(new DeleteUserTaskCommand { Code = (int)greet });
         Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Gn_Alarm WHERE Code = @Code", new { Code = alarm }));
 
@@ -366,5 +373,21 @@ VALUES (1, 90, N'FromYear', N'Year', N'@@SalMali', N'Combo', 2), (2, 90, N'Custo
         Assert.Equal(((int)ControlType.Text).ToString(), parameters[0].CtrlType);
         Assert.Equal(((int)ControlType.Combo).ToString(), parameters[1].CtrlType);
         Assert.Equal(_program.LoginInfo!.CurrentYear.ToString(), parameters[1].DefaultValue);
+    }
+
+    [Fact]
+    public async Task Auto_print_settings_are_read_with_their_users()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        // Auto-print settings are made in the desktop program.
+        await _program.ExecuteAsync(@"INSERT INTO Gn_AutoPrint (Name, PrintType, ReportCode, PrinterName, PrintCount) VALUES (N'Kitchen', 1, N'12', N'EPSON', 2), (N'Bar', 2, N'13', N'HP', 1);
+INSERT INTO Gn_AutoPrintUsers (GnAutoPrintCode, UserCode) SELECT Code, 1 FROM Gn_AutoPrint WHERE Name = N'Kitchen'");
+
+        var all = (await _program.SendAsync(new GetAllAutoPrintQuery())).Data.Result.ToList();
+        Assert.Equal(new[] { "Kitchen", "Bar" }, all.Select(a => a.Name));
+        var kitchen = all[0].Code;
+        Assert.Equal(new[] { 1 }, (await _program.SendAsync(new GetAutoPrintQuery { Code = kitchen })).Data.Users);
+        Assert.Empty((await _program.SendAsync(new GetAllAutoPrintQuery { PrintType = 2 })).Data.Result.Single().Users);
+        Assert.Null((await _program.SendAsync(new GetAutoPrintQuery { Code = kitchen, PrintType = 2 })).Data);
     }
 }
