@@ -24,7 +24,6 @@ CREATE TABLE TblSanad (
    PRIMARY KEY (SalMali, Code)
 )
 GO
-
 CREATE TABLE NoteSanad (
    Code BIGINT NOT NULL,
    SalMali SMALLINT NOT NULL,
@@ -48,7 +47,6 @@ CREATE TABLE NoteSanad (
    PRIMARY KEY (SalMali, Code)
 )
 GO
-
 CREATE TABLE Tblmoain (
    Code BIGINT NOT NULL PRIMARY KEY,
    CodeKol BIGINT NULL,
@@ -60,7 +58,6 @@ CREATE TABLE Tblmoain (
    State INT NOT NULL DEFAULT 0
 )
 GO
-
 CREATE TABLE TblTafzili (
    Code BIGINT NOT NULL PRIMARY KEY,
    Id BIGINT NULL,
@@ -73,11 +70,8 @@ CREATE TABLE TblTafzili (
    EtebarBD DECIMAL(18, 4) NULL,
    EtebarBs DECIMAL(18, 4) NULL,
    CodeArz INT NULL
-   CodeShobeh BIGINT NULL,
-   CodeArz BIGINT NULL
 )
 GO
-
 CREATE TABLE Hesab_Groups (
    Code BIGINT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NULL,
@@ -85,7 +79,6 @@ CREATE TABLE Hesab_Groups (
    State INT NOT NULL DEFAULT 0
 )
 GO
-
 CREATE TABLE Tblkol (
    Code BIGINT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NULL,
@@ -95,21 +88,18 @@ CREATE TABLE Tblkol (
    Code_SoratMali INT NULL
 )
 GO
-
 CREATE TABLE TblMoainShenavar (
    CodeMoain BIGINT NOT NULL,
    CodeShenavar BIGINT NOT NULL,
    PRIMARY KEY (CodeMoain, CodeShenavar)
 )
 GO
-
 CREATE TABLE Hs_StdSummery (
    Code BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
    Summery NVARCHAR(500) NULL,
    CodeMoein BIGINT NULL
 )
 GO
-
 CREATE TABLE HS_CodeingLength (
    LenHesabGroups SMALLINT NOT NULL,
    LenKol SMALLINT NOT NULL,
@@ -118,14 +108,12 @@ CREATE TABLE HS_CodeingLength (
    LenTafsilGroups SMALLINT NOT NULL
 )
 GO
-
 -- The detail account groups: subsidiary rows under a ledger account whose State is a detail level (20, 21, 22).
 CREATE VIEW VTblMoain AS
 SELECT Mo.Code, Mo.Name, Mo.LatinName, Mo.CodeKol, Ko_State = Ko.State
 FROM Tblmoain Mo
 INNER JOIN Tblkol Ko ON Ko.Code = Mo.CodeKol
 GO
-
 -- The detail account groups with their own state (the coding settings count them).
 CREATE VIEW VTblKol_Control AS
 SELECT Mo.Code, Mo.Name, Mo.CodeKol, Mo.State
@@ -133,16 +121,13 @@ FROM Tblmoain Mo
 INNER JOIN Tblkol Ko ON Ko.Code = Mo.CodeKol
 WHERE Ko.State IN (20, 21, 22)
 GO
-
 CREATE VIEW VTblTafzili_Control AS
 SELECT Code, Id, Name, CodeMoain, State FROM TblTafzili
 GO
-
 -- The ledger accounts the detail levels' groups stand under (DetailAccountGroupDefaultAccounts), State being the level
 -- (DetailAccountLevel: Detail 21, CostCenter 20, Project 22).
 INSERT INTO Tblkol (Code, Name, State) VALUES (990, N'DetailBalance', 21), (991, N'SubsidiaryBalance', 20), (992, N'Clearing', 22)
 GO
-
 CREATE TABLE TblDetail (
    Code BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
    SalMali SMALLINT NOT NULL,
@@ -164,7 +149,6 @@ CREATE TABLE TblDetail (
    CreditCurrency DECIMAL(28, 6) NOT NULL DEFAULT 0
 )
 GO
-
 CREATE TABLE NoteDetail (
    Code BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
    SalMali SMALLINT NOT NULL,
@@ -186,59 +170,59 @@ CREATE TABLE NoteDetail (
    CreditCurrency DECIMAL(28, 6) NOT NULL DEFAULT 0
 )
 GO
-
 -- The documents' attachments (read with the document; stands nowhere else yet).
 CREATE TABLE Gn_Attachs (
    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
-   GroupName NVARCHAR(50) NULL,
-   SanadKey NVARCHAR(100) NULL,
-   DateAttach DATETIME NULL,
-   Caption NVARCHAR(200) NULL,
-   FileName NVARCHAR(260) NULL,
-   AttachData VARBINARY(MAX) NULL
-)
-GO
 
+   GroupName NVARCHAR(50) NULL,
+
+   SanadKey NVARCHAR(100) NULL,
+
+   DateAttach DATETIME NULL,
+
+   Caption NVARCHAR(200) NULL,
+
+   FileName NVARCHAR(260) NULL,
+
+   AttachData VARBINARY(MAX) NULL)
+GO
 CREATE TABLE HS_SanadTypes (
    Code INT NOT NULL PRIMARY KEY,
    Name NVARCHAR(100) NOT NULL
 )
 GO
-
 CREATE TABLE Hs_sanadMarja (
    Code BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
    CodeSanad BIGINT NULL
 )
 GO
-
 CREATE TABLE Hs_LinkConfilict (
    Link_Daftar BIGINT NULL,
    DateLinkM DATETIME NULL,
    CodeLink BIGINT NULL
 )
 GO
-
 CREATE TABLE Hs_ArtiklPassed (
    ArtiklBed BIGINT NOT NULL,
    ArtiklBes BIGINT NOT NULL,
    MablaghPass DECIMAL(28, 6) NOT NULL
 )
 GO
-
 CREATE TABLE Th_TarafHGroups (
    Code BIGINT NOT NULL PRIMARY KEY,
-   Name NVARCHAR(200) NULL
-)
-GO
 
+   Name NVARCHAR(200) NULL,
+
+   Tozihat NVARCHAR(MAX) NULL,
+
+   IsAllUserCredit BIT NULL)
+GO
 CREATE VIEW VTblDetail AS
 SELECT * FROM TblDetail
 GO
-
 CREATE VIEW V_NoteDetail AS
 SELECT * FROM NoteDetail
 GO
-
 -- The articles of the documents with their header and the ledger and group of their subsidiary account.
 CREATE VIEW V_Hs_Artikl AS
 SELECT
@@ -251,16 +235,6 @@ INNER JOIN TblSanad Sn ON Sn.Code = Dt.Sanad_No AND Sn.SalMali = Dt.SalMali
 INNER JOIN Tblmoain Mo ON Mo.Code = Dt.Moain_No
 INNER JOIN Tblkol Ko ON Ko.Code = Mo.CodeKol
 GO
-
--- A Gregorian date as its Shamsi date text (yyyy/MM/dd).
-CREATE FUNCTION GN_FN_FarsiDate (@Date DATETIME)
-RETURNS NVARCHAR(10)
-AS
-BEGIN
-   RETURN dbo.Fn_Gn_GetDate10(@Date)
-END
-GO
-
 -- A document header, in TblSanad or (by @TableName) NoteSanad. @SystemSanad is the issuer system's name or number.
 CREATE PROCEDURE Sp_Hs_InsertSanad
    @Code BIGINT,
@@ -297,7 +271,6 @@ BEGIN
          @SaderKonandeh, @TaiidKonandeh, @Tozihat, @System, @DailyCode, @CodeSanadType, @CodeOwnerShobeh)
 END
 GO
-
 -- An article of a document. The callers fill the slots between @ActiveDate and @CodeArz that they don't use with '' or NULL;
 -- @TempField1 and @TempField2 name the row of another system the article comes from.
 CREATE PROCEDURE Sp_Hs_InsertNewTblDetail
@@ -330,7 +303,6 @@ BEGIN
       @ChkNo, @ActiveDate, @TempField1, @TempField2, @CodeArz, ISNULL(@DebitCurrency, 0), ISNULL(@CreditCurrency, 0))
 END
 GO
-
 -- An article of a note (draft) document, as Sp_Hs_InsertNewTblDetail.
 CREATE PROCEDURE Sp_Hs_InsertNewNoteDetail
    @SalMali SMALLINT,
@@ -362,7 +334,6 @@ BEGIN
       @ChkNo, @ActiveDate, @TempField1, @TempField2, @CodeArz, ISNULL(@DebitCurrency, 0), ISNULL(@CreditCurrency, 0))
 END
 GO
-
 -- Numbers the fiscal year's documents in date order (then by number) into AutoCode.
 CREATE PROCEDURE Sp_Hs_SetHsSanadAutoCode
    @SalMali SMALLINT
@@ -375,7 +346,6 @@ BEGIN
     WHERE SalMali = @SalMali
 END
 GO
-
 -- The document types (AccDocumentType).
 INSERT INTO HS_SanadTypes (Code, Name) VALUES (1, N'Normal'), (2, N'Opening'), (3, N'Closing'), (4, N'End')
 GO

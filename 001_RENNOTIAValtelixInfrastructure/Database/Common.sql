@@ -40,16 +40,13 @@ CREATE TABLE TblMenuAddButtons (
    Width BIGINT NOT NULL DEFAULT 0
 )
 GO
-
 USE ValtelixPlusExtDbApp
 GO
-
 CREATE TABLE Gn_Version (
    AppBuild NVARCHAR(50) NOT NULL PRIMARY KEY,
    CreateDate DATETIME NOT NULL
 )
 GO
-
 -- One change of a version (VerA); Type 1 to 6 (added, fixed, improved, changed, security, removed), SubSystemCode the
 -- ValtelixModule, PlatFormType 1 for the web program.
 CREATE TABLE Gn_VersionChanges (

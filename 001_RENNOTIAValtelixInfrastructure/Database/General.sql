@@ -1,5 +1,5 @@
--- General.sql: the General module's objects that the issue-22 routes read - correspondents (TarafH and its view TarafHV,
--- joined by the user list, the document headers and the club invoice sender) and branches (GN_Shobeh, joined by the store list).
+-- General.sql: the General module's objects - correspondents (TarafH, TarafHV), branches (GN_Shobeh), role limits, the user
+-- links a user delete clears, and the key-value procedure (Sp_KeyValue); the shared tables stand in Shared.sql.
 
 CREATE TABLE TarafH (
    Code BIGINT NOT NULL PRIMARY KEY,
@@ -11,16 +11,17 @@ CREATE TABLE TarafH (
    Tozihat NVARCHAR(MAX) NULL,
    IsActive BIT NULL,
    Hesab_No BIGINT NULL,
-   CodeGrp BIGINT NULL
+   CodeGrp BIGINT NULL,
+   Email NVARCHAR(200) NULL
 )
 GO
-
 CREATE TABLE GN_Shobeh (
    Code BIGINT NOT NULL PRIMARY KEY,
-   Name NVARCHAR(200) NOT NULL
+   Name NVARCHAR(200) NOT NULL,
+   IsActive BIT NULL,
+   CodeTafsil BIGINT NULL
 )
 GO
-
 -- Correspondents with their full name (name and family name).
 CREATE VIEW TarafHV
 AS
@@ -35,4 +36,265 @@ SELECT
    Tozihat,
    IsActive
 FROM TarafH
+GO
+-- The limits a role puts on its users: a whole form (ItemName '-1'), a button (TypeCode 3), a general access key (TypeCode 4).
+CREATE TABLE Gn_RolLimits (
+   CodeRol BIGINT NOT NULL,
+   FormName NVARCHAR(200) NOT NULL,
+   ItemName NVARCHAR(200) NOT NULL,
+   TypeCode INT NULL
+)
+GO
+CREATE TABLE Gn_AlarmSeen (
+   CodeAlarm BIGINT NOT NULL,
+   CodeUser INT NOT NULL
+)
+GO
+CREATE TABLE Th_LinkTarafHGroupsUser (
+   CodeGroup BIGINT NOT NULL,
+   CodeUser INT NOT NULL
+)
+GO
+-- The cash desks and petty-cash holders a user may work with; a user delete clears them.
+CREATE TABLE Trs_SandoghUsers (
+   CodeSandogh BIGINT NOT NULL,
+
+   CodeUser INT NOT NULL)
+GO
+CREATE TABLE Khz_TankhahUser (
+   CodeTankhahdar BIGINT NOT NULL,
+
+   CodeUser INT NOT NULL)
+GO
+-- Writes a key's value in a section: the row is updated when it stands, else inserted.
+CREATE PROCEDURE Sp_KeyValue
+   @Key NVARCHAR(100),
+   @Value NVARCHAR(MAX),
+   @Section NVARCHAR(100)
+AS
+BEGIN
+   IF EXISTS (SELECT 1 FROM KeyValue WHERE Key_ = @Key AND Tozihat = @Section)
+      UPDATE KeyValue SET Value_ = @Value WHERE Key_ = @Key AND Tozihat = @Section
+   ELSE
+      INSERT INTO KeyValue (Key_, Value_, Tozihat) VALUES (@Key, @Value, @Section)
+END
+GO
+-- Bulletins (announcements) shown to the users between two Persian dates.
+CREATE TABLE Ed_Boltan (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL,
+   Body NVARCHAR(MAX) NULL,
+   DateValidFrom NVARCHAR(10) NULL,
+   DateValidTo NVARCHAR(10) NULL,
+   TimeValidFrom NVARCHAR(8) NULL,
+   TimeValidTo NVARCHAR(8) NULL,
+   Active BIT NULL,
+   WebLink NVARCHAR(500) NULL,
+   DateCreate NVARCHAR(10) NULL,
+   IconImage VARBINARY(MAX) NULL,
+   AttCodes NVARCHAR(MAX) NULL,
+   IsModal BIT NULL
+)
+GO
+-- Alarms: the schedule of a user task (from/to date and time, cycle, week days, repeat), with its last run.
+CREATE TABLE Gn_Alarm (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   AzDate NVARCHAR(10) NULL,
+   TaDate NVARCHAR(10) NULL,
+   AzTime NVARCHAR(8) NULL,
+   TaTime NVARCHAR(8) NULL,
+   Every SMALLINT NULL,
+   LimitStr NVARCHAR(50) NULL,
+   AlarmType SMALLINT NULL,
+   RetryCount SMALLINT NULL,
+   RetryType SMALLINT NULL,
+   SnoozeOnMH SMALLINT NULL,
+   SnoozeEvery SMALLINT NULL,
+   RegDate DATETIME NULL,
+   Dismissed BIT NOT NULL DEFAULT 0,
+   CodeUser INT NULL,
+   LastSnoozeDate NVARCHAR(10) NULL,
+   LastSnooze NVARCHAR(8) NULL,
+   SnoozeCycle INT NULL
+)
+GO
+-- Message templates (the SMS and e-mail texts a user task sends).
+CREATE TABLE GN_SmsDefaults (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   Title NVARCHAR(200) NULL,
+   Message NVARCHAR(MAX) NULL,
+   EventCode INT NULL
+)
+GO
+-- User tasks: what runs (a message, a report, an auto-print) when the trigger fires, on the schedule of its alarm.
+CREATE TABLE Gn_TaskList (
+   Code INT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NULL,
+   RegDate NVARCHAR(10) NULL,
+   IsActive BIT NULL,
+   TextTemplate BIGINT NULL,
+   RunOn INT NULL,
+   CodeAlarm BIGINT NULL,
+   Dsc NVARCHAR(MAX) NULL,
+   CndFieldL1 INT NULL,
+   CndOpL1 INT NULL,
+   CndValueL1 NVARCHAR(200) NULL,
+   AndOr2 INT NULL,
+   CndFieldL2 INT NULL,
+   CndOpL2 INT NULL,
+   CndValueL2 NVARCHAR(200) NULL,
+   AndOr3 INT NULL,
+   CndFieldL3 INT NULL,
+   CndOpL3 INT NULL,
+   CndValueL3 NVARCHAR(200) NULL,
+   SendOnCount SMALLINT NULL,
+   SendOnMinHour INT NULL,
+   SendAfterBefor INT NULL,
+   SendAfterDoc INT NULL,
+   CodeType SMALLINT NULL,
+   UserNotify BIGINT NULL,
+   RunState SMALLINT NULL,
+   PerHourMinute INT NULL,
+   ActionType INT NULL,
+   ReportCode NVARCHAR(50) NULL,
+   ReportParameters NVARCHAR(MAX) NULL
+)
+GO
+CREATE TABLE Gn_TaskList_Condition (
+   Code INT NOT NULL PRIMARY KEY,
+   TaskCode INT NOT NULL,
+   FieldName NVARCHAR(200) NULL,
+   FieldType INT NULL,
+   Operator INT NULL,
+   LogicalOperator INT NULL,
+   OperandValue1 NVARCHAR(200) NULL,
+   OperandValue2 NVARCHAR(200) NULL
+)
+GO
+-- The e-mails waiting to be sent and the ones sent (with the last send error).
+CREATE TABLE Gn_Email_Center (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   MsgText NVARCHAR(MAX) NULL,
+   EmailAddress NVARCHAR(200) NULL,
+   ActiveDate NVARCHAR(10) NULL,
+   ActiveTime NVARCHAR(8) NULL,
+   RegDate NVARCHAR(10) NULL,
+   RegTime NVARCHAR(8) NULL,
+   ReportCode NVARCHAR(50) NULL,
+   ReportParameters NVARCHAR(MAX) NULL,
+   SendReciveDate NVARCHAR(10) NULL,
+   SendReciveTime NVARCHAR(8) NULL,
+   LastError NVARCHAR(MAX) NULL
+)
+GO
+-- The SMS messages waiting to be sent and the ones sent, with the provider's answer.
+CREATE TABLE Gn_SmsCenter (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   TelNo NVARCHAR(50) NULL,
+   ActiveDate NVARCHAR(10) NULL,
+   ActiveTime NVARCHAR(8) NULL,
+   SmsState INT NULL,
+   RegDate NVARCHAR(10) NULL,
+   RegTime NVARCHAR(8) NULL,
+   MsgText NVARCHAR(MAX) NULL,
+   Priority INT NULL,
+   DeliveryState INT NULL,
+   CodeSmsService INT NULL,
+   SendReciveDate NVARCHAR(10) NULL,
+   SendReciveTime NVARCHAR(8) NULL,
+   LastError NVARCHAR(MAX) NULL,
+   ReturnID NVARCHAR(100) NULL
+)
+GO
+-- Correspondents by mobile number with their full name, as the SMS list shows the receiver.
+CREATE VIEW V_TarafHesab
+AS
+SELECT
+   Code,
+   FullName = LTRIM(RTRIM(ISNULL(Name, N'') + N' ' + ISNULL(Famil, N''))),
+   MobileNo
+FROM TarafH
+GO
+-- The company's own reports (IsNew 1) and the system's printed forms, by group and language.
+CREATE TABLE TblReports (
+   Code INT NOT NULL,
+   IsNew BIT NOT NULL DEFAULT 0,
+   RepName NVARCHAR(200) NULL,
+   RepGrp NVARCHAR(100) NULL,
+   Lang NVARCHAR(5) NULL,
+   PRIMARY KEY (Code, IsNew)
+)
+GO
+-- A report group's datasets and the parameters they ask for.
+CREATE TABLE Gn_ReportEntityDatasets (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   CodeEntity BIGINT NOT NULL
+)
+GO
+CREATE TABLE Gn_ReportDataSetParams (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   CodeEntDatatSet BIGINT NOT NULL,
+   CtrlName NVARCHAR(100) NULL,
+   CtrlCaption NVARCHAR(200) NULL,
+   DefSqlValue NVARCHAR(MAX) NULL,
+   ListSql NVARCHAR(MAX) NULL,
+   SystemId INT NULL,
+   CtrlType NVARCHAR(50) NULL,
+   Tozihat NVARCHAR(MAX) NULL,
+   Radif INT NULL
+)
+GO
+-- Auto-print settings: which report is printed on which printer, how many copies, for which hall or sale model and users.
+CREATE TABLE Gn_AutoPrint (
+   Code BIGINT IDENTITY(1,1) PRIMARY KEY,
+   Name NVARCHAR(200) NULL,
+   PrintType INT NULL,
+   ReportCode NVARCHAR(50) NULL,
+   PrinterName NVARCHAR(200) NULL,
+   PrintCount INT NULL,
+   InventoryCode INT NULL,
+   HallCode INT NULL,
+   SaleModelCode INT NULL,
+   Tozihat NVARCHAR(MAX) NULL
+)
+GO
+CREATE TABLE Gn_AutoPrintUsers (
+   GnAutoPrintCode BIGINT NOT NULL,
+   UserCode INT NOT NULL
+)
+GO
+USE ValtelixPlusExtDbApp
+GO
+-- The reports the program ships with, shared by every company.
+CREATE TABLE Gn_tblReports (
+   Code INT NOT NULL PRIMARY KEY,
+
+   RepName NVARCHAR(200) NULL,
+
+   RepGrp NVARCHAR(100) NULL,
+
+   Lang NVARCHAR(5) NULL)
+GO
+CREATE TABLE Gn_ReportEntity (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   ReportGroup NVARCHAR(100) NOT NULL
+)
+GO
+CREATE TABLE Gn_ReportEntityDatasets (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   CodeEntity BIGINT NOT NULL
+)
+GO
+CREATE TABLE Gn_ReportDataSetParams (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   CodeEntDatatSet BIGINT NOT NULL,
+   CtrlName NVARCHAR(100) NULL,
+   CtrlCaption NVARCHAR(200) NULL,
+   DefSqlValue NVARCHAR(MAX) NULL,
+   ListSql NVARCHAR(MAX) NULL,
+   SystemId INT NULL,
+   CtrlType NVARCHAR(50) NULL,
+   Tozihat NVARCHAR(MAX) NULL,
+   Radif INT NULL
+)
 GO

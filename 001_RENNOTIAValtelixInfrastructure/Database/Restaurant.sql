@@ -10,14 +10,12 @@ CREATE TABLE Res_MenuCategory (
    OrderNo INT NULL
 )
 GO
-
 CREATE TABLE Res_MenuCategory_Product (
    MenuCategoryCode SMALLINT NOT NULL,
    ProductCode BIGINT NOT NULL,
    PRIMARY KEY (MenuCategoryCode, ProductCode)
 )
 GO
-
 -- An order; Type is the service (1 dine-in, 2 and 3 the others), InvoiceSerial and InvoiceFiscalYear its invoice.
 CREATE TABLE Res_Ordering (
    Code BIGINT NOT NULL PRIMARY KEY,

@@ -6,7 +6,6 @@ CREATE TABLE Sl_PriceListType (
    Name NVARCHAR(200) NOT NULL
 )
 GO
-
 -- One price row per product, unit and (optional) property; Price0 is the default price, Price1 to Price6 the other lists.
 CREATE TABLE Sl_PriceList (
    Code INT IDENTITY(1,1) PRIMARY KEY,
@@ -22,7 +21,6 @@ CREATE TABLE Sl_PriceList (
    Price6 DECIMAL(28, 6) NULL
 )
 GO
-
 CREATE TABLE Sl_PardakhtTypes (
    Code BIGINT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NOT NULL,
@@ -30,7 +28,6 @@ CREATE TABLE Sl_PardakhtTypes (
    CodeMoadelTax SMALLINT NULL
 )
 GO
-
 -- Shopping centers; State is ShoppingCenterType (1 buy, 2 sale, 0 both), HesabNo the detail account.
 CREATE TABLE Sl_Centers (
    Code SMALLINT NOT NULL PRIMARY KEY,
@@ -40,27 +37,23 @@ CREATE TABLE Sl_Centers (
    HesabNo BIGINT NULL
 )
 GO
-
 CREATE TABLE Sl_linkSL_Centers_User (
    CodeSl_Centers SMALLINT NOT NULL,
    UserCode INT NOT NULL,
    PRIMARY KEY (CodeSl_Centers, UserCode)
 )
 GO
-
 CREATE TABLE SaleSystemParent (
    Code INT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NULL
 )
 GO
-
 CREATE TABLE SaleSystem (
    Code INT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NULL,
    ParentCode INT NULL
 )
 GO
-
 -- The treasury document a sale or warehouse document was settled by.
 CREATE TABLE Factor_TasvehTrs (
    Factor_No BIGINT NOT NULL,
@@ -69,7 +62,6 @@ CREATE TABLE Factor_TasvehTrs (
    PRIMARY KEY (Factor_Salmali, Factor_No, Id_SanadTrs)
 )
 GO
-
 -- Invoices sent to the tax office; DateFactor holds the local date (10 characters) followed by the time.
 CREATE TABLE Gn_TaxFactor (
    IdFactor BIGINT NOT NULL,
@@ -81,7 +73,6 @@ CREATE TABLE Gn_TaxFactor (
    PRIMARY KEY (SalMali, IdFactor)
 )
 GO
-
 CREATE TABLE TaxError (
    Code INT IDENTITY(1,1) PRIMARY KEY,
    SalMali SMALLINT NULL,
@@ -91,7 +82,6 @@ CREATE TABLE TaxError (
    ErrorCode NVARCHAR(100) NULL
 )
 GO
-
 -- Saves one price row (PriceListRepository runs it once a row): updates the row of the product, unit and property, or adds it.
 CREATE PROCEDURE Sp_Sl_SavePriceList
    @ProductCode BIGINT,

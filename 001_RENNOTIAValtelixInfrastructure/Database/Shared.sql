@@ -23,7 +23,6 @@ CREATE TABLE LUsers (
    State INT NOT NULL DEFAULT 1
 )
 GO
-
 CREATE TABLE Gn_Rols (
    Code BIGINT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NOT NULL,
@@ -32,21 +31,19 @@ CREATE TABLE Gn_Rols (
    IsWebRol BIT NULL
 )
 GO
-
 CREATE TABLE Gn_RolsUsers (
    CodeRols BIGINT NOT NULL,
    CodeUser INT NOT NULL,
    PRIMARY KEY (CodeRols, CodeUser)
 )
 GO
-
 CREATE TABLE Gn_ShobehUsers (
    CodeShobeh BIGINT NOT NULL,
    CodeUser INT NOT NULL,
+   IsDefault BIT NULL,
    PRIMARY KEY (CodeShobeh, CodeUser)
 )
 GO
-
 CREATE TABLE Gn_LogSystem (
    CodeRiz INT IDENTITY(1,1) PRIMARY KEY,
    TblName NVARCHAR(200) NULL,
@@ -67,7 +64,6 @@ CREATE TABLE Gn_LogSystem (
    FieldName NVARCHAR(200) NULL
 )
 GO
-
 CREATE TABLE KeyValue (
    Key_ NVARCHAR(100) NOT NULL,
    Value_ NVARCHAR(MAX) NULL,
@@ -75,7 +71,6 @@ CREATE TABLE KeyValue (
    PRIMARY KEY (Key_, Tozihat)
 )
 GO
-
 CREATE TABLE HS_SalMali (
    Code SMALLINT NOT NULL PRIMARY KEY,
    Tozihat NVARCHAR(200) NOT NULL,
@@ -86,7 +81,6 @@ CREATE TABLE HS_SalMali (
    IsActive BIT NOT NULL DEFAULT 1
 )
 GO
-
 CREATE TABLE HS_Arzha (
    Code BIGINT NOT NULL PRIMARY KEY,
    Name NVARCHAR(100) NOT NULL,
@@ -96,16 +90,15 @@ CREATE TABLE HS_Arzha (
    TaxEquivalentCode NVARCHAR(20) NULL
 )
 GO
-
 CREATE TABLE HS_ArzPrices (
    Id INT IDENTITY(1,1) PRIMARY KEY,
    CodeArz BIGINT NOT NULL,
    PriceInReal DECIMAL(28, 6) NOT NULL,
    AzDateTime DATETIME NOT NULL,
+   TaTime NVARCHAR(8) NULL,
    Tozihat NVARCHAR(MAX) NULL
 )
 GO
-
 CREATE TABLE Gn_CompanyInfo (
    Name NVARCHAR(200) NULL,
    CompanyName NVARCHAR(200) NULL,
@@ -123,7 +116,6 @@ CREATE TABLE Gn_CompanyInfo (
    Stamp VARBINARY(MAX) NULL
 )
 GO
-
 -- The Persian (solar hijri) date of a datetime as yyyy/MM/dd, the form GetSystemDate writes.
 CREATE FUNCTION Fn_Gn_GetDate10 (@Date DATETIME)
 RETURNS NVARCHAR(10)
@@ -164,7 +156,6 @@ BEGIN
    RETURN CAST(@jy AS NVARCHAR(4)) + N'/' + RIGHT(N'0' + CAST(@jm AS NVARCHAR(2)), 2) + N'/' + RIGHT(N'0' + CAST(@jd AS NVARCHAR(2)), 2)
 END
 GO
-
 -- A setting's value by its key and section (KeyValue.Tozihat holds the section: Public, a user code, ...).
 CREATE FUNCTION Fn_Gn_GetKeyValue (@Key NVARCHAR(100), @Section NVARCHAR(100))
 RETURNS NVARCHAR(MAX)
@@ -173,7 +164,6 @@ BEGIN
    RETURN (SELECT TOP 1 Value_ FROM KeyValue WHERE Key_ = @Key AND Tozihat = @Section)
 END
 GO
-
 -- One log row, called with 17 positional arguments (GenericRepository.InsertGeneralLogAsync); the arguments sent as NULL
 -- are taken as the optional columns, and the 16th, always NULL, is not stored.
 CREATE PROCEDURE Sp_Gn_InsertLog
@@ -204,10 +194,8 @@ BEGIN
       @Sended, @ComputerName, @CodeGeneration, @CodeShobeh, @TozihatLog, @ParentKeyValue, @FieldName)
 END
 GO
-
 USE ValtelixPlusExtDbApp
 GO
-
 -- A web session as the login writes it (WebSessionRepository, AutoLoginCommand); Token holds the coded login info.
 CREATE TABLE Gn_WebSessions (
    SessionId CHAR(32) NOT NULL PRIMARY KEY,
@@ -227,7 +215,6 @@ CREATE TABLE Gn_WebSessions (
    UserPosts VARCHAR(50) NULL
 )
 GO
-
 -- Lock header (LockRepository); its fields are stored coded.
 CREATE TABLE Sh1 (
    Id NVARCHAR(450) NOT NULL PRIMARY KEY,
@@ -249,7 +236,6 @@ CREATE TABLE Sh1 (
    Z NVARCHAR(MAX) NULL
 )
 GO
-
 -- Lock items (technical codes and quantities), keyed by the lock serial in A; Id is MAX + 1 set by the insert.
 CREATE TABLE Sh2 (
    Id INT NOT NULL PRIMARY KEY,
@@ -262,7 +248,6 @@ CREATE TABLE Sh2 (
    Z NVARCHAR(MAX) NULL
 )
 GO
-
 -- Names of the lock's technical codes (LockRepository.GetLockDetailNameAsync).
 CREATE TABLE Gn_Sys2 (
    c INT NOT NULL PRIMARY KEY,

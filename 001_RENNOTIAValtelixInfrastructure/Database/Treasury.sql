@@ -16,7 +16,6 @@ CREATE TABLE Trs_SanadS (
    PRIMARY KEY (SalMali, Code)
 )
 GO
-
 CREATE TABLE Trs_Rizsanad (
    CodeRiz BIGINT NOT NULL PRIMARY KEY,
    CodeSanadS BIGINT NOT NULL,
@@ -43,7 +42,6 @@ CREATE TABLE Trs_Rizsanad (
    CashFlowCode SMALLINT NULL
 )
 GO
-
 -- Bank accounts (ParentCode NULL), card terminals (ParentCode = the terminal's bank account, PosType < 100) and wallets
 -- (PosType >= 100) share one table.
 CREATE TABLE BANK (
@@ -69,7 +67,6 @@ CREATE TABLE BANK (
    WalletKey NVARCHAR(MAX) NULL
 )
 GO
-
 CREATE TABLE Gn_PosLog (
    Code BIGINT NOT NULL PRIMARY KEY,
    TransferDateTime NVARCHAR(30) NULL,
@@ -82,13 +79,11 @@ CREATE TABLE Gn_PosLog (
    CodePos BIGINT NULL
 )
 GO
-
 CREATE TABLE KHZ_Noee_Tankhahdar (
    Code BIGINT NOT NULL PRIMARY KEY,
    Name NVARCHAR(255) NOT NULL
 )
 GO
-
 CREATE TABLE KHZ_Tankhahdar (
    Code BIGINT NOT NULL PRIMARY KEY,
    Code_TarafH BIGINT NULL,
@@ -101,14 +96,6 @@ CREATE TABLE KHZ_Tankhahdar (
    Tozihat NVARCHAR(MAX) NULL
 )
 GO
-
-CREATE TABLE Khz_TankhahUser (
-   CodeUser INT NOT NULL,
-   CodeTankhahdar BIGINT NOT NULL,
-   PRIMARY KEY (CodeTankhahdar, CodeUser)
-)
-GO
-
 -- A capitalist as the lists name it.
 CREATE VIEW V_Khz_Tankhahdar
 AS
@@ -118,7 +105,6 @@ SELECT
    IsActive
 FROM KHZ_Tankhahdar
 GO
-
 -- Capital documents (a capitalist's expense documents) and their lines.
 CREATE TABLE KHZ_SanadTankhah (
    Code BIGINT NOT NULL PRIMARY KEY,
@@ -132,7 +118,6 @@ CREATE TABLE KHZ_SanadTankhah (
    CodeHs_Sanad BIGINT NULL
 )
 GO
-
 CREATE TABLE Khz_Riz_SanadTankhah (
    Code BIGINT NOT NULL PRIMARY KEY,
    Code_Sanad BIGINT NOT NULL,
@@ -147,7 +132,6 @@ CREATE TABLE Khz_Riz_SanadTankhah (
    CodeMHazineh BIGINT NULL
 )
 GO
-
 -- A capital document with its capitalist's accounts and the sum of its lines.
 CREATE VIEW v_KHZ_SanadTankhah
 AS
@@ -182,7 +166,6 @@ LEFT JOIN TblTafzili Tf4 ON Tf4.Code = Th.Hesab_No
 LEFT JOIN TblTafzili Tf5 ON Tf5.Code = T.CodeTafsil5
 LEFT JOIN TblTafzili Tf6 ON Tf6.Code = T.CodeTafsil6
 GO
-
 -- Cash desks and the users allowed on them (all users when IsAllUserCredit is 1).
 CREATE TABLE Khz_Sandogh (
    Code BIGINT NOT NULL PRIMARY KEY,
@@ -198,14 +181,6 @@ CREATE TABLE Khz_Sandogh (
    IsAllUserCredit BIT NULL
 )
 GO
-
-CREATE TABLE Trs_SandoghUsers (
-   CodeUser INT NOT NULL,
-   CodeSandogh BIGINT NOT NULL,
-   PRIMARY KEY (CodeSandogh, CodeUser)
-)
-GO
-
 -- Fund transfer requests (State 0 when made); Id_SanadTrs is the treasury document made for the request.
 CREATE TABLE Trs_DarkhastEnteghal (
    Code BIGINT NOT NULL PRIMARY KEY,
@@ -233,7 +208,6 @@ CREATE TABLE Trs_DarkhastEnteghal (
    Id_SanadTrs BIGINT NULL
 )
 GO
-
 -- Type: Application.Enums.Treasury.CostIncomeCommandType (1 = payment, else receipt).
 CREATE TABLE Trs_CashFlow (
    Code SMALLINT NOT NULL PRIMARY KEY,
@@ -243,7 +217,6 @@ CREATE TABLE Trs_CashFlow (
    IsActive BIT NULL
 )
 GO
-
 -- Cost and income types: Id is the user's identifier (text, read through GetNumeric), Code the key the insert reads
 -- through SCOPE_IDENTITY(); Type is Application.Enums.Treasury.CostIncomeCommandType (1 = cost, 2 = income).
 CREATE TABLE Trs_Hazineh_Daramad (
@@ -255,7 +228,6 @@ CREATE TABLE Trs_Hazineh_Daramad (
    CashFlowCode SMALLINT NULL
 )
 GO
-
 -- Cheque books: the sheets AzNo..TaNo of a bank account's book; PrintForm names a report of group 'printchak'.
 CREATE TABLE DASTACHAK (
    Code BIGINT NOT NULL PRIMARY KEY,
@@ -267,7 +239,6 @@ CREATE TABLE DASTACHAK (
    PrintForm NVARCHAR(50) NULL
 )
 GO
-
 CREATE TABLE CancelledChequeBookSheet (
    ChequeBookCode BIGINT NOT NULL,
    ChequeNumber BIGINT NOT NULL,
@@ -276,7 +247,6 @@ CREATE TABLE CancelledChequeBookSheet (
    PRIMARY KEY (ChequeBookCode, ChequeNumber)
 )
 GO
-
 -- Cheques: chek_in 1 for a cheque received, 0 for one issued from a cheque book (Code_Dastachak).
 CREATE TABLE CHAK (
    Code BIGINT NOT NULL PRIMARY KEY,
@@ -294,7 +264,6 @@ CREATE TABLE CHAK (
    Mablagh DECIMAL(28, 6) NULL
 )
 GO
-
 -- The Persian (solar) date of @Date as yyyy/MM/dd, as Fn_Gn_GetDate10 gives it.
 CREATE FUNCTION GN_FN_FarsiDate (@Date DATETIME)
 RETURNS NVARCHAR(10)
@@ -303,7 +272,6 @@ BEGIN
    RETURN dbo.Fn_Gn_GetDate10(@Date)
 END
 GO
-
 -- The time of day of @Date as HH:mm:ss.
 CREATE FUNCTION GetTimeOf (@Date DATETIME)
 RETURNS VARCHAR(8)
@@ -312,7 +280,6 @@ BEGIN
    RETURN CONVERT(VARCHAR(8), @Date, 108)
 END
 GO
-
 -- The digits of @Text in their order, all else left out ('CI-012a' gives '012').
 CREATE FUNCTION GetNumeric (@Text NVARCHAR(MAX))
 RETURNS NVARCHAR(MAX)
@@ -329,15 +296,5 @@ BEGIN
    RETURN @Result
 END
 GO
-
 USE ValtelixPlusExtDbApp
-GO
-
--- The program's system reports (RepGrp names the group, e.g. 'printchak' for cheque print forms; Lang NULL or 'Fa').
-CREATE TABLE Gn_tblReports (
-   Code INT NOT NULL PRIMARY KEY,
-   RepName NVARCHAR(200) NOT NULL,
-   RepGrp NVARCHAR(100) NULL,
-   Lang NVARCHAR(10) NULL
-)
 GO

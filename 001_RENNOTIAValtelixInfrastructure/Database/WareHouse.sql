@@ -6,14 +6,12 @@ CREATE TABLE Kala_Grp (
    Name NVARCHAR(200) NOT NULL
 )
 GO
-
 CREATE TABLE Kala_Unit (
    Code BIGINT NOT NULL PRIMARY KEY,
    Name NVARCHAR(100) NOT NULL,
    DecimalCount INT NULL
 )
 GO
-
 CREATE TABLE Kala (
    Code BIGINT NOT NULL PRIMARY KEY,
    Shenaseh NVARCHAR(50) NOT NULL,
@@ -24,14 +22,12 @@ CREATE TABLE Kala (
    State_Serialkala VARCHAR(10) NULL
 )
 GO
-
 CREATE TABLE LinkKala_Unit (
    CodeKala BIGINT NOT NULL,
    CodeUnit BIGINT NOT NULL,
    PRIMARY KEY (CodeKala, CodeUnit)
 )
 GO
-
 CREATE TABLE AN_SecondaryKalaUnits (
    CodeKala BIGINT NOT NULL,
    CodeUnit BIGINT NOT NULL,
@@ -39,14 +35,12 @@ CREATE TABLE AN_SecondaryKalaUnits (
    PRIMARY KEY (CodeKala, CodeUnit)
 )
 GO
-
 CREATE TABLE An_PartProperty (
    Code BIGINT NOT NULL PRIMARY KEY,
    CodeKala BIGINT NOT NULL,
    Name NVARCHAR(300) NULL
 )
 GO
-
 CREATE TABLE Anbar (
    Code BIGINT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NOT NULL,
@@ -59,14 +53,12 @@ CREATE TABLE Anbar (
    IsActive BIT NULL
 )
 GO
-
 CREATE TABLE An_linkUserAnbar (
    CodeAnbar BIGINT NOT NULL,
    UserCode INT NOT NULL,
    PRIMARY KEY (CodeAnbar, UserCode)
 )
 GO
-
 CREATE TABLE PhoneBook (
    Code INT IDENTITY(1,1) PRIMARY KEY,
    Name NVARCHAR(200) NOT NULL,
@@ -75,7 +67,6 @@ CREATE TABLE PhoneBook (
    Tozihat NVARCHAR(MAX) NULL
 )
 GO
-
 -- Document types; CodeMoadel is the fixed parent model (v_MoadelBaFactorTypes), NoeeGardesh the direction (1 in, -1 out),
 -- StateMojodi whether the type moves inventory.
 CREATE TABLE FactorTypes (
@@ -86,7 +77,6 @@ CREATE TABLE FactorTypes (
    StateMojodi INT NULL
 )
 GO
-
 -- Document header (invoice or warehouse document), keyed by fiscal year and serial.
 CREATE TABLE Factor (
    Code BIGINT NOT NULL,
@@ -128,7 +118,6 @@ CREATE TABLE Factor (
    PRIMARY KEY (SalMali, Code)
 )
 GO
-
 -- Document lines; CodeRizMabna points at the line a later line was made from.
 CREATE TABLE RizFactor (
    Code INT IDENTITY(1,1) PRIMARY KEY,
@@ -152,7 +141,6 @@ CREATE TABLE RizFactor (
    CanBeMabna BIT NULL
 )
 GO
-
 -- The fixed parent models of the document types (DocumentTypeParent); IsAnbar is 1 for the warehouse-only models.
 CREATE VIEW v_MoadelBaFactorTypes
 AS
@@ -169,7 +157,6 @@ UNION ALL SELECT 25, N'TaxPayersCorrection', CAST(0 AS BIT)
 UNION ALL SELECT 26, N'TaxPayersSaleCancel', CAST(0 AS BIT)
 UNION ALL SELECT 29, N'TaxPayersReturnPurchaseCancel', CAST(0 AS BIT)
 GO
-
 -- Document lines with their header keys and what is left of each line (its quantity less the lines made from it).
 CREATE VIEW V_An_RizSanadMandeh
 AS
@@ -190,7 +177,6 @@ SELECT
 FROM RizFactor R
 INNER JOIN Factor F ON F.Code = R.Factor_No AND F.SalMali = R.SalMali
 GO
-
 -- Document headers with their type's parent model, as the tax-office queries read them.
 CREATE VIEW V_An_SanadPrice
 AS

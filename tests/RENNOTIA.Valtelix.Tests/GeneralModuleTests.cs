@@ -1,0 +1,393 @@
+using RENNOTIA.Valtelix.Application.Exceptions;
+using RENNOTIA.Valtelix.Application.Features.General.Alarm.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.Attachment.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.AutoPrint.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.Branch.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.Branch.Queries;
+using RENNOTIA.Valtelix.Application.Enums.General.Bulletin;
+using RENNOTIA.Valtelix.Application.Features.General.Bulletin.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.Bulletin.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.CompanyInfo.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.CompanyInfo.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.CurrencyRate.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.CurrencyRate.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.CurrencyType.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.CurrencyType.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.EmailCenter.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.EmailCenter.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.Report.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.Role.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.Role.Queries;
+using RENNOTIA.Valtelix.Application.DTOs.General.UserTask;
+using RENNOTIA.Valtelix.Application.Enums.General;
+using RENNOTIA.Valtelix.Application.Enums.General.Sms;
+using RENNOTIA.Valtelix.Application.Features.General.Sms.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.Sms.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.SmsTemplate.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.User.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.UserTask.Queries;
+using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Commands;
+using RENNOTIA.Valtelix.Domain.Enums.General;
+using RENNOTIA.Valtelix.Application.Features.General.User.Queries;
+using RENNOTIA.Valtelix.Domain.Enums;
+using Utils;
+using Xunit;
+
+namespace RENNOTIA.Valtelix.Tests;
+
+/// <summary>
+/// The General module's jobs through the started program: requests with no route go through its
+/// IMediator in a signed-in scope.
+/// </summary>
+public class GeneralModuleTests : IClassFixture<StandInProgram>
+{
+    private readonly StandInProgram _program;
+
+    public GeneralModuleTests(StandInProgram program) => _program = program;
+
+    [Fact]
+    public async Task Currency_types_are_made_listed_and_deleted()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        var dollar = (await _program.SendAsync(new CreateCurrencyTypeCommand { Name = "Dollar", DecimalCount = 2, Summary = "US" })).Data;
+        var euro = (await _program.SendAsync(new CreateCurrencyTypeCommand { Name = "Euro", DecimalCount = 2 })).Data;
+        Assert.NotEqual(dollar, euro);
+
+        var list = (await _program.SendAsync(new GetListCurrencyTypeQuery { Filter = "WHERE 1=1", Sort = "Code", PageNo = 1 })).Data.Result.Select(c => c.Name).ToList();
+        Assert.Contains("Dollar", list);
+        Assert.Contains("Euro", list);
+        Assert.Equal("US", (await _program.SendAsync(new GetCurrencyTypeQuery { Code = dollar })).Data.Summary);
+
+        await _program.SendAsync(new DeleteCurrencyTypeCommand { Code = euro });
+        Assert.Null((await _program.SendAsync(new GetCurrencyTypeQuery { Code = euro })).Data);
+
+        // A second base currency is refused while the company has one.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCurrencyTypeCommand { Name = "Gold", IsBase = true }));
+    }
+
+    [Fact]
+    public async Task Currency_rates_are_made_and_read_by_date()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        var pound = (await _program.SendAsync(new CreateCurrencyTypeCommand { Name = "Pound", DecimalCount = 2 })).Data;
+        await _program.SendAsync(new CreateCurrencyRateCommand { CurrencyTypeCode = pound, Rate = 500, FromDate = new DateTime(2025, 1, 1) });
+        await _program.SendAsync(new CreateCurrencyRateCommand { CurrencyTypeCode = pound, Rate = 600, FromDate = new DateTime(2025, 2, 1) });
+
+        var rates = (await _program.SendAsync(new GetAllCurrencyRateQuery { Filter = "WHERE 1=1", Sort = "Code", PageNo = 1 })).Data.Result.Where(r => r.CurrencyTypeCode == pound).ToList();
+        Assert.Equal(2, rates.Count);
+        var january = (await _program.SendAsync(new GetCurrencyRateByDateQuery { CurrencyTypeCode = pound, Date = new DateTime(2025, 1, 20) })).Data;
+        Assert.Equal(500m, january.Rate);
+
+        // A currency with rates is not deleted, and a rate needs its currency.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteCurrencyTypeCommand { Code = pound }));
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCurrencyRateCommand { Rate = 1, FromDate = DateTime.Today }));
+    }
+
+    [Fact]
+    public async Task Key_values_are_written_and_read_back_by_section()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        await _program.SendAsync(new SetKeyValueCommand { Key = "Theme", Value = "dark" });
+        await _program.SendAsync(new SetKeyValueCommand { Key = "Theme", Value = "light", Section = "Shop" });
+        await _program.SendAsync(new SetKeyValueCommand { Key = "Theme", Value = "blue" });
+
+        Assert.Equal("blue", (await _program.SendAsync(new GetKeyValueQuery { Key = "Theme" })).Data);
+        Assert.Equal("light", (await _program.SendAsync(new GetKeyValueQuery { Key = "Theme", Description = "Shop" })).Data);
+        Assert.Single(await _program.QueryAsync<string>("SELECT Value_ FROM KeyValue WHERE Key_ = 'Theme' AND Tozihat = 'Public'"));
+    }
+
+    [Fact]
+    public async Task Roles_are_listed_checked_and_deleted()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        // Roles and their limits are made by the desktop program: no command of this one makes them.
+        await _program.ExecuteAsync(@"INSERT INTO Gn_Rols (Code, Name, IsWebRol) VALUES (11, N'Cashier', 1), (12, N'Clerk', 1), (13, N'Desktop', 0);
+INSERT INTO Gn_RolLimits (CodeRol, FormName, ItemName, TypeCode) VALUES (12, N'N_Web_Sl_ListGheymat', N'-1', 1)");
+
+        var roles = (await _program.SendAsync(new GetAllRoleQuery())).Data.Select(r => r.Name).ToList();
+        Assert.Contains("Cashier", roles);
+        Assert.Contains("Clerk", roles);
+        Assert.DoesNotContain("Desktop", roles);
+
+        // The admin user has no limits.
+        Assert.True((await _program.SendAsync(new CheckRoleFormLimitQuery { FormId = "N_Web_Sl_ListGheymat" })).Data);
+
+        await _program.SendAsync(new DeleteRoleCommand { Code = 11 });
+        Assert.DoesNotContain("Cashier", (await _program.SendAsync(new GetAllRoleQuery())).Data.Select(r => r.Name));
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteRoleCommand { Code = 99 }));
+    }
+
+    [Fact]
+    public async Task Role_form_limit_stops_a_user_whose_role_holds_the_form()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        await _program.ExecuteAsync(@"INSERT INTO Gn_Rols (Code, Name, IsWebRol) VALUES (21, N'Seller', 1);
+INSERT INTO Gn_RolLimits (CodeRol, FormName, ItemName, TypeCode) VALUES (21, N'N_Web_Sl_ListGheymat', N'-1', 1), (21, N'N_Web_Other', N'Save', 3)");
+        var seller = (await _program.SendAsync(new CreateUserCommand { Name = "seller", Password = "1", CorrespondentCode = 1, IsActive = true, Roles = new long[] { 21 } })).Data;
+
+        _program.LoginInfo!.UserCode = seller;
+        _program.LoginInfo.IsAdminUser = false;
+        try
+        {
+            Assert.False((await _program.SendAsync(new CheckRoleFormLimitQuery { FormId = "N_Web_Sl_ListGheymat" })).Data);
+            // A button limit does not close the whole form.
+            Assert.True((await _program.SendAsync(new CheckRoleFormLimitQuery { FormId = "N_Web_Other" })).Data);
+        }
+        finally
+        {
+            await SignedIn.CreateClientAsync(_program);
+        }
+
+        // A role a user holds is not deleted.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteRoleCommand { Code = 21 }));
+    }
+
+    [Fact]
+    public async Task Users_are_made_listed_and_deleted_with_their_links()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        await _program.ExecuteAsync("INSERT INTO Gn_Rols (Code, Name, IsWebRol) VALUES (31, N'Stock', 1)");
+        var ali = (await _program.SendAsync(new CreateUserCommand { Name = "ali", Password = "1", CorrespondentCode = 1, IsActive = true, MobileNo = "09121234567", Roles = new long[] { 31 } })).Data;
+        var reza = (await _program.SendAsync(new CreateUserCommand { Name = "reza", Password = "2", CorrespondentCode = 1, IsActive = true })).Data;
+
+        var names = (await _program.SendAsync(new GetAllUserQuery { Filter = "WHERE 1=1", Sort = "Code", PageNo = 1 })).Data.Result.Select(u => u.Name).ToList();
+        Assert.Contains("ali", names);
+        Assert.Contains("reza", names);
+
+        await _program.SendAsync(new DeleteUserCommand { Code = ali });
+        Assert.Empty(await _program.QueryAsync<int>("SELECT UserCode FROM LUsers WHERE UserCode = @Code", new { Code = ali }));
+        Assert.Empty(await _program.QueryAsync<int>("SELECT CodeUser FROM Gn_RolsUsers WHERE CodeUser = @Code", new { Code = ali }));
+        Assert.Single(await _program.QueryAsync<int>("SELECT UserCode FROM LUsers WHERE UserCode = @Code", new { Code = reza }));
+
+        // A name already taken is refused.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateUserCommand { Name = "reza", Password = "3", CorrespondentCode = 1 }));
+    }
+
+    [Fact]
+    public async Task Branches_are_made_updated_and_the_default_one_read()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        var north = (await _program.SendAsync(new CreateBranchCommand { Name = "North", IsActive = true })).Data;
+        var south = (await _program.SendAsync(new CreateBranchCommand { Name = "South", IsActive = true })).Data;
+        Assert.Equal(north + 1, south);
+        await _program.SendAsync(new UpdateBranchCommand { Code = south, Name = "South side", IsActive = false });
+
+        // A user's default branch is set by the desktop program.
+        await _program.ExecuteAsync("INSERT INTO Gn_ShobehUsers (CodeShobeh, CodeUser, IsDefault) VALUES (@North, 1, 0), (@South, 1, 1)", new { North = north, South = south });
+        var current = (await _program.SendAsync(new GetCurrentBranchQuery { UserCode = 1, DatabaseName = "ValtelixPlus" })).Data;
+        Assert.Equal(south, current.Code);
+        Assert.Equal("South side", current.Name);
+
+        await _program.SendAsync(new DeleteBranchCommand { Code = north });
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM GN_Shobeh WHERE Code = @Code", new { Code = north }));
+    }
+
+    [Fact]
+    public async Task Correspondent_groups_are_made_with_their_users_and_deleted()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        var buyers = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Buyers", Summary = "retail", IsAllUserCredit = false, Users = new[] { 1 } })).Data;
+        var sellers = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Sellers", Users = Array.Empty<int>() })).Data;
+
+        var all = (await _program.SendAsync(new GetAllCorrespondentGroupQuery { Filter = "WHERE 1=1", Sort = "Code", PageNo = 1 })).Data;
+        Assert.Equal(new[] { "Buyers", "Sellers" }, all.Result.Select(g => g.Name));
+        var detail = (await _program.SendAsync(new GetCorrespondentGroupQuery { Code = buyers })).Data;
+        Assert.Equal("admin", Assert.Single(detail.Users).Name);
+
+        await _program.SendAsync(new UpdateCorrespondentGroupCommand { Code = buyers, Name = "Buyers", Users = Array.Empty<int>() });
+        Assert.Empty((await _program.SendAsync(new GetCorrespondentGroupQuery { Code = buyers })).Data.Users);
+
+        // A group holding a correspondent is not deleted; an empty one is.
+        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, CodeGrp) VALUES (501, N'Reza', @Group)", new { Group = sellers });
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteCorrespondentGroupCommand { Code = sellers }));
+        await _program.SendAsync(new DeleteCorrespondentGroupCommand { Code = buyers });
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Th_TarafHGroups WHERE Code = @Code", new { Code = buyers }));
+
+        // A name already taken is refused.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Sellers", Users = Array.Empty<int>() }));
+    }
+
+    [Fact]
+    public async Task Bulletins_are_made_and_only_the_valid_ones_listed_as_valid()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        var current = (await _program.SendAsync(new CreateBulletinCommand { Name = "Holiday", Body = "Closed on Friday", FromDateLocal = "1400/01/01", ToDateLocal = "1499/12/29", FromTime = "08:00", ToTime = "18:00", IsActive = true, FileName = "" })).Data;
+        var old = (await _program.SendAsync(new CreateBulletinCommand { Name = "Old news", Body = "Past", FromDateLocal = "1400/01/01", ToDateLocal = "1400/12/29", FromTime = "08:00", ToTime = "18:00", IsActive = true, FileName = "" })).Data;
+
+        var all = (await _program.SendAsync(new GetAllBulletinQuery { ValidationState = BulletinValidationState.All })).Data.Result.Select(b => b.Name).ToList();
+        Assert.Contains("Holiday", all);
+        Assert.Contains("Old news", all);
+        var valid = (await _program.SendAsync(new GetAllBulletinQuery { ValidationState = BulletinValidationState.Valid })).Data.Result.Select(b => b.Name).ToList();
+        Assert.Equal(new[] { "Holiday" }, valid);
+
+        await _program.SendAsync(new UpdateBulletinCommand { Code = current, Name = "Holiday", Body = "Closed on Saturday", FromDateLocal = "1400/01/01", ToDateLocal = "1499/12/29", FromTime = "08:00", ToTime = "18:00", IsActive = true, FileName = "" });
+        Assert.Equal("Closed on Saturday", (await _program.SendAsync(new GetBulletinQuery { Code = current })).Data.Body);
+
+        await _program.SendAsync(new DeleteBulletinCommand { Code = old });
+        Assert.Null((await _program.SendAsync(new GetBulletinQuery { Code = old })).Data);
+
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateBulletinCommand { Name = "", Body = "x", FromDateLocal = "1400/01/01", ToDateLocal = "1400/01/02", FromTime = "08:00", ToTime = "09:00", FileName = "" }));
+    }
+
+    [Fact]
+    public async Task Message_templates_are_exported_to_excel()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        await _program.SendAsync(new CreateSmsTemplateCommand { Title = "Welcome", Message = "Hello {Name}", EventCode = 1 });
+        await _program.SendAsync(new CreateSmsTemplateCommand { Title = "Reminder", Message = "Your invoice is due", EventCode = 2 });
+
+        var file = (await _program.SendAsync(new GetExcelSmsTemplateQuery { Filter = "WHERE Title LIKE N'%e%'", Sort = "Code", Columns = "Code,Title,Message" })).Data;
+        Assert.Contains("temp_attachment/", file);
+    }
+
+    [Fact]
+    public async Task User_tasks_are_made_with_their_alarm_listed_switched_and_deleted()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        var template = (await _program.SendAsync(new CreateSmsTemplateCommand { Title = "Birthday", Message = "Happy birthday", EventCode = 3 })).Data;
+        CreateUserTaskCommand NewTask(string name) => new()
+        {
+            Name = name,
+            IsActive = true,
+            Trigger = new UserTaskTriggerParamDto
+            {
+                Type = UserTaskTriggerType.Specificscheduler,
+                Schedule = new UserTaskScheduleParamDto { Cycle = CycleType.Weekly, CycleWeek = new List<WeekDays> { WeekDays.Saturday, WeekDays.Monday } },
+            },
+            Message = new UserTaskMessageParamDto { SmsTemplateCode = (int)template, SendType = 1, TimeType = UserTaskTimeType.Day, ValueType = 1 },
+            FromDateLocal = "1400/01/01",
+            FromTime = "08:00",
+        };
+        var greet = (await _program.SendAsync(NewTask("Greet"))).Data;
+        var remind = (await _program.SendAsync(NewTask("Remind"))).Data;
+
+        var tasks = (await _program.SendAsync(new GetAllUserTaskQuery { TiggerType = UserTaskTriggerType.Specificscheduler })).Data.Result.ToList();
+        Assert.Equal(new[] { "Greet", "Remind" }, tasks.Select(t => t.Name).OrderBy(n => n));
+        var one = (await _program.SendAsync(new GetUserTaskQuery { Code = (int)greet })).Data;
+        Assert.Equal("0101000", one.WeekDaysStr);
+        Assert.Equal("Birthday", one.SmsTemplateName);
+
+        await _program.SendAsync(new ChangeStateUserTaskCommand { Code = (int)remind, IsActive = false });
+        Assert.False((await _program.SendAsync(new GetUserTaskQuery { Code = (int)remind })).Data.IsActive);
+
+        // Expiring a task's alarm ends its schedule now.
+        await _program.SendAsync(new ExpireAlarmCommand { Code = one.AlarmCode });
+        Assert.StartsWith(DateTime.Now.GetSystemDate(), (await _program.SendAsync(new GetUserTaskQuery { Code = (int)greet })).Data.ToDateTimeLocal);
+
+        var alarm = one.AlarmCode;
+        await _program.SendAsync(new DeleteUserTaskCommand { Code = (int)greet });
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Gn_Alarm WHERE Code = @Code", new { Code = alarm }));
+
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(NewTask("")));
+    }
+
+    [Fact]
+    public async Task Company_info_is_updated_and_keeps_its_owner_when_none_is_given()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        await _program.SendAsync(new UpdateCompanyInfoCommand { OwnerName = "Owner one", Name = "Acme", Tel = "021-1", Stamp = new byte[] { 1, 2 } });
+        await _program.SendAsync(new UpdateCompanyInfoCommand { Name = "Acme Trading", Tel = "021-2", IsReal = true, Stamp = new byte[] { 1, 2 } });
+
+        var info = (await _program.SendAsync(new GetCompanyInfoQuery { LoadPicThumb = true })).Data;
+        Assert.Equal("Owner one", info.OwnerName);
+        Assert.Equal("Acme Trading", info.Name);
+        Assert.Equal(new byte[] { 1, 2 }, info.Stamp);
+        Assert.Null((await _program.SendAsync(new GetCompanyInfoQuery())).Data.Stamp);
+
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new UpdateCompanyInfoCommand { Name = "Acme", Summary = new string('x', 301) }));
+    }
+
+    [Fact]
+    public async Task Emails_are_queued_and_marked_sent()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        await _program.SendAsync(new CreateEmailCommand { EmailAddress = "a@example.com", Message = "Invoice 1" });
+        await _program.SendAsync(new CreateEmailCommand { EmailAddress = "b@example.com", Message = "Invoice 2" });
+
+        var waiting = (await _program.SendAsync(new GetAllEmailQuery { IsSent = false })).Data.Result.ToList();
+        Assert.Equal(new[] { "a@example.com", "b@example.com" }, waiting.Select(e => e.EmailAddress).OrderBy(a => a));
+
+        var first = waiting.Single(e => e.EmailAddress == "a@example.com").Code;
+        await _program.SendAsync(new UpdateEmailCommand { Code = first, SendDateLocal = "1405/01/01", SendTime = "10:00" });
+        var sent = (await _program.SendAsync(new GetAllEmailQuery { IsSent = true })).Data.Result;
+        Assert.Equal(first, Assert.Single(sent).Code);
+    }
+
+    [Fact]
+    public async Task Sms_messages_wait_with_their_receiver_and_are_deleted()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil, MobileNo) VALUES (601, N'Sara', N'Karimi', '09120000001')");
+        await _program.SendAsync(new CreateSmsCommand { MobileNo = "09120000001", Message = "Your order is ready" });
+        await _program.SendAsync(new CreateSmsCommand { MobileNo = "09120000002", Message = "Welcome" });
+
+        var waiting = (await _program.SendAsync(new GetAllSmsQuery { State = SmsState.Pending_Registration })).Data.Result.ToList();
+        Assert.Equal("Sara Karimi", waiting.Single(s => s.MobileNo == "09120000001").Name);
+        Assert.Equal(2, waiting.Count);
+
+        await _program.SendAsync(new DeleteSmsCommand { Codes = waiting.Where(s => s.MobileNo == "09120000002").Select(s => s.Code) });
+        Assert.Single((await _program.SendAsync(new GetAllSmsQuery { State = SmsState.Pending_Registration })).Data.Result);
+
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateSmsCommand { MobileNo = "09120000001", Message = "" }));
+    }
+
+    [Fact]
+    public async Task Attachments_are_stored_under_their_module_moved_and_deleted()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        await _program.SendAsync(new CreateAttachmentCommand { IssuerSystem = SystemModule.Sale, Key = "7;1403", FileName = "invoice.pdf", Data = new byte[] { 1, 2, 3 } });
+        await _program.SendAsync(new CreateAttachmentCommand { IssuerSystem = SystemModule.Hesab, Key = "7;1403", FileName = "note.txt", Data = new byte[] { 4 }, IsNote = true });
+
+        var rows = (await _program.QueryAsync<(long Id, string GroupName, string FileName)>("SELECT Id, GroupName, FileName FROM Gn_Attachs WHERE SanadKey = '7;1403' ORDER BY Id")).ToList();
+        Assert.Equal(new[] { "Sale", "HesabNote" }, rows.Select(r => r.GroupName));
+
+        await _program.SendAsync(new UpdateAttachmentCommand { Code = rows[0].Id, IssuerSystem = SystemModule.Sale, Key = "8;1403" });
+        Assert.Single(await _program.QueryAsync<long>("SELECT Id FROM Gn_Attachs WHERE SanadKey = '8;1403' AND GroupName = 'Sale'"));
+
+        await _program.SendAsync(new DeleteAttachmentCommand { Code = rows[1].Id });
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Id FROM Gn_Attachs WHERE Id = @Id", new { rows[1].Id }));
+    }
+
+    [Fact]
+    public async Task Reports_of_a_group_and_their_parameters_are_read()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        // The shipped reports and the company's own come with the programs' setup: nothing here makes them.
+        await _program.ExecuteAsync(@"INSERT INTO ValtelixPlusExtDbApp..Gn_tblReports (Code, RepName, RepGrp, Lang) VALUES (1, N'Invoice', N'Sale', NULL), (2, N'Invoice EN', N'Sale', 'En'), (3, N'Cheque', N'printchak', NULL);
+INSERT INTO TblReports (Code, IsNew, RepName, RepGrp, Lang) VALUES (1, 1, N'My invoice', N'Sale', 'Fa');
+INSERT INTO ValtelixPlusExtDbApp..Gn_ReportEntity (Code, ReportGroup) VALUES (9, N'Sale');
+INSERT INTO ValtelixPlusExtDbApp..Gn_ReportEntityDatasets (Code, CodeEntity) VALUES (90, 9);
+INSERT INTO ValtelixPlusExtDbApp..Gn_ReportDataSetParams (Code, CodeEntDatatSet, CtrlName, CtrlCaption, DefSqlValue, CtrlType, Radif)
+VALUES (1, 90, N'FromYear', N'Year', N'@@SalMali', N'Combo', 2), (2, 90, N'Customer', N'Customer', NULL, NULL, 1)");
+
+        var items = (await _program.SendAsync(new GetReportItemsQuery { GroupName = "Sale" })).Data.Result.ToList();
+        Assert.Equal(new[] { "1", "1-1" }, items.Select(i => i.Code).OrderBy(c => c));
+
+        var parameters = (await _program.SendAsync(new GetReportParametersQuery { GroupName = "Sale", IsSystemic = true })).Data.ToList();
+        Assert.Equal(new[] { "Customer", "FromYear" }, parameters.Select(p => p.Name));
+        Assert.Equal(((int)ControlType.Text).ToString(), parameters[0].CtrlType);
+        Assert.Equal(((int)ControlType.Combo).ToString(), parameters[1].CtrlType);
+        Assert.Equal(_program.LoginInfo!.CurrentYear.ToString(), parameters[1].DefaultValue);
+    }
+
+    [Fact]
+    public async Task Auto_print_settings_are_read_with_their_users()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        // Auto-print settings are made in the desktop program.
+        await _program.ExecuteAsync(@"INSERT INTO Gn_AutoPrint (Name, PrintType, ReportCode, PrinterName, PrintCount) VALUES (N'Kitchen', 1, N'12', N'EPSON', 2), (N'Bar', 2, N'13', N'HP', 1);
+INSERT INTO Gn_AutoPrintUsers (GnAutoPrintCode, UserCode) SELECT Code, 1 FROM Gn_AutoPrint WHERE Name = N'Kitchen'");
+
+        var all = (await _program.SendAsync(new GetAllAutoPrintQuery())).Data.Result.ToList();
+        Assert.Equal(new[] { "Kitchen", "Bar" }, all.Select(a => a.Name));
+        var kitchen = all[0].Code;
+        Assert.Equal(new[] { 1 }, (await _program.SendAsync(new GetAutoPrintQuery { Code = kitchen })).Data.Users);
+        Assert.Empty((await _program.SendAsync(new GetAllAutoPrintQuery { PrintType = 2 })).Data.Result.Single().Users);
+        Assert.Null((await _program.SendAsync(new GetAutoPrintQuery { Code = kitchen, PrintType = 2 })).Data);
+    }
+}
