@@ -9,7 +9,14 @@ CREATE TABLE TarafH (
    MobileNo NVARCHAR(50) NULL,
    CodeMelli NVARCHAR(20) NULL,
    Tozihat NVARCHAR(MAX) NULL,
-   IsActive BIT NULL
+   IsActive BIT NULL,
+   BirthDate NVARCHAR(10) NULL,
+   CountryCode INT NULL,
+   CodePosti NVARCHAR(20) NULL,
+   TelPhone NVARCHAR(50) NULL,
+   Email NVARCHAR(200) NULL,
+   CityCode INT NULL,
+   Hesab_No BIGINT NULL
 )
 GO
 
@@ -31,6 +38,13 @@ SELECT
    MobileNo,
    CodeMelli,
    Tozihat,
-   IsActive
+   IsActive,
+   BirthDate,
+   CountryCode,
+   CodePosti,
+   TelPhone,
+   Email,
+   CityCode,
+   Hesab_No
 FROM TarafH
 GO
