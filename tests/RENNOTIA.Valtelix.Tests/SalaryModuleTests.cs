@@ -15,6 +15,28 @@ using RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Commands;
 using RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Queries;
 using RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Commands;
 using RENNOTIA.Valtelix.Application.Features.Salary.ServiceLocation.Queries;
+using RENNOTIA.Valtelix.Application.Features.Salary.ContractTypeDetail.Commands;
+using RENNOTIA.Valtelix.Application.Features.Salary.ContractTypeDetail.Queries;
+using RENNOTIA.Valtelix.Application.Features.Salary.Personnel.Commands;
+using RENNOTIA.Valtelix.Application.Features.Salary.Personnel.Queries;
+using RENNOTIA.Valtelix.Application.Features.Salary.WageRuling.Commands;
+using RENNOTIA.Valtelix.Application.Features.Salary.WageRuling.Queries;
+using RENNOTIA.Valtelix.Application.Features.Salary.TaxRate.Commands;
+using RENNOTIA.Valtelix.Application.Features.Salary.TaxRate.Queries;
+using RENNOTIA.Valtelix.Application.Features.Salary.Loan.Commands;
+using RENNOTIA.Valtelix.Application.Features.Salary.Loan.Queries;
+using RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Commands;
+using RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Queries;
+using RENNOTIA.Valtelix.Application.Features.Salary.WageFactor.Commands;
+using RENNOTIA.Valtelix.Application.Features.Salary.WageFactor.Queries;
+using RENNOTIA.Valtelix.Application.Features.Salary.WageReceipt.Commands;
+using RENNOTIA.Valtelix.Application.Features.Salary.WageReceipt.Queries;
+using RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Commands;
+using RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Queries;
+using RENNOTIA.Valtelix.Application.DTOs.Salary.Loan;
+using RENNOTIA.Valtelix.Application.DTOs.Salary.PersonnelPerformance;
+using RENNOTIA.Valtelix.Application.DTOs.Salary.TaxRate;
+using RENNOTIA.Valtelix.Application.Enums.Salary;
 using RENNOTIA.Valtelix.Application.Responses;
 using Xunit;
 
@@ -52,7 +74,7 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
         await Ok(new UpdateContractTypeCommand { Code = (int)full, Name = "Full time staff", TaxEquivalentCode = 1 });
         var list = await Ok(new GetAllContractTypeQuery());
         Assert.Contains(list.Result, x => x.Name == "Full time staff");
-        Assert.Equal(2, (await Ok(new GetContractTypeItemsQuery { Search = "" })).Result.Count());
+        Assert.Contains((await Ok(new GetContractTypeItemsQuery { Search = "Hour" })).Result, x => x.Code == hourly);
 
         var error = await Assert.ThrowsAnyAsync<Exception>(() => _program.SendAsync(new CreateContractTypeCommand { Name = "" }));
         Assert.Contains("نام نوع قرارداد وارد نشده است", error.ToString());
@@ -69,35 +91,158 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
         var welder = await Ok(new CreateInsuranceJobCommand { Name = "Welder", InsuranceCode = "7212" });
         await Ok(new CreateInsuranceJobCommand { Name = "Clerk", InsuranceCode = "4110" });
         Assert.Equal("7212", (await Ok(new GetInsuranceJobQuery { Code = (int)welder })).InsuranceCode);
-        Assert.Equal(2, (await Ok(new GetAllInsuranceJobQuery())).Result.Count());
+        Assert.Contains((await Ok(new GetAllInsuranceJobQuery())).Result, x => x.Name == "Clerk");
 
         await Ok(new CreateOrganizationalPositionCommand { Name = "Manager" });
         await Ok(new CreateOrganizationalPositionCommand { Name = "Operator" });
-        Assert.Equal(2, (await Ok(new GetAllOrganizationalPositionQuery())).Result.Count());
+        Assert.Contains((await Ok(new GetAllOrganizationalPositionQuery())).Result, x => x.Name == "Operator");
 
         var housing = await Ok(new CreateLoanTypeCommand { Name = "Housing" });
         await Ok(new CreateLoanTypeCommand { Name = "Emergency" });
         Assert.Equal("Housing", (await Ok(new GetLoanTypeQuery { Code = (int)housing })).Name);
-        Assert.Equal(3, await Ok(new GetLoanTypeMaxCodeQuery()));
+        Assert.True(await Ok(new GetLoanTypeMaxCodeQuery()) > housing + 1);
     }
 
     [Fact]
     public async Task Workshops_service_locations_and_treaty_rows_are_made_and_listed()
     {
         await SignInAsync();
-        var north = await Ok(new CreateWorkshopCommand { Name = "North plant", Address = "Road 1", Tel = "021", InsuranceBranchCode = "12" });
-        await Ok(new CreateWorkshopCommand { Name = "South plant", Address = "Road 2" });
-        Assert.Equal("Road 1", (await Ok(new GetWorkshopQuery { Code = north })).Address);
-        Assert.Equal(2, (await Ok(new GetAllWorkshopQuery())).Result.Count());
+        var manager = await CorrespondentAsync("Reza", "Karimi");
+        await _program.ExecuteAsync("INSERT INTO Tblmoain (Code, Name) VALUES (@Code, @Name)", new { Code = 3101, Name = "Insurance payable" });
+        await Ok(new CreateWorkshopCommand { Code = 10000001, Name = "North plant", Address = "Road 1", Tel = "021", CorrespondentCode = manager, InsuranceSubsidiaryAccountCode = 3101 });
+        await Ok(new CreateWorkshopCommand { Code = 10000002, Name = "South plant", Address = "Road 2", CorrespondentCode = manager, InsuranceSubsidiaryAccountCode = 3101 });
+        var north = await Ok(new GetWorkshopQuery { Code = 10000001 });
+        Assert.Equal(("Road 1", "Reza Karimi", "Insurance payable"), (north.Address, north.CorrespondentName, north.InsuranceSubsidiaryAccountName));
+        Assert.Contains((await Ok(new GetAllWorkshopQuery())).Result, x => x.Name == "South plant");
 
         var office = await Ok(new CreateServiceLocationCommand { Name = "Head office", State = 1 });
         await Ok(new CreateServiceLocationCommand { Name = "Free zone", State = 3 });
         Assert.Equal("Head office", (await Ok(new GetServiceLocationQuery { Code = (int)office })).Name);
-        Assert.Equal(2, (await Ok(new GetAllServiceLocationQuery())).Result.Count());
+        Assert.Contains((await Ok(new GetAllServiceLocationQuery())).Result, x => x.Name == "Free zone");
 
         await Ok(new CreateTreatyRowCommand { Code = 1, Name = "Row one" });
         await Ok(new CreateTreatyRowCommand { Code = 2, Name = "Row two" });
         Assert.Equal("Row two", (await Ok(new GetTreatyRowQuery { Code = 2 })).Name);
-        Assert.Equal(2, (await Ok(new GetTreatyRowItemsQuery())).Result.Count());
+        Assert.Contains((await Ok(new GetTreatyRowItemsQuery())).Result, x => x.Name == "Row one");
+    }
+
+    private static long _nextCorrespondent = 100;
+
+    /// <summary>A correspondent (TarafH), which the General module makes; personnel and workshop managers are correspondents.</summary>
+    private async Task<long> CorrespondentAsync(string name, string family)
+    {
+        var code = Interlocked.Increment(ref _nextCorrespondent);
+        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil, CodeMelli, BirthDate) VALUES (@Code, @Name, @Famil, @CodeMelli, '1370/01/01')",
+            new { Code = code, Name = name, Famil = family, CodeMelli = "00" + code });
+        return code;
+    }
+
+    private sealed record Payroll(long Workshop, int ServiceLocation, int Contract, long Personnel, long Ruling);
+
+    /// <summary>
+    /// What a ruling points at, made through the program's commands, and one person with a ruling from
+    /// 1403/01/01 of the given base amount. The employment type is a fixed list no command makes.
+    /// </summary>
+    private async Task<Payroll> PayrollAsync(string name, decimal baseAmount)
+    {
+        await SignInAsync();
+        await _program.ExecuteAsync("INSERT INTO Hd_TypesRuling (Code, Description) SELECT 1, N'Permanent' WHERE NOT EXISTS (SELECT 1 FROM Hd_TypesRuling WHERE Code = 1)");
+        var manager = await CorrespondentAsync("Manager of", name);
+        var workshop = 20000000 + manager;
+        await Ok(new CreateWorkshopCommand { Code = workshop, Name = "Plant of " + name, CorrespondentCode = manager, InsuranceSubsidiaryAccountCode = 1 });
+        var location = (int)await Ok(new CreateServiceLocationCommand { Name = "Office of " + name, State = 1 });
+        var contract = (int)await Ok(new CreateContractTypeCommand { Name = "Contract of " + name, TaxEquivalentCode = 1 });
+        var education = (short)await Ok(new CreateEducationTypeCommand { Name = "Education of " + name, TaxEquivalentCode = 2 });
+        var position = (int)await Ok(new CreateOrganizationalPositionCommand { Name = "Position of " + name });
+        var job = (int)await Ok(new CreateInsuranceJobCommand { Name = "Job of " + name, InsuranceCode = "1" });
+        var personnel = await CorrespondentAsync(name, "Payroll");
+        await Ok(new CreatePersonnelCommand { CorrespondentCode = personnel, StartDateLocal = "1403/01/01", MaritalStatus = MaritalStatus.Married, Gender = 2, FatherName = "Father of " + name });
+        var ruling = await Ok(new CreateWageRulingCommand
+        {
+            PersonnelCode = personnel, RulingNumber = "R-" + personnel, FromDateLocal = "1403/01/01", ContractCode = contract, MaritalStatus = 2,
+            EducationTypeCode = education, OrganizationalPositionCode = position, InsuranceJobCode = job, WorkshopCode = workshop,
+            ServiceLocationCode = location, EmploymentTypeCode = 1, InsuranceType = 2, ExemptionTypeCode = 1, CategoryCode = 1, ExceptionTypeCode = 1,
+            BaseAmount = baseAmount, HousingAmount = 1_000_000m, Summary = "", FieldOfStudy = ""
+        });
+        return new Payroll(workshop, location, contract, personnel, ruling);
+    }
+
+    [Fact]
+    public async Task Personnel_are_made_read_listed_and_a_taken_insurance_number_is_refused()
+    {
+        var first = await PayrollAsync("Ali", 10_000_000m);
+        var second = await PayrollAsync("Sara", 12_000_000m);
+
+        var ali = await Ok(new GetPersonnelQuery { Code = first.Personnel });
+        Assert.Equal(("Ali Payroll", "Father of Ali", "آقا"), (ali.Name, ali.FatherName, ali.GenderName));
+        Assert.Contains((await Ok(new GetAllPersonnelQuery())).Result, x => x.Code == second.Personnel);
+        Assert.Contains((await Ok(new GetPersonnelItemsQuery { Search = "Sara" })).Result, x => x.Code == second.Personnel);
+
+        await Ok(new UpdatePersonnelCommand { CorrespondentCode = first.Personnel, StartDateLocal = "1403/01/01", InsuranceNumber = "555", MaritalStatus = MaritalStatus.Single });
+        var error = await Assert.ThrowsAnyAsync<Exception>(() => _program.SendAsync(new CreatePersonnelCommand { CorrespondentCode = 999, StartDateLocal = "1403/01/01", InsuranceNumber = "555" }));
+        Assert.Contains("شماره بیمه تکراری است", error.ToString());
+    }
+
+    [Fact]
+    public async Task Wage_rulings_are_read_listed_numbered_and_found_for_a_month_without_a_receipt()
+    {
+        var first = await PayrollAsync("Hamid", 9_000_000m);
+        var second = await PayrollAsync("Mina", 11_000_000m);
+
+        var ruling = await Ok(new GetWageRulingQuery { Code = first.Ruling });
+        Assert.Equal((first.Personnel, 9_000_000m, 10_000_000m), (ruling.PersonnelCode, ruling.BaseAmount, ruling.SumRuling));
+        Assert.Single((await Ok(new GetAllWageRulingQuery { PersonnelCode = second.Personnel })).Result);
+        Assert.True(await Ok(new GetWageRulingMaxNumberQuery()) > second.Personnel);
+
+        var none = await Ok(new GetNoneReceiptWageRulingQuery { Year = 1403, Month = 2, WorkshopCode = second.Workshop });
+        Assert.Equal(second.Ruling, Assert.Single(none.Result).Code);
+        var people = await Ok(new GetPersonnelWithWageRulingItemsQuery { YearMonth = 140302, WorkshopCode = first.Workshop });
+        Assert.Equal(first.Ruling, Assert.Single(people.Result).WageRulingCode);
+    }
+
+    [Fact]
+    public async Task Contract_rules_are_made_per_month_span_and_an_overlapping_span_is_refused()
+    {
+        var payroll = await PayrollAsync("Omid", 8_000_000m);
+        await Ok(new CreateContractTypeDetailCommand { ContractTypeCode = payroll.Contract, StartYearMonth = 140301, EndYearMonth = 140306, PersonnelInsuranceCoefficient = 7, EmployerInsuranceCoefficient = 20 });
+        await Ok(new CreateContractTypeDetailCommand { ContractTypeCode = payroll.Contract, StartYearMonth = 140307, EndYearMonth = 140312, PersonnelInsuranceCoefficient = 7 });
+        var rules = await Ok(new GetAllContractTypeDetailQuery { ContractTypeCode = payroll.Contract });
+        Assert.Equal(new[] { 140301, 140307 }, rules.Result.Select(x => x.StartYearMonth).OrderBy(x => x));
+
+        var error = await Assert.ThrowsAnyAsync<Exception>(() => _program.SendAsync(new CreateContractTypeDetailCommand { ContractTypeCode = payroll.Contract, StartYearMonth = 140305, EndYearMonth = 140308 }));
+        Assert.Contains("تکراری", error.ToString());
+    }
+
+    [Fact]
+    public async Task Tax_rates_are_made_with_their_brackets_and_read_back()
+    {
+        await SignInAsync();
+        var code = await Ok(new CreateTaxRateCommand
+        {
+            StartYearMonth = 140201, EndYearMonth = 140212, Summary = "1402",
+            Details = new[] { new TaxRateDetailParamDto { FromAmount = 0, ToAmount = 10_000_000, Rate = 0 }, new TaxRateDetailParamDto { FromAmount = 10_000_000, ToAmount = 1_000_000_000, Rate = 10 } }
+        });
+        await Ok(new CreateTaxRateCommand { StartYearMonth = 140101, EndYearMonth = 140112, Summary = "1401", Details = new[] { new TaxRateDetailParamDto { FromAmount = 0, ToAmount = 1_000_000_000, Rate = 5 } } });
+
+        var rate = await Ok(new GetTaxRateQuery { Code = (int)code });
+        Assert.Equal(new[] { 0m, 10m }, rate.Details.Select(x => x.Rate).OrderBy(x => x));
+        Assert.Contains((await Ok(new GetAllTaxRateQuery())).Result, x => x.Summary == "1401");
+    }
+
+    [Fact]
+    public async Task Loans_are_made_with_installments_settled_by_hand_and_listed()
+    {
+        var payroll = await PayrollAsync("Nima", 8_000_000m);
+        var type = (int)await Ok(new CreateLoanTypeCommand { Name = "Loan of Nima" });
+        var installments = new[] { new LoanInstallmentCommandDto { DateLocal = "1404/02/01", Amount = 500_000 }, new LoanInstallmentCommandDto { DateLocal = "1404/03/01", Amount = 500_000 } };
+        var code = await Ok(new CreateLoanCommand { PersonnelCode = payroll.Personnel, LoanTypeCode = type, LoanAmount = 1_000_000, InstallmentAmount = 500_000, StartDateLocal = "1404/02/01", Installments = installments });
+        await Ok(new CreateLoanCommand { PersonnelCode = payroll.Personnel, LoanTypeCode = type, LoanAmount = 300_000, InstallmentAmount = 300_000, StartDateLocal = "1404/02/01", Installments = new[] { new LoanInstallmentCommandDto { DateLocal = "1404/02/01", Amount = 300_000 } } });
+
+        var loan = await Ok(new GetLoanQuery { Code = code });
+        Assert.Equal(("Nima Payroll", 1_000_000L), (loan.Loan.PersonnelName, loan.Loan.RemainedAmount));
+        var first = loan.Installments.OrderBy(x => x.DateLocal).First();
+        await Ok(new LoanSettleCommand { Code = code, InstallmentCode = first.Code, IsSettled = true });
+        Assert.Equal("پرداخت شده", (await Ok(new GetLoanQuery { Code = code })).Installments.Single(x => x.Code == first.Code).State);
+        Assert.Equal(2, (await Ok(new GetAllLoanQuery())).Result.Count(x => x.PersonnelName == "Nima Payroll"));
     }
 }
