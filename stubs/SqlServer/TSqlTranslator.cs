@@ -643,7 +643,7 @@ internal sealed class TSqlTranslator
                         BooleanComparisonType.NotGreaterThan => " <= ",
                         _ => throw Unsupported(c, "comparison " + c.ComparisonType)
                     };
-                    return Comparand(c.FirstExpression) + op + Comparand(c.SecondExpression);
+                    return TextAsNumber(c.FirstExpression, c.SecondExpression) + op + TextAsNumber(c.SecondExpression, c.FirstExpression);
                 }
             case BooleanBinaryExpression bb:
                 return "(" + Bool(bb.FirstExpression) + (bb.BinaryExpressionType == BooleanBinaryExpressionType.And ? " AND " : " OR ") + Bool(bb.SecondExpression) + ")";
@@ -670,6 +670,21 @@ internal sealed class TSqlTranslator
     }
 
     // Text compares as SQL Server's default collation does: without case and trailing spaces.
+    // SQL Server compares a text with a number as numbers (int outranks varchar); SQLite puts every number
+    // before every text. A text function's result compared with a number or a variable holding one is
+    // made a number first.
+    private static readonly HashSet<string> TextFunctions = new(StringComparer.OrdinalIgnoreCase) { "SUBSTRING", "LEFT", "RIGHT", "REPLACE", "LTRIM", "RTRIM", "STUFF" };
+
+    private string TextAsNumber(ScalarExpression e, ScalarExpression other)
+    {
+        if (e is not FunctionCall f || !TextFunctions.Contains(f.FunctionName.Value)) return Comparand(e);
+        var other0 = other is UnaryExpression u ? u.Expression : other;
+        if (other0 is IntegerLiteral or NumericLiteral) return "CAST(" + Expr(e) + " AS NUMERIC)";
+        if (other0 is VariableReference)
+            return "(CASE WHEN typeof(" + Expr(other0) + ") IN ('integer', 'real') THEN CAST(" + Expr(e) + " AS NUMERIC) ELSE " + Expr(e) + " END) COLLATE TSQL";
+        return Comparand(e);
+    }
+
     private string Comparand(ScalarExpression e)
     {
         var s = Expr(e);

@@ -175,10 +175,10 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
 
         var ali = await Ok(new GetPersonnelQuery { Code = first.Personnel });
         Assert.Equal(("Ali Payroll", "Father of Ali", "آقا"), (ali.Name, ali.FatherName, ali.GenderName));
-        Assert.Contains((await Ok(new GetAllPersonnelQuery())).Result, x => x.Code == second.Personnel);
+        Assert.Contains((await Ok(new GetAllPersonnelQuery { Filter = "", Sort = "" })).Result, x => x.Code == second.Personnel);
         Assert.Contains((await Ok(new GetPersonnelItemsQuery { Search = "Sara" })).Result, x => x.Code == second.Personnel);
 
-        await Ok(new UpdatePersonnelCommand { CorrespondentCode = first.Personnel, StartDateLocal = "1403/01/01", InsuranceNumber = "555", MaritalStatus = MaritalStatus.Single });
+        await Ok(new UpdatePersonnelCommand { CorrespondentCode = first.Personnel, StartDateLocal = "1403/01/01", InsuranceNumber = "555", MaritalStatus = MaritalStatus.Single, Gender = 2 });
         var error = await Assert.ThrowsAnyAsync<Exception>(() => _program.SendAsync(new CreatePersonnelCommand { CorrespondentCode = 999, StartDateLocal = "1403/01/01", InsuranceNumber = "555" }));
         Assert.Contains("شماره بیمه تکراری است", error.ToString());
     }
@@ -194,7 +194,7 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
         Assert.Single((await Ok(new GetAllWageRulingQuery { PersonnelCode = second.Personnel })).Result);
         Assert.True(await Ok(new GetWageRulingMaxNumberQuery()) > second.Personnel);
 
-        var none = await Ok(new GetNoneReceiptWageRulingQuery { Year = 1403, Month = 2, WorkshopCode = second.Workshop });
+        var none = await Ok(new GetNoneReceiptWageRulingQuery { Filter = "", Sort = "", Year = 1403, Month = 2, WorkshopCode = second.Workshop });
         Assert.Equal(second.Ruling, Assert.Single(none.Result).Code);
         var people = await Ok(new GetPersonnelWithWageRulingItemsQuery { YearMonth = 140302, WorkshopCode = first.Workshop });
         Assert.Equal(first.Ruling, Assert.Single(people.Result).WageRulingCode);
