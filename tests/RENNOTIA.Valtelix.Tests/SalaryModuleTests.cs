@@ -37,6 +37,7 @@ using RENNOTIA.Valtelix.Application.DTOs.Salary.Loan;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.PersonnelPerformance;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.TaxRate;
 using RENNOTIA.Valtelix.Application.Enums.Salary;
+using RENNOTIA.Valtelix.Application.Enums.Salary.WageFactor;
 using RENNOTIA.Valtelix.Application.Responses;
 using Xunit;
 
@@ -244,5 +245,133 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
         await Ok(new LoanSettleCommand { Code = code, InstallmentCode = first.Code, IsSettled = true });
         Assert.Equal("پرداخت شده", (await Ok(new GetLoanQuery { Code = code })).Installments.Single(x => x.Code == first.Code).State);
         Assert.Equal(2, (await Ok(new GetAllLoanQuery())).Result.Count(x => x.PersonnelName == "Nima Payroll"));
+    }
+
+    private static int _nextFactor = 10;
+
+    /// <summary>A wage factor (HD_RevenueTypes): the program ships them and has no command that makes one.</summary>
+    private async Task<short> FactorAsync(string name, string latinName, WageFactorType type, bool isAmount = false)
+    {
+        var code = (short)Interlocked.Increment(ref _nextFactor);
+        await _program.ExecuteAsync("INSERT INTO HD_RevenueTypes (Code, Name, LatinName, State, Priority, IsActive, IsAmount, IsDec, IsDay) VALUES (@Code, @Name, @LatinName, @State, @Code, 1, @IsAmount, 0, @IsDay)",
+            new { Code = code, Name = name, LatinName = latinName, State = (int)type, IsAmount = isAmount, IsDay = !isAmount });
+        return code;
+    }
+
+    [Fact]
+    public async Task Wage_factors_are_updated_by_their_type_and_listed()
+    {
+        await SignInAsync();
+        var extra = await FactorAsync("Extra 1", "EtcExtAmount1", WageFactorType.Ruling, isAmount: true);
+        var total = await FactorAsync("Total", "TotalAmount", WageFactorType.Computational, isAmount: true);
+
+        await Ok(new UpdateWageFactorCommand { Code = extra, Name = "Food allowance", Priority = 3, HasTax = true, IsActive = true });
+        var read = await Ok(new GetWageFactorQuery { Code = extra });
+        Assert.Equal(("Food allowance", true, (short)3), (read.Name, read.HasTax, read.Priority));
+
+        // The total always prints on the receipt and keeps its name.
+        await Ok(new UpdateWageFactorCommand { Code = total, Name = "Renamed", Priority = 1, IsReceiptPrint = false });
+        var totalRead = await Ok(new GetWageFactorQuery { Code = total });
+        Assert.Equal(("Total", true), (totalRead.Name, totalRead.IsReceiptPrint));
+        Assert.Contains((await Ok(new GetAllWageFactorQuery { Filter = "", Sort = "" })).Result, x => x.LatinName == "TotalAmount");
+        Assert.Contains((await Ok(new GetWageFactorItemsQuery { Type = WageFactorType.Ruling })).Result, x => x.Code == extra);
+    }
+
+    [Fact]
+    public async Task Personnel_performance_is_entered_per_month_and_listed()
+    {
+        var payroll = await PayrollAsync("Kian", 7_000_000m);
+        var overtime = await FactorAsync("Overtime hours", "ExtWorkCount", WageFactorType.Performance);
+        var mission = await FactorAsync("Mission days", "MissionDays", WageFactorType.Performance);
+        await Ok(new CreatePersonnelPerformanceCommand
+        {
+            Data = new[]
+            {
+                new PersonnelPerformanceParamDto { PersonnelCode = payroll.Personnel, WorkshopCode = payroll.Workshop, YearMonth = 140303, Type = overtime, Hour = 12 },
+                new PersonnelPerformanceParamDto { PersonnelCode = payroll.Personnel, WorkshopCode = payroll.Workshop, YearMonth = 140303, Type = mission, Day = 2 }
+            }
+        });
+        var list = await Ok(new GetAllPersonnelPerformanceQuery { Filter = "", Sort = "", WorkshopCode = payroll.Workshop, Year = 1403, Month = 3 });
+        Assert.Equal(new short?[] { 12, null }, list.Result.OrderBy(x => x.Type).Select(x => x.Hour));
+        var overtimeRow = list.Result.Single(x => x.Type == overtime);
+        Assert.Equal(("Kian Payroll", "Overtime hours"), (overtimeRow.PersonnelName, overtimeRow.TypeName));
+
+        // Entering a month's performance again replaces what that type held for the person.
+        await Ok(new CreatePersonnelPerformanceCommand { Data = new[] { new PersonnelPerformanceParamDto { PersonnelCode = payroll.Personnel, WorkshopCode = payroll.Workshop, YearMonth = 140303, Type = overtime, Hour = 5 } } });
+        var again = await Ok(new GetAllPersonnelPerformanceQuery { Filter = "", Sort = "", WorkshopCode = payroll.Workshop, Type = overtime });
+        Assert.Equal((short?)5, Assert.Single(again.Result).Hour);
+    }
+
+    /// <summary>A person with a ruling of 10,000,000 base and 1,000,000 housing, under the month's insurance rule and tax brackets.</summary>
+    private async Task<Payroll> ReceiptPayrollAsync(string name)
+    {
+        var payroll = await PayrollAsync(name, 10_000_000m);
+        await Ok(new CreateContractTypeDetailCommand { ContractTypeCode = payroll.Contract, StartYearMonth = 140301, EndYearMonth = 140312, PersonnelInsuranceCoefficient = 7, EmployerInsuranceCoefficient = 20, UnemploymentInsuranceCoefficient = 3 });
+        if (!(await _program.QueryAsync<int>("SELECT Code FROM Hd_TaxRates WHERE StartYearMonth = 140301")).Any())
+            await Ok(new CreateTaxRateCommand
+            {
+                StartYearMonth = 140301, EndYearMonth = 140312, Summary = "1403",
+                Details = new[] { new TaxRateDetailParamDto { FromAmount = 0, ToAmount = 10_000_000, Rate = 0 }, new TaxRateDetailParamDto { FromAmount = 10_000_000, ToAmount = 1_000_000_000, Rate = 10 } }
+            });
+        return payroll;
+    }
+
+    [Fact]
+    public async Task Wage_receipts_are_calculated_listed_and_deleted()
+    {
+        var ali = await ReceiptPayrollAsync("Arash");
+        var loanType = (int)await Ok(new CreateLoanTypeCommand { Name = "Loan of Arash" });
+        var loan = await Ok(new CreateLoanCommand
+        {
+            PersonnelCode = ali.Personnel, LoanTypeCode = loanType, LoanAmount = 1_000_000, InstallmentAmount = 500_000, StartDateLocal = "1403/02/01",
+            Installments = new[] { new LoanInstallmentCommandDto { DateLocal = "1403/02/10", Amount = 500_000 }, new LoanInstallmentCommandDto { DateLocal = "1403/03/10", Amount = 500_000 } }
+        });
+        await Ok(new CreateWageReceiptCommand { WageRulingCode = ali.Ruling, WorkshopCode = ali.Workshop, YearMonth = 140302 });
+
+        var receipt = Assert.Single((await Ok(new GetAllWageReceiptQuery { Filter = "", Sort = "", WorkshopCode = ali.Workshop, Year = 1403, Month = 2 })).Result);
+        // 11,000,000 for 30 days; 7% insurance; 10% tax on what passes 10,000,000 after it; the month's installment.
+        Assert.Equal((11_000_000L, 770_000L, 23_000L, 500_000L, 500_000L, 9_707_000L),
+            (receipt.TotalAmount, receipt.InsureAmountPer, receipt.TaxAmount, receipt.LoanInstallment, receipt.LoanRemain, receipt.NetTotalAmount));
+        Assert.Equal(("Arash Payroll", 2_200_000L), (receipt.PersonnelName, (await Ok(new GetWageReceiptQuery { Code = receipt.Code })).InsureAmountWork));
+        Assert.Contains((await Ok(new GetLoanQuery { Code = loan })).Installments, x => x.WageReceiptCode == receipt.Code);
+
+        await Ok(new DeleteWageReceiptCommand { Code = receipt.Code });
+        Assert.Empty((await Ok(new GetAllWageReceiptQuery { Filter = "", Sort = "", WorkshopCode = ali.Workshop })).Result);
+        Assert.All((await Ok(new GetLoanQuery { Code = loan })).Installments, x => Assert.Null(x.WageReceiptCode));
+    }
+
+    [Fact]
+    public async Task A_wage_receipt_pays_the_days_worked_and_needs_a_contract_rule_for_its_month()
+    {
+        var payroll = await ReceiptPayrollAsync("Dara");
+        var days = await FactorAsync("Days worked", "QtyDayWork", WageFactorType.Performance);
+        await Ok(new CreatePersonnelPerformanceCommand { Data = new[] { new PersonnelPerformanceParamDto { PersonnelCode = payroll.Personnel, WorkshopCode = payroll.Workshop, YearMonth = 140304, Type = days, Day = 15 } } });
+        await Ok(new CreateWageReceiptCommand { WageRulingCode = payroll.Ruling, WorkshopCode = payroll.Workshop, YearMonth = 140304 });
+        var receipt = Assert.Single((await Ok(new GetAllWageReceiptQuery { Filter = "", Sort = "", WorkshopCode = payroll.Workshop })).Result);
+        Assert.Equal((15, 5_500_000L, 0L), (receipt.QtyDayWork, receipt.TotalAmount, receipt.TaxAmount));
+
+        // Calculating the month again replaces its receipt.
+        await Ok(new CreateWageReceiptCommand { WageRulingCode = payroll.Ruling, WorkshopCode = payroll.Workshop, YearMonth = 140304 });
+        Assert.Single((await Ok(new GetAllWageReceiptQuery { Filter = "", Sort = "", WorkshopCode = payroll.Workshop })).Result);
+
+        // The contract type's rules end with 1403.
+        var error = await Assert.ThrowsAnyAsync<Exception>(() => _program.SendAsync(new CreateWageReceiptCommand { WageRulingCode = payroll.Ruling, WorkshopCode = payroll.Workshop, YearMonth = 140401 }));
+        Assert.Contains("Dara Payroll", error.ToString());
+    }
+
+    [Fact]
+    public async Task Summary_forms_gather_receipts_and_are_listed_in_the_fiscal_year()
+    {
+        var first = await ReceiptPayrollAsync("Babak");
+        await Ok(new CreateWageReceiptCommand { WageRulingCode = first.Ruling, WorkshopCode = first.Workshop, YearMonth = 140305 });
+        var receipts = (await Ok(new GetAllWageReceiptQuery { Filter = "", Sort = "", WorkshopCode = first.Workshop })).Result.Select(x => x.Code).ToList();
+
+        var insurance = await Ok(new CreateSummaryFormCommand { Name = "Insurance 1403/05", Year = 1403, Month = 5, Summary = "", Type = 1, WorkshopCode = first.Workshop, WageReceiptCodes = receipts });
+        await Ok(new CreateSummaryFormCommand { Name = "Tax 1403/05", Year = 1403, Month = 5, Summary = "", Type = 2, WorkshopCode = first.Workshop, WageReceiptCodes = receipts });
+
+        var form = await Ok(new GetSummaryFormQuery { Code = insurance });
+        Assert.Equal(receipts, form.WageReceipts);
+        Assert.Equal((140305, 1L, "بیمه"), (form.SummaryForm.YearMonth, form.SummaryForm.ReceiptCount, form.SummaryForm.TypeName));
+        Assert.Contains((await Ok(new GetAllSummaryFormQuery { Filter = "", Sort = "" })).Result, x => x.Name == "Tax 1403/05");
     }
 }
