@@ -38,6 +38,8 @@ using RENNOTIA.Valtelix.Application.DTOs.Salary.PersonnelPerformance;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.TaxRate;
 using RENNOTIA.Valtelix.Application.Enums.Salary;
 using RENNOTIA.Valtelix.Application.Enums.Salary.WageFactor;
+using RENNOTIA.Valtelix.Application.Features.Salary.InsuranceDisk.Query;
+using RENNOTIA.Valtelix.Application.Features.Salary.TaxDisk.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 using Xunit;
 
@@ -373,5 +375,56 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(receipts, form.WageReceipts);
         Assert.Equal((140305, 1L, "بیمه"), (form.SummaryForm.YearMonth, form.SummaryForm.ReceiptCount, form.SummaryForm.TypeName));
         Assert.Contains((await Ok(new GetAllSummaryFormQuery { Filter = "", Sort = "" })).Result, x => x.Name == "Tax 1403/05");
+    }
+
+    /// <summary>Two people's receipts of 1403/06 in one workshop, gathered by a summary form of the given type.</summary>
+    private async Task<(long Form, Payroll First)> SummaryOfTwoAsync(string first, string second, byte type)
+    {
+        var one = await ReceiptPayrollAsync(first);
+        var two = await ReceiptPayrollAsync(second);
+        await Ok(new UpdateWageRulingCommand
+        {
+            Code = two.Ruling, RulingNumber = "R-" + two.Personnel, FromDateLocal = "1403/01/01", ContractCode = one.Contract, MaritalStatus = 2,
+            EducationTypeCode = 1, OrganizationalPositionCode = 1, InsuranceJobCode = 1, WorkshopCode = one.Workshop, ServiceLocationCode = one.ServiceLocation,
+            EmploymentTypeCode = 1, InsuranceType = 2, ExemptionTypeCode = 1, CategoryCode = 1, ExceptionTypeCode = 1, BaseAmount = 20_000_000m, HousingAmount = 1_000_000m, Summary = "", FieldOfStudy = ""
+        });
+        foreach (var p in new[] { one, two })
+        {
+            await Ok(new UpdatePersonnelCommand { CorrespondentCode = p.Personnel, StartDateLocal = "1403/06/01", MaritalStatus = MaritalStatus.Married, Gender = 1, InsuranceNumber = "I" + p.Personnel, IncludeInTaxDisk = true });
+            await Ok(new CreateWageReceiptCommand { WageRulingCode = p.Ruling, WorkshopCode = one.Workshop, YearMonth = 140306 });
+        }
+        var receipts = (await Ok(new GetAllWageReceiptQuery { Filter = "", Sort = "", WorkshopCode = one.Workshop, Year = 1403, Month = 6 })).Result.Select(x => x.Code).ToList();
+        Assert.Equal(2, receipts.Count);
+        var form = await Ok(new CreateSummaryFormCommand { Name = "Form of " + first, Year = 1403, Month = 6, Summary = "", Type = type, WorkshopCode = one.Workshop, WageReceiptCodes = receipts });
+        return (form, one);
+    }
+
+    [Fact]
+    public async Task The_insurance_disk_lists_a_summary_forms_people_and_the_workshop_totals()
+    {
+        await SignInAsync();
+        foreach (var latinName in new[] { "BaseAmount", "HousingAmount" })
+        {
+            var code = await FactorAsync(latinName, latinName, WageFactorType.Ruling, isAmount: true);
+            await Ok(new UpdateWageFactorCommand { Code = code, Name = latinName, Priority = code, HasInsurance = true, IsActive = true });
+        }
+        var (form, first) = await SummaryOfTwoAsync("Parsa", "Roya", 1);
+
+        var disk = await Ok(new GetInsuranceDiskQuery { SummaryFormCode = form });
+        // Base 10,000,000 and 20,000,000, housing 1,000,000 each, at 7% for the people's share.
+        Assert.Equal((2L, 32_000_000L, 2_240_000L, 60L), (disk.DSKKAR.DSK_NUM, disk.DSKKAR.DSK_TMAH, disk.DSKKAR.DSK_TBIME, disk.DSKKAR.DSK_TDD));
+        Assert.Equal(first.Workshop.ToString().PadLeft(10, '0'), disk.DSKKAR.DSK_ID);
+        Assert.Equal(new[] { "Parsa", "Roya" }, disk.DSKWOR.Result.Select(x => x.DSW_FNAME).OrderBy(x => x));
+        Assert.Equal("140306", disk.DSKWOR.Result.First().DSW_SDATE?[..6]);
+        Assert.NotEmpty((await Ok(new GetInsuranceDiskKeyValueQuery { SummaryFormCode = form })).DSKKAR.Result);
+    }
+
+    [Fact]
+    public async Task The_tax_disk_lists_a_summary_forms_receipts_and_people()
+    {
+        var (form, _) = await SummaryOfTwoAsync("Shahin", "Taraneh", 2);
+        var disk = await Ok(new GetTaxDiskQuery { SummaryFormCode = form });
+        Assert.Equal(new[] { 11_000_000L, 21_000_000L }, disk.ReceiptDetails.Result.Select(x => x.SumAmount).OrderBy(x => x));
+        Assert.Equal(new[] { "Shahin", "Taraneh" }, disk.Personnels.Result.Select(x => x.FirstName).OrderBy(x => x));
     }
 }
