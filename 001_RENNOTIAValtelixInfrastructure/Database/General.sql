@@ -13,6 +13,13 @@ CREATE TABLE TarafH (
    Hesab_No BIGINT NULL,
    CodeGrp BIGINT NULL,
    Email NVARCHAR(200) NULL
+   BirthDate NVARCHAR(10) NULL,
+   CountryCode INT NULL,
+   CodePosti NVARCHAR(20) NULL,
+   TelPhone NVARCHAR(50) NULL,
+   Email NVARCHAR(200) NULL,
+   CityCode INT NULL,
+   Hesab_No BIGINT NULL
 )
 GO
 CREATE TABLE GN_Shobeh (
@@ -34,7 +41,14 @@ SELECT
    MobileNo,
    CodeMelli,
    Tozihat,
-   IsActive
+   IsActive,
+   BirthDate,
+   CountryCode,
+   CodePosti,
+   TelPhone,
+   Email,
+   CityCode,
+   Hesab_No
 FROM TarafH
 GO
 -- The limits a role puts on its users: a whole form (ItemName '-1'), a button (TypeCode 3), a general access key (TypeCode 4).
