@@ -103,6 +103,16 @@ WHERE
          return await _connectionContext.QueryAsync<PosCashDeskLiteDto>(sql);
       }
 
+      public async Task CloseAsync(long code, long cashDeskCode, DateTime closeDate)
+      {
+         string sql = @"UPDATE Sl_PosSystemOpenClose
+SET FinishDate = @CloseDate,
+   Trs_Sandogh = @CashDeskCode,
+   IsClosed = 1
+WHERE Code = @Code";
+         await _connectionContext.ExecuteAsync(sql, new { Code = code, CashDeskCode = cashDeskCode, CloseDate = closeDate });
+      }
+
       /// <summary>
       /// Always filtered by the current fiscal year, and each null argument drops its condition.
       /// isClosed is judged by FinishDate, not by the IsClosed column: true keeps rows with a

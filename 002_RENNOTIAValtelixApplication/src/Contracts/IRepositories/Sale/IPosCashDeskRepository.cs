@@ -28,4 +28,9 @@ public interface IPosCashDeskRepository
     Task<bool> HasLinkStoreAsync(long storeCode);
 
     Task<IEnumerable<PosCashDeskLiteDto>> GetOpenCashDesksAsync();
+
+    /// <summary>
+    /// Closes the desk at closeDate, naming the treasury cash desk it is settled into.
+    /// </summary>
+    Task CloseAsync(long code, long cashDeskCode, DateTime closeDate);
 }

@@ -1,6 +1,5 @@
 using FluentValidation;
 using MediatR;
-using RENNOTIA.Valtelix.Domain.Common;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;

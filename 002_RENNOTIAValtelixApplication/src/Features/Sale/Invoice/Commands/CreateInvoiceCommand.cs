@@ -1,5 +1,4 @@
 using MediatR;
-using RENNOTIA.Valtelix.Domain.Common;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.DTOs.Base.Factor;
 using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;

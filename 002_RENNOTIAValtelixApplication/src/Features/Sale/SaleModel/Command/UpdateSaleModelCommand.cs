@@ -1,4 +1,5 @@
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.General.KeyValue;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.SaleModel;
 using RENNOTIA.Valtelix.Application.Responses;
@@ -72,6 +73,72 @@ public class UpdateSaleModelCommand : IRequest<BaseCommandResponse<bool>>
 
     public IEnumerable<long> Wallets { get; set; } = null!;
     public SaleModelDefaultPaymentDto? DefaultPayment { get; set; }
+}
+
+internal sealed class UpdateSaleModelCommandHandler
+                            : IRequestHandler<UpdateSaleModelCommand, BaseCommandResponse<bool>>
+{
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+    private readonly ITranslate _translate;
+
+    public UpdateSaleModelCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+        _translate = translate;
+    }
+
+    /// <summary>
+    /// Builds the aggregate under the given code with its user, POS and wallet links; the repository
+    /// rewrites the header and replaces the link rows.
+    /// </summary>
+    public async Task<BaseCommandResponse<bool>> Handle(UpdateSaleModelCommand request, CancellationToken cancellationToken)
+    {
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+
+        var entity = new Domain.Entities.Sale.SaleModelAggregate.SaleModel(
+                                    request.Name,
+                                    request.DocumentTypeCode,
+                                    request.CashDeskCode,
+                                    request.ShoppingCenterCode,
+                                    request.ReserveDocumentTypeCode,
+                                    request.HasServiceCharge,
+                                    request.ServiceChargeAmount,
+                                    request.ServiceChargeIsPercent,
+                                    request.MaxCashAmount,
+                                    request.CanPayByCash,
+                                    request.CanPayByPos,
+                                    request.CanPayByGateway,
+                                    request.CanPayByWallet,
+                                    request.CanPayByDebit,
+                                    request.HasPriceList0,
+                                    request.HasPriceList1,
+                                    request.HasPriceList2,
+                                    request.HasPriceList3,
+                                    request.HasPriceList4,
+                                    request.HasPriceList5,
+                                    request.HasPriceList6,
+                                    request.HasTrackingCode,
+                                    request.IsAllPos,
+                                    request.IsAllUser,
+                                    request.Code);
+
+        foreach (var userCode in request.Users ?? [])
+            entity.AddUser(userCode);
+
+        foreach (var posCode in request.Poses ?? [])
+            entity.AddPos(posCode);
+
+        foreach (var walletCode in request.Wallets ?? [])
+            entity.AddWallet(walletCode);
+
+        await unitOfWork.SaleModelRepository.UpdateAsync(entity);
+
+        return new BaseCommandResponse<bool>
+        {
+            Data = true,
+            Message = _translate.GetValue("مدل فروش با موفقیت ویرایش شد")
+        };
+    }
 }
 
 /// <summary>
