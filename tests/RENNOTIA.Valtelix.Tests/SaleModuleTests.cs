@@ -1,0 +1,122 @@
+using FluentValidation;
+using RENNOTIA.Valtelix.Application.DTOs.Sale.Zone;
+using RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Command;
+using RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Queries;
+using RENNOTIA.Valtelix.Application.Features.Sale.ShopCashDesk.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.Zone.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.Zone.Queries;
+using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Commands;
+using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Store.Commands;
+using Xunit;
+
+namespace RENNOTIA.Valtelix.Tests;
+
+public class SaleModuleTests : IClassFixture<StandInProgram>
+{
+    private readonly StandInProgram _program;
+
+    public SaleModuleTests(StandInProgram program) => _program = program;
+
+    private async Task SignInAsync()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+    }
+
+    private static ZonePointParamDto P(float lat, float lng) => new() { Lat = lat, Lng = lng };
+
+    [Fact]
+    public async Task Sale_models_are_made_listed_and_updated()
+    {
+        await SignInAsync();
+        await _program.ExecuteAsync("INSERT INTO FactorTypes (Code, Name, CodeMoadel, NoeeGardesh) VALUES (401, N'Shop sale', 1, -1)");
+
+        var first = await _program.SendAsync(new CreateSaleModelCommand { Name = "Shop", DocumentTypeCode = 401, CanPayByCash = true, Users = [1] });
+        var second = await _program.SendAsync(new CreateSaleModelCommand { Name = "Online", DocumentTypeCode = 401, IsAllUser = true });
+        Assert.Equal(100, first.Data);
+        Assert.Equal(101, second.Data);
+
+        await _program.SendAsync(new UpdateSaleModelCommand { Code = first.Data, Name = "Shop floor", DocumentTypeCode = 401, HasPriceList1 = true, Users = [] });
+
+        var list = (await _program.SendAsync(new GetAllSaleModelQuery { PageNo = 0 })).Data.Result.ToList();
+        Assert.Equal(new[] { "Shop floor", "Online" }, list.OrderBy(x => x.Code).Select(x => x.Name));
+        Assert.True(list.Single(x => x.Code == 100).HasPriceList1);
+
+        // The update replaced the user links: only the model open to all users is left for user 1.
+        var users = await _program.QueryAsync<int>("SELECT COUNT(*) FROM Sl_SaleModel_User WHERE SaleModelCode = 100");
+        Assert.Equal(0, users.Single());
+
+        var error = await Assert.ThrowsAsync<ValidationException>(() =>
+            _program.SendAsync(new UpdateSaleModelCommand { Code = second.Data, Name = "", DocumentTypeCode = 0 }));
+        Assert.Contains("عنوان مدل فروش وارد نشده است", error.Message);
+        Assert.Contains("نوع سند فروش انتخاب نشده است", error.Message);
+    }
+
+    [Fact]
+    public async Task Shop_cash_desk_opens_once_and_closes_only_for_a_user_with_an_account_side()
+    {
+        await SignInAsync();
+        var store = await _program.SendAsync(new CreateStoreCommand { Name = "Shop store", IsActive = true, IsAllUserCredit = true, IsAllProductCredit = true });
+
+        var unknownStore = await Assert.ThrowsAsync<ValidationException>(() =>
+            _program.SendAsync(new OpenPosCashDeskCommand { StoreCode = 99999, InitialBalance = 0, Summary = "" }));
+        Assert.Single(unknownStore.Errors);
+
+        var desk = await _program.SendAsync(new OpenPosCashDeskCommand { StoreCode = store.Data, InitialBalance = 500, Summary = "morning" });
+        Assert.True(desk.Data > 0);
+        var second = await Assert.ThrowsAsync<ValidationException>(() =>
+            _program.SendAsync(new OpenPosCashDeskCommand { StoreCode = store.Data, InitialBalance = 0, Summary = "" }));
+        Assert.Single(second.Errors);
+
+        var close = new ClosePosCashDeskCommand { PosCashDeskCode = desk.Data, CashDeskCode = 1, CloseDatetime = DateTime.Now.AddMinutes(1) };
+        var noAccountSide = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(close));
+        Assert.Single(noAccountSide.Errors);
+
+        // The desk's user gets an account side, as the user form gives one.
+        await _program.ExecuteAsync("UPDATE LUsers SET CodeTarafH = 7 WHERE UserCode = 1");
+        var closed = await _program.SendAsync(close);
+        Assert.True(closed.Data);
+        var row = (await _program.QueryAsync<(long Sandogh, bool IsClosed)>("SELECT Trs_Sandogh, IsClosed FROM Sl_PosSystemOpenClose WHERE Code = @Code", new { Code = desk.Data })).Single();
+        Assert.Equal((1L, true), row);
+
+        var again = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(close));
+        Assert.Single(again.Errors);
+        await _program.ExecuteAsync("UPDATE LUsers SET CodeTarafH = NULL WHERE UserCode = 1");
+    }
+
+    [Fact]
+    public async Task Zones_are_made_and_a_point_falls_in_the_smallest_zone_holding_it()
+    {
+        await SignInAsync();
+        var city = await _program.SendAsync(new CreateZoneCommand { Name = "City", ShippingCost = 100, IsActive = true, Points = [P(0, 0), P(0, 10), P(10, 10), P(10, 0)] });
+        var centre = await _program.SendAsync(new CreateZoneCommand { Name = "Centre", ShippingCost = 50, IsActive = true, Points = [P(4, 4), P(4, 6), P(6, 6), P(6, 4)] });
+
+        var items = await _program.SendAsync(new GetZoneItemsQuery { Search = "Cen" });
+        Assert.Equal(new[] { "Centre" }, items.Data.Result.Select(x => x.Name));
+
+        var inCentre = await _program.SendAsync(new GetZoneByPointQuery { Point = new ZonePointDto { Lat = 5, Lng = 5 } });
+        Assert.Equal(centre.Data, inCentre.Data.Code);
+        var inCity = await _program.SendAsync(new GetZoneByPointQuery { Point = new ZonePointDto { Lat = 1, Lng = 1 } });
+        Assert.Equal(city.Data, inCity.Data.Code);
+        var outside = await _program.SendAsync(new GetZoneByPointQuery { Point = new ZonePointDto { Lat = 20, Lng = 20 } });
+        Assert.Null(outside.Data);
+
+        var cost = await _program.SendAsync(new GetShippingCostByZoneQuery { ZoneCode = centre.Data });
+        Assert.Equal(50m, cost.Data);
+    }
+
+    [Fact]
+    public async Task Sms_templates_are_made_and_listed_by_event()
+    {
+        await SignInAsync();
+        var first = await _program.SendAsync(new CreateSmsTemplateCommand { Title = "Welcome", Message = "Hello {Name}", EventCode = 1 });
+        var second = await _program.SendAsync(new CreateSmsTemplateCommand { Title = "Invoice", Message = "Your invoice {No}", EventCode = 2 });
+        Assert.NotEqual(first.Data, second.Data);
+
+        var byEvent = await _program.SendAsync(new GetAllSmsTemplateQuery { EventCode = 2, PageNo = 0 });
+        Assert.Equal(new[] { "Invoice" }, byEvent.Data.Result.Select(x => x.Title));
+
+        var one = await _program.SendAsync(new GetSmsTemplateQuery { Code = first.Data });
+        Assert.Equal("Hello {Name}", one.Data.Message);
+    }
+}
