@@ -213,6 +213,11 @@ internal sealed class TSqlTranslator
     {
         switch (t)
         {
+            case NamedTableReference n when n.SchemaObject.BaseIdentifier.Value.Equals("syscolumns", StringComparison.OrdinalIgnoreCase):
+                // The server's column catalogue: id is the table's OBJECT_ID, name the column's name.
+                sources.Add(n);
+                return "(SELECT m.rowid AS id, p.name AS name FROM sqlite_master m, pragma_table_info(m.name) p WHERE m.type = 'table') AS "
+                    + Quote(n.Alias?.Value ?? n.SchemaObject.BaseIdentifier.Value);
             case NamedTableReference n:
                 sources.Add(n);
                 return TableName(n.SchemaObject) + (n.Alias != null ? " AS " + Quote(n.Alias.Value) : "");

@@ -1,5 +1,7 @@
-using FluentValidation;
+using RENNOTIA.Valtelix.Application.Exceptions;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.Zone;
+using RENNOTIA.Valtelix.Application.Features.Extended.Token.Command;
+using RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Command;
 using RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShopCashDesk.Commands;
@@ -56,7 +58,16 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
     public async Task Shop_cash_desk_opens_once_and_closes_only_for_a_user_with_an_account_side()
     {
         await SignInAsync();
-        var store = await _program.SendAsync(new CreateStoreCommand { Name = "Shop store", IsActive = true, IsAllUserCredit = true, IsAllProductCredit = true });
+        // A desk opens now, so the login moves to a fiscal year that holds today.
+        var year = (short)new System.Globalization.PersianCalendar().GetYear(DateTime.Now);
+        for (var y = (short)1404; y <= year; y++)
+            await _program.SendAsync(new CreateFiscalYearCommand { Code = y, Name = y.ToString(), FromDateLocal = y + "/01/01", ToDateLocal = y + "/12/29", IsActive = true });
+        var (from, to) = (await _program.QueryAsync<(DateTime, DateTime)>("SELECT Start_DateM, End_DateM FROM HS_SalMali WHERE Code = @Code", new { Code = year })).Single();
+        var login = _program.LoginInfo!;
+        (login.CurrentYear, login.StartSalMali, login.EndSalMali) = (year, from, to);
+        await _program.SendAsync(new UpdateWebSessionCommand { LoginInfo = login });
+        await SignInAsync();
+        var store = await _program.SendAsync(new CreateStoreCommand { Name = "Shop store", StoreType = RENNOTIA.Valtelix.Application.Enums.StoreType.Normal, IsActive = true, IsAllUserCredit = true, IsAllProductCredit = true });
 
         var unknownStore = await Assert.ThrowsAsync<ValidationException>(() =>
             _program.SendAsync(new OpenPosCashDeskCommand { StoreCode = 99999, InitialBalance = 0, Summary = "" }));

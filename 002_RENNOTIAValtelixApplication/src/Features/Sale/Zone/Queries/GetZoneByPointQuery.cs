@@ -122,15 +122,14 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.Zone.Queries
             double sum = 0;
             int n = polygon.Count;
 
-            // Only the pairs i and i+1 are summed, so the closing edge from the last point to the
-            // first is left out.
-            for (int i = 0; i < n - 1; i++)
+            // Every edge is summed, the closing edge from the last point to the first included.
+            for (int i = 0; i < n; i++)
             {
                 double lat1 = DegreesToRadians(polygon[i].Lat);
-                double lat2 = DegreesToRadians(polygon[i + 1].Lat);
-                double lngDelta = DegreesToRadians(polygon[i + 1].Lng - polygon[i].Lng);
+                double lat2 = DegreesToRadians(polygon[(i + 1) % n].Lat);
+                double lngDelta = DegreesToRadians(polygon[(i + 1) % n].Lng - polygon[i].Lng);
 
-                sum += lngDelta * (2 + Math.Sin(lat1) * Math.Sin(lat2) + Math.Cos(lat1) * Math.Cos(lat2));
+                sum += lngDelta * (2 + Math.Sin(lat1) + Math.Sin(lat2));
             }
 
             // Abs makes the result independent of whether the points run clockwise or
