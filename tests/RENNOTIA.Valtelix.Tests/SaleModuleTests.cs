@@ -4,7 +4,10 @@ using RENNOTIA.Valtelix.Application.Features.Extended.Token.Command;
 using RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Command;
 using RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Queries;
+using RENNOTIA.Valtelix.Application.Enums.Sale.ShoppingCenter;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShopCashDesk.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.Zone.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.Zone.Queries;
 using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Commands;
@@ -129,5 +132,24 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
 
         var one = await _program.SendAsync(new GetSmsTemplateQuery { Code = first.Data });
         Assert.Equal("Hello {Name}", one.Data.Message);
+    }
+
+    [Fact]
+    public async Task Shopping_centers_are_made_updated_and_listed_by_type()
+    {
+        await SignInAsync();
+        var buy = await _program.SendAsync(new CreateShoppingCenterCommand { Name = "Buying office", Type = (short)ShoppingCenterType.Buy, DetailAccountCode = 11, UserCodes = [1] });
+        var sale = await _program.SendAsync(new CreateShoppingCenterCommand { Name = "Sales floor", Type = (short)ShoppingCenterType.Sale, DetailAccountCode = 12 });
+        Assert.Equal(buy.Data + 1, sale.Data);
+
+        await _program.SendAsync(new UpdateShoppingCenterCommand { Code = (short)sale.Data, Name = "Sales hall", Type = (short)ShoppingCenterType.Sale, DetailAccountCode = 12 });
+
+        var sales = await _program.SendAsync(new GetAllShoppingCenterQuery { Type = ShoppingCenterType.Sale, PageNo = 0 });
+        Assert.Contains("Sales hall", sales.Data.Result.Select(x => x.Name));
+        Assert.DoesNotContain("Buying office", sales.Data.Result.Select(x => x.Name));
+
+        var noAccount = await Assert.ThrowsAsync<ValidationException>(() =>
+            _program.SendAsync(new CreateShoppingCenterCommand { Name = "No account", Type = (short)ShoppingCenterType.Sale }));
+        Assert.Contains("حساب تفصیل وارد نشده است", noAccount.Message);
     }
 }
