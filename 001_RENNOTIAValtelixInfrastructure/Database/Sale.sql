@@ -213,3 +213,17 @@ CREATE TABLE GN_SmsDefaults (
    EventCode INT NULL
 )
 GO
+
+-- Shop scales (ScaleRepository); Code is the identity the insert reads back.
+CREATE TABLE Gn_Scales (
+   Code BIGINT IDENTITY(1,1) PRIMARY KEY,
+   Scales_No INT NOT NULL,
+   ScalesType INT NOT NULL,
+   Name NVARCHAR(100) NOT NULL,
+   Ip_Scales NVARCHAR(50) NULL,
+   Flag_Weight INT NULL,
+   Flag_Some INT NULL,
+   PrintFormat INT NULL,
+   BarcodeFormat INT NULL
+)
+GO

@@ -5,6 +5,8 @@ using RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Command;
 using RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Queries;
 using RENNOTIA.Valtelix.Application.Enums.Sale.ShoppingCenter;
+using RENNOTIA.Valtelix.Application.Features.Sale.Scale.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.Scale.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShopCashDesk.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Queries;
@@ -151,5 +153,28 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
         var noAccount = await Assert.ThrowsAsync<ValidationException>(() =>
             _program.SendAsync(new CreateShoppingCenterCommand { Name = "No account", Type = (short)ShoppingCenterType.Sale }));
         Assert.Contains("حساب تفصیل وارد نشده است", noAccount.Message);
+    }
+
+    [Fact]
+    public async Task Scales_are_made_updated_listed_and_deleted()
+    {
+        await SignInAsync();
+        var front = await _program.SendAsync(new CreateScaleCommand { Name = "Front", Number = 1, Type = 1, Ip = "10.0.0.5", WeightFlag = 27 });
+        var back = await _program.SendAsync(new CreateScaleCommand { Name = "Back", Number = 2, Type = 1, Ip = "10.0.0.6" });
+        Assert.NotEqual(front.Data, back.Data);
+
+        await _program.SendAsync(new UpdateScaleCommand { Code = back.Data, Name = "Back room", Number = 2, Type = 1, Ip = "10.0.0.7" });
+        var one = await _program.SendAsync(new GetScaleQuery { Code = back.Data });
+        Assert.Equal(("Back room", "10.0.0.7", 25), (one.Data.Name, one.Data.Ip, one.Data.AggregateFlag));
+
+        await _program.SendAsync(new DeleteScaleCommand { Code = front.Data });
+        var list = await _program.SendAsync(new GetScaleListQuery { PageNo = 0 });
+        Assert.Equal(new[] { "Back room" }, list.Data.Result.Select(x => x.Name));
+
+        var invalid = await Assert.ThrowsAsync<ValidationException>(() =>
+            _program.SendAsync(new CreateScaleCommand { Name = "", Number = 3, Type = 1, Ip = "" }));
+        Assert.Contains("نام ترازو وارد نشده است", invalid.Message);
+        var gone = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteScaleCommand { Code = front.Data }));
+        Assert.Single(gone.Errors);
     }
 }
