@@ -1,0 +1,180 @@
+using RENNOTIA.Valtelix.Application.Exceptions;
+using RENNOTIA.Valtelix.Application.DTOs.Sale.Zone;
+using RENNOTIA.Valtelix.Application.Features.Extended.Token.Command;
+using RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Command;
+using RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Queries;
+using RENNOTIA.Valtelix.Application.Enums.Sale.ShoppingCenter;
+using RENNOTIA.Valtelix.Application.Features.Sale.Scale.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.Scale.Queries;
+using RENNOTIA.Valtelix.Application.Features.Sale.ShopCashDesk.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Queries;
+using RENNOTIA.Valtelix.Application.Features.Sale.Zone.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.Zone.Queries;
+using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Commands;
+using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Store.Commands;
+using Xunit;
+
+namespace RENNOTIA.Valtelix.Tests;
+
+public class SaleModuleTests : IClassFixture<StandInProgram>
+{
+    private readonly StandInProgram _program;
+
+    public SaleModuleTests(StandInProgram program) => _program = program;
+
+    private async Task SignInAsync()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+    }
+
+    private static ZonePointParamDto P(float lat, float lng) => new() { Lat = lat, Lng = lng };
+
+    [Fact]
+    public async Task Sale_models_are_made_listed_and_updated()
+    {
+        await SignInAsync();
+        await _program.ExecuteAsync("INSERT INTO FactorTypes (Code, Name, CodeMoadel, NoeeGardesh) VALUES (401, N'Shop sale', 1, -1)");
+
+        var first = await _program.SendAsync(new CreateSaleModelCommand { Name = "Shop", DocumentTypeCode = 401, CanPayByCash = true, Users = [1] });
+        var second = await _program.SendAsync(new CreateSaleModelCommand { Name = "Online", DocumentTypeCode = 401, IsAllUser = true });
+        Assert.Equal(100, first.Data);
+        Assert.Equal(101, second.Data);
+
+        await _program.SendAsync(new UpdateSaleModelCommand { Code = first.Data, Name = "Shop floor", DocumentTypeCode = 401, HasPriceList1 = true, Users = [] });
+
+        var list = (await _program.SendAsync(new GetAllSaleModelQuery { PageNo = 0 })).Data.Result.ToList();
+        Assert.Equal(new[] { "Shop floor", "Online" }, list.OrderBy(x => x.Code).Select(x => x.Name));
+        Assert.True(list.Single(x => x.Code == 100).HasPriceList1);
+
+        // The update replaced the user links: only the model open to all users is left for user 1.
+        var users = await _program.QueryAsync<int>("SELECT COUNT(*) FROM Sl_SaleModel_User WHERE SaleModelCode = 100");
+        Assert.Equal(0, users.Single());
+
+        var error = await Assert.ThrowsAsync<ValidationException>(() =>
+            _program.SendAsync(new UpdateSaleModelCommand { Code = second.Data, Name = "", DocumentTypeCode = 0 }));
+        Assert.Contains("عنوان مدل فروش وارد نشده است", error.Message);
+        Assert.Contains("نوع سند فروش انتخاب نشده است", error.Message);
+    }
+
+    [Fact]
+    public async Task Shop_cash_desk_opens_once_and_closes_only_for_a_user_with_an_account_side()
+    {
+        await SignInAsync();
+        // A desk opens now, so the login moves to a fiscal year that holds today.
+        var year = (short)new System.Globalization.PersianCalendar().GetYear(DateTime.Now);
+        for (var y = (short)1404; y <= year; y++)
+            await _program.SendAsync(new CreateFiscalYearCommand { Code = y, Name = y.ToString(), FromDateLocal = y + "/01/01", ToDateLocal = y + "/12/29", IsActive = true });
+        var (from, to) = (await _program.QueryAsync<(DateTime, DateTime)>("SELECT Start_DateM, End_DateM FROM HS_SalMali WHERE Code = @Code", new { Code = year })).Single();
+        var login = _program.LoginInfo!;
+        (login.CurrentYear, login.StartSalMali, login.EndSalMali) = (year, from, to);
+        await _program.SendAsync(new UpdateWebSessionCommand { LoginInfo = login });
+        await SignInAsync();
+        var store = await _program.SendAsync(new CreateStoreCommand { Name = "Shop store", StoreType = RENNOTIA.Valtelix.Application.Enums.StoreType.Normal, IsActive = true, IsAllUserCredit = true, IsAllProductCredit = true });
+
+        var unknownStore = await Assert.ThrowsAsync<ValidationException>(() =>
+            _program.SendAsync(new OpenPosCashDeskCommand { StoreCode = 99999, InitialBalance = 0, Summary = "" }));
+        Assert.Single(unknownStore.Errors);
+
+        var desk = await _program.SendAsync(new OpenPosCashDeskCommand { StoreCode = store.Data, InitialBalance = 500, Summary = "morning" });
+        Assert.True(desk.Data > 0);
+        var second = await Assert.ThrowsAsync<ValidationException>(() =>
+            _program.SendAsync(new OpenPosCashDeskCommand { StoreCode = store.Data, InitialBalance = 0, Summary = "" }));
+        Assert.Single(second.Errors);
+
+        var close = new ClosePosCashDeskCommand { PosCashDeskCode = desk.Data, CashDeskCode = 1, CloseDatetime = DateTime.Now.AddMinutes(1) };
+        var noAccountSide = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(close));
+        Assert.Single(noAccountSide.Errors);
+
+        // The desk's user gets an account side, as the user form gives one.
+        await _program.ExecuteAsync("UPDATE LUsers SET CodeTarafH = 7 WHERE UserCode = 1");
+        var closed = await _program.SendAsync(close);
+        Assert.True(closed.Data);
+        var row = (await _program.QueryAsync<(long Sandogh, bool IsClosed)>("SELECT Trs_Sandogh, IsClosed FROM Sl_PosSystemOpenClose WHERE Code = @Code", new { Code = desk.Data })).Single();
+        Assert.Equal((1L, true), row);
+
+        var again = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(close));
+        Assert.Single(again.Errors);
+        await _program.ExecuteAsync("UPDATE LUsers SET CodeTarafH = NULL WHERE UserCode = 1");
+    }
+
+    [Fact]
+    public async Task Zones_are_made_and_a_point_falls_in_the_smallest_zone_holding_it()
+    {
+        await SignInAsync();
+        var city = await _program.SendAsync(new CreateZoneCommand { Name = "City", ShippingCost = 100, IsActive = true, Points = [P(0, 0), P(0, 10), P(10, 10), P(10, 0)] });
+        var centre = await _program.SendAsync(new CreateZoneCommand { Name = "Centre", ShippingCost = 50, IsActive = true, Points = [P(4, 4), P(4, 6), P(6, 6), P(6, 4)] });
+
+        var items = await _program.SendAsync(new GetZoneItemsQuery { Search = "Cen" });
+        Assert.Equal(new[] { "Centre" }, items.Data.Result.Select(x => x.Name));
+
+        var inCentre = await _program.SendAsync(new GetZoneByPointQuery { Point = new ZonePointDto { Lat = 5, Lng = 5 } });
+        Assert.Equal(centre.Data, inCentre.Data.Code);
+        var inCity = await _program.SendAsync(new GetZoneByPointQuery { Point = new ZonePointDto { Lat = 1, Lng = 1 } });
+        Assert.Equal(city.Data, inCity.Data.Code);
+        var outside = await _program.SendAsync(new GetZoneByPointQuery { Point = new ZonePointDto { Lat = 20, Lng = 20 } });
+        Assert.Null(outside.Data);
+
+        var cost = await _program.SendAsync(new GetShippingCostByZoneQuery { ZoneCode = centre.Data });
+        Assert.Equal(50m, cost.Data);
+    }
+
+    [Fact]
+    public async Task Sms_templates_are_made_and_listed_by_event()
+    {
+        await SignInAsync();
+        var first = await _program.SendAsync(new CreateSmsTemplateCommand { Title = "Welcome", Message = "Hello {Name}", EventCode = 1 });
+        var second = await _program.SendAsync(new CreateSmsTemplateCommand { Title = "Invoice", Message = "Your invoice {No}", EventCode = 2 });
+        Assert.NotEqual(first.Data, second.Data);
+
+        var byEvent = await _program.SendAsync(new GetAllSmsTemplateQuery { EventCode = 2, PageNo = 0 });
+        Assert.Equal(new[] { "Invoice" }, byEvent.Data.Result.Select(x => x.Title));
+
+        var one = await _program.SendAsync(new GetSmsTemplateQuery { Code = first.Data });
+        Assert.Equal("Hello {Name}", one.Data.Message);
+    }
+
+    [Fact]
+    public async Task Shopping_centers_are_made_updated_and_listed_by_type()
+    {
+        await SignInAsync();
+        var buy = await _program.SendAsync(new CreateShoppingCenterCommand { Name = "Buying office", Type = (short)ShoppingCenterType.Buy, DetailAccountCode = 11, UserCodes = [1] });
+        var sale = await _program.SendAsync(new CreateShoppingCenterCommand { Name = "Sales floor", Type = (short)ShoppingCenterType.Sale, DetailAccountCode = 12 });
+        Assert.Equal(buy.Data + 1, sale.Data);
+
+        await _program.SendAsync(new UpdateShoppingCenterCommand { Code = (short)sale.Data, Name = "Sales hall", Type = (short)ShoppingCenterType.Sale, DetailAccountCode = 12 });
+
+        var sales = await _program.SendAsync(new GetAllShoppingCenterQuery { Type = ShoppingCenterType.Sale, PageNo = 0 });
+        Assert.Contains("Sales hall", sales.Data.Result.Select(x => x.Name));
+        Assert.DoesNotContain("Buying office", sales.Data.Result.Select(x => x.Name));
+
+        var noAccount = await Assert.ThrowsAsync<ValidationException>(() =>
+            _program.SendAsync(new CreateShoppingCenterCommand { Name = "No account", Type = (short)ShoppingCenterType.Sale }));
+        Assert.Contains("حساب تفصیل وارد نشده است", noAccount.Message);
+    }
+
+    [Fact]
+    public async Task Scales_are_made_updated_listed_and_deleted()
+    {
+        await SignInAsync();
+        var front = await _program.SendAsync(new CreateScaleCommand { Name = "Front", Number = 1, Type = 1, Ip = "10.0.0.5", WeightFlag = 27 });
+        var back = await _program.SendAsync(new CreateScaleCommand { Name = "Back", Number = 2, Type = 1, Ip = "10.0.0.6" });
+        Assert.NotEqual(front.Data, back.Data);
+
+        await _program.SendAsync(new UpdateScaleCommand { Code = back.Data, Name = "Back room", Number = 2, Type = 1, Ip = "10.0.0.7" });
+        var one = await _program.SendAsync(new GetScaleQuery { Code = back.Data });
+        Assert.Equal(("Back room", "10.0.0.7", 25), (one.Data.Name, one.Data.Ip, one.Data.AggregateFlag));
+
+        await _program.SendAsync(new DeleteScaleCommand { Code = front.Data });
+        var list = await _program.SendAsync(new GetScaleListQuery { PageNo = 0 });
+        Assert.Equal(new[] { "Back room" }, list.Data.Result.Select(x => x.Name));
+
+        var invalid = await Assert.ThrowsAsync<ValidationException>(() =>
+            _program.SendAsync(new CreateScaleCommand { Name = "", Number = 3, Type = 1, Ip = "" }));
+        Assert.Contains("نام ترازو وارد نشده است", invalid.Message);
+        var gone = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteScaleCommand { Code = front.Data }));
+        Assert.Single(gone.Errors);
+    }
+}
