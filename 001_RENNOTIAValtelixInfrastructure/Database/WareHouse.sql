@@ -3,14 +3,21 @@
 
 CREATE TABLE Kala_Grp (
    Code BIGINT NOT NULL PRIMARY KEY,
-   Name NVARCHAR(200) NOT NULL
+   Name NVARCHAR(200) NOT NULL,
+   ParentCode BIGINT NULL,
+   Id NVARCHAR(50) NULL,
+   IsServices BIT NULL,
+   -- The name shown in lists; the stand-in has no trigger to write the parents' names before it.
+   FullNamePath AS (Name)
 )
 GO
 
 CREATE TABLE Kala_Unit (
    Code BIGINT NOT NULL PRIMARY KEY,
    Name NVARCHAR(100) NOT NULL,
-   DecimalCount INT NULL
+   DecimalCount INT NULL,
+   Tozihat NVARCHAR(400) NULL,
+   TaxEquivalent INT NULL
 )
 GO
 
@@ -21,7 +28,42 @@ CREATE TABLE Kala (
    ParentCode BIGINT NULL,
    Unit BIGINT NULL,
    Isservices BIT NULL,
-   State_Serialkala VARCHAR(10) NULL
+   State_Serialkala VARCHAR(10) NULL,
+   Made NVARCHAR(200) NULL,
+   BuyPrice DECIMAL(28, 6) NULL,
+   SalePrice DECIMAL(28, 6) NULL,
+   BarcodeType INT NULL,
+   TaxInPrice BIT NULL,
+   CanReturn BIT NULL,
+   PicThumb VARBINARY(MAX) NULL,
+   TechnicalCode NVARCHAR(100) NULL,
+   TaxId NVARCHAR(100) NULL,
+   FinanceDepartmentGroup INT NULL,
+   TaxType INT NULL,
+   IsInEShop BIT NULL,
+   Model NVARCHAR(200) NULL,
+   Shelf NVARCHAR(100) NULL,
+   Sefaresh_Max DECIMAL(28, 6) NULL,
+   OrderCountDefault DECIMAL(28, 6) NULL,
+   OrderCountAlarm DECIMAL(28, 6) NULL,
+   Tozihat NVARCHAR(MAX) NULL,
+   CanSale BIT NULL,
+   Weight DECIMAL(28, 6) NULL,
+   Volume DECIMAL(28, 6) NULL,
+   Nature INT NULL,
+   CodeMoein BIGINT NULL,
+   CodeTafsili BIGINT NULL,
+   CodeMHazineh BIGINT NULL,
+   CodeProject BIGINT NULL,
+   PurchaseCodeMoein BIGINT NULL,
+   PurchaseCodeTafsili BIGINT NULL,
+   PurchaseCodeMHazineh BIGINT NULL,
+   PurchaseCodeProject BIGINT NULL,
+   PropertyName1 NVARCHAR(100) NULL,
+   PropertyName2 NVARCHAR(100) NULL,
+   PropertyName3 NVARCHAR(100) NULL,
+   PropertyName4 NVARCHAR(100) NULL,
+   PropertyName5 NVARCHAR(100) NULL
 )
 GO
 
@@ -36,6 +78,10 @@ CREATE TABLE AN_SecondaryKalaUnits (
    CodeKala BIGINT NOT NULL,
    CodeUnit BIGINT NOT NULL,
    ZaribTabdil DECIMAL(28, 6) NULL,
+   Weight DECIMAL(28, 6) NULL,
+   Volume DECIMAL(28, 6) NULL,
+   IsVariableRate BIT NULL,
+   IsDefault BIT NULL,
    PRIMARY KEY (CodeKala, CodeUnit)
 )
 GO
@@ -43,7 +89,23 @@ GO
 CREATE TABLE An_PartProperty (
    Code BIGINT NOT NULL PRIMARY KEY,
    CodeKala BIGINT NOT NULL,
-   Name NVARCHAR(300) NULL
+   Name NVARCHAR(300) NULL,
+   BarcodePart NVARCHAR(100) NULL,
+   Value1 NVARCHAR(100) NULL,
+   Value2 NVARCHAR(100) NULL,
+   Value3 NVARCHAR(100) NULL,
+   Value4 NVARCHAR(100) NULL,
+   Value5 NVARCHAR(100) NULL,
+   ColorValue1 NVARCHAR(50) NULL,
+   ColorValue2 NVARCHAR(50) NULL,
+   ColorValue3 NVARCHAR(50) NULL,
+   ColorValue4 NVARCHAR(50) NULL,
+   ColorValue5 NVARCHAR(50) NULL,
+   OrderCountAlarm DECIMAL(28, 6) NULL,
+   OrderCountDefault DECIMAL(28, 6) NULL,
+   BuyPrice DECIMAL(28, 6) NULL,
+   Shelf NVARCHAR(100) NULL,
+   SalePrice DECIMAL(28, 6) NULL
 )
 GO
 
@@ -83,7 +145,24 @@ CREATE TABLE FactorTypes (
    Name NVARCHAR(200) NOT NULL,
    CodeMoadel INT NOT NULL,
    NoeeGardesh INT NULL,
-   StateMojodi INT NULL
+   StateMojodi INT NULL,
+   SabtSanad BIT NULL,
+   Tozihat NVARCHAR(MAX) NULL,
+   IsDoEditCode BIT NULL,
+   Moain_no_In BIGINT NULL,
+   Hesab_No_In BIGINT NULL,
+   Moain_no_Out BIGINT NULL,
+   Hesab_No_Out BIGINT NULL,
+   Moain_No_Tamam BIGINT NULL,
+   Hesab_No_Tamam BIGINT NULL,
+   Moain_No_TarafH BIGINT NULL,
+   CodeSanadMabna INT NULL,
+   Active BIT NULL,
+   BaseRequire BIT NULL,
+   IrTaxType INT NULL,
+   IrTaxTmpl INT NULL,
+   CanChangeBaseTarafH BIT NULL,
+   OlnlyUpdated_Mabna BIT NULL
 )
 GO
 
@@ -149,25 +228,130 @@ CREATE TABLE RizFactor (
    CodeArz BIGINT NULL,
    Zarib_Arz DECIMAL(28, 6) NULL,
    CodeRizMabna INT NULL,
-   CanBeMabna BIT NULL
+   CanBeMabna BIT NULL,
+   fi DECIMAL(28, 6) NULL,
+   GeymatTamamShodeh DECIMAL(28, 6) NULL,
+   Code_Hs_SanadAn BIGINT NULL
 )
 GO
 
--- The fixed parent models of the document types (DocumentTypeParent); IsAnbar is 1 for the warehouse-only models.
+-- A product's barcodes and the stores it may be kept in.
+CREATE TABLE An_BarCodeKala (
+   CodeKala BIGINT NOT NULL,
+   BarCode NVARCHAR(100) NOT NULL,
+   PRIMARY KEY (CodeKala, BarCode)
+)
+GO
+
+CREATE TABLE An_linkKalaAnbar (
+   CodeKala BIGINT NOT NULL,
+   CodeAnbar BIGINT NOT NULL,
+   PRIMARY KEY (CodeKala, CodeAnbar)
+)
+GO
+
+-- Tax rates a product's TaxType names.
+CREATE TABLE Sl_Tax (
+   Code INT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL
+)
+GO
+
+-- The tax office's units of measure, as the operator loads them; V_Tax_Units reads them.
+CREATE TABLE Tax_Units (
+   Code INT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL
+)
+GO
+
+-- Default summaries (notes a sale line may carry) and the products they are offered for.
+CREATE TABLE Sl_DefaultSummary (
+   Code SMALLINT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL,
+   IsGeneral BIT NULL
+)
+GO
+
+CREATE TABLE Sl_Product_DefaultSummary (
+   ProductCode BIGINT NOT NULL,
+   DefaultSummaryCode SMALLINT NOT NULL,
+   PRIMARY KEY (ProductCode, DefaultSummaryCode)
+)
+GO
+
+-- Modifiers (choices a sale line may add, with their prices) and the products they are offered for.
+CREATE TABLE Sl_ModifierHeader (
+   Code SMALLINT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL,
+   IsAutoOpening BIT NULL,
+   IsMultipleSelectable BIT NULL,
+   MinSelectCount INT NULL,
+   MaxSelectCount INT NULL,
+   Summary NVARCHAR(400) NULL
+)
+GO
+
+CREATE TABLE Sl_ModifierDetail (
+   Code SMALLINT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL,
+   Price DECIMAL(28, 6) NULL,
+   IsDefault BIT NULL,
+   Summary NVARCHAR(400) NULL,
+   ModifierCode SMALLINT NOT NULL,
+   IsActive BIT NULL
+)
+GO
+
+CREATE TABLE Sl_Product_Modifier (
+   ProductCode BIGINT NOT NULL,
+   ModifierCode SMALLINT NOT NULL,
+   PRIMARY KEY (ProductCode, ModifierCode)
+)
+GO
+
+-- The modifier details chosen on a document line.
+CREATE TABLE Sl_FactorItem_ModifierDetail (
+   Code INT IDENTITY(1,1) PRIMARY KEY,
+   RizFactorCode INT NOT NULL,
+   ModifierDetailCode SMALLINT NOT NULL
+)
+GO
+
+-- Label print templates.
+CREATE TABLE BarcodeTemplateTbl (
+   Code INT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL,
+   MarginTop DECIMAL(18, 4) NULL,
+   MarginBottom DECIMAL(18, 4) NULL,
+   MarginRight DECIMAL(18, 4) NULL,
+   MarginLeft DECIMAL(18, 4) NULL,
+   LabelWidth DECIMAL(18, 4) NULL,
+   LabelHeight DECIMAL(18, 4) NULL,
+   StandardCode INT NULL,
+   PaperTypeCode INT NULL,
+   PaperWidth DECIMAL(18, 4) NULL,
+   LabelMarginRight DECIMAL(18, 4) NULL,
+   LabelMarginTop DECIMAL(18, 4) NULL,
+   Type INT NULL
+)
+GO
+
+-- The fixed parent models of the document types (DocumentTypeParent); IsAnbar is 1 for the warehouse-only models,
+-- NoeeGardesh their direction (1 in, -1 out, 0 none), SabtSanad whether they are posted, StateMojodi whether they move stock.
 CREATE VIEW v_MoadelBaFactorTypes
 AS
-SELECT Code = 1, Name = N'Sale', IsAnbar = CAST(0 AS BIT)
-UNION ALL SELECT 2, N'Purchase', CAST(0 AS BIT)
-UNION ALL SELECT 10, N'ReturnSale', CAST(0 AS BIT)
-UNION ALL SELECT 11, N'Production', CAST(1 AS BIT)
-UNION ALL SELECT 13, N'ReturnPurchase', CAST(0 AS BIT)
-UNION ALL SELECT 14, N'WareHouseTransferOut', CAST(1 AS BIT)
-UNION ALL SELECT 15, N'WareHouseTransferIn', CAST(1 AS BIT)
-UNION ALL SELECT 20, N'PreInvoice', CAST(0 AS BIT)
-UNION ALL SELECT 24, N'TaxPayersCancel', CAST(0 AS BIT)
-UNION ALL SELECT 25, N'TaxPayersCorrection', CAST(0 AS BIT)
-UNION ALL SELECT 26, N'TaxPayersSaleCancel', CAST(0 AS BIT)
-UNION ALL SELECT 29, N'TaxPayersReturnPurchaseCancel', CAST(0 AS BIT)
+SELECT Code = 1, Name = N'Sale', IsAnbar = CAST(0 AS BIT), NoeeGardesh = -1, SabtSanad = CAST(1 AS BIT), StateMojodi = CAST(1 AS BIT)
+UNION ALL SELECT 2, N'Purchase', CAST(0 AS BIT), 1, CAST(1 AS BIT), CAST(1 AS BIT)
+UNION ALL SELECT 10, N'ReturnSale', CAST(0 AS BIT), 1, CAST(1 AS BIT), CAST(1 AS BIT)
+UNION ALL SELECT 11, N'Production', CAST(1 AS BIT), 1, CAST(1 AS BIT), CAST(1 AS BIT)
+UNION ALL SELECT 13, N'ReturnPurchase', CAST(0 AS BIT), -1, CAST(1 AS BIT), CAST(1 AS BIT)
+UNION ALL SELECT 14, N'WareHouseTransferOut', CAST(1 AS BIT), -1, CAST(1 AS BIT), CAST(1 AS BIT)
+UNION ALL SELECT 15, N'WareHouseTransferIn', CAST(1 AS BIT), 1, CAST(1 AS BIT), CAST(1 AS BIT)
+UNION ALL SELECT 20, N'PreInvoice', CAST(0 AS BIT), 0, CAST(0 AS BIT), CAST(0 AS BIT)
+UNION ALL SELECT 24, N'TaxPayersCancel', CAST(0 AS BIT), 0, CAST(0 AS BIT), CAST(0 AS BIT)
+UNION ALL SELECT 25, N'TaxPayersCorrection', CAST(0 AS BIT), 0, CAST(0 AS BIT), CAST(0 AS BIT)
+UNION ALL SELECT 26, N'TaxPayersSaleCancel', CAST(0 AS BIT), 0, CAST(0 AS BIT), CAST(0 AS BIT)
+UNION ALL SELECT 29, N'TaxPayersReturnPurchaseCancel', CAST(0 AS BIT), 0, CAST(0 AS BIT), CAST(0 AS BIT)
 GO
 
 -- Document lines with their header keys and what is left of each line (its quantity less the lines made from it).
@@ -208,4 +392,153 @@ SELECT
    TaxId = F.TaxId
 FROM Factor F
 INNER JOIN FactorTypes T ON T.Code = F.State
+GO
+
+-- The next document number of a document type in a fiscal year. Numbered the tax payers' way (@IsTaxPayersNumbering = 1),
+-- the types of one parent model share one run of numbers; else each type has its own.
+CREATE FUNCTION Fn_An_GetNewId2 (@DocumentTypeCode INT, @SalMali SMALLINT, @IsTaxPayersNumbering BIT)
+RETURNS BIGINT
+AS
+BEGIN
+   DECLARE @Max BIGINT
+   IF @IsTaxPayersNumbering = 1
+      SELECT @Max = MAX(F.Id)
+        FROM Factor F
+       INNER JOIN FactorTypes T ON T.Code = F.State
+       WHERE F.SalMali = @SalMali
+         AND T.CodeMoadel = (SELECT CodeMoadel FROM FactorTypes WHERE Code = @DocumentTypeCode)
+   ELSE
+      SELECT @Max = MAX(Id) FROM Factor WHERE SalMali = @SalMali AND State = @DocumentTypeCode
+   RETURN ISNULL(@Max, 0) + 1
+END
+GO
+
+-- The parts of a delimited text, one row each, in txt_value.
+CREATE FUNCTION Fn_ParseText2Table (@Text NVARCHAR(MAX), @Delimiter NVARCHAR(10))
+RETURNS @Result TABLE (txt_value NVARCHAR(4000))
+AS
+BEGIN
+   DECLARE @Rest NVARCHAR(MAX) = @Text
+   DECLARE @Pos INT = CHARINDEX(@Delimiter, @Rest)
+   WHILE @Pos > 0
+   BEGIN
+      INSERT INTO @Result (txt_value) VALUES (LTRIM(RTRIM(SUBSTRING(@Rest, 1, @Pos - 1))))
+      SET @Rest = SUBSTRING(@Rest, @Pos + LEN(@Delimiter), LEN(@Rest))
+      SET @Pos = CHARINDEX(@Delimiter, @Rest)
+   END
+   IF LEN(@Rest) > 0
+      INSERT INTO @Result (txt_value) VALUES (LTRIM(RTRIM(@Rest)))
+   RETURN
+END
+GO
+
+-- Average costing of one stock-moving output line: its quantity at the average unit cost of the product's
+-- (and variant's) inputs of the fiscal year up to the line's date. @Mode is sent as 0.
+CREATE PROCEDURE SP_AN_DoOutputPricingKala
+   @ItemCode INT,
+   @Mode INT
+AS
+BEGIN
+   DECLARE @Kala BIGINT
+   DECLARE @Prop BIGINT
+   DECLARE @SalMali SMALLINT
+   DECLARE @DateM DATETIME
+   DECLARE @Qty DECIMAL(28, 6)
+   SELECT @Kala = R.Code_kala, @Prop = ISNULL(R.CodePartProperty, 0), @SalMali = R.SalMali, @DateM = F.DateM, @Qty = ABS(ISNULL(R.Qty, 0))
+     FROM RizFactor R
+    INNER JOIN Factor F ON F.Code = R.Factor_No AND F.SalMali = R.SalMali
+    WHERE R.Code = @ItemCode
+
+   DECLARE @InQty DECIMAL(28, 6)
+   DECLARE @InValue DECIMAL(28, 6)
+   SELECT @InQty = SUM(ABS(R.Qty)), @InValue = SUM(ISNULL(R.GeymatTamamShodeh, 0))
+     FROM RizFactor R
+    INNER JOIN Factor F ON F.Code = R.Factor_No AND F.SalMali = R.SalMali
+    INNER JOIN FactorTypes T ON T.Code = F.State
+    WHERE T.StateMojodi = 1 AND T.NoeeGardesh = 1 AND ISNULL(F.IsEbtal, 0) = 0
+      AND R.Code_kala = @Kala AND ISNULL(R.CodePartProperty, 0) = @Prop AND R.SalMali = @SalMali
+      AND F.DateM <= @DateM AND ISNULL(R.Qty, 0) <> 0
+
+   UPDATE RizFactor
+      SET GeymatTamamShodeh = CASE WHEN ISNULL(@InQty, 0) > 0 THEN ROUND(@InValue / @InQty * @Qty, 0) ELSE 0 END
+    WHERE Code = @ItemCode
+END
+GO
+
+-- FIFO costing of one stock-moving output line: the product's (and variant's) inputs of the fiscal year, oldest first,
+-- less what the earlier outputs took, give up the line's quantity at their own unit costs.
+CREATE PROCEDURE An_SetFifoRialArtikl
+   @ItemCode INT
+AS
+BEGIN
+   DECLARE @Kala BIGINT
+   DECLARE @Prop BIGINT
+   DECLARE @SalMali SMALLINT
+   DECLARE @DateM DATETIME
+   DECLARE @Qty DECIMAL(28, 6)
+   SELECT @Kala = R.Code_kala, @Prop = ISNULL(R.CodePartProperty, 0), @SalMali = R.SalMali, @DateM = F.DateM, @Qty = ABS(ISNULL(R.Qty, 0))
+     FROM RizFactor R
+    INNER JOIN Factor F ON F.Code = R.Factor_No AND F.SalMali = R.SalMali
+    WHERE R.Code = @ItemCode
+
+   DECLARE @Skip DECIMAL(28, 6)
+   SELECT @Skip = ISNULL(SUM(ABS(R.Qty)), 0)
+     FROM RizFactor R
+    INNER JOIN Factor F ON F.Code = R.Factor_No AND F.SalMali = R.SalMali
+    INNER JOIN FactorTypes T ON T.Code = F.State
+    WHERE T.StateMojodi = 1 AND T.NoeeGardesh = -1 AND ISNULL(F.IsEbtal, 0) = 0
+      AND R.Code_kala = @Kala AND ISNULL(R.CodePartProperty, 0) = @Prop AND R.SalMali = @SalMali
+      AND (F.DateM < @DateM OR (F.DateM = @DateM AND R.Code < @ItemCode))
+
+   CREATE TABLE #In (Row INT, Qty DECIMAL(28, 6), Price DECIMAL(28, 6))
+   INSERT INTO #In (Row, Qty, Price)
+   SELECT ROW_NUMBER() OVER (ORDER BY F.DateM, F.InsertTime, R.Code), ABS(R.Qty), ISNULL(R.GeymatTamamShodeh, 0) / ABS(R.Qty)
+     FROM RizFactor R
+    INNER JOIN Factor F ON F.Code = R.Factor_No AND F.SalMali = R.SalMali
+    INNER JOIN FactorTypes T ON T.Code = F.State
+    WHERE T.StateMojodi = 1 AND T.NoeeGardesh = 1 AND ISNULL(F.IsEbtal, 0) = 0
+      AND R.Code_kala = @Kala AND ISNULL(R.CodePartProperty, 0) = @Prop AND R.SalMali = @SalMali
+      AND F.DateM <= @DateM AND ISNULL(R.Qty, 0) <> 0
+
+   DECLARE @Row INT = 1
+   DECLARE @Count INT = (SELECT COUNT(*) FROM #In)
+   DECLARE @Left DECIMAL(28, 6) = @Qty
+   DECLARE @Value DECIMAL(28, 6) = 0
+   DECLARE @InQty DECIMAL(28, 6)
+   DECLARE @Price DECIMAL(28, 6)
+   DECLARE @Take DECIMAL(28, 6)
+   WHILE @Row <= @Count AND @Left > 0
+   BEGIN
+      SELECT @InQty = Qty, @Price = Price FROM #In WHERE Row = @Row
+      IF @Skip >= @InQty
+         SET @Skip = @Skip - @InQty
+      ELSE
+      BEGIN
+         SET @InQty = @InQty - @Skip
+         SET @Skip = 0
+         SET @Take = CASE WHEN @InQty < @Left THEN @InQty ELSE @Left END
+         SET @Value = @Value + @Take * @Price
+         SET @Left = @Left - @Take
+      END
+      SET @Row = @Row + 1
+   END
+
+   UPDATE RizFactor SET GeymatTamamShodeh = ROUND(@Value, 0) WHERE Code = @ItemCode
+   DROP TABLE #In
+END
+GO
+
+CREATE VIEW V_Tax_Units
+AS
+SELECT Code, Name FROM Tax_Units
+GO
+
+USE ValtelixPlusExtDbApp
+GO
+
+-- The tax office's product types (FinanceDepartmentGroup), as the operator loads them.
+CREATE TABLE Gn_TaxKalaType (
+   ID INT NOT NULL PRIMARY KEY,
+   title NVARCHAR(300) NOT NULL
+)
 GO
