@@ -321,37 +321,112 @@ GO
 CREATE TABLE BarcodeTemplateTbl (
    Code INT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NOT NULL,
-   MarginTop DECIMAL(18, 4) NULL,
-   MarginBottom DECIMAL(18, 4) NULL,
-   MarginRight DECIMAL(18, 4) NULL,
-   MarginLeft DECIMAL(18, 4) NULL,
-   LabelWidth DECIMAL(18, 4) NULL,
-   LabelHeight DECIMAL(18, 4) NULL,
+   MarginTop INT NULL,
+   MarginBottom INT NULL,
+   MarginRight INT NULL,
+   MarginLeft INT NULL,
+   LabelWidth INT NULL,
+   LabelHeight INT NULL,
    StandardCode INT NULL,
    PaperTypeCode INT NULL,
    PaperWidth DECIMAL(18, 4) NULL,
-   LabelMarginRight DECIMAL(18, 4) NULL,
-   LabelMarginTop DECIMAL(18, 4) NULL,
+   LabelMarginRight INT NULL,
+   LabelMarginTop INT NULL,
    Type INT NULL
 )
 GO
 
+-- Stock counts (inventory takings) of a fiscal year, with the surplus and shortage documents made from them,
+-- and their tags: a product's first and second count.
+CREATE TABLE An_DoreAnbargardani (
+   Code BIGINT NOT NULL,
+   SalMali SMALLINT NOT NULL,
+   Name NVARCHAR(200) NULL,
+   CodeSanadEzafi BIGINT NULL,
+   CodeSanadKasr BIGINT NULL,
+   PRIMARY KEY (SalMali, Code)
+)
+GO
+
+CREATE TABLE An_Tag (
+   Code INT IDENTITY(1,1) PRIMARY KEY,
+   CodeDore BIGINT NOT NULL,
+   CodeKala BIGINT NOT NULL,
+   CodePartProperty BIGINT NULL,
+   FirstCount DECIMAL(28, 6) NULL,
+   SecondCount DECIMAL(28, 6) NULL
+)
+GO
+
 -- The fixed parent models of the document types (DocumentTypeParent); IsAnbar is 1 for the warehouse-only models,
--- NoeeGardesh their direction (1 in, -1 out, 0 none), SabtSanad whether they are posted, StateMojodi whether they move stock.
+-- NoeeGardesh their direction (1 in, -1 out, 0 none), SabtSanad whether they are posted, StateMojodi whether they move stock,
+-- HasManualRialAnbar whether their lines' prime cost is the price entered on them (purchases).
 CREATE VIEW v_MoadelBaFactorTypes
 AS
-SELECT Code = 1, Name = N'Sale', IsAnbar = CAST(0 AS BIT), NoeeGardesh = -1, SabtSanad = CAST(1 AS BIT), StateMojodi = CAST(1 AS BIT)
-UNION ALL SELECT 2, N'Purchase', CAST(0 AS BIT), 1, CAST(1 AS BIT), CAST(1 AS BIT)
-UNION ALL SELECT 10, N'ReturnSale', CAST(0 AS BIT), 1, CAST(1 AS BIT), CAST(1 AS BIT)
-UNION ALL SELECT 11, N'Production', CAST(1 AS BIT), 1, CAST(1 AS BIT), CAST(1 AS BIT)
-UNION ALL SELECT 13, N'ReturnPurchase', CAST(0 AS BIT), -1, CAST(1 AS BIT), CAST(1 AS BIT)
-UNION ALL SELECT 14, N'WareHouseTransferOut', CAST(1 AS BIT), -1, CAST(1 AS BIT), CAST(1 AS BIT)
-UNION ALL SELECT 15, N'WareHouseTransferIn', CAST(1 AS BIT), 1, CAST(1 AS BIT), CAST(1 AS BIT)
-UNION ALL SELECT 20, N'PreInvoice', CAST(0 AS BIT), 0, CAST(0 AS BIT), CAST(0 AS BIT)
-UNION ALL SELECT 24, N'TaxPayersCancel', CAST(0 AS BIT), 0, CAST(0 AS BIT), CAST(0 AS BIT)
-UNION ALL SELECT 25, N'TaxPayersCorrection', CAST(0 AS BIT), 0, CAST(0 AS BIT), CAST(0 AS BIT)
-UNION ALL SELECT 26, N'TaxPayersSaleCancel', CAST(0 AS BIT), 0, CAST(0 AS BIT), CAST(0 AS BIT)
-UNION ALL SELECT 29, N'TaxPayersReturnPurchaseCancel', CAST(0 AS BIT), 0, CAST(0 AS BIT), CAST(0 AS BIT)
+SELECT Code = 1, Name = N'Sale', IsAnbar = CAST(0 AS BIT), NoeeGardesh = -1, SabtSanad = CAST(1 AS BIT), StateMojodi = CAST(1 AS BIT), HasManualRialAnbar = CAST(0 AS BIT)
+UNION ALL SELECT 2, N'Purchase', CAST(0 AS BIT), 1, CAST(1 AS BIT), CAST(1 AS BIT), CAST(1 AS BIT)
+UNION ALL SELECT 10, N'ReturnSale', CAST(0 AS BIT), 1, CAST(1 AS BIT), CAST(1 AS BIT), CAST(0 AS BIT)
+UNION ALL SELECT 11, N'Production', CAST(1 AS BIT), 1, CAST(1 AS BIT), CAST(1 AS BIT), CAST(0 AS BIT)
+UNION ALL SELECT 13, N'ReturnPurchase', CAST(0 AS BIT), -1, CAST(1 AS BIT), CAST(1 AS BIT), CAST(0 AS BIT)
+UNION ALL SELECT 14, N'WareHouseTransferOut', CAST(1 AS BIT), -1, CAST(1 AS BIT), CAST(1 AS BIT), CAST(0 AS BIT)
+UNION ALL SELECT 15, N'WareHouseTransferIn', CAST(1 AS BIT), 1, CAST(1 AS BIT), CAST(1 AS BIT), CAST(0 AS BIT)
+UNION ALL SELECT 20, N'PreInvoice', CAST(0 AS BIT), 0, CAST(0 AS BIT), CAST(0 AS BIT), CAST(0 AS BIT)
+UNION ALL SELECT 24, N'TaxPayersCancel', CAST(0 AS BIT), 0, CAST(0 AS BIT), CAST(0 AS BIT), CAST(0 AS BIT)
+UNION ALL SELECT 25, N'TaxPayersCorrection', CAST(0 AS BIT), 0, CAST(0 AS BIT), CAST(0 AS BIT), CAST(0 AS BIT)
+UNION ALL SELECT 26, N'TaxPayersSaleCancel', CAST(0 AS BIT), 0, CAST(0 AS BIT), CAST(0 AS BIT), CAST(0 AS BIT)
+UNION ALL SELECT 29, N'TaxPayersReturnPurchaseCancel', CAST(0 AS BIT), 0, CAST(0 AS BIT), CAST(0 AS BIT), CAST(0 AS BIT)
+GO
+
+-- Document lines under the prefixed names the costing lists read, with their product's id and unit's name.
+CREATE VIEW Full_RizFactor
+AS
+SELECT
+   RZ_Code = R.Code,
+   RZ_Factor_No = R.Factor_No,
+   Rz_SalMali = R.SalMali,
+   RZ_Code_kala = R.Code_kala,
+   Rz_CodePartProperty = R.CodePartProperty,
+   RZ_Code_Unit = R.Code_Unit,
+   UN_Name = U.Name,
+   RZ_Qty = R.Qty,
+   Rz_SumMablagh = R.SumMablagh,
+   Rz_GeymatTamamShodeh = R.GeymatTamamShodeh,
+   SerialNo = R.SerialNo,
+   CodeRizMabna = R.CodeRizMabna,
+   Ka_Shenaseh = K.Shenaseh
+FROM RizFactor R
+LEFT JOIN Kala K ON K.Code = R.Code_kala
+LEFT JOIN Kala_Unit U ON U.Code = R.Code_Unit
+GO
+
+-- Each product, and each of its variants (CodePartProperty), with the name the costing lists show.
+CREATE VIEW V_An_KalaPartProperty
+AS
+SELECT Code = K.Code, CodePartProperty = CAST(NULL AS BIGINT), NameKala = K.Name, Shenaseh = K.Shenaseh
+FROM Kala K
+UNION ALL
+SELECT K.Code, P.Code, K.Name + N' ' + ISNULL(P.Name, N''), K.Shenaseh
+FROM Kala K
+INNER JOIN An_PartProperty P ON P.CodeKala = K.Code
+GO
+
+-- Document lines with their document's date, branch and type, as the input costing reads them.
+CREATE VIEW v_RizFactorLight
+AS
+SELECT
+   Code = R.Code,
+   Qty = R.Qty,
+   fi = R.fi,
+   Zarib_Arz = ISNULL(R.Zarib_Arz, 1),
+   CodeRizMabna = R.CodeRizMabna,
+   DateM = F.DateM,
+   CodeOwnerShobeh = A.CodeShobeh,
+   StateMojodi = T.StateMojodi,
+   CodeMoadel = T.CodeMoadel
+FROM RizFactor R
+INNER JOIN Factor F ON F.Code = R.Factor_No AND F.SalMali = R.SalMali
+INNER JOIN FactorTypes T ON T.Code = F.State
+LEFT JOIN Anbar A ON A.Code = R.Code_Anbar
 GO
 
 -- Document lines with their header keys and what is left of each line (its quantity less the lines made from it).

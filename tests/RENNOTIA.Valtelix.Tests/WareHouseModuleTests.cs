@@ -1,4 +1,4 @@
-using FluentValidation;
+using RENNOTIA.Valtelix.Application.Exceptions;
 using RENNOTIA.Valtelix.Application.Enums;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.ProductGroup.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.ProductGroup.Queries;
@@ -7,6 +7,21 @@ using RENNOTIA.Valtelix.Application.Features.WareHouse.Store.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Unit.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Unit.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocument.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentTypeParent.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.DefaultSummary.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.DefaultSummary.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Modifier.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Modifier.Queries;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Modifier;
+using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.ProductLabelPrintTemplate.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.ProductLabelPrintTemplate.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.FinanceDepartmentGroup.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.InventoryTaking.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -68,5 +83,119 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         var all = (await _program.SendAsync(new GetAllStoreQuery())).Data.Result.Select(x => x.Name).ToList();
         Assert.Contains("Main", all);
         Assert.Contains("Shop", all);
+    }
+
+    private async Task<(long Unit, long Group)> UnitAndGroupAsync()
+    {
+        var unit = (await _program.SendAsync(new CreateUnitCommand { Name = "Unit " + Guid.NewGuid().ToString("N")[..8], DecimalCount = 0 })).Data;
+        var group = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Group " + Guid.NewGuid().ToString("N")[..8] })).Data;
+        return (unit, group);
+    }
+
+    [Fact]
+    public async Task Products_are_made_with_barcodes_and_read_back()
+    {
+        await SignInAsync();
+        var (unit, group) = await UnitAndGroupAsync();
+        var tea = (await _program.SendAsync(new CreateProductCommand { Name = "Tea", Id = "PTEA", UnitCode = unit, GroupCode = group, TaxTypeCode = 1, CanSale = true, SalePrice = 1200, Barcodes = new List<string> { "6260001" } })).Data;
+        var rice = (await _program.SendAsync(new CreateProductCommand { Name = "Rice", Id = "PRICE", UnitCode = unit, GroupCode = group, TaxTypeCode = 1, CanSale = true, SalePrice = 900 })).Data;
+        Assert.NotEqual(tea, rice);
+
+        var read = (await _program.SendAsync(new GetProductQuery { Code = tea })).Data;
+        Assert.Equal("Tea", read.Name);
+        Assert.Equal(unit, read.UnitCode);
+        var all = (await _program.SendAsync(new GetAllProductQuery { GroupCode = group })).Data.Result.Select(x => x.Name).ToList();
+        Assert.Equal(new[] { "Rice", "Tea" }, all.OrderBy(x => x));
+
+        // A product id already taken is refused.
+        var error = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateProductCommand { Name = "Tea 2", Id = "PTEA", UnitCode = unit, GroupCode = group, TaxTypeCode = 1 }));
+        Assert.Contains("شناسه کالا تکراری است", error.Message);
+    }
+
+    [Fact]
+    public async Task Document_types_are_made_under_their_parent_models()
+    {
+        await SignInAsync();
+        var parents = (await _program.SendAsync(new GetDocumentTypeParentItemsQuery { IsSale = false })).Data.Result.Select(x => x.Code).ToList();
+        Assert.Contains(14, parents);
+        Assert.DoesNotContain(1, parents);
+
+        var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Shop sale", ParentCode = 1, StateInOut = StateInOut.Out, IsDocumentable = true, IsInventoryEffectable = true, IsActive = true })).Data;
+        var transfer = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Transfer out", ParentCode = 14, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
+        Assert.NotEqual(sale, transfer);
+
+        Assert.Equal("Shop sale", (await _program.SendAsync(new GetDocumentTypeQuery { Code = (int)sale })).Data.Name);
+        var store = (await _program.SendAsync(new GetDocumentTypeItemsQuery { IsSale = false })).Data.Result.Select(x => x.Name).ToList();
+        Assert.Contains("Transfer out", store);
+        Assert.DoesNotContain("Shop sale", store);
+
+        var error = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateDocumentTypeCommand { Name = "Unknown", ParentCode = 99 }));
+        Assert.NotEmpty(error.Errors);
+    }
+
+    [Fact]
+    public async Task Default_summaries_and_modifiers_are_made_and_listed()
+    {
+        await SignInAsync();
+        var hot = (await _program.SendAsync(new CreateDefaultSummaryCommand { Name = "Hot" })).Data;
+        var cold = (await _program.SendAsync(new CreateDefaultSummaryCommand { Name = "Cold" })).Data;
+        Assert.NotEqual(hot, cold);
+        var summaries = (await _program.SendAsync(new GetAllDefaultSummaryQuery())).Data.Result.Select(x => x.Name).ToList();
+        Assert.Contains("Hot", summaries);
+        Assert.Contains("Cold", summaries);
+
+        var sauce = (await _program.SendAsync(new CreateModifierCommand
+        {
+            Name = "Sauce",
+            Details = new[] { new ModifierDetailParamDto { Name = "Ketchup", Price = 10 }, new ModifierDetailParamDto { Name = "Mayo", Price = 15, IsDefault = true } },
+        })).Data;
+        var modifier = (await _program.SendAsync(new GetModifierQuery { Code = sauce })).Data;
+        Assert.Equal("Sauce", modifier.Name);
+        Assert.Equal(new[] { "Ketchup", "Mayo" }, modifier.Details.Select(x => x.Name).OrderBy(x => x));
+    }
+
+    [Fact]
+    public async Task The_next_warehouse_document_number_starts_at_one()
+    {
+        await SignInAsync();
+        var type = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Receipt", ParentCode = 15, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
+        Assert.Equal(1, (await _program.SendAsync(new GetMaxWareHouseDocumentNumberQuery { DocumentTypeCode = (int)type })).Data);
+    }
+
+    [Fact]
+    public async Task Label_templates_are_made_and_listed()
+    {
+        await SignInAsync();
+        var small = (await _program.SendAsync(new CreateProductLabelPrintTemplateCommand { Name = "Small", LabelWidth = 40, LabelHeight = 20, StandardCode = 1, PaperTypeCode = 0 })).Data;
+        var large = (await _program.SendAsync(new CreateProductLabelPrintTemplateCommand { Name = "Large", LabelWidth = 80, LabelHeight = 40, StandardCode = 2, PaperTypeCode = 1, PaperWidth = 210.5m })).Data;
+        Assert.NotEqual(small, large);
+
+        var read = (await _program.SendAsync(new GetProductLabelPrintTemplateQuery { Code = large })).Data;
+        Assert.Equal(80, read.LabelWidth);
+        Assert.Equal(210.5m, read.PaperWidth);
+        var items = (await _program.SendAsync(new GetProductLabelPrintTemplateItemsQuery())).Data.Result.Select(x => x.Name).ToList();
+        Assert.Contains("Small", items);
+        Assert.Contains("Large", items);
+    }
+
+    [Fact]
+    public async Task Finance_department_groups_are_read_from_the_tax_product_types()
+    {
+        await SignInAsync();
+        // The tax office's product types are loaded by the operator; no command of the program makes them.
+        await _program.ExecuteAsync("INSERT INTO ValtelixPlusExtDbApp.dbo.Gn_TaxKalaType (ID, title) VALUES (1, N'Goods'), (2, N'Services')");
+        var items = (await _program.SendAsync(new GetFinanceDepartmentGroupItemsQuery())).Data.Result.Select(x => x.Name).ToList();
+        Assert.Equal(new[] { "Goods", "Services" }, items.OrderBy(x => x));
+    }
+
+    [Fact]
+    public async Task Resetting_a_stock_count_clears_its_tags_only()
+    {
+        await SignInAsync();
+        // Stock counts and their tags come from the counting devices; no command of the program makes them.
+        await _program.ExecuteAsync("INSERT INTO An_Tag (CodeDore, CodeKala, FirstCount, SecondCount) VALUES (7, 1, 5, 6), (7, 2, 3, NULL), (8, 1, 9, 9)");
+        Assert.True((await _program.SendAsync(new ResetInventoryTakingTagCountCommand { InventoryTakingCode = 7 })).Data);
+        var counts = (await _program.QueryAsync<(long Dore, decimal? First)>("SELECT CodeDore, FirstCount FROM An_Tag ORDER BY Code")).ToList();
+        Assert.Equal(new (long, decimal?)[] { (7, null), (7, null), (8, 9m) }, counts);
     }
 }
