@@ -410,16 +410,23 @@ FROM Kala K
 INNER JOIN An_PartProperty P ON P.CodeKala = K.Code
 GO
 
--- Document lines with their document's date, branch and type, as the input costing reads them.
+-- Document lines with their document's date, branch and type, as the input costing and the stock balances read them.
 CREATE VIEW v_RizFactorLight
 AS
 SELECT
    Code = R.Code,
+   SalMali = R.SalMali,
+   Code_kala = R.Code_kala,
+   CodePartProperty = R.CodePartProperty,
+   Code_Anbar = R.Code_Anbar,
    Qty = R.Qty,
+   -- The signed quantity in the product's main unit: inputs add, outputs take away.
+   QtyMain = ABS(ISNULL(R.Qty, 0)) * ISNULL(R.UnitRate, 1) * T.NoeeGardesh,
    fi = R.fi,
    Zarib_Arz = ISNULL(R.Zarib_Arz, 1),
    CodeRizMabna = R.CodeRizMabna,
    DateM = F.DateM,
+   IsEbtal = F.IsEbtal,
    CodeOwnerShobeh = A.CodeShobeh,
    StateMojodi = T.StateMojodi,
    CodeMoadel = T.CodeMoadel

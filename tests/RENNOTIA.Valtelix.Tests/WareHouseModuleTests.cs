@@ -22,6 +22,8 @@ using RENNOTIA.Valtelix.Application.Features.WareHouse.ProductLabelPrintTemplate
 using RENNOTIA.Valtelix.Application.Features.WareHouse.ProductLabelPrintTemplate.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.FinanceDepartmentGroup.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.InventoryTaking.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.ManualRial.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Inventory.Queries;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -155,11 +157,16 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
-    public async Task The_next_warehouse_document_number_starts_at_one()
+    public async Task A_year_without_documents_numbers_from_one_and_has_nothing_to_cost()
     {
         await SignInAsync();
         var type = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Receipt", ParentCode = 15, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
         Assert.Equal(1, (await _program.SendAsync(new GetMaxWareHouseDocumentNumberQuery { DocumentTypeCode = (int)type })).Data);
+
+        Assert.Null((await _program.SendAsync(new GetLastCertainedDocumentQuery { ToDate = new DateTime(2025, 3, 1), DocumentTypeCodes = new[] { (int)type } })).Data);
+        Assert.Empty((await _program.SendAsync(new GetAllManualRialQuery { Type = 1 })).Data.Result);
+        Assert.Empty((await _program.SendAsync(new GetAllWareHoueInBaseOnPurchaseQuery())).Data.Result);
+        Assert.Empty((await _program.SendAsync(new GetAllWareHouseInBySaleReturnQuery())).Data.Result);
     }
 
     [Fact]
@@ -197,5 +204,21 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         Assert.True((await _program.SendAsync(new ResetInventoryTakingTagCountCommand { InventoryTakingCode = 7 })).Data);
         var counts = (await _program.QueryAsync<(long Dore, decimal? First)>("SELECT CodeDore, FirstCount FROM An_Tag ORDER BY Code")).ToList();
         Assert.Equal(new (long, decimal?)[] { (7, null), (7, null), (8, 9m) }, counts);
+    }
+
+    [Fact]
+    public async Task Stock_is_asked_for_by_product_id_with_or_without_a_variant()
+    {
+        await SignInAsync();
+        var (unit, group) = await UnitAndGroupAsync();
+        var store = (await _program.SendAsync(new CreateStoreCommand { Name = "Stock", StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true })).Data;
+        var salt = (await _program.SendAsync(new CreateProductCommand { Name = "Salt", Id = "PSALT", UnitCode = unit, GroupCode = group, TaxTypeCode = 1, Stores = new List<long> { store } })).Data;
+        var sugar = (await _program.SendAsync(new CreateProductCommand { Name = "Sugar", Id = "PSUGAR", UnitCode = unit, GroupCode = group, TaxTypeCode = 1 })).Data;
+
+        // An id's variant part (after '-') is dropped; nothing has moved yet, so no balance.
+        var stock = (await _program.SendAsync(new GetInventoryQuery { StoreCode = store, ToDate = new DateTime(2025, 3, 1), ProductIds = new[] { "PSALT-2", "PSUGAR" } })).Data.ToList();
+        Assert.Equal(new[] { salt, sugar }, stock.Select(x => x.ProductCode).OrderBy(x => x));
+        Assert.All(stock, x => Assert.Equal(unit, x.MainUnitCode));
+        Assert.All(stock, x => Assert.Null(x.Inventory));
     }
 }

@@ -456,7 +456,8 @@ WHERE Ka.Shenaseh = @Id";
 
     public async Task<ProductDetailDto> GetProductByCode(long code)
     {
-        var sql = $@"{ProductSelect},
+        // The detail's TrackingStates is a list, filled from State_SerialKala below; the select's text column is read under another name.
+        var sql = $@"{ProductSelect.Replace("TrackingStates =", "TrackingStatesText =")},
    Ka.PicThumb,
    TaxTypeName = Tx.Name
 FROM Kala Ka
