@@ -24,6 +24,7 @@ using RENNOTIA.Valtelix.Application.Features.WareHouse.FinanceDepartmentGroup.Qu
 using RENNOTIA.Valtelix.Application.Features.WareHouse.InventoryTaking.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.ManualRial.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Inventory.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Rial.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -167,6 +168,10 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         Assert.Empty((await _program.SendAsync(new GetAllManualRialQuery { Type = 1 })).Data.Result);
         Assert.Empty((await _program.SendAsync(new GetAllWareHoueInBaseOnPurchaseQuery())).Data.Result);
         Assert.Empty((await _program.SendAsync(new GetAllWareHouseInBySaleReturnQuery())).Data.Result);
+
+        // Costing a line that no document holds is refused by the validator.
+        var error = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new UpdateRialCommand { ItemCode = 404, ProductCodes = new long[0] }));
+        Assert.Contains("فاکتور وجود ندارد", error.Message);
     }
 
     [Fact]
@@ -220,5 +225,25 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(new[] { salt, sugar }, stock.Select(x => x.ProductCode).OrderBy(x => x));
         Assert.All(stock, x => Assert.Equal(unit, x.MainUnitCode));
         Assert.All(stock, x => Assert.Null(x.Inventory));
+    }
+
+    [Fact]
+    public async Task Group_names_are_unique_under_one_parent_and_a_group_with_products_takes_no_subgroup()
+    {
+        await SignInAsync();
+        var (unit, drinks) = await UnitAndGroupAsync();
+        var snacks = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Snacks" })).Data;
+        // The same name under another parent is taken; under the same parent it is refused.
+        await _program.SendAsync(new CreateProductGroupCommand { Name = "Hot", ParentCode = snacks });
+        await _program.SendAsync(new CreateProductGroupCommand { Name = "Hot", ParentCode = drinks });
+        var duplicate = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateProductGroupCommand { Name = "Hot", ParentCode = snacks }));
+        Assert.Contains("نام گروه کالا تکراری است", duplicate.Message);
+
+        var (_, juices) = await UnitAndGroupAsync();
+        await _program.SendAsync(new CreateProductCommand { Name = "Orange", Id = "PORANGE", UnitCode = unit, GroupCode = juices, TaxTypeCode = 1 });
+        var linked = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateProductGroupCommand { Name = "Fresh", ParentCode = juices }));
+        Assert.Contains(linked.Errors, x => x.ErrorMessage.Contains("سرگروه دارای کالا می باشد"));
+        var unknown = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateProductGroupCommand { Name = "Fresh", ParentCode = 9999 }));
+        Assert.Contains(unknown.Errors, x => x.ErrorMessage.Contains("سرگروه وجود ندارد"));
     }
 }

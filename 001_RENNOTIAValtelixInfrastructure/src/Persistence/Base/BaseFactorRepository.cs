@@ -1354,7 +1354,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Base
             string sql = $"""
                 SELECT
                  Serial = Factor_No,
-                 FiscalYear = SalMali,
+                 FiscalYear = Rz.SalMali,
                  DocumentTypeParentCode = Ft.CodeMoadel,
                  Date = Fc.DateM,
                  Time = Fc.InsertTime
