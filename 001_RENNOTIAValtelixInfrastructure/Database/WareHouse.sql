@@ -570,7 +570,7 @@ BEGIN
     INNER JOIN FactorTypes T ON T.Code = F.State
     WHERE T.StateMojodi = 1 AND T.NoeeGardesh = -1 AND ISNULL(F.IsEbtal, 0) = 0
       AND R.Code_kala = @Kala AND ISNULL(R.CodePartProperty, 0) = @Prop AND R.SalMali = @SalMali
-      AND (F.DateM < @DateM OR (F.DateM = @DateM AND R.Code < @ItemCode))
+      AND R.Code <> @ItemCode AND (F.DateM < @DateM OR (F.DateM = @DateM AND R.Code < @ItemCode))
 
    CREATE TABLE #In (Row INT, Qty DECIMAL(28, 6), Price DECIMAL(28, 6))
    INSERT INTO #In (Row, Qty, Price)
