@@ -231,7 +231,13 @@ CREATE TABLE RizFactor (
    CanBeMabna BIT NULL,
    fi DECIMAL(28, 6) NULL,
    GeymatTamamShodeh DECIMAL(28, 6) NULL,
-   Code_Hs_SanadAn BIGINT NULL
+   Code_Hs_SanadAn BIGINT NULL,
+   Radif INT NULL,
+   Tozihat NVARCHAR(MAX) NULL,
+   Active_No NVARCHAR(100) NULL,
+   Active_Date NVARCHAR(10) NULL,
+   Weight DECIMAL(28, 6) NULL,
+   Volume DECIMAL(28, 6) NULL
 )
 GO
 
@@ -254,6 +260,33 @@ GO
 CREATE TABLE Sl_Tax (
    Code INT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NOT NULL
+)
+GO
+
+-- A tax type's rates from a date on, the document types it applies to, and the default rates (CodeAmel 1 toll,
+-- 2 tax, Qty as a percent text) of a fiscal year or document type.
+CREATE TABLE Sl_DetailTax (
+   Code INT IDENTITY(1,1) PRIMARY KEY,
+   CodeSl_Tax INT NOT NULL,
+   FromDate DATETIME NULL,
+   TaxValue DECIMAL(18, 4) NULL,
+   TollValue DECIMAL(18, 4) NULL
+)
+GO
+
+CREATE TABLE Sl_LinkTaxFacorType (
+   CodeSl_Tax INT NOT NULL,
+   CodeFactorType INT NOT NULL,
+   PRIMARY KEY (CodeSl_Tax, CodeFactorType)
+)
+GO
+
+CREATE TABLE Sl_DefaultElements (
+   Code INT IDENTITY(1,1) PRIMARY KEY,
+   CodeAmel INT NOT NULL,
+   CodeSanadType INT NULL,
+   SalMali SMALLINT NULL,
+   Qty NVARCHAR(20) NULL
 )
 GO
 
@@ -436,25 +469,61 @@ INNER JOIN FactorTypes T ON T.Code = F.State
 LEFT JOIN Anbar A ON A.Code = R.Code_Anbar
 GO
 
--- Document lines with their header keys and what is left of each line (its quantity less the lines made from it).
+-- Document lines with their header, type, product, unit and store, and what is left of each line (its quantity less the
+-- lines made from it).
 CREATE VIEW V_An_RizSanadMandeh
 AS
 SELECT
    FC_Code = F.Code,
    Fc_SalMali = F.SalMali,
+   FC_Id = F.Id,
+   FC_State = F.State,
+   FC_Code_Tarafh = F.Code_Tarafh,
+   FT_Name = T.Name,
+   FT_CodeMoadel = T.CodeMoadel,
    RZ_Code = R.Code,
+   RZ_Factor_No = R.Factor_No,
+   Rz_SalMali = R.SalMali,
+   RZ_Code_kala = R.Code_kala,
+   Rz_CodePartProperty = R.CodePartProperty,
+   RZ_Code_Unit = R.Code_Unit,
    RZ_Code_Anbar = R.Code_Anbar,
    Rz_CodeArz = R.CodeArz,
    Rz_Zarib_Arz = R.Zarib_Arz,
+   Rz_Qty = R.Qty,
+   Rz_Fi = R.fi,
+   Rz_ZaribTabdil = ISNULL(R.UnitRate, 1),
+   Rz_Tozihat = R.Tozihat,
+   Rz_Active_No = R.Active_No,
+   Rz_Active_Date = R.Active_Date,
+   Rz_Code_Hs_SanadAn = R.Code_Hs_SanadAn,
+   Rz_GeymatTamamShodeh = R.GeymatTamamShodeh,
+   ExpireDate = R.ExpireDate,
    Qty = R.Qty,
    Mandeh = ISNULL(R.Qty, 0) - ISNULL((SELECT SUM(ISNULL(R2.Qty, 0)) FROM RizFactor R2 WHERE R2.CodeRizMabna = R.Code), 0),
    Rz_Maliyat = R.MablaghMaliyat,
    Rz_Avarez = R.MablaghAvarez,
    Rz_Takhfif_Riz = R.Takhfif_Riz,
    Rz_SumMablagh = R.SumMablagh,
-   Rz_CanBeMabna = R.CanBeMabna
+   Rz_CanBeMabna = R.CanBeMabna,
+   KA_Shenaseh = K.Shenaseh,
+   KA_Name = K.Name,
+   KA_TaxType = K.TaxType,
+   KA_State_SerialKala = K.State_Serialkala,
+   KA_IsServices = K.Isservices,
+   KA_Name_Unit_Base = MU.Name,
+   UN_Name = U.Name,
+   UN_DecimalCount = ISNULL(U.DecimalCount, 0),
+   ZaribTabdil = ISNULL(SU.ZaribTabdil, 1),
+   AN_Name = A.Name
 FROM RizFactor R
 INNER JOIN Factor F ON F.Code = R.Factor_No AND F.SalMali = R.SalMali
+INNER JOIN FactorTypes T ON T.Code = F.State
+LEFT JOIN Kala K ON K.Code = R.Code_kala
+LEFT JOIN Kala_Unit MU ON MU.Code = K.Unit
+LEFT JOIN Kala_Unit U ON U.Code = R.Code_Unit
+LEFT JOIN AN_SecondaryKalaUnits SU ON SU.CodeKala = R.Code_kala AND SU.CodeUnit = R.Code_Unit
+LEFT JOIN Anbar A ON A.Code = R.Code_Anbar
 GO
 
 -- Document headers with their type's parent model, as the tax-office queries read them.

@@ -25,6 +25,7 @@ using RENNOTIA.Valtelix.Application.Features.WareHouse.InventoryTaking.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.ManualRial.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Inventory.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Rial.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocumentItem.Queries;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -168,6 +169,7 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         Assert.Empty((await _program.SendAsync(new GetAllManualRialQuery { Type = 1 })).Data.Result);
         Assert.Empty((await _program.SendAsync(new GetAllWareHoueInBaseOnPurchaseQuery())).Data.Result);
         Assert.Empty((await _program.SendAsync(new GetAllWareHouseInBySaleReturnQuery())).Data.Result);
+        Assert.Empty((await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, IsSaleDocument = false, DocumentTypeCode = (int)type })).Data.Result);
 
         // Costing a line that no document holds is refused by the validator.
         var error = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new UpdateRialCommand { ItemCode = 404, ProductCodes = new long[0] }));
