@@ -256,6 +256,36 @@ CREATE TABLE An_linkKalaAnbar (
 )
 GO
 
+-- The products of a discount list (Sl_TakhfifList), removed with their product.
+CREATE TABLE Sl_KalaList (
+   Code INT IDENTITY(1,1) PRIMARY KEY,
+   CodeListTakhfif INT NOT NULL,
+   CodeKala BIGINT NOT NULL,
+   CodePartProperty BIGINT NULL,
+   TakhfifAmount DECIMAL(28, 6) NULL,
+   TakhfifType BIT NULL
+)
+GO
+
+-- A shop cash desk's opening and closing (Sale), which keeps its store from deletion.
+CREATE TABLE Sl_PosSystemOpenClose (
+   Code BIGINT IDENTITY(1,1) PRIMARY KEY,
+   CodeLUser INT NULL,
+   StartDate DATETIME NULL,
+   FinishDate DATETIME NULL,
+   StartBalance DECIMAL(28, 6) NULL,
+   CodeAnbar BIGINT NULL,
+   SalMali SMALLINT NULL,
+   CodeSaleCenter BIGINT NULL,
+   Description NVARCHAR(MAX) NULL,
+   Trs_Sandogh BIGINT NULL,
+   Id_TrsSanad BIGINT NULL,
+   Id_TrsSanadRet BIGINT NULL,
+   IsClosed BIT NULL,
+   Naghd_Inclose DECIMAL(28, 6) NULL
+)
+GO
+
 -- Tax rates a product's TaxType names.
 CREATE TABLE Sl_Tax (
    Code INT NOT NULL PRIMARY KEY,

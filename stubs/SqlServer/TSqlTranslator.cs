@@ -489,7 +489,11 @@ internal sealed class TSqlTranslator
         {
             var qualifier = ids[^2].Value;
             for (var i = _applyScopes.Count - 1; i >= 0; i--)
+            {
+                // A table or derived table of an inner FROM hides an outer APPLY of the same name.
+                if (_fromScopes[i].Any(t => t is TableReferenceWithAlias a && qualifier.Equals(a.Alias?.Value ?? (t as NamedTableReference)?.SchemaObject.BaseIdentifier.Value, StringComparison.OrdinalIgnoreCase))) break;
                 if (_applyScopes[i].TryGetValue(qualifier, out var ap)) return ApplyColumn(ap, col);
+            }
             return Quote(qualifier) + "." + Quote(col);
         }
         // An unqualified name that only an APPLY gives.

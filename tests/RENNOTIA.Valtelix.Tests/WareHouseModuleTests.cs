@@ -248,4 +248,29 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         var unknown = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateProductGroupCommand { Name = "Fresh", ParentCode = 9999 }));
         Assert.Contains(unknown.Errors, x => x.ErrorMessage.Contains("سرگروه وجود ندارد"));
     }
+
+    [Fact]
+    public async Task What_a_product_uses_or_is_used_by_is_not_deleted()
+    {
+        await SignInAsync();
+        var (unit, group) = await UnitAndGroupAsync();
+        var spare = (await _program.SendAsync(new CreateUnitCommand { Name = "Spare unit" })).Data;
+        var store = (await _program.SendAsync(new CreateStoreCommand { Name = "Linked", StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = false, IsAllUserCredit = true })).Data;
+        var honey = (await _program.SendAsync(new CreateProductCommand { Name = "Honey", Id = "PHONEY", UnitCode = unit, GroupCode = group, TaxTypeCode = 1, Stores = new List<long> { store } })).Data;
+        await _program.SendAsync(new CreateProductCommand { Name = "Jam", Id = "PJAM", UnitCode = unit, GroupCode = group, TaxTypeCode = 1 });
+
+        var unitInUse = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteUnitCommand { Code = unit }));
+        Assert.Contains("امکان حذف وجود ندارد", unitInUse.Message);
+        var storeInUse = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteStoreCommand { Code = store }));
+        Assert.Contains(storeInUse.Errors, x => x.ErrorMessage.Contains("انبار دارای کالا می باشد"));
+
+        // A product counted in a stock count stays; one nothing uses goes.
+        await _program.ExecuteAsync("INSERT INTO An_Tag (CodeDore, CodeKala, FirstCount) VALUES (1, @Code, 2)", new { Code = honey });
+        var counted = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteProductCommand { Ids = new List<string> { "PHONEY" } }));
+        Assert.Contains("در شمارش تگ استفاده شده", counted.Message);
+        await _program.SendAsync(new DeleteProductCommand { Ids = new List<string> { "PJAM" } });
+        await _program.SendAsync(new DeleteUnitCommand { Code = spare });
+        Assert.Equal(new[] { "Honey" }, (await _program.SendAsync(new GetAllProductQuery { GroupCode = group })).Data.Result.Select(x => x.Name));
+        Assert.Null((await _program.SendAsync(new GetUnitQuery { Code = spare })).Data);
+    }
 }
