@@ -21,7 +21,11 @@ CREATE TABLE Kala (
    ParentCode BIGINT NULL,
    Unit BIGINT NULL,
    Isservices BIT NULL,
-   State_Serialkala VARCHAR(10) NULL
+   State_Serialkala VARCHAR(10) NULL,
+   TaxInPrice BIT NULL,
+   Nature INT NULL,
+   Tozihat NVARCHAR(MAX) NULL,
+   PicThumb VARBINARY(MAX) NULL
 )
 GO
 

@@ -30,7 +30,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Restaurant
         {
             const string POINT_OF_SALE_TABLE = "Sl_PointOfSale";
             //insert
-            string sql = $@"{(entity.Code <= 0 ? " SET @Code = (SELECT ISNULL(MAX(Code),0)+1 FROM {POINT_OF_SALE_TABLE} ) " : "")}
+            string sql = $@"{(entity.Code <= 0 ? $" SET @Code = (SELECT ISNULL(MAX(Code),0)+1 FROM {POINT_OF_SALE_TABLE} ) " : "")}
 INSERT INTO Sl_PointOfSale(
    Code,
    Name,

@@ -1,0 +1,163 @@
+using RENNOTIA.Valtelix.Application.Exceptions;
+using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Hall;
+using RENNOTIA.Valtelix.Application.DTOs.Restaurant.MenuCategory;
+using RENNOTIA.Valtelix.Application.Enums.Restaurant;
+using RENNOTIA.Valtelix.Application.Features.Restaurant.Courier.Commands;
+using RENNOTIA.Valtelix.Application.Features.Restaurant.Courier.Queries;
+using RENNOTIA.Valtelix.Application.Features.Restaurant.Hall.Commands;
+using RENNOTIA.Valtelix.Application.Features.Restaurant.Hall.Queries;
+using RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Commands;
+using RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries;
+using RENNOTIA.Valtelix.Application.Features.Restaurant.MenuCategory.Commands;
+using RENNOTIA.Valtelix.Application.Features.Restaurant.MenuCategory.Queries;
+using RENNOTIA.Valtelix.Application.Features.Restaurant.PointOfSale.Commands;
+using RENNOTIA.Valtelix.Application.Features.Restaurant.PointOfSale.Queries;
+using Xunit;
+
+namespace RENNOTIA.Valtelix.Tests;
+
+/// <summary>
+/// The Restaurant module's jobs through the started program on the stand-in. They have no route,
+/// so they go through the program's IMediator in a signed-in scope.
+/// </summary>
+public class RestaurantModuleTests : IClassFixture<StandInProgram>
+{
+    private readonly StandInProgram _program;
+
+    public RestaurantModuleTests(StandInProgram program) => _program = program;
+
+    private async Task SignInAsync()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+    }
+
+    [Fact]
+    public async Task Halls_and_their_tables_are_made_read_and_freed()
+    {
+        await SignInAsync();
+        var terrace = (await _program.SendAsync(new CreateHallCommand { Name = "Terrace", IsActive = true, Summary = "open air" })).Data;
+        var cellar = (await _program.SendAsync(new CreateHallCommand { Name = "Cellar", IsActive = true })).Data;
+        Assert.NotEqual(terrace, cellar);
+
+        await _program.SendAsync(new SaveHallTableCommand
+        {
+            Code = terrace,
+            Tables = [
+                new HallTableParamDto { Name = "T1", ChairCount = 4, Shape = HallTableShape.Rectangle, X = 10, Y = 20 },
+                new HallTableParamDto { Name = "T2", ChairCount = 2, Shape = HallTableShape.Rectangle, X = 30, Y = 20 }]
+        });
+        var tables = (await _program.SendAsync(new GetHallTablesQuery { Code = terrace })).Data.Result.ToList();
+        Assert.Equal(new[] { "T1", "T2" }, tables.Select(x => x.Name).OrderBy(x => x));
+
+        // A table with an order that has started and not ended is taken.
+        await _program.ExecuteAsync("INSERT INTO Res_Ordering (Code, Type, TableCode, StartDate) VALUES (1, 1, @Table, '2024-05-01')", new { Table = tables[0].Code });
+        Assert.Equal(1, (await _program.SendAsync(new GetFreeTableCountQuery { HallCode = terrace })).Data);
+        var halls = (await _program.SendAsync(new GetAllHallQuery { IsActive = true })).Data.Result.ToList();
+        Assert.Equal(1, halls.Single(x => x.Code == terrace).FreeTableCount);
+        Assert.Equal(0, halls.Single(x => x.Code == cellar).FreeTableCount);
+
+        await _program.SendAsync(new UpdateHallCommand { Code = cellar, Name = "Wine cellar", IsActive = false });
+        Assert.Equal("Wine cellar", (await _program.SendAsync(new GetHallQuery { Code = cellar })).Data.Name);
+
+        // Two tables of one name in one hall are refused.
+        var twice = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new SaveHallTableCommand
+        {
+            Code = cellar,
+            Tables = [new HallTableParamDto { Name = "A" }, new HallTableParamDto { Name = "A" }]
+        }));
+        Assert.Contains("تکراری", twice.Message);
+    }
+
+    [Fact]
+    public async Task A_hall_is_deleted_only_when_it_has_no_tables()
+    {
+        await SignInAsync();
+        var hall = (await _program.SendAsync(new CreateHallCommand { Name = "Garden", IsActive = true })).Data;
+        await _program.SendAsync(new SaveHallTableCommand { Code = hall, Tables = [new HallTableParamDto { Name = "G1", ChairCount = 2 }] });
+
+        var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteHallCommand { Code = hall }));
+        Assert.Contains("میزها را حذف کنید", refused.Message);
+        var unknown = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteHallCommand { Code = 999 }));
+        Assert.Contains("سالن وجود ندارد", unknown.Message);
+
+        await _program.SendAsync(new SaveHallTableCommand { Code = hall, Tables = [] });
+        await _program.SendAsync(new DeleteHallCommand { Code = hall });
+        Assert.Null((await _program.SendAsync(new GetHallQuery { Code = hall })).Data);
+    }
+
+    [Fact]
+    public async Task Menus_hold_categories_that_hold_priced_products()
+    {
+        await SignInAsync();
+        await _program.ExecuteAsync(@"INSERT INTO Sl_PriceListType (Code, Name) VALUES (0, N'Base');
+INSERT INTO Kala_Unit (Code, Name) VALUES (1, N'Plate');
+INSERT INTO Kala (Code, Shenaseh, Name, Unit) VALUES (101, 'K101', N'Soup', 1), (102, 'K102', N'Salad', 1);
+INSERT INTO Sl_PriceList (CodeKala, CodeUnit, Price0) VALUES (101, 1, 50000), (102, 1, 70000);");
+
+        var starters = (await _program.SendAsync(new CreateMenuCategoryCommand { Name = "Starters", IsActive = true })).Data;
+        var drinks = (await _program.SendAsync(new CreateMenuCategoryCommand { Name = "Drinks", IsActive = true })).Data;
+        await _program.SendAsync(new AddProductToMenuCategoryCommand
+        {
+            Code = starters,
+            Products = [new MenuCategoryProductParamDto { Code = 101 }, new MenuCategoryProductParamDto { Code = 102 }]
+        });
+        var lunch = (await _program.SendAsync(new CreateMenuCommand { Name = "Lunch", PriceListTypeCode = 0, IsActive = true })).Data;
+        await _program.SendAsync(new AddCategoryToMenuCommand { Code = lunch, CategoriesCode = [starters, drinks] });
+
+        var menus = (await _program.SendAsync(new GetAllMenuQuery { PageNo = -1 })).Data.Result;
+        Assert.Equal("Base", menus.Single(x => x.Code == lunch).PriceListTypeName);
+        var categories = (await _program.SendAsync(new GetMenuMenuCategoriesQuery { Code = lunch })).Data;
+        Assert.Equal(new[] { "Drinks", "Starters" }, categories.Select(x => x.Name).OrderBy(x => x));
+
+        var category = (await _program.SendAsync(new GetMenuCategoryQuery { Code = starters })).Data;
+        Assert.Equal(new decimal?[] { 50000m, 70000m }, category.Products.OrderBy(x => x.Code).Select(x => x.Price));
+
+        // A category with products, and a menu with categories, stay.
+        var full = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteMenuCategoryCommand { Code = starters }));
+        Assert.Contains("محصول وجود دارد", full.Message);
+        var used = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteMenuCommand { Code = lunch }));
+        Assert.Contains("دسته بندی وجود دارد", used.Message);
+    }
+
+    [Fact]
+    public async Task Couriers_are_made_read_updated_and_not_made_twice()
+    {
+        await SignInAsync();
+        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil) VALUES (501, N'Ali', N'Rad'), (502, N'Sara', N'Nik')");
+        var first = (await _program.SendAsync(new CreateCourierCommand { CorrespondentCode = 501, VehicleType = 0, PlateNumber = "11A111", IsActive = true, Share = 10, ShareIsPercent = true })).Data;
+        var second = (await _program.SendAsync(new CreateCourierCommand { CorrespondentCode = 502, VehicleType = 1, IsActive = true, Share = 20000 })).Data;
+        Assert.NotEqual(first, second);
+
+        var all = (await _program.SendAsync(new GetAllCourierQuery { PageNo = -1 })).Data.Result.ToList();
+        Assert.Equal(new[] { "Ali Rad", "Sara Nik" }, all.Select(x => x.Name).OrderBy(x => x));
+
+        await _program.SendAsync(new UpdateCourierCommand { Code = second, VehicleType = 0, PlateNumber = "22B222", IsActive = true, Share = 15 });
+        var updated = (await _program.SendAsync(new GetCourierQuery { Code = second })).Data;
+        Assert.Equal("22B222", updated.PlateNumber);
+        Assert.Equal(502, updated.CorrespondentCode);
+
+        var twice = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCourierCommand { CorrespondentCode = 501, IsActive = true }));
+        Assert.Contains("قبلا به عنوان پیک ثبت شده", twice.Message);
+    }
+
+    [Fact]
+    public async Task Points_of_sale_keep_their_users_poses_and_wallets()
+    {
+        await SignInAsync();
+        var hall = (await _program.SendAsync(new CreatePointOfSaleCommand { Name = "Hall desk", IsCash = true, IsPos = true, Users = [1], Pos = [7, 8], Wallets = [] })).Data;
+        var bar = (await _program.SendAsync(new CreatePointOfSaleCommand { Name = "Bar", IsCash = true, Users = [], Pos = [], Wallets = [3] })).Data;
+        Assert.NotEqual(hall, bar);
+
+        var read = (await _program.SendAsync(new GetPointOfSaleQuery { Code = hall })).Data;
+        Assert.Equal(new long[] { 7, 8 }, read.Pos.OrderBy(x => x));
+        Assert.Equal(new[] { 1 }, read.Users);
+
+        await _program.SendAsync(new UpdatePointOfSaleCommand { Code = bar, Name = "Bar desk", IsCash = false, Users = [1], Pos = [], Wallets = [] });
+        var items = (await _program.SendAsync(new GetPointOfSaleItemsQuery())).Data.Result;
+        Assert.Equal(new[] { "Bar desk", "Hall desk" }, items.Select(x => x.Name).OrderBy(x => x));
+
+        await _program.SendAsync(new DeletePointOfSaleCommand { Code = hall });
+        var left = (await _program.SendAsync(new GetAllPointOfSaleQuery { PageNo = -1 })).Data.Result;
+        Assert.Equal(new[] { "Bar desk" }, left.Select(x => x.Name));
+    }
+}
