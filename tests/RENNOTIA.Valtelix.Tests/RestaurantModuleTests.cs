@@ -3,6 +3,8 @@ using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Hall;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.MenuCategory;
 using RENNOTIA.Valtelix.Application.Enums.Restaurant;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.Courier.Commands;
+using RENNOTIA.Valtelix.Application.Features.Restaurant.DigitalMenuLink.Commands;
+using RENNOTIA.Valtelix.Application.Features.Restaurant.DigitalMenuLink.Queries;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.Courier.Queries;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.Hall.Commands;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.Hall.Queries;
@@ -159,5 +161,25 @@ INSERT INTO Sl_PriceList (CodeKala, CodeUnit, Price0) VALUES (101, 1, 50000), (1
         await _program.SendAsync(new DeletePointOfSaleCommand { Code = hall });
         var left = (await _program.SendAsync(new GetAllPointOfSaleQuery { PageNo = -1 })).Data.Result;
         Assert.Equal(new[] { "Bar desk" }, left.Select(x => x.Name));
+    }
+
+    [Fact]
+    public async Task Digital_menu_links_are_made_once_and_read_from_their_database()
+    {
+        await SignInAsync();
+        // The program's login names the database section the user came in on, as GeneralApi does.
+        _program.LoginInfo!.ConnectionSection = Utils.ConnectionManager.GetConnectionSection(0, _program.LoginInfo.LockSerial);
+        var menuLink = (await _program.SendAsync(new CreateDigitalMenuLinkCommandQuery { ShortUrl = "m1", Mode = 1, MenuCode = 1 })).Data;
+        var tableLink = (await _program.SendAsync(new CreateDigitalMenuLinkCommandQuery { ShortUrl = "t5", Mode = 2, MenuCode = 1, HallCode = 1, TableCode = 5 })).Data;
+        Assert.True(menuLink > 0 && tableLink > menuLink, menuLink + " " + tableLink);
+
+        // The same menu, hall and table again make no second link.
+        var again = await _program.SendAsync(new CreateDigitalMenuLinkCommandQuery { ShortUrl = "t5b", Mode = 2, MenuCode = 1, HallCode = 1, TableCode = 5 });
+        Assert.Equal(0, again.Data);
+
+        await _program.SendAsync(new UpdateDigitalMenuLinkCommandQuery { ShortUrl = "t5-new", Mode = 2, MenuCode = 1, HallCode = 1, TableCode = 5 });
+        var links = (await _program.SendAsync(new GetDigitalMenuLinkQuery { DatabaseName = "ValtelixPlus", MenuCode = 1 })).Data;
+        Assert.Equal(new[] { "m1", "t5-new" }, links.Select(x => x.ShortUrl).OrderBy(x => x));
+        Assert.All(links, x => Assert.Equal("ValtelixPlus", x.DatabaseName));
     }
 }
