@@ -129,6 +129,9 @@ CREATE TABLE Factor (
    HasTaxArticle9 BIT NULL,
    TaxPayersIsControled BIT NULL,
    IsSent BIT NOT NULL DEFAULT 0,
+   RoundAmount DECIMAL(28, 6) NULL,
+   OrderingChannelCode SMALLINT NULL,
+   SaleModelCode SMALLINT NULL,
    PRIMARY KEY (SalMali, Code)
 )
 GO
@@ -209,7 +212,20 @@ SELECT
    Fc_Code_Tarafh = F.Code_Tarafh,
    FT_CodeMoadel = T.CodeMoadel,
    TaxReferenceNumber = F.TaxReferenceNumber,
-   TaxId = F.TaxId
+   TaxId = F.TaxId,
+   Fc_DateF = F.DateF,
+   FC_Date_Reg = F.Date_RegM,
+   Fc_date_regm = F.Date_RegM,
+   Fc_CodeHsSanad = F.CodeHsSanad,
+   Fc_CodeUserInsert = F.CodeUserInsert,
+   Fc_OrderingChannelCode = F.OrderingChannelCode,
+   FC_AddressTahvilKala = F.AddressTahvilKala,
+   FT_Name = T.Name,
+   Th_MobileNo = (SELECT TOP 1 MobileNo FROM TarafH WHERE Code = F.Code_Tarafh),
+   TotalPrice = (SELECT SUM(ISNULL(R.SumMablagh, 0) - ISNULL(R.Takhfif_Riz, 0) + ISNULL(R.MablaghMaliyat, 0) + ISNULL(R.MablaghAvarez, 0)) FROM RizFactor R WHERE R.Factor_No = F.Code AND R.SalMali = F.SalMali),
+   Rz_SumTakhfif = (SELECT SUM(ISNULL(R.Takhfif_Riz, 0)) FROM RizFactor R WHERE R.Factor_No = F.Code AND R.SalMali = F.SalMali),
+   SumMaliyatRiz = (SELECT SUM(ISNULL(R.MablaghMaliyat, 0)) FROM RizFactor R WHERE R.Factor_No = F.Code AND R.SalMali = F.SalMali),
+   SumAvarezRiz = (SELECT SUM(ISNULL(R.MablaghAvarez, 0)) FROM RizFactor R WHERE R.Factor_No = F.Code AND R.SalMali = F.SalMali)
 FROM Factor F
 INNER JOIN FactorTypes T ON T.Code = F.State
 GO

@@ -12,6 +12,11 @@ using RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Commands;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.MenuCategory.Commands;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.MenuCategory.Queries;
+using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
+using RENNOTIA.Valtelix.Application.Features.Dashboard;
+using RENNOTIA.Valtelix.Application.Enums.Dashboard;
+using RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands;
+using RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.PointOfSale.Commands;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.PointOfSale.Queries;
 using Xunit;
@@ -181,5 +186,33 @@ INSERT INTO Sl_PriceList (CodeKala, CodeUnit, Price0) VALUES (101, 1, 50000), (1
         var links = (await _program.SendAsync(new GetDigitalMenuLinkQuery { DatabaseName = "ValtelixPlus", MenuCode = 1 })).Data;
         Assert.Equal(new[] { "m1", "t5-new" }, links.Select(x => x.ShortUrl).OrderBy(x => x));
         Assert.All(links, x => Assert.Equal("ValtelixPlus", x.DatabaseName));
+    }
+
+    [Fact]
+    public async Task Order_lists_and_the_table_time_dashboard_run_with_no_orders()
+    {
+        await SignInAsync();
+        var list = (await _program.SendAsync(new GetAllMelroriaOrderQuery { PageNo = -1, IsCanceled = false, AccState = 0 })).Data.Result;
+        Assert.Empty(list);
+        var summary = (await _program.SendAsync(new GetAllMelroriaOrderSummeryQuery { PageNo = -1 })).Data;
+        Assert.Equal(0, summary.OrderCount);
+
+        // Every month and weekday is listed, with no minutes yet, the months by their names.
+        var months = (await _program.SendAsync(new GetAverageTableTimeDashboardQuery { Type = OrderingTimeType.Monthly })).Data!.ToList();
+        Assert.Equal(12, months.Count);
+        Assert.Contains(months, x => x.Code == "01" && (x.Name == "فروردین" || x.Name == "January"));
+        Assert.All(months, x => Assert.Equal(0, x.AvgMinutes));
+        var days = (await _program.SendAsync(new GetAverageTableTimeDashboardQuery { Type = OrderingTimeType.Weekly })).Data!;
+        Assert.Equal(new[] { "1", "2", "3", "4", "5", "6", "7" }, days.Select(x => x.Code));
+    }
+
+    [Fact]
+    public async Task An_order_update_names_its_order_or_invoice()
+    {
+        await SignInAsync();
+        var missing = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new UpdateOrderingCommand { Type = OrderingType.Hall }));
+        Assert.Contains("کد سفارش یا سریال فاکتور وارد نشده است", missing.Message);
+        var unknown = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new UpdateOrderingCommand { Type = OrderingType.Hall, InvoiceSerial = 9999 }));
+        Assert.Contains("فاکتور متناظر با سفارش پیدا نشد", unknown.Message);
     }
 }
