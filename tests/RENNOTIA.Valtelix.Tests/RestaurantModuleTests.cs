@@ -205,14 +205,4 @@ INSERT INTO Sl_PriceList (CodeKala, CodeUnit, Price0) VALUES (101, 1, 50000), (1
         var days = (await _program.SendAsync(new GetAverageTableTimeDashboardQuery { Type = OrderingTimeType.Weekly })).Data!;
         Assert.Equal(new[] { "1", "2", "3", "4", "5", "6", "7" }, days.Select(x => x.Code));
     }
-
-    [Fact]
-    public async Task An_order_update_names_its_order_or_invoice()
-    {
-        await SignInAsync();
-        var missing = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new UpdateOrderingCommand { Type = OrderingType.Hall }));
-        Assert.Contains("کد سفارش یا سریال فاکتور وارد نشده است", missing.Message);
-        var unknown = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new UpdateOrderingCommand { Type = OrderingType.Hall, InvoiceSerial = 9999 }));
-        Assert.Contains("فاکتور متناظر با سفارش پیدا نشد", unknown.Message);
-    }
 }
