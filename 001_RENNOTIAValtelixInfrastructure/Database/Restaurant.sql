@@ -272,6 +272,42 @@ BEGIN
 END
 GO
 
+-- A sale model of the restaurant (the order's service), with the document types its invoices and reservations take.
+CREATE TABLE Sl_SaleModel (
+   Code SMALLINT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL,
+   CashDeskCode INT NULL,
+   ShoppingCenterCode SMALLINT NULL,
+   DocumentTypeCode INT NOT NULL,
+   ReserveDocumentTypeCode INT NULL,
+   HasServiceCharge BIT NOT NULL DEFAULT 0,
+   ServiceChargeIsPercent BIT NOT NULL DEFAULT 0,
+   ServiceChargeAmount DECIMAL(28, 6) NOT NULL DEFAULT 0,
+   HasPager BIT NOT NULL DEFAULT 0,
+   MaxCashAmount DECIMAL(28, 6) NULL,
+   CanPayByCash BIT NOT NULL DEFAULT 0,
+   CanPayByPos BIT NOT NULL DEFAULT 0,
+   CanPayByGateway BIT NOT NULL DEFAULT 0,
+   CanPayByWallet BIT NOT NULL DEFAULT 0,
+   CanPayByDebit BIT NOT NULL DEFAULT 0,
+   HasPriceList0 BIT NOT NULL DEFAULT 0,
+   HasPriceList1 BIT NOT NULL DEFAULT 0,
+   HasPriceList2 BIT NOT NULL DEFAULT 0,
+   HasPriceList3 BIT NOT NULL DEFAULT 0,
+   HasPriceList4 BIT NOT NULL DEFAULT 0,
+   HasPriceList5 BIT NOT NULL DEFAULT 0,
+   HasPriceList6 BIT NOT NULL DEFAULT 0,
+   IsAllUser BIT NULL,
+   IsAllPos BIT NULL
+)
+GO
+
+CREATE TABLE Sl_SaleModel_User (
+   SaleModelCode SMALLINT NOT NULL,
+   UserCode INT NOT NULL
+)
+GO
+
 USE ValtelixPlusExtDbApp
 GO
 
