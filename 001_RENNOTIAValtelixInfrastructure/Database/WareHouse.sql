@@ -3,7 +3,8 @@
 
 CREATE TABLE Kala_Grp (
    Code BIGINT NOT NULL PRIMARY KEY,
-   Name NVARCHAR(200) NOT NULL
+   Name NVARCHAR(200) NOT NULL,
+   FullNamePath NVARCHAR(1000) NULL
 )
 GO
 
@@ -36,6 +37,7 @@ CREATE TABLE AN_SecondaryKalaUnits (
    CodeKala BIGINT NOT NULL,
    CodeUnit BIGINT NOT NULL,
    ZaribTabdil DECIMAL(28, 6) NULL,
+   Zarib_User DECIMAL(28, 6) NULL,
    PRIMARY KEY (CodeKala, CodeUnit)
 )
 GO
