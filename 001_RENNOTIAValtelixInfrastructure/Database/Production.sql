@@ -145,3 +145,51 @@ CREATE TABLE Tl_RizSanadTolid (
    CodeType TINYINT NOT NULL
 )
 GO
+
+-- Average unit price (base currency) of the product's incoming stock lines in the unit and fiscal year given: the lines of
+-- documents that are not cancelled and whose type brings stock in. A property code of 0 stands for no property. 0 when none.
+CREATE FUNCTION GetAverage_In_New (@CodeKala BIGINT, @CodeUnit BIGINT, @SalMali SMALLINT, @CodePartProperty BIGINT)
+RETURNS DECIMAL(28, 6)
+AS
+BEGIN
+   DECLARE @Qty DECIMAL(28, 6)
+   DECLARE @Sum DECIMAL(28, 6)
+   SELECT @Qty = SUM(ISNULL(R.Qty, 0)), @Sum = SUM(ISNULL(R.SumMablagh, 0) * ISNULL(R.Zarib_Arz, 1))
+   FROM RizFactor R
+   INNER JOIN Factor F ON F.Code = R.Factor_No AND F.SalMali = R.SalMali
+   INNER JOIN FactorTypes T ON T.Code = F.State
+   WHERE R.Code_kala = @CodeKala
+      AND R.Code_Unit = @CodeUnit
+      AND R.SalMali = @SalMali
+      AND ISNULL(R.CodePartProperty, 0) = ISNULL(@CodePartProperty, 0)
+      AND ISNULL(F.IsEbtal, 0) = 0
+      AND T.NoeeGardesh = 1
+      AND T.StateMojodi = 1
+   IF ISNULL(@Qty, 0) = 0
+      RETURN 0
+   RETURN @Sum / @Qty
+END
+GO
+
+-- Unit price (base currency) of the product's latest purchase line in the unit and fiscal year given (purchase model 2,
+-- not cancelled), the newest document date first. A property code of 0 stands for no property. 0 when none.
+CREATE FUNCTION GetLast_Buy_New (@CodeKala BIGINT, @CodeUnit BIGINT, @SalMali SMALLINT, @CodePartProperty BIGINT)
+RETURNS DECIMAL(28, 6)
+AS
+BEGIN
+   DECLARE @Price DECIMAL(28, 6)
+   SELECT TOP 1 @Price = ISNULL(R.SumMablagh, 0) * ISNULL(R.Zarib_Arz, 1) / R.Qty
+   FROM RizFactor R
+   INNER JOIN Factor F ON F.Code = R.Factor_No AND F.SalMali = R.SalMali
+   INNER JOIN FactorTypes T ON T.Code = F.State
+   WHERE R.Code_kala = @CodeKala
+      AND R.Code_Unit = @CodeUnit
+      AND R.SalMali = @SalMali
+      AND ISNULL(R.CodePartProperty, 0) = ISNULL(@CodePartProperty, 0)
+      AND ISNULL(F.IsEbtal, 0) = 0
+      AND T.CodeMoadel = 2
+      AND ISNULL(R.Qty, 0) <> 0
+   ORDER BY F.DateM DESC, R.Code DESC
+   RETURN ISNULL(@Price, 0)
+END
+GO

@@ -1,9 +1,12 @@
-using FluentValidation;
+using RENNOTIA.Valtelix.Application.Exceptions;
 using RENNOTIA.Valtelix.Application.DTOs.Production.Formula;
 using RENNOTIA.Valtelix.Application.Features.Production.CostType.Commands;
 using RENNOTIA.Valtelix.Application.Features.Production.CostType.Queries;
+using RENNOTIA.Valtelix.Application.Features.Production.Forecast.Queries;
 using RENNOTIA.Valtelix.Application.Features.Production.Formula.Commands;
 using RENNOTIA.Valtelix.Application.Features.Production.Formula.Queries;
+using RENNOTIA.Valtelix.Application.Features.Production.Order.Commands;
+using RENNOTIA.Valtelix.Application.Features.Production.Order.Queries;
 using RENNOTIA.Valtelix.Application.Features.Production.Request.Commands;
 using RENNOTIA.Valtelix.Application.Features.Production.Request.Queries;
 using Xunit;
@@ -55,17 +58,17 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
     {
         await SignInWithProductsAsync();
         var first = await _program.SendAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 10, Summary = "a", TrackingCode = "T1" });
-        var second = await _program.SendAsync(new CreateRequestCommand { ProductCode = 102, UnitCode = 1, Qty = 4, Summary = "b", TrackingCode = "T2" });
+        var second = await _program.SendAsync(new CreateRequestCommand { ProductCode = 103, UnitCode = 1, Qty = 4, Summary = "b", TrackingCode = "T2" });
         Assert.False(first.Error, first.Message);
 
         var read = (await _program.SendAsync(new GetRequestQuery { Code = first.Data })).Data;
         Assert.Equal("P101", read.ProductId);
         Assert.Equal(10, read.QtyRemained);
-        var listed = (await _program.SendAsync(new GetAllRequestQuery { HasRemained = true, ProductCode = 102, PageNo = -1 })).Data.Result;
+        var listed = (await _program.SendAsync(new GetAllRequestQuery { HasRemained = true, ProductCode = 103, PageNo = -1 })).Data.Result;
         Assert.Equal(second.Data, Assert.Single(listed).Code);
 
         // The validator: a request with no quantity is refused.
-        await Assert.ThrowsAnyAsync<Exception>(() => _program.SendAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 0 }));
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 0 }));
     }
 
     [Fact]
@@ -88,5 +91,66 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
         Assert.Equal("Cake v1", (await _program.SendAsync(new GetFormulaQuery { Serial = formula.Data })).Data.Name);
         var supplies = (await _program.SendAsync(new GetAllFormulaSupplyQuery { Serial = formula.Data })).Data.Result;
         Assert.Equal(new long[] { 102, 103 }, supplies.Select(x => x.ProductCode).ToArray());
+    }
+
+    [Fact]
+    public async Task Forecast_supplies_are_priced_by_the_average_and_the_last_purchase()
+    {
+        await SignInWithProductsAsync();
+        // Purchases (model 2, stock in) of flour: 10 for 1000, then 10 for 3000; of sugar: 5 for 500,
+        // then 5 for 1000 on a cancelled document. The warehouse documents are the WareHouse module's.
+        await _program.ExecuteAsync(@"INSERT INTO FactorTypes (Code, Name, CodeMoadel, NoeeGardesh, StateMojodi) VALUES (2, N'Purchase', 2, 1, 1);
+INSERT INTO Factor (Code, SalMali, State, DateM, IsEbtal) VALUES (1, 1403, 2, '2024-04-01', 0), (2, 1403, 2, '2024-05-01', 0), (3, 1403, 2, '2024-06-01', 1);
+INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty, SumMablagh) VALUES
+ (1, 1403, 102, 1, 1, 10, 1000), (2, 1403, 102, 1, 1, 10, 3000), (1, 1403, 103, 1, 1, 5, 500), (3, 1403, 103, 1, 1, 5, 1000);");
+        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Bread", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.SendAsync(new SaveFormulaSupplyListCommand
+        {
+            Serial = formula.Data,
+            List = new[]
+            {
+                new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 2, StoreCode = 1, Summary = "", Price = "@Average_Buy" },
+                new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 1, StoreCode = 1, Summary = "", Price = "@Last_Buy" },
+                new FormulaSupplyParamDto { ProductCode = 103, UnitCode = 1, Qty = 1, StoreCode = 1, Summary = "", Price = "@Last_Buy" },
+            }
+        });
+
+        var supplies = (await _program.SendAsync(new CalculateForecastSupplyQuery { FormulaSerial = formula.Data, Qty = 3 })).Data.Result.ToArray();
+        Assert.Equal(new decimal[] { 200, 300, 100 }, supplies.Select(x => x.Price).ToArray());
+        Assert.Equal(new decimal[] { 6, 3, 3 }, supplies.Select(x => x.Qty).ToArray());
+        Assert.Equal(new decimal[] { 1200, 900, 300 }, supplies.Select(x => x.SumPrice).ToArray());
+        Assert.Equal(1, (await _program.SendAsync(new GetMaxForecastCodeQuery())).Data);
+    }
+
+    [Fact]
+    public async Task Orders_are_made_read_and_deleted_only_once_their_costs_are_gone()
+    {
+        await SignInWithProductsAsync();
+        var regDate = new DateTime(2024, 5, 1);
+        var first = await _program.SendAsync(new CreateOrderCommand { Name = "Cakes", ProductCode = 101, UnitCode = 1, StoreCode = 1, Qty = 5, RegDate = regDate });
+        var second = await _program.SendAsync(new CreateOrderCommand { Name = "Flour", ProductCode = 102, UnitCode = 1, StoreCode = 1, Qty = 2, RegDate = regDate });
+        Assert.False(first.Error, first.Message);
+        Assert.Equal(first.Data + 1, second.Data);
+
+        // The answer is the card number; the card is read by its serial.
+        var serial = (await _program.QueryAsync<long>("SELECT Code FROM Tl_SefareshTolid WHERE CodeCard = @Number", new { Number = first.Data })).Single();
+        var order = (await _program.SendAsync(new GetOrderQuery { Serial = serial })).Data;
+        Assert.Equal(("Cakes", "P101", 5m, 5m), (order.Name, order.ProductId, order.Qty, order.QtyRemained));
+        Assert.NotNull(order.RequestCode);
+
+        var costType = await _program.SendAsync(new CreateCostTypeCommand { Name = "Oven", Summary = "" });
+        var cost = await _program.SendAsync(new CreateOrderCostCommand { OrderSerial = serial, CostTypeCode = costType.Data, Amount = 70, Summary = "" });
+        Assert.False(cost.Error, cost.Message);
+        Assert.Equal(70, Assert.Single((await _program.SendAsync(new GetAllOrderCostQuery { OrderSerial = serial })).Data.Result).Amount);
+
+        // An order with costs is not deleted; once they are gone it is.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteOrderCommand { Serial = serial }));
+        await _program.SendAsync(new DeleteOrderCostCommand { OrderSerial = serial, Code = cost.Data });
+        await _program.SendAsync(new DeleteOrderCommand { Serial = serial });
+        Assert.Null((await _program.SendAsync(new GetOrderQuery { Serial = serial })).Data);
+
+        // The validator: no quantity, or a date outside the fiscal year, is refused.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderCommand { Name = "x", ProductCode = 101, UnitCode = 1, StoreCode = 1, RegDate = regDate }));
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderCommand { Name = "x", ProductCode = 101, UnitCode = 1, StoreCode = 1, Qty = 1, RegDate = new DateTime(2030, 1, 1) }));
     }
 }

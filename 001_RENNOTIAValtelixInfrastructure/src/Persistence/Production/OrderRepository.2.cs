@@ -64,11 +64,10 @@ internal sealed class OrderRepository:GenericRepository, IOrderRepository
                       @IsCertained)
                    """;
         
-        // The Output mapping copies @Serial back into entity.Serial after the statement runs, so
-        // callers get the serial the SQL computed. Number has no such mapping, so a number
-        // generated here stays zero or negative on the entity.
+        // The Output mappings copy @Serial and @Number back into the entity after the statement
+        // runs, so callers get the serial and number the SQL computed.
         await _connectionContext.ExecuteAsync(sql, 
-            new DynamicParameters(entity).Output(entity,x=>x.Serial));
+            new DynamicParameters(entity).Output(entity,x=>x.Serial).Output(entity,x=>x.Number));
     }
 
     public async Task InsertCostAsync(OrderCost entity)
