@@ -1,4 +1,15 @@
+using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Group;
+using RENNOTIA.Valtelix.Application.DTOs.Translate;
+using RENNOTIA.Valtelix.Application.Enums;
 using RENNOTIA.Valtelix.Application.Exceptions;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.Group.Commands;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.GroupQuery.Queries;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.GroupSetting.Commands;
+using RENNOTIA.Valtelix.Application.Features.Notify.Queries;
+using RENNOTIA.Valtelix.Application.Features.Translation.Dictionary.Commands;
+using RENNOTIA.Valtelix.Application.Features.Translation.Dictionary.Queries;
+using RENNOTIA.Valtelix.Application.Features.Translation.Language.Commands;
+using RENNOTIA.Valtelix.Application.Features.Translation.Language.Queries;
 using RENNOTIA.Valtelix.Application.DTOs.Production.Formula;
 using RENNOTIA.Valtelix.Application.Features.Production.CostType.Commands;
 using RENNOTIA.Valtelix.Application.Features.Production.CostType.Queries;
@@ -152,5 +163,77 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         // The validator: no quantity, or a date outside the fiscal year, is refused.
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderCommand { Name = "x", ProductCode = 101, UnitCode = 1, StoreCode = 1, RegDate = regDate }));
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderCommand { Name = "x", ProductCode = 101, UnitCode = 1, StoreCode = 1, Qty = 1, RegDate = new DateTime(2030, 1, 1) }));
+    }
+
+    [Fact]
+    public async Task Languages_tokens_and_translations_are_made_and_read_back()
+    {
+        await SignInWithProductsAsync();
+        await _program.SendAsync(new CreateLanguageCommand { Name = "en", FullName = "English" });
+        await _program.SendAsync(new CreateLanguageCommand { Name = "ar", FullName = "Arabic" });
+        Assert.Equal(new[] { "ar", "en" }, (await _program.SendAsync(new GetLanguageListQuery())).Data.Select(x => x.Name).ToArray());
+
+        // A token already in the dictionary is not added twice.
+        await _program.SendAsync(new CreateTokenCommand { Tokens = new List<string> { "ذخیره", "حذف" } });
+        await _program.SendAsync(new CreateTokenCommand { Tokens = new List<string> { "ذخیره", "O'Neil" } });
+        var tokens = (await _program.SendAsync(new GetTokenListQuery { LanguageName = "en" })).Data.ToDictionary(x => x.Name, x => x.TokenCode);
+        Assert.Equal(3, tokens.Count);
+
+        // Saving a language's translations replaces them; an empty translation is not kept.
+        await _program.SendAsync(new CreateDictionaryCommand { Language = "en", DictionaryItems = new List<DictionaryDto> { new() { TokenCode = tokens["حذف"], Value = "Remove" } } });
+        await _program.SendAsync(new CreateDictionaryCommand
+        {
+            Language = "en",
+            DictionaryItems = new List<DictionaryDto> { new() { TokenCode = tokens["ذخیره"], Value = "Save" }, new() { TokenCode = tokens["حذف"], Value = "Delete" }, new() { TokenCode = tokens["O'Neil"], Value = "" } }
+        });
+        var english = (await _program.SendAsync(new GetDictionaryListQuery { LanguageName = "en" })).Data.ToDictionary(x => x.Name, x => x.Value);
+        Assert.Equal(("Save", "Delete", (string?)null), (english["ذخیره"], english["حذف"], english["O'Neil"]));
+        Assert.All((await _program.SendAsync(new GetDictionaryListQuery { LanguageName = "ar" })).Data, x => Assert.Null(x.Value));
+    }
+
+    [Fact]
+    public async Task Notices_of_the_module_are_listed_until_they_expire()
+    {
+        await SignInWithProductsAsync();
+        // The notices come from the licence server's notice center.
+        await _program.ExecuteAsync(@"INSERT INTO ValtelixPlusExtDbApp..Snc_NoticeCenter (Code, CodeNotice, LockSerial, ExpireDate) VALUES
+ (1, 1, NULL, '1403/12/29'), (2, 1, NULL, '1403/01/10'), (3, 1, NULL, ''), (4, 25, NULL, NULL)");
+        // A user working in the Valtelix module reads its notices (notice code 1 outside the cloud).
+        _program.LoginInfo!.ActiveModule = ValtelixModule.Valtelix;
+        var notices = await _program.SendAsync(new GetNotifyCenterQuery { ExpireDate = "1403/05/01" });
+        Assert.Equal(new long[] { 1, 3 }, notices.Data.Select(x => x.Code).OrderBy(x => x).ToArray());
+        Assert.Equal(3, (await _program.SendAsync(new GetNotifyCenterQuery())).Data.Count);
+    }
+
+    [Fact]
+    public async Task Club_groups_rank_customers_by_their_sale_invoices()
+    {
+        await SignInWithProductsAsync();
+        var setting = await _program.SendAsync(new CreateClubGroupSettingCommand { Model = new ClubGroupSettingDto { PurchaseCount = 1, IsActive = true } });
+        var bronze = await _program.SendAsync(new CreateClubGroupCommand { Model = new ClubGroupDto { ClubGroupSettingId = setting.Data, GroupName = "Bronze", MinPurchase = 0, MaxPurchase = 999, MinPurchaseQuantity = 1, MaxPurchaseQuantity = 10 } });
+        var gold = await _program.SendAsync(new CreateClubGroupCommand { Model = new ClubGroupDto { ClubGroupSettingId = setting.Data, GroupName = "Gold", MinPurchase = 1000, MaxPurchase = 100000, MinPurchaseQuantity = 1, MaxPurchaseQuantity = 10 } });
+        var groups = (await _program.SendAsync(new GetAllClubGroupWithSettingQuery { PageNo = -1 })).Data.Result;
+        Assert.Equal(new[] { "Bronze", "Gold" }, groups.Select(x => x.GroupName).ToArray());
+
+        // Two customers' sale invoices (the Sale module's documents): 300 and 1200.
+        await _program.ExecuteAsync(@"INSERT INTO TarafH (Code, Name, Famil) VALUES (11, N'Ali', N'A'), (12, N'Sara', N'S');
+INSERT INTO FactorTypes (Code, Name, CodeMoadel, NoeeGardesh, StateMojodi) VALUES (1, N'Sale', 1, -1, 1);
+INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (11, 1403, 1, 11, '2024-04-01', 0), (12, 1403, 1, 12, '2024-04-02', 0);
+INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (11, 1403, 101, 1, 1, 300), (12, 1403, 101, 1, 4, 1200);");
+        async Task<Dictionary<long, int>> MembersAsync() => (await _program.QueryAsync<(long UserCode, int ClubGroupId)>(
+            "SELECT UserCode, ClubGroupId FROM Club_CustomerGroupHistory WHERE EndDate IS NULL")).ToDictionary(x => x.UserCode, x => x.ClubGroupId);
+
+        await _program.SendAsync(new UpdateClubGroupStatusBaseOnFactorCommand());
+        Assert.Equal(new Dictionary<long, int> { [11] = bronze.Data, [12] = gold.Data }, await MembersAsync());
+
+        // Ranked on April 1st alone, Sara has bought nothing: she keeps Gold; Ali reaches Gold.
+        await _program.ExecuteAsync("INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (13, 1403, 1, 11, '2024-04-01', 0); INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (13, 1403, 101, 1, 3, 900)");
+        await Task.Delay(20);
+        await _program.SendAsync(new UpdateClubGroupStatusBaseOnFactorCommand { ToDate = new DateTime(2024, 4, 1, 23, 59, 59) });
+        Assert.Equal(new Dictionary<long, int> { [11] = gold.Data, [12] = gold.Data }, await MembersAsync());
+
+        // Growth of the last run against the one before: Gold went from one member to two.
+        var growth = (await _program.SendAsync(new GetCustomerClubGroupGrowthQuery())).Data.Single(x => x.ClubGroupId == gold.Data);
+        Assert.Equal((2m, 1m, 100m), (growth.GroupCount_Current, growth.GroupCount_Previous, growth.Growth_Percent_GroupCount));
     }
 }

@@ -49,7 +49,7 @@ public class DictionaryRepository : GenericRepository, IDictionaryRepository
             return;
         }
         StringBuilder builder = new StringBuilder();
-        builder.Append("DELETE ValtelixPlusExtDbApp..Gn_Dic WHERE lang =@Language");
+        builder.Append("DELETE ValtelixPlusExtDbApp..Gn_Dic WHERE lang =@Language\r\n");
         foreach (var item in dictionaryItems)
         {
             if (item.Translate.IsEmpty())
