@@ -167,6 +167,38 @@ BEGIN
 END
 GO
 
+-- A survey question; Rating is the RatingType enum (6 with options, 7 free text).
+CREATE TABLE Club_Question (
+   Id INT IDENTITY(1,1) PRIMARY KEY,
+   QuestionTitle NVARCHAR(250) NOT NULL,
+   QuestionText NVARCHAR(2000) NULL,
+   IsMultiSelect BIT NOT NULL,
+   Rating INT NOT NULL,
+   IsRequired BIT NOT NULL,
+   AnswerMaxLength INT NULL,
+   AnswerMinLength INT NULL
+)
+GO
+
+CREATE TABLE Club_QuestionOptions (
+   Id INT IDENTITY(1,1) PRIMARY KEY,
+   QuestionId INT NOT NULL,
+   Text NVARCHAR(250) NOT NULL,
+   OrderNo INT NOT NULL
+)
+GO
+
+-- One answer of a survey response: the option chosen, the rating given or the text written.
+CREATE TABLE Club_SurveyResponseDetail (
+   Id INT IDENTITY(1,1) PRIMARY KEY,
+   ServeyResponseId INT NOT NULL,
+   QuestionId INT NULL,
+   QuestionOptionsId INT NULL,
+   RatingValue INT NULL,
+   ResponseText NVARCHAR(MAX) NULL
+)
+GO
+
 USE ValtelixPlusExtDbApp
 GO
 

@@ -1,11 +1,15 @@
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Group;
+using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
 using RENNOTIA.Valtelix.Application.DTOs.Translate;
 using RENNOTIA.Valtelix.Application.Enums;
 using RENNOTIA.Valtelix.Application.Exceptions;
 using RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.Group.Commands;
 using RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.GroupQuery.Queries;
 using RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.GroupSetting.Commands;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.Questions.Commands;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.Questions.Queries;
 using RENNOTIA.Valtelix.Application.Features.Notify.Queries;
+using RENNOTIA.Valtelix.Domain.Enums.CustomerClub;
 using RENNOTIA.Valtelix.Application.Features.Translation.Dictionary.Commands;
 using RENNOTIA.Valtelix.Application.Features.Translation.Dictionary.Queries;
 using RENNOTIA.Valtelix.Application.Features.Translation.Language.Commands;
@@ -235,5 +239,27 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh
         // Growth of the last run against the one before: Gold went from one member to two.
         var growth = (await _program.SendAsync(new GetCustomerClubGroupGrowthQuery())).Data.Single(x => x.ClubGroupId == gold.Data);
         Assert.Equal((2m, 1m, 100m), (growth.GroupCount_Current, growth.GroupCount_Previous, growth.Growth_Percent_GroupCount));
+    }
+
+    [Fact]
+    public async Task Survey_questions_are_made_with_their_options_and_read_back()
+    {
+        await SignInWithProductsAsync();
+        var stars = await _program.SendAsync(new CreateQuestionCommand { Data = new QuestionDto { QuestionTitle = "Service", QuestionText = "How was it?", Rating = RatingType.stars_5, Options = [new QuestionOptionDto { Text = "dropped", OrderNo = 1 }] } });
+        var choice = await _program.SendAsync(new CreateQuestionCommand
+        {
+            Data = new QuestionDto { QuestionTitle = "Visit", QuestionText = "How often?", Options = [new QuestionOptionDto { Text = "Weekly", OrderNo = 1 }, new QuestionOptionDto { Text = "Monthly", OrderNo = 2 }] }
+        });
+
+        // A rated question keeps no options; one with options becomes a choice question.
+        Assert.Empty((await _program.SendAsync(new GetQuestionByIdQuery { Id = stars.Data })).Data.Options);
+        var read = (await _program.SendAsync(new GetQuestionByIdQuery { Id = choice.Data })).Data;
+        Assert.Equal(RatingType.choice_question, read.Rating);
+        Assert.Equal(new[] { "Weekly", "Monthly" }, read.Options.OrderBy(x => x.OrderNo).Select(x => x.Text).ToArray());
+        var all = (await _program.SendAsync(new GetAllQuestionsDataQuery { PageNo = -1 })).Data.Result;
+        Assert.Equal(new[] { "Service", "Visit" }, all.Select(x => x.QuestionTitle).ToArray());
+
+        // The validator: a question with no title is refused.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateQuestionCommand { Data = new QuestionDto { QuestionTitle = "", QuestionText = "x", Rating = RatingType.stars_5 } }));
     }
 }
