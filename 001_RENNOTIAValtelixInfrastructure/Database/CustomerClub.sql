@@ -167,6 +167,44 @@ BEGIN
 END
 GO
 
+-- A sales campaign; TaskCode is the user task (Gn_TaskList) that sends its notice.
+CREATE TABLE Club_Campaign (
+   Id INT IDENTITY(1,1) PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL,
+   Description NVARCHAR(MAX) NULL,
+   StartDate DATETIME NOT NULL,
+   StartTime VARCHAR(8) NULL,
+   EndDate DATETIME NOT NULL,
+   EndTime VARCHAR(8) NULL,
+   IsActive BIT NOT NULL,
+   TaskCode INT NOT NULL
+)
+GO
+
+CREATE TABLE Club_CampaignDiscount (
+   Id INT IDENTITY(1,1) PRIMARY KEY,
+   CampaignId INT NOT NULL,
+   MinPurchaseAmount DECIMAL(28, 6) NOT NULL,
+   Amount DECIMAL(28, 6) NOT NULL,
+   IsPercent BIT NOT NULL,
+   MaxAmount DECIMAL(28, 6) NOT NULL,
+   StartDate DATETIME NULL,
+   EndDate DATETIME NULL,
+   IsActive BIT NOT NULL,
+   Description NVARCHAR(MAX) NULL
+)
+GO
+
+-- A product (or a menu category) a campaign discount applies to.
+CREATE TABLE Club_CampaignTarget (
+   Id INT IDENTITY(1,1) PRIMARY KEY,
+   CampaignDiscountId INT NOT NULL,
+   ProductCode BIGINT NULL,
+   ProductPropertyCode BIGINT NULL,
+   CategoryCode BIGINT NULL
+)
+GO
+
 -- A survey question; Rating is the RatingType enum (6 with options, 7 free text).
 CREATE TABLE Club_Question (
    Id INT IDENTITY(1,1) PRIMARY KEY,

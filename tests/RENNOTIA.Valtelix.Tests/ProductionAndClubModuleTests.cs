@@ -6,6 +6,8 @@ using RENNOTIA.Valtelix.Application.Exceptions;
 using RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.Group.Commands;
 using RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.GroupQuery.Queries;
 using RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.GroupSetting.Commands;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.SalesCampaign.Commands;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.SalesCampaign.Queries;
 using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.Questions.Commands;
 using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.Questions.Queries;
 using RENNOTIA.Valtelix.Application.Features.Notify.Queries;
@@ -261,5 +263,16 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh
 
         // The validator: a question with no title is refused.
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateQuestionCommand { Data = new QuestionDto { QuestionTitle = "", QuestionText = "x", Rating = RatingType.stars_5 } }));
+    }
+
+    [Fact]
+    public async Task Campaigns_are_listed_and_one_without_discounts_or_notice_is_refused()
+    {
+        await SignInWithProductsAsync();
+        // Making a campaign makes its notice's user task (the General module's); here the list and the validator run.
+        Assert.Empty((await _program.SendAsync(new GetAllCampaignQuery { PageNo = -1 })).Data.Result);
+        var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCampaignCommand { Name = "Spring", StartDate = new DateTime(2024, 4, 1), StartTime = "08:00", EndDate = new DateTime(2024, 5, 1) }));
+        Assert.Contains("تنظیمات مربوط به تخفیف وارد نشده", string.Join(" ", refused.Errors.Select(x => x.ErrorMessage)));
+        Assert.Contains("تنظیمات مربوط به اطلاع رسانی وارد نشده", string.Join(" ", refused.Errors.Select(x => x.ErrorMessage)));
     }
 }
