@@ -9,6 +9,7 @@ CREATE TABLE Kala_Grp (
    IsServices BIT NULL,
    -- The name shown in lists; the stand-in has no trigger to write the parents' names before it.
    FullNamePath AS (Name)
+   FullNamePath NVARCHAR(1000) NULL
 )
 GO
 CREATE TABLE Kala_Unit (
@@ -82,6 +83,7 @@ CREATE TABLE AN_SecondaryKalaUnits (
    Volume DECIMAL(28, 6) NULL,
    IsVariableRate BIT NULL,
    IsDefault BIT NULL,
+   Zarib_User DECIMAL(28, 6) NULL,
    PRIMARY KEY (CodeKala, CodeUnit)
 )
 GO

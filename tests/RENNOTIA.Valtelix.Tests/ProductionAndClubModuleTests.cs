@@ -1,0 +1,278 @@
+using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Group;
+using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
+using RENNOTIA.Valtelix.Application.DTOs.Translate;
+using RENNOTIA.Valtelix.Application.Enums;
+using RENNOTIA.Valtelix.Application.Exceptions;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.Group.Commands;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.GroupQuery.Queries;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.GroupSetting.Commands;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.SalesCampaign.Commands;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.SalesCampaign.Queries;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.Questions.Commands;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.Questions.Queries;
+using RENNOTIA.Valtelix.Application.Features.Notify.Queries;
+using RENNOTIA.Valtelix.Domain.Enums.CustomerClub;
+using RENNOTIA.Valtelix.Application.Features.Translation.Dictionary.Commands;
+using RENNOTIA.Valtelix.Application.Features.Translation.Dictionary.Queries;
+using RENNOTIA.Valtelix.Application.Features.Translation.Language.Commands;
+using RENNOTIA.Valtelix.Application.Features.Translation.Language.Queries;
+using RENNOTIA.Valtelix.Application.DTOs.Production.Formula;
+using RENNOTIA.Valtelix.Application.Features.Production.CostType.Commands;
+using RENNOTIA.Valtelix.Application.Features.Production.CostType.Queries;
+using RENNOTIA.Valtelix.Application.Features.Production.Forecast.Queries;
+using RENNOTIA.Valtelix.Application.Features.Production.Formula.Commands;
+using RENNOTIA.Valtelix.Application.Features.Production.Formula.Queries;
+using RENNOTIA.Valtelix.Application.Features.Production.Order.Commands;
+using RENNOTIA.Valtelix.Application.Features.Production.Order.Queries;
+using RENNOTIA.Valtelix.Application.Features.Production.Request.Commands;
+using RENNOTIA.Valtelix.Application.Features.Production.Request.Queries;
+using Xunit;
+
+namespace RENNOTIA.Valtelix.Tests;
+
+public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
+{
+    private readonly StandInProgram _program;
+
+    public ProductionAndClubModuleTests(StandInProgram program) => _program = program;
+
+    /// <summary>
+    /// Products, units, a group and a store: the WareHouse module's rows that production reads
+    /// (made as someone at the server would, once for the class).
+    /// </summary>
+    private async Task SignInWithProductsAsync()
+    {
+        (await SignedIn.CreateClientAsync(_program)).Dispose();
+        if ((await _program.QueryAsync<long>("SELECT Code FROM Kala WHERE Code = 101")).Any()) return;
+        await _program.ExecuteAsync(@"INSERT INTO Kala_Grp (Code, Name, FullNamePath) VALUES (1, N'Group', N'Group');
+INSERT INTO Kala_Unit (Code, Name, DecimalCount) VALUES (1, N'kg', 2);
+INSERT INTO Anbar (Code, Name, IsAllKalacredit, IsActive) VALUES (1, N'Main store', 1, 1);
+INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (101, 'P101', N'Cake', 1, 1);
+INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (102, 'P102', N'Flour', 1, 1);
+INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N'Sugar', 1, 1);");
+    }
+
+    [Fact]
+    public async Task Cost_types_are_made_read_updated_and_deleted()
+    {
+        await SignInWithProductsAsync();
+        var first = await _program.SendAsync(new CreateCostTypeCommand { Name = "Labour", Summary = "hands" });
+        var second = await _program.SendAsync(new CreateCostTypeCommand { Name = "Power", Summary = "" });
+        Assert.False(first.Error, first.Message);
+        Assert.NotEqual(first.Data, second.Data);
+
+        await _program.SendAsync(new UpdateCostTypeCommand { Code = first.Data, Name = "Labour 2", Summary = "x" });
+        Assert.Equal("Labour 2", (await _program.SendAsync(new GetCostTypeQuery { Code = first.Data })).Data.Name);
+
+        await _program.SendAsync(new DeleteCostTypeCommand { Code = second.Data });
+        var all = (await _program.SendAsync(new GetAllCostTypeQuery { PageNo = -1 })).Data.Result;
+        Assert.Contains(all, x => x.Code == first.Data);
+        Assert.DoesNotContain(all, x => x.Code == second.Data);
+    }
+
+    [Fact]
+    public async Task Requests_are_made_and_listed_with_their_remainder()
+    {
+        await SignInWithProductsAsync();
+        var first = await _program.SendAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 10, Summary = "a", TrackingCode = "T1" });
+        var second = await _program.SendAsync(new CreateRequestCommand { ProductCode = 103, UnitCode = 1, Qty = 4, Summary = "b", TrackingCode = "T2" });
+        Assert.False(first.Error, first.Message);
+
+        var read = (await _program.SendAsync(new GetRequestQuery { Code = first.Data })).Data;
+        Assert.Equal("P101", read.ProductId);
+        Assert.Equal(10, read.QtyRemained);
+        var listed = (await _program.SendAsync(new GetAllRequestQuery { HasRemained = true, ProductCode = 103, PageNo = -1 })).Data.Result;
+        Assert.Equal(second.Data, Assert.Single(listed).Code);
+
+        // The validator: a request with no quantity is refused.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 0 }));
+    }
+
+    [Fact]
+    public async Task Formulas_are_made_with_supplies_and_read_back()
+    {
+        await SignInWithProductsAsync();
+        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Cake v1", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        Assert.False(formula.Error, formula.Message);
+        var saved = await _program.SendAsync(new SaveFormulaSupplyListCommand
+        {
+            Serial = formula.Data,
+            List = new[]
+            {
+                new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 2, StoreCode = 1, Summary = "", Price = "100" },
+                new FormulaSupplyParamDto { ProductCode = 103, UnitCode = 1, Qty = 1, StoreCode = 1, Summary = "", Price = "50" },
+            }
+        });
+        Assert.False(saved.Error, saved.Message);
+
+        Assert.Equal("Cake v1", (await _program.SendAsync(new GetFormulaQuery { Serial = formula.Data })).Data.Name);
+        var supplies = (await _program.SendAsync(new GetAllFormulaSupplyQuery { Serial = formula.Data })).Data.Result;
+        Assert.Equal(new long[] { 102, 103 }, supplies.Select(x => x.ProductCode).ToArray());
+    }
+
+    [Fact]
+    public async Task Forecast_supplies_are_priced_by_the_average_and_the_last_purchase()
+    {
+        await SignInWithProductsAsync();
+        // Purchases (model 2, stock in) of flour: 10 for 1000, then 10 for 3000; of sugar: 5 for 500,
+        // then 5 for 1000 on a cancelled document. The warehouse documents are the WareHouse module's.
+        await _program.ExecuteAsync(@"INSERT INTO FactorTypes (Code, Name, CodeMoadel, NoeeGardesh, StateMojodi) VALUES (2, N'Purchase', 2, 1, 1);
+INSERT INTO Factor (Code, SalMali, State, DateM, IsEbtal) VALUES (1, 1403, 2, '2024-04-01', 0), (2, 1403, 2, '2024-05-01', 0), (3, 1403, 2, '2024-06-01', 1);
+INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty, SumMablagh) VALUES
+ (1, 1403, 102, 1, 1, 10, 1000), (2, 1403, 102, 1, 1, 10, 3000), (1, 1403, 103, 1, 1, 5, 500), (3, 1403, 103, 1, 1, 5, 1000);");
+        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Bread", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.SendAsync(new SaveFormulaSupplyListCommand
+        {
+            Serial = formula.Data,
+            List = new[]
+            {
+                new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 2, StoreCode = 1, Summary = "", Price = "@Average_Buy" },
+                new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 1, StoreCode = 1, Summary = "", Price = "@Last_Buy" },
+                new FormulaSupplyParamDto { ProductCode = 103, UnitCode = 1, Qty = 1, StoreCode = 1, Summary = "", Price = "@Last_Buy" },
+            }
+        });
+
+        var supplies = (await _program.SendAsync(new CalculateForecastSupplyQuery { FormulaSerial = formula.Data, Qty = 3 })).Data.Result.ToArray();
+        Assert.Equal(new decimal[] { 200, 300, 100 }, supplies.Select(x => x.Price).ToArray());
+        Assert.Equal(new decimal[] { 6, 3, 3 }, supplies.Select(x => x.Qty).ToArray());
+        Assert.Equal(new decimal[] { 1200, 900, 300 }, supplies.Select(x => x.SumPrice).ToArray());
+        Assert.Equal(1, (await _program.SendAsync(new GetMaxForecastCodeQuery())).Data);
+    }
+
+    [Fact]
+    public async Task Orders_are_made_read_and_deleted_only_once_their_costs_are_gone()
+    {
+        await SignInWithProductsAsync();
+        var regDate = new DateTime(2024, 5, 1);
+        var first = await _program.SendAsync(new CreateOrderCommand { Name = "Cakes", ProductCode = 101, UnitCode = 1, StoreCode = 1, Qty = 5, RegDate = regDate });
+        var second = await _program.SendAsync(new CreateOrderCommand { Name = "Flour", ProductCode = 102, UnitCode = 1, StoreCode = 1, Qty = 2, RegDate = regDate });
+        Assert.False(first.Error, first.Message);
+        Assert.Equal(first.Data + 1, second.Data);
+
+        // The answer is the card number; the card is read by its serial.
+        var serial = (await _program.QueryAsync<long>("SELECT Code FROM Tl_SefareshTolid WHERE CodeCard = @Number", new { Number = first.Data })).Single();
+        var order = (await _program.SendAsync(new GetOrderQuery { Serial = serial })).Data;
+        Assert.Equal(("Cakes", "P101", 5m, 5m), (order.Name, order.ProductId, order.Qty, order.QtyRemained));
+        Assert.NotNull(order.RequestCode);
+
+        var costType = await _program.SendAsync(new CreateCostTypeCommand { Name = "Oven", Summary = "" });
+        var cost = await _program.SendAsync(new CreateOrderCostCommand { OrderSerial = serial, CostTypeCode = costType.Data, Amount = 70, Summary = "" });
+        Assert.False(cost.Error, cost.Message);
+        Assert.Equal(70, Assert.Single((await _program.SendAsync(new GetAllOrderCostQuery { OrderSerial = serial })).Data.Result).Amount);
+
+        // An order with costs is not deleted; once they are gone it is.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteOrderCommand { Serial = serial }));
+        await _program.SendAsync(new DeleteOrderCostCommand { OrderSerial = serial, Code = cost.Data });
+        await _program.SendAsync(new DeleteOrderCommand { Serial = serial });
+        Assert.Null((await _program.SendAsync(new GetOrderQuery { Serial = serial })).Data);
+
+        // The validator: no quantity, or a date outside the fiscal year, is refused.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderCommand { Name = "x", ProductCode = 101, UnitCode = 1, StoreCode = 1, RegDate = regDate }));
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderCommand { Name = "x", ProductCode = 101, UnitCode = 1, StoreCode = 1, Qty = 1, RegDate = new DateTime(2030, 1, 1) }));
+    }
+
+    [Fact]
+    public async Task Languages_tokens_and_translations_are_made_and_read_back()
+    {
+        await SignInWithProductsAsync();
+        await _program.SendAsync(new CreateLanguageCommand { Name = "en", FullName = "English" });
+        await _program.SendAsync(new CreateLanguageCommand { Name = "ar", FullName = "Arabic" });
+        Assert.Equal(new[] { "ar", "en" }, (await _program.SendAsync(new GetLanguageListQuery())).Data.Select(x => x.Name).ToArray());
+
+        // A token already in the dictionary is not added twice.
+        await _program.SendAsync(new CreateTokenCommand { Tokens = new List<string> { "ذخیره", "حذف" } });
+        await _program.SendAsync(new CreateTokenCommand { Tokens = new List<string> { "ذخیره", "O'Neil" } });
+        var tokens = (await _program.SendAsync(new GetTokenListQuery { LanguageName = "en" })).Data.ToDictionary(x => x.Name, x => x.TokenCode);
+        Assert.Equal(3, tokens.Count);
+
+        // Saving a language's translations replaces them; an empty translation is not kept.
+        await _program.SendAsync(new CreateDictionaryCommand { Language = "en", DictionaryItems = new List<DictionaryDto> { new() { TokenCode = tokens["حذف"], Value = "Remove" } } });
+        await _program.SendAsync(new CreateDictionaryCommand
+        {
+            Language = "en",
+            DictionaryItems = new List<DictionaryDto> { new() { TokenCode = tokens["ذخیره"], Value = "Save" }, new() { TokenCode = tokens["حذف"], Value = "Delete" }, new() { TokenCode = tokens["O'Neil"], Value = "" } }
+        });
+        var english = (await _program.SendAsync(new GetDictionaryListQuery { LanguageName = "en" })).Data.ToDictionary(x => x.Name, x => x.Value);
+        Assert.Equal(("Save", "Delete", (string?)null), (english["ذخیره"], english["حذف"], english["O'Neil"]));
+        Assert.All((await _program.SendAsync(new GetDictionaryListQuery { LanguageName = "ar" })).Data, x => Assert.Null(x.Value));
+    }
+
+    [Fact]
+    public async Task Notices_of_the_module_are_listed_until_they_expire()
+    {
+        await SignInWithProductsAsync();
+        // The notices come from the licence server's notice center.
+        await _program.ExecuteAsync(@"INSERT INTO ValtelixPlusExtDbApp..Snc_NoticeCenter (Code, CodeNotice, LockSerial, ExpireDate) VALUES
+ (1, 1, NULL, '1403/12/29'), (2, 1, NULL, '1403/01/10'), (3, 1, NULL, ''), (4, 25, NULL, NULL)");
+        // A user working in the Valtelix module reads its notices (notice code 1 outside the cloud).
+        _program.LoginInfo!.ActiveModule = ValtelixModule.Valtelix;
+        var notices = await _program.SendAsync(new GetNotifyCenterQuery { ExpireDate = "1403/05/01" });
+        Assert.Equal(new long[] { 1, 3 }, notices.Data.Select(x => x.Code).OrderBy(x => x).ToArray());
+        Assert.Equal(3, (await _program.SendAsync(new GetNotifyCenterQuery())).Data.Count);
+    }
+
+    [Fact]
+    public async Task Club_groups_rank_customers_by_their_sale_invoices()
+    {
+        await SignInWithProductsAsync();
+        var setting = await _program.SendAsync(new CreateClubGroupSettingCommand { Model = new ClubGroupSettingDto { PurchaseCount = 1, IsActive = true } });
+        var bronze = await _program.SendAsync(new CreateClubGroupCommand { Model = new ClubGroupDto { ClubGroupSettingId = setting.Data, GroupName = "Bronze", MinPurchase = 0, MaxPurchase = 999, MinPurchaseQuantity = 1, MaxPurchaseQuantity = 10 } });
+        var gold = await _program.SendAsync(new CreateClubGroupCommand { Model = new ClubGroupDto { ClubGroupSettingId = setting.Data, GroupName = "Gold", MinPurchase = 1000, MaxPurchase = 100000, MinPurchaseQuantity = 1, MaxPurchaseQuantity = 10 } });
+        var groups = (await _program.SendAsync(new GetAllClubGroupWithSettingQuery { PageNo = -1 })).Data.Result;
+        Assert.Equal(new[] { "Bronze", "Gold" }, groups.Select(x => x.GroupName).ToArray());
+
+        // Two customers' sale invoices (the Sale module's documents): 300 and 1200.
+        await _program.ExecuteAsync(@"INSERT INTO TarafH (Code, Name, Famil) VALUES (11, N'Ali', N'A'), (12, N'Sara', N'S');
+INSERT INTO FactorTypes (Code, Name, CodeMoadel, NoeeGardesh, StateMojodi) VALUES (1, N'Sale', 1, -1, 1);
+INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (11, 1403, 1, 11, '2024-04-01', 0), (12, 1403, 1, 12, '2024-04-02', 0);
+INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (11, 1403, 101, 1, 1, 300), (12, 1403, 101, 1, 4, 1200);");
+        async Task<Dictionary<long, int>> MembersAsync() => (await _program.QueryAsync<(long UserCode, int ClubGroupId)>(
+            "SELECT UserCode, ClubGroupId FROM Club_CustomerGroupHistory WHERE EndDate IS NULL")).ToDictionary(x => x.UserCode, x => x.ClubGroupId);
+
+        await _program.SendAsync(new UpdateClubGroupStatusBaseOnFactorCommand());
+        Assert.Equal(new Dictionary<long, int> { [11] = bronze.Data, [12] = gold.Data }, await MembersAsync());
+
+        // Ranked on April 1st alone, Sara has bought nothing: she keeps Gold; Ali reaches Gold.
+        await _program.ExecuteAsync("INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (13, 1403, 1, 11, '2024-04-01', 0); INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (13, 1403, 101, 1, 3, 900)");
+        await Task.Delay(20);
+        await _program.SendAsync(new UpdateClubGroupStatusBaseOnFactorCommand { ToDate = new DateTime(2024, 4, 1, 23, 59, 59) });
+        Assert.Equal(new Dictionary<long, int> { [11] = gold.Data, [12] = gold.Data }, await MembersAsync());
+
+        // Growth of the last run against the one before: Gold went from one member to two.
+        var growth = (await _program.SendAsync(new GetCustomerClubGroupGrowthQuery())).Data.Single(x => x.ClubGroupId == gold.Data);
+        Assert.Equal((2m, 1m, 100m), (growth.GroupCount_Current, growth.GroupCount_Previous, growth.Growth_Percent_GroupCount));
+    }
+
+    [Fact]
+    public async Task Survey_questions_are_made_with_their_options_and_read_back()
+    {
+        await SignInWithProductsAsync();
+        var stars = await _program.SendAsync(new CreateQuestionCommand { Data = new QuestionDto { QuestionTitle = "Service", QuestionText = "How was it?", Rating = RatingType.stars_5, Options = [new QuestionOptionDto { Text = "dropped", OrderNo = 1 }] } });
+        var choice = await _program.SendAsync(new CreateQuestionCommand
+        {
+            Data = new QuestionDto { QuestionTitle = "Visit", QuestionText = "How often?", Options = [new QuestionOptionDto { Text = "Weekly", OrderNo = 1 }, new QuestionOptionDto { Text = "Monthly", OrderNo = 2 }] }
+        });
+
+        // A rated question keeps no options; one with options becomes a choice question.
+        Assert.Empty((await _program.SendAsync(new GetQuestionByIdQuery { Id = stars.Data })).Data.Options);
+        var read = (await _program.SendAsync(new GetQuestionByIdQuery { Id = choice.Data })).Data;
+        Assert.Equal(RatingType.choice_question, read.Rating);
+        Assert.Equal(new[] { "Weekly", "Monthly" }, read.Options.OrderBy(x => x.OrderNo).Select(x => x.Text).ToArray());
+        var all = (await _program.SendAsync(new GetAllQuestionsDataQuery { PageNo = -1 })).Data.Result;
+        Assert.Equal(new[] { "Service", "Visit" }, all.Select(x => x.QuestionTitle).ToArray());
+
+        // The validator: a question with no title is refused.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateQuestionCommand { Data = new QuestionDto { QuestionTitle = "", QuestionText = "x", Rating = RatingType.stars_5 } }));
+    }
+
+    [Fact]
+    public async Task Campaigns_are_listed_and_one_without_discounts_or_notice_is_refused()
+    {
+        await SignInWithProductsAsync();
+        // Making a campaign makes its notice's user task (the General module's); here the list and the validator run.
+        Assert.Empty((await _program.SendAsync(new GetAllCampaignQuery { PageNo = -1 })).Data.Result);
+        var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCampaignCommand { Name = "Spring", StartDate = new DateTime(2024, 4, 1), StartTime = "08:00", EndDate = new DateTime(2024, 5, 1) }));
+        Assert.Contains("تنظیمات مربوط به تخفیف وارد نشده", string.Join(" ", refused.Errors.Select(x => x.ErrorMessage)));
+        Assert.Contains("تنظیمات مربوط به اطلاع رسانی وارد نشده", string.Join(" ", refused.Errors.Select(x => x.ErrorMessage)));
+    }
+}
