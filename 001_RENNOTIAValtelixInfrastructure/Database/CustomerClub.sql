@@ -11,7 +11,6 @@ CREATE TABLE Club_GroupSetting (
    IsActive BIT NOT NULL
 )
 GO
-
 CREATE TABLE Club_Group (
    Id INT IDENTITY(1,1) PRIMARY KEY,
    ClubGroupSettingId SMALLINT NOT NULL,
@@ -22,7 +21,6 @@ CREATE TABLE Club_Group (
    MaxPurchaseQuantity INT NOT NULL
 )
 GO
-
 -- A customer's (TarafH) membership of a group; the open one has no EndDate.
 CREATE TABLE Club_CustomerGroupHistory (
    Id INT IDENTITY(1,1) PRIMARY KEY,
@@ -32,7 +30,6 @@ CREATE TABLE Club_CustomerGroupHistory (
    EndDate DATETIME NULL
 )
 GO
-
 -- One row a group for each ranking run: the members' purchases over the period ranked.
 CREATE TABLE Club_CustomerGroupsSummary (
    Id INT IDENTITY(1,1) PRIMARY KEY,
@@ -47,7 +44,6 @@ CREATE TABLE Club_CustomerGroupsSummary (
    UpdateTime DATETIME NOT NULL
 )
 GO
-
 -- Ranks the customers by their sale invoices (model 1, not cancelled) between @FromDate and @ToDate (all when not given):
 -- a customer whose purchases reach @MinPurchase goes to the highest group of an active setting whose minimum amount and
 -- order count the purchases meet; without @CanDownGrade a customer keeps a higher group. A changed membership is closed
@@ -133,7 +129,6 @@ BEGIN
    GROUP BY G.Id
 END
 GO
-
 -- Each group's figures of the latest ranking run against the run before it; a growth percent is NULL (the group count's 0)
 -- where the earlier figure is 0.
 CREATE PROCEDURE Sp_Club_CalculateGroupGrowth_LastUpdate
@@ -166,7 +161,6 @@ BEGIN
    ORDER BY G.Id
 END
 GO
-
 -- A sales campaign; TaskCode is the user task (Gn_TaskList) that sends its notice.
 CREATE TABLE Club_Campaign (
    Id INT IDENTITY(1,1) PRIMARY KEY,
@@ -180,7 +174,6 @@ CREATE TABLE Club_Campaign (
    TaskCode INT NOT NULL
 )
 GO
-
 CREATE TABLE Club_CampaignDiscount (
    Id INT IDENTITY(1,1) PRIMARY KEY,
    CampaignId INT NOT NULL,
@@ -194,7 +187,6 @@ CREATE TABLE Club_CampaignDiscount (
    Description NVARCHAR(MAX) NULL
 )
 GO
-
 -- A product (or a menu category) a campaign discount applies to.
 CREATE TABLE Club_CampaignTarget (
    Id INT IDENTITY(1,1) PRIMARY KEY,
@@ -204,7 +196,6 @@ CREATE TABLE Club_CampaignTarget (
    CategoryCode BIGINT NULL
 )
 GO
-
 -- A survey question; Rating is the RatingType enum (6 with options, 7 free text).
 CREATE TABLE Club_Question (
    Id INT IDENTITY(1,1) PRIMARY KEY,
@@ -217,7 +208,6 @@ CREATE TABLE Club_Question (
    AnswerMinLength INT NULL
 )
 GO
-
 CREATE TABLE Club_QuestionOptions (
    Id INT IDENTITY(1,1) PRIMARY KEY,
    QuestionId INT NOT NULL,
@@ -225,7 +215,6 @@ CREATE TABLE Club_QuestionOptions (
    OrderNo INT NOT NULL
 )
 GO
-
 -- One answer of a survey response: the option chosen, the rating given or the text written.
 CREATE TABLE Club_SurveyResponseDetail (
    Id INT IDENTITY(1,1) PRIMARY KEY,
@@ -236,29 +225,24 @@ CREATE TABLE Club_SurveyResponseDetail (
    ResponseText NVARCHAR(MAX) NULL
 )
 GO
-
 USE ValtelixPlusExtDbApp
 GO
-
 CREATE TABLE Gn_DicTokens (
    Code BIGINT IDENTITY(1,1) PRIMARY KEY,
    Token NVARCHAR(2000) NOT NULL
 )
 GO
-
 CREATE TABLE Gn_Dic (
    Lang NVARCHAR(50) NOT NULL,
    TokenCode BIGINT NOT NULL,
    Translate NVARCHAR(MAX) NULL
 )
 GO
-
 CREATE TABLE Gn_Language (
    Name NVARCHAR(50) NOT NULL PRIMARY KEY,
    FullName NVARCHAR(200) NULL
 )
 GO
-
 -- A notice of the notice center: CodeNotice the module's notice code, LockSerial the lock it is meant for, ExpireDate a
 -- local-calendar date string (empty or NULL never expires).
 CREATE TABLE Snc_NoticeCenter (

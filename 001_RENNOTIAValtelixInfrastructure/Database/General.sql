@@ -12,14 +12,12 @@ CREATE TABLE TarafH (
    IsActive BIT NULL,
    Hesab_No BIGINT NULL,
    CodeGrp BIGINT NULL,
-   Email NVARCHAR(200) NULL
+   Email NVARCHAR(200) NULL,
    BirthDate NVARCHAR(10) NULL,
    CountryCode INT NULL,
    CodePosti NVARCHAR(20) NULL,
    TelPhone NVARCHAR(50) NULL,
-   Email NVARCHAR(200) NULL,
-   CityCode INT NULL,
-   Hesab_No BIGINT NULL
+   CityCode INT NULL
 )
 GO
 CREATE TABLE GN_Shobeh (
@@ -135,10 +133,12 @@ GO
 -- Message templates (the SMS and e-mail texts a user task sends).
 CREATE TABLE GN_SmsDefaults (
    Code BIGINT NOT NULL PRIMARY KEY,
+
    Title NVARCHAR(200) NULL,
+
    Message NVARCHAR(MAX) NULL,
-   EventCode INT NULL
-)
+
+   EventCode INT NULL)
 GO
 -- User tasks: what runs (a message, a report, an auto-print) when the trigger fires, on the schedule of its alarm.
 CREATE TABLE Gn_TaskList (

@@ -12,7 +12,6 @@ CREATE TABLE Tl_HazinehKhadamatTypes (
    CodeProject BIGINT NULL
 )
 GO
-
 CREATE TABLE Tl_DarkhastTolid (
    Code BIGINT NOT NULL PRIMARY KEY,
    Name NVARCHAR(300) NULL,
@@ -31,7 +30,6 @@ CREATE TABLE Tl_DarkhastTolid (
    Tozihat NVARCHAR(MAX) NULL
 )
 GO
-
 CREATE TABLE Tl_Formula (
    Code BIGINT NOT NULL PRIMARY KEY,
    CodePartProp BIGINT NULL,
@@ -45,7 +43,6 @@ CREATE TABLE Tl_Formula (
    Version NVARCHAR(50) NULL
 )
 GO
-
 CREATE TABLE Tl_RizFormula (
    Code BIGINT NOT NULL PRIMARY KEY,
    CodeFormul BIGINT NOT NULL,
@@ -61,7 +58,6 @@ CREATE TABLE Tl_RizFormula (
    AbsorptionPercent DECIMAL(28, 6) NULL
 )
 GO
-
 CREATE TABLE Tl_FormulHazineKhadamat (
    Code BIGINT NOT NULL PRIMARY KEY,
    CodeFormul BIGINT NOT NULL,
@@ -70,7 +66,6 @@ CREATE TABLE Tl_FormulHazineKhadamat (
    Tozihat NVARCHAR(MAX) NULL
 )
 GO
-
 CREATE TABLE TL_KartStd (
    Code BIGINT NOT NULL PRIMARY KEY,
    SalMali SMALLINT NULL,
@@ -94,7 +89,6 @@ CREATE TABLE TL_KartStd (
    CodeSanadTolid BIGINT NULL
 )
 GO
-
 CREATE TABLE Tl_HazineKhadamatKartStd (
    Code BIGINT NOT NULL PRIMARY KEY,
    Radif INT NULL,
@@ -104,7 +98,6 @@ CREATE TABLE Tl_HazineKhadamatKartStd (
    Tozihat NVARCHAR(MAX) NULL
 )
 GO
-
 CREATE TABLE Tl_SefareshTolid (
    Code BIGINT NOT NULL PRIMARY KEY,
    CodeCard BIGINT NULL,
@@ -128,7 +121,6 @@ CREATE TABLE Tl_SefareshTolid (
    Code_Hs_Sanad BIGINT NULL
 )
 GO
-
 CREATE TABLE Tl_SefareshHazineKhadamat (
    Code BIGINT NOT NULL PRIMARY KEY,
    CodeSefaresh BIGINT NOT NULL,
@@ -137,7 +129,6 @@ CREATE TABLE Tl_SefareshHazineKhadamat (
    Tozihat NVARCHAR(MAX) NULL
 )
 GO
-
 CREATE TABLE Tl_RizSanadTolid (
    CodeTolid BIGINT NOT NULL,
    CodeAn_Sanad BIGINT NOT NULL,
@@ -145,7 +136,6 @@ CREATE TABLE Tl_RizSanadTolid (
    CodeType TINYINT NOT NULL
 )
 GO
-
 -- Average unit price (base currency) of the product's incoming stock lines in the unit and fiscal year given: the lines of
 -- documents that are not cancelled and whose type brings stock in. A property code of 0 stands for no property. 0 when none.
 CREATE FUNCTION GetAverage_In_New (@CodeKala BIGINT, @CodeUnit BIGINT, @SalMali SMALLINT, @CodePartProperty BIGINT)
@@ -170,7 +160,6 @@ BEGIN
    RETURN @Sum / @Qty
 END
 GO
-
 -- Unit price (base currency) of the product's latest purchase line in the unit and fiscal year given (purchase model 2,
 -- not cancelled), the newest document date first. A property code of 0 stands for no property. 0 when none.
 CREATE FUNCTION GetLast_Buy_New (@CodeKala BIGINT, @CodeUnit BIGINT, @SalMali SMALLINT, @CodePartProperty BIGINT)

@@ -47,7 +47,6 @@ CREATE TABLE Res_Ordering (
    BaseCode BIGINT NULL
 )
 GO
-
 CREATE TABLE Res_Hall (
    Code SMALLINT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NOT NULL,
@@ -55,7 +54,6 @@ CREATE TABLE Res_Hall (
    Summary NVARCHAR(MAX) NULL
 )
 GO
-
 -- A table of a hall, placed at X, Y on the hall plan.
 CREATE TABLE Res_Hall_Table (
    Code SMALLINT NOT NULL PRIMARY KEY,
@@ -68,19 +66,16 @@ CREATE TABLE Res_Hall_Table (
    Y INT NULL
 )
 GO
-
 CREATE TABLE Res_Hall_Menu (
    HallCode SMALLINT NOT NULL,
    MenuCode SMALLINT NOT NULL
 )
 GO
-
 CREATE TABLE Res_LinkUserHall (
    UserCode INT NOT NULL,
    HallCode SMALLINT NOT NULL
 )
 GO
-
 CREATE TABLE Res_Menu (
    Code SMALLINT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NOT NULL,
@@ -89,14 +84,12 @@ CREATE TABLE Res_Menu (
    Summary NVARCHAR(MAX) NULL
 )
 GO
-
 CREATE TABLE Res_Menu_MenuCategory (
    MenuCode SMALLINT NOT NULL,
    CategoryCode SMALLINT NOT NULL,
    PRIMARY KEY (MenuCode, CategoryCode)
 )
 GO
-
 -- A courier, tied to a correspondent; Share is a percent when ShareIsPercent is set, else an amount.
 CREATE TABLE Res_Courier (
    Code SMALLINT NOT NULL PRIMARY KEY,
@@ -110,7 +103,6 @@ CREATE TABLE Res_Courier (
    ShareIsPercent BIT NOT NULL DEFAULT 0
 )
 GO
-
 -- An invoice line handed to a courier.
 CREATE TABLE Res_Courier_Transport (
    Code INT IDENTITY(1,1) PRIMARY KEY,
@@ -119,19 +111,34 @@ CREATE TABLE Res_Courier_Transport (
    RegDate DATETIME NULL
 )
 GO
-
 CREATE TABLE Res_Location (
    Code SMALLINT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NOT NULL
 )
 GO
-
 CREATE TABLE Khz_Sandogh (
    Code BIGINT NOT NULL PRIMARY KEY,
-   NameMasul NVARCHAR(200) NULL
-)
-GO
 
+   NameMasul NVARCHAR(200) NULL,
+
+   HesabNo BIGINT NULL,
+
+   Tozihat NVARCHAR(MAX) NULL,
+
+   Moain_Nagd BIGINT NULL,
+
+   Moain_ChekNz BIGINT NULL,
+
+   HesabChkBr BIGINT NULL,
+
+   Moain_Tazmin BIGINT NULL,
+
+   IsActive BIT NULL,
+
+   CashDeskType TINYINT NULL,
+
+   IsAllUserCredit BIT NULL)
+GO
 -- A point of sale; WareHouseCode its store, IsPosCash whether it takes POS payments.
 CREATE TABLE Sl_PointOfSale (
    Code SMALLINT NOT NULL PRIMARY KEY,
@@ -151,44 +158,46 @@ CREATE TABLE Sl_PointOfSale (
    PrintInvoiceReportName NVARCHAR(200) NULL
 )
 GO
-
 CREATE TABLE Sl_PointOfSale_User (
    PointOfSaleCode SMALLINT NOT NULL,
    UserCode INT NOT NULL
 )
 GO
-
 CREATE TABLE Sl_PointOfSale_Pos (
    PointOfSaleCode SMALLINT NOT NULL,
    PosCashCode BIGINT NOT NULL
 )
 GO
-
 CREATE TABLE Sl_PointOfSale_Wallet (
    PointOfSaleCode SMALLINT NOT NULL,
    WalletCode BIGINT NOT NULL
 )
 GO
-
 CREATE TABLE Sl_ModifierHeader (
    Code SMALLINT NOT NULL PRIMARY KEY,
-   Name NVARCHAR(200) NULL,
-   IsAutoOpening BIT NOT NULL DEFAULT 0
-)
-GO
 
+   Name NVARCHAR(200) NULL,
+
+   IsAutoOpening BIT NOT NULL DEFAULT 0,
+
+   IsMultipleSelectable BIT NULL,
+
+   MinSelectCount INT NULL,
+
+   MaxSelectCount INT NULL,
+
+   Summary NVARCHAR(400) NULL)
+GO
 CREATE TABLE Sl_Product_Modifier (
    ProductCode BIGINT NOT NULL,
-   ModifierCode SMALLINT NOT NULL
-)
-GO
 
+   ModifierCode SMALLINT NOT NULL)
+GO
 CREATE TABLE Sl_OrderingChannel (
    Code SMALLINT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NOT NULL
 )
 GO
-
 -- A payment of an invoice (CodeSanad, SalMali); CodeNoeePardakht the kind of payment (1 cash, 3 transfer, 4 not a payment).
 CREATE TABLE Sl_PayInfo (
    Code INT IDENTITY(1,1) PRIMARY KEY,
@@ -198,7 +207,6 @@ CREATE TABLE Sl_PayInfo (
    Mablagh DECIMAL(28, 6) NULL
 )
 GO
-
 -- Invoice lines with their header and correspondent, as the courier lists read them.
 CREATE VIEW Full_Factor_RizFactor
 AS
@@ -221,7 +229,6 @@ FROM RizFactor R
 INNER JOIN Factor F ON F.Code = R.Factor_No AND F.SalMali = R.SalMali
 LEFT JOIN TarafHV T ON T.Code = F.Code_Tarafh
 GO
-
 -- The parts of a text between separators, one row each (txt_value), in their order.
 CREATE FUNCTION Fn_ParseText2Table (@Text NVARCHAR(MAX), @Separator NVARCHAR(10))
 RETURNS @Result TABLE (txt_value NVARCHAR(MAX))
@@ -245,7 +252,6 @@ BEGIN
    RETURN
 END
 GO
-
 -- The name of a month of the Gregorian calendar ('01' or 1 to 12).
 CREATE FUNCTION FN_GN_MonthNoToMonthNameMiladi (@MonthNo NVARCHAR(10))
 RETURNS NVARCHAR(50)
@@ -258,7 +264,6 @@ BEGIN
    END
 END
 GO
-
 -- The name of a month of the Persian calendar ('01' or 1 to 12).
 CREATE FUNCTION FN_GN_MonthNoToMonthNameShamsi (@MonthNo NVARCHAR(10))
 RETURNS NVARCHAR(50)
@@ -271,46 +276,65 @@ BEGIN
    END
 END
 GO
-
 -- A sale model of the restaurant (the order's service), with the document types its invoices and reservations take.
 CREATE TABLE Sl_SaleModel (
    Code SMALLINT NOT NULL PRIMARY KEY,
-   Name NVARCHAR(200) NOT NULL,
-   CashDeskCode INT NULL,
-   ShoppingCenterCode SMALLINT NULL,
-   DocumentTypeCode INT NOT NULL,
-   ReserveDocumentTypeCode INT NULL,
-   HasServiceCharge BIT NOT NULL DEFAULT 0,
-   ServiceChargeIsPercent BIT NOT NULL DEFAULT 0,
-   ServiceChargeAmount DECIMAL(28, 6) NOT NULL DEFAULT 0,
-   HasPager BIT NOT NULL DEFAULT 0,
-   MaxCashAmount DECIMAL(28, 6) NULL,
-   CanPayByCash BIT NOT NULL DEFAULT 0,
-   CanPayByPos BIT NOT NULL DEFAULT 0,
-   CanPayByGateway BIT NOT NULL DEFAULT 0,
-   CanPayByWallet BIT NOT NULL DEFAULT 0,
-   CanPayByDebit BIT NOT NULL DEFAULT 0,
-   HasPriceList0 BIT NOT NULL DEFAULT 0,
-   HasPriceList1 BIT NOT NULL DEFAULT 0,
-   HasPriceList2 BIT NOT NULL DEFAULT 0,
-   HasPriceList3 BIT NOT NULL DEFAULT 0,
-   HasPriceList4 BIT NOT NULL DEFAULT 0,
-   HasPriceList5 BIT NOT NULL DEFAULT 0,
-   HasPriceList6 BIT NOT NULL DEFAULT 0,
-   IsAllUser BIT NULL,
-   IsAllPos BIT NULL
-)
-GO
 
+   Name NVARCHAR(200) NOT NULL,
+
+   CashDeskCode INT NULL,
+
+   ShoppingCenterCode SMALLINT NULL,
+
+   DocumentTypeCode INT NOT NULL,
+
+   ReserveDocumentTypeCode INT NULL,
+
+   HasServiceCharge BIT NOT NULL DEFAULT 0,
+
+   ServiceChargeIsPercent BIT NOT NULL DEFAULT 0,
+
+   ServiceChargeAmount DECIMAL(28, 6) NOT NULL DEFAULT 0,
+
+   HasPager BIT NOT NULL DEFAULT 0,
+
+   MaxCashAmount DECIMAL(28, 6) NULL,
+
+   CanPayByCash BIT NOT NULL DEFAULT 0,
+
+   CanPayByPos BIT NOT NULL DEFAULT 0,
+
+   CanPayByGateway BIT NOT NULL DEFAULT 0,
+
+   CanPayByWallet BIT NOT NULL DEFAULT 0,
+
+   CanPayByDebit BIT NOT NULL DEFAULT 0,
+
+   HasPriceList0 BIT NOT NULL DEFAULT 0,
+
+   HasPriceList1 BIT NOT NULL DEFAULT 0,
+
+   HasPriceList2 BIT NOT NULL DEFAULT 0,
+
+   HasPriceList3 BIT NOT NULL DEFAULT 0,
+
+   HasPriceList4 BIT NOT NULL DEFAULT 0,
+
+   HasPriceList5 BIT NOT NULL DEFAULT 0,
+
+   HasPriceList6 BIT NOT NULL DEFAULT 0,
+
+   IsAllUser BIT NULL,
+
+   IsAllPos BIT NULL)
+GO
 CREATE TABLE Sl_SaleModel_User (
    SaleModelCode SMALLINT NOT NULL,
-   UserCode INT NOT NULL
-)
-GO
 
+   UserCode INT NOT NULL)
+GO
 USE ValtelixPlusExtDbApp
 GO
-
 -- A short link to a digital menu: the lock serial and database it is served from, and the menu, hall and table it opens.
 CREATE TABLE DigitalMenuShortLink (
    Id INT IDENTITY(1,1) PRIMARY KEY,

@@ -13,7 +13,6 @@ CREATE TABLE Hd_ContractTypes (
    TaxEquivalentCode SMALLINT NULL
 )
 GO
-
 -- A contract type's rule for a span of months (yyyyMM): the insurance rates (percent), ceilings, tax exemption, and the
 -- dividers and multipliers of overtime, shift, holiday and Friday work and of absence.
 CREATE TABLE HD_InsurRates (
@@ -47,27 +46,23 @@ CREATE TABLE HD_InsurRates (
    FridayWorkMult DECIMAL(18, 4) NULL
 )
 GO
-
 CREATE TABLE HD_Education (
    Code SMALLINT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NOT NULL,
    TaxCode SMALLINT NULL
 )
 GO
-
 CREATE TABLE Hd_InsurJobs (
    Code INT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NOT NULL,
    CodeInsur NVARCHAR(50) NULL
 )
 GO
-
 CREATE TABLE HD_OrganizationalPosition (
    Code INT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NOT NULL
 )
 GO
-
 -- A person on the payroll; Code is the correspondent's code (TarafH).
 CREATE TABLE Ed_Personel (
    Code BIGINT NOT NULL PRIMARY KEY,
@@ -90,7 +85,6 @@ CREATE TABLE Ed_Personel (
    IncludeInTaxDisk BIT NULL
 )
 GO
-
 CREATE TABLE HD_Workshop (
    Code BIGINT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NOT NULL,
@@ -107,7 +101,6 @@ CREATE TABLE HD_Workshop (
    CodeTafzilCompanyTax BIGINT NULL
 )
 GO
-
 -- Service locations (cost centers); State is 1 normal, 2 less developed region, 3 free trade zone.
 CREATE TABLE HD_CostCenter (
    Code INT NOT NULL PRIMARY KEY,
@@ -120,20 +113,17 @@ CREATE TABLE HD_CostCenter (
    State TINYINT NULL
 )
 GO
-
 CREATE TABLE TreatyRow (
    Code BIGINT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NOT NULL,
    TafsilCode BIGINT NULL
 )
 GO
-
 CREATE TABLE Hd_TypesRuling (
    Code INT NOT NULL PRIMARY KEY,
    Description NVARCHAR(200) NOT NULL
 )
 GO
-
 -- Wage factors: State is WageFactorType (1 ruling, 2 performance, 3 computational, 4 status); LatinName names the ruling
 -- or receipt column the factor stands for.
 CREATE TABLE HD_RevenueTypes (
@@ -163,7 +153,6 @@ CREATE TABLE HD_RevenueTypes (
    Description NVARCHAR(MAX) NULL
 )
 GO
-
 CREATE TABLE Hd_WageRuling (
    Code BIGINT IDENTITY(1,1) PRIMARY KEY,
    CodePersonel BIGINT NULL,
@@ -216,7 +205,6 @@ CREATE TABLE Hd_WageRuling (
    ExceptionTypeCode TINYINT NULL
 )
 GO
-
 CREATE TABLE PersonnelPerformance (
    Code BIGINT NOT NULL PRIMARY KEY,
    PersonnelCode BIGINT NOT NULL,
@@ -230,13 +218,11 @@ CREATE TABLE PersonnelPerformance (
    Amount DECIMAL(28, 6) NULL
 )
 GO
-
 CREATE TABLE LoanType (
    Code INT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NOT NULL
 )
 GO
-
 CREATE TABLE Loan (
    Code BIGINT NOT NULL PRIMARY KEY,
    LoanTypeCode INT NOT NULL,
@@ -247,7 +233,6 @@ CREATE TABLE Loan (
    InstallmentAmount BIGINT NOT NULL
 )
 GO
-
 -- An installment is paid by the wage receipt that holds it (WageReceiptCode) or by hand (IsManualPayment).
 CREATE TABLE LoanInstallment (
    Code BIGINT IDENTITY(1,1) PRIMARY KEY,
@@ -258,7 +243,6 @@ CREATE TABLE LoanInstallment (
    IsManualPayment BIT NULL
 )
 GO
-
 CREATE TABLE Hd_TaxRates (
    Code INT NOT NULL PRIMARY KEY,
    RegDate NVARCHAR(10) NULL,
@@ -267,7 +251,6 @@ CREATE TABLE Hd_TaxRates (
    Description NVARCHAR(MAX) NULL
 )
 GO
-
 -- A tax bracket: Rate percent of the part of the month's taxable amount between FromAmount and ToAmount.
 CREATE TABLE Hd_TaxRatesDetail (
    Code INT NOT NULL PRIMARY KEY,
@@ -277,7 +260,6 @@ CREATE TABLE Hd_TaxRatesDetail (
    CodeTaxRate INT NOT NULL
 )
 GO
-
 -- A wage receipt (payslip) of one ruling for one month, as Sp_Hd_CalculateFish writes it.
 CREATE TABLE Hd_WageRecipt (
    Code BIGINT IDENTITY(1,1) PRIMARY KEY,
@@ -373,7 +355,6 @@ CREATE TABLE Hd_WageRecipt (
    TotalIncPrice DECIMAL(28, 6) NULL
 )
 GO
-
 -- Insurance (SummeryType 1) and tax (2) summary forms of a month; CodeAccDoc and SalMali link the accounting document.
 CREATE TABLE Hd_Summery (
    Code BIGINT IDENTITY(1,1) PRIMARY KEY,
@@ -388,7 +369,6 @@ CREATE TABLE Hd_Summery (
    SalMali SMALLINT NULL
 )
 GO
-
 CREATE TABLE Hd_SummeryDetail (
    Code BIGINT IDENTITY(1,1) PRIMARY KEY,
    CodeSummery BIGINT NOT NULL,
@@ -398,7 +378,6 @@ CREATE TABLE Hd_SummeryDetail (
    CodeWorkShop BIGINT NULL
 )
 GO
-
 -- Cities as the payroll joins them (by Code, and by the tax office's CodeMoadel).
 CREATE TABLE Gn_Shahr (
    Code INT NOT NULL PRIMARY KEY,
@@ -406,13 +385,6 @@ CREATE TABLE Gn_Shahr (
    Name NVARCHAR(200) NOT NULL
 )
 GO
-
--- Subsidiary accounts, as the service locations read them.
-CREATE VIEW VTblMoain
-AS
-SELECT Code, Name FROM Tblmoain
-GO
-
 -- Rulings with the names of what they point at and the sum of their amounts.
 CREATE VIEW V_Hd_WageRuling
 AS
@@ -444,7 +416,6 @@ LEFT JOIN Hd_InsurJobs Jb ON Jb.Code = Wr.CodeJob
 LEFT JOIN HD_Workshop Ws ON Ws.Code = Wr.WorkShop
 LEFT JOIN HD_CostCenter Cc ON Cc.Code = Wr.CostCenter
 GO
-
 -- Wage receipts with the personnel, workshop, service location and account names and codes they are listed and posted with.
 CREATE VIEW V_Hd_WageRecipt
 AS
@@ -486,7 +457,6 @@ LEFT JOIN TblTafzili Tt ON Tt.Code = Ws.CodeTafzilCompanyTax
 LEFT JOIN TblTafzili Tp ON Tp.Code = T.Hesab_No
 LEFT JOIN TblTafzili Tc ON Tc.Code = Cc.CodeTafzil
 GO
-
 -- The digits of a text, in order (a ruling number 'R-12' gives '12'); NULL when it has none.
 CREATE FUNCTION GetNumeric (@Text NVARCHAR(MAX))
 RETURNS NVARCHAR(MAX)
@@ -507,7 +477,6 @@ BEGIN
    RETURN @Result
 END
 GO
-
 -- The Gregorian date of a Persian (solar hijri) date written yyyy/MM/dd.
 CREATE FUNCTION GetEngDate (@Date NVARCHAR(10))
 RETURNS DATETIME
@@ -554,7 +523,6 @@ BEGIN
    RETURN CAST(CAST(@gy AS VARCHAR(4)) + '-' + RIGHT('0' + CAST(@gm AS VARCHAR(2)), 2) + '-' + RIGHT('0' + CAST(@gd AS VARCHAR(2)), 2) AS DATETIME)
 END
 GO
-
 -- Deletes a wage receipt; the loan installments it held are unpaid again.
 CREATE PROCEDURE Sp_Hd_DeleteFish
    @Code BIGINT
@@ -564,7 +532,6 @@ BEGIN
    DELETE FROM Hd_WageRecipt WHERE Code = @Code
 END
 GO
-
 -- Calculates the wage receipt of a ruling for a month (yyyyMM), in place of the one it has: the ruling's amounts for the
 -- days worked out of 30 (30, or the days of the performance whose factor is QtyDayWork); the insurance shares at the
 -- percent rates of the contract type's rule for the month, on the total up to 30 days of its daily ceiling; the tax of
@@ -755,10 +722,8 @@ BEGIN
    WHERE Code = @Code
 END
 GO
-
 USE ValtelixPlusExtDbApp
 GO
-
 -- Provinces and cities, as the service locations and correspondents join them.
 CREATE TABLE Gn_Shahr (
    ShahrCode INT NOT NULL PRIMARY KEY,

@@ -107,74 +107,46 @@ BEGIN
       VALUES (@ProductCode, @UnitCode, @PropertyCode, @Price0, @Price1, @Price2, @Price3, @Price4, @Price5, @Price6)
 END
 GO
-
--- Sale models (SaleModelRepository): codes from 100 up are made by the program; HasPager holds HasTrackingCode.
-CREATE TABLE Sl_SaleModel (
-   Code SMALLINT NOT NULL PRIMARY KEY,
-   Name NVARCHAR(150) NOT NULL,
-   DocumentTypeCode INT NOT NULL,
-   CashDeskCode INT NULL,
-   ShoppingCenterCode SMALLINT NULL,
-   ReserveDocumentTypeCode INT NULL,
-   HasServiceCharge BIT NULL,
-   ServiceChargeIsPercent BIT NULL,
-   ServiceChargeAmount DECIMAL(28, 6) NULL,
-   MaxCashAmount DECIMAL(28, 6) NULL,
-   CanPayByCash BIT NULL,
-   CanPayByPos BIT NULL,
-   CanPayByGateway BIT NULL,
-   CanPayByWallet BIT NULL,
-   CanPayByDebit BIT NULL,
-   HasPriceList0 BIT NULL,
-   HasPriceList1 BIT NULL,
-   HasPriceList2 BIT NULL,
-   HasPriceList3 BIT NULL,
-   HasPriceList4 BIT NULL,
-   HasPriceList5 BIT NULL,
-   HasPriceList6 BIT NULL,
-   HasPager BIT NULL,
-   IsAllUser BIT NULL,
-   IsAllPos BIT NULL
-)
-GO
-
-CREATE TABLE Sl_SaleModel_User (
-   SaleModelCode SMALLINT NOT NULL,
-   UserCode INT NOT NULL
-)
-GO
-
 CREATE TABLE Sl_SaleModel_Pos (
    SaleModelCode SMALLINT NOT NULL,
    PosCode BIGINT NOT NULL
 )
 GO
-
 CREATE TABLE Sl_SaleModel_Wallet (
    SaleModelCode SMALLINT NOT NULL,
    WalletCode BIGINT NOT NULL
 )
 GO
-
 -- Shop cash desks (PosCashDeskRepository): a desk is open while FinishDate is NULL.
 CREATE TABLE Sl_PosSystemOpenClose (
    Code BIGINT IDENTITY(1,1) PRIMARY KEY,
-   CodeLUser INT NOT NULL,
-   StartDate DATETIME NOT NULL,
-   FinishDate DATETIME NULL,
-   StartBalance DECIMAL(28, 6) NULL,
-   CodeAnbar BIGINT NULL,
-   SalMali SMALLINT NOT NULL,
-   CodeSaleCenter SMALLINT NULL,
-   Description NVARCHAR(MAX) NULL,
-   Trs_Sandogh BIGINT NULL,
-   Id_TrsSanad BIGINT NULL,
-   Id_TrsSanadRet BIGINT NULL,
-   IsClosed BIT NOT NULL DEFAULT 0,
-   Naghd_Inclose DECIMAL(28, 6) NULL
-)
-GO
 
+   CodeLUser INT NOT NULL,
+
+   StartDate DATETIME NOT NULL,
+
+   FinishDate DATETIME NULL,
+
+   StartBalance DECIMAL(28, 6) NULL,
+
+   CodeAnbar BIGINT NULL,
+
+   SalMali SMALLINT NOT NULL,
+
+   CodeSaleCenter SMALLINT NULL,
+
+   Description NVARCHAR(MAX) NULL,
+
+   Trs_Sandogh BIGINT NULL,
+
+   Id_TrsSanad BIGINT NULL,
+
+   Id_TrsSanadRet BIGINT NULL,
+
+   IsClosed BIT NOT NULL DEFAULT 0,
+
+   Naghd_Inclose DECIMAL(28, 6) NULL)
+GO
 -- Delivery zones and the points of their outline (ZoneRepository).
 CREATE TABLE Zone (
    Code BIGINT NOT NULL PRIMARY KEY,
@@ -187,23 +159,12 @@ CREATE TABLE Zone (
    IsActive BIT NULL
 )
 GO
-
 CREATE TABLE ZonePoint (
    ZoneCode BIGINT NOT NULL,
    Lat REAL NULL,
    Lng REAL NULL
 )
 GO
-
--- SMS text templates (SmsTemplateRepository); EventCode names the event a template is sent on.
-CREATE TABLE GN_SmsDefaults (
-   Code BIGINT NOT NULL PRIMARY KEY,
-   Title NVARCHAR(200) NOT NULL,
-   Message NVARCHAR(MAX) NULL,
-   EventCode INT NULL
-)
-GO
-
 -- Shop scales (ScaleRepository); Code is the identity the insert reads back.
 CREATE TABLE Gn_Scales (
    Code BIGINT IDENTITY(1,1) PRIMARY KEY,

@@ -166,21 +166,6 @@ LEFT JOIN TblTafzili Tf4 ON Tf4.Code = Th.Hesab_No
 LEFT JOIN TblTafzili Tf5 ON Tf5.Code = T.CodeTafsil5
 LEFT JOIN TblTafzili Tf6 ON Tf6.Code = T.CodeTafsil6
 GO
--- Cash desks and the users allowed on them (all users when IsAllUserCredit is 1).
-CREATE TABLE Khz_Sandogh (
-   Code BIGINT NOT NULL PRIMARY KEY,
-   HesabNo BIGINT NULL,
-   NameMasul NVARCHAR(200) NOT NULL,
-   Tozihat NVARCHAR(MAX) NULL,
-   Moain_Nagd BIGINT NULL,
-   Moain_ChekNz BIGINT NULL,
-   HesabChkBr BIGINT NULL,
-   Moain_Tazmin BIGINT NULL,
-   IsActive BIT NULL,
-   CashDeskType TINYINT NULL,
-   IsAllUserCredit BIT NULL
-)
-GO
 -- Fund transfer requests (State 0 when made); Id_SanadTrs is the treasury document made for the request.
 CREATE TABLE Trs_DarkhastEnteghal (
    Code BIGINT NOT NULL PRIMARY KEY,
@@ -278,22 +263,6 @@ RETURNS VARCHAR(8)
 AS
 BEGIN
    RETURN CONVERT(VARCHAR(8), @Date, 108)
-END
-GO
--- The digits of @Text in their order, all else left out ('CI-012a' gives '012').
-CREATE FUNCTION GetNumeric (@Text NVARCHAR(MAX))
-RETURNS NVARCHAR(MAX)
-AS
-BEGIN
-   DECLARE @Result NVARCHAR(MAX) = ''
-   DECLARE @i INT = 1
-   WHILE @i <= LEN(@Text)
-   BEGIN
-      IF SUBSTRING(@Text, @i, 1) BETWEEN '0' AND '9'
-         SET @Result = @Result + SUBSTRING(@Text, @i, 1)
-      SET @i = @i + 1
-   END
-   RETURN @Result
 END
 GO
 USE ValtelixPlusExtDbApp

@@ -9,7 +9,6 @@ CREATE TABLE Kala_Grp (
    IsServices BIT NULL,
    -- The name shown in lists; the stand-in has no trigger to write the parents' names before it.
    FullNamePath AS (Name)
-   FullNamePath NVARCHAR(1000) NULL
 )
 GO
 CREATE TABLE Kala_Unit (
@@ -63,10 +62,6 @@ CREATE TABLE Kala (
    PropertyName3 NVARCHAR(100) NULL,
    PropertyName4 NVARCHAR(100) NULL,
    PropertyName5 NVARCHAR(100) NULL
-   TaxInPrice BIT NULL,
-   Nature INT NULL,
-   Tozihat NVARCHAR(MAX) NULL,
-   PicThumb VARBINARY(MAX) NULL
 )
 GO
 CREATE TABLE LinkKala_Unit (
@@ -238,22 +233,6 @@ CREATE TABLE RizFactor (
    Volume DECIMAL(28, 6) NULL
 )
 GO
--- The fixed parent models of the document types (DocumentTypeParent); IsAnbar is 1 for the warehouse-only models.
-CREATE VIEW v_MoadelBaFactorTypes
-AS
-SELECT Code = 1, Name = N'Sale', IsAnbar = CAST(0 AS BIT)
-UNION ALL SELECT 2, N'Purchase', CAST(0 AS BIT)
-UNION ALL SELECT 10, N'ReturnSale', CAST(0 AS BIT)
-UNION ALL SELECT 11, N'Production', CAST(1 AS BIT)
-UNION ALL SELECT 13, N'ReturnPurchase', CAST(0 AS BIT)
-UNION ALL SELECT 14, N'WareHouseTransferOut', CAST(1 AS BIT)
-UNION ALL SELECT 15, N'WareHouseTransferIn', CAST(1 AS BIT)
-UNION ALL SELECT 20, N'PreInvoice', CAST(0 AS BIT)
-UNION ALL SELECT 24, N'TaxPayersCancel', CAST(0 AS BIT)
-UNION ALL SELECT 25, N'TaxPayersCorrection', CAST(0 AS BIT)
-UNION ALL SELECT 26, N'TaxPayersSaleCancel', CAST(0 AS BIT)
-UNION ALL SELECT 29, N'TaxPayersReturnPurchaseCancel', CAST(0 AS BIT)
-GO
 -- Document lines with their header keys and what is left of each line (its quantity less the lines made from it).
 
 -- A product's barcodes and the stores it may be kept in.
@@ -263,14 +242,12 @@ CREATE TABLE An_BarCodeKala (
    PRIMARY KEY (CodeKala, BarCode)
 )
 GO
-
 CREATE TABLE An_linkKalaAnbar (
    CodeKala BIGINT NOT NULL,
    CodeAnbar BIGINT NOT NULL,
    PRIMARY KEY (CodeKala, CodeAnbar)
 )
 GO
-
 -- The products of a discount list (Sl_TakhfifList), removed with their product.
 CREATE TABLE Sl_KalaList (
    Code INT IDENTITY(1,1) PRIMARY KEY,
@@ -281,33 +258,12 @@ CREATE TABLE Sl_KalaList (
    TakhfifType BIT NULL
 )
 GO
-
--- A shop cash desk's opening and closing (Sale), which keeps its store from deletion.
-CREATE TABLE Sl_PosSystemOpenClose (
-   Code BIGINT IDENTITY(1,1) PRIMARY KEY,
-   CodeLUser INT NULL,
-   StartDate DATETIME NULL,
-   FinishDate DATETIME NULL,
-   StartBalance DECIMAL(28, 6) NULL,
-   CodeAnbar BIGINT NULL,
-   SalMali SMALLINT NULL,
-   CodeSaleCenter BIGINT NULL,
-   Description NVARCHAR(MAX) NULL,
-   Trs_Sandogh BIGINT NULL,
-   Id_TrsSanad BIGINT NULL,
-   Id_TrsSanadRet BIGINT NULL,
-   IsClosed BIT NULL,
-   Naghd_Inclose DECIMAL(28, 6) NULL
-)
-GO
-
 -- Tax rates a product's TaxType names.
 CREATE TABLE Sl_Tax (
    Code INT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NOT NULL
 )
 GO
-
 -- A tax type's rates from a date on, the document types it applies to, and the default rates (CodeAmel 1 toll,
 -- 2 tax, Qty as a percent text) of a fiscal year or document type.
 CREATE TABLE Sl_DetailTax (
@@ -318,14 +274,12 @@ CREATE TABLE Sl_DetailTax (
    TollValue DECIMAL(18, 4) NULL
 )
 GO
-
 CREATE TABLE Sl_LinkTaxFacorType (
    CodeSl_Tax INT NOT NULL,
    CodeFactorType INT NOT NULL,
    PRIMARY KEY (CodeSl_Tax, CodeFactorType)
 )
 GO
-
 CREATE TABLE Sl_DefaultElements (
    Code INT IDENTITY(1,1) PRIMARY KEY,
    CodeAmel INT NOT NULL,
@@ -334,14 +288,12 @@ CREATE TABLE Sl_DefaultElements (
    Qty NVARCHAR(20) NULL
 )
 GO
-
 -- The tax office's units of measure, as the operator loads them; V_Tax_Units reads them.
 CREATE TABLE Tax_Units (
    Code INT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NOT NULL
 )
 GO
-
 -- Default summaries (notes a sale line may carry) and the products they are offered for.
 CREATE TABLE Sl_DefaultSummary (
    Code SMALLINT NOT NULL PRIMARY KEY,
@@ -349,26 +301,12 @@ CREATE TABLE Sl_DefaultSummary (
    IsGeneral BIT NULL
 )
 GO
-
 CREATE TABLE Sl_Product_DefaultSummary (
    ProductCode BIGINT NOT NULL,
    DefaultSummaryCode SMALLINT NOT NULL,
    PRIMARY KEY (ProductCode, DefaultSummaryCode)
 )
 GO
-
--- Modifiers (choices a sale line may add, with their prices) and the products they are offered for.
-CREATE TABLE Sl_ModifierHeader (
-   Code SMALLINT NOT NULL PRIMARY KEY,
-   Name NVARCHAR(200) NOT NULL,
-   IsAutoOpening BIT NULL,
-   IsMultipleSelectable BIT NULL,
-   MinSelectCount INT NULL,
-   MaxSelectCount INT NULL,
-   Summary NVARCHAR(400) NULL
-)
-GO
-
 CREATE TABLE Sl_ModifierDetail (
    Code SMALLINT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NOT NULL,
@@ -379,14 +317,6 @@ CREATE TABLE Sl_ModifierDetail (
    IsActive BIT NULL
 )
 GO
-
-CREATE TABLE Sl_Product_Modifier (
-   ProductCode BIGINT NOT NULL,
-   ModifierCode SMALLINT NOT NULL,
-   PRIMARY KEY (ProductCode, ModifierCode)
-)
-GO
-
 -- The modifier details chosen on a document line.
 CREATE TABLE Sl_FactorItem_ModifierDetail (
    Code INT IDENTITY(1,1) PRIMARY KEY,
@@ -394,7 +324,6 @@ CREATE TABLE Sl_FactorItem_ModifierDetail (
    ModifierDetailCode SMALLINT NOT NULL
 )
 GO
-
 -- Label print templates.
 CREATE TABLE BarcodeTemplateTbl (
    Code INT NOT NULL PRIMARY KEY,
@@ -413,7 +342,6 @@ CREATE TABLE BarcodeTemplateTbl (
    Type INT NULL
 )
 GO
-
 -- Stock counts (inventory takings) of a fiscal year, with the surplus and shortage documents made from them,
 -- and their tags: a product's first and second count.
 CREATE TABLE An_DoreAnbargardani (
@@ -425,7 +353,6 @@ CREATE TABLE An_DoreAnbargardani (
    PRIMARY KEY (SalMali, Code)
 )
 GO
-
 CREATE TABLE An_Tag (
    Code INT IDENTITY(1,1) PRIMARY KEY,
    CodeDore BIGINT NOT NULL,
@@ -435,7 +362,6 @@ CREATE TABLE An_Tag (
    SecondCount DECIMAL(28, 6) NULL
 )
 GO
-
 -- The fixed parent models of the document types (DocumentTypeParent); IsAnbar is 1 for the warehouse-only models,
 -- NoeeGardesh their direction (1 in, -1 out, 0 none), SabtSanad whether they are posted, StateMojodi whether they move stock,
 -- HasManualRialAnbar whether their lines' prime cost is the price entered on them (purchases).
@@ -454,7 +380,6 @@ UNION ALL SELECT 25, N'TaxPayersCorrection', CAST(0 AS BIT), 0, CAST(0 AS BIT), 
 UNION ALL SELECT 26, N'TaxPayersSaleCancel', CAST(0 AS BIT), 0, CAST(0 AS BIT), CAST(0 AS BIT), CAST(0 AS BIT)
 UNION ALL SELECT 29, N'TaxPayersReturnPurchaseCancel', CAST(0 AS BIT), 0, CAST(0 AS BIT), CAST(0 AS BIT), CAST(0 AS BIT)
 GO
-
 -- Document lines under the prefixed names the costing lists read, with their product's id and unit's name.
 CREATE VIEW Full_RizFactor
 AS
@@ -476,7 +401,6 @@ FROM RizFactor R
 LEFT JOIN Kala K ON K.Code = R.Code_kala
 LEFT JOIN Kala_Unit U ON U.Code = R.Code_Unit
 GO
-
 -- Each product, and each of its variants (CodePartProperty), with the name the costing lists show.
 CREATE VIEW V_An_KalaPartProperty
 AS
@@ -487,7 +411,6 @@ SELECT K.Code, P.Code, K.Name + N' ' + ISNULL(P.Name, N''), K.Shenaseh
 FROM Kala K
 INNER JOIN An_PartProperty P ON P.CodeKala = K.Code
 GO
-
 -- Document lines with their document's date, branch and type, as the input costing and the stock balances read them.
 CREATE VIEW v_RizFactorLight
 AS
@@ -513,7 +436,6 @@ INNER JOIN Factor F ON F.Code = R.Factor_No AND F.SalMali = R.SalMali
 INNER JOIN FactorTypes T ON T.Code = F.State
 LEFT JOIN Anbar A ON A.Code = R.Code_Anbar
 GO
-
 -- Document lines with their header, type, product, unit and store, and what is left of each line (its quantity less the
 -- lines made from it).
 CREATE VIEW V_An_RizSanadMandeh
@@ -601,7 +523,6 @@ SELECT
 FROM Factor F
 INNER JOIN FactorTypes T ON T.Code = F.State
 GO
-
 -- The next document number of a document type in a fiscal year. Numbered the tax payers' way (@IsTaxPayersNumbering = 1),
 -- the types of one parent model share one run of numbers; else each type has its own.
 CREATE FUNCTION Fn_An_GetNewId2 (@DocumentTypeCode INT, @SalMali SMALLINT, @IsTaxPayersNumbering BIT)
@@ -620,26 +541,6 @@ BEGIN
    RETURN ISNULL(@Max, 0) + 1
 END
 GO
-
--- The parts of a delimited text, one row each, in txt_value.
-CREATE FUNCTION Fn_ParseText2Table (@Text NVARCHAR(MAX), @Delimiter NVARCHAR(10))
-RETURNS @Result TABLE (txt_value NVARCHAR(4000))
-AS
-BEGIN
-   DECLARE @Rest NVARCHAR(MAX) = @Text
-   DECLARE @Pos INT = CHARINDEX(@Delimiter, @Rest)
-   WHILE @Pos > 0
-   BEGIN
-      INSERT INTO @Result (txt_value) VALUES (LTRIM(RTRIM(SUBSTRING(@Rest, 1, @Pos - 1))))
-      SET @Rest = SUBSTRING(@Rest, @Pos + LEN(@Delimiter), LEN(@Rest))
-      SET @Pos = CHARINDEX(@Delimiter, @Rest)
-   END
-   IF LEN(@Rest) > 0
-      INSERT INTO @Result (txt_value) VALUES (LTRIM(RTRIM(@Rest)))
-   RETURN
-END
-GO
-
 -- Average costing of one stock-moving output line: its quantity at the average unit cost of the product's
 -- (and variant's) inputs of the fiscal year up to the line's date. @Mode is sent as 0.
 CREATE PROCEDURE SP_AN_DoOutputPricingKala
@@ -672,7 +573,6 @@ BEGIN
     WHERE Code = @ItemCode
 END
 GO
-
 -- FIFO costing of one stock-moving output line: the product's (and variant's) inputs of the fiscal year, oldest first,
 -- less what the earlier outputs took, give up the line's quantity at their own unit costs.
 CREATE PROCEDURE An_SetFifoRialArtikl
@@ -735,15 +635,12 @@ BEGIN
    DROP TABLE #In
 END
 GO
-
 CREATE VIEW V_Tax_Units
 AS
 SELECT Code, Name FROM Tax_Units
 GO
-
 USE ValtelixPlusExtDbApp
 GO
-
 -- The tax office's product types (FinanceDepartmentGroup), as the operator loads them.
 CREATE TABLE Gn_TaxKalaType (
    ID INT NOT NULL PRIMARY KEY,
