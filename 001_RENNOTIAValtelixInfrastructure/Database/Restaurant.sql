@@ -286,43 +286,43 @@ CREATE TABLE Sl_SaleModel (
 
    ShoppingCenterCode SMALLINT NULL,
 
-   DocumentTypeCode INT NOT NULL,
+   DocumentTypeCode INT NULL,
 
    ReserveDocumentTypeCode INT NULL,
 
-   HasServiceCharge BIT NOT NULL DEFAULT 0,
+   HasServiceCharge BIT NULL DEFAULT 0,
 
-   ServiceChargeIsPercent BIT NOT NULL DEFAULT 0,
+   ServiceChargeIsPercent BIT NULL DEFAULT 0,
 
-   ServiceChargeAmount DECIMAL(28, 6) NOT NULL DEFAULT 0,
+   ServiceChargeAmount DECIMAL(28, 6) NULL DEFAULT 0,
 
-   HasPager BIT NOT NULL DEFAULT 0,
+   HasPager BIT NULL DEFAULT 0,
 
    MaxCashAmount DECIMAL(28, 6) NULL,
 
-   CanPayByCash BIT NOT NULL DEFAULT 0,
+   CanPayByCash BIT NULL DEFAULT 0,
 
-   CanPayByPos BIT NOT NULL DEFAULT 0,
+   CanPayByPos BIT NULL DEFAULT 0,
 
-   CanPayByGateway BIT NOT NULL DEFAULT 0,
+   CanPayByGateway BIT NULL DEFAULT 0,
 
-   CanPayByWallet BIT NOT NULL DEFAULT 0,
+   CanPayByWallet BIT NULL DEFAULT 0,
 
-   CanPayByDebit BIT NOT NULL DEFAULT 0,
+   CanPayByDebit BIT NULL DEFAULT 0,
 
-   HasPriceList0 BIT NOT NULL DEFAULT 0,
+   HasPriceList0 BIT NULL DEFAULT 0,
 
-   HasPriceList1 BIT NOT NULL DEFAULT 0,
+   HasPriceList1 BIT NULL DEFAULT 0,
 
-   HasPriceList2 BIT NOT NULL DEFAULT 0,
+   HasPriceList2 BIT NULL DEFAULT 0,
 
-   HasPriceList3 BIT NOT NULL DEFAULT 0,
+   HasPriceList3 BIT NULL DEFAULT 0,
 
-   HasPriceList4 BIT NOT NULL DEFAULT 0,
+   HasPriceList4 BIT NULL DEFAULT 0,
 
-   HasPriceList5 BIT NOT NULL DEFAULT 0,
+   HasPriceList5 BIT NULL DEFAULT 0,
 
-   HasPriceList6 BIT NOT NULL DEFAULT 0,
+   HasPriceList6 BIT NULL DEFAULT 0,
 
    IsAllUser BIT NULL,
 

@@ -44,7 +44,7 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
     {
         (await SignedIn.CreateClientAsync(_program)).Dispose();
         if ((await _program.QueryAsync<long>("SELECT Code FROM Kala WHERE Code = 101")).Any()) return;
-        await _program.ExecuteAsync(@"INSERT INTO Kala_Grp (Code, Name, FullNamePath) VALUES (1, N'Group', N'Group');
+        await _program.ExecuteAsync(@"INSERT INTO Kala_Grp (Code, Name) VALUES (1, N'Group');
 INSERT INTO Kala_Unit (Code, Name, DecimalCount) VALUES (1, N'kg', 2);
 INSERT INTO Anbar (Code, Name, IsAllKalacredit, IsActive) VALUES (1, N'Main store', 1, 1);
 INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (101, 'P101', N'Cake', 1, 1);
