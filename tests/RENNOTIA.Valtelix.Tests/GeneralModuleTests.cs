@@ -1,10 +1,13 @@
+using RENNOTIA.Valtelix.Application.DTOs.General.UserTask;
+using RENNOTIA.Valtelix.Application.Enums.General.Bulletin;
+using RENNOTIA.Valtelix.Application.Enums.General.Sms;
+using RENNOTIA.Valtelix.Application.Enums.General;
 using RENNOTIA.Valtelix.Application.Exceptions;
 using RENNOTIA.Valtelix.Application.Features.General.Alarm.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Attachment.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.AutoPrint.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.Branch.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Branch.Queries;
-using RENNOTIA.Valtelix.Application.Enums.General.Bulletin;
 using RENNOTIA.Valtelix.Application.Features.General.Bulletin.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Bulletin.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.CompanyInfo.Commands;
@@ -22,18 +25,15 @@ using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.Report.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.Role.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Role.Queries;
-using RENNOTIA.Valtelix.Application.DTOs.General.UserTask;
-using RENNOTIA.Valtelix.Application.Enums.General;
-using RENNOTIA.Valtelix.Application.Enums.General.Sms;
 using RENNOTIA.Valtelix.Application.Features.General.Sms.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Sms.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.SmsTemplate.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.User.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.User.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Queries;
 using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Commands;
 using RENNOTIA.Valtelix.Domain.Enums.General;
-using RENNOTIA.Valtelix.Application.Features.General.User.Queries;
 using RENNOTIA.Valtelix.Domain.Enums;
 using Utils;
 using Xunit;
@@ -140,7 +140,7 @@ INSERT INTO Gn_RolLimits (CodeRol, FormName, ItemName, TypeCode) VALUES (21, N'N
         }
         finally
         {
-            await SignedIn.CreateClientAsync(_program);
+            (await SignedIn.CreateClientAsync(_program)).Dispose();
         }
 
         // A role a user holds is not deleted.
