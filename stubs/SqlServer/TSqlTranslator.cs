@@ -499,6 +499,9 @@ internal sealed class TSqlTranslator
         // An unqualified name that only an APPLY gives.
         for (var i = _applyScopes.Count - 1; i >= 0; i--)
         {
+            // A column that a FROM inside the APPLY gives is that table's, not the APPLY's.
+            if (_applyScopes[i].Count == 0 && _applyScopes.Take(i).Any(a => a.Count > 0) &&
+                _fromScopes[i].SelectMany(SourceColumns).Contains(col, StringComparer.OrdinalIgnoreCase)) break;
             if (_applyScopes[i].Count == 0) continue;
             foreach (var ap in _applyScopes[i].Values)
             {
