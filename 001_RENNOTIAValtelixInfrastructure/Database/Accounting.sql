@@ -27,6 +27,7 @@ CREATE TABLE TblTafzili (
    Id NVARCHAR(50) NULL,
    Name NVARCHAR(200) NOT NULL,
    CodeMoain BIGINT NULL,
-   CodeShobeh BIGINT NULL
+   CodeShobeh BIGINT NULL,
+   CodeArz BIGINT NULL
 )
 GO

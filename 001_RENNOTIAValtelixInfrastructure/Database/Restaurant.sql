@@ -308,6 +308,30 @@ CREATE TABLE Sl_SaleModel_User (
 )
 GO
 
+-- Customer groups, the accounting lines a customer's balance is read from, and the delivery zones with their shipping cost.
+CREATE TABLE Th_TarafHGroups (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL,
+   IsAllUserCredit BIT NULL
+)
+GO
+
+CREATE TABLE TblDetail (
+   Code INT IDENTITY(1,1) PRIMARY KEY,
+   SalMali SMALLINT NOT NULL,
+   Hasab_No BIGINT NULL,
+   Badahkar DECIMAL(28, 6) NULL,
+   Bastankar DECIMAL(28, 6) NULL
+)
+GO
+
+CREATE TABLE [Zone] (
+   Code INT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL,
+   ShippingCost DECIMAL(28, 6) NULL
+)
+GO
+
 USE ValtelixPlusExtDbApp
 GO
 
@@ -322,5 +346,19 @@ CREATE TABLE DigitalMenuShortLink (
    TableCode SMALLINT NULL,
    DatabaseIndex SMALLINT NOT NULL,
    DatabaseName NVARCHAR(200) NOT NULL
+)
+GO
+
+-- Cities (with their province) and countries a customer's address names.
+CREATE TABLE Gn_Shahr (
+   ShahrCode NVARCHAR(20) NOT NULL PRIMARY KEY,
+   Shahr NVARCHAR(200) NOT NULL,
+   Ostan NVARCHAR(200) NULL
+)
+GO
+
+CREATE TABLE TaxCountry (
+   Code INT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL
 )
 GO

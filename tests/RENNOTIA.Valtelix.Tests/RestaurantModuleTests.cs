@@ -6,6 +6,7 @@ using RENNOTIA.Valtelix.Application.Features.Restaurant.Courier.Commands;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.DigitalMenuLink.Commands;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.DigitalMenuLink.Queries;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.Courier.Queries;
+using RENNOTIA.Valtelix.Application.Features.Restaurant.Customers.Queries;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.Hall.Commands;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.Hall.Queries;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Commands;
@@ -204,5 +205,28 @@ INSERT INTO Sl_PriceList (CodeKala, CodeUnit, Price0) VALUES (101, 1, 50000), (1
         Assert.All(months, x => Assert.Equal(0, x.AvgMinutes));
         var days = (await _program.SendAsync(new GetAverageTableTimeDashboardQuery { Type = OrderingTimeType.Weekly })).Data!;
         Assert.Equal(new[] { "1", "2", "3", "4", "5", "6", "7" }, days.Select(x => x.Code));
+    }
+
+    [Fact]
+    public async Task Customers_are_found_by_phone_and_code_with_their_order_summary()
+    {
+        await SignInAsync();
+        await _program.ExecuteAsync(@"INSERT INTO [Zone] (Code, Name, ShippingCost) VALUES (3, N'North', 40000);
+INSERT INTO TarafH (Code, Name, Famil, MobileNo, TelPhone, ZoneCode, IsHaghighi) VALUES (601, N'Reza', N'Amini', '09120000001', '0211111', 3, 1), (602, N'Mina', N'Kazemi', '09120000002', NULL, NULL, 0)");
+
+        var byMobile = (await _program.SendAsync(new GetCustomerByPhoneQuery { Phone = "09120000002" })).Data;
+        Assert.Equal(602, byMobile.Code);
+        var byTel = (await _program.SendAsync(new GetCustomerByPhoneQuery { Phone = "0211111" })).Data;
+        Assert.Equal("Reza Amini", byTel.Name);
+        Assert.Equal(40000m, byTel.ShippingCost);
+        Assert.Null((await _program.SendAsync(new GetCustomerByPhoneQuery { Phone = "000" })).Data);
+
+        var byCode = (await _program.SendAsync(new GetCustomerQuery { Code = 602 })).Data;
+        Assert.Equal("Kazemi", byCode.LastName);
+
+        // A customer with no orders this year: none counted, and no last order.
+        var summary = (await _program.SendAsync(new GetCustomerOrderSummaryQuery { Code = 601 })).Data;
+        Assert.Equal(0, summary.TotalOrders);
+        Assert.Equal(-1, summary.DaysSinceLastOrder);
     }
 }
