@@ -144,6 +144,11 @@ INSERT INTO Sl_PriceList (CodeKala, CodeUnit, Price0) VALUES (101, 1, 50000), (1
         Assert.Equal("22B222", updated.PlateNumber);
         Assert.Equal(502, updated.CorrespondentCode);
 
+        // The couriers' list for the day: none has delivered or owes anything yet.
+        var items = (await _program.SendAsync(new GetCourierItemsQuery())).Data.Result.ToList();
+        Assert.Equal(new long[] { 501, 502 }, items.Select(x => x.Code).OrderBy(x => x));
+        Assert.All(items, x => Assert.Equal(0m, x.RemainedAmount));
+
         var twice = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCourierCommand { CorrespondentCode = 501, IsActive = true }));
         Assert.Contains("قبلا به عنوان پیک ثبت شده", twice.Message);
     }
