@@ -21,7 +21,7 @@ public class CreateOrderingValidator : AbstractValidator<CreateOrderingCommand>
             {
                 // Only the year is compared, so a delivery time fails only when it falls in an
                 // earlier calendar year.
-                if (command.DeliveryOrdering.DeliveryDateTime is not null && command.DeliveryOrdering.DeliveryDateTime?.Year < DateTime.Now.Year)
+                if (command.DeliveryOrdering?.DeliveryDateTime is not null && command.DeliveryOrdering.DeliveryDateTime?.Year < DateTime.Now.Year)
                 {
                     context.AddFailure(translate.GetValue("زمان تحویل نمی تواند مربوط به گذشته باشد."));
                 }
