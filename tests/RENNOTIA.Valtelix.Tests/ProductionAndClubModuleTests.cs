@@ -19,6 +19,7 @@ using RENNOTIA.Valtelix.Application.Features.Translation.Language.Queries;
 using RENNOTIA.Valtelix.Application.DTOs.Production.Formula;
 using RENNOTIA.Valtelix.Application.Features.Production.CostType.Commands;
 using RENNOTIA.Valtelix.Application.Features.Production.CostType.Queries;
+using RENNOTIA.Valtelix.Application.Features.Production.Forecast.Commands;
 using RENNOTIA.Valtelix.Application.Features.Production.Forecast.Queries;
 using RENNOTIA.Valtelix.Application.Features.Production.Formula.Commands;
 using RENNOTIA.Valtelix.Application.Features.Production.Formula.Queries;
@@ -137,6 +138,29 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         Assert.Equal(new decimal[] { 6, 3, 3 }, supplies.Select(x => x.Qty).ToArray());
         Assert.Equal(new decimal[] { 1200, 900, 300 }, supplies.Select(x => x.SumPrice).ToArray());
         Assert.Equal(1, (await _program.SendAsync(new GetMaxForecastCodeQuery())).Data);
+    }
+
+    [Fact]
+    public async Task A_forecast_is_refused_while_no_supply_document_type_is_set_and_nothing_of_it_stays()
+    {
+        await SignInWithProductsAsync();
+        var request = await _program.SendAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 10, Summary = "", TrackingCode = "" });
+        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Pie", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 1, StoreCode = 1, Summary = "", Price = "0" } } });
+        var costType = await _program.SendAsync(new CreateCostTypeCommand { Name = "Gas", Summary = "" });
+        await _program.SendAsync(new SaveFormulaCostListCommand { Serial = formula.Data, List = new[] { new FormulaCostParamDto { CostTypeCode = costType.Data, Amount = 5, Summary = "" } } });
+        var forecast = new CreateForecastCommand { RequestCode = request.Data, FormulaSerial = formula.Data, StoreCode = 1, Qty = 2, RegDate = new DateTime(2024, 5, 1), TrackingCode = "", Summary = "" };
+
+        var refused = await Assert.ThrowsAsync<ApplicationException>(() => _program.SendAsync(forecast));
+        Assert.Contains("نوع سند معادل مصرف مواد مشخص نشده", refused.Message);
+        Assert.Equal(1, (await _program.SendAsync(new GetMaxForecastCodeQuery())).Data);
+        // No forecast holds the formula, so it may be deleted.
+        await _program.SendAsync(new DeleteFormulaCommand { Serial = formula.Data });
+        Assert.Null((await _program.SendAsync(new GetFormulaQuery { Serial = formula.Data })).Data);
+
+        // The validator: no quantity is refused.
+        forecast.Qty = 0;
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(forecast));
     }
 
     [Fact]
