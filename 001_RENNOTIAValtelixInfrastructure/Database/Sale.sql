@@ -227,3 +227,38 @@ CREATE TABLE Gn_Scales (
    BarcodeFormat INT NULL
 )
 GO
+
+-- Waiting lists (held sales, WaitingListRepository): the header, its product rows and their modifiers.
+CREATE TABLE ReserveHeader (
+   Code BIGINT IDENTITY(1,1) PRIMARY KEY,
+   SaleSystemCode INT NOT NULL,
+   CustomerCode BIGINT NULL,
+   CustomerDesc NVARCHAR(200) NULL,
+   Description NVARCHAR(MAX) NULL,
+   UserCode INT NULL,
+   DateLocal NVARCHAR(10) NULL
+)
+GO
+
+CREATE TABLE ReserveDetails (
+   Code BIGINT IDENTITY(1,1) PRIMARY KEY,
+   ReserveCode BIGINT NOT NULL,
+   ProductCode BIGINT NOT NULL,
+   ProductPropertyCode BIGINT NULL,
+   ProductId NVARCHAR(100) NULL,
+   UnitCode BIGINT NULL,
+   Amount DECIMAL(28, 6) NULL,
+   SerialNumber NVARCHAR(100) NULL,
+   SumPrice DECIMAL(28, 6) NULL,
+   Discount DECIMAL(28, 6) NULL,
+   Tax DECIMAL(28, 6) NULL,
+   Toll DECIMAL(28, 6) NULL
+)
+GO
+
+CREATE TABLE Sl_WaitingListItem_ModifierDetail (
+   WaitingListItemCode BIGINT NOT NULL,
+   ModifierDetailCode SMALLINT NOT NULL,
+   Price DECIMAL(28, 6) NULL
+)
+GO

@@ -10,6 +10,9 @@ using RENNOTIA.Valtelix.Application.Features.Sale.Scale.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShopCashDesk.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Queries;
+using RENNOTIA.Valtelix.Application.DTOs.Sale.WaitingList;
+using RENNOTIA.Valtelix.Application.Features.Sale.WaitingList.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.WaitingList.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.Zone.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.Zone.Queries;
 using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Commands;
@@ -176,5 +179,44 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
         Assert.Contains("نام ترازو وارد نشده است", invalid.Message);
         var gone = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteScaleCommand { Code = front.Data }));
         Assert.Single(gone.Errors);
+    }
+
+    [Fact]
+    public async Task Price_list_types_are_listed_over_their_route()
+    {
+        // The price list types are the program's seven fixed lists (Price0 to Price6), named at the server.
+        await _program.ExecuteAsync("INSERT INTO Sl_PriceListType (Code, Name) VALUES (0, N'Retail'), (1, N'Wholesale')");
+        using var client = await SignedIn.CreateClientAsync(_program);
+        using var response = await client.PostAsync("/Api/v2/Sale/PriceListType/GetItems", new StringContent("{}", System.Text.Encoding.UTF8, "application/json"));
+        var text = await response.Content.ReadAsStringAsync();
+        Assert.True(response.IsSuccessStatusCode, text);
+        Assert.Contains("Retail", text);
+        Assert.Contains("Wholesale", text);
+    }
+
+    [Fact]
+    public async Task Waiting_lists_hold_sales_with_their_net_price_until_deleted()
+    {
+        await SignInAsync();
+        var first = await _program.SendAsync(new CreateWaitingListCommand
+        {
+            SaleSystemCode = 3, CorrespondentTitle = "Table 4", Summary = "",
+            Items = [new WaitingListItemParamDto { ProductCode = 7, UnitCode = 1, Qty = 2, SumPrice = 100, Discount = 10, Tax = 6, Toll = 4 },
+                     new WaitingListItemParamDto { ProductCode = 8, UnitCode = 1, Qty = 1, SumPrice = 50 }]
+        });
+        var second = await _program.SendAsync(new CreateWaitingListCommand
+        {
+            SaleSystemCode = 3, CorrespondentTitle = "Table 9", Summary = "",
+            Items = [new WaitingListItemParamDto { ProductCode = 7, UnitCode = 1, Qty = 1, SumPrice = 30, Discount = 0, Tax = 0, Toll = 0 }]
+        });
+
+        var held = await _program.SendAsync(new GetAllWaitingListQuery { SaleSystemCode = 3, CorrespondentTitle = "" });
+        Assert.Equal(new[] { (first.Data, 150m), (second.Data, 30m) }, held.Data.Result.OrderBy(x => x.Code).Select(x => (x.Code, x.NetPrice)));
+        var byTitle = await _program.SendAsync(new GetAllWaitingListQuery { SaleSystemCode = 3, CorrespondentTitle = "9" });
+        Assert.Equal(new[] { second.Data }, byTitle.Data.Result.Select(x => x.Code));
+
+        await _program.SendAsync(new DeleteWaitingListCommand { Code = first.Data });
+        var left = await _program.SendAsync(new GetAllWaitingListQuery { SaleSystemCode = 3, CorrespondentTitle = "" });
+        Assert.Equal(new[] { second.Data }, left.Data.Result.Select(x => x.Code));
     }
 }
