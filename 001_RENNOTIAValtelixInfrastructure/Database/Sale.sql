@@ -262,3 +262,35 @@ CREATE TABLE Sl_WaitingListItem_ModifierDetail (
    Price DECIMAL(28, 6) NULL
 )
 GO
+
+-- Value added tax (ValueAddedTaxRepository): tax types, their rates from a date on, the document types they apply to,
+-- and the default rates (CodeAmel 1 toll, 2 tax; Qty may carry a '%').
+CREATE TABLE Sl_Tax (
+   Code INT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL
+)
+GO
+
+CREATE TABLE Sl_DetailTax (
+   Code INT IDENTITY(1,1) PRIMARY KEY,
+   CodeSl_Tax INT NOT NULL,
+   TaxValue DECIMAL(28, 6) NULL,
+   TollValue DECIMAL(28, 6) NULL,
+   FromDate DATETIME NULL
+)
+GO
+
+CREATE TABLE Sl_LinkTaxFacorType (
+   CodeSl_Tax INT NOT NULL,
+   CodeFactorType INT NOT NULL
+)
+GO
+
+CREATE TABLE Sl_DefaultElements (
+   Code INT IDENTITY(1,1) PRIMARY KEY,
+   CodeAmel INT NOT NULL,
+   CodeSanadType INT NULL,
+   SalMali SMALLINT NULL,
+   Qty NVARCHAR(50) NULL
+)
+GO

@@ -21,7 +21,9 @@ CREATE TABLE Kala (
    ParentCode BIGINT NULL,
    Unit BIGINT NULL,
    Isservices BIT NULL,
-   State_Serialkala VARCHAR(10) NULL
+   State_Serialkala VARCHAR(10) NULL,
+   TaxType INT NULL,
+   TaxInPrice BIT NULL
 )
 GO
 

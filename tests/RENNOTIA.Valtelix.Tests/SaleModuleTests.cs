@@ -11,6 +11,7 @@ using RENNOTIA.Valtelix.Application.Features.Sale.ShopCashDesk.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Queries;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.WaitingList;
+using RENNOTIA.Valtelix.Application.Features.Sale.ValueAdded.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.WaitingList.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.WaitingList.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.Zone.Commands;
@@ -218,5 +219,20 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
         await _program.SendAsync(new DeleteWaitingListCommand { Code = first.Data });
         var left = await _program.SendAsync(new GetAllWaitingListQuery { SaleSystemCode = 3, CorrespondentTitle = "" });
         Assert.Equal(new[] { second.Data }, left.Data.Result.Select(x => x.Code));
+    }
+
+    [Fact]
+    public async Task Value_added_tax_types_are_listed_and_products_read_their_rates()
+    {
+        // Tax types and rates are the tax office's, kept at the server; no command of the program makes them.
+        await _program.ExecuteAsync(@"INSERT INTO Sl_Tax (Code, Name) VALUES (1, N'Exempt'), (2, N'Standard');
+INSERT INTO Sl_DefaultElements (CodeAmel, Qty) VALUES (1, '1%'), (2, '9%')");
+        await SignInAsync();
+
+        var items = await _program.SendAsync(new GetValueAddedItemsQuery { Search = "Stand" });
+        Assert.Equal(new[] { "Standard" }, items.Data.Result.Select(x => x.Name));
+
+        var none = await _program.SendAsync(new GetValueAddedByProductCodeQuery { ProductCode = 404, DocumentTypeCode = 401, FactorDate = DateTime.Today });
+        Assert.Empty(none.Data);
     }
 }
