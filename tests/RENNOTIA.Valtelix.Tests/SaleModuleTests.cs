@@ -2,6 +2,7 @@ using RENNOTIA.Valtelix.Application.Exceptions;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.Zone;
 using RENNOTIA.Valtelix.Application.Features.Extended.Token.Command;
 using RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Command;
 using RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Queries;
 using RENNOTIA.Valtelix.Application.Enums.Sale.ShoppingCenter;
@@ -234,5 +235,23 @@ INSERT INTO Sl_DefaultElements (CodeAmel, Qty) VALUES (1, '1%'), (2, '9%')");
 
         var none = await _program.SendAsync(new GetValueAddedByProductCodeQuery { ProductCode = 404, DocumentTypeCode = 401, FactorDate = DateTime.Today });
         Assert.Empty(none.Data);
+    }
+
+    [Fact]
+    public async Task Clearing_tax_errors_resets_only_the_failed_invoices_of_the_year()
+    {
+        await SignInAsync();
+        var year = (short)_program.LoginInfo!.CurrentYear;
+        // What the tax office answered for two invoices, as the send job records it.
+        await _program.ExecuteAsync(@"INSERT INTO FactorTypes (Code, Name, CodeMoadel) SELECT 402, N'Sale', 1 WHERE NOT EXISTS (SELECT 1 FROM FactorTypes WHERE Code = 402);
+INSERT INTO Factor (Code, SalMali, State, TaxId, TaxReferenceNumber) VALUES (31, @Year, 402, 'failed', 'R31'), (32, @Year, 402, 'A1B2C3D4E5F6', 'R32');
+INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'bad buyer id')", new { Year = year });
+
+        var cleared = await _program.SendAsync(new ClearErrorsInvoiceCommand());
+        Assert.True(cleared.Data);
+
+        var ids = await _program.QueryAsync<(long, string?)>("SELECT Code, TaxId FROM Factor WHERE SalMali = @Year AND Code IN (31, 32) ORDER BY Code", new { Year = year });
+        Assert.Equal(new[] { (31L, (string?)null), (32L, "A1B2C3D4E5F6") }, ids);
+        Assert.Equal(0, (await _program.QueryAsync<int>("SELECT COUNT(*) FROM TaxError WHERE FactorSerial = 31")).Single());
     }
 }
