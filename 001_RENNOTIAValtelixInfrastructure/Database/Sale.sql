@@ -178,3 +178,70 @@ CREATE TABLE Gn_Scales (
    BarcodeFormat INT NULL
 )
 GO
+
+-- Waiting lists (held sales, WaitingListRepository): the header, its product rows and their modifiers.
+CREATE TABLE ReserveHeader (
+   Code BIGINT IDENTITY(1,1) PRIMARY KEY,
+   SaleSystemCode INT NOT NULL,
+   CustomerCode BIGINT NULL,
+   CustomerDesc NVARCHAR(200) NULL,
+   Description NVARCHAR(MAX) NULL,
+   UserCode INT NULL,
+   DateLocal NVARCHAR(10) NULL
+)
+GO
+
+CREATE TABLE ReserveDetails (
+   Code BIGINT IDENTITY(1,1) PRIMARY KEY,
+   ReserveCode BIGINT NOT NULL,
+   ProductCode BIGINT NOT NULL,
+   ProductPropertyCode BIGINT NULL,
+   ProductId NVARCHAR(100) NULL,
+   UnitCode BIGINT NULL,
+   Amount DECIMAL(28, 6) NULL,
+   SerialNumber NVARCHAR(100) NULL,
+   SumPrice DECIMAL(28, 6) NULL,
+   Discount DECIMAL(28, 6) NULL,
+   Tax DECIMAL(28, 6) NULL,
+   Toll DECIMAL(28, 6) NULL
+)
+GO
+
+CREATE TABLE Sl_WaitingListItem_ModifierDetail (
+   WaitingListItemCode BIGINT NOT NULL,
+   ModifierDetailCode SMALLINT NOT NULL,
+   Price DECIMAL(28, 6) NULL
+)
+GO
+
+-- Value added tax (ValueAddedTaxRepository): tax types, their rates from a date on, the document types they apply to,
+-- and the default rates (CodeAmel 1 toll, 2 tax; Qty may carry a '%').
+CREATE TABLE Sl_Tax (
+   Code INT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL
+)
+GO
+
+CREATE TABLE Sl_DetailTax (
+   Code INT IDENTITY(1,1) PRIMARY KEY,
+   CodeSl_Tax INT NOT NULL,
+   TaxValue DECIMAL(28, 6) NULL,
+   TollValue DECIMAL(28, 6) NULL,
+   FromDate DATETIME NULL
+)
+GO
+
+CREATE TABLE Sl_LinkTaxFacorType (
+   CodeSl_Tax INT NOT NULL,
+   CodeFactorType INT NOT NULL
+)
+GO
+
+CREATE TABLE Sl_DefaultElements (
+   Code INT IDENTITY(1,1) PRIMARY KEY,
+   CodeAmel INT NOT NULL,
+   CodeSanadType INT NULL,
+   SalMali SMALLINT NULL,
+   Qty NVARCHAR(50) NULL
+)
+GO

@@ -62,6 +62,8 @@ CREATE TABLE Kala (
    PropertyName3 NVARCHAR(100) NULL,
    PropertyName4 NVARCHAR(100) NULL,
    PropertyName5 NVARCHAR(100) NULL
+   TaxType INT NULL,
+   TaxInPrice BIT NULL
 )
 GO
 CREATE TABLE LinkKala_Unit (

@@ -2,6 +2,7 @@ using RENNOTIA.Valtelix.Application.Exceptions;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.Zone;
 using RENNOTIA.Valtelix.Application.Features.Extended.Token.Command;
 using RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Command;
 using RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Queries;
 using RENNOTIA.Valtelix.Application.Enums.Sale.ShoppingCenter;
@@ -10,6 +11,10 @@ using RENNOTIA.Valtelix.Application.Features.Sale.Scale.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShopCashDesk.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Queries;
+using RENNOTIA.Valtelix.Application.DTOs.Sale.WaitingList;
+using RENNOTIA.Valtelix.Application.Features.Sale.ValueAdded.Queries;
+using RENNOTIA.Valtelix.Application.Features.Sale.WaitingList.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.WaitingList.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.Zone.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.Zone.Queries;
 using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Commands;
@@ -176,5 +181,77 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
         Assert.Contains("نام ترازو وارد نشده است", invalid.Message);
         var gone = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteScaleCommand { Code = front.Data }));
         Assert.Single(gone.Errors);
+    }
+
+    [Fact]
+    public async Task Price_list_types_are_listed_over_their_route()
+    {
+        // The price list types are the program's seven fixed lists (Price0 to Price6), named at the server.
+        await _program.ExecuteAsync("INSERT INTO Sl_PriceListType (Code, Name) VALUES (0, N'Retail'), (1, N'Wholesale')");
+        using var client = await SignedIn.CreateClientAsync(_program);
+        using var response = await client.PostAsync("/Api/v2/Sale/PriceListType/GetItems", new StringContent("{}", System.Text.Encoding.UTF8, "application/json"));
+        var text = await response.Content.ReadAsStringAsync();
+        Assert.True(response.IsSuccessStatusCode, text);
+        Assert.Contains("Retail", text);
+        Assert.Contains("Wholesale", text);
+    }
+
+    [Fact]
+    public async Task Waiting_lists_hold_sales_with_their_net_price_until_deleted()
+    {
+        await SignInAsync();
+        var first = await _program.SendAsync(new CreateWaitingListCommand
+        {
+            SaleSystemCode = 3, CorrespondentTitle = "Table 4", Summary = "",
+            Items = [new WaitingListItemParamDto { ProductCode = 7, UnitCode = 1, Qty = 2, SumPrice = 100, Discount = 10, Tax = 6, Toll = 4 },
+                     new WaitingListItemParamDto { ProductCode = 8, UnitCode = 1, Qty = 1, SumPrice = 50 }]
+        });
+        var second = await _program.SendAsync(new CreateWaitingListCommand
+        {
+            SaleSystemCode = 3, CorrespondentTitle = "Table 9", Summary = "",
+            Items = [new WaitingListItemParamDto { ProductCode = 7, UnitCode = 1, Qty = 1, SumPrice = 30, Discount = 0, Tax = 0, Toll = 0 }]
+        });
+
+        var held = await _program.SendAsync(new GetAllWaitingListQuery { SaleSystemCode = 3, CorrespondentTitle = "" });
+        Assert.Equal(new[] { (first.Data, 150m), (second.Data, 30m) }, held.Data.Result.OrderBy(x => x.Code).Select(x => (x.Code, x.NetPrice)));
+        var byTitle = await _program.SendAsync(new GetAllWaitingListQuery { SaleSystemCode = 3, CorrespondentTitle = "9" });
+        Assert.Equal(new[] { second.Data }, byTitle.Data.Result.Select(x => x.Code));
+
+        await _program.SendAsync(new DeleteWaitingListCommand { Code = first.Data });
+        var left = await _program.SendAsync(new GetAllWaitingListQuery { SaleSystemCode = 3, CorrespondentTitle = "" });
+        Assert.Equal(new[] { second.Data }, left.Data.Result.Select(x => x.Code));
+    }
+
+    [Fact]
+    public async Task Value_added_tax_types_are_listed_and_products_read_their_rates()
+    {
+        // Tax types and rates are the tax office's, kept at the server; no command of the program makes them.
+        await _program.ExecuteAsync(@"INSERT INTO Sl_Tax (Code, Name) VALUES (1, N'Exempt'), (2, N'Standard');
+INSERT INTO Sl_DefaultElements (CodeAmel, Qty) VALUES (1, '1%'), (2, '9%')");
+        await SignInAsync();
+
+        var items = await _program.SendAsync(new GetValueAddedItemsQuery { Search = "Stand" });
+        Assert.Equal(new[] { "Standard" }, items.Data.Result.Select(x => x.Name));
+
+        var none = await _program.SendAsync(new GetValueAddedByProductCodeQuery { ProductCode = 404, DocumentTypeCode = 401, FactorDate = DateTime.Today });
+        Assert.Empty(none.Data);
+    }
+
+    [Fact]
+    public async Task Clearing_tax_errors_resets_only_the_failed_invoices_of_the_year()
+    {
+        await SignInAsync();
+        var year = (short)_program.LoginInfo!.CurrentYear;
+        // What the tax office answered for two invoices, as the send job records it.
+        await _program.ExecuteAsync(@"INSERT INTO FactorTypes (Code, Name, CodeMoadel) SELECT 402, N'Sale', 1 WHERE NOT EXISTS (SELECT 1 FROM FactorTypes WHERE Code = 402);
+INSERT INTO Factor (Code, SalMali, State, TaxId, TaxReferenceNumber) VALUES (31, @Year, 402, 'failed', 'R31'), (32, @Year, 402, 'A1B2C3D4E5F6', 'R32');
+INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'bad buyer id')", new { Year = year });
+
+        var cleared = await _program.SendAsync(new ClearErrorsInvoiceCommand());
+        Assert.True(cleared.Data);
+
+        var ids = await _program.QueryAsync<(long, string?)>("SELECT Code, TaxId FROM Factor WHERE SalMali = @Year AND Code IN (31, 32) ORDER BY Code", new { Year = year });
+        Assert.Equal(new[] { (31L, (string?)null), (32L, "A1B2C3D4E5F6") }, ids);
+        Assert.Equal(0, (await _program.QueryAsync<int>("SELECT COUNT(*) FROM TaxError WHERE FactorSerial = 31")).Single());
     }
 }
