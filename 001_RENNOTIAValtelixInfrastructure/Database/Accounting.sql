@@ -70,8 +70,6 @@ CREATE TABLE TblTafzili (
    EtebarBD DECIMAL(18, 4) NULL,
    EtebarBs DECIMAL(18, 4) NULL,
    CodeArz INT NULL
-   CodeShobeh BIGINT NULL,
-   CodeArz BIGINT NULL
 )
 GO
 CREATE TABLE Hesab_Groups (
@@ -132,24 +130,40 @@ INSERT INTO Tblkol (Code, Name, State) VALUES (990, N'DetailBalance', 21), (991,
 GO
 CREATE TABLE TblDetail (
    Code BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+
    SalMali SMALLINT NOT NULL,
+
    Sanad_No BIGINT NOT NULL,
+
    Radif INT NULL,
+
    Moain_No BIGINT NULL,
+
    Hasab_No BIGINT NULL,
+
    MHazineh_No BIGINT NULL,
+
    Project_No BIGINT NULL,
+
    Summery NVARCHAR(MAX) NULL,
-   Badahkar DECIMAL(28, 6) NOT NULL DEFAULT 0,
-   Bastankar DECIMAL(28, 6) NOT NULL DEFAULT 0,
+
+   Badahkar DECIMAL(28, 6) NULL DEFAULT 0,
+
+   Bastankar DECIMAL(28, 6) NULL DEFAULT 0,
+
    ChkNo NVARCHAR(50) NULL,
+
    ActiveDate NVARCHAR(10) NULL,
+
    TempField1 NVARCHAR(100) NULL,
+
    TempField2 NVARCHAR(100) NULL,
+
    CodeArz BIGINT NULL,
+
    DebitCurrency DECIMAL(28, 6) NOT NULL DEFAULT 0,
-   CreditCurrency DECIMAL(28, 6) NOT NULL DEFAULT 0
-)
+
+   CreditCurrency DECIMAL(28, 6) NOT NULL DEFAULT 0)
 GO
 CREATE TABLE NoteDetail (
    Code BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -213,9 +227,12 @@ GO
 CREATE TABLE Th_TarafHGroups (
    Code BIGINT NOT NULL PRIMARY KEY,
 
+
    Name NVARCHAR(200) NULL,
 
+
    Tozihat NVARCHAR(MAX) NULL,
+
 
    IsAllUserCredit BIT NULL)
 GO

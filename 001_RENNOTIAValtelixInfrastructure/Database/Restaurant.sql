@@ -333,30 +333,23 @@ CREATE TABLE Sl_SaleModel_User (
 
    UserCode INT NOT NULL)
 GO
--- Customer groups, the accounting lines a customer's balance is read from, and the delivery zones with their shipping cost.
-CREATE TABLE Th_TarafHGroups (
-   Code BIGINT NOT NULL PRIMARY KEY,
-   Name NVARCHAR(200) NOT NULL,
-   IsAllUserCredit BIT NULL
-)
-GO
-
-CREATE TABLE TblDetail (
-   Code INT IDENTITY(1,1) PRIMARY KEY,
-   SalMali SMALLINT NOT NULL,
-   Hasab_No BIGINT NULL,
-   Badahkar DECIMAL(28, 6) NULL,
-   Bastankar DECIMAL(28, 6) NULL
-)
-GO
-
 CREATE TABLE [Zone] (
    Code INT NOT NULL PRIMARY KEY,
-   Name NVARCHAR(200) NOT NULL,
-   ShippingCost DECIMAL(28, 6) NULL
-)
-GO
 
+   Name NVARCHAR(200) NOT NULL,
+
+   ShippingCost DECIMAL(28, 6) NULL,
+
+   CourierShare DECIMAL(28, 6) NULL,
+
+   CourierShareIsPercent BIT NULL,
+
+   Summary NVARCHAR(MAX) NULL,
+
+   ParentCode BIGINT NULL,
+
+   IsActive BIT NULL)
+GO
 USE ValtelixPlusExtDbApp
 GO
 -- A short link to a digital menu: the lock serial and database it is served from, and the menu, hall and table it opens.
@@ -372,15 +365,16 @@ CREATE TABLE DigitalMenuShortLink (
    DatabaseName NVARCHAR(200) NOT NULL
 )
 GO
-
 -- Cities (with their province) and countries a customer's address names.
 CREATE TABLE Gn_Shahr (
    ShahrCode NVARCHAR(20) NOT NULL PRIMARY KEY,
-   Shahr NVARCHAR(200) NOT NULL,
-   Ostan NVARCHAR(200) NULL
-)
-GO
 
+   Shahr NVARCHAR(200) NOT NULL,
+
+   Ostan NVARCHAR(200) NULL,
+
+   OstanCode INT NULL)
+GO
 CREATE TABLE TaxCountry (
    Code INT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NOT NULL

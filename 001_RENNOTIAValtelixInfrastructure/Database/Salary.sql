@@ -724,11 +724,3 @@ END
 GO
 USE ValtelixPlusExtDbApp
 GO
--- Provinces and cities, as the service locations and correspondents join them.
-CREATE TABLE Gn_Shahr (
-   ShahrCode INT NOT NULL PRIMARY KEY,
-   Shahr NVARCHAR(200) NOT NULL,
-   OstanCode INT NULL,
-   Ostan NVARCHAR(200) NULL
-)
-GO

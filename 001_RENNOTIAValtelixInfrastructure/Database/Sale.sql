@@ -147,18 +147,6 @@ CREATE TABLE Sl_PosSystemOpenClose (
 
    Naghd_Inclose DECIMAL(28, 6) NULL)
 GO
--- Delivery zones and the points of their outline (ZoneRepository).
-CREATE TABLE Zone (
-   Code BIGINT NOT NULL PRIMARY KEY,
-   Name NVARCHAR(200) NOT NULL,
-   ShippingCost DECIMAL(28, 6) NULL,
-   CourierShare DECIMAL(28, 6) NULL,
-   CourierShareIsPercent BIT NULL,
-   Summary NVARCHAR(MAX) NULL,
-   ParentCode BIGINT NULL,
-   IsActive BIT NULL
-)
-GO
 CREATE TABLE ZonePoint (
    ZoneCode BIGINT NOT NULL,
    Lat REAL NULL,
@@ -178,7 +166,6 @@ CREATE TABLE Gn_Scales (
    BarcodeFormat INT NULL
 )
 GO
-
 -- Waiting lists (held sales, WaitingListRepository): the header, its product rows and their modifiers.
 CREATE TABLE ReserveHeader (
    Code BIGINT IDENTITY(1,1) PRIMARY KEY,
@@ -190,7 +177,6 @@ CREATE TABLE ReserveHeader (
    DateLocal NVARCHAR(10) NULL
 )
 GO
-
 CREATE TABLE ReserveDetails (
    Code BIGINT IDENTITY(1,1) PRIMARY KEY,
    ReserveCode BIGINT NOT NULL,
@@ -206,42 +192,43 @@ CREATE TABLE ReserveDetails (
    Toll DECIMAL(28, 6) NULL
 )
 GO
-
 CREATE TABLE Sl_WaitingListItem_ModifierDetail (
    WaitingListItemCode BIGINT NOT NULL,
    ModifierDetailCode SMALLINT NOT NULL,
    Price DECIMAL(28, 6) NULL
 )
 GO
-
 -- Value added tax (ValueAddedTaxRepository): tax types, their rates from a date on, the document types they apply to,
 -- and the default rates (CodeAmel 1 toll, 2 tax; Qty may carry a '%').
 CREATE TABLE Sl_Tax (
    Code INT NOT NULL PRIMARY KEY,
-   Name NVARCHAR(200) NOT NULL
-)
-GO
 
+   Name NVARCHAR(200) NOT NULL)
+GO
 CREATE TABLE Sl_DetailTax (
    Code INT IDENTITY(1,1) PRIMARY KEY,
-   CodeSl_Tax INT NOT NULL,
-   TaxValue DECIMAL(28, 6) NULL,
-   TollValue DECIMAL(28, 6) NULL,
-   FromDate DATETIME NULL
-)
-GO
 
+   CodeSl_Tax INT NOT NULL,
+
+   TaxValue DECIMAL(28, 6) NULL,
+
+   TollValue DECIMAL(28, 6) NULL,
+
+   FromDate DATETIME NULL)
+GO
 CREATE TABLE Sl_LinkTaxFacorType (
    CodeSl_Tax INT NOT NULL,
-   CodeFactorType INT NOT NULL
-)
-GO
 
+   CodeFactorType INT NOT NULL)
+GO
 CREATE TABLE Sl_DefaultElements (
    Code INT IDENTITY(1,1) PRIMARY KEY,
+
    CodeAmel INT NOT NULL,
+
    CodeSanadType INT NULL,
+
    SalMali SMALLINT NULL,
-   Qty NVARCHAR(50) NULL
-)
+
+   Qty NVARCHAR(50) NULL)
 GO

@@ -62,8 +62,6 @@ CREATE TABLE Kala (
    PropertyName3 NVARCHAR(100) NULL,
    PropertyName4 NVARCHAR(100) NULL,
    PropertyName5 NVARCHAR(100) NULL
-   TaxType INT NULL,
-   TaxInPrice BIT NULL
 )
 GO
 CREATE TABLE LinkKala_Unit (
@@ -258,36 +256,6 @@ CREATE TABLE Sl_KalaList (
    CodePartProperty BIGINT NULL,
    TakhfifAmount DECIMAL(28, 6) NULL,
    TakhfifType BIT NULL
-)
-GO
--- Tax rates a product's TaxType names.
-CREATE TABLE Sl_Tax (
-   Code INT NOT NULL PRIMARY KEY,
-   Name NVARCHAR(200) NOT NULL
-)
-GO
--- A tax type's rates from a date on, the document types it applies to, and the default rates (CodeAmel 1 toll,
--- 2 tax, Qty as a percent text) of a fiscal year or document type.
-CREATE TABLE Sl_DetailTax (
-   Code INT IDENTITY(1,1) PRIMARY KEY,
-   CodeSl_Tax INT NOT NULL,
-   FromDate DATETIME NULL,
-   TaxValue DECIMAL(18, 4) NULL,
-   TollValue DECIMAL(18, 4) NULL
-)
-GO
-CREATE TABLE Sl_LinkTaxFacorType (
-   CodeSl_Tax INT NOT NULL,
-   CodeFactorType INT NOT NULL,
-   PRIMARY KEY (CodeSl_Tax, CodeFactorType)
-)
-GO
-CREATE TABLE Sl_DefaultElements (
-   Code INT IDENTITY(1,1) PRIMARY KEY,
-   CodeAmel INT NOT NULL,
-   CodeSanadType INT NULL,
-   SalMali SMALLINT NULL,
-   Qty NVARCHAR(20) NULL
 )
 GO
 -- The tax office's units of measure, as the operator loads them; V_Tax_Units reads them.

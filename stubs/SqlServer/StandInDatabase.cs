@@ -59,8 +59,6 @@ internal sealed class StandInDatabase
         try
         {
             Exec(session, "CREATE TABLE IF NOT EXISTS __routines (name TEXT PRIMARY KEY COLLATE NOCASE, text TEXT)");
-            // The server's own column list (syscolumns: id is the table's OBJECT_ID, name the column's).
-            Exec(session, "CREATE VIEW IF NOT EXISTS syscolumns AS SELECT m.rowid AS id, p.name AS name FROM sqlite_master m JOIN pragma_table_info(m.name) p WHERE m.type = 'table'");
             foreach (var other in SchemaCatalogs())
                 if (!IsSelf(other)) Get(other);
             Attach(session);
