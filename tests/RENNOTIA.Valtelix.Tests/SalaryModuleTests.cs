@@ -40,6 +40,7 @@ using RENNOTIA.Valtelix.Application.Enums.Salary;
 using RENNOTIA.Valtelix.Application.Enums.Salary.WageFactor;
 using RENNOTIA.Valtelix.Application.Features.Salary.InsuranceDisk.Query;
 using RENNOTIA.Valtelix.Application.Features.Salary.TaxDisk.Queries;
+using RENNOTIA.Valtelix.Application.Features.Salary.BankDisk.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 using Xunit;
 
@@ -378,7 +379,7 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
     }
 
     /// <summary>Two people's receipts of 1403/06 in one workshop, gathered by a summary form of the given type.</summary>
-    private async Task<(long Form, Payroll First)> SummaryOfTwoAsync(string first, string second, byte type)
+    private async Task<(long Form, Payroll First, Payroll Second)> SummaryOfTwoAsync(string first, string second, byte type)
     {
         var one = await ReceiptPayrollAsync(first);
         var two = await ReceiptPayrollAsync(second);
@@ -396,7 +397,7 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
         var receipts = (await Ok(new GetAllWageReceiptQuery { Filter = "", Sort = "", WorkshopCode = one.Workshop, Year = 1403, Month = 6 })).Result.Select(x => x.Code).ToList();
         Assert.Equal(2, receipts.Count);
         var form = await Ok(new CreateSummaryFormCommand { Name = "Form of " + first, Year = 1403, Month = 6, Summary = "", Type = type, WorkshopCode = one.Workshop, WageReceiptCodes = receipts });
-        return (form, one);
+        return (form, one, two);
     }
 
     [Fact]
@@ -408,7 +409,7 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
             var code = await FactorAsync(latinName, latinName, WageFactorType.Ruling, isAmount: true);
             await Ok(new UpdateWageFactorCommand { Code = code, Name = latinName, Priority = code, HasInsurance = true, IsActive = true });
         }
-        var (form, first) = await SummaryOfTwoAsync("Parsa", "Roya", 1);
+        var (form, first, _) = await SummaryOfTwoAsync("Parsa", "Roya", 1);
 
         var disk = await Ok(new GetInsuranceDiskQuery { SummaryFormCode = form });
         // Base 10,000,000 and 20,000,000, housing 1,000,000 each, at 7% for the people's share.
@@ -422,9 +423,24 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
     [Fact]
     public async Task The_tax_disk_lists_a_summary_forms_receipts_and_people()
     {
-        var (form, _) = await SummaryOfTwoAsync("Shahin", "Taraneh", 2);
+        var (form, _, _) = await SummaryOfTwoAsync("Shahin", "Taraneh", 2);
         var disk = await Ok(new GetTaxDiskQuery { SummaryFormCode = form });
         Assert.Equal(new[] { 11_000_000L, 21_000_000L }, disk.ReceiptDetails.Result.Select(x => x.SumAmount).OrderBy(x => x));
         Assert.Equal(new[] { "Shahin", "Taraneh" }, disk.Personnels.Result.Select(x => x.FirstName).OrderBy(x => x));
+    }
+
+    [Fact]
+    public async Task The_bank_disk_pays_the_total_less_its_tax_and_needs_every_account_number()
+    {
+        var (form, first, second) = await SummaryOfTwoAsync("Vahid", "Zohreh", 2);
+        var query = new GetBankDiskQuery { SummaryFormCode = form, BankCode = 4, AccountNumber = "900", Date = "1403/06/31", FieldName = "TotalAmount" };
+        var error = await Assert.ThrowsAnyAsync<Exception>(() => _program.SendAsync(query));
+        Assert.Contains("اطلاعات شماره حساب کارمندان کامل نیست", error.Message);
+
+        foreach (var (p, account) in new[] { (first, "111"), (second, "222") })
+            await Ok(new UpdatePersonnelCommand { CorrespondentCode = p.Personnel, StartDateLocal = "1403/06/01", MaritalStatus = MaritalStatus.Married, Gender = 1, InsuranceNumber = "I" + p.Personnel, IncludeInTaxDisk = true, AccountNumber = account });
+        var disk = await Ok(query);
+        // 11,000,000 less 23,000 tax, and 21,000,000 less 953,000 (10% of what passes 10,000,000 after the 7% insurance).
+        Assert.Equal(new[] { "N 2 900 31024000", "111 10977000", "222 20047000" }, disk.FormatedList.OrderBy(x => x[0] == 'N' ? "" : x));
     }
 }
