@@ -677,7 +677,9 @@ internal sealed class TSqlTranslator
 
     private string TextAsNumber(ScalarExpression e, ScalarExpression other)
     {
-        if (e is not FunctionCall f || !TextFunctions.Contains(f.FunctionName.Value)) return Comparand(e);
+        bool IsText(ScalarExpression x) => x is FunctionCall f && TextFunctions.Contains(f.FunctionName.Value)
+            || x is SearchedCaseExpression c && c.WhenClauses.Any(w => IsText(w.ThenExpression));
+        if (!IsText(e)) return Comparand(e);
         var other0 = other is UnaryExpression u ? u.Expression : other;
         if (other0 is IntegerLiteral or NumericLiteral) return "CAST(" + Expr(e) + " AS NUMERIC)";
         if (other0 is VariableReference)

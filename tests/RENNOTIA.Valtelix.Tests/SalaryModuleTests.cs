@@ -202,6 +202,17 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(second.Ruling, Assert.Single(none.Result).Code);
         var people = await Ok(new GetPersonnelWithWageRulingItemsQuery { YearMonth = 140302, WorkshopCode = first.Workshop });
         Assert.Equal(first.Ruling, Assert.Single(people.Result).WageRulingCode);
+
+        // A ruling that ended in an earlier month is not found.
+        var old = await Ok(new GetWageRulingQuery { Code = second.Ruling });
+        await Ok(new UpdateWageRulingCommand
+        {
+            Code = second.Ruling, RulingNumber = old.RulingNumber, FromDateLocal = "1403/01/01", ToDateLocal = "1403/01/31", ContractCode = old.ContractCode, MaritalStatus = 2,
+            EducationTypeCode = old.EducationTypeCode, OrganizationalPositionCode = old.OrganizationalPositionCode ?? 0, InsuranceJobCode = old.InsuranceJobCode, WorkshopCode = second.Workshop,
+            ServiceLocationCode = second.ServiceLocation, EmploymentTypeCode = 1, InsuranceType = 2, ExemptionTypeCode = 1, CategoryCode = 1, ExceptionTypeCode = 1, BaseAmount = 11_000_000m, Summary = "", FieldOfStudy = ""
+        });
+        Assert.Empty((await Ok(new GetNoneReceiptWageRulingQuery { Filter = "", Sort = "", Year = 1403, Month = 2, WorkshopCode = second.Workshop })).Result);
+        Assert.Empty((await Ok(new GetPersonnelWithWageRulingItemsQuery { YearMonth = 140302, WorkshopCode = second.Workshop })).Result);
     }
 
     [Fact]
