@@ -263,9 +263,11 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
 
     private static int _nextFactor = 10;
 
-    /// <summary>A wage factor (HD_RevenueTypes): the program ships them and has no command that makes one.</summary>
+    /// <summary>A wage factor (HD_RevenueTypes), one a LatinName: the program ships them and has no command that makes one.</summary>
     private async Task<short> FactorAsync(string name, string latinName, WageFactorType type, bool isAmount = false)
     {
+        var existing = (await _program.QueryAsync<short>("SELECT Code FROM HD_RevenueTypes WHERE LatinName = @LatinName", new { LatinName = latinName })).ToList();
+        if (existing.Count > 0) return existing[0];
         var code = (short)Interlocked.Increment(ref _nextFactor);
         await _program.ExecuteAsync("INSERT INTO HD_RevenueTypes (Code, Name, LatinName, State, Priority, IsActive, IsAmount, IsDec, IsDay) VALUES (@Code, @Name, @LatinName, @State, @Code, 1, @IsAmount, 0, @IsDay)",
             new { Code = code, Name = name, LatinName = latinName, State = (int)type, IsAmount = isAmount, IsDay = !isAmount });
@@ -314,6 +316,20 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
         await Ok(new CreatePersonnelPerformanceCommand { Data = new[] { new PersonnelPerformanceParamDto { PersonnelCode = payroll.Personnel, WorkshopCode = payroll.Workshop, YearMonth = 140303, Type = overtime, Hour = 5 } } });
         var again = await Ok(new GetAllPersonnelPerformanceQuery { Filter = "", Sort = "", WorkshopCode = payroll.Workshop, Type = overtime });
         Assert.Equal((short?)5, Assert.Single(again.Result).Hour);
+    }
+
+    [Fact]
+    public async Task The_years_amount_is_the_years_factors_for_the_days_worked_in_the_year()
+    {
+        var payroll = await PayrollAsync("Farid", 10_000_000m);
+        var baseFactor = await FactorAsync("BaseAmount", "BaseAmount", WageFactorType.Ruling, isAmount: true);
+        await Ok(new UpdateWageFactorCommand { Code = baseFactor, Name = "BaseAmount", Priority = baseFactor, HasYearsEffect = true, HasInsurance = true, IsActive = true });
+        var days = await FactorAsync("Days worked", "QtyDayWork", WageFactorType.Performance);
+        await Ok(new CreatePersonnelPerformanceCommand { Data = new[] { new PersonnelPerformanceParamDto { PersonnelCode = payroll.Personnel, WorkshopCode = payroll.Workshop, YearMonth = 140301, Type = days, Day = 30 } } });
+
+        var amounts = await Ok(new CalculatePersonnelPerformanceQuery { YearMonth = 140312, WorkshopCode = payroll.Workshop, WageFactorLatinName = "YearsAmount" });
+        var daysOfYear = new System.Globalization.PersianCalendar().GetDaysInYear(1403);
+        Assert.Equal(Math.Round(10_000_000m * 30 / daysOfYear, 0), Assert.Single(amounts.Result).Amount);
     }
 
     /// <summary>A person with a ruling of 10,000,000 base and 1,000,000 housing, under the month's insurance rule and tax brackets.</summary>

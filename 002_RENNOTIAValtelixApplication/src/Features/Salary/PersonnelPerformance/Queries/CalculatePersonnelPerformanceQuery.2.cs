@@ -19,12 +19,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Que
 internal sealed partial class CalculatePersonnelPerformanceQueryHandler
     : IRequestHandler<CalculatePersonnelPerformanceQuery, BaseCommandResponse<ResultSet<PersonnelPerformanceAmountDto>>>
 {
-    private IUnitOfWorkContext unitOfWorkContext { get; set; }
-    private ITranslate translate { get; set; }
 
     private async Task<int> GetWorkingDaysAsync(short? year, long personnelCode, short qtyDayWorkTypeCode, long workshopCode, string startDateLocal)
     {
-        var workingDaysOfYearResult = await unitOfWorkContext.GetUnitOfWork().PersonnelPerformanceRepository.GetAllAsync(workshopCode, qtyDayWorkTypeCode, year, null, personnelCode, personnelCode);
+        var workingDaysOfYearResult = await _unitOfWorkContext.GetUnitOfWork().PersonnelPerformanceRepository.GetAllAsync(workshopCode, qtyDayWorkTypeCode, year, null, personnelCode, personnelCode);
         var workingDaysOfYear = workingDaysOfYearResult.Result;
 
         return workingDaysOfYear?.Where(x => x.YearMonth >= startDateLocal.Replace("/", "").Left(6).ToInt()).Sum(x => (int?)x.Day) ?? 0;
@@ -32,7 +30,7 @@ internal sealed partial class CalculatePersonnelPerformanceQueryHandler
 
     private async Task<long> GetPayedAmountAsync(short? year, long personnelCode, long workshopCode, string wageFactorLatinName, string startDateLocal)
     {
-        var wageReceiptsResult = await unitOfWorkContext.GetUnitOfWork().WageReceiptRepository.GetAllAsync(null, null, workshopCode, null, year, null, null, null, null, null, $"WHERE PersonnelCode={personnelCode}");
+        var wageReceiptsResult = await _unitOfWorkContext.GetUnitOfWork().WageReceiptRepository.GetAllAsync(null, null, workshopCode, null, year, null, null, null, null, null, $"WHERE PersonnelCode={personnelCode}");
         var wageReceipts = wageReceiptsResult.Result;
         return wageReceipts?.Where(x => x.YearMonth >= startDateLocal.Replace("/", "").Left(6).ToInt()).Sum(x => (wageFactorLatinName == "NewYearRewardAmount" ? x.NewYearRewardAmount : x.YearsAmount)) ?? 0;
     }
