@@ -40,6 +40,7 @@ using RENNOTIA.Valtelix.Application.Enums.Salary;
 using RENNOTIA.Valtelix.Application.Enums.Salary.WageFactor;
 using RENNOTIA.Valtelix.Application.Features.Salary.InsuranceDisk.Query;
 using RENNOTIA.Valtelix.Application.Features.Salary.TaxDisk.Queries;
+using RENNOTIA.Valtelix.Application.Features.Salary.BankDisk.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 using Xunit;
 
@@ -201,6 +202,17 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(second.Ruling, Assert.Single(none.Result).Code);
         var people = await Ok(new GetPersonnelWithWageRulingItemsQuery { YearMonth = 140302, WorkshopCode = first.Workshop });
         Assert.Equal(first.Ruling, Assert.Single(people.Result).WageRulingCode);
+
+        // A ruling that ended in an earlier month is not found.
+        var old = await Ok(new GetWageRulingQuery { Code = second.Ruling });
+        await Ok(new UpdateWageRulingCommand
+        {
+            Code = second.Ruling, RulingNumber = old.RulingNumber, FromDateLocal = "1403/01/01", ToDateLocal = "1403/01/31", ContractCode = old.ContractCode, MaritalStatus = 2,
+            EducationTypeCode = old.EducationTypeCode, OrganizationalPositionCode = old.OrganizationalPositionCode ?? 0, InsuranceJobCode = old.InsuranceJobCode, WorkshopCode = second.Workshop,
+            ServiceLocationCode = second.ServiceLocation, EmploymentTypeCode = 1, InsuranceType = 2, ExemptionTypeCode = 1, CategoryCode = 1, ExceptionTypeCode = 1, BaseAmount = 11_000_000m, Summary = "", FieldOfStudy = ""
+        });
+        Assert.Empty((await Ok(new GetNoneReceiptWageRulingQuery { Filter = "", Sort = "", Year = 1403, Month = 2, WorkshopCode = second.Workshop })).Result);
+        Assert.Empty((await Ok(new GetPersonnelWithWageRulingItemsQuery { YearMonth = 140302, WorkshopCode = second.Workshop })).Result);
     }
 
     [Fact]
@@ -251,9 +263,11 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
 
     private static int _nextFactor = 10;
 
-    /// <summary>A wage factor (HD_RevenueTypes): the program ships them and has no command that makes one.</summary>
+    /// <summary>A wage factor (HD_RevenueTypes), one a LatinName: the program ships them and has no command that makes one.</summary>
     private async Task<short> FactorAsync(string name, string latinName, WageFactorType type, bool isAmount = false)
     {
+        var existing = (await _program.QueryAsync<short>("SELECT Code FROM HD_RevenueTypes WHERE LatinName = @LatinName", new { LatinName = latinName })).ToList();
+        if (existing.Count > 0) return existing[0];
         var code = (short)Interlocked.Increment(ref _nextFactor);
         await _program.ExecuteAsync("INSERT INTO HD_RevenueTypes (Code, Name, LatinName, State, Priority, IsActive, IsAmount, IsDec, IsDay) VALUES (@Code, @Name, @LatinName, @State, @Code, 1, @IsAmount, 0, @IsDay)",
             new { Code = code, Name = name, LatinName = latinName, State = (int)type, IsAmount = isAmount, IsDay = !isAmount });
@@ -302,6 +316,20 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
         await Ok(new CreatePersonnelPerformanceCommand { Data = new[] { new PersonnelPerformanceParamDto { PersonnelCode = payroll.Personnel, WorkshopCode = payroll.Workshop, YearMonth = 140303, Type = overtime, Hour = 5 } } });
         var again = await Ok(new GetAllPersonnelPerformanceQuery { Filter = "", Sort = "", WorkshopCode = payroll.Workshop, Type = overtime });
         Assert.Equal((short?)5, Assert.Single(again.Result).Hour);
+    }
+
+    [Fact]
+    public async Task The_years_amount_is_the_years_factors_for_the_days_worked_in_the_year()
+    {
+        var payroll = await PayrollAsync("Farid", 10_000_000m);
+        var baseFactor = await FactorAsync("BaseAmount", "BaseAmount", WageFactorType.Ruling, isAmount: true);
+        await Ok(new UpdateWageFactorCommand { Code = baseFactor, Name = "BaseAmount", Priority = baseFactor, HasYearsEffect = true, HasInsurance = true, IsActive = true });
+        var days = await FactorAsync("Days worked", "QtyDayWork", WageFactorType.Performance);
+        await Ok(new CreatePersonnelPerformanceCommand { Data = new[] { new PersonnelPerformanceParamDto { PersonnelCode = payroll.Personnel, WorkshopCode = payroll.Workshop, YearMonth = 140301, Type = days, Day = 30 } } });
+
+        var amounts = await Ok(new CalculatePersonnelPerformanceQuery { YearMonth = 140312, WorkshopCode = payroll.Workshop, WageFactorLatinName = "YearsAmount" });
+        var daysOfYear = new System.Globalization.PersianCalendar().GetDaysInYear(1403);
+        Assert.Equal(Math.Round(10_000_000m * 30 / daysOfYear, 0), Assert.Single(amounts.Result).Amount);
     }
 
     /// <summary>A person with a ruling of 10,000,000 base and 1,000,000 housing, under the month's insurance rule and tax brackets.</summary>
@@ -378,7 +406,7 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
     }
 
     /// <summary>Two people's receipts of 1403/06 in one workshop, gathered by a summary form of the given type.</summary>
-    private async Task<(long Form, Payroll First)> SummaryOfTwoAsync(string first, string second, byte type)
+    private async Task<(long Form, Payroll First, Payroll Second)> SummaryOfTwoAsync(string first, string second, byte type)
     {
         var one = await ReceiptPayrollAsync(first);
         var two = await ReceiptPayrollAsync(second);
@@ -396,7 +424,7 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
         var receipts = (await Ok(new GetAllWageReceiptQuery { Filter = "", Sort = "", WorkshopCode = one.Workshop, Year = 1403, Month = 6 })).Result.Select(x => x.Code).ToList();
         Assert.Equal(2, receipts.Count);
         var form = await Ok(new CreateSummaryFormCommand { Name = "Form of " + first, Year = 1403, Month = 6, Summary = "", Type = type, WorkshopCode = one.Workshop, WageReceiptCodes = receipts });
-        return (form, one);
+        return (form, one, two);
     }
 
     [Fact]
@@ -408,7 +436,7 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
             var code = await FactorAsync(latinName, latinName, WageFactorType.Ruling, isAmount: true);
             await Ok(new UpdateWageFactorCommand { Code = code, Name = latinName, Priority = code, HasInsurance = true, IsActive = true });
         }
-        var (form, first) = await SummaryOfTwoAsync("Parsa", "Roya", 1);
+        var (form, first, _) = await SummaryOfTwoAsync("Parsa", "Roya", 1);
 
         var disk = await Ok(new GetInsuranceDiskQuery { SummaryFormCode = form });
         // Base 10,000,000 and 20,000,000, housing 1,000,000 each, at 7% for the people's share.
@@ -422,9 +450,24 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
     [Fact]
     public async Task The_tax_disk_lists_a_summary_forms_receipts_and_people()
     {
-        var (form, _) = await SummaryOfTwoAsync("Shahin", "Taraneh", 2);
+        var (form, _, _) = await SummaryOfTwoAsync("Shahin", "Taraneh", 2);
         var disk = await Ok(new GetTaxDiskQuery { SummaryFormCode = form });
         Assert.Equal(new[] { 11_000_000L, 21_000_000L }, disk.ReceiptDetails.Result.Select(x => x.SumAmount).OrderBy(x => x));
         Assert.Equal(new[] { "Shahin", "Taraneh" }, disk.Personnels.Result.Select(x => x.FirstName).OrderBy(x => x));
+    }
+
+    [Fact]
+    public async Task The_bank_disk_pays_the_total_less_its_tax_and_needs_every_account_number()
+    {
+        var (form, first, second) = await SummaryOfTwoAsync("Vahid", "Zohreh", 2);
+        var query = new GetBankDiskQuery { SummaryFormCode = form, BankCode = 4, AccountNumber = "900", Date = "1403/06/31", FieldName = "TotalAmount" };
+        var error = await Assert.ThrowsAnyAsync<Exception>(() => _program.SendAsync(query));
+        Assert.Contains("اطلاعات شماره حساب کارمندان کامل نیست", error.Message);
+
+        foreach (var (p, account) in new[] { (first, "111"), (second, "222") })
+            await Ok(new UpdatePersonnelCommand { CorrespondentCode = p.Personnel, StartDateLocal = "1403/06/01", MaritalStatus = MaritalStatus.Married, Gender = 1, InsuranceNumber = "I" + p.Personnel, IncludeInTaxDisk = true, AccountNumber = account });
+        var disk = await Ok(query);
+        // 11,000,000 less 23,000 tax, and 21,000,000 less 953,000 (10% of what passes 10,000,000 after the 7% insurance).
+        Assert.Equal(new[] { "N 2 900 31024000", "111 10977000", "222 20047000" }, disk.FormatedList.OrderBy(x => x[0] == 'N' ? "" : x));
     }
 }
