@@ -197,6 +197,18 @@ CREATE TABLE Gn_Attachs (
 )
 GO
 
+CREATE TABLE Hs_CommercialBook (
+   Code INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+   FromDate NVARCHAR(10) NULL,
+   ToDate NVARCHAR(10) NULL,
+   TrackingNo NVARCHAR(50) NULL,
+   Description NVARCHAR(MAX) NULL,
+   GroupedBy INT NULL,
+   XlsData VARBINARY(MAX) NULL,
+   IsUpdated BIT NULL
+)
+GO
+
 CREATE TABLE HS_SanadTypes (
    Code INT NOT NULL PRIMARY KEY,
    Name NVARCHAR(100) NOT NULL

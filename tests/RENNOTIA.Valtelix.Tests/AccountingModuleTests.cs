@@ -12,6 +12,9 @@ using RENNOTIA.Valtelix.Application.Enums.Accounting;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Core.Document;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Account.Command;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Article.Queries;
+using RENNOTIA.Valtelix.Application.Features.Accounting.CommercialBook.Command;
+using RENNOTIA.Valtelix.Application.Features.Accounting.CommercialBook.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.CommercialBook.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Queries;
@@ -72,25 +75,25 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
     {
         await SignInAsync();
         await EnsureChartAsync();
-        await OkAsync(new CreateGroupAccountCommand { Code = 2, Name = "Liabilities", LatinName = "Liab" });
-        await OkAsync(new CreateLedgerAccountCommand { Code = 21, GroupAccountCode = 2, Name = "Payables" });
-        await OkAsync(new CreateSubsidiaryAccountCommand { Code = 2101, LedgerAccountCode = 21, Name = "Suppliers", DetailAccountGroupCodes = [] });
+        await OkAsync(new CreateGroupAccountCommand { Code = 3, Name = "Equity", LatinName = "Eq" });
+        await OkAsync(new CreateLedgerAccountCommand { Code = 31, GroupAccountCode = 3, Name = "Capital" });
+        await OkAsync(new CreateSubsidiaryAccountCommand { Code = 3101, LedgerAccountCode = 31, Name = "Owners", DetailAccountGroupCodes = [] });
 
         var groups = (await OkAsync(new GetAllGroupAccountQuery { PageNo = -1 })).Result.ToDictionary(x => x.Code);
-        Assert.Equal("Liabilities", groups[2].Name);
+        Assert.Equal("Equity", groups[3].Name);
         Assert.Equal(1, groups[1].ChildCount);
-        Assert.Equal("Liab", (await OkAsync(new GetGroupAccountQuery { Code = 2 })).LatinName);
+        Assert.Equal("Eq", (await OkAsync(new GetGroupAccountQuery { Code = 3 })).LatinName);
 
-        var ledgers = (await OkAsync(new GetAllLedgerAccountQuery { GroupCode = 2, PageNo = -1 })).Result;
-        Assert.Equal(21, Assert.Single(ledgers).Code);
+        var ledgers = (await OkAsync(new GetAllLedgerAccountQuery { GroupCode = 3, PageNo = -1 })).Result;
+        Assert.Equal(31, Assert.Single(ledgers).Code);
 
         var subsidiaries = (await OkAsync(new GetAllSubsidiaryAccountQuery { PageNo = -1 })).Result.Select(x => x.Code).ToList();
         Assert.Contains(1101L, subsidiaries);
-        Assert.Contains(2101L, subsidiaries);
+        Assert.Contains(3101L, subsidiaries);
 
         // The validator: a ledger whose code does not start with its group's code.
         var refused = await Assert.ThrowsAsync<ValidationException>(() =>
-            _program.SendAsync(new CreateLedgerAccountCommand { Code = 31, GroupAccountCode = 2, Name = "Wrong" }));
+            _program.SendAsync(new CreateLedgerAccountCommand { Code = 41, GroupAccountCode = 3, Name = "Wrong" }));
         Assert.Contains("کد حساب کل باید با کد گروه مرتبط با آن شروع شود", refused.Message);
     }
 
@@ -249,14 +252,15 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         await SignInAsync();
         await EnsureDocumentsAsync();
 
-        var cash = (await OkAsync(new GetAllArticleQuery { SubsidiaryAccountCodes = [1101], FromFiscalYear = 1403, ToFiscalYear = 1403, PageNo = -1 })).Result.ToList();
+        var cash = (await OkAsync(new GetAllArticleQuery { SubsidiaryAccountCodes = [1101], FromFiscalYear = 1403, ToFiscalYear = 1403, FromNumber = 1, ToNumber = 2, PageNo = -1 })).Result.ToList();
         Assert.Equal([1L, 2L], cash.Select(x => x.DocumentNumber).OrderBy(x => x));
         Assert.Equal(1250m, cash.Sum(x => x.Debit));
 
         var footer = await OkAsync(new GetAllArticleActionQuery { ActionFooter = "Debit=SUM,Credit=SUM", FromFiscalYear = 1403, ToFiscalYear = 1403, FromNumber = 1, ToNumber = 2, SubsidiaryAccountCodes = [1101, 2101] });
         Assert.Equal(1250m, footer.Debit);
         Assert.Equal(1250m, footer.Credit);
-        Assert.Equal(2, await OkAsync(new GetArticleCountQuery { Account = new AccountParamDto { SubsidiaryCode = 1101 } }));
+        var everyCash = (await OkAsync(new GetAllArticleQuery { SubsidiaryAccountCodes = [1101], PageNo = -1 })).Result;
+        Assert.Equal(everyCash.Count(), await OkAsync(new GetArticleCountQuery { Account = new AccountParamDto { SubsidiaryCode = 1101 } }));
 
         // Turnover by group over documents 1 and 2: only the certain one when only certain ones are asked for.
         var all = (await OkAsync(new GetGroupAccountTurnoverQuery { Types = [AccDocumentType.Normal], FromNumber = 1, ToNumber = 2, PageNo = -1 })).Result.ToDictionary(x => x.Code);
@@ -284,5 +288,37 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new TransferAccountCommand
             { FromAccount = new AccountParamDto { SubsidiaryCode = 2101 }, ToAccount = new AccountParamDto { SubsidiaryCode = 1103 } }));
         Assert.Contains("قطعی و یا نهایی شده است امکان انتقال وجود ندارد", refused.Message);
+    }
+
+    [Fact]
+    public async Task Commercial_books_are_made_changed_confirmed_and_deleted_and_a_period_is_made_certain()
+    {
+        await SignInAsync();
+        await EnsureDocumentsAsync();
+        await OkAsync(new CreateCommercialBookCommand { FromDate = "1403/01/01", ToDate = "1403/03/31", TrackingNo = "T-1", Description = "spring", GroupedBy = 1 });
+        await OkAsync(new CreateCommercialBookCommand { FromDate = "1403/04/01", ToDate = "1403/06/31", TrackingNo = "T-2", Description = "summer", GroupedBy = 1 });
+        var books = (await OkAsync(new GetAllCommercialBookQuery { PageNo = -1 })).Result.ToDictionary(x => x.TrackingNo);
+        var spring = books["T-1"];
+        var summer = books["T-2"];
+
+        await OkAsync(new UpdateCommercialBookCommand { CommercialBookIn = new() { Code = summer.Code, FromDate = "1403/04/01", ToDate = "1403/06/31", TrackingNo = "T-2b", Description = "summer", GroupedBy = 1 } });
+        await OkAsync(new ConfirmCommercialBookCommand { Code = spring.Code });
+        var confirmed = (await OkAsync(new GetAllCommercialBookQuery { State = 1, PageNo = -1 })).Result;
+        Assert.Equal("T-1", Assert.Single(confirmed).TrackingNo);
+
+        // A confirmed book stays; once its confirmation is taken back it goes.
+        await Assert.ThrowsAsync<ApplicationException>(() => _program.SendAsync(new DeleteCommercialBookCommand { Code = spring.Code }));
+        await OkAsync(new RetConfirmCommercialBookCommand { Code = spring.Code });
+        await OkAsync(new DeleteCommercialBookCommand { Code = spring.Code });
+        Assert.Equal("T-2b", Assert.Single((await OkAsync(new GetAllCommercialBookQuery { PageNo = -1 })).Result).TrackingNo);
+
+        // The period's documents become certain (document 10 is dated 1403/05/11).
+        await OkAsync(Document(10, 70, new DateTime(2024, 8, 1)));
+        await OkAsync(new ConfirmDocCommercialBookCommand { FiscalYear = 1403, FromDate = "1403/05/01", ToDate = "1403/05/31" });
+        Assert.Equal(DocumentState.Certain, (await OkAsync(new GetDocumentQuery { Number = 10, FiscalYear = 1403 })).State);
+        Assert.Equal(DocumentState.Temp, (await OkAsync(new GetDocumentQuery { Number = 1, FiscalYear = 1403 })).State);
+
+        var invalid = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new UpdateCommercialBookCommand { CommercialBookIn = new() { Code = summer.Code, FromDate = "x", ToDate = "1403/06/31" } }));
+        Assert.Contains("تاریخ شروع معتبر نیست", invalid.Message);
     }
 }

@@ -2,6 +2,9 @@ using FluentValidation;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Domain.Dtos.Accounting;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.CommercialBook;
 using RENNOTIA.Valtelix.Application.Responses;
 using Utils;
@@ -31,5 +34,26 @@ public sealed class CommercialBookCommandValidator : AbstractValidator<UpdateCom
             if (!c.CommercialBookIn.ToDate.IsValidDate())
                 context.AddFailure(translate.GetValue("تاریخ اتمام معتبر نیست"));
         });
+    }
+}
+
+internal sealed class UpdateCommercialBookCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate) : IRequestHandler<UpdateCommercialBookCommand, BaseCommandResponse<bool>>
+{
+    public async Task<BaseCommandResponse<bool>> Handle(UpdateCommercialBookCommand request, CancellationToken cancellationToken)
+    {
+        // The book's fields come in CommercialBookIn, as the validator reads them.
+        var book = request.CommercialBookIn;
+        await unitOfWorkContext.GetUnitOfWork().CommercialBookRepository.UpdateAsync(new CommercialBookInfo
+        {
+            Code = book.Code,
+            FromDate = book.FromDate,
+            ToDate = book.ToDate,
+            TrackingNo = book.TrackingNo,
+            Description = book.Description,
+            GroupedBy = book.GroupedBy,
+            XlsData = book.XlsData
+        });
+
+        return new BaseCommandResponse<bool> { Data = true, Message = translate.CreateCommercialBookWasSuccessful };
     }
 }
