@@ -16,6 +16,7 @@ using RENNOTIA.Valtelix.Application.Features.Accounting.CommercialBook.Command;
 using RENNOTIA.Valtelix.Application.Features.Accounting.CommercialBook.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.CommercialBook.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
+using RENNOTIA.Valtelix.Application.Features.Accounting.EndYearOperation.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Commands;
@@ -320,5 +321,25 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
 
         var invalid = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new UpdateCommercialBookCommand { CommercialBookIn = new() { Code = summer.Code, FromDate = "x", ToDate = "1403/06/31" } }));
         Assert.Contains("تاریخ شروع معتبر نیست", invalid.Message);
+    }
+
+    [Fact]
+    public async Task The_years_opening_and_closing_documents_articles_are_listed_apart()
+    {
+        await SignInAsync();
+        await EnsureDocumentsAsync();
+        var opening = Document(20, 500, new DateTime(2024, 3, 20));
+        opening.Type = AccDocumentType.Opening;
+        await OkAsync(opening);
+        var closing = Document(21, 300, new DateTime(2025, 3, 19));
+        closing.Type = AccDocumentType.Closing;
+        await OkAsync(closing);
+
+        var openingArticles = (await OkAsync(new OpeningDocumentQuery { PageNo = -1 })).Result.ToList();
+        Assert.Equal(2, openingArticles.Count);
+        Assert.All(openingArticles, x => Assert.Equal(20, x.DocumentNumber));
+        var closingArticles = (await OkAsync(new ClosingDocumentQuery { PageNo = -1 })).Result.ToList();
+        Assert.Equal(300m, closingArticles.Sum(x => x.Credit));
+        Assert.All(closingArticles, x => Assert.Equal(21, x.DocumentNumber));
     }
 }
