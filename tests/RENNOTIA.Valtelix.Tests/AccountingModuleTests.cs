@@ -15,6 +15,7 @@ using RENNOTIA.Valtelix.Application.Features.Accounting.Article.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.CommercialBook.Command;
 using RENNOTIA.Valtelix.Application.Features.Accounting.CommercialBook.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.CommercialBook.Queries;
+using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.EndYearOperation.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Commands;
@@ -341,5 +342,29 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         var closingArticles = (await OkAsync(new ClosingDocumentQuery { PageNo = -1 })).Result.ToList();
         Assert.Equal(300m, closingArticles.Sum(x => x.Credit));
         Assert.All(closingArticles, x => Assert.Equal(21, x.DocumentNumber));
+    }
+
+    [Fact]
+    public async Task A_documents_articles_are_replaced_by_its_installments()
+    {
+        await SignInAsync();
+        await EnsureDocumentsAsync();
+        await OkAsync(Document(30, 600, new DateTime(2024, 7, 1)));
+
+        await OkAsync(new UpdateInstallmentDocumentCommand
+        {
+            Number = 30,
+            FiscalYear = 1403,
+            Installments =
+            [
+                new DocumentItemParamDto { Index = 1, Summary = "cash in", Debit = 600, Credit = 0, CurrencyTypeCode = 1, Account = new AccountParamDto { SubsidiaryCode = 1101 } },
+                new DocumentItemParamDto { Index = 2, Summary = "first installment", Debit = 0, Credit = 200, CurrencyTypeCode = 1, Account = new AccountParamDto { SubsidiaryCode = 2101 } },
+                new DocumentItemParamDto { Index = 3, Summary = "second installment", Debit = 0, Credit = 400, CurrencyTypeCode = 1, Account = new AccountParamDto { SubsidiaryCode = 2101 } }
+            ]
+        });
+
+        var read = await OkAsync(new GetDocumentQuery { Number = 30, FiscalYear = 1403 });
+        Assert.Equal(["cash in", "first installment", "second installment"], read.Items!.OrderBy(x => x.Index).Select(x => x.Summary));
+        Assert.Equal("Document 30", read.Summary);
     }
 }

@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using RENNOTIA.Valtelix.Domain.Enums;
 using Utils;
@@ -42,6 +43,9 @@ namespace RENNOTIA.Valtelix.Domain.Entities.Accounting
         /// An edit of the stored document currentNumber: only the header fields an edit may change
         /// and the articles.
         /// </summary>
+        /// <summary>For reading a stored document (the log's before-and-after of an edit).</summary>
+        private Document() { }
+
         public Document(long currentNumber, long number, long dailyCode, long referenceCode, DateTime date,
                         string? summary, short fiscalYear)
         {
@@ -54,30 +58,47 @@ namespace RENNOTIA.Valtelix.Domain.Entities.Accounting
             FiscalYear = fiscalYear;
         }
 
+        [Key, Column("Code")]
         public long Number { get; set; }
+        [NotMapped]
         public long CurrentNumber { get; set; }
+        [Key, Column("SalMali")]
         public short FiscalYear { get; set; }
         public long DailyCode { get; set; }
+        [Column("AtfCode")]
         public long ReferenceCode { get; set; }
+        [Column("FariiCode")]
         public string? SecondaryCode { get; set; }
+        [Column("Doc_name")]
         public string? Summary { get; set; }
+        [Column("Doc_DateM")]
         public DateTime Date { get; set; }
+        [Column("Reg_DateM")]
         public DateTime RegDate { get; set; }
         /// <summary>
         /// The date as the user's calendar shows it, stored in Doc_Date.
         /// </summary>
+        [Column("Doc_Date")]
         public string DateLocal => Date.GetSystemDate();
+        [NotMapped]
         public short State { get; set; }
         /// <summary>
         /// Certain (Gatee) for a certain or final document.
         /// </summary>
+        [Column("Gatee")]
         public bool IsCertain => State >= 3;
+        [Column("CodeSanadType")]
         public long Type { get; set; }
+        [Column("SaderKonandeh")]
         public string? IssuerUsername { get; set; }
+        [Column("TaiidKonandeh")]
         public string? FinalizerUsername { get; set; }
+        [Column("SystemSanad")]
         public SystemModule IssuerSystem { get; set; }
+        [Column("CodeOwnerShobeh")]
         public long? BranchCode { get; set; }
 
+        [NotMapped]
         public IReadOnlyList<DocumentItem> Items => _items;
 
         /// <summary>
