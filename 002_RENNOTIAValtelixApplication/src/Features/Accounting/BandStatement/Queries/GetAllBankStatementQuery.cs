@@ -1,4 +1,5 @@
 using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.BankStatement;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
@@ -11,5 +12,16 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.BandStatement.Querie
     public class GetAllBankStatementQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<BankStatementDto>>>
     {
 
+    }
+
+
+    internal sealed class GetAllBankStatementQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetAllBankStatementQuery, BaseCommandResponse<ResultSet<BankStatementDto>>>
+    {
+        public async Task<BaseCommandResponse<ResultSet<BankStatementDto>>> Handle(GetAllBankStatementQuery request, CancellationToken cancellationToken)
+        {
+            var result = await unitOfWorkContext.GetUnitOfWork().BankStatementRepository.GetAllAsync(request.Filter, request.Sort, request.PageNo);
+
+            return new BaseCommandResponse<ResultSet<BankStatementDto>> { Data = result };
+        }
     }
 }

@@ -1,4 +1,6 @@
 using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using Utils;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Article;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.BankStatement;
 using RENNOTIA.Valtelix.Application.Models;
@@ -21,4 +23,18 @@ public class GetBankStatementItemActionQuery : ActionFooterModel, IRequest<BaseC
     /// </summary>
     public bool? HasBankDiscrepancyLink { get; set; }
     public string SelectionCriteria { get; set; }
+}
+
+internal sealed class GetBankStatementItemActionQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetBankStatementItemActionQuery, BaseCommandResponse<BankStatementItemActionDto>>
+{
+    public async Task<BaseCommandResponse<BankStatementItemActionDto>> Handle(GetBankStatementItemActionQuery request, CancellationToken cancellationToken)
+    {
+        // The footer of the statement's items: the same selection as the item list.
+        var result = await unitOfWorkContext.GetUnitOfWork().BankStatementRepository.GetItemActionAsync(
+            request.ActionFooter,
+            request.FromDateLocal.GetSystemDate(defaultDate: default), request.ToDateLocal.GetSystemDate(defaultDate: default),
+            request.BankStatementCode, request.HasBankDiscrepancyLink, request.SelectionCriteria, request.Filter);
+
+        return new BaseCommandResponse<BankStatementItemActionDto> { Data = result };
+    }
 }

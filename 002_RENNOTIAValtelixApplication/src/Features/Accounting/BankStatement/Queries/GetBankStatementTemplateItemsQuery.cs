@@ -1,4 +1,5 @@
 using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 
@@ -9,4 +10,14 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.BankStatement.Querie
 /// </summary>
 public class GetBankStatementTemplateItemsQuery : IRequest<BaseCommandResponse<ResultSet<CodeNameModel>>>
 {
+}
+
+internal sealed class GetBankStatementTemplateItemsQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetBankStatementTemplateItemsQuery, BaseCommandResponse<ResultSet<CodeNameModel>>>
+{
+    public async Task<BaseCommandResponse<ResultSet<CodeNameModel>>> Handle(GetBankStatementTemplateItemsQuery request, CancellationToken cancellationToken)
+    {
+        var result = await unitOfWorkContext.GetUnitOfWork().BankStatementRepository.GetTemplateItemsAsync();
+
+        return new BaseCommandResponse<ResultSet<CodeNameModel>> { Data = result };
+    }
 }
