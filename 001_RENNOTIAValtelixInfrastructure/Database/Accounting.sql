@@ -209,6 +209,41 @@ CREATE TABLE Hs_CommercialBook (
 )
 GO
 
+-- Bank statements (reconciliation): the statement, its lines and the statement file templates.
+CREATE TABLE Hs_ConfilictBank (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   Tafsil_bank BIGINT NULL,
+   Code_Moain BIGINT NULL,
+   Start_DateM DATETIME NULL,
+   Reg_DateM DATETIME NULL,
+   Mandeh_Last DECIMAL(28, 6) NULL,
+   IsOnlyFile BIT NULL,
+   OrderDesc BIT NULL,
+   PatternCode BIGINT NULL,
+   Webservices_Url NVARCHAR(500) NULL
+)
+GO
+
+CREATE TABLE Hs_confilict_Riz (
+   CodeRiz BIGINT NOT NULL PRIMARY KEY,
+   Confilictbank_ref BIGINT NOT NULL,
+   Radif INT NULL,
+   Summery NVARCHAR(MAX) NULL,
+   Debit DECIMAL(28, 6) NULL,
+   Credit DECIMAL(28, 6) NULL,
+   Mandeh DECIMAL(28, 6) NULL,
+   CodePeigiri NVARCHAR(50) NULL,
+   DatePeigiriM DATETIME NULL,
+   Description NVARCHAR(MAX) NULL
+)
+GO
+
+CREATE TABLE Hs_ConfilictBank_Patern (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NULL
+)
+GO
+
 CREATE TABLE HS_SanadTypes (
    Code INT NOT NULL PRIMARY KEY,
    Name NVARCHAR(100) NOT NULL
@@ -223,6 +258,7 @@ GO
 
 CREATE TABLE Hs_LinkConfilict (
    Link_Daftar BIGINT NULL,
+   Link_list BIGINT NULL,
    DateLinkM DATETIME NULL,
    CodeLink BIGINT NULL
 )

@@ -12,6 +12,9 @@ using RENNOTIA.Valtelix.Application.Enums.Accounting;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Core.Document;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Account.Command;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Article.Queries;
+using RENNOTIA.Valtelix.Application.Features.Accounting.BandStatement.Queries;
+using RENNOTIA.Valtelix.Application.Features.Accounting.BankStatement.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.BankStatement.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.CommercialBook.Command;
 using RENNOTIA.Valtelix.Application.Features.Accounting.CommercialBook.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.CommercialBook.Queries;
@@ -366,5 +369,24 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         var read = await OkAsync(new GetDocumentQuery { Number = 30, FiscalYear = 1403 });
         Assert.Equal(["cash in", "first installment", "second installment"], read.Items!.OrderBy(x => x.Index).Select(x => x.Summary));
         Assert.Equal("Document 30", read.Summary);
+    }
+
+    [Fact]
+    public async Task Bank_statements_are_made_listed_and_read()
+    {
+        await SignInAsync();
+        await EnsureChartAsync();
+        var banks = await OkAsync(new CreateDetailAccountGroupCommand { Id = "107", Name = "Banks", Level = DetailAccountLevel.D });
+        var bank = await OkAsync(new CreateDetailAccountCommand { GroupCode = banks.Code, Name = "City bank", CurrencyTypeCode = 1 });
+
+        await OkAsync(new CreateBankStatementCommand { SubsidiaryAccountCode = 1101, BankDetailAccountCode = bank.Code, StartDateLocal = "1403/01/01" });
+        await OkAsync(new CreateBankStatementCommand { SubsidiaryAccountCode = 1101, BankDetailAccountCode = bank.Code, StartDateLocal = "1403/07/01" });
+
+        var statements = (await OkAsync(new GetAllBankStatementQuery { PageNo = -1 })).Result.Where(x => x.BankDetailAccountCode == bank.Code).ToList();
+        Assert.Equal(2, statements.Count);
+        var read = await OkAsync(new GetBankStatementQuery { Code = statements[0].Code });
+        Assert.Equal("City bank", read.BankDetailAccountName);
+        Assert.Equal("Cash", read.SubsidiaryAccountName);
+        Assert.Empty((await OkAsync(new GetBankStatementTemplateItemsQuery())).Result);
     }
 }
