@@ -7,6 +7,7 @@ using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccount.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Queries;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account.Params;
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.BankStatement;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
 using RENNOTIA.Valtelix.Application.Enums.Accounting;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Core.Document;
@@ -372,7 +373,7 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
-    public async Task Bank_statements_are_made_listed_and_read()
+    public async Task Bank_statements_are_made_and_read_and_their_lines_matched_with_articles()
     {
         await SignInAsync();
         await EnsureChartAsync();
@@ -388,5 +389,19 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         Assert.Equal("City bank", read.BankDetailAccountName);
         Assert.Equal("Cash", read.SubsidiaryAccountName);
         Assert.Empty((await OkAsync(new GetBankStatementTemplateItemsQuery())).Result);
+
+        // A statement line matched with a document article, then the match taken back.
+        await EnsureDocumentsAsync();
+        await OkAsync(new AddBankStatementItemCommand { BankStatementCode = read.Code, StartDateLocal = "1403/01/01", Items =
+            [new BankStatementItemParamDto { Index = 1, TrackingDateLocal = "1403/02/12", Debit = 0, Credit = 1000, Balance = 1000, Summary = "deposit", TrackingCode = "D1", Description = "" }] });
+        var line = Assert.Single((await OkAsync(new GetAllBankStatementItemQuery { BankStatementCode = read.Code, PageNo = -1 })).Result);
+        var article = (await OkAsync(new GetDocumentQuery { Number = 1, FiscalYear = 1403 })).Items!.Single(x => x.SubsidiaryAccountCode == 1101);
+        await OkAsync(new CreateBankStatementDiscrepancyLinkCommand { BankStatementCode = read.Code, ArticleCodes = [article.Code], BankStatementItemCodes = [line.Code], IsTwoWay = true });
+        var linked = Assert.Single((await OkAsync(new GetAllBankStatementItemQuery { BankStatementCode = read.Code, PageNo = -1 })).Result);
+        Assert.NotNull(linked.BankDiscrepancyLinkCode);
+        Assert.Equal(2, (await _program.QueryAsync<long>("SELECT CodeLink FROM Hs_LinkConfilict WHERE CodeLink = @Code", new { Code = linked.BankDiscrepancyLinkCode })).Count());
+
+        await OkAsync(new DeleteBankStatementDiscrepancyLinkCommand { BankStatementCode = read.Code, LinkCodes = [linked.BankDiscrepancyLinkCode!.Value] });
+        Assert.Null(Assert.Single((await OkAsync(new GetAllBankStatementItemQuery { BankStatementCode = read.Code, PageNo = -1 })).Result).BankDiscrepancyLinkCode);
     }
 }
