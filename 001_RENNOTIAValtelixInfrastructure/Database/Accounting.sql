@@ -1,5 +1,5 @@
--- Accounting.sql: the Accounting module's objects that the issue-22 routes read - accounting documents (TblSanad, NoteSanad:
--- the fiscal-year delete check and the document headers), detail and subsidiary accounts (joined by the shopping center and store lists).
+-- Accounting.sql: the Accounting module's objects - chart of accounts (groups, ledgers, subsidiaries, detail groups and detail accounts),
+-- documents and their articles, standard descriptions, coding lengths, commercial books, bank statements, and the module's routines.
 
 CREATE TABLE TblSanad (
    Code BIGINT NOT NULL,
