@@ -1,5 +1,5 @@
--- Accounting.sql: the Accounting module's objects that the issue-22 routes read - accounting documents (TblSanad, NoteSanad:
--- the fiscal-year delete check and the document headers), detail and subsidiary accounts (joined by the shopping center and store lists).
+-- Accounting.sql: the Accounting module's objects - chart of accounts (groups, ledgers, subsidiaries, detail groups and detail accounts),
+-- documents and their articles, standard descriptions, coding lengths, commercial books, bank statements, and the module's routines.
 
 CREATE TABLE TblSanad (
    Code BIGINT NOT NULL,
@@ -202,6 +202,53 @@ CREATE TABLE Gn_Attachs (
 
    AttachData VARBINARY(MAX) NULL)
 GO
+CREATE TABLE Hs_CommercialBook (
+   Code INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+   FromDate NVARCHAR(10) NULL,
+   ToDate NVARCHAR(10) NULL,
+   TrackingNo NVARCHAR(50) NULL,
+   Description NVARCHAR(MAX) NULL,
+   GroupedBy INT NULL,
+   XlsData VARBINARY(MAX) NULL,
+   IsUpdated BIT NULL
+)
+GO
+
+-- Bank statements (reconciliation): the statement, its lines and the statement file templates.
+CREATE TABLE Hs_ConfilictBank (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   Tafsil_bank BIGINT NULL,
+   Code_Moain BIGINT NULL,
+   Start_DateM DATETIME NULL,
+   Reg_DateM DATETIME NULL,
+   Mandeh_Last DECIMAL(28, 6) NULL,
+   IsOnlyFile BIT NULL,
+   OrderDesc BIT NULL,
+   PatternCode BIGINT NULL,
+   Webservices_Url NVARCHAR(500) NULL
+)
+GO
+
+CREATE TABLE Hs_confilict_Riz (
+   CodeRiz BIGINT NOT NULL PRIMARY KEY,
+   Confilictbank_ref BIGINT NOT NULL,
+   Radif INT NULL,
+   Summery NVARCHAR(MAX) NULL,
+   Debit DECIMAL(28, 6) NULL,
+   Credit DECIMAL(28, 6) NULL,
+   Mandeh DECIMAL(28, 6) NULL,
+   CodePeigiri NVARCHAR(50) NULL,
+   DatePeigiriM DATETIME NULL,
+   Description NVARCHAR(MAX) NULL
+)
+GO
+
+CREATE TABLE Hs_ConfilictBank_Patern (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NULL
+)
+GO
+
 CREATE TABLE HS_SanadTypes (
    Code INT NOT NULL PRIMARY KEY,
    Name NVARCHAR(100) NOT NULL
@@ -214,6 +261,7 @@ CREATE TABLE Hs_sanadMarja (
 GO
 CREATE TABLE Hs_LinkConfilict (
    Link_Daftar BIGINT NULL,
+   Link_list BIGINT NULL,
    DateLinkM DATETIME NULL,
    CodeLink BIGINT NULL
 )
