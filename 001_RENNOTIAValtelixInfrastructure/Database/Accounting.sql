@@ -213,7 +213,6 @@ CREATE TABLE Hs_CommercialBook (
    IsUpdated BIT NULL
 )
 GO
-
 -- Bank statements (reconciliation): the statement, its lines and the statement file templates.
 CREATE TABLE Hs_ConfilictBank (
    Code BIGINT NOT NULL PRIMARY KEY,
@@ -228,7 +227,6 @@ CREATE TABLE Hs_ConfilictBank (
    Webservices_Url NVARCHAR(500) NULL
 )
 GO
-
 CREATE TABLE Hs_confilict_Riz (
    CodeRiz BIGINT NOT NULL PRIMARY KEY,
    Confilictbank_ref BIGINT NOT NULL,
@@ -242,13 +240,11 @@ CREATE TABLE Hs_confilict_Riz (
    Description NVARCHAR(MAX) NULL
 )
 GO
-
 CREATE TABLE Hs_ConfilictBank_Patern (
    Code BIGINT NOT NULL PRIMARY KEY,
    Name NVARCHAR(200) NULL
 )
 GO
-
 CREATE TABLE HS_SanadTypes (
    Code INT NOT NULL PRIMARY KEY,
    Name NVARCHAR(100) NOT NULL
