@@ -446,6 +446,18 @@ internal sealed class Runner
                         _rowcount = nested._rowcount;
                         return;
                     }
+                    if (name.Equals("sp_addextendedproperty", StringComparison.OrdinalIgnoreCase) || name.Equals("sp_updateextendedproperty", StringComparison.OrdinalIgnoreCase))
+                    {
+                        // A property of the database itself (the level arguments, given as NULL, name no object).
+                        var propertyName = Convert.ToString(Scalar(pr.Parameters[0].ParameterValue), CultureInfo.InvariantCulture);
+                        var propertyValue = pr.Parameters.Count > 1 ? Scalar(pr.Parameters[1].ParameterValue) : null;
+                        var adding = name.Equals("sp_addextendedproperty", StringComparison.OrdinalIgnoreCase);
+                        var exists = SqlQuery("SELECT COUNT(*) FROM __extended_properties WHERE name = @__p", null, ("@__p", propertyName)).Rows[0][0] is long n && n > 0;
+                        if (adding && exists) throw new StandInSqlException($"Property cannot be added. Property '{propertyName}' already exists for 'object specified'.", 15233);
+                        if (!adding && !exists) throw new StandInSqlException($"Property cannot be updated or deleted. Property '{propertyName}' does not exist for 'object specified'.", 15217);
+                        SqlQuery(adding ? "INSERT INTO __extended_properties (name, value) VALUES (@__p, @__v)" : "UPDATE __extended_properties SET value = @__v WHERE name = @__p", null, ("@__p", propertyName), ("@__v", propertyValue));
+                        return;
+                    }
                     var routine = FindProcedure(name);
                     var named = new Dictionary<string, object?>(StringComparer.OrdinalIgnoreCase);
                     var positional = new List<object?>();

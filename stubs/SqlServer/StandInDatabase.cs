@@ -59,6 +59,8 @@ internal sealed class StandInDatabase
         try
         {
             Exec(session, "CREATE TABLE IF NOT EXISTS __routines (name TEXT PRIMARY KEY COLLATE NOCASE, text TEXT)");
+            // The database's extended properties (sp_addextendedproperty, fn_listextendedproperty).
+            Exec(session, "CREATE TABLE IF NOT EXISTS __extended_properties (name TEXT PRIMARY KEY COLLATE NOCASE, value)");
             foreach (var other in SchemaCatalogs())
                 if (!IsSelf(other)) Get(other);
             Attach(session);

@@ -15,6 +15,19 @@ internal static class TSqlFunctions
     private static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
     public const string DateFormat = "yyyy-MM-dd HH:mm:ss.fff";
 
+    /// <summary>The database files of the data folder: the server's databases.</summary>
+    private static string[] DatabaseFiles() =>
+        Directory.Exists(SqlServerStandIn.DataFolder) ? Directory.GetFiles(SqlServerStandIn.DataFolder, "*.db") : Array.Empty<string>();
+
+    /// <summary>A database's size in 8 KB pages, its write-ahead log counted.</summary>
+    private static long FilePages(string catalog)
+    {
+        var file = DatabaseFiles().FirstOrDefault(f => Path.GetFileNameWithoutExtension(f).Equals(catalog, StringComparison.OrdinalIgnoreCase))
+                   ?? throw new StandInSqlException($"Database '{catalog}' does not exist.", 911);
+        var bytes = new FileInfo(file).Length + (File.Exists(file + "-wal") ? new FileInfo(file + "-wal").Length : 0);
+        return (bytes + 8191) / 8192;
+    }
+
     public static void Register(SqliteConnection c, Session session)
     {
         c.CreateCollation("TSQL", (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), StringComparison.OrdinalIgnoreCase));
@@ -64,6 +77,8 @@ internal static class TSqlFunctions
         c.CreateFunction("tsql_split_json", (object? s, object? sep) => s is null or DBNull ? "[]" : JsonSerializer.Serialize(Str(s).Split(Str(sep!))));
         c.CreateFunction("tsql_db_name", (object?[] a) => session.Db.Catalog);
         c.CreateFunction("tsql_host_name", () => Environment.MachineName);
+        c.CreateFunction("tsql_database_files", () => JsonSerializer.Serialize(DatabaseFiles().Select(f => new[] { Path.GetFileNameWithoutExtension(f), f })));
+        c.CreateFunction("tsql_file_pages", (object? catalog) => FilePages(Str(catalog!)));
         c.CreateFunction("tsql_object_id", (object?[] a) => ObjectId(session, a));
         c.CreateFunction("tsql_ident_current", (object? t) => IdentCurrent(session, Str(t!)));
     }

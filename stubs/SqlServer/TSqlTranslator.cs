@@ -52,6 +52,29 @@ internal sealed class TSqlTranslator
         return Quote(baseName);
     }
 
+    /// <summary>
+    /// The server's own tables a job reads: this session (sysprocesses), the databases of the data
+    /// folder (sysdatabases, sys.databases) and a database's file (sysfiles, its size in 8 KB pages).
+    /// </summary>
+    private string? ServerTable(SchemaObjectName name)
+    {
+        switch (name.BaseIdentifier.Value.ToLowerInvariant())
+        {
+            case "sysprocesses":
+                return "SELECT 1 AS spid, 0 AS dbid, tsql_host_name() AS hostname";
+            case "sysdatabases":
+            case "databases" when name.SchemaIdentifier?.Value.Equals("sys", StringComparison.OrdinalIgnoreCase) == true:
+                return "SELECT json_extract(value, '$[0]') AS name, json_extract(value, '$[1]') AS filename FROM json_each(tsql_database_files())";
+            case "sysfiles":
+                {
+                    var catalog = "'" + (name.DatabaseIdentifier?.Value ?? _db.Catalog).Replace("'", "''") + "'";
+                    return "SELECT 1 AS fileid, tsql_file_pages(" + catalog + ") AS size, " + catalog + " AS name";
+                }
+            default:
+                return null;
+        }
+    }
+
     // ---------- statements ----------
 
     public string Select(SelectStatement s)
@@ -213,6 +236,9 @@ internal sealed class TSqlTranslator
     {
         switch (t)
         {
+            case NamedTableReference n when ServerTable(n.SchemaObject) is { } server:
+                sources.Add(n);
+                return "(" + server + ") AS " + Quote(n.Alias?.Value ?? n.SchemaObject.BaseIdentifier.Value);
             case NamedTableReference n:
                 sources.Add(n);
                 return TableName(n.SchemaObject) + (n.Alias != null ? " AS " + Quote(n.Alias.Value) : "");
@@ -281,6 +307,9 @@ internal sealed class TSqlTranslator
 
     private string FunctionTable(SchemaObjectName name, IList<ScalarExpression> args, string? alias)
     {
+        if (name.BaseIdentifier.Value.Equals("fn_listextendedproperty", StringComparison.OrdinalIgnoreCase))
+            // The database's own properties (the level arguments name no object): those of the name given, or all for NULL.
+            return "(SELECT 'DATABASE' AS objtype, NULL AS objname, name, value FROM __extended_properties WHERE " + Expr(args[0]) + " IS NULL OR name = " + Expr(args[0]) + ") AS " + Quote(alias ?? name.BaseIdentifier.Value);
         var routine = _db.GetRoutine(name.BaseIdentifier.Value) ?? throw new NotSupportedException("SQL Server stand-in: no table function " + name.BaseIdentifier.Value);
         var fn = routine.Function ?? throw new NotSupportedException("SQL Server stand-in: " + name.BaseIdentifier.Value + " is not a function");
         var a = alias != null ? " AS " + Quote(alias) : " AS " + Quote(name.BaseIdentifier.Value);

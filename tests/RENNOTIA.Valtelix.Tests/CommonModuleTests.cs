@@ -1,6 +1,9 @@
 using RENNOTIA.Valtelix.Application.Features.Common.Login.Queries;
 using RENNOTIA.Valtelix.Application.Features.Extended.Token.Queries;
 using RENNOTIA.Valtelix.Application.Features.Common.MainMenu.Commands;
+using RENNOTIA.Valtelix.Application.Features.Common.Lock.Commands;
+using RENNOTIA.Valtelix.Application.Features.Common.Lock.Queries;
+using RENNOTIA.Valtelix.Application.Features.Common.Database.Queries;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -49,5 +52,24 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
 
         Assert.False((await _program.SendAsync(new DeleteMainMenuCommand { Id = 2 })).Error);
         Assert.Equal(["zz Sale"], await _program.QueryAsync<string>("SELECT Caption FROM TblMenuItems"));
+    }
+
+    [Fact]
+    public async Task No_lock_is_active_here_and_the_licence_server_is_not_reached()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        Assert.Equal("", (await _program.SendAsync(new GetActiveLockSerialQuery { LockSerial = "1001" })).Data);
+
+        // The usage is gathered from this server, then the licensing service, outside, refuses.
+        var refused = await Record.ExceptionAsync(() => _program.SendAsync(new LogLockCommand { LockSerial = "1001", Version = "5.2", DatabaseName = "ValtelixPlus", CpuId = "C1" }));
+        Assert.NotNull(refused);
+        Assert.IsNotType<System.Data.Common.DbException>(refused, exactMatch: false);
+    }
+
+    [Fact]
+    public async Task Cloud_databases_are_those_named_G_and_a_serial()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        Assert.Empty((await _program.SendAsync(new GetAllCloudDatabasesQuery())).Data);
     }
 }
