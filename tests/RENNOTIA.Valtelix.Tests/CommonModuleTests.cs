@@ -1,6 +1,7 @@
 using RENNOTIA.Valtelix.Application.Features.Common.Login.Queries;
 using RENNOTIA.Valtelix.Application.Features.Extended.Token.Queries;
 using RENNOTIA.Valtelix.Application.Features.Common.MainMenu.Commands;
+using RENNOTIA.Valtelix.Application.Features.Common.MainMenu.Queries;
 using RENNOTIA.Valtelix.Application.Features.Common.Lock.Commands;
 using RENNOTIA.Valtelix.Application.Features.Common.Lock.Queries;
 using RENNOTIA.Valtelix.Application.Features.Common.Database.Queries;
@@ -48,7 +49,9 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
             var created = await _program.SendAsync(new CreateMainMenuCommand { ID = id, Caption = caption, MenuAppId = 1, IsActive = true });
             Assert.False(created.Error, created.Message + created.Description);
         }
-        Assert.Equal(["zz Buy", "zz Sale"], (await _program.QueryAsync<string>("SELECT Caption FROM TblMenuItems WHERE MenuAppId = 1")).Order());
+        var all = await _program.SendAsync(new GetAllMainMenuQuery { menuAppId = 1 });
+        Assert.False(all.Error, all.Message + all.Description);
+        Assert.Equal(["zz Buy", "zz Sale"], all.Data.Select(x => x.Caption).Order());
 
         Assert.False((await _program.SendAsync(new DeleteMainMenuCommand { Id = 2 })).Error);
         Assert.Equal(["zz Sale"], await _program.QueryAsync<string>("SELECT Caption FROM TblMenuItems"));
@@ -62,8 +65,7 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
 
         // The usage is gathered from this server, then the licensing service, outside, refuses.
         var refused = await Record.ExceptionAsync(() => _program.SendAsync(new LogLockCommand { LockSerial = "1001", Version = "5.2", DatabaseName = "ValtelixPlus", CpuId = "C1" }));
-        Assert.NotNull(refused);
-        Assert.IsNotType<System.Data.Common.DbException>(refused, exactMatch: false);
+        Assert.IsType<HttpRequestException>(refused);
     }
 
     [Fact]

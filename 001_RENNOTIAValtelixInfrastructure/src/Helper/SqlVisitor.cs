@@ -32,6 +32,9 @@ namespace RENNOTIA.Valtelix.Infrastructure.Helper
 
             Visit(node.Right);
             var right = _stack.Pop();
+            // A bool constant compared with a column stands as its bit value, not as the predicate 1=1/1=0.
+            if (node.NodeType is ExpressionType.Equal or ExpressionType.NotEqual && node.Right is ConstantExpression { Value: bool rb }) right = rb ? "1" : "0";
+            if (node.NodeType is ExpressionType.Equal or ExpressionType.NotEqual && node.Left is ConstantExpression { Value: bool lb }) left = lb ? "1" : "0";
 
             // Comparing with a null constant must become IS NULL or IS NOT NULL, since = NULL is
             // never true in SQL. The null still got a parameter slot in the visit above; that

@@ -39,7 +39,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Common.MainMenu.Queries
                 };
 
                 var result = await unitOfWork.MainMenuRepository.GetAsync(
-                    x => ((x.MenuAppId == request.menuAppId && x.Caption.Contains("zz")) || x.AddButton.IsActive_AddButt == true)
+                    x => ((x.MenuAppId == request.menuAppId && x.Caption.Contains("zz")) || x.AddButton.IsActive == true)
                     , include);
 
 
