@@ -446,6 +446,21 @@ internal sealed class Runner
                         _rowcount = nested._rowcount;
                         return;
                     }
+                    if (name.Equals("xp_fixeddrives", StringComparison.OrdinalIgnoreCase))
+                    {
+                        // The server's fixed drives and their free megabytes.
+                        foreach (var d in DriveInfo.GetDrives().Where(d => d.IsReady && d.DriveType == DriveType.Fixed))
+                            target.Results.Add(SqlQuery("SELECT @__d AS drive, @__m AS mb", null, ("@__d", d.Name.Replace(":\\", "")), ("@__m", d.TotalFreeSpace / 1024 / 1024)));
+                        return;
+                    }
+                    if (name.Equals("xp_fileexist", StringComparison.OrdinalIgnoreCase))
+                    {
+                        var path = Convert.ToString(Scalar(pr.Parameters[0].ParameterValue), CultureInfo.InvariantCulture) ?? "";
+                        var parent = Path.GetDirectoryName(path.TrimEnd('/', '\\'));
+                        target.Results.Add(SqlQuery("SELECT @__f AS \"File Exists\", @__d AS \"File is a Directory\", @__p AS \"Parent Directory Exists\"", null,
+                            ("@__f", File.Exists(path) ? 1 : 0), ("@__d", Directory.Exists(path) ? 1 : 0), ("@__p", parent != null && Directory.Exists(parent) ? 1 : 0)));
+                        return;
+                    }
                     if (name.Equals("sp_addextendedproperty", StringComparison.OrdinalIgnoreCase) || name.Equals("sp_updateextendedproperty", StringComparison.OrdinalIgnoreCase))
                     {
                         // A property of the database itself (the level arguments, given as NULL, name no object).

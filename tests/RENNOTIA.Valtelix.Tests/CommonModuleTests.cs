@@ -5,6 +5,7 @@ using RENNOTIA.Valtelix.Application.Features.Common.MainMenu.Queries;
 using RENNOTIA.Valtelix.Application.Features.Common.Lock.Commands;
 using RENNOTIA.Valtelix.Application.Features.Common.Lock.Queries;
 using RENNOTIA.Valtelix.Application.Features.Common.Database.Queries;
+using RENNOTIA.Valtelix.Application.Features.Common;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -73,5 +74,18 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
     {
         await SignedIn.CreateClientAsync(_program);
         Assert.Empty((await _program.SendAsync(new GetAllCloudDatabasesQuery())).Data);
+    }
+
+    [Fact]
+    public async Task The_database_servers_free_space_is_that_of_its_drive_and_a_backup_needs_a_path_there()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        var drive = DriveInfo.GetDrives().First(d => d.IsReady && d.DriveType == DriveType.Fixed).Name.Replace(":\\", "");
+        var free = (await _program.SendAsync(new GetFreeDiskSpaceQuery { DriveName = drive })).Data;
+        Assert.True(free > 0);
+        Assert.InRange(free, (await _program.SendAsync(new GetFreeDiskSpaceServerQuery { DriveName = drive })).Data - 0.05, double.MaxValue);
+
+        var invalid = await Assert.ThrowsAsync<RENNOTIA.Valtelix.Application.Exceptions.ValidationException>(() => _program.SendAsync(new GenerateDatabaseBackupQuery { Path = "/no/such/folder/" }));
+        Assert.Equal(["مسیر پشتیبان گیری نامعتبر است"], invalid.Errors.Select(e => e.ErrorMessage));
     }
 }
