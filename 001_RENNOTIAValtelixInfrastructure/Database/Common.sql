@@ -40,6 +40,22 @@ CREATE TABLE TblMenuAddButtons (
    Width BIGINT NOT NULL DEFAULT 0
 )
 GO
+-- A user's poll answers and their options (Common/Poll); the program writes an answer's Code itself.
+CREATE TABLE NZ_Answer (
+   Code INT NOT NULL PRIMARY KEY,
+   NameUser NVARCHAR(100) NOT NULL,
+   Tozihat NVARCHAR(MAX) NULL,
+   RegDateTime NVARCHAR(30) NULL,
+   CodeType TINYINT NOT NULL,
+   IsSent BIT NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE NZ_AnswerDetail (
+   CodeAnswer INT NOT NULL,
+   CodeQuestion INT NOT NULL,
+   OptionSel TINYINT NOT NULL
+)
+GO
 
 USE ValtelixPlusExtDbApp
 GO

@@ -6,6 +6,7 @@ using RENNOTIA.Valtelix.Application.Features.Common.Lock.Commands;
 using RENNOTIA.Valtelix.Application.Features.Common.Lock.Queries;
 using RENNOTIA.Valtelix.Application.Features.Common.Database.Queries;
 using RENNOTIA.Valtelix.Application.Features.Common;
+using RENNOTIA.Valtelix.Application.Features.Common.Poll.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -87,5 +88,17 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
 
         var invalid = await Assert.ThrowsAsync<RENNOTIA.Valtelix.Application.Exceptions.ValidationException>(() => _program.SendAsync(new GenerateDatabaseBackupQuery { Path = "/no/such/folder/" }));
         Assert.Equal(["مسیر پشتیبان گیری نامعتبر است"], invalid.Errors.Select(e => e.ErrorMessage));
+    }
+
+    [Fact]
+    public async Task Poll_answers_are_filed_under_the_signed_in_user_with_their_options()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        foreach (var summary in new[] { "good", "fine" })
+            Assert.True((await _program.SendAsync(new CreatePollAnswerCommand { PollHeaderCode = 3, Summary = summary, Details = [new() { QuestionCode = 1, SelectedOption = 2 }, new() { QuestionCode = 2, SelectedOption = 4 }] })).Data);
+
+        Assert.Equal([(1, "good"), (2, "fine")], (await _program.QueryAsync<(int, string)>("SELECT Code, Tozihat FROM NZ_Answer WHERE IsSent = 0 ORDER BY Code")).ToArray());
+        Assert.Equal(4, (await _program.QueryAsync<int>("SELECT COUNT(*) FROM NZ_AnswerDetail")).Single());
+        Assert.Single((await _program.QueryAsync<string>("SELECT DISTINCT NameUser FROM NZ_Answer")));
     }
 }
