@@ -60,6 +60,25 @@ GO
 USE ValtelixPlusExtDbApp
 GO
 
+-- The country's cities with their provinces, the guilds and the tax office's countries (Common's combo lists).
+CREATE TABLE Gn_Shahr (
+   ShahrCode BIGINT NOT NULL PRIMARY KEY,
+   Shahr NVARCHAR(100) NOT NULL,
+   OstanCode INT NOT NULL,
+   Ostan NVARCHAR(100) NOT NULL
+)
+GO
+CREATE TABLE Gn_Asnaf (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL
+)
+GO
+CREATE TABLE TaxCountry (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NOT NULL
+)
+GO
+
 CREATE TABLE Gn_Version (
    AppBuild NVARCHAR(50) NOT NULL PRIMARY KEY,
    CreateDate DATETIME NOT NULL

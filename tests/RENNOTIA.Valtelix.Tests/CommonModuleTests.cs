@@ -101,4 +101,19 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(4, (await _program.QueryAsync<int>("SELECT COUNT(*) FROM NZ_AnswerDetail")).Single());
         Assert.Single((await _program.QueryAsync<string>("SELECT DISTINCT NameUser FROM NZ_Answer")));
     }
+
+    [Fact]
+    public async Task Cities_are_listed_by_province_and_provinces_and_guilds_from_their_lists()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        // The country's reference lists ship with the product's data; no route of the program makes them.
+        await _program.ExecuteAsync("INSERT INTO ValtelixPlusExtDbApp..Gn_Shahr (ShahrCode, Shahr, OstanCode, Ostan) VALUES (11, N'Tabriz', 1, N'Azarbaijan'), (12, N'Maragheh', 1, N'Azarbaijan'), (21, N'Shiraz', 2, N'Fars')");
+        await _program.ExecuteAsync("INSERT INTO ValtelixPlusExtDbApp..Gn_Asnaf (Code, Name) VALUES (1, N'Bakery'), (2, N'Pharmacy')");
+
+        var cities = (await _program.SendAsync(new GetCityItemsQuery { ProvinceCode = 1 })).Data;
+        Assert.Equal(["Maragheh", "Tabriz"], cities.Result.Select(c => c.Name).Order());
+        Assert.Equal(3, (await _program.SendAsync(new GetCityItemsQuery())).Data.Result.Count());
+        Assert.Equal(["Azarbaijan", "Fars"], (await _program.SendAsync(new GetProvinceItemsQuery())).Data.Result.Select(p => p.Name).Order());
+        Assert.Equal(["Bakery", "Pharmacy"], (await _program.SendAsync(new GetGuildItemsQuery())).Data.Result.Select(g => g.Name).Order());
+    }
 }
