@@ -84,6 +84,10 @@ CREATE TABLE Gn_Version (
    CreateDate DATETIME NOT NULL
 )
 GO
+-- The version the ext database stands at: its latest version row.
+CREATE VIEW V_ExtDbAppVer AS
+SELECT TOP 1 AppBuild, DateA = CreateDate FROM Gn_Version ORDER BY CreateDate DESC
+GO
 
 -- One change of a version (VerA); Type 1 to 6 (added, fixed, improved, changed, security, removed), SubSystemCode the
 -- ValtelixModule, PlatFormType 1 for the web program.

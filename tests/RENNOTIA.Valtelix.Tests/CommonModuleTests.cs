@@ -86,6 +86,10 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
         Assert.True(free > 0);
         Assert.InRange(free, (await _program.SendAsync(new GetFreeDiskSpaceServerQuery { DriveName = drive })).Data - 0.05, double.MaxValue);
 
+        // Version rows come with the program's updates; the ext database stands at the latest.
+        await _program.ExecuteAsync("INSERT INTO ValtelixPlusExtDbApp..Gn_Version (AppBuild, CreateDate) VALUES (N'5.1.0', '2026-01-10'), (N'5.2.0', '2026-03-01')");
+        Assert.Equal("5.2.0", (await _program.SendAsync(new GetExtDatabaseVersionQuery())).Data);
+
         var invalid = await Assert.ThrowsAsync<RENNOTIA.Valtelix.Application.Exceptions.ValidationException>(() => _program.SendAsync(new GenerateDatabaseBackupQuery { Path = "/no/such/folder/" }));
         Assert.Equal(["مسیر پشتیبان گیری نامعتبر است"], invalid.Errors.Select(e => e.ErrorMessage));
     }
