@@ -177,6 +177,7 @@ internal sealed class Runner
                 return Flow.Next;
             case SetIdentityInsertStatement or SetTransactionIsolationLevelStatement or SetRowCountStatement or PrintStatement or SetCommandStatement or UseStatement or WaitForStatement:
                 return Flow.Next;
+            case BackupDatabaseStatement bk: RunBackup(bk); return Flow.Next;
             case BeginTransactionStatement:
                 SqlNonQuery("SAVEPOINT tsql_tran");
                 return Flow.Next;
@@ -422,6 +423,27 @@ internal sealed class Runner
             if (m.Success) return m.Groups[1].Value;
         }
         return null;
+    }
+
+    // ---------- BACKUP ----------
+
+    /// <summary>BACKUP DATABASE: a copy of the database file at the path given, recorded in the backup history.</summary>
+    private void RunBackup(BackupDatabaseStatement st)
+    {
+        var name = st.DatabaseName.Identifier?.Value ?? Convert.ToString(Scalar(st.DatabaseName.ValueExpression), CultureInfo.InvariantCulture)!;
+        var path = Convert.ToString(Scalar(st.Devices[0].PhysicalDevice), CultureInfo.InvariantCulture)!;
+        var started = DateTime.Now;
+        SqlQuery("SELECT tsql_file_pages(@__n)", null, ("@__n", name)); // the database must exist
+        if (File.Exists(path)) File.Delete(path);
+        using (var source = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = Path.Combine(SqlServerStandIn.DataFolder, name + ".db"), Pooling = false }.ToString()))
+        {
+            source.Open();
+            using var cmd = source.CreateCommand();
+            cmd.CommandText = "VACUUM INTO @path";
+            cmd.Parameters.AddWithValue("@path", path);
+            cmd.ExecuteNonQuery();
+        }
+        TSqlFunctions.RecordBackup(name, path, started, DateTime.Now);
     }
 
     // ---------- EXEC ----------

@@ -28,6 +28,27 @@ internal static class TSqlFunctions
         return (bytes + 8191) / 8192;
     }
 
+    private static string BackupHistoryFile => Path.Combine(SqlServerStandIn.DataFolder, "msdb.backups.json");
+    private static readonly object BackupHistoryGate = new();
+
+    /// <summary>The server's backup history (msdb's backupset and backupmediafamily), one record a backup.</summary>
+    public static void RecordBackup(string database, string path, DateTime started, DateTime finished)
+    {
+        lock (BackupHistoryGate)
+        {
+            var list = JsonSerializer.Deserialize<List<Dictionary<string, object>>>(BackupHistory()) ?? new();
+            list.Add(new() { ["media_set_id"] = list.Count + 1, ["database_name"] = database, ["physical_device_name"] = path,
+                ["backup_start_date"] = started.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture), ["backup_finish_date"] = finished.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) });
+            File.WriteAllText(BackupHistoryFile, JsonSerializer.Serialize(list));
+        }
+    }
+
+    private static string BackupHistory()
+    {
+        lock (BackupHistoryGate)
+            return File.Exists(BackupHistoryFile) ? File.ReadAllText(BackupHistoryFile) : "[]";
+    }
+
     public static void Register(SqliteConnection c, Session session)
     {
         c.CreateCollation("TSQL", (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), StringComparison.OrdinalIgnoreCase));
@@ -77,6 +98,13 @@ internal static class TSqlFunctions
         c.CreateFunction("tsql_split_json", (object? s, object? sep) => s is null or DBNull ? "[]" : JsonSerializer.Serialize(Str(s).Split(Str(sep!))));
         c.CreateFunction("tsql_db_name", (object?[] a) => session.Db.Catalog);
         c.CreateFunction("tsql_host_name", () => Environment.MachineName);
+        c.CreateFunction("tsql_backup_history", () => BackupHistory());
+        c.CreateFunction("tsql_serverproperty", (object? p) => Str(p!).ToUpperInvariant() switch
+        {
+            "PRODUCTVERSION" => "16.0.0.0",
+            "MACHINENAME" or "SERVERNAME" => Environment.MachineName,
+            _ => throw new NotSupportedException("SQL Server stand-in: SERVERPROPERTY('" + Str(p!) + "')")
+        });
         c.CreateFunction("tsql_database_files", () => JsonSerializer.Serialize(DatabaseFiles().Select(f => new[] { Path.GetFileNameWithoutExtension(f), f })));
         c.CreateFunction("tsql_file_pages", (object? catalog) => FilePages(Str(catalog!)));
         c.CreateFunction("tsql_object_id", (object?[] a) => ObjectId(session, a));

@@ -53,7 +53,8 @@ internal sealed class TSqlTranslator
     }
 
     /// <summary>
-    /// The server's own tables a job reads: this session (sysprocesses), the databases of the data
+    /// The server's own tables a job reads: this session (sysprocesses), the backup history (backupset,
+    /// backupmediafamily), the databases of the data
     /// folder (sysdatabases, sys.databases) and a database's file (sysfiles, its size in 8 KB pages).
     /// </summary>
     private string? ServerTable(SchemaObjectName name)
@@ -65,6 +66,10 @@ internal sealed class TSqlTranslator
             case "sysdatabases":
             case "databases" when name.SchemaIdentifier?.Value.Equals("sys", StringComparison.OrdinalIgnoreCase) == true:
                 return "SELECT json_extract(value, '$[0]') AS name, json_extract(value, '$[1]') AS filename FROM json_each(tsql_database_files())";
+            case "backupset":
+                return "SELECT json_extract(value, '$.media_set_id') AS media_set_id, json_extract(value, '$.database_name') AS database_name, json_extract(value, '$.backup_start_date') AS backup_start_date, json_extract(value, '$.backup_finish_date') AS backup_finish_date FROM json_each(tsql_backup_history())";
+            case "backupmediafamily":
+                return "SELECT json_extract(value, '$.media_set_id') AS media_set_id, json_extract(value, '$.physical_device_name') AS physical_device_name FROM json_each(tsql_backup_history())";
             case "sysfiles":
                 {
                     var catalog = "'" + (name.DatabaseIdentifier?.Value ?? _db.Catalog).Replace("'", "''") + "'";
@@ -593,7 +598,7 @@ internal sealed class TSqlTranslator
         ["REPLACE"] = "replace", ["COUNT_BIG"] = "count", ["ASCII"] = "unicode", ["UNICODE"] = "unicode", ["CHAR"] = "char", ["NCHAR"] = "char",
         ["OBJECT_ID"] = "tsql_object_id", ["DATALENGTH"] = "tsql_datalength", ["PATINDEX"] = "tsql_patindex", ["DB_NAME"] = "tsql_db_name",
         ["TRANSLATE"] = "tsql_translate", ["IDENT_CURRENT"] = "tsql_ident_current",
-        ["HOST_NAME"] = "tsql_host_name", ["SUSER_SNAME"] = "tsql_host_name", ["RAND"] = "tsql_rand", ["STRING_AGG"] = "group_concat", ["PI"] = "tsql_pi",
+        ["SERVERPROPERTY"] = "tsql_serverproperty", ["HOST_NAME"] = "tsql_host_name", ["SUSER_SNAME"] = "tsql_host_name", ["RAND"] = "tsql_rand", ["STRING_AGG"] = "group_concat", ["PI"] = "tsql_pi",
         ["LOG"] = "tsql_log", ["EXP"] = "tsql_exp", ["SQUARE"] = "tsql_square",
     };
 

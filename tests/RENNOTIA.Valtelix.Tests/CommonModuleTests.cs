@@ -90,6 +90,9 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
         await _program.ExecuteAsync("INSERT INTO ValtelixPlusExtDbApp..Gn_Version (AppBuild, CreateDate) VALUES (N'5.1.0', '2026-01-10'), (N'5.2.0', '2026-03-01')");
         Assert.Equal("5.2.0", (await _program.SendAsync(new GetExtDatabaseVersionQuery())).Data);
 
+        Assert.False((await _program.SendAsync(new IsDatabaseBackupTakenQuery())).Data);
+        Assert.Null((await _program.SendAsync(new GetLastDatabaseBackupPathQuery())).Data);
+
         var invalid = await Assert.ThrowsAsync<RENNOTIA.Valtelix.Application.Exceptions.ValidationException>(() => _program.SendAsync(new GenerateDatabaseBackupQuery { Path = "/no/such/folder/" }));
         Assert.Equal(["مسیر پشتیبان گیری نامعتبر است"], invalid.Errors.Select(e => e.ErrorMessage));
     }
