@@ -435,9 +435,8 @@ internal sealed class Runner
         var started = DateTime.Now;
         SqlQuery("SELECT tsql_file_pages(@__n)", null, ("@__n", name)); // the database must exist
         if (File.Exists(path)) File.Delete(path);
-        using (var source = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = Path.Combine(SqlServerStandIn.DataFolder, name + ".db"), Pooling = false }.ToString()))
+        using (var source = StandInDatabase.Get(name).Open(attach: false).Conn)
         {
-            source.Open();
             using var cmd = source.CreateCommand();
             cmd.CommandText = "VACUUM INTO @path";
             cmd.Parameters.AddWithValue("@path", path);
