@@ -365,18 +365,3 @@ CREATE TABLE DigitalMenuShortLink (
    DatabaseName NVARCHAR(200) NOT NULL
 )
 GO
--- Cities (with their province) and countries a customer's address names.
-CREATE TABLE Gn_Shahr (
-   ShahrCode NVARCHAR(20) NOT NULL PRIMARY KEY,
-
-   Shahr NVARCHAR(200) NOT NULL,
-
-   Ostan NVARCHAR(200) NULL,
-
-   OstanCode INT NULL)
-GO
-CREATE TABLE TaxCountry (
-   Code INT NOT NULL PRIMARY KEY,
-   Name NVARCHAR(200) NOT NULL
-)
-GO

@@ -177,6 +177,7 @@ internal sealed class Runner
                 return Flow.Next;
             case SetIdentityInsertStatement or SetTransactionIsolationLevelStatement or SetRowCountStatement or PrintStatement or SetCommandStatement or UseStatement or WaitForStatement:
                 return Flow.Next;
+            case BackupDatabaseStatement bk: RunBackup(bk); return Flow.Next;
             case BeginTransactionStatement:
                 SqlNonQuery("SAVEPOINT tsql_tran");
                 return Flow.Next;
@@ -424,6 +425,26 @@ internal sealed class Runner
         return null;
     }
 
+    // ---------- BACKUP ----------
+
+    /// <summary>BACKUP DATABASE: a copy of the database file at the path given, recorded in the backup history.</summary>
+    private void RunBackup(BackupDatabaseStatement st)
+    {
+        var name = st.DatabaseName.Identifier?.Value ?? Convert.ToString(Scalar(st.DatabaseName.ValueExpression), CultureInfo.InvariantCulture)!;
+        var path = Convert.ToString(Scalar(st.Devices[0].PhysicalDevice), CultureInfo.InvariantCulture)!;
+        var started = DateTime.Now;
+        SqlQuery("SELECT tsql_file_pages(@__n)", null, ("@__n", name)); // the database must exist
+        if (File.Exists(path)) File.Delete(path);
+        using (var source = StandInDatabase.Get(name).Open(attach: false).Conn)
+        {
+            using var cmd = source.CreateCommand();
+            cmd.CommandText = "VACUUM INTO @path";
+            cmd.Parameters.AddWithValue("@path", path);
+            cmd.ExecuteNonQuery();
+        }
+        TSqlFunctions.RecordBackup(name, path, started, DateTime.Now);
+    }
+
     // ---------- EXEC ----------
 
     private void RunExecute(ExecuteSpecification spec, BatchResult? into)
@@ -444,6 +465,33 @@ internal sealed class Runner
                         var nested = new Runner(_session, target) { _depth = _depth + 1 };
                         nested.RunBatch(sql, values);
                         _rowcount = nested._rowcount;
+                        return;
+                    }
+                    if (name.Equals("xp_fixeddrives", StringComparison.OrdinalIgnoreCase))
+                    {
+                        // The server's fixed drives and their free megabytes.
+                        foreach (var d in DriveInfo.GetDrives().Where(d => d.IsReady && d.DriveType == DriveType.Fixed))
+                            target.Results.Add(SqlQuery("SELECT @__d AS drive, @__m AS mb", null, ("@__d", d.Name.Replace(":\\", "")), ("@__m", d.TotalFreeSpace / 1024 / 1024)));
+                        return;
+                    }
+                    if (name.Equals("xp_fileexist", StringComparison.OrdinalIgnoreCase))
+                    {
+                        var path = Convert.ToString(Scalar(pr.Parameters[0].ParameterValue), CultureInfo.InvariantCulture) ?? "";
+                        var parent = Path.GetDirectoryName(path.TrimEnd('/', '\\'));
+                        target.Results.Add(SqlQuery("SELECT @__f AS \"File Exists\", @__d AS \"File is a Directory\", @__p AS \"Parent Directory Exists\"", null,
+                            ("@__f", File.Exists(path) ? 1 : 0), ("@__d", Directory.Exists(path) ? 1 : 0), ("@__p", parent != null && Directory.Exists(parent) ? 1 : 0)));
+                        return;
+                    }
+                    if (name.Equals("sp_addextendedproperty", StringComparison.OrdinalIgnoreCase) || name.Equals("sp_updateextendedproperty", StringComparison.OrdinalIgnoreCase))
+                    {
+                        // A property of the database itself (the level arguments, given as NULL, name no object).
+                        var propertyName = Convert.ToString(Scalar(pr.Parameters[0].ParameterValue), CultureInfo.InvariantCulture);
+                        var propertyValue = pr.Parameters.Count > 1 ? Scalar(pr.Parameters[1].ParameterValue) : null;
+                        var adding = name.Equals("sp_addextendedproperty", StringComparison.OrdinalIgnoreCase);
+                        var exists = SqlQuery("SELECT COUNT(*) FROM __extended_properties WHERE name = @__p", null, ("@__p", propertyName)).Rows[0][0] is long n && n > 0;
+                        if (adding && exists) throw new StandInSqlException($"Property cannot be added. Property '{propertyName}' already exists for 'object specified'.", 15233);
+                        if (!adding && !exists) throw new StandInSqlException($"Property cannot be updated or deleted. Property '{propertyName}' does not exist for 'object specified'.", 15217);
+                        SqlQuery(adding ? "INSERT INTO __extended_properties (name, value) VALUES (@__p, @__v)" : "UPDATE __extended_properties SET value = @__v WHERE name = @__p", null, ("@__p", propertyName), ("@__v", propertyValue));
                         return;
                     }
                     var routine = FindProcedure(name);

@@ -52,6 +52,37 @@ internal sealed class TSqlTranslator
         return Quote(baseName);
     }
 
+    /// <summary>
+    /// The server's own tables a job reads: this session (sysprocesses), the backup history (backupset,
+    /// backupmediafamily), the databases of the data
+    /// folder (sysdatabases, sys.databases) and a database's file (sysfiles, its size in 8 KB pages).
+    /// </summary>
+    private string? ServerTable(SchemaObjectName name)
+    {
+        switch (name.BaseIdentifier.Value.ToLowerInvariant())
+        {
+            case "syscolumns":
+                // id is the table's OBJECT_ID, name the column's name.
+                return "SELECT m.rowid AS id, p.name AS name FROM sqlite_master m, pragma_table_info(m.name) p WHERE m.type = 'table'";
+            case "sysprocesses":
+                return "SELECT 1 AS spid, 0 AS dbid, tsql_host_name() AS hostname";
+            case "sysdatabases":
+            case "databases" when name.SchemaIdentifier?.Value.Equals("sys", StringComparison.OrdinalIgnoreCase) == true:
+                return "SELECT json_extract(value, '$[0]') AS name, json_extract(value, '$[1]') AS filename FROM json_each(tsql_database_files())";
+            case "backupset":
+                return "SELECT json_extract(value, '$.media_set_id') AS media_set_id, json_extract(value, '$.database_name') AS database_name, json_extract(value, '$.backup_start_date') AS backup_start_date, json_extract(value, '$.backup_finish_date') AS backup_finish_date FROM json_each(tsql_backup_history())";
+            case "backupmediafamily":
+                return "SELECT json_extract(value, '$.media_set_id') AS media_set_id, json_extract(value, '$.physical_device_name') AS physical_device_name FROM json_each(tsql_backup_history())";
+            case "sysfiles":
+                {
+                    var catalog = "'" + (name.DatabaseIdentifier?.Value ?? _db.Catalog).Replace("'", "''") + "'";
+                    return "SELECT 1 AS fileid, tsql_file_pages(" + catalog + ") AS size, " + catalog + " AS name";
+                }
+            default:
+                return null;
+        }
+    }
+
     // ---------- statements ----------
 
     public string Select(SelectStatement s)
@@ -213,11 +244,9 @@ internal sealed class TSqlTranslator
     {
         switch (t)
         {
-            case NamedTableReference n when n.SchemaObject.BaseIdentifier.Value.Equals("syscolumns", StringComparison.OrdinalIgnoreCase):
-                // The server's column catalogue: id is the table's OBJECT_ID, name the column's name.
+            case NamedTableReference n when ServerTable(n.SchemaObject) is { } server:
                 sources.Add(n);
-                return "(SELECT m.rowid AS id, p.name AS name FROM sqlite_master m, pragma_table_info(m.name) p WHERE m.type = 'table') AS "
-                    + Quote(n.Alias?.Value ?? n.SchemaObject.BaseIdentifier.Value);
+                return "(" + server + ") AS " + Quote(n.Alias?.Value ?? n.SchemaObject.BaseIdentifier.Value);
             case NamedTableReference n:
                 sources.Add(n);
                 return TableName(n.SchemaObject) + (n.Alias != null ? " AS " + Quote(n.Alias.Value) : "");
@@ -286,6 +315,9 @@ internal sealed class TSqlTranslator
 
     private string FunctionTable(SchemaObjectName name, IList<ScalarExpression> args, string? alias)
     {
+        if (name.BaseIdentifier.Value.Equals("fn_listextendedproperty", StringComparison.OrdinalIgnoreCase))
+            // The database's own properties (the level arguments name no object): those of the name given, or all for NULL.
+            return "(SELECT 'DATABASE' AS objtype, NULL AS objname, name, value FROM __extended_properties WHERE " + Expr(args[0]) + " IS NULL OR name = " + Expr(args[0]) + ") AS " + Quote(alias ?? name.BaseIdentifier.Value);
         var routine = _db.GetRoutine(name.BaseIdentifier.Value) ?? throw new NotSupportedException("SQL Server stand-in: no table function " + name.BaseIdentifier.Value);
         var fn = routine.Function ?? throw new NotSupportedException("SQL Server stand-in: " + name.BaseIdentifier.Value + " is not a function");
         var a = alias != null ? " AS " + Quote(alias) : " AS " + Quote(name.BaseIdentifier.Value);
@@ -575,7 +607,7 @@ internal sealed class TSqlTranslator
         ["REPLACE"] = "replace", ["COUNT_BIG"] = "count", ["ASCII"] = "unicode", ["UNICODE"] = "unicode", ["CHAR"] = "char", ["NCHAR"] = "char",
         ["OBJECT_ID"] = "tsql_object_id", ["DATALENGTH"] = "tsql_datalength", ["PATINDEX"] = "tsql_patindex", ["DB_NAME"] = "tsql_db_name",
         ["TRANSLATE"] = "tsql_translate", ["IDENT_CURRENT"] = "tsql_ident_current",
-        ["HOST_NAME"] = "tsql_host_name", ["SUSER_SNAME"] = "tsql_host_name", ["RAND"] = "tsql_rand", ["STRING_AGG"] = "group_concat", ["PI"] = "tsql_pi",
+        ["SERVERPROPERTY"] = "tsql_serverproperty", ["HOST_NAME"] = "tsql_host_name", ["SUSER_SNAME"] = "tsql_host_name", ["RAND"] = "tsql_rand", ["STRING_AGG"] = "group_concat", ["PI"] = "tsql_pi",
         ["LOG"] = "tsql_log", ["EXP"] = "tsql_exp", ["SQUARE"] = "tsql_square",
     };
 

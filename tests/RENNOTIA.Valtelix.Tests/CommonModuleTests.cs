@@ -1,6 +1,12 @@
 using RENNOTIA.Valtelix.Application.Features.Common.Login.Queries;
 using RENNOTIA.Valtelix.Application.Features.Extended.Token.Queries;
 using RENNOTIA.Valtelix.Application.Features.Common.MainMenu.Commands;
+using RENNOTIA.Valtelix.Application.Features.Common.MainMenu.Queries;
+using RENNOTIA.Valtelix.Application.Features.Common.Lock.Commands;
+using RENNOTIA.Valtelix.Application.Features.Common.Lock.Queries;
+using RENNOTIA.Valtelix.Application.Features.Common.Database.Queries;
+using RENNOTIA.Valtelix.Application.Features.Common;
+using RENNOTIA.Valtelix.Application.Features.Common.Poll.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -45,9 +51,76 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
             var created = await _program.SendAsync(new CreateMainMenuCommand { ID = id, Caption = caption, MenuAppId = 1, IsActive = true });
             Assert.False(created.Error, created.Message + created.Description);
         }
-        Assert.Equal(["zz Buy", "zz Sale"], (await _program.QueryAsync<string>("SELECT Caption FROM TblMenuItems WHERE MenuAppId = 1")).Order());
+        var all = await _program.SendAsync(new GetAllMainMenuQuery { menuAppId = 1 });
+        Assert.False(all.Error, all.Message + all.Description);
+        Assert.Equal(["zz Buy", "zz Sale"], all.Data.Select(x => x.Caption).Order());
 
         Assert.False((await _program.SendAsync(new DeleteMainMenuCommand { Id = 2 })).Error);
         Assert.Equal(["zz Sale"], await _program.QueryAsync<string>("SELECT Caption FROM TblMenuItems"));
+    }
+
+    [Fact]
+    public async Task No_lock_is_active_here_and_the_licence_server_is_not_reached()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        Assert.Equal("", (await _program.SendAsync(new GetActiveLockSerialQuery { LockSerial = "1001" })).Data);
+
+        // The usage is gathered from this server, then the licensing service, outside, refuses.
+        var refused = await Record.ExceptionAsync(() => _program.SendAsync(new LogLockCommand { LockSerial = "1001", Version = "5.2", DatabaseName = "ValtelixPlus", CpuId = "C1" }));
+        Assert.IsType<HttpRequestException>(refused);
+    }
+
+    [Fact]
+    public async Task Cloud_databases_are_those_named_G_and_a_serial()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        Assert.Empty((await _program.SendAsync(new GetAllCloudDatabasesQuery())).Data);
+    }
+
+    [Fact]
+    public async Task The_database_servers_free_space_is_that_of_its_drive_and_a_backup_needs_a_path_there()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        var drive = DriveInfo.GetDrives().First(d => d.IsReady && d.DriveType == DriveType.Fixed).Name.Replace(":\\", "");
+        var free = (await _program.SendAsync(new GetFreeDiskSpaceQuery { DriveName = drive })).Data;
+        Assert.True(free > 0);
+        Assert.InRange(free, (await _program.SendAsync(new GetFreeDiskSpaceServerQuery { DriveName = drive })).Data - 0.05, double.MaxValue);
+
+        // Version rows come with the program's updates; the ext database stands at the latest.
+        await _program.ExecuteAsync("INSERT INTO ValtelixPlusExtDbApp..Gn_Version (AppBuild, CreateDate) VALUES (N'5.1.0', '2026-01-10'), (N'5.2.0', '2026-03-01')");
+        Assert.Equal("5.2.0", (await _program.SendAsync(new GetExtDatabaseVersionQuery())).Data);
+
+        Assert.False((await _program.SendAsync(new IsDatabaseBackupTakenQuery())).Data);
+        Assert.Null((await _program.SendAsync(new GetLastDatabaseBackupPathQuery())).Data);
+
+        var invalid = await Assert.ThrowsAsync<RENNOTIA.Valtelix.Application.Exceptions.ValidationException>(() => _program.SendAsync(new GenerateDatabaseBackupQuery { Path = "/no/such/folder/" }));
+        Assert.Equal(["مسیر پشتیبان گیری نامعتبر است"], invalid.Errors.Select(e => e.ErrorMessage));
+    }
+
+    [Fact]
+    public async Task Poll_answers_are_filed_under_the_signed_in_user_with_their_options()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        foreach (var summary in new[] { "good", "fine" })
+            Assert.True((await _program.SendAsync(new CreatePollAnswerCommand { PollHeaderCode = 3, Summary = summary, Details = [new() { QuestionCode = 1, SelectedOption = 2 }, new() { QuestionCode = 2, SelectedOption = 4 }] })).Data);
+
+        Assert.Equal([(1, "good"), (2, "fine")], (await _program.QueryAsync<(int, string)>("SELECT Code, Tozihat FROM NZ_Answer WHERE IsSent = 0 ORDER BY Code")).ToArray());
+        Assert.Equal(4, (await _program.QueryAsync<int>("SELECT COUNT(*) FROM NZ_AnswerDetail")).Single());
+        Assert.Single((await _program.QueryAsync<string>("SELECT DISTINCT NameUser FROM NZ_Answer")));
+    }
+
+    [Fact]
+    public async Task Cities_are_listed_by_province_and_provinces_and_guilds_from_their_lists()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        // The country's reference lists ship with the product's data; no route of the program makes them.
+        await _program.ExecuteAsync("INSERT INTO ValtelixPlusExtDbApp..Gn_Shahr (ShahrCode, Shahr, OstanCode, Ostan) VALUES (11, N'Tabriz', 1, N'Azarbaijan'), (12, N'Maragheh', 1, N'Azarbaijan'), (21, N'Shiraz', 2, N'Fars')");
+        await _program.ExecuteAsync("INSERT INTO ValtelixPlusExtDbApp..Gn_Asnaf (Code, Name) VALUES (1, N'Bakery'), (2, N'Pharmacy')");
+
+        var cities = (await _program.SendAsync(new GetCityItemsQuery { ProvinceCode = 1 })).Data;
+        Assert.Equal(["Maragheh", "Tabriz"], cities.Result.Select(c => c.Name).Order());
+        Assert.Equal(3, (await _program.SendAsync(new GetCityItemsQuery())).Data.Result.Count());
+        Assert.Equal(["Azarbaijan", "Fars"], (await _program.SendAsync(new GetProvinceItemsQuery())).Data.Result.Select(p => p.Name).Order());
+        Assert.Equal(["Bakery", "Pharmacy"], (await _program.SendAsync(new GetGuildItemsQuery())).Data.Result.Select(g => g.Name).Order());
     }
 }
