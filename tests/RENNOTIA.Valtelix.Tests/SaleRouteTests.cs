@@ -116,5 +116,17 @@ public class SaleRouteTests : IClassFixture<StandInProgram>
         // No invoice has been sent to the tax office, so the program stops before calling it.
         Assert.Contains("صورتحساب ارسال شده ای پیدا نشد", inquiryText);
 
+        // With the tax office's settings and an invoice it was sent earlier (its reference number is the
+        // office's answer), the inquiry goes to the tax office, which can't be reached here: the program
+        // passes that failure on.
+        var settings = await _program.SendAsync(new RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands.SetTaxPayersKeyValueCommand
+            { Type = "1", MemoryId = "A1B2C3", PrivateKey = "key", Api = "api", User = "user", Token = "token" });
+        Assert.False(settings.Error, settings.Message);
+        await _program.ExecuteAsync(@"INSERT INTO FactorTypes (Code, Name, CodeMoadel) VALUES (9001, N'Sale', 1);
+INSERT INTO Factor (Code, SalMali, State, DateM, TaxReferenceNumber) VALUES (7, @Year, 9001, '2024-05-01', 'REF7')", new { Year = _program.LoginInfo!.CurrentYear });
+        (inquiryStatus, inquiryText) = await SendAsync(client, "/SaleApi/InqueryTaxFactor", new { ToDateLocal = "1403/12/29" });
+        Assert.True(inquiryStatus != HttpStatusCode.OK, inquiryStatus + " " + inquiryText);
+        Assert.Contains("taxpayers.provider.example", inquiryText);
+
     }
 }
