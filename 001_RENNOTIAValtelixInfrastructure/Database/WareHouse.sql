@@ -198,6 +198,18 @@ CREATE TABLE Factor (
    RoundAmount DECIMAL(28, 6) NULL,
    OrderingChannelCode SMALLINT NULL,
    SaleModelCode SMALLINT NULL,
+   RoundAmountBase DECIMAL(28, 6) NULL,
+   Takhfif DECIMAL(28, 6) NULL,
+   UserNameInsert NVARCHAR(200) NULL,
+   CodeShobeh BIGINT NULL,
+   SaveCase NVARCHAR(100) NULL,
+   StateSanad BIT NULL,
+   Date_EditM DATETIME NULL,
+   Date_Edit NVARCHAR(10) NULL,
+   EditTime VARCHAR(8) NULL,
+   CodeUserUpdate INT NULL,
+   CodeUserGhatie INT NULL,
+   IsSanadUpdated BIT NOT NULL DEFAULT 0,
    PRIMARY KEY (SalMali, Code)
 )
 GO
@@ -230,7 +242,10 @@ CREATE TABLE RizFactor (
    Active_No NVARCHAR(100) NULL,
    Active_Date NVARCHAR(10) NULL,
    Weight DECIMAL(28, 6) NULL,
-   Volume DECIMAL(28, 6) NULL
+   Volume DECIMAL(28, 6) NULL,
+   QtyReMain DECIMAL(28, 6) NULL,
+   SummeryRiz01 NVARCHAR(MAX) NULL,
+   CodeRizIn INT NULL
 )
 GO
 -- Document lines with their header keys and what is left of each line (its quantity less the lines made from it).
@@ -290,8 +305,9 @@ GO
 -- The modifier details chosen on a document line.
 CREATE TABLE Sl_FactorItem_ModifierDetail (
    Code INT IDENTITY(1,1) PRIMARY KEY,
-   RizFactorCode INT NOT NULL,
-   ModifierDetailCode SMALLINT NOT NULL
+   FactorItemCode INT NOT NULL,
+   ModifierDetailCode SMALLINT NOT NULL,
+   Price DECIMAL(28, 6) NULL
 )
 GO
 -- Label print templates.
