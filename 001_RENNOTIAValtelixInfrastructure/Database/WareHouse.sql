@@ -416,7 +416,12 @@ SELECT
    IsEbtal = F.IsEbtal,
    CodeOwnerShobeh = A.CodeShobeh,
    StateMojodi = T.StateMojodi,
-   CodeMoadel = T.CodeMoadel
+   CodeMoadel = T.CodeMoadel,
+   InsertTime = F.InsertTime,
+   SerialNo = R.SerialNo,
+   ExpireDate = R.ExpireDate,
+   NameKala = (SELECT Name FROM Kala WHERE Code = R.Code_kala),
+   State_Serialkala = (SELECT State_Serialkala FROM Kala WHERE Code = R.Code_kala)
 FROM RizFactor R
 INNER JOIN Factor F ON F.Code = R.Factor_No AND F.SalMali = R.SalMali
 INNER JOIN FactorTypes T ON T.Code = F.State

@@ -97,8 +97,9 @@ internal sealed class Runner
         {
             case SelectStatement s: RunSelect(s); return Flow.Next;
             case InsertStatement i: RunInsert(i); return Flow.Next;
-            case UpdateStatement u: RunDml(u, Translator().Update(u), null); return Flow.Next;
-            case DeleteStatement d: RunDml(d, Translator().Delete(d), null); return Flow.Next;
+            // The table functions the statement reads (a subquery's FROM) are filled from its own translator.
+            case UpdateStatement u: { var tr = Translator(); var sql = tr.Update(u); _tableFunctions = tr.TableFunctions; RunDml(u, sql, null); return Flow.Next; }
+            case DeleteStatement d: { var tr = Translator(); var sql = tr.Delete(d); _tableFunctions = tr.TableFunctions; RunDml(d, sql, null); return Flow.Next; }
             case MergeStatement m: throw TSqlTranslator.Unsupported(m, "MERGE");
             case DeclareVariableStatement dv:
                 foreach (var d in dv.Declarations)

@@ -74,6 +74,7 @@ internal static class TSqlFunctions
         c.CreateFunction("tsql_concat", (object?[] a) => string.Concat(a.Select(x => x is null or DBNull ? "" : Str(x))));
         c.CreateFunction("tsql_concat_ws", (object?[] a) => string.Join(Str(a[0] ?? ""), a.Skip(1).Where(x => x is not (null or DBNull)).Select(x => Str(x!))));
         c.CreateFunction("tsql_format", (object?[] a) => Format(a));
+        c.CreateFunction("tsql_isdate", (object? v) => v is string s && DateTime.TryParse(s, Inv, DateTimeStyles.None, out _) ? 1L : 0L);
         c.CreateFunction("tsql_isnumeric", (object? v) => v is long or double ? 1L : v is string s && double.TryParse(s, NumberStyles.Any, Inv, out _) ? 1L : 0L);
         c.CreateFunction("tsql_year", (object? d) => d is null or DBNull ? null : (object)(long)Date(d).Year);
         c.CreateFunction("tsql_month", (object? d) => d is null or DBNull ? null : (object)(long)Date(d).Month);
@@ -246,6 +247,8 @@ internal static class TSqlFunctions
         DateTime d => d,
         long l => new DateTime(1900, 1, 1).AddDays(l),
         double x => new DateTime(1900, 1, 1).AddDays(x),
+        // A time alone is a time of the server's day zero, 1900-01-01.
+        string s when s.Contains(':') && !s.Contains('-') && !s.Contains('/') && TimeSpan.TryParse(s, Inv, out var t) => new DateTime(1900, 1, 1).Add(t),
         string s when DateTime.TryParse(s, Inv, DateTimeStyles.None, out var d) => d,
         string s when DateTime.TryParseExact(s, new[] { "yyyyMMdd", "yyyyMMdd HH:mm:ss", "yyyy/MM/dd", "yyyy/MM/dd HH:mm:ss" }, Inv, DateTimeStyles.None, out var d) => d,
         _ => throw new StandInSqlException($"Conversion failed when converting date and/or time from character string '{v}'.", 241)

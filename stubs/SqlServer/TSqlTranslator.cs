@@ -600,7 +600,7 @@ internal sealed class TSqlTranslator
         ["ISNULL"] = "ifnull", ["LEN"] = "tsql_len", ["GETDATE"] = "tsql_getdate", ["SYSDATETIME"] = "tsql_getdate", ["GETUTCDATE"] = "tsql_getutcdate",
         ["CHARINDEX"] = "tsql_charindex", ["STUFF"] = "tsql_stuff", ["NEWID"] = "tsql_newid", ["SUBSTRING"] = "tsql_substring",
         ["REPLICATE"] = "tsql_replicate", ["SPACE"] = "tsql_space", ["REVERSE"] = "tsql_reverse", ["STR"] = "tsql_str",
-        ["CONCAT"] = "tsql_concat", ["CONCAT_WS"] = "tsql_concat_ws", ["FORMAT"] = "tsql_format", ["ISNUMERIC"] = "tsql_isnumeric",
+        ["CONCAT"] = "tsql_concat", ["CONCAT_WS"] = "tsql_concat_ws", ["FORMAT"] = "tsql_format", ["ISNUMERIC"] = "tsql_isnumeric", ["ISDATE"] = "tsql_isdate",
         ["YEAR"] = "tsql_year", ["MONTH"] = "tsql_month", ["DAY"] = "tsql_day", ["EOMONTH"] = "tsql_eomonth",
         ["FLOOR"] = "tsql_floor", ["CEILING"] = "tsql_ceiling", ["ROUND"] = "tsql_round", ["POWER"] = "tsql_power", ["SQRT"] = "tsql_sqrt",
         ["SIGN"] = "sign", ["ABS"] = "abs", ["UPPER"] = "upper", ["LOWER"] = "lower", ["LTRIM"] = "ltrim", ["RTRIM"] = "rtrim", ["TRIM"] = "trim",

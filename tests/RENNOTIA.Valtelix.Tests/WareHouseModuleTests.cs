@@ -26,6 +26,13 @@ using RENNOTIA.Valtelix.Application.Features.WareHouse.ManualRial.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Inventory.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Rial.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocumentItem.Queries;
+using RENNOTIA.Valtelix.Application.DTOs.Base.Factor;
+using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
+using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocumentItem;
+using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -272,5 +279,126 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         await _program.SendAsync(new DeleteUnitCommand { Code = spare });
         Assert.Equal(new[] { "Honey" }, (await _program.SendAsync(new GetAllProductQuery { GroupCode = group })).Data.Result.Select(x => x.Name));
         Assert.Null((await _program.SendAsync(new GetUnitQuery { Code = spare })).Data);
+    }
+
+    [Fact]
+    public async Task Warehouse_documents_are_made_in_and_out_and_read_back()
+    {
+        await SignInAsync();
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "PFLOUR");
+        var first = await stock.MakeAsync(stock.Receipt, new DateTime(2024, 5, 1), 10, 1000);
+        var second = await stock.MakeAsync(stock.Receipt, new DateTime(2024, 5, 2), 5, 600);
+        var issue = await stock.MakeAsync(stock.Issue, new DateTime(2024, 5, 3), 4, 800);
+        Assert.Equal(3, new[] { first, second, issue }.Distinct().Count());
+
+        var received = (await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, DocumentTypeCode = stock.Receipt })).Data.Result.OrderBy(x => x.DocumentSerial).ToList();
+        Assert.Equal(new[] { 10m, 5m }, received.Select(x => x.Qty));
+        Assert.Equal(new[] { 100m, 120m }, received.Select(x => x.Price));
+        Assert.Equal(new long[] { 1, 2 }, received.Select(x => x.DocumentNumber));
+        var inventory = (await _program.SendAsync(new GetInventoryQuery { StoreCode = stock.Store, ToDate = new DateTime(2024, 5, 31), ProductIds = new[] { "PFLOUR" } })).Data.Single();
+        Assert.Equal(11m, inventory.Inventory);
+
+        // Taking out more than the store holds on that date is refused, and nothing is written.
+        var error = await Assert.ThrowsAsync<ValidationException>(() => stock.MakeAsync(stock.Issue, new DateTime(2024, 5, 4), 12, 800));
+        Assert.Contains("کافی نمی باشد", error.Message);
+        Assert.Single((await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, DocumentTypeCode = stock.Issue })).Data.Result);
+    }
+
+    [Fact]
+    public async Task Costing_an_output_takes_its_inputs_first_in_first_out_or_at_their_average()
+    {
+        await SignInAsync();
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "PBEANS");
+        await stock.MakeAsync(stock.Receipt, new DateTime(2024, 6, 1), 10, 1000);
+        await stock.MakeAsync(stock.Receipt, new DateTime(2024, 6, 2), 10, 2000);
+        var fifo = await stock.MakeAsync(stock.Issue, new DateTime(2024, 6, 3), 15, 4500);
+        var average = await stock.MakeAsync(stock.Issue, new DateTime(2024, 6, 4), 2, 600);
+
+        async Task<WareHouseDocumentItemLongDto> LineAsync(long serial) =>
+            (await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, Serials = new[] { serial } })).Data.Result.Single();
+
+        // "1": first in, first out - the first receipt's 10 at 100 and 5 of the second's at 200; the receipts are
+        // costed at their own price first.
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarReyaliType", Value = "1" });
+        var line = await LineAsync(fifo);
+        await _program.SendAsync(new UpdateRialCommand { ItemCode = line.Code, IsUpdateIn = true, ToDate = new DateTime(2024, 6, 30), ProductCodes = new[] { stock.Product } });
+        Assert.Equal(2000m, (await LineAsync(fifo)).PrimeCost);
+        var receipts = (await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, DocumentTypeCode = stock.Receipt })).Data.Result;
+        Assert.Equal(new[] { 1000m, 2000m }, receipts.Select(x => x.PrimeCost).OrderBy(x => x));
+
+        // Any other setting: the average of the inputs up to the line's date, 3000 / 20 a unit.
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarReyaliType", Value = "0" });
+        await _program.SendAsync(new UpdateRialCommand { ItemCode = (await LineAsync(average)).Code, ProductCodes = new[] { stock.Product } });
+        Assert.Equal(300m, (await LineAsync(average)).PrimeCost);
+
+        // A line already costed is left as it is.
+        await _program.SendAsync(new UpdateRialCommand { ItemCode = line.Code, ProductCodes = new[] { stock.Product } });
+        Assert.Equal(2000m, (await LineAsync(fifo)).PrimeCost);
+    }
+}
+
+/// <summary>
+/// A store, a product, a correspondent and an in and an out document type, and documents made of them through the
+/// program's base factor command, as the warehouse screens send it (the type and product as their queries read them).
+/// </summary>
+internal sealed class WareHouseDocuments
+{
+    private readonly StandInProgram _program;
+    public long Store { get; private init; }
+    public long Product { get; private init; }
+    public long Correspondent { get; private init; }
+    public int Receipt { get; private init; }
+    public int Issue { get; private init; }
+
+    private WareHouseDocuments(StandInProgram program) => _program = program;
+
+    public static async Task<WareHouseDocuments> SetUpAsync(StandInProgram program, string productId)
+    {
+        var tag = productId;
+        var unit = (await program.SendAsync(new CreateUnitCommand { Name = "Unit " + tag, DecimalCount = 0 })).Data;
+        var group = (await program.SendAsync(new CreateProductGroupCommand { Name = "Group " + tag })).Data;
+        var store = (await program.SendAsync(new CreateStoreCommand { Name = "Store " + tag, StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true })).Data;
+        var product = (await program.SendAsync(new CreateProductCommand { Name = "Product " + tag, Id = productId, UnitCode = unit, GroupCode = group, TaxTypeCode = 1, CanSale = true })).Data;
+        var receipt = (await program.SendAsync(new CreateDocumentTypeCommand { Name = "Receipt " + tag, ParentCode = 15, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
+        var issue = (await program.SendAsync(new CreateDocumentTypeCommand { Name = "Issue " + tag, ParentCode = 1, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
+        // The supplier is General's correspondent; its command needs the accounting's detail-account groups set up first.
+        var correspondent = (await program.QueryAsync<long>("SELECT ISNULL(MAX(Code), 0) + 1 FROM TarafH")).Single();
+        await program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil) VALUES (@Code, N'Supplier', @Tag)", new { Code = correspondent, Tag = tag });
+        return new WareHouseDocuments(program) { Store = store, Product = product, Correspondent = correspondent, Receipt = (int)receipt, Issue = (int)issue };
+    }
+
+    public async Task<long> MakeAsync(int documentType, DateTime date, decimal qty, decimal sumPrice, string? serialNumber = null)
+    {
+        var type = (await _program.SendAsync(new GetDocumentTypeQuery { Code = documentType })).Data;
+        var product = (await _program.SendAsync(new GetProductQuery { Code = Product })).Data;
+        var command = new CreateFactorCommand
+        {
+            FiscalYear = 1403,
+            Date = date,
+            Time = "10:00:00",
+            DocumentType = type,
+            Store = new StoreDto { Code = Store },
+            Correspondent = new CorrespondentDto { Code = Correspondent },
+            CurrencyType = new CurrencyTypeDto { Code = 1 },
+            CurrencyRate = 1,
+            SaleSystemCode = 1,
+            IsExecuteValtelixRobot = false,
+            SecondaryUnits = [],
+            Items =
+            [
+                new FactorItemParamDto
+                {
+                    Index = 1,
+                    Product = new FactorItemProductParamDto { Code = Product, Id = product.Id, Name = product.Name, UnitCode = product.UnitCode, CanSale = true, CanReturn = true },
+                    UnitCode = product.UnitCode,
+                    Qty = qty,
+                    QtyInMainUnit = qty,
+                    Ratio = 1,
+                    SumPrice = sumPrice,
+                    ProductSerialNumber = serialNumber,
+                },
+            ],
+        };
+        return (await _program.SendAsync(command)).Data;
     }
 }

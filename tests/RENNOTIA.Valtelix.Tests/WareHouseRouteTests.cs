@@ -5,6 +5,7 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using RENNOTIA.Valtelix.Application.DesignPattern.ZennenexClub;
 using RENNOTIA.Valtelix.Application.Features.Common.Menu.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
 using RENNOTIA.Valtelix.UI;
 using Xunit;
 
@@ -72,11 +73,25 @@ public class WareHouseRouteTests : IClassFixture<StandInProgram>
     public async Task Inventory_is_grouped_by_tracking_and_control_errors_are_listed()
     {
         using var client = await SignedIn.CreateClientAsync(_program);
-        var grouped = await PostOkAsync(client, "/Api/v2/WareHouse/Inventory/GetGroupedbyTracking", new { ProductId = "1", UnitCode = 1 });
-        Assert.Equal(JsonValueKind.Object, grouped.GetProperty("data").ValueKind);
+        // Stock made through the program's warehouse documents: two parts (serials) in, one part partly out, and
+        // - with stock allowed to go negative - a part taken out beyond what it holds.
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "PNAIL");
+        await stock.MakeAsync(stock.Receipt, new DateTime(2024, 7, 1), 10, 1000, "A1");
+        await stock.MakeAsync(stock.Receipt, new DateTime(2024, 7, 1), 4, 400, "B2");
+        var issue = await stock.MakeAsync(stock.Issue, new DateTime(2024, 7, 2), 3, 600, "A1");
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
+        var over = await stock.MakeAsync(stock.Issue, new DateTime(2024, 7, 3), 20, 4000, "B2");
 
-        var errors = await PostOkAsync(client, "/Api/v2/WareHouse/Inventory/GetControlErrors", new { Serials = new[] { 1L, 2L } });
-        Assert.Empty(errors.GetProperty("data").EnumerateArray());
+        var grouped = await PostOkAsync(client, "/Api/v2/WareHouse/Inventory/GetGroupedbyTracking", new { ProductId = "PNAIL" });
+        var parts = grouped.GetProperty("data").GetProperty("result").EnumerateArray()
+            .ToDictionary(x => x.GetProperty("serialNumber").GetString()!, x => x.GetProperty("inventory").GetDecimal());
+        Assert.Equal(new Dictionary<string, decimal> { ["A1"] = 7m, ["B2"] = -16m }, parts);
+
+        // Only the document that leaves a store's balance below zero is listed.
+        var errors = await PostOkAsync(client, "/Api/v2/WareHouse/Inventory/GetControlErrors", new { Serials = new[] { issue, over } });
+        var error = Assert.Single(errors.GetProperty("data").EnumerateArray()).GetString()!;
+        Assert.Contains("Product PNAIL", error);
+        Assert.Contains("-9", error);
     }
 
     [Fact]
