@@ -1,6 +1,26 @@
--- Base.sql: the base factor's own routines and views - writing a document's header and lines (Sp_An_InsertSanad_New,
+-- Base.sql: the base factor's own table (Gn_FactorTaxInfo), routines and views - writing a document's header and lines (Sp_An_InsertSanad_New,
 -- Sp_An_InsertRizSanad), its numbering (Fn_An_GetNewId), a product's running stock (FN_AN_GetKalaMandehTable) and the document views.
 
+-- The extra fields a document sends to the tax office, keyed by document serial and fiscal year (removed with the document).
+CREATE TABLE Gn_FactorTaxInfo (
+   FCCode BIGINT NOT NULL,
+   SalMali SMALLINT NOT NULL,
+   Tins NVARCHAR(50) NULL,
+   Ft SMALLINT NULL,
+   Tob TINYINT NULL,
+   Tinb NVARCHAR(50) NULL,
+   Bpn NVARCHAR(50) NULL,
+   Scln NVARCHAR(50) NULL,
+   Scc NVARCHAR(50) NULL,
+   Crn NVARCHAR(50) NULL,
+   Billid NVARCHAR(50) NULL,
+   Sbc NVARCHAR(50) NULL,
+   Bbc NVARCHAR(50) NULL,
+   Cdcn NVARCHAR(50) NULL,
+   Cdcd NVARCHAR(50) NULL,
+   PRIMARY KEY (SalMali, FCCode)
+)
+GO
 -- The next document number of a document type in a fiscal year (each type has its own run of numbers).
 CREATE FUNCTION Fn_An_GetNewId (@DocumentTypeCode INT, @SalMali SMALLINT)
 RETURNS BIGINT

@@ -732,8 +732,18 @@ internal sealed class TSqlTranslator
 
     private string Comparand(ScalarExpression e)
     {
-        var s = Expr(e);
+        var s = e is StringLiteral sl && SlashDate(sl.Value) is { } iso ? "'" + iso + "'" : Expr(e);
         return e is ColumnReferenceExpression ? s : s + " COLLATE TSQL";
+    }
+
+    // A date written yyyy/MM/dd[ HH:mm:ss[:fff]] and compared, as the server reads it: in the form dates are kept in. Years
+    // before 1753 (no datetime has them) are left as text: solar-calendar dates are written the same way.
+    private static string? SlashDate(string text)
+    {
+        var m = System.Text.RegularExpressions.Regex.Match(text, @"^(\d{4})/(\d{2})/(\d{2})(?: (\d{2}:\d{2}:\d{2})(?:[:.](\d{3}))?)?$");
+        if (!m.Success || int.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) < 1753) return null;
+        return m.Groups[1].Value + "-" + m.Groups[2].Value + "-" + m.Groups[3].Value +
+               (m.Groups[4].Success ? " " + m.Groups[4].Value + (m.Groups[5].Success ? "." + m.Groups[5].Value : "") : "");
     }
 
     // ---------- data changes ----------

@@ -7,6 +7,7 @@ using RENNOTIA.Valtelix.Application.Features.WareHouse.Store.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Unit.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Unit.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocument.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocument.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;
@@ -302,6 +303,34 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         var error = await Assert.ThrowsAsync<ValidationException>(() => stock.MakeAsync(stock.Issue, new DateTime(2024, 5, 4), 12, 800));
         Assert.Contains("کافی نمی باشد", error.Message);
         Assert.Single((await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, DocumentTypeCode = stock.Issue })).Data.Result);
+    }
+
+    [Fact]
+    public async Task Documents_are_renumbered_by_date_then_cancelled_or_deleted()
+    {
+        await SignInAsync();
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "PSOAP");
+        var later = await stock.MakeAsync(stock.Receipt, new DateTime(2024, 8, 5), 3, 300);
+        var earlier = await stock.MakeAsync(stock.Receipt, new DateTime(2024, 8, 1), 7, 700);
+        async Task<Dictionary<long, long>> NumbersAsync() =>
+            (await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, DocumentTypeCode = stock.Receipt })).Data.Result.ToDictionary(x => x.DocumentSerial, x => x.DocumentNumber);
+        Assert.Equal(new Dictionary<long, long> { [later] = 1, [earlier] = 2 }, await NumbersAsync());
+
+        // The preview and the renumbering number the documents from 100 in date order.
+        var preview = (await _program.SendAsync(new GetSortedWareHouseDocumentQuery { StartNumber = 100, FromDate = new DateTime(2024, 8, 1), DocumentTypeCodes = new[] { stock.Receipt } })).Data.Result;
+        Assert.Equal(new Dictionary<long, long> { [earlier] = 100, [later] = 101 }, preview.ToDictionary(x => x.Serial, x => x.NewNumber));
+        await _program.SendAsync(new SortWareHouseDocumentCommand { StartNumber = 100, FromDate = new DateTime(2024, 8, 1), DocumentTypeCodes = new[] { stock.Receipt } });
+        Assert.Equal(new Dictionary<long, long> { [earlier] = 100, [later] = 101 }, await NumbersAsync());
+
+        // A cancelled document stays but moves no stock; a deleted one goes.
+        await _program.SendAsync(new CancelWareHouseDocumentCommand { Serials = new[] { later }, FiscalYear = 1403 });
+        var inventory = (await _program.SendAsync(new GetInventoryQuery { StoreCode = stock.Store, ToDate = new DateTime(2024, 8, 31), ProductIds = new[] { "PSOAP" } })).Data.Single();
+        Assert.Equal(7m, inventory.Inventory);
+        await _program.SendAsync(new DeleteWareHouseDocumentCommand { Serials = new[] { earlier } });
+        Assert.Equal(new[] { later }, (await NumbersAsync()).Keys);
+
+        var error = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteWareHouseDocumentCommand { Serials = new[] { 9999L } }));
+        Assert.Contains("سریال شماره 9999 وجود ندارد", error.Message);
     }
 
     [Fact]

@@ -100,8 +100,8 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocument.Com
               if (doc.DocumentTypeParentCode == 15)
               {
                 var transferOutSerial = await unitOfWork.WareHouseDocumentRepository.GetWareHouseTransferOutAsync(doc.Serial);
-                // A partner already in the selection is skipped, so it is not added twice.
-                if (!documents.Any(x => x.Serial == transferOutSerial))
+                // A document with no partner (0), or a partner already in the selection, adds none.
+                if (transferOutSerial > 0 && !documents.Any(x => x.Serial == transferOutSerial))
                     transferDocument.Add((await unitOfWork.WareHouseDocumentRepository.GetHeaderLiteAsync(new List<long> { transferOutSerial })).FirstOrDefault());
 
               }
@@ -109,7 +109,7 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocument.Com
               {
 
                 var transferInSerial = await unitOfWork.WareHouseDocumentRepository.GetWareHouseTransferInAsync(doc.Serial);
-                if (!documents.Any(x => x.Serial == transferInSerial))
+                if (transferInSerial > 0 && !documents.Any(x => x.Serial == transferInSerial))
                   transferDocument.Add((await unitOfWork.WareHouseDocumentRepository.GetHeaderLiteAsync(new List<long> { transferInSerial })).FirstOrDefault());
 
               }
