@@ -334,6 +334,34 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
+    public async Task A_transfer_out_makes_its_receipt_in_the_other_store_and_goes_with_it()
+    {
+        await SignInAsync();
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "PRICE2");
+        var other = (await _program.SendAsync(new CreateStoreCommand { Name = "Other PRICE2", StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true })).Data;
+        var transfer = (int)(await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Transfer PRICE2", ParentCode = 14, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarSanadMoadelEnteghalAnbar", Value = stock.Receipt.ToString() });
+        await stock.MakeAsync(stock.Receipt, new DateTime(2024, 9, 1), 10, 1000);
+
+        // A transfer names the store it goes to.
+        var error = await Assert.ThrowsAsync<ValidationException>(() => stock.MakeAsync(transfer, new DateTime(2024, 9, 2), 4, 400));
+        Assert.Contains("انبار طرف مقابل انتخاب نشده است", error.Message);
+        var serial = await stock.MakeAsync(transfer, new DateTime(2024, 9, 2), 4, 400, toStore: other);
+
+        async Task<decimal?> StockAsync(long store) => (await _program.SendAsync(new GetInventoryQuery { StoreCode = store, ToDate = new DateTime(2024, 9, 30), ProductIds = new[] { "PRICE2" } })).Data.Single().Inventory;
+        Assert.Equal(6m, await StockAsync(stock.Store));
+        Assert.Equal(4m, await StockAsync(other));
+        var received = (await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, DocumentTypeCode = stock.Receipt })).Data.Result.Single(x => x.StoreCode == other);
+        var sent = (await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, Serials = new[] { serial } })).Data.Result.Single();
+        Assert.Equal(sent.Code, received.BaseCode);
+
+        // Deleting the transfer deletes the receipt made from it.
+        await _program.SendAsync(new DeleteWareHouseDocumentCommand { Serials = new[] { serial } });
+        Assert.Null(await StockAsync(other));
+        Assert.Equal(10m, await StockAsync(stock.Store));
+    }
+
+    [Fact]
     public async Task Costing_an_output_takes_its_inputs_first_in_first_out_or_at_their_average()
     {
         await SignInAsync();
@@ -396,7 +424,7 @@ internal sealed class WareHouseDocuments
         return new WareHouseDocuments(program) { Store = store, Product = product, Correspondent = correspondent, Receipt = (int)receipt, Issue = (int)issue };
     }
 
-    public async Task<long> MakeAsync(int documentType, DateTime date, decimal qty, decimal sumPrice, string? serialNumber = null)
+    public async Task<long> MakeAsync(int documentType, DateTime date, decimal qty, decimal sumPrice, string? serialNumber = null, long? toStore = null)
     {
         var type = (await _program.SendAsync(new GetDocumentTypeQuery { Code = documentType })).Data;
         var product = (await _program.SendAsync(new GetProductQuery { Code = Product })).Data;
@@ -407,6 +435,7 @@ internal sealed class WareHouseDocuments
             Time = "10:00:00",
             DocumentType = type,
             Store = new StoreDto { Code = Store },
+            ToStoreCode = toStore,
             Correspondent = new CorrespondentDto { Code = Correspondent },
             CurrencyType = new CurrencyTypeDto { Code = 1 },
             CurrencyRate = 1,
