@@ -33,6 +33,7 @@ using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocumentItem;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
+using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
 using Xunit;
 
@@ -359,6 +360,31 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         await _program.SendAsync(new DeleteWareHouseDocumentCommand { Serials = new[] { serial } });
         Assert.Null(await StockAsync(other));
         Assert.Equal(10m, await StockAsync(stock.Store));
+    }
+
+    [Fact]
+    public async Task A_certained_document_is_neither_renumbered_nor_deleted_until_taken_back()
+    {
+        await SignInAsync();
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "POIL");
+        var first = await stock.MakeAsync(stock.Receipt, new DateTime(2024, 10, 1), 2, 200);
+        var second = await stock.MakeAsync(stock.Receipt, new DateTime(2024, 10, 2), 3, 300);
+
+        await _program.SendAsync(new ChangeFactorCertainedStateCommand { Serials = new[] { first }, IsCertained = true });
+        var header = (await _program.SendAsync(new GetFactorHeaderQuery { Serial = first, FiscalYear = 1403 })).Data;
+        Assert.True(header.IsCertained);
+        Assert.Equal(200m, header.SumPrice);
+        Assert.Equal(1, (await _program.SendAsync(new GetLastCertainedDocumentQuery { ToDate = new DateTime(2024, 12, 1), DocumentTypeCodes = new[] { stock.Receipt } })).Data.Number);
+        Assert.Null((await _program.SendAsync(new GetLastCertainedDocumentQuery { ToDate = new DateTime(2024, 10, 1), DocumentTypeCodes = new[] { stock.Receipt } })).Data);
+
+        var sort = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new SortWareHouseDocumentCommand { StartNumber = 10, FromDate = new DateTime(2024, 10, 1), DocumentTypeCodes = new[] { stock.Receipt } }));
+        Assert.Contains($"اسناد به سریال های {first} قطعی شده اند", sort.Message);
+        var delete = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteWareHouseDocumentCommand { Serials = new[] { first, second } }));
+        Assert.Contains($"سریال شماره {first} در وضعیت قطعی قرار دارد", delete.Message);
+
+        await _program.SendAsync(new ChangeFactorCertainedStateCommand { Serials = new[] { first }, IsCertained = false });
+        await _program.SendAsync(new DeleteWareHouseDocumentCommand { Serials = new[] { first, second } });
+        Assert.Empty((await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, DocumentTypeCode = stock.Receipt })).Data.Result);
     }
 
     [Fact]
