@@ -91,7 +91,7 @@ BEGIN
            @Takhfif, @UserNameInsert, @CodeShobeh, @SaveCase, @StateSanad, @Date_EditM, dbo.Fn_Gn_GetDate10(@Date_EditM), @EditTime, @CodeUserUpdate)
 END
 GO
--- Writes a document line and returns its code. Its unit price (fi) is its sum over its quantity; what is left of it (QtyReMain)
+-- Writes a document line and returns its code (its unit price, fi, is worked out by the table). What is left of it (QtyReMain)
 -- starts at its whole quantity, and the line it was made from (@CodeRizMabna) has this line's quantity taken off what is left.
 CREATE PROCEDURE Sp_An_InsertRizSanad
    @Factor_No BIGINT,
@@ -134,12 +134,11 @@ CREATE PROCEDURE Sp_An_InsertRizSanad
 AS
 BEGIN
    INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, CodePartProperty, Code_Unit, Code_Anbar, Qty, UnitRate, SerialNo, ExpireDate,
-                          SumMablagh, MablaghMaliyat, MablaghAvarez, Takhfif_Riz, CodeArz, Zarib_Arz, CodeRizMabna, CanBeMabna, fi,
+                          SumMablagh, MablaghMaliyat, MablaghAvarez, Takhfif_Riz, CodeArz, Zarib_Arz, CodeRizMabna, CanBeMabna,
                           GeymatTamamShodeh, Code_Hs_SanadAn, Radif, Tozihat, Active_No, Active_Date, Weight, Volume, QtyReMain,
                           SummeryRiz01, CodeRizIn)
    VALUES (@Factor_No, @SalMali, @Code_kala, @CodePartProperty, @Code_Unit, @Code_Anbar, @Qty, ISNULL(@UnitRate, 1), @SerialNo, @ExpireDate,
            @SumMablagh, @MablaghMaliyat, @MablaghAvarez, @Takhfif_Riz, @CodeArz, ISNULL(@Zarib_Arz, 1), @CodeRizMabna, 1,
-           ISNULL(@fi, CASE WHEN ISNULL(@Qty, 0) = 0 THEN 0 ELSE ISNULL(@SumMablagh, 0) / ABS(@Qty) END),
            @GeymatTamamShodeh, @Code_Hs_SanadAn, @Radif, @Tozihat, @Active_No, @Active_Date, @Weight, @Volume, ABS(ISNULL(@Qty, 0)),
            @SummeryRiz01, @CodeRizIn)
    DECLARE @Code INT = SCOPE_IDENTITY()

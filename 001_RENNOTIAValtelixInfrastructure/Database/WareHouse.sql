@@ -234,7 +234,8 @@ CREATE TABLE RizFactor (
    Zarib_Arz DECIMAL(28, 6) NULL,
    CodeRizMabna INT NULL,
    CanBeMabna BIT NULL,
-   fi DECIMAL(28, 6) NULL,
+   -- The unit price: the line's sum over its quantity (no statement writes it).
+   fi AS (CASE WHEN ISNULL(Qty, 0) = 0 THEN 0 ELSE ISNULL(SumMablagh, 0) / ABS(Qty) END),
    GeymatTamamShodeh DECIMAL(28, 6) NULL,
    Code_Hs_SanadAn BIGINT NULL,
    Radif INT NULL,

@@ -54,7 +54,7 @@ internal static class TSqlFunctions
         c.CreateCollation("TSQL", (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), StringComparison.OrdinalIgnoreCase));
         c.CreateFunction<object?, object?, object?>("tsql_add", (object? a, object? b) => Add(a, b));
         c.CreateFunction<object?, object?, object?>("tsql_sub", (object? a, object? b) => Sub(a, b));
-        c.CreateFunction<object?, object?, object?>("tsql_div", (object? a, object? b) => Div(a, b));
+        c.CreateFunction<object?, object?, object?>("tsql_div", (object? a, object? b) => Div(a, b), isDeterministic: true); // a computed column may divide
         c.CreateFunction<object?, string, object?, long, object>("tsql_cast", (object? v, string t, object? style, long isTry) => ToSqlite(v is null or DBNull ? null : Cast(v, t, style is null or DBNull ? null : Convert.ToInt32(style, Inv), isTry == 1)));
         c.CreateFunction("tsql_getdate", () => DateTime.Now.ToString(DateFormat, Inv));
         c.CreateFunction("tsql_getutcdate", () => DateTime.UtcNow.ToString(DateFormat, Inv));

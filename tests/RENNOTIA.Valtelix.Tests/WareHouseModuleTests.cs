@@ -388,6 +388,26 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
+    public async Task A_document_is_changed_with_a_line_changed_and_a_line_added()
+    {
+        await SignInAsync();
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "PTEA2");
+        var serial = await stock.MakeAsync(stock.Receipt, new DateTime(2024, 11, 1), 10, 1000);
+        async Task<List<WareHouseDocumentItemLongDto>> LinesAsync() =>
+            (await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, Serials = new[] { serial } })).Data.Result.OrderBy(x => x.Code).ToList();
+        var line = (await LinesAsync()).Single();
+
+        await stock.UpdateAsync(serial, stock.Receipt, new DateTime(2024, 11, 2), (line.Code, 6, 660), (0, 2, 200));
+        var lines = await LinesAsync();
+        Assert.Equal(new[] { 6m, 2m }, lines.Select(x => x.Qty));
+        Assert.Equal(new[] { 110m, 100m }, lines.Select(x => x.Price));
+        Assert.Equal(line.Code, lines[0].Code);
+        var header = (await _program.SendAsync(new GetFactorHeaderQuery { Serial = serial, FiscalYear = 1403 })).Data;
+        Assert.Equal(new DateTime(2024, 11, 2), header.Date.Date);
+        Assert.Equal(1, header.Number);
+    }
+
+    [Fact]
     public async Task Costing_an_output_takes_its_inputs_first_in_first_out_or_at_their_average()
     {
         await SignInAsync();
@@ -450,39 +470,48 @@ internal sealed class WareHouseDocuments
         return new WareHouseDocuments(program) { Store = store, Product = product, Correspondent = correspondent, Receipt = (int)receipt, Issue = (int)issue };
     }
 
-    public async Task<long> MakeAsync(int documentType, DateTime date, decimal qty, decimal sumPrice, string? serialNumber = null, long? toStore = null)
+    public async Task<long> MakeAsync(int documentType, DateTime date, decimal qty, decimal sumPrice, string? serialNumber = null, long? toStore = null) =>
+        (await _program.SendAsync(await FillAsync(new CreateFactorCommand(), documentType, date, new[] { (0L, qty, sumPrice) }, serialNumber, toStore))).Data;
+
+    /// <summary>The document's lines made anew: a line with a code is the stored line changed, one without is added.</summary>
+    public async Task UpdateAsync(long serial, int documentType, DateTime date, params (long Code, decimal Qty, decimal SumPrice)[] lines)
+    {
+        var command = await FillAsync(new UpdateFactorCommand(), documentType, date, lines, null, null);
+        command.Serial = serial;
+        // The screen sends the document's number back as it shows it.
+        command.Number = (await _program.SendAsync(new GetFactorHeaderQuery { Serial = serial, FiscalYear = 1403 })).Data.Number;
+        await _program.SendAsync(command);
+    }
+
+    private async Task<T> FillAsync<T>(T command, int documentType, DateTime date, IEnumerable<(long Code, decimal Qty, decimal SumPrice)> lines, string? serialNumber, long? toStore)
+        where T : FactorParamDto
     {
         var type = (await _program.SendAsync(new GetDocumentTypeQuery { Code = documentType })).Data;
         var product = (await _program.SendAsync(new GetProductQuery { Code = Product })).Data;
-        var command = new CreateFactorCommand
+        command.FiscalYear = 1403;
+        command.Date = date;
+        command.Time = "10:00:00";
+        command.DocumentType = type;
+        command.Store = new StoreDto { Code = Store };
+        command.ToStoreCode = toStore;
+        command.Correspondent = new CorrespondentDto { Code = Correspondent };
+        command.CurrencyType = new CurrencyTypeDto { Code = 1 };
+        command.CurrencyRate = 1;
+        command.SaleSystemCode = 1;
+        command.IsExecuteValtelixRobot = false;
+        command.SecondaryUnits = [];
+        command.Items = lines.Select((line, i) => new FactorItemParamDto
         {
-            FiscalYear = 1403,
-            Date = date,
-            Time = "10:00:00",
-            DocumentType = type,
-            Store = new StoreDto { Code = Store },
-            ToStoreCode = toStore,
-            Correspondent = new CorrespondentDto { Code = Correspondent },
-            CurrencyType = new CurrencyTypeDto { Code = 1 },
-            CurrencyRate = 1,
-            SaleSystemCode = 1,
-            IsExecuteValtelixRobot = false,
-            SecondaryUnits = [],
-            Items =
-            [
-                new FactorItemParamDto
-                {
-                    Index = 1,
-                    Product = new FactorItemProductParamDto { Code = Product, Id = product.Id, Name = product.Name, UnitCode = product.UnitCode, CanSale = true, CanReturn = true },
-                    UnitCode = product.UnitCode,
-                    Qty = qty,
-                    QtyInMainUnit = qty,
-                    Ratio = 1,
-                    SumPrice = sumPrice,
-                    ProductSerialNumber = serialNumber,
-                },
-            ],
-        };
-        return (await _program.SendAsync(command)).Data;
+            Code = line.Code > 0 ? line.Code : null,
+            Index = i + 1,
+            Product = new FactorItemProductParamDto { Code = Product, Id = product.Id, Name = product.Name, UnitCode = product.UnitCode, CanSale = true, CanReturn = true },
+            UnitCode = product.UnitCode,
+            Qty = line.Qty,
+            QtyInMainUnit = line.Qty,
+            Ratio = 1,
+            SumPrice = line.SumPrice,
+            ProductSerialNumber = serialNumber,
+        }).ToList();
+        return command;
     }
 }
