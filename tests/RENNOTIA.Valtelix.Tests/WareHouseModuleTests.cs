@@ -408,6 +408,33 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
+    public async Task Numbers_run_per_type_or_per_parent_model_by_the_tax_payers_numbering()
+    {
+        await SignInAsync();
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "PSALT2");
+        var other = (int)(await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Receipt B PSALT2", ParentCode = 15, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
+        await stock.MakeAsync(stock.Receipt, new DateTime(2024, 12, 1), 1, 100);
+        await stock.MakeAsync(stock.Receipt, new DateTime(2024, 12, 1), 1, 100);
+        await stock.MakeAsync(other, new DateTime(2024, 12, 1), 1, 100);
+        async Task<long> NextAsync(int type) => (await _program.SendAsync(new GetMaxWareHouseDocumentNumberQuery { DocumentTypeCode = type })).Data;
+        Assert.Equal((3, 2), (await NextAsync(stock.Receipt), await NextAsync(other)));
+
+        // Numbered the tax payers' way (TaxCodeing 2), the types of one parent model share one run, and a new
+        // document takes its next number.
+        await _program.SendAsync(new SetKeyValueCommand { Key = "TaxCodeing", Value = "2" });
+        try
+        {
+            Assert.Equal((3, 3), (await NextAsync(stock.Receipt), await NextAsync(other)));
+            var serial = await stock.MakeAsync(other, new DateTime(2024, 12, 2), 1, 100);
+            Assert.Equal(3, (await _program.SendAsync(new GetFactorHeaderQuery { Serial = serial, FiscalYear = 1403 })).Data.Number);
+        }
+        finally
+        {
+            await _program.SendAsync(new SetKeyValueCommand { Key = "TaxCodeing", Value = "0" });
+        }
+    }
+
+    [Fact]
     public async Task Costing_an_output_takes_its_inputs_first_in_first_out_or_at_their_average()
     {
         await SignInAsync();
