@@ -396,12 +396,16 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         async Task<List<WareHouseDocumentItemLongDto>> LinesAsync() =>
             (await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, Serials = new[] { serial } })).Data.Result.OrderBy(x => x.Code).ToList();
         var line = (await LinesAsync()).Single();
+        // Asked before the save, the stored line a new list leaves out is the one the save would remove.
+        var dropped = (await _program.SendAsync(new GetDeletedProductsInFactorQuery { Serial = serial, FiscalYear = 1403, Items = new[] { new FactorItemParamDto { Index = 1 } } })).Data.Single();
+        Assert.Equal((line.Code, "Product PTEA2"), (dropped.Code, dropped.ProductName));
 
         await stock.UpdateAsync(serial, stock.Receipt, new DateTime(2024, 11, 2), (line.Code, 6, 660), (0, 2, 200));
         var lines = await LinesAsync();
         Assert.Equal(new[] { 6m, 2m }, lines.Select(x => x.Qty));
         Assert.Equal(new[] { 110m, 100m }, lines.Select(x => x.Price));
         Assert.Equal(line.Code, lines[0].Code);
+        Assert.Equal(lines.Select(x => x.Code), (await _program.SendAsync(new GetRizFactorQuery { Serial = serial, FiscalYear = 1403 })).Data.Select(x => x.Code).OrderBy(x => x));
         var header = (await _program.SendAsync(new GetFactorHeaderQuery { Serial = serial, FiscalYear = 1403 })).Data;
         Assert.Equal(new DateTime(2024, 11, 2), header.Date.Date);
         Assert.Equal(1, header.Number);
