@@ -124,6 +124,19 @@ GO
 CREATE VIEW VTblTafzili_Control AS
 SELECT Code, Id, Name, CodeMoain, State FROM TblTafzili
 GO
+-- The detail accounts with their group (a subsidiary row) and the ledger and level the group stands under.
+CREATE VIEW VTblTafzili AS
+SELECT Tf.Code, Tf.Id, Tf.Name, Tf.LatinName, Tf.State, Tf.CodeShobeh, Tf.CodeMoain, NameMoain = Mo.Name, Mo.CodeKol, Kol_State = Ko.State
+FROM TblTafzili Tf
+INNER JOIN Tblmoain Mo ON Mo.Code = Tf.CodeMoain
+INNER JOIN Tblkol Ko ON Ko.Code = Mo.CodeKol
+GO
+-- The detail accounts a subsidiary account takes: those of the detail groups linked to it.
+CREATE VIEW VTblTafzili_MoainLink AS
+SELECT Tf.Code, Moain_No = Sh.CodeMoain
+FROM TblTafzili Tf
+INNER JOIN TblMoainShenavar Sh ON Sh.CodeShenavar = Tf.CodeMoain
+GO
 -- The ledger accounts the detail levels' groups stand under (DetailAccountGroupDefaultAccounts), State being the level
 -- (DetailAccountLevel: Detail 21, CostCenter 20, Project 22).
 INSERT INTO Tblkol (Code, Name, State) VALUES (990, N'DetailBalance', 21), (991, N'SubsidiaryBalance', 20), (992, N'Clearing', 22)
@@ -251,8 +264,18 @@ CREATE TABLE HS_SanadTypes (
 )
 GO
 CREATE TABLE Hs_sanadMarja (
-   Code BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
-   CodeSanad BIGINT NULL
+   Code BIGINT NOT NULL PRIMARY KEY,
+   CodeSanad BIGINT NULL,
+   Summery NVARCHAR(MAX) NULL,
+   Salmali SMALLINT NOT NULL,
+   Doc_date NVARCHAR(10) NULL,
+   Reg_date NVARCHAR(10) NULL,
+   Doc_datem DATETIME NULL,
+   Reg_datem DATETIME NULL,
+   CodeSanadType INT NULL,
+   DailyCode BIGINT NULL,
+   IsSanadUpdated BIT NOT NULL DEFAULT 0,
+   SystemSanad NVARCHAR(20) NULL
 )
 GO
 CREATE TABLE Hs_LinkConfilict (
@@ -280,8 +303,11 @@ CREATE TABLE Th_TarafHGroups (
 
    IsAllUserCredit BIT NULL)
 GO
+-- The articles with their document's date and reference document.
 CREATE VIEW VTblDetail AS
-SELECT * FROM TblDetail
+SELECT Dt.*, Sn.Doc_DateM, Sn.CodeSanadMarja
+FROM TblDetail Dt
+INNER JOIN TblSanad Sn ON Sn.Code = Dt.Sanad_No AND Sn.SalMali = Dt.SalMali
 GO
 CREATE VIEW V_NoteDetail AS
 SELECT * FROM NoteDetail

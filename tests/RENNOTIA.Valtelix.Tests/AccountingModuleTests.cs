@@ -14,6 +14,7 @@ using RENNOTIA.Valtelix.Application.Features.Accounting.Core.Document;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Account.Command;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Article.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.BandStatement.Queries;
+using RENNOTIA.Valtelix.Application.Features.Accounting.BankDiscrepancy.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.BankStatement.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.BankStatement.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.CommercialBook.Command;
@@ -26,10 +27,14 @@ using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Queries;
+using RENNOTIA.Valtelix.Application.Features.Accounting.ReferenceDocument.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.ReferenceDocument.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.StandardDescription.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.StandardDescription.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Queries;
+using RENNOTIA.Valtelix.Application.Enums.Dashboard;
+using RENNOTIA.Valtelix.Application.Features.Dashboard;
 using RENNOTIA.Valtelix.Domain.Enums.Accounting;
 using Xunit;
 
@@ -403,5 +408,150 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
 
         await OkAsync(new DeleteBankStatementDiscrepancyLinkCommand { BankStatementCode = read.Code, LinkCodes = [linked.BankDiscrepancyLinkCode!.Value] });
         Assert.Null(Assert.Single((await OkAsync(new GetAllBankStatementItemQuery { BankStatementCode = read.Code, PageNo = -1 })).Result).BankDiscrepancyLinkCode);
+    }
+
+    /// <summary>A bank of its own (detail group and account) and a statement of it on cash, from 1403/01/01.</summary>
+    private async Task<long> NewBankStatementAsync(string groupId, string bankName)
+    {
+        await EnsureChartAsync();
+        var group = await OkAsync(new CreateDetailAccountGroupCommand { Id = groupId, Name = bankName + " accounts", Level = DetailAccountLevel.D });
+        var bank = await OkAsync(new CreateDetailAccountCommand { GroupCode = group.Code, Name = bankName, CurrencyTypeCode = 1 });
+        await OkAsync(new CreateBankStatementCommand { SubsidiaryAccountCode = 1101, BankDetailAccountCode = bank.Code, StartDateLocal = "1403/01/01" });
+        return (await OkAsync(new GetAllBankStatementQuery { PageNo = -1 })).Result.Single(x => x.BankDetailAccountCode == bank.Code).Code;
+    }
+
+    private static BankStatementItemParamDto Line(string date, string summary, decimal debit = 0, decimal credit = 0, decimal balance = 0)
+        => new() { Index = 1, TrackingDateLocal = date, Summary = summary, Debit = debit, Credit = credit, Balance = balance, TrackingCode = "", Description = "" };
+
+    private async Task<List<BankStatementItemDto>> LinesAsync(long statement, bool? linked = null)
+        => (await OkAsync(new GetAllBankStatementItemQuery { BankStatementCode = statement, HasBankDiscrepancyLink = linked, PageNo = -1 })).Result.OrderBy(x => x.Index).ToList();
+
+    [Fact]
+    public async Task Bank_statement_lines_are_saved_from_a_start_date_and_the_earlier_ones_kept()
+    {
+        await SignInAsync();
+        var statement = await NewBankStatementAsync("108", "Harbor bank");
+        await OkAsync(new SaveBankStatementItemsCommand { BankStatementCode = statement, Items =
+            [Line("1403/02/01", "deposit", credit: 500, balance: 500), Line("1403/03/01", "cheque", debit: 200, balance: 300)] });
+        var saved = await LinesAsync(statement);
+        Assert.Equal([1L, 2L], saved.Select(x => x.Index));
+        Assert.Equal([500m, 300m], saved.Select(x => x.Balance));
+
+        // From 1403/03/01 on the lines are replaced; the earlier line stays and the new one follows its balance and index.
+        await OkAsync(new SaveBankStatementItemsCommand { BankStatementCode = statement, StartDateLocal = "1403/03/01", Items =
+            [Line("1403/03/05", "transfer", debit: 100, balance: 400)] });
+        var resaved = await LinesAsync(statement);
+        Assert.Equal(["deposit", "transfer"], resaved.Select(x => x.Summary));
+        Assert.Equal(2, resaved[1].Index);
+
+        var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new SaveBankStatementItemsCommand { BankStatementCode = statement, StartDateLocal = "1403/04/01", Items =
+            [Line("1403/04/02", "wrong", debit: 50, balance: 999)] }));
+        Assert.Contains("ردیف 1 دارای مانده صحیح نمی باشد", refused.Message);
+    }
+
+    [Fact]
+    public async Task Bank_discrepancy_links_join_balanced_statement_lines_which_stay_until_the_link_is_taken_back()
+    {
+        await SignInAsync();
+        var statement = await NewBankStatementAsync("109", "River bank");
+        await OkAsync(new SaveBankStatementItemsCommand { BankStatementCode = statement, Items =
+            [Line("1403/02/01", "fee", debit: 30, balance: -30), Line("1403/02/02", "fee back", credit: 30, balance: 0)] });
+        var lines = (await LinesAsync(statement)).Select(x => x.Code).ToList();
+
+        // One way, the lines' own debit and credit must be equal.
+        var unbalanced = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateBankDiscrepancyLinkCommand { BankStatementItemCodes = [lines[0]] }));
+        Assert.Contains("جمع مبلغ بدهکار و بستانکار لیست باهم برابر نیست", unbalanced.Message);
+
+        await OkAsync(new CreateBankDiscrepancyLinkCommand { BankStatementItemCodes = lines });
+        var linked = await LinesAsync(statement, linked: true);
+        Assert.Equal(2, linked.Count);
+        var link = Assert.Single(linked.Select(x => x.BankDiscrepancyLinkCode).Distinct())!.Value;
+
+        // Linked lines can't be saved over.
+        var locked = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new SaveBankStatementItemsCommand { BankStatementCode = statement, Items =
+            [Line("1403/02/01", "fee", debit: 30, balance: -30)] }));
+        Assert.Contains("در مغایرت گیری شرکت کرده اند", locked.Message);
+
+        await OkAsync(new DeleteBankDiscrepancyLinkCommand { LinkCodes = [link] });
+        Assert.Empty(await LinesAsync(statement, linked: true));
+    }
+
+    [Fact]
+    public async Task Reference_documents_gather_documents_a_day_and_are_confirmed_and_deleted()
+    {
+        await SignInAsync();
+        await EnsureDocumentsAsync();
+        await OkAsync(Document(50, 100, new DateTime(2024, 9, 1)));
+        await OkAsync(Document(51, 200, new DateTime(2024, 9, 1)));
+        await OkAsync(Document(52, 300, new DateTime(2024, 9, 2)));
+
+        await OkAsync(new CreateReferenceDocumentCommand { DocumentNumbers = [50, 51, 52], Summary = "September", SaveType = ReferenceDocumentSaveType.OneInDay });
+        var references = (await OkAsync(new GetAllReferenceDocumentQuery { PageNo = -1 })).Result.OrderBy(x => x.Date).ToList();
+        Assert.Equal([2, 1], references.Select(x => x.DocumentCount));
+        Assert.Equal([300m, 300m], references.Select(x => x.SumDebit));
+        Assert.Equal(600m, (await OkAsync(new GetReferenceDocumentActionQuery { ActionFooter = "SumDebit=SUM,SumCredit=SUM" })).SumCredit);
+
+        // A confirmed reference document stays; once its confirmation is taken back it goes, and its documents are free again.
+        await OkAsync(new ChangeReferenceDocumentStateCommand { Codes = [references[0].Code], State = true });
+        var confirmed = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteReferenceDocumentCommand { Codes = references.Select(x => x.Code).ToList() }));
+        Assert.Contains("تعدادی از اسناد مرجع تایید شده اند امکان حذف وجود ندارد", confirmed.Message);
+        await OkAsync(new ConfirmReferenceDocumentCommand { Codes = [references[0].Code], ConfirmationState = false });
+        await OkAsync(new DeleteReferenceDocumentCommand { Codes = references.Select(x => x.Code).ToList() });
+        Assert.Empty((await OkAsync(new GetAllReferenceDocumentQuery { PageNo = -1 })).Result);
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM TblSanad WHERE CodeSanadMarja IS NOT NULL"));
+
+        var none = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateReferenceDocumentCommand { DocumentNumbers = [], Summary = "empty", SaveType = ReferenceDocumentSaveType.AllInOne }));
+        Assert.Contains("هیچ سندی انتخاب نشده است", none.Message);
+    }
+
+    [Fact]
+    public async Task Detail_account_turnover_sums_each_detail_accounts_articles_and_its_footer_totals_them()
+    {
+        await SignInAsync();
+        await EnsureDocumentsAsync();
+        var customers = await OkAsync(new CreateDetailAccountGroupCommand { Id = "110", Name = "Customers", Level = DetailAccountLevel.D });
+        var reza = await OkAsync(new CreateDetailAccountCommand { GroupCode = customers.Code, Name = "Reza", CurrencyTypeCode = 1 });
+        var mina = await OkAsync(new CreateDetailAccountCommand { GroupCode = customers.Code, Name = "Mina", CurrencyTypeCode = 1 });
+        await OkAsync(new CreateSubsidiaryAccountCommand { Code = 1104, LedgerAccountCode = 11, Name = "Receivables", DetailAccountGroupCodes = [customers.Code] });
+        var sale = Document(60, 450, new DateTime(2024, 10, 1));
+        DocumentItemParamDto Article(int index, long detail, decimal debit, decimal credit) => new()
+            { Index = index, Summary = "sale", Debit = debit, Credit = credit, CurrencyTypeCode = 1, Account = new AccountParamDto { SubsidiaryCode = 1104, DetailCode = detail } };
+        sale.Items = [Article(1, reza.Code, 300, 0), Article(2, mina.Code, 200, 0), Article(3, mina.Code, 0, 50), sale.Items.Last()];
+        await OkAsync(sale);
+
+        var query = new GetDetailAccountTurnoverQuery { Level = DetailAccountLevel.Detail, Types = [AccDocumentType.Normal], FromNumber = 60, ToNumber = 60, HasTurnover = true, PageNo = -1 };
+        var rows = (await OkAsync(query)).Result.ToDictionary(x => x.Name);
+        Assert.Equal(["Mina", "Reza"], rows.Keys.Order());
+        Assert.Equal(300m, rows["Reza"].DebitBalance);
+        Assert.Equal(50m, rows["Mina"].CreditTurnover);
+        Assert.Equal(150m, rows["Mina"].DebitBalance);
+        Assert.Equal("Customers", rows["Mina"].GroupName);
+        var footer = await OkAsync(new GetDetailAccountTurnoverActionQuery { ActionFooter = "DebitTurnover=SUM,CreditTurnover=SUM", Level = DetailAccountLevel.Detail, Types = [AccDocumentType.Normal], FromNumber = 60, ToNumber = 60, HasTurnover = true });
+        Assert.Equal(500m, footer.DebitTurnover);
+        Assert.Equal(50m, footer.CreditTurnover);
+
+        // Only certain documents: document 60 is temporary, so no detail account has turnover.
+        query.States = [DocumentStateTurnover.Certain];
+        Assert.Empty((await OkAsync(query)).Result);
+    }
+
+    [Fact]
+    public async Task Dashboard_charts_give_each_month_and_weekday_of_the_year()
+    {
+        await SignInAsync();
+        var months = (await OkAsync(new GetAverageTableTimeDashboardQuery { Type = OrderingTimeType.Monthly })).ToList();
+        Assert.Equal(12, months.Count);
+        Assert.All(months, x => Assert.False(string.IsNullOrEmpty(x.Name)));
+        var days = (await OkAsync(new GetAverageCourierAssignTimeDashboardQuery { Type = OrderingTimeType.Weekly })).ToList();
+        Assert.Equal(["1", "2", "3", "4", "5", "6", "7"], days.Select(x => x.Code));
+        Assert.All(days, x => Assert.Equal(0, x.AvgMinutes));
+    }
+
+    [Fact]
+    public async Task Scratch_sale_info()
+    {
+        await SignInAsync();
+        var info = await _program.SendAsync(new GetSaleInfoQuery { PageNo = -1 });
+        Assert.NotNull(info);
     }
 }

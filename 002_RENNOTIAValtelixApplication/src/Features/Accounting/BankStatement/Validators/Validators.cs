@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts;
+using IHelpers = RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.Accounting.BankStatement.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands;
@@ -40,7 +41,7 @@ public class CreateBankStatementDiscrepancyLinkValidator : AbstractValidator<Cre
                 // Only rows without a discrepancy link are fetched, so a code that is already
                 // linked counts as missing in the count check below.
                 var banStatementItems =
-                    (await unitOfWork.BankStatementRepository.GetAllItemAsync(hasBankDiscrepancyLink: false,
+                    (await unitOfWork.BankStatementRepository.GetAllItemAsync(hasDiscrepancyLink: false,
                         selectionCriteria: codes)).Result;
 
                 // A count mismatch is reported, but the sums still use whichever rows were found.
@@ -110,14 +111,6 @@ public class CreateBankStatementDiscrepancyLinkValidator : AbstractValidator<Cre
     }
 }
 
-public class CreateBankStatementValidator : AbstractValidator<CreateBankStatementCommand>
-{
-    public CreateBankStatementValidator(IUnitOfWorkContext unitOfWorkContext, IHelpers.ITranslate translate)
-    {
-        Include(new BankStatementValidator(unitOfWorkContext, translate));
-    }
-}
-
 public class DeleteBankStatementDiscrepancyLinkValidator : AbstractValidator<DeleteBankStatementDiscrepancyLinkCommand>
 {
     public DeleteBankStatementDiscrepancyLinkValidator(IUnitOfWorkContext unitOfWorkContext, IHelpers.ITranslate translate)
@@ -127,23 +120,6 @@ public class DeleteBankStatementDiscrepancyLinkValidator : AbstractValidator<Del
         
     }
 }
-public class DeleteBankStatementValidator : AbstractValidator<DeleteBankStatementCommand>
-{
-    public DeleteBankStatementValidator(IUnitOfWorkContext unitOfWorkContext, IHelpers.ITranslate translate)
-    {
-        RuleFor(c => c.Code).NotEmpty().WithMessage(translate.GetValue("کد مغایرت بانک درست وارد نشده است"));
-         // A statement that still has rows cannot be deleted.
-         RuleFor(c => c).CustomAsync(async (c, context, token) =>
-         {
-             if (await unitOfWorkContext.GetUnitOfWork().BankStatementRepository.HasItem(c.Code))
-             {
-                 context.AddFailure(translate.GetValue("رکورد انتخابی دارای ثبت گردش بانک است امکان حذف وجود ندارد"));
-             }
-         });
-        
-    }
-}
-
 /// <summary>
 /// Checks rows being saved from a start date onward: dates must not go backwards, each row needs an
 /// amount, and each stated balance must match the running balance.
@@ -234,14 +210,5 @@ public class SaveBankStatementItemsValidator : AbstractValidator<SaveBankStateme
                 bankStatementItem.Index = lastIndex +  currentIndex;
             }
         });
-    }
-}
-
-public class UpdateBankStatementValidator : AbstractValidator<UpdateBankStatementCommand>
-{
-    public UpdateBankStatementValidator(IUnitOfWorkContext unitOfWorkContext, IHelpers.ITranslate translate)
-    {
-        RuleFor(c => c.Code).NotEmpty().WithMessage(translate.GetValue("کد مغایرت بانک درست وارد نشده است"));
-        Include(new BankStatementValidator(unitOfWorkContext, translate));
     }
 }
