@@ -547,11 +547,4 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         Assert.All(days, x => Assert.Equal(0, x.AvgMinutes));
     }
 
-    [Fact]
-    public async Task Scratch_sale_info()
-    {
-        await SignInAsync();
-        var info = await _program.SendAsync(new GetSaleInfoQuery { PageNo = -1 });
-        Assert.NotNull(info);
-    }
 }
