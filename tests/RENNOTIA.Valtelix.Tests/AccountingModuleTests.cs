@@ -486,7 +486,7 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         await OkAsync(Document(52, 300, new DateTime(2024, 9, 2)));
 
         await OkAsync(new CreateReferenceDocumentCommand { DocumentNumbers = [50, 51, 52], Summary = "September", SaveType = ReferenceDocumentSaveType.OneInDay });
-        var references = (await OkAsync(new GetAllReferenceDocumentQuery { PageNo = -1 })).Result.OrderBy(x => x.Date).ToList();
+        var references = (await OkAsync(new GetAllReferenceDocumentQuery { PageNo = -1 })).Result.Where(x => x.Summary == "September").OrderBy(x => x.Date).ToList();
         Assert.Equal([2, 1], references.Select(x => x.DocumentCount));
         Assert.Equal([300m, 300m], references.Select(x => x.SumDebit));
         Assert.Equal(600m, (await OkAsync(new GetReferenceDocumentActionQuery { ActionFooter = "SumDebit=SUM,SumCredit=SUM" })).SumCredit);
@@ -502,6 +502,27 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
 
         var none = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateReferenceDocumentCommand { DocumentNumbers = [], Summary = "empty", SaveType = ReferenceDocumentSaveType.AllInOne }));
         Assert.Contains("هیچ سندی انتخاب نشده است", none.Message);
+    }
+
+    [Fact]
+    public async Task A_reference_document_of_all_in_one_takes_the_first_or_last_documents_date_or_a_manual_one_inside_the_year()
+    {
+        await SignInAsync();
+        await EnsureDocumentsAsync();
+        await OkAsync(Document(70, 10, new DateTime(2024, 11, 1)));
+        await OkAsync(Document(71, 20, new DateTime(2024, 11, 20)));
+        foreach (var (dateType, date) in new[] { (ReferenceDocumentDateType.FirstDoc, new DateTime(2024, 11, 1)), (ReferenceDocumentDateType.LastDoc, new DateTime(2024, 11, 20)) })
+        {
+            await OkAsync(new CreateReferenceDocumentCommand { DocumentNumbers = [70, 71], Summary = "November", SaveType = ReferenceDocumentSaveType.AllInOne, DateType = dateType });
+            var reference = Assert.Single((await OkAsync(new GetAllReferenceDocumentQuery { PageNo = -1 })).Result, x => x.Summary == "November");
+            Assert.Equal(date, reference.Date);
+            Assert.Equal(2, reference.DocumentCount);
+            await OkAsync(new DeleteReferenceDocumentCommand { Codes = [reference.Code] });
+        }
+
+        var outside = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateReferenceDocumentCommand
+            { DocumentNumbers = [70, 71], Summary = "November", SaveType = ReferenceDocumentSaveType.AllInOne, DateType = ReferenceDocumentDateType.ManualDate, DateLocal = "1404/05/01" }));
+        Assert.Contains("تاریخ سند در محدوده سال مالی نمی باشد", outside.Message);
     }
 
     [Fact]
@@ -546,5 +567,4 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(["1", "2", "3", "4", "5", "6", "7"], days.Select(x => x.Code));
         Assert.All(days, x => Assert.Equal(0, x.AvgMinutes));
     }
-
 }
