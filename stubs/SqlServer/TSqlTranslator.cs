@@ -686,7 +686,8 @@ internal sealed class TSqlTranslator
                         BooleanComparisonType.NotGreaterThan => " <= ",
                         _ => throw Unsupported(c, "comparison " + c.ComparisonType)
                     };
-                    return TextAsNumber(c.FirstExpression, c.SecondExpression) + op + TextAsNumber(c.SecondExpression, c.FirstExpression);
+                    return (DateText(c.FirstExpression, c.SecondExpression) ?? TextAsNumber(c.FirstExpression, c.SecondExpression)) + op +
+                           (DateText(c.SecondExpression, c.FirstExpression) ?? TextAsNumber(c.SecondExpression, c.FirstExpression));
                 }
             case BooleanBinaryExpression bb:
                 return "(" + Bool(bb.FirstExpression) + (bb.BinaryExpressionType == BooleanBinaryExpressionType.And ? " AND " : " OR ") + Bool(bb.SecondExpression) + ")";
@@ -728,6 +729,21 @@ internal sealed class TSqlTranslator
         if (other0 is VariableReference)
             return "(CASE WHEN typeof(" + Expr(other0) + ") IN ('integer', 'real') THEN CAST(" + Expr(e) + " AS NUMERIC) ELSE " + Expr(e) + " END) COLLATE TSQL";
         return Comparand(e);
+    }
+
+    // A Gregorian date written as text ('2024/05/01', as GetSystemDateToSql writes it) compared with a stored date: SQL
+    // Server turns the text into a date. The stand-in keeps dates as 'yyyy-MM-dd[ HH:mm:ss.fff]' text, so where the other
+    // side holds such a value the literal takes its form; solar dates kept as text ('1403/02/01', years before 1753) stay.
+    private string? DateText(ScalarExpression e, ScalarExpression other)
+    {
+        if (e is not StringLiteral lit || other is StringLiteral) return null;
+        if (!DateTime.TryParseExact(lit.Value, new[] { "yyyy/MM/dd", "yyyy/MM/dd HH:mm", "yyyy/MM/dd HH:mm:ss" }, System.Globalization.CultureInfo.InvariantCulture,
+                System.Globalization.DateTimeStyles.None, out var d) || d.Year < 1753) return null;
+        var o = Expr(other);
+        var inv = System.Globalization.CultureInfo.InvariantCulture;
+        return "(CASE WHEN " + o + " GLOB '[0-9][0-9][0-9][0-9]-[0-9][0-9]-[0-9][0-9]' THEN '" + d.ToString("yyyy-MM-dd", inv) +
+               "' WHEN " + o + " GLOB '[0-9][0-9][0-9][0-9]-[0-9][0-9]-[0-9][0-9] *' THEN '" + d.ToString(TSqlFunctions.DateFormat, inv) +
+               "' ELSE " + Comparand(e) + " END)";
     }
 
     private string Comparand(ScalarExpression e)

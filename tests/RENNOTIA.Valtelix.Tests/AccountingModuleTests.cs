@@ -450,6 +450,30 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
+    public async Task A_bank_statement_with_lines_stays_an_empty_one_is_changed_and_deleted_and_its_balance_is_its_last_lines_before_a_date()
+    {
+        await SignInAsync();
+        var statement = await NewBankStatementAsync("111", "Mountain bank");
+        await OkAsync(new SaveBankStatementItemsCommand { BankStatementCode = statement, Items =
+            [Line("1403/02/01", "deposit", credit: 500, balance: 500), Line("1403/03/01", "cheque", debit: 200, balance: 300)] });
+        var balance = await OkAsync(new GetBankStatementBalanceQuery { Code = statement, ToDate = new DateTime(2024, 5, 1) });
+        Assert.Equal(500m, balance.Balance);
+        Assert.Equal("1403/02/01", balance.ToDateLocal);
+        var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteBankStatementCommand { Code = statement }));
+        Assert.Contains("رکورد انتخابی دارای ثبت گردش بانک است امکان حذف وجود ندارد", refused.Message);
+
+        var empty = await OkAsync(new GetBankStatementQuery { Code = await NewBankStatementAsync("112", "Valley bank") });
+        var change = new UpdateBankStatementCommand { Code = empty.Code, SubsidiaryAccountCode = 1101, BankDetailAccountCode = empty.BankDetailAccountCode, StartDateLocal = "1403/02/01" };
+        await OkAsync(change);
+        Assert.Equal(new DateTime(2024, 4, 20), (await OkAsync(new GetBankStatementQuery { Code = empty.Code })).StartDate);
+        change.StartDateLocal = "";
+        var invalid = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(change));
+        Assert.Contains("تاریخ شروع مغایرت گیری درست وارد نشده است", invalid.Message);
+        await OkAsync(new DeleteBankStatementCommand { Code = empty.Code });
+        Assert.DoesNotContain(empty.Code, (await OkAsync(new GetAllBankStatementQuery { PageNo = -1 })).Result.Select(x => x.Code));
+    }
+
+    [Fact]
     public async Task Bank_discrepancy_links_join_balanced_statement_lines_which_stay_until_the_link_is_taken_back()
     {
         await SignInAsync();
