@@ -564,7 +564,8 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         sale.Items = [Article(1, reza.Code, 300, 0), Article(2, mina.Code, 200, 0), Article(3, mina.Code, 0, 50), sale.Items.Last()];
         await OkAsync(sale);
 
-        var query = new GetDetailAccountTurnoverQuery { Level = DetailAccountLevel.Detail, Types = [AccDocumentType.Normal], FromNumber = 60, ToNumber = 60, HasTurnover = true, PageNo = -1 };
+        // The document's own day bounds both ends (1403/07/10 is 2024-10-01).
+        var query = new GetDetailAccountTurnoverQuery { Level = DetailAccountLevel.Detail, Types = [AccDocumentType.Normal], FromNumber = 60, ToNumber = 60, FromDateLocal = "1403/07/10", ToDateLocal = "1403/07/10", HasTurnover = true, PageNo = -1 };
         var rows = (await OkAsync(query)).Result.ToDictionary(x => x.Name);
         Assert.Equal(["Mina", "Reza"], rows.Keys.Order());
         Assert.Equal(300m, rows["Reza"].DebitBalance);
@@ -574,6 +575,7 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         var footer = await OkAsync(new GetDetailAccountTurnoverActionQuery { ActionFooter = "DebitTurnover=SUM,CreditTurnover=SUM", Level = DetailAccountLevel.Detail, Types = [AccDocumentType.Normal], FromNumber = 60, ToNumber = 60, HasTurnover = true });
         Assert.Equal(500m, footer.DebitTurnover);
         Assert.Equal(50m, footer.CreditTurnover);
+        Assert.Equal(150m, await OkAsync(new GetAccountBalanceQuery { Account = new AccountParamDto { SubsidiaryCode = 1104, DetailCode = mina.Code } }));
 
         // Only certain documents: document 60 is temporary, so no detail account has turnover.
         query.States = [DocumentStateTurnover.Certain];
