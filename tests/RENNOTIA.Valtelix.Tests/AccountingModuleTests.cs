@@ -529,7 +529,7 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
-    public async Task A_reference_document_of_all_in_one_takes_the_first_or_last_documents_date_or_a_manual_one_inside_the_year()
+    public async Task A_reference_document_of_all_or_of_a_month_takes_the_first_or_last_documents_date_or_a_manual_one_inside_the_year()
     {
         await SignInAsync();
         await EnsureDocumentsAsync();
@@ -543,6 +543,11 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
             Assert.Equal(2, reference.DocumentCount);
             await OkAsync(new DeleteReferenceDocumentCommand { Codes = [reference.Code] });
         }
+        // Both documents are of 1403/08: one reference document for the month.
+        await OkAsync(new CreateReferenceDocumentCommand { DocumentNumbers = [70, 71], Summary = "Aban", SaveType = ReferenceDocumentSaveType.OneInMonth, DateType = ReferenceDocumentDateType.FirstDoc });
+        var month = Assert.Single((await OkAsync(new GetAllReferenceDocumentQuery { PageNo = -1 })).Result, x => x.Summary == "Aban");
+        Assert.Equal((2, new DateTime(2024, 11, 1)), (month.DocumentCount, month.Date!.Value));
+        await OkAsync(new DeleteReferenceDocumentCommand { Codes = [month.Code] });
 
         var outside = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateReferenceDocumentCommand
             { DocumentNumbers = [70, 71], Summary = "November", SaveType = ReferenceDocumentSaveType.AllInOne, DateType = ReferenceDocumentDateType.ManualDate, DateLocal = "1404/05/01" }));
