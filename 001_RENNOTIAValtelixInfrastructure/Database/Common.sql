@@ -40,8 +40,6 @@ CREATE TABLE TblMenuAddButtons (
    Width BIGINT NOT NULL DEFAULT 0
 )
 GO
-USE ValtelixPlusExtDbApp
-GO
 -- A user's poll answers and their options (Common/Poll); the program writes an answer's Code itself.
 CREATE TABLE NZ_Answer (
    Code INT NOT NULL PRIMARY KEY,

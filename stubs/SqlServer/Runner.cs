@@ -178,6 +178,8 @@ internal sealed class Runner
             case SetIdentityInsertStatement or SetTransactionIsolationLevelStatement or SetRowCountStatement or PrintStatement or SetCommandStatement or UseStatement or WaitForStatement:
                 return Flow.Next;
             case BackupDatabaseStatement bk: RunBackup(bk); return Flow.Next;
+            case RestoreStatement rs: RunRestore(rs); return Flow.Next;
+            case ReconfigureStatement: TSqlFunctions.Reconfigure(); return Flow.Next;
             case BeginTransactionStatement:
                 SqlNonQuery("SAVEPOINT tsql_tran");
                 return Flow.Next;
@@ -445,6 +447,41 @@ internal sealed class Runner
         TSqlFunctions.RecordBackup(name, path, started, DateTime.Now);
     }
 
+    // ---------- RESTORE ----------
+
+    /// <summary>
+    /// RESTORE DATABASE: the backup file copied back over the database's file (SQLite's online
+    /// backup, so the database's open connections see it). The database is replaced whole, so this
+    /// session's own uncommitted work on it goes with it.
+    /// </summary>
+    private void RunRestore(RestoreStatement st)
+    {
+        if (st.Kind != RestoreStatementKind.Database) throw TSqlTranslator.Unsupported(st, "RESTORE " + st.Kind);
+        var name = st.DatabaseName.Identifier?.Value ?? Convert.ToString(Scalar(st.DatabaseName.ValueExpression), CultureInfo.InvariantCulture)!;
+        var path = Convert.ToString(Scalar(st.Devices[0].PhysicalDevice), CultureInfo.InvariantCulture)!;
+        if (!File.Exists(path))
+            throw new StandInSqlException($"Cannot open backup device '{path}'. Operating system error 2(The system cannot find the file specified.).", 3201);
+        var target = StandInDatabase.Get(name);
+        using var source = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = path, Mode = SqliteOpenMode.ReadOnly, Pooling = false }.ToString());
+        source.Open();
+        if (target == _db)
+        {
+            if (_session.Tx != null)
+            {
+                _session.Tx.Rollback();
+                _session.Tx.Dispose();
+                _session.Tx = null;
+            }
+            source.BackupDatabase(_session.Conn);
+        }
+        else
+        {
+            var other = target.Open(attach: false);
+            using (other.Conn) source.BackupDatabase(other.Conn);
+        }
+        target.SchemaChanged();
+    }
+
     // ---------- EXEC ----------
 
     private void RunExecute(ExecuteSpecification spec, BatchResult? into)
@@ -480,6 +517,19 @@ internal sealed class Runner
                         var parent = Path.GetDirectoryName(path.TrimEnd('/', '\\'));
                         target.Results.Add(SqlQuery("SELECT @__f AS \"File Exists\", @__d AS \"File is a Directory\", @__p AS \"Parent Directory Exists\"", null,
                             ("@__f", File.Exists(path) ? 1 : 0), ("@__d", Directory.Exists(path) ? 1 : 0), ("@__p", parent != null && Directory.Exists(parent) ? 1 : 0)));
+                        return;
+                    }
+                    if (name.Equals("sp_configure", StringComparison.OrdinalIgnoreCase))
+                    {
+                        // A server option: its configured value set (RECONFIGURE puts it in use), or, with no value, read.
+                        var option = Convert.ToString(Scalar(pr.Parameters[0].ParameterValue), CultureInfo.InvariantCulture) ?? "";
+                        if (pr.Parameters.Count > 1)
+                            TSqlFunctions.Configure(option, Convert.ToInt64(Scalar(pr.Parameters[1].ParameterValue), CultureInfo.InvariantCulture));
+                        else
+                        {
+                            var (value, inUse) = TSqlFunctions.Configuration(option);
+                            target.Results.Add(SqlQuery("SELECT @__n AS name, @__v AS config_value, @__r AS run_value", null, ("@__n", option), ("@__v", value), ("@__r", inUse)));
+                        }
                         return;
                     }
                     if (name.Equals("sp_addextendedproperty", StringComparison.OrdinalIgnoreCase) || name.Equals("sp_updateextendedproperty", StringComparison.OrdinalIgnoreCase))

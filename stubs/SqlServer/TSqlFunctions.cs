@@ -28,6 +28,48 @@ internal static class TSqlFunctions
         return (bytes + 8191) / 8192;
     }
 
+    // The server's options (sp_configure, RECONFIGURE, sys.configurations): name -> [configured value, value in use],
+    // from SQL Server's defaults for the options the program sets.
+    private static string ConfigurationsFile => Path.Combine(SqlServerStandIn.DataFolder, "master.configurations.json");
+    private static readonly object ConfigurationsGate = new();
+
+    private static Dictionary<string, long[]> Configurations()
+    {
+        var defaults = new Dictionary<string, long[]>(StringComparer.OrdinalIgnoreCase) { ["show advanced options"] = [0, 0], ["clr enabled"] = [0, 0] };
+        if (File.Exists(ConfigurationsFile))
+            foreach (var kv in JsonSerializer.Deserialize<Dictionary<string, long[]>>(File.ReadAllText(ConfigurationsFile))!) defaults[kv.Key] = kv.Value;
+        return defaults;
+    }
+
+    public static (long Value, long InUse) Configuration(string option)
+    {
+        lock (ConfigurationsGate)
+            return Configurations().TryGetValue(option, out var v) ? (v[0], v[1])
+                : throw new StandInSqlException($"The configuration option '{option}' does not exist, or it may be an advanced option.", 15123);
+    }
+
+    public static void Configure(string option, long value)
+    {
+        lock (ConfigurationsGate)
+        {
+            var all = Configurations();
+            if (!all.TryGetValue(option, out var v)) throw new StandInSqlException($"The configuration option '{option}' does not exist, or it may be an advanced option.", 15123);
+            v[0] = value;
+            File.WriteAllText(ConfigurationsFile, JsonSerializer.Serialize(all));
+        }
+    }
+
+    /// <summary>RECONFIGURE: the configured values go in use.</summary>
+    public static void Reconfigure()
+    {
+        lock (ConfigurationsGate)
+        {
+            var all = Configurations();
+            foreach (var v in all.Values) v[1] = v[0];
+            File.WriteAllText(ConfigurationsFile, JsonSerializer.Serialize(all));
+        }
+    }
+
     private static string BackupHistoryFile => Path.Combine(SqlServerStandIn.DataFolder, "msdb.backups.json");
     private static readonly object BackupHistoryGate = new();
 
@@ -98,12 +140,22 @@ internal static class TSqlFunctions
         c.CreateFunction("tsql_split_json", (object? s, object? sep) => s is null or DBNull ? "[]" : JsonSerializer.Serialize(Str(s).Split(Str(sep!))));
         c.CreateFunction("tsql_db_name", (object?[] a) => session.Db.Catalog);
         c.CreateFunction("tsql_host_name", () => Environment.MachineName);
+        // SUSER_SNAME(): this login; SUSER_SNAME(sid): the login of a sid (0x01, sa, the stand-in's own).
+        c.CreateFunction("tsql_suser_sname", (object?[] a) => a.Length == 0 ? Environment.MachineName : a[0] is byte[] { Length: 1 } sid && sid[0] == 1 ? "sa" : null);
         c.CreateFunction("tsql_backup_history", () => BackupHistory());
         c.CreateFunction("tsql_serverproperty", (object? p) => Str(p!).ToUpperInvariant() switch
         {
             "PRODUCTVERSION" => "16.0.0.0",
             "MACHINENAME" or "SERVERNAME" => Environment.MachineName,
             _ => throw new NotSupportedException("SQL Server stand-in: SERVERPROPERTY('" + Str(p!) + "')")
+        });
+        c.CreateFunction("tsql_server_configurations", () => { lock (ConfigurationsGate) return JsonSerializer.Serialize(Configurations().Select(kv => new object[] { kv.Key, kv.Value[0], kv.Value[1] })); });
+        // DB_ID: a database of the data folder numbered from 5, as a server numbers its user databases.
+        c.CreateFunction("tsql_db_id", (object?[] a) =>
+        {
+            var name = a.Length == 0 || a[0] is null or DBNull ? session.Db.Catalog : Str(a[0]!);
+            var i = Array.FindIndex(DatabaseFiles().Order(StringComparer.OrdinalIgnoreCase).ToArray(), f => Path.GetFileNameWithoutExtension(f).Equals(name, StringComparison.OrdinalIgnoreCase));
+            return i < 0 ? null : (object)(long)(i + 5);
         });
         c.CreateFunction("tsql_database_files", () => JsonSerializer.Serialize(DatabaseFiles().Select(f => new[] { Path.GetFileNameWithoutExtension(f), f })));
         c.CreateFunction("tsql_file_pages", (object? catalog) => FilePages(Str(catalog!)));

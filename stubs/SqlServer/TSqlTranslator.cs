@@ -68,7 +68,13 @@ internal sealed class TSqlTranslator
                 return "SELECT 1 AS spid, 0 AS dbid, tsql_host_name() AS hostname";
             case "sysdatabases":
             case "databases" when name.SchemaIdentifier?.Value.Equals("sys", StringComparison.OrdinalIgnoreCase) == true:
-                return "SELECT json_extract(value, '$[0]') AS name, json_extract(value, '$[1]') AS filename FROM json_each(tsql_database_files())";
+                // Made by the stand-in's own login, sa (sid 0x01); not trustworthy, as a new database is.
+                return "SELECT json_extract(value, '$[0]') AS name, json_extract(value, '$[1]') AS filename, X'01' AS owner_sid, 0 AS is_trustworthy_on FROM json_each(tsql_database_files())";
+            case "assembly_modules" when name.SchemaIdentifier?.Value.Equals("sys", StringComparison.OrdinalIgnoreCase) == true:
+                // The CLR modules of a database: the stand-in runs no CLR (CREATE ASSEMBLY), so there are none.
+                return "SELECT NULL AS object_id, NULL AS assembly_class, NULL AS assembly_method WHERE 0";
+            case "configurations" when name.SchemaIdentifier?.Value.Equals("sys", StringComparison.OrdinalIgnoreCase) == true:
+                return "SELECT json_extract(value, '$[0]') AS name, json_extract(value, '$[1]') AS value, json_extract(value, '$[2]') AS value_in_use FROM json_each(tsql_server_configurations())";
             case "backupset":
                 return "SELECT json_extract(value, '$.media_set_id') AS media_set_id, json_extract(value, '$.database_name') AS database_name, json_extract(value, '$.backup_start_date') AS backup_start_date, json_extract(value, '$.backup_finish_date') AS backup_finish_date FROM json_each(tsql_backup_history())";
             case "backupmediafamily":
@@ -605,9 +611,9 @@ internal sealed class TSqlTranslator
         ["FLOOR"] = "tsql_floor", ["CEILING"] = "tsql_ceiling", ["ROUND"] = "tsql_round", ["POWER"] = "tsql_power", ["SQRT"] = "tsql_sqrt",
         ["SIGN"] = "sign", ["ABS"] = "abs", ["UPPER"] = "upper", ["LOWER"] = "lower", ["LTRIM"] = "ltrim", ["RTRIM"] = "rtrim", ["TRIM"] = "trim",
         ["REPLACE"] = "replace", ["COUNT_BIG"] = "count", ["ASCII"] = "unicode", ["UNICODE"] = "unicode", ["CHAR"] = "char", ["NCHAR"] = "char",
-        ["OBJECT_ID"] = "tsql_object_id", ["DATALENGTH"] = "tsql_datalength", ["PATINDEX"] = "tsql_patindex", ["DB_NAME"] = "tsql_db_name",
+        ["OBJECT_ID"] = "tsql_object_id", ["DATALENGTH"] = "tsql_datalength", ["PATINDEX"] = "tsql_patindex", ["DB_NAME"] = "tsql_db_name", ["DB_ID"] = "tsql_db_id",
         ["TRANSLATE"] = "tsql_translate", ["IDENT_CURRENT"] = "tsql_ident_current",
-        ["SERVERPROPERTY"] = "tsql_serverproperty", ["HOST_NAME"] = "tsql_host_name", ["SUSER_SNAME"] = "tsql_host_name", ["RAND"] = "tsql_rand", ["STRING_AGG"] = "group_concat", ["PI"] = "tsql_pi",
+        ["SERVERPROPERTY"] = "tsql_serverproperty", ["HOST_NAME"] = "tsql_host_name", ["SUSER_SNAME"] = "tsql_suser_sname", ["RAND"] = "tsql_rand", ["STRING_AGG"] = "group_concat", ["PI"] = "tsql_pi",
         ["LOG"] = "tsql_log", ["EXP"] = "tsql_exp", ["SQUARE"] = "tsql_square",
     };
 

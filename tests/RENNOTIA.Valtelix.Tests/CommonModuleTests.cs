@@ -5,6 +5,9 @@ using RENNOTIA.Valtelix.Application.Features.Common.MainMenu.Queries;
 using RENNOTIA.Valtelix.Application.Features.Common.Lock.Commands;
 using RENNOTIA.Valtelix.Application.Features.Common.Lock.Queries;
 using RENNOTIA.Valtelix.Application.Features.Common.Database.Queries;
+using RENNOTIA.Valtelix.Application.Features.Common.Database.Commands;
+using RENNOTIA.Valtelix.Application.Features.Common.DocumentLock.Commands;
+using RENNOTIA.Valtelix.Application.Features.Common.DocumentLock.Queries;
 using RENNOTIA.Valtelix.Application.Features.Common;
 using RENNOTIA.Valtelix.Application.Features.Common.Poll.Commands;
 using Xunit;
@@ -68,6 +71,72 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
         // The usage is gathered from this server, then the licensing service, outside, refuses.
         var refused = await Record.ExceptionAsync(() => _program.SendAsync(new LogLockCommand { LockSerial = "1001", Version = "5.2", DatabaseName = "ValtelixPlus", CpuId = "C1" }));
         Assert.IsType<HttpRequestException>(refused);
+
+        // The server's CPU id for the lock comes from a CLR function of the ext database, which is not deployed here.
+        var noCpuId = await Assert.ThrowsAsync<ApplicationException>(() => _program.SendAsync(new GetServerCpuIdQuery()));
+        Assert.Equal("شناسه قفل یافت نشد", noCpuId.Message);
+    }
+
+    [Fact]
+    public async Task The_cloud_service_lists_come_back_as_errors_while_the_service_cant_be_reached()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        var from = DateTime.Today.AddDays(-7);
+        Assert.True((await _program.SendAsync(new GetCloudRequestQuery { FromDate = from })).Error);
+        Assert.True((await _program.SendAsync(new GetCloudRequestDetailQuery { DatabaseName = "ValtelixPlus" })).Error);
+        Assert.True((await _program.SendAsync(new GetCloudErrorQuery { FromDate = from, ErrorType = 1 })).Error);
+        Assert.True((await _program.SendAsync(new GetCloudWebErrorQuery { FromDate = from })).Error);
+        Assert.True((await _program.SendAsync(new GetCloudInvoiceCountQuery { FromDateLocal = "1403/01/01" })).Error);
+        Assert.True((await _program.SendAsync(new GetWebRequestQuery { FromDate = from })).Error);
+        Assert.True((await _program.SendAsync(new GetValtelixTicketQuery { FromDate = from })).Error);
+    }
+
+    [Fact]
+    public async Task A_document_held_for_editing_is_reported_locked_and_is_not_locked_twice()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        foreach (var id in new long[] { 41, 42 })
+            Assert.True((await _program.SendAsync(new DocumentLockCommand { SystemName = "TblComTest", DocumentIdentity = id })).Data);
+        var held = await _program.SendAsync(new IsDocumentLockQuery { SystemName = "TblComTest", DocumentIdentity = 41 });
+        Assert.True(held.Data);
+        Assert.Contains("admin", held.Message);
+        Assert.False((await _program.SendAsync(new IsDocumentLockQuery { SystemName = "TblComTest", DocumentIdentity = 43 })).Data);
+
+        // An accounting document (a module number) is held under the accounting documents' object name.
+        await _program.SendAsync(new DocumentLockCommand { SystemName = (int)RENNOTIA.Valtelix.Domain.Enums.SystemModule.Accounting, DocumentIdentity = 44 });
+        Assert.True((await _program.SendAsync(new IsDocumentLockQuery { SystemName = "THS_SanadWeb", DocumentIdentity = 44 })).Data);
+
+        var again = await Assert.ThrowsAsync<ApplicationException>(() => _program.SendAsync(new DocumentLockCommand { SystemName = "TblComTest", DocumentIdentity = 42 }));
+        Assert.Contains("admin", again.Message);
+    }
+
+    [Fact]
+    public async Task A_backup_taken_through_the_program_is_restored_over_the_changes_made_after_it()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        // The program's login names the database section the user came in on, as GeneralApi does.
+        _program.LoginInfo!.ConnectionSection = Utils.ConnectionManager.GetConnectionSection(0, _program.LoginInfo.LockSerial);
+        // A backup's name carries the ext database's version: it stands at least at the first.
+        await _program.ExecuteAsync("INSERT INTO ValtelixPlusExtDbApp..Gn_Version (AppBuild, CreateDate) VALUES (N'5.0.0', '2025-12-01')");
+        var version = (await _program.SendAsync(new GetExtDatabaseVersionQuery())).Data;
+        Assert.False((await _program.SendAsync(new IsDatabaseBackupTakenQuery())).Data);
+        Assert.Null((await _program.SendAsync(new GetLastDatabaseBackupPathQuery())).Data);
+
+        await _program.SendAsync(new CreateMainMenuCommand { ID = 51, Caption = "zz Before", MenuAppId = 2, IsActive = true });
+        var folder = Directory.CreateDirectory(Path.Combine(_program.DataFolder, "backups")).FullName + Path.DirectorySeparatorChar;
+        var backup = await _program.SendAsync(new GenerateDatabaseBackupQuery { Path = folder });
+        Assert.StartsWith("BK_Dat_ValtelixPlus_", backup.Data);
+        Assert.EndsWith("-" + version + ".BAK", backup.Data);
+        Assert.True((await _program.SendAsync(new IsDatabaseBackupTakenQuery())).Data);
+        Assert.Equal(folder + backup.Data, (await _program.SendAsync(new GetLastDatabaseBackupPathQuery())).Data);
+
+        await _program.SendAsync(new CreateMainMenuCommand { ID = 52, Caption = "zz After", MenuAppId = 2, IsActive = true });
+        Assert.True((await _program.SendAsync(new RestoreDatabaseCommand { Path = folder + backup.Data })).Data);
+        var captions = await _program.QueryAsync<string>("SELECT Caption FROM TblMenuItems WHERE MenuAppId = 2");
+        Assert.Equal(["zz Before"], captions);
+        await _program.SendAsync(new DeleteMainMenuCommand { Id = 51 });
+
+        await Assert.ThrowsAnyAsync<Exception>(() => _program.SendAsync(new RestoreDatabaseCommand { Path = folder + "none.BAK" }));
     }
 
     [Fact]
@@ -89,9 +158,6 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
         // Version rows come with the program's updates; the ext database stands at the latest.
         await _program.ExecuteAsync("INSERT INTO ValtelixPlusExtDbApp..Gn_Version (AppBuild, CreateDate) VALUES (N'5.1.0', '2026-01-10'), (N'5.2.0', '2026-03-01')");
         Assert.Equal("5.2.0", (await _program.SendAsync(new GetExtDatabaseVersionQuery())).Data);
-
-        Assert.False((await _program.SendAsync(new IsDatabaseBackupTakenQuery())).Data);
-        Assert.Null((await _program.SendAsync(new GetLastDatabaseBackupPathQuery())).Data);
 
         var invalid = await Assert.ThrowsAsync<RENNOTIA.Valtelix.Application.Exceptions.ValidationException>(() => _program.SendAsync(new GenerateDatabaseBackupQuery { Path = "/no/such/folder/" }));
         Assert.Equal(["مسیر پشتیبان گیری نامعتبر است"], invalid.Errors.Select(e => e.ErrorMessage));
