@@ -519,6 +519,40 @@ internal sealed class Runner
                             ("@__f", File.Exists(path) ? 1 : 0), ("@__d", Directory.Exists(path) ? 1 : 0), ("@__p", parent != null && Directory.Exists(parent) ? 1 : 0)));
                         return;
                     }
+                    if (name.Equals("xp_availablemedia", StringComparison.OrdinalIgnoreCase))
+                    {
+                        // The server's media of the types asked (a mask; 2: fixed disks, all this server has), with their free bytes in two halves.
+                        var type = pr.Parameters.Count > 0 ? Convert.ToInt64(Scalar(pr.Parameters[0].ParameterValue), CultureInfo.InvariantCulture) : 2;
+                        var drives = DriveInfo.GetDrives().Where(d => (type & 2) != 0 && d.IsReady && d.DriveType == DriveType.Fixed).ToList();
+                        target.Results.Add(SqlQuery(drives.Count == 0 ? "SELECT NULL AS name, NULL AS \"low free\", NULL AS \"high free\", NULL AS \"media type\" WHERE 0"
+                            : "SELECT column1 AS name, column2 AS \"low free\", column3 AS \"high free\", 2 AS \"media type\" FROM (VALUES " + string.Join(", ", drives.Select((d, i) => $"(@__n{i}, {d.TotalFreeSpace & 0xFFFFFFFF}, {d.TotalFreeSpace >> 32})")) + ")",
+                            null, drives.Select((d, i) => ("@__n" + i, (object?)d.Name)).ToArray()));
+                        return;
+                    }
+                    if (name.Equals("xp_dirtree", StringComparison.OrdinalIgnoreCase))
+                    {
+                        // A folder's subfolders (and, when the third argument is 1, its files) to the depth asked (0: all).
+                        var root = Convert.ToString(Scalar(pr.Parameters[0].ParameterValue), CultureInfo.InvariantCulture) ?? "";
+                        var depth = pr.Parameters.Count > 1 ? Convert.ToInt32(Scalar(pr.Parameters[1].ParameterValue), CultureInfo.InvariantCulture) : 0;
+                        var files = pr.Parameters.Count > 2 && Convert.ToInt32(Scalar(pr.Parameters[2].ParameterValue), CultureInfo.InvariantCulture) != 0;
+                        var rows = new List<(string, int, int)>();
+                        void Walk(string folder, int level)
+                        {
+                            foreach (var e in new DirectoryInfo(folder).EnumerateFileSystemInfos().OrderBy(e => e.Name, StringComparer.OrdinalIgnoreCase))
+                            {
+                                var isDir = e is DirectoryInfo;
+                                if (!isDir && !files) continue;
+                                rows.Add((e.Name, level, isDir ? 0 : 1));
+                                if (isDir && (depth == 0 || level < depth)) Walk(e.FullName, level + 1);
+                            }
+                        }
+                        if (Directory.Exists(root)) Walk(root, 1);
+                        var columns = files ? "subdirectory, depth, file" : "subdirectory, depth";
+                        var values = rows.Count == 0 ? "SELECT NULL AS subdirectory, NULL AS depth, NULL AS file WHERE 0"
+                            : "SELECT column1 AS subdirectory, column2 AS depth, column3 AS file FROM (VALUES " + string.Join(", ", rows.Select((r, i) => $"(@__s{i}, {r.Item2}, {r.Item3})")) + ")";
+                        target.Results.Add(SqlQuery("SELECT " + columns + " FROM (" + values + ")", null, rows.Select((r, i) => ("@__s" + i, (object?)r.Item1)).ToArray()));
+                        return;
+                    }
                     if (name.Equals("sp_configure", StringComparison.OrdinalIgnoreCase))
                     {
                         // A server option: its configured value set (RECONFIGURE puts it in use), or, with no value, read.

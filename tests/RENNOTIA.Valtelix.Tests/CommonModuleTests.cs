@@ -129,6 +129,10 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
         Assert.EndsWith("-" + version + ".BAK", backup.Data);
         Assert.True((await _program.SendAsync(new IsDatabaseBackupTakenQuery())).Data);
         Assert.Equal(folder + backup.Data, (await _program.SendAsync(new GetLastDatabaseBackupPathQuery())).Data);
+        // The backup dialog browses the server's drives and folders.
+        Assert.Contains((await _program.SendAsync(new GetAvailableMediaQuery())).Data, m => folder.StartsWith(m.Name));
+        var content = (await _program.SendAsync(new GetPathContentQuery { Path = folder })).Data.Single();
+        Assert.Equal((backup.Data, true), (content.Subdirectory, content.File));
 
         await _program.SendAsync(new CreateMainMenuCommand { ID = 52, Caption = "zz After", MenuAppId = 2, IsActive = true });
         Assert.True((await _program.SendAsync(new RestoreDatabaseCommand { Path = folder + backup.Data })).Data);
