@@ -80,6 +80,14 @@ BEGIN
    RETURN CAST(@jy AS NVARCHAR(4)) + N'/' + RIGHT(N'0' + CAST(@jm AS NVARCHAR(2)), 2) + N'/' + RIGHT(N'0' + CAST(@jd AS NVARCHAR(2)), 2)
 END
 GO
+-- The ext database's changes this database has run (Common/Database's pending changes): DoneState 1 done, 3 failed
+-- with its error.
+CREATE TABLE Gn_DbChanges (
+   CodeChange INT NOT NULL,
+   DoneState TINYINT NOT NULL,
+   ErrorMessage NVARCHAR(MAX) NULL
+)
+GO
 USE ValtelixPlusExtDbApp
 GO
 -- The country's cities with their provinces, the guilds and the tax office's countries (Common's combo lists).
@@ -105,6 +113,20 @@ GO
 CREATE TABLE Gn_Version (
    AppBuild NVARCHAR(50) NOT NULL PRIMARY KEY,
    CreateDate DATETIME NOT NULL
+)
+GO
+-- The database changes the program's updates bring, for each database to run (Common/Database): Cmd the kind (CADC
+-- add a column, CAAR a relation, CAAT a table, Esql commands, RObj a general change) with its parameters.
+CREATE TABLE Gn_DbChanges (
+   Code INT NOT NULL PRIMARY KEY,
+   Cmd NVARCHAR(10) NOT NULL,
+   Param1 NVARCHAR(MAX) NULL,
+   Param2 NVARCHAR(MAX) NULL,
+   Param3 NVARCHAR(MAX) NULL,
+   Param4 NVARCHAR(MAX) NULL,
+   Param5 NVARCHAR(MAX) NULL,
+   Param6 NVARCHAR(MAX) NULL,
+   IsActive BIT NOT NULL DEFAULT 1
 )
 GO
 -- The version the ext database stands at: its latest version row.

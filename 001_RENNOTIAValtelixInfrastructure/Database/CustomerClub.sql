@@ -244,11 +244,19 @@ CREATE TABLE Gn_Language (
 )
 GO
 -- A notice of the notice center: CodeNotice the module's notice code, LockSerial the lock it is meant for, ExpireDate a
--- local-calendar date string (empty or NULL never expires).
+-- local-calendar date string (empty or NULL never expires); shown as a banner (Common) with its subject, body, picture and
+-- link to the web user it names (NULL: every user) until seen.
 CREATE TABLE Snc_NoticeCenter (
    Code BIGINT NOT NULL PRIMARY KEY,
    CodeNotice BIGINT NOT NULL,
    LockSerial NVARCHAR(100) NULL,
-   ExpireDate NVARCHAR(10) NULL
+   ExpireDate NVARCHAR(10) NULL,
+   Subject NVARCHAR(200) NULL,
+   Body NVARCHAR(MAX) NULL,
+   ImagePic VARBINARY(MAX) NULL,
+   WebLink NVARCHAR(500) NULL,
+   RegDateTime NVARCHAR(30) NULL,
+   NameWebUser NVARCHAR(100) NULL,
+   IsSeen BIT NULL
 )
 GO

@@ -111,6 +111,33 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
+    public async Task Banners_are_the_unseen_notices_meant_for_this_lock_and_user()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        // Notices come from the licence server's notice center; no route of the program makes them.
+        await _program.ExecuteAsync(@"INSERT INTO ValtelixPlusExtDbApp..Snc_NoticeCenter (Code, CodeNotice, LockSerial, Subject, NameWebUser, IsSeen) VALUES
+(1, 1, NULL, N'For all', NULL, NULL), (2, 1, NULL, N'For admin', N'admin', 0), (3, 1, N'999', N'Other lock', NULL, NULL), (4, 1, NULL, N'Seen', NULL, 1), (5, 1, NULL, N'Other user', N'sara', NULL)");
+        var banners = (await _program.SendAsync(new GetAllBannerQuery())).Data.Result;
+        Assert.Equal(["For admin", "For all"], banners.Select(b => b.Subject).Order());
+    }
+
+    [Fact]
+    public async Task Pending_database_changes_are_those_not_run_here_and_failed_ones_only_when_asked()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        // The changes come with the program's updates, and the log of those run with the updater.
+        await _program.ExecuteAsync(@"INSERT INTO ValtelixPlusExtDbApp..Gn_DbChanges (Code, Cmd, Param1, IsActive) VALUES
+(1, 'CADC', 'TblA', 1), (2, 'CAAT', 'TblB', 1), (3, 'Esql', 'x', 1), (4, 'Esql', '#SRCSDB#..TblC', 1), (5, 'RObj', 'y', 0);
+INSERT INTO Gn_DbChanges (CodeChange, DoneState, ErrorMessage) VALUES (2, 1, NULL), (3, 3, N'bad'), (3, 3, N'bad')");
+        var pending = (await _program.SendAsync(new GetAllDatabaseChangeQuery())).Data.Result;
+        Assert.Equal([(1, 1)], pending.Select(c => (c.Code, c.State)));
+
+        var all = (await _program.SendAsync(new GetAllDatabaseChangeQuery { ShowEbtal = true, HasSrcs = true })).Data.Result.OrderBy(c => c.Code).ToList();
+        Assert.Equal([(1, 1), (3, 3), (4, 1)], all.Select(c => (c.Code, c.State)));
+        Assert.Equal("bad,", all[1].ErrorMessage);
+    }
+
+    [Fact]
     public async Task A_backup_taken_through_the_program_is_restored_over_the_changes_made_after_it()
     {
         await SignedIn.CreateClientAsync(_program);
