@@ -1,5 +1,6 @@
 using RENNOTIA.Valtelix.Application.Features.Common.Login.Queries;
 using RENNOTIA.Valtelix.Application.Features.Extended.Token.Queries;
+using RENNOTIA.Valtelix.Application.Features.Extended.Token.Command;
 using RENNOTIA.Valtelix.Application.Features.Common.MainMenu.Commands;
 using RENNOTIA.Valtelix.Application.Features.Common.MainMenu.Queries;
 using RENNOTIA.Valtelix.Application.Features.Common.Lock.Commands;
@@ -35,6 +36,22 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
 
         var wrong = await _program.SendAsync(new GenerateLoginInfoQuery { CheckByUserName = true, UserName = "sara", Password = "nope" });
         Assert.True(wrong.Error);
+    }
+
+    [Fact]
+    public async Task A_web_session_names_its_user_and_database_and_ends_when_its_token_is_deleted()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        await _program.ExecuteAsync("INSERT INTO LUsers (UserCode, UserName, PassWord, IsAdminUser, IsActiveUser) VALUES (3, N'omid', N'pw3', 0, 1)");
+        var sessionId = (await _program.SendAsync(new GenerateLoginInfoQuery { CheckByUserName = true, UserName = "omid", Password = "pw3" })).Data.SessionId;
+
+        var owner = (await _program.SendAsync(new GetUserCodeAndDbNameBySessionQuery { SessionId = sessionId })).Data;
+        Assert.Equal((3L, "ValtelixPlus"), (owner.UserCode, owner.DbName));
+        Assert.Equal(1, (await _program.SendAsync(new GetCountSessionQuery { SessionId = sessionId })).Data);
+
+        Assert.True((await _program.SendAsync(new DeleteTokenCommand { SessionId = sessionId })).Data);
+        Assert.Equal(0, (await _program.SendAsync(new GetCountSessionQuery { SessionId = sessionId })).Data);
+        Assert.Null((await _program.SendAsync(new GetWebSessionQuery { SessionId = sessionId })).Data);
     }
 
     [Fact]
@@ -210,7 +227,7 @@ INSERT INTO Gn_DbChanges (CodeChange, DoneState, ErrorMessage) VALUES (2, 1, NUL
     public async Task Cities_are_listed_by_province_and_provinces_and_guilds_from_their_lists()
     {
         await SignedIn.CreateClientAsync(_program);
-        // The country's reference lists ship with the product's data; no route of the program makes them.
+        // The country's reference lists (and the tax office's countries) ship with the product's data; no route of the program makes them.
         await _program.ExecuteAsync("INSERT INTO ValtelixPlusExtDbApp..Gn_Shahr (ShahrCode, Shahr, OstanCode, Ostan) VALUES (11, N'Tabriz', 1, N'Azarbaijan'), (12, N'Maragheh', 1, N'Azarbaijan'), (21, N'Shiraz', 2, N'Fars')");
         await _program.ExecuteAsync("INSERT INTO ValtelixPlusExtDbApp..Gn_Asnaf (Code, Name) VALUES (1, N'Bakery'), (2, N'Pharmacy')");
 
@@ -219,5 +236,7 @@ INSERT INTO Gn_DbChanges (CodeChange, DoneState, ErrorMessage) VALUES (2, 1, NUL
         Assert.Equal(3, (await _program.SendAsync(new GetCityItemsQuery())).Data.Result.Count());
         Assert.Equal(["Azarbaijan", "Fars"], (await _program.SendAsync(new GetProvinceItemsQuery())).Data.Result.Select(p => p.Name).Order());
         Assert.Equal(["Bakery", "Pharmacy"], (await _program.SendAsync(new GetGuildItemsQuery())).Data.Result.Select(g => g.Name).Order());
+        await _program.ExecuteAsync("INSERT INTO ValtelixPlusExtDbApp..TaxCountry (Code, Name) VALUES (1, N'Iran'), (2, N'Iraq'), (3, N'Oman')");
+        Assert.Equal(["Iran", "Iraq"], (await _program.SendAsync(new GetCountryItemsQuery { Search = "ir" })).Data.Result.Select(c => c.Name).Order());
     }
 }
