@@ -179,6 +179,8 @@ internal sealed class Runner
             case SetIdentityInsertStatement or SetTransactionIsolationLevelStatement or SetRowCountStatement or PrintStatement or SetCommandStatement or UseStatement or WaitForStatement:
                 return Flow.Next;
             case BackupDatabaseStatement bk: RunBackup(bk); return Flow.Next;
+            case RestoreStatement rs: RunRestore(rs); return Flow.Next;
+            case ReconfigureStatement: TSqlFunctions.Reconfigure(); return Flow.Next;
             case BeginTransactionStatement:
                 SqlNonQuery("SAVEPOINT tsql_tran");
                 return Flow.Next;
@@ -446,6 +448,41 @@ internal sealed class Runner
         TSqlFunctions.RecordBackup(name, path, started, DateTime.Now);
     }
 
+    // ---------- RESTORE ----------
+
+    /// <summary>
+    /// RESTORE DATABASE: the backup file copied back over the database's file (SQLite's online
+    /// backup, so the database's open connections see it). The database is replaced whole, so this
+    /// session's own uncommitted work on it goes with it.
+    /// </summary>
+    private void RunRestore(RestoreStatement st)
+    {
+        if (st.Kind != RestoreStatementKind.Database) throw TSqlTranslator.Unsupported(st, "RESTORE " + st.Kind);
+        var name = st.DatabaseName.Identifier?.Value ?? Convert.ToString(Scalar(st.DatabaseName.ValueExpression), CultureInfo.InvariantCulture)!;
+        var path = Convert.ToString(Scalar(st.Devices[0].PhysicalDevice), CultureInfo.InvariantCulture)!;
+        if (!File.Exists(path))
+            throw new StandInSqlException($"Cannot open backup device '{path}'. Operating system error 2(The system cannot find the file specified.).", 3201);
+        var target = StandInDatabase.Get(name);
+        using var source = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = path, Mode = SqliteOpenMode.ReadOnly, Pooling = false }.ToString());
+        source.Open();
+        if (target == _db)
+        {
+            if (_session.Tx != null)
+            {
+                _session.Tx.Rollback();
+                _session.Tx.Dispose();
+                _session.Tx = null;
+            }
+            source.BackupDatabase(_session.Conn);
+        }
+        else
+        {
+            var other = target.Open(attach: false);
+            using (other.Conn) source.BackupDatabase(other.Conn);
+        }
+        target.SchemaChanged();
+    }
+
     // ---------- EXEC ----------
 
     private void RunExecute(ExecuteSpecification spec, BatchResult? into)
@@ -481,6 +518,53 @@ internal sealed class Runner
                         var parent = Path.GetDirectoryName(path.TrimEnd('/', '\\'));
                         target.Results.Add(SqlQuery("SELECT @__f AS \"File Exists\", @__d AS \"File is a Directory\", @__p AS \"Parent Directory Exists\"", null,
                             ("@__f", File.Exists(path) ? 1 : 0), ("@__d", Directory.Exists(path) ? 1 : 0), ("@__p", parent != null && Directory.Exists(parent) ? 1 : 0)));
+                        return;
+                    }
+                    if (name.Equals("xp_availablemedia", StringComparison.OrdinalIgnoreCase))
+                    {
+                        // The server's media of the types asked (a mask; 2: fixed disks, all this server has), with their free bytes in two halves.
+                        var type = pr.Parameters.Count > 0 ? Convert.ToInt64(Scalar(pr.Parameters[0].ParameterValue), CultureInfo.InvariantCulture) : 2;
+                        var drives = DriveInfo.GetDrives().Where(d => (type & 2) != 0 && d.IsReady && d.DriveType == DriveType.Fixed).ToList();
+                        target.Results.Add(SqlQuery(drives.Count == 0 ? "SELECT NULL AS name, NULL AS \"low free\", NULL AS \"high free\", NULL AS \"media type\" WHERE 0"
+                            : "SELECT column1 AS name, column2 AS \"low free\", column3 AS \"high free\", 2 AS \"media type\" FROM (VALUES " + string.Join(", ", drives.Select((d, i) => $"(@__n{i}, {d.TotalFreeSpace & 0xFFFFFFFF}, {d.TotalFreeSpace >> 32})")) + ")",
+                            null, drives.Select((d, i) => ("@__n" + i, (object?)d.Name)).ToArray()));
+                        return;
+                    }
+                    if (name.Equals("xp_dirtree", StringComparison.OrdinalIgnoreCase))
+                    {
+                        // A folder's subfolders (and, when the third argument is 1, its files) to the depth asked (0: all).
+                        var root = Convert.ToString(Scalar(pr.Parameters[0].ParameterValue), CultureInfo.InvariantCulture) ?? "";
+                        var depth = pr.Parameters.Count > 1 ? Convert.ToInt32(Scalar(pr.Parameters[1].ParameterValue), CultureInfo.InvariantCulture) : 0;
+                        var files = pr.Parameters.Count > 2 && Convert.ToInt32(Scalar(pr.Parameters[2].ParameterValue), CultureInfo.InvariantCulture) != 0;
+                        var rows = new List<(string, int, int)>();
+                        void Walk(string folder, int level)
+                        {
+                            foreach (var e in new DirectoryInfo(folder).EnumerateFileSystemInfos().OrderBy(e => e.Name, StringComparer.OrdinalIgnoreCase))
+                            {
+                                var isDir = e is DirectoryInfo;
+                                if (!isDir && !files) continue;
+                                rows.Add((e.Name, level, isDir ? 0 : 1));
+                                if (isDir && (depth == 0 || level < depth)) Walk(e.FullName, level + 1);
+                            }
+                        }
+                        if (Directory.Exists(root)) Walk(root, 1);
+                        var columns = files ? "subdirectory, depth, file" : "subdirectory, depth";
+                        var values = rows.Count == 0 ? "SELECT NULL AS subdirectory, NULL AS depth, NULL AS file WHERE 0"
+                            : "SELECT column1 AS subdirectory, column2 AS depth, column3 AS file FROM (VALUES " + string.Join(", ", rows.Select((r, i) => $"(@__s{i}, {r.Item2}, {r.Item3})")) + ")";
+                        target.Results.Add(SqlQuery("SELECT " + columns + " FROM (" + values + ")", null, rows.Select((r, i) => ("@__s" + i, (object?)r.Item1)).ToArray()));
+                        return;
+                    }
+                    if (name.Equals("sp_configure", StringComparison.OrdinalIgnoreCase))
+                    {
+                        // A server option: its configured value set (RECONFIGURE puts it in use), or, with no value, read.
+                        var option = Convert.ToString(Scalar(pr.Parameters[0].ParameterValue), CultureInfo.InvariantCulture) ?? "";
+                        if (pr.Parameters.Count > 1)
+                            TSqlFunctions.Configure(option, Convert.ToInt64(Scalar(pr.Parameters[1].ParameterValue), CultureInfo.InvariantCulture));
+                        else
+                        {
+                            var (value, inUse) = TSqlFunctions.Configuration(option);
+                            target.Results.Add(SqlQuery("SELECT @__n AS name, @__v AS config_value, @__r AS run_value", null, ("@__n", option), ("@__v", value), ("@__r", inUse)));
+                        }
                         return;
                     }
                     if (name.Equals("sp_addextendedproperty", StringComparison.OrdinalIgnoreCase) || name.Equals("sp_updateextendedproperty", StringComparison.OrdinalIgnoreCase))

@@ -1,10 +1,14 @@
 using RENNOTIA.Valtelix.Application.Features.Common.Login.Queries;
 using RENNOTIA.Valtelix.Application.Features.Extended.Token.Queries;
+using RENNOTIA.Valtelix.Application.Features.Extended.Token.Command;
 using RENNOTIA.Valtelix.Application.Features.Common.MainMenu.Commands;
 using RENNOTIA.Valtelix.Application.Features.Common.MainMenu.Queries;
 using RENNOTIA.Valtelix.Application.Features.Common.Lock.Commands;
 using RENNOTIA.Valtelix.Application.Features.Common.Lock.Queries;
 using RENNOTIA.Valtelix.Application.Features.Common.Database.Queries;
+using RENNOTIA.Valtelix.Application.Features.Common.Database.Commands;
+using RENNOTIA.Valtelix.Application.Features.Common.DocumentLock.Commands;
+using RENNOTIA.Valtelix.Application.Features.Common.DocumentLock.Queries;
 using RENNOTIA.Valtelix.Application.Features.Common;
 using RENNOTIA.Valtelix.Application.Features.Common.Poll.Commands;
 using Xunit;
@@ -32,6 +36,22 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
 
         var wrong = await _program.SendAsync(new GenerateLoginInfoQuery { CheckByUserName = true, UserName = "sara", Password = "nope" });
         Assert.True(wrong.Error);
+    }
+
+    [Fact]
+    public async Task A_web_session_names_its_user_and_database_and_ends_when_its_token_is_deleted()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        await _program.ExecuteAsync("INSERT INTO LUsers (UserCode, UserName, PassWord, IsAdminUser, IsActiveUser) VALUES (3, N'omid', N'pw3', 0, 1)");
+        var sessionId = (await _program.SendAsync(new GenerateLoginInfoQuery { CheckByUserName = true, UserName = "omid", Password = "pw3" })).Data.SessionId;
+
+        var owner = (await _program.SendAsync(new GetUserCodeAndDbNameBySessionQuery { SessionId = sessionId })).Data;
+        Assert.Equal((3L, "ValtelixPlus"), (owner.UserCode, owner.DbName));
+        Assert.Equal(1, (await _program.SendAsync(new GetCountSessionQuery { SessionId = sessionId })).Data);
+
+        Assert.True((await _program.SendAsync(new DeleteTokenCommand { SessionId = sessionId })).Data);
+        Assert.Equal(0, (await _program.SendAsync(new GetCountSessionQuery { SessionId = sessionId })).Data);
+        Assert.Null((await _program.SendAsync(new GetWebSessionQuery { SessionId = sessionId })).Data);
     }
 
     [Fact]
@@ -68,6 +88,103 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
         // The usage is gathered from this server, then the licensing service, outside, refuses.
         var refused = await Record.ExceptionAsync(() => _program.SendAsync(new LogLockCommand { LockSerial = "1001", Version = "5.2", DatabaseName = "ValtelixPlus", CpuId = "C1" }));
         Assert.IsType<HttpRequestException>(refused);
+
+        // The server's CPU id for the lock comes from a CLR function of the ext database, which is not deployed here.
+        var noCpuId = await Assert.ThrowsAsync<ApplicationException>(() => _program.SendAsync(new GetServerCpuIdQuery()));
+        Assert.Equal("شناسه قفل یافت نشد", noCpuId.Message);
+    }
+
+    [Fact]
+    public async Task The_cloud_service_lists_come_back_as_errors_while_the_service_cant_be_reached()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        var from = DateTime.Today.AddDays(-7);
+        Assert.True((await _program.SendAsync(new GetCloudRequestQuery { FromDate = from })).Error);
+        Assert.True((await _program.SendAsync(new GetCloudRequestDetailQuery { DatabaseName = "ValtelixPlus" })).Error);
+        Assert.True((await _program.SendAsync(new GetCloudErrorQuery { FromDate = from, ErrorType = 1 })).Error);
+        Assert.True((await _program.SendAsync(new GetCloudWebErrorQuery { FromDate = from })).Error);
+        Assert.True((await _program.SendAsync(new GetCloudInvoiceCountQuery { FromDateLocal = "1403/01/01" })).Error);
+        Assert.True((await _program.SendAsync(new GetWebRequestQuery { FromDate = from })).Error);
+        Assert.True((await _program.SendAsync(new GetValtelixTicketQuery { FromDate = from })).Error);
+    }
+
+    [Fact]
+    public async Task A_document_held_for_editing_is_reported_locked_and_is_not_locked_twice()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        foreach (var id in new long[] { 41, 42 })
+            Assert.True((await _program.SendAsync(new DocumentLockCommand { SystemName = "TblComTest", DocumentIdentity = id })).Data);
+        var held = await _program.SendAsync(new IsDocumentLockQuery { SystemName = "TblComTest", DocumentIdentity = 41 });
+        Assert.True(held.Data);
+        Assert.Contains("admin", held.Message);
+        Assert.False((await _program.SendAsync(new IsDocumentLockQuery { SystemName = "TblComTest", DocumentIdentity = 43 })).Data);
+
+        // An accounting document (a module number) is held under the accounting documents' object name.
+        await _program.SendAsync(new DocumentLockCommand { SystemName = (int)RENNOTIA.Valtelix.Domain.Enums.SystemModule.Accounting, DocumentIdentity = 44 });
+        Assert.True((await _program.SendAsync(new IsDocumentLockQuery { SystemName = "THS_SanadWeb", DocumentIdentity = 44 })).Data);
+
+        var again = await Assert.ThrowsAsync<ApplicationException>(() => _program.SendAsync(new DocumentLockCommand { SystemName = "TblComTest", DocumentIdentity = 42 }));
+        Assert.Contains("admin", again.Message);
+    }
+
+    [Fact]
+    public async Task Banners_are_the_unseen_notices_meant_for_this_lock_and_user()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        // Notices come from the licence server's notice center; no route of the program makes them.
+        await _program.ExecuteAsync(@"INSERT INTO ValtelixPlusExtDbApp..Snc_NoticeCenter (Code, CodeNotice, LockSerial, Subject, NameWebUser, IsSeen) VALUES
+(1, 1, NULL, N'For all', NULL, NULL), (2, 1, NULL, N'For admin', N'admin', 0), (3, 1, N'999', N'Other lock', NULL, NULL), (4, 1, NULL, N'Seen', NULL, 1), (5, 1, NULL, N'Other user', N'sara', NULL)");
+        var banners = (await _program.SendAsync(new GetAllBannerQuery())).Data.Result;
+        Assert.Equal(["For admin", "For all"], banners.Select(b => b.Subject).Order());
+    }
+
+    [Fact]
+    public async Task Pending_database_changes_are_those_not_run_here_and_failed_ones_only_when_asked()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        // The changes come with the program's updates, and the log of those run with the updater.
+        await _program.ExecuteAsync(@"INSERT INTO ValtelixPlusExtDbApp..Gn_DbChanges (Code, Cmd, Param1, IsActive) VALUES
+(1, 'CADC', 'TblA', 1), (2, 'CAAT', 'TblB', 1), (3, 'Esql', 'x', 1), (4, 'Esql', '#SRCSDB#..TblC', 1), (5, 'RObj', 'y', 0);
+INSERT INTO Gn_DbChanges (CodeChange, DoneState, ErrorMessage) VALUES (2, 1, NULL), (3, 3, N'bad'), (3, 3, N'bad')");
+        var pending = (await _program.SendAsync(new GetAllDatabaseChangeQuery())).Data.Result;
+        Assert.Equal([(1, 1)], pending.Select(c => (c.Code, c.State)));
+
+        var all = (await _program.SendAsync(new GetAllDatabaseChangeQuery { ShowEbtal = true, HasSrcs = true })).Data.Result.OrderBy(c => c.Code).ToList();
+        Assert.Equal([(1, 1), (3, 3), (4, 1)], all.Select(c => (c.Code, c.State)));
+        Assert.Equal("bad,", all[1].ErrorMessage);
+    }
+
+    [Fact]
+    public async Task A_backup_taken_through_the_program_is_restored_over_the_changes_made_after_it()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        // The program's login names the database section the user came in on, as GeneralApi does.
+        _program.LoginInfo!.ConnectionSection = Utils.ConnectionManager.GetConnectionSection(0, _program.LoginInfo.LockSerial);
+        // A backup's name carries the ext database's version: it stands at least at the first.
+        await _program.ExecuteAsync("INSERT INTO ValtelixPlusExtDbApp..Gn_Version (AppBuild, CreateDate) VALUES (N'5.0.0', '2025-12-01')");
+        var version = (await _program.SendAsync(new GetExtDatabaseVersionQuery())).Data;
+        Assert.False((await _program.SendAsync(new IsDatabaseBackupTakenQuery())).Data);
+        Assert.Null((await _program.SendAsync(new GetLastDatabaseBackupPathQuery())).Data);
+
+        await _program.SendAsync(new CreateMainMenuCommand { ID = 51, Caption = "zz Before", MenuAppId = 2, IsActive = true });
+        var folder = Directory.CreateDirectory(Path.Combine(_program.DataFolder, "backups")).FullName + Path.DirectorySeparatorChar;
+        var backup = await _program.SendAsync(new GenerateDatabaseBackupQuery { Path = folder });
+        Assert.StartsWith("BK_Dat_ValtelixPlus_", backup.Data);
+        Assert.EndsWith("-" + version + ".BAK", backup.Data);
+        Assert.True((await _program.SendAsync(new IsDatabaseBackupTakenQuery())).Data);
+        Assert.Equal(folder + backup.Data, (await _program.SendAsync(new GetLastDatabaseBackupPathQuery())).Data);
+        // The backup dialog browses the server's drives and folders.
+        Assert.Contains((await _program.SendAsync(new GetAvailableMediaQuery())).Data, m => folder.StartsWith(m.Name));
+        var content = (await _program.SendAsync(new GetPathContentQuery { Path = folder })).Data.Single();
+        Assert.Equal((backup.Data, true), (content.Subdirectory, content.File));
+
+        await _program.SendAsync(new CreateMainMenuCommand { ID = 52, Caption = "zz After", MenuAppId = 2, IsActive = true });
+        Assert.True((await _program.SendAsync(new RestoreDatabaseCommand { Path = folder + backup.Data })).Data);
+        var captions = await _program.QueryAsync<string>("SELECT Caption FROM TblMenuItems WHERE MenuAppId = 2");
+        Assert.Equal(["zz Before"], captions);
+        await _program.SendAsync(new DeleteMainMenuCommand { Id = 51 });
+
+        await Assert.ThrowsAnyAsync<Exception>(() => _program.SendAsync(new RestoreDatabaseCommand { Path = folder + "none.BAK" }));
     }
 
     [Fact]
@@ -90,9 +207,6 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
         await _program.ExecuteAsync("INSERT INTO ValtelixPlusExtDbApp..Gn_Version (AppBuild, CreateDate) VALUES (N'5.1.0', '2026-01-10'), (N'5.2.0', '2026-03-01')");
         Assert.Equal("5.2.0", (await _program.SendAsync(new GetExtDatabaseVersionQuery())).Data);
 
-        Assert.False((await _program.SendAsync(new IsDatabaseBackupTakenQuery())).Data);
-        Assert.Null((await _program.SendAsync(new GetLastDatabaseBackupPathQuery())).Data);
-
         var invalid = await Assert.ThrowsAsync<RENNOTIA.Valtelix.Application.Exceptions.ValidationException>(() => _program.SendAsync(new GenerateDatabaseBackupQuery { Path = "/no/such/folder/" }));
         Assert.Equal(["مسیر پشتیبان گیری نامعتبر است"], invalid.Errors.Select(e => e.ErrorMessage));
     }
@@ -113,7 +227,7 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
     public async Task Cities_are_listed_by_province_and_provinces_and_guilds_from_their_lists()
     {
         await SignedIn.CreateClientAsync(_program);
-        // The country's reference lists ship with the product's data; no route of the program makes them.
+        // The country's reference lists (and the tax office's countries) ship with the product's data; no route of the program makes them.
         await _program.ExecuteAsync("INSERT INTO ValtelixPlusExtDbApp..Gn_Shahr (ShahrCode, Shahr, OstanCode, Ostan) VALUES (11, N'Tabriz', 1, N'Azarbaijan'), (12, N'Maragheh', 1, N'Azarbaijan'), (21, N'Shiraz', 2, N'Fars')");
         await _program.ExecuteAsync("INSERT INTO ValtelixPlusExtDbApp..Gn_Asnaf (Code, Name) VALUES (1, N'Bakery'), (2, N'Pharmacy')");
 
@@ -122,5 +236,7 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(3, (await _program.SendAsync(new GetCityItemsQuery())).Data.Result.Count());
         Assert.Equal(["Azarbaijan", "Fars"], (await _program.SendAsync(new GetProvinceItemsQuery())).Data.Result.Select(p => p.Name).Order());
         Assert.Equal(["Bakery", "Pharmacy"], (await _program.SendAsync(new GetGuildItemsQuery())).Data.Result.Select(g => g.Name).Order());
+        await _program.ExecuteAsync("INSERT INTO ValtelixPlusExtDbApp..TaxCountry (Code, Name) VALUES (1, N'Iran'), (2, N'Iraq'), (3, N'Oman')");
+        Assert.Equal(["Iran", "Iraq"], (await _program.SendAsync(new GetCountryItemsQuery { Search = "ir" })).Data.Result.Select(c => c.Name).Order());
     }
 }
