@@ -250,7 +250,7 @@ public static class ExcelExtensions
     }
 
     /// <summary>
-    /// اولین برگه فایل اکسل به جدول متنی؛ با hasHeader سطر اول نام ستون ها و در غیر این صورت Column1، Column2 ...
+    /// اولین برگه فایل اکسل به جدول متنی؛ سطر اول نام ستون ها (خانه خالی یا تکراری: Column1، Column2 ...)؛ بدون hasHeader سطر اول در داده ها هم می ماند
     /// </summary>
     public static DataTable ImportExcel(this byte[] file, bool hasHeader = true)
     {
@@ -272,27 +272,20 @@ public static class ExcelExtensions
         var columnCount = range.ColumnCount();
         var rows = range.RowsUsed().ToList();
         var first = 0;
+        for (var c = 1; c <= columnCount; c++)
+        {
+            var name = rows.Count > 0 ? rows[0].Cell(c).GetString().Trim() : "";
+            if (name.IsEmpty() || table.Columns.Contains(name))
+            {
+                name = "Column" + c;
+            }
+
+            table.Columns.Add(name, typeof(string));
+        }
+
         if (hasHeader && rows.Count > 0)
         {
-            for (var c = 1; c <= columnCount; c++)
-            {
-                var name = rows[0].Cell(c).GetString().Trim();
-                if (name.IsEmpty() || table.Columns.Contains(name))
-                {
-                    name = "Column" + c;
-                }
-
-                table.Columns.Add(name, typeof(string));
-            }
-
             first = 1;
-        }
-        else
-        {
-            for (var c = 1; c <= columnCount; c++)
-            {
-                table.Columns.Add("Column" + c, typeof(string));
-            }
         }
 
         for (var r = first; r < rows.Count; r++)

@@ -42,6 +42,11 @@ using RENNOTIA.Valtelix.Application.Features.Salary.InsuranceDisk.Query;
 using RENNOTIA.Valtelix.Application.Features.Salary.TaxDisk.Queries;
 using RENNOTIA.Valtelix.Application.Features.Salary.BankDisk.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
+using ClosedXML.Excel;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -112,7 +117,7 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
     {
         await SignInAsync();
         var manager = await CorrespondentAsync("Reza", "Karimi");
-        await _program.ExecuteAsync("INSERT INTO Tblmoain (Code, Name) VALUES (@Code, @Name)", new { Code = 3101, Name = "Insurance payable" });
+        await SubsidiaryAsync(3101, "Insurance payable");
         await Ok(new CreateWorkshopCommand { Code = 10000001, Name = "North plant", Address = "Road 1", Tel = "021", CorrespondentCode = manager, InsuranceSubsidiaryAccountCode = 3101 });
         await Ok(new CreateWorkshopCommand { Code = 10000002, Name = "South plant", Address = "Road 2", CorrespondentCode = manager, InsuranceSubsidiaryAccountCode = 3101 });
         var north = await Ok(new GetWorkshopQuery { Code = 10000001 });
@@ -128,6 +133,22 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
         await Ok(new CreateTreatyRowCommand { Code = 2, Name = "Row two" });
         Assert.Equal("Row two", (await Ok(new GetTreatyRowQuery { Code = 2 })).Name);
         Assert.Contains((await Ok(new GetTreatyRowItemsQuery())).Result, x => x.Name == "Row one");
+    }
+
+    /// <summary>
+    /// A subsidiary account, with its group and ledger (the code's first one and two digits), made through the Accounting
+    /// module's commands; the login carries the chart's code lengths (group 1 digit, ledger 2, subsidiary 4).
+    /// </summary>
+    private async Task SubsidiaryAsync(long code, string name)
+    {
+        var login = _program.LoginInfo!;
+        (login.GroupAccountLength, login.LedgerAccountLength, login.SubsidiaryAccountLength) = (1, 2, 4);
+        if ((await _program.QueryAsync<long>("SELECT Code FROM Tblmoain WHERE Code = @Code", new { Code = code })).Any()) return;
+        if (!(await _program.QueryAsync<long>("SELECT Code FROM Hesab_Groups WHERE Code = @Code", new { Code = code / 1000 })).Any())
+            await Ok(new CreateGroupAccountCommand { Code = code / 1000, Name = "Group " + code / 1000 });
+        if (!(await _program.QueryAsync<long>("SELECT Code FROM Tblkol WHERE Code = @Code", new { Code = code / 100 })).Any())
+            await Ok(new CreateLedgerAccountCommand { Code = code / 100, GroupAccountCode = code / 1000, Name = "Ledger " + code / 100 });
+        await Ok(new CreateSubsidiaryAccountCommand { Code = code, LedgerAccountCode = code / 100, Name = name, DetailAccountGroupCodes = [] });
     }
 
     private static long _nextCorrespondent = 100;
@@ -469,5 +490,122 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
         var disk = await Ok(query);
         // 11,000,000 less 23,000 tax, and 21,000,000 less 953,000 (10% of what passes 10,000,000 after the 7% insurance).
         Assert.Equal(new[] { "N 2 900 31024000", "111 10977000", "222 20047000" }, disk.FormatedList.OrderBy(x => x[0] == 'N' ? "" : x));
+    }
+    [Fact]
+    public async Task The_last_ruling_is_the_newest_before_the_one_given_and_a_ruling_with_a_receipt_is_not_deleted()
+    {
+        var payroll = await ReceiptPayrollAsync("Yasin");
+        var old = await Ok(new GetWageRulingQuery { Code = payroll.Ruling });
+        var newer = await Ok(new CreateWageRulingCommand
+        {
+            PersonnelCode = payroll.Personnel, RulingNumber = "N-" + payroll.Personnel, FromDateLocal = "1403/07/01", ContractCode = old.ContractCode, MaritalStatus = 2,
+            EducationTypeCode = old.EducationTypeCode, OrganizationalPositionCode = old.OrganizationalPositionCode ?? 0, InsuranceJobCode = old.InsuranceJobCode, WorkshopCode = payroll.Workshop,
+            ServiceLocationCode = payroll.ServiceLocation, EmploymentTypeCode = 1, InsuranceType = 2, ExemptionTypeCode = 1, CategoryCode = 1, ExceptionTypeCode = 1, BaseAmount = 12_000_000m, Summary = "", FieldOfStudy = ""
+        });
+        Assert.Equal(newer, (await Ok(new GetLastWageRulingQuery { PersonnelCode = payroll.Personnel })).Code);
+        var before = await Ok(new GetLastWageRulingQuery { PersonnelCode = payroll.Personnel, Code = newer });
+        Assert.Equal((payroll.Ruling, 10_000_000m), (before.Code, before.BaseAmount));
+
+        await Ok(new CreateWageReceiptCommand { WageRulingCode = payroll.Ruling, WorkshopCode = payroll.Workshop, YearMonth = 140302 });
+        var error = await Assert.ThrowsAnyAsync<Exception>(() => _program.SendAsync(new DeleteWageRulingCommand { Code = payroll.Ruling }));
+        Assert.Contains("برای این حکم فیش حقوقی صادر شده امکان حذف وجود ندارد", error.ToString());
+        await Ok(new DeleteWageRulingCommand { Code = newer });
+        Assert.Equal(payroll.Ruling, Assert.Single((await Ok(new GetAllWageRulingQuery { PersonnelCode = payroll.Personnel })).Result).Code);
+    }
+
+    [Fact]
+    public async Task The_receipt_footer_sums_the_receipts_the_list_would_show()
+    {
+        var payroll = await ReceiptPayrollAsync("Hoda");
+        foreach (var yearMonth in new[] { 140307, 140308 })
+            await Ok(new CreateWageReceiptCommand { WageRulingCode = payroll.Ruling, WorkshopCode = payroll.Workshop, YearMonth = yearMonth });
+
+        var all = await Ok(new GetWageReceiptActionQuery { ActionFooter = "TotalAmount=SUM,BaseAmount=SUM", WorkshopCode = payroll.Workshop });
+        Assert.Equal((22_000_000L, 20_000_000L), (all.TotalAmount, all.BaseAmount));
+        var month = await Ok(new GetWageReceiptActionQuery { ActionFooter = "TotalAmount=MAX", WorkshopCode = payroll.Workshop, Year = 1403, Month = 8 });
+        Assert.Equal(11_000_000L, month.TotalAmount);
+    }
+
+    [Fact]
+    public async Task A_performance_sheet_is_read_by_equivalent_code_and_the_factors_columns()
+    {
+        var payroll = await PayrollAsync("Sina", 7_000_000m);
+        var overtime = await FactorAsync("Overtime hours", "ExtWorkCount", WageFactorType.Performance);
+        var mission = await FactorAsync("Mission days", "MissionDays", WageFactorType.Performance);
+        await Ok(new UpdatePersonnelCommand { CorrespondentCode = payroll.Personnel, StartDateLocal = "1403/01/01", MaritalStatus = MaritalStatus.Married, Gender = 2, EquivalentCode = payroll.Personnel.ToString() });
+
+        // The sheet the sample builds: the equivalent code, the name, and a column a factor's unit; a code no one has is passed over.
+        using var workbook = new XLWorkbook();
+        var sheet = workbook.AddWorksheet("Performance");
+        string[][] rows = [["کد معادل", "نام", "Overtime hours ساعت", "Mission days روز"], [payroll.Personnel.ToString(), "Sina Payroll", "12", ""], ["99999999", "Nobody", "3", "4"]];
+        for (var r = 0; r < rows.Length; r++)
+            for (var c = 0; c < rows[r].Length; c++)
+                sheet.Cell(r + 1, c + 1).Value = rows[r][c];
+        using var file = new MemoryStream();
+        workbook.SaveAs(file);
+
+        var read = (await Ok(new ImportExcelPersonnelPerformanceQuery { File = file.ToArray() })).Result.OrderBy(x => x.Type).ToList();
+        Assert.All(read, x => Assert.Equal((payroll.Personnel, "Sina Payroll"), (x.PersonnelCode, x.PersonnelName)));
+        Assert.Equal(new[] { (overtime, (short?)12, (short?)null), (mission, null, 0) }, read.Select(x => (x.Type, x.Hour, x.Day)));
+    }
+
+    /// <summary>
+    /// The accounts a summary form's document posts to, made through the Accounting commands, and the factors that post
+    /// there: base and housing debited to wages (8101), the total credited to wages payable (4101), the employer's
+    /// insurance debited to its expense (8102) and credited to the workshop's insurance account (4102).
+    /// </summary>
+    private async Task PostingAccountsAsync(Payroll payroll)
+    {
+        foreach (var (code, name) in new[] { (8101L, "Wages"), (8102L, "Employer insurance"), (4101L, "Wages payable"), (4102L, "Insurance payable") })
+            await SubsidiaryAsync(code, name);
+        foreach (var (name, latinName, type, account) in new[] { ("BaseAmount", "BaseAmount", WageFactorType.Ruling, 8101L), ("HousingAmount", "HousingAmount", WageFactorType.Ruling, 8101L), ("Total", "TotalAmount", WageFactorType.Computational, 4101L), ("Employer insurance", "InsureAmountWork", WageFactorType.Computational, 8102L) })
+        {
+            var code = await FactorAsync(name, latinName, type, isAmount: true);
+            await Ok(new UpdateWageFactorCommand { Code = code, Name = name, Priority = code, HasInsurance = type == WageFactorType.Ruling, IsActive = true, SubsidiaryAccountCode = account });
+        }
+        var workshop = await Ok(new GetWorkshopQuery { Code = payroll.Workshop });
+        await Ok(new UpdateWorkshopCommand { Code = workshop.Code, Name = workshop.Name, CorrespondentCode = workshop.CorrespondentCode, InsuranceSubsidiaryAccountCode = 4102 });
+    }
+
+    [Fact]
+    public async Task A_summary_forms_accounting_document_posts_each_receipt_and_is_taken_back()
+    {
+        var (form, first, _) = await SummaryOfTwoAsync("Kaveh", "Laleh", 2);
+        await PostingAccountsAsync(first);
+        var number = await Ok(new CreateSummaryFormAccDocumentCommand { Code = form });
+
+        Assert.Equal(number, (await Ok(new GetSummaryFormQuery { Code = form })).SummaryForm.AccDocumentNumber);
+        var document = await Ok(new GetDocumentQuery { Number = number, FiscalYear = 1403 });
+        // Base 10,000,000 and 20,000,000 and housing 1,000,000 each; the employer's 20% of 11,000,000 and 21,000,000.
+        Assert.Equal(("1403/06/31", 10), (document.DateLocal, document.Items!.Count()));
+        Assert.Equal(new[] { (4101L, 0m, 32_000_000m), (4102L, 0m, 6_400_000m), (8101L, 32_000_000m, 0m), (8102L, 6_400_000m, 0m) },
+            document.Items!.GroupBy(x => x.SubsidiaryAccountCode!.Value).Select(g => (g.Key, g.Sum(x => x.Debit), g.Sum(x => x.Credit))).OrderBy(x => x.Key));
+        Assert.Contains(document.Items!, x => x.Summary.Contains("Kaveh Payroll") && x.Credit == 11_000_000m);
+
+        await Ok(new DeleteSummaryFormAccDocumentCommand { Code = form });
+        Assert.Null((await Ok(new GetSummaryFormQuery { Code = form })).SummaryForm.AccDocumentNumber);
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM TblSanad WHERE Code = @Number AND SalMali = 1403", new { Number = number }));
+        var error = await Assert.ThrowsAnyAsync<Exception>(() => _program.SendAsync(new DeleteSummaryFormAccDocumentCommand { Code = form }));
+        Assert.Contains("برای این صورتخلاصه سند حسابداری صادر نشده", error.ToString());
+    }
+
+    [Fact]
+    public async Task An_aggregate_document_merges_the_peoples_lines_and_a_factor_without_an_account_is_refused()
+    {
+        var (form, first, _) = await SummaryOfTwoAsync("Mahan", "Nazanin", 2);
+        await PostingAccountsAsync(first);
+        var number = await Ok(new CreateSummaryFormAccDocumentCommand { Code = form, IsAggregate = true });
+        var items = (await Ok(new GetDocumentQuery { Number = number, FiscalYear = 1403 })).Items!.ToList();
+        Assert.All(items, x => Assert.EndsWith("2 مورد", x.Summary));
+        Assert.DoesNotContain(items, x => x.Summary.Contains("Mahan"));
+        // One line a factor and account: base and housing stay apart on the wages account.
+        Assert.Equal(new[] { (4101L, 0m, 32_000_000m), (4102L, 0m, 6_400_000m), (8101L, 2_000_000m, 0m), (8101L, 30_000_000m, 0m), (8102L, 6_400_000m, 0m) },
+            items.Select(x => (x.SubsidiaryAccountCode!.Value, x.Debit, x.Credit)).Order());
+        await Ok(new DeleteSummaryFormAccDocumentCommand { Code = form });
+
+        var housing = await FactorAsync("HousingAmount", "HousingAmount", WageFactorType.Ruling, isAmount: true);
+        await Ok(new UpdateWageFactorCommand { Code = housing, Name = "HousingAmount", Priority = housing, HasInsurance = true, IsActive = true });
+        var error = await Assert.ThrowsAnyAsync<Exception>(() => _program.SendAsync(new CreateSummaryFormAccDocumentCommand { Code = form }));
+        Assert.Contains("حساب معین مرتبط با عامل حقوقی HousingAmount نامعتبر است", error.ToString());
     }
 }

@@ -10,6 +10,8 @@ using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Account.Query;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Core.Document;
+using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
+using RENNOTIA.Valtelix.Application.Enums.Accounting;
 using System.Reflection;
 using Utils;
 using RENNOTIA.Valtelix.Domain.Enums;
@@ -67,6 +69,12 @@ IRequestHandler<CreateSummaryFormAccDocumentCommand, BaseCommandResponse<long>>
         CreateDocumentCommand _command = new CreateDocumentCommand()
         {
             IssuerSystem = SystemModule.Salary,
+            State = DocumentState.Temp,
+            Type = AccDocumentType.Normal,
+            FiscalYear = _tokenHelper.LoginInfo.CurrentYear.ToShort(),
+            Number = (await _mediator.Send(new GetMaxDocumentNumberQuery(), cancellationToken)).Data,
+            DailyCode = (await _mediator.Send(new GetMaxDocumentDailyCodeQuery { DateLocal = documentDate }, cancellationToken)).Data,
+            ReferenceCode = (await _mediator.Send(new GetMaxDocumentReferenceCodeQuery(), cancellationToken)).Data,
             Date = documentDate.GetDateTime()!.Value,
             Summary = _translate.IssuedFromSalarySystem,
             Items = request.IsAggregate ? SetAggregate(items) : items
