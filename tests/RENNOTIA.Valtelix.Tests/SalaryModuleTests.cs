@@ -552,19 +552,21 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
     /// <summary>
     /// The accounts a summary form's document posts to, made through the Accounting commands, and the factors that post
     /// there: base and housing debited to wages (8101), the total credited to wages payable (4101), the employer's
-    /// insurance debited to its expense (8102) and credited to the workshop's insurance account (4102).
+    /// insurance debited to its expense (8102) and credited to the workshop's insurance account (4102), the tax the
+    /// system calculated credited to the workshop's tax account (4103) whatever the factor's own account.
     /// </summary>
     private async Task PostingAccountsAsync(Payroll payroll)
     {
-        foreach (var (code, name) in new[] { (8101L, "Wages"), (8102L, "Employer insurance"), (4101L, "Wages payable"), (4102L, "Insurance payable") })
+        foreach (var (code, name) in new[] { (8101L, "Wages"), (8102L, "Employer insurance"), (4101L, "Wages payable"), (4102L, "Insurance payable"), (4103L, "Tax payable") })
             await SubsidiaryAsync(code, name);
-        foreach (var (name, latinName, type, account) in new[] { ("BaseAmount", "BaseAmount", WageFactorType.Ruling, 8101L), ("HousingAmount", "HousingAmount", WageFactorType.Ruling, 8101L), ("Total", "TotalAmount", WageFactorType.Computational, 4101L), ("Employer insurance", "InsureAmountWork", WageFactorType.Computational, 8102L) })
+        foreach (var (name, latinName, type, account) in new (string, string, WageFactorType, long?)[] { ("BaseAmount", "BaseAmount", WageFactorType.Ruling, 8101), ("HousingAmount", "HousingAmount", WageFactorType.Ruling, 8101),
+                     ("Total", "TotalAmount", WageFactorType.Computational, 4101), ("Employer insurance", "InsureAmountWork", WageFactorType.Computational, 8102), ("Calculated tax", "CalculatedTaxAmount", WageFactorType.Computational, null) })
         {
             var code = await FactorAsync(name, latinName, type, isAmount: true);
             await Ok(new UpdateWageFactorCommand { Code = code, Name = name, Priority = code, HasInsurance = type == WageFactorType.Ruling, IsActive = true, SubsidiaryAccountCode = account });
         }
         var workshop = await Ok(new GetWorkshopQuery { Code = payroll.Workshop });
-        await Ok(new UpdateWorkshopCommand { Code = workshop.Code, Name = workshop.Name, CorrespondentCode = workshop.CorrespondentCode, InsuranceSubsidiaryAccountCode = 4102 });
+        await Ok(new UpdateWorkshopCommand { Code = workshop.Code, Name = workshop.Name, CorrespondentCode = workshop.CorrespondentCode, InsuranceSubsidiaryAccountCode = 4102, TaxSubsidiaryAccountCode = 4103 });
     }
 
     [Fact]
@@ -576,9 +578,10 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
 
         Assert.Equal(number, (await Ok(new GetSummaryFormQuery { Code = form })).SummaryForm.AccDocumentNumber);
         var document = await Ok(new GetDocumentQuery { Number = number, FiscalYear = 1403 });
-        // Base 10,000,000 and 20,000,000 and housing 1,000,000 each; the employer's 20% of 11,000,000 and 21,000,000.
-        Assert.Equal(("1403/06/31", 10), (document.DateLocal, document.Items!.Count()));
-        Assert.Equal(new[] { (4101L, 0m, 32_000_000m), (4102L, 0m, 6_400_000m), (8101L, 32_000_000m, 0m), (8102L, 6_400_000m, 0m) },
+        // Base 10,000,000 and 20,000,000 and housing 1,000,000 each; the employer's 20% of 11,000,000 and 21,000,000;
+        // the tax of 23,000 and 953,000, taken from what the total owes the people.
+        Assert.Equal(("1403/06/31", 14), (document.DateLocal, document.Items!.Count()));
+        Assert.Equal(new[] { (4101L, 976_000m, 32_000_000m), (4102L, 0m, 6_400_000m), (4103L, 0m, 976_000m), (8101L, 32_000_000m, 0m), (8102L, 6_400_000m, 0m) },
             document.Items!.GroupBy(x => x.SubsidiaryAccountCode!.Value).Select(g => (g.Key, g.Sum(x => x.Debit), g.Sum(x => x.Credit))).OrderBy(x => x.Key));
         Assert.Contains(document.Items!, x => x.Summary.Contains("Kaveh Payroll") && x.Credit == 11_000_000m);
 
@@ -599,7 +602,7 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
         Assert.All(items, x => Assert.EndsWith("2 مورد", x.Summary));
         Assert.DoesNotContain(items, x => x.Summary.Contains("Mahan"));
         // One line a factor and account: base and housing stay apart on the wages account.
-        Assert.Equal(new[] { (4101L, 0m, 32_000_000m), (4102L, 0m, 6_400_000m), (8101L, 2_000_000m, 0m), (8101L, 30_000_000m, 0m), (8102L, 6_400_000m, 0m) },
+        Assert.Equal(new[] { (4101L, 0m, 32_000_000m), (4101L, 976_000m, 0m), (4102L, 0m, 6_400_000m), (4103L, 0m, 976_000m), (8101L, 2_000_000m, 0m), (8101L, 30_000_000m, 0m), (8102L, 6_400_000m, 0m) },
             items.Select(x => (x.SubsidiaryAccountCode!.Value, x.Debit, x.Credit)).Order());
         await Ok(new DeleteSummaryFormAccDocumentCommand { Code = form });
 

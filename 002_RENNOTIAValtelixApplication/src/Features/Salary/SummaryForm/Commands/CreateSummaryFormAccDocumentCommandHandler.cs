@@ -66,6 +66,11 @@ IRequestHandler<CreateSummaryFormAccDocumentCommand, BaseCommandResponse<long>>
             }
         }
 
+        IEnumerable<DocumentItemParamDto> documentItems = request.IsAggregate ? SetAggregate(items) : items;
+        // The lines are in the base currency.
+        foreach (DocumentItemParamDto item in documentItems)
+            item.CurrencyTypeCode = _tokenHelper.LoginInfo.BaseCurrencyCode;
+
         CreateDocumentCommand _command = new CreateDocumentCommand()
         {
             IssuerSystem = SystemModule.Salary,
@@ -77,7 +82,7 @@ IRequestHandler<CreateSummaryFormAccDocumentCommand, BaseCommandResponse<long>>
             ReferenceCode = (await _mediator.Send(new GetMaxDocumentReferenceCodeQuery(), cancellationToken)).Data,
             Date = documentDate.GetDateTime()!.Value,
             Summary = _translate.IssuedFromSalarySystem,
-            Items = request.IsAggregate ? SetAggregate(items) : items
+            Items = documentItems
         };
         // The voucher is created before the summary is linked to it. If the link fails, the
         // voucher still exists.
