@@ -584,6 +584,8 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(new[] { (4101L, 976_000m, 32_000_000m), (4102L, 0m, 6_400_000m), (4103L, 0m, 976_000m), (8101L, 32_000_000m, 0m), (8102L, 6_400_000m, 0m) },
             document.Items!.GroupBy(x => x.SubsidiaryAccountCode!.Value).Select(g => (g.Key, g.Sum(x => x.Debit), g.Sum(x => x.Credit))).OrderBy(x => x.Key));
         Assert.Contains(document.Items!, x => x.Summary.Contains("Kaveh Payroll") && x.Credit == 11_000_000m);
+        var kept = await Assert.ThrowsAnyAsync<Exception>(() => _program.SendAsync(new DeleteSummaryFormCommand { Code = form }));
+        Assert.Contains("برای این صورتخلاصه سند حسابداری صادر شده. امکان حذف وجود ندارد", kept.ToString());
 
         await Ok(new DeleteSummaryFormAccDocumentCommand { Code = form });
         Assert.Null((await Ok(new GetSummaryFormQuery { Code = form })).SummaryForm.AccDocumentNumber);
