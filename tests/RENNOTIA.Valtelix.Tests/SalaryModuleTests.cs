@@ -47,6 +47,7 @@ using RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
 using ClosedXML.Excel;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -547,6 +548,24 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
         var read = (await Ok(new ImportExcelPersonnelPerformanceQuery { File = file.ToArray() })).Result.OrderBy(x => x.Type).ToList();
         Assert.All(read, x => Assert.Equal((payroll.Personnel, "Sina Payroll"), (x.PersonnelCode, x.PersonnelName)));
         Assert.Equal(new[] { (overtime, (short?)12, (short?)null), (mission, null, 0) }, read.Select(x => (x.Type, x.Hour, x.Day)));
+    }
+
+    [Fact]
+    public async Task The_performance_sample_lists_the_months_people_under_the_chosen_factors_columns()
+    {
+        var payroll = await PayrollAsync("Taha", 7_000_000m);
+        var mission = await FactorAsync("Mission days", "MissionDays", WageFactorType.Performance);
+        await Ok(new UpdatePersonnelCommand { CorrespondentCode = payroll.Personnel, StartDateLocal = "1403/01/01", MaritalStatus = MaritalStatus.Married, Gender = 2, EquivalentCode = payroll.Personnel.ToString() });
+        // The site's web folder, where the sample is written for download.
+        var site = _program.Services.GetRequiredService<Microsoft.AspNetCore.Hosting.IWebHostEnvironment>();
+        site.WebRootPath = Directory.CreateDirectory(Path.Combine(_program.DataFolder, "wwwroot")).FullName;
+
+        var link = await Ok(new SampleExcelPersonnelPerformanceQuery { WorkshopCode = payroll.Workshop, YearMonth = 140303, WageFactors = [mission] });
+        using var workbook = new XLWorkbook(Path.Combine(site.WebRootPath, link.TrimStart('/')));
+        var sheet = workbook.Worksheets.First();
+        Assert.Equal(new[] { "کد معادل", "نام", "Mission days روز" }, sheet.Row(1).CellsUsed().Select(x => x.GetString()));
+        Assert.Equal(new[] { payroll.Personnel.ToString(), "Taha Payroll", "" }, Enumerable.Range(1, 3).Select(c => sheet.Cell(2, c).GetString()));
+        Assert.True(sheet.Cell(3, 1).IsEmpty());
     }
 
     /// <summary>
