@@ -152,6 +152,14 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
         await Ok(new CreateSubsidiaryAccountCommand { Code = code, LedgerAccountCode = code / 100, Name = name, DetailAccountGroupCodes = [] });
     }
 
+    /// <summary>The sheet a request writes for download under the site's web folder (made in the data folder), opened by the link it answers.</summary>
+    private async Task<XLWorkbook> SheetAsync(MediatR.IRequest<BaseCommandResponse<string>> request)
+    {
+        var site = _program.Services.GetRequiredService<Microsoft.AspNetCore.Hosting.IWebHostEnvironment>();
+        site.WebRootPath ??= Directory.CreateDirectory(Path.Combine(_program.DataFolder, "wwwroot")).FullName;
+        return new XLWorkbook(Path.Combine(site.WebRootPath, (await Ok(request)).TrimStart('/')));
+    }
+
     private static long _nextCorrespondent = 100;
 
     /// <summary>A correspondent (TarafH), which the General module makes; personnel and workshop managers are correspondents.</summary>
@@ -222,6 +230,8 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
 
         var none = await Ok(new GetNoneReceiptWageRulingQuery { Filter = "", Sort = "", Year = 1403, Month = 2, WorkshopCode = second.Workshop });
         Assert.Equal(second.Ruling, Assert.Single(none.Result).Code);
+        using (var sheet = await SheetAsync(new ExportExcelNoneReceiptWageRulingQuery { Filter = "", Sort = "", Columns = "RulingNumber,PersonnelName", Year = 1403, Month = 2, WorkshopCode = second.Workshop }))
+            Assert.Equal(("R-" + second.Personnel, "Mina Payroll"), (sheet.Worksheets.First().Cell(2, 1).GetString(), sheet.Worksheets.First().Cell(2, 2).GetString()));
         var people = await Ok(new GetPersonnelWithWageRulingItemsQuery { YearMonth = 140302, WorkshopCode = first.Workshop });
         Assert.Equal(first.Ruling, Assert.Single(people.Result).WageRulingCode);
 
@@ -556,12 +566,7 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
         var payroll = await PayrollAsync("Taha", 7_000_000m);
         var mission = await FactorAsync("Mission days", "MissionDays", WageFactorType.Performance);
         await Ok(new UpdatePersonnelCommand { CorrespondentCode = payroll.Personnel, StartDateLocal = "1403/01/01", MaritalStatus = MaritalStatus.Married, Gender = 2, EquivalentCode = payroll.Personnel.ToString() });
-        // The site's web folder, where the sample is written for download.
-        var site = _program.Services.GetRequiredService<Microsoft.AspNetCore.Hosting.IWebHostEnvironment>();
-        site.WebRootPath = Directory.CreateDirectory(Path.Combine(_program.DataFolder, "wwwroot")).FullName;
-
-        var link = await Ok(new SampleExcelPersonnelPerformanceQuery { WorkshopCode = payroll.Workshop, YearMonth = 140303, WageFactors = [mission] });
-        using var workbook = new XLWorkbook(Path.Combine(site.WebRootPath, link.TrimStart('/')));
+        using var workbook = await SheetAsync(new SampleExcelPersonnelPerformanceQuery { WorkshopCode = payroll.Workshop, YearMonth = 140303, WageFactors = [mission] });
         var sheet = workbook.Worksheets.First();
         Assert.Equal(new[] { "کد معادل", "نام", "Mission days روز" }, sheet.Row(1).CellsUsed().Select(x => x.GetString()));
         Assert.Equal(new[] { payroll.Personnel.ToString(), "Taha Payroll", "" }, Enumerable.Range(1, 3).Select(c => sheet.Cell(2, c).GetString()));
