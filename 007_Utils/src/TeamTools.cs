@@ -272,20 +272,27 @@ public static class ExcelExtensions
         var columnCount = range.ColumnCount();
         var rows = range.RowsUsed().ToList();
         var first = 0;
-        for (var c = 1; c <= columnCount; c++)
+        if (rows.Count > 0)
         {
-            var name = rows.Count > 0 ? rows[0].Cell(c).GetString().Trim() : "";
-            if (name.IsEmpty() || table.Columns.Contains(name))
+            for (var c = 1; c <= columnCount; c++)
             {
-                name = "Column" + c;
+                var name = rows[0].Cell(c).GetString().Trim();
+                if (name.IsEmpty() || table.Columns.Contains(name))
+                {
+                    name = "Column" + c;
+                }
+
+                table.Columns.Add(name, typeof(string));
             }
 
-            table.Columns.Add(name, typeof(string));
+            first = hasHeader ? 1 : 0;
         }
-
-        if (hasHeader && rows.Count > 0)
+        else
         {
-            first = 1;
+            for (var c = 1; c <= columnCount; c++)
+            {
+                table.Columns.Add("Column" + c, typeof(string));
+            }
         }
 
         for (var r = first; r < rows.Count; r++)
