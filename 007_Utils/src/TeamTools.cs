@@ -250,7 +250,7 @@ public static class ExcelExtensions
     }
 
     /// <summary>
-    /// اولین برگه فایل اکسل به جدول متنی؛ با hasHeader سطر اول نام ستون ها و در غیر این صورت Column1، Column2 ...
+    /// اولین برگه فایل اکسل به جدول متنی؛ سطر اول نام ستون ها (خانه خالی یا تکراری: Column1، Column2 ...)؛ بدون hasHeader سطر اول در داده ها هم می ماند
     /// </summary>
     public static DataTable ImportExcel(this byte[] file, bool hasHeader = true)
     {
@@ -272,7 +272,7 @@ public static class ExcelExtensions
         var columnCount = range.ColumnCount();
         var rows = range.RowsUsed().ToList();
         var first = 0;
-        if (hasHeader && rows.Count > 0)
+        if (rows.Count > 0)
         {
             for (var c = 1; c <= columnCount; c++)
             {
@@ -285,7 +285,7 @@ public static class ExcelExtensions
                 table.Columns.Add(name, typeof(string));
             }
 
-            first = 1;
+            first = hasHeader ? 1 : 0;
         }
         else
         {
