@@ -40,7 +40,18 @@ CREATE TABLE TarafH (
    ZoneCode INT NULL,
    Lat FLOAT NULL,
    Lng FLOAT NULL,
-   ContactType INT NULL
+   ContactType INT NULL,
+   noeetarafh INT NULL,
+   Takhfif NVARCHAR(20) NULL,
+   ShenaseBanki NVARCHAR(50) NULL,
+   RegDate_Th NVARCHAR(10) NULL,
+   Fname NVARCHAR(200) NULL
+)
+GO
+-- The kinds of correspondent; a new correspondent takes the first.
+CREATE TABLE NoeeTarafH (
+   Code INT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NULL
 )
 GO
 CREATE TABLE GN_Shobeh (
@@ -60,23 +71,18 @@ SELECT
    FullNameFamil = LTRIM(RTRIM(ISNULL(Name, N'') + N' ' + ISNULL(Famil, N''))),
    Address,
    MobileNo,
+   MobileNo2,
    CodeMelli,
    Tozihat,
    IsActive,
    BirthDate,
    CountryCode,
    CodePosti,
-   TelPhone,
-   Email,
-   CityCode,
-   Hesab_No
-   CodePosti,
    CodeEgtesadi,
    Email,
    TelPhone,
    TelPhoneZarori,
    Tel3,
-   MobileNo2,
    HasPriceList1,
    HasPriceList2,
    HasPriceList3,
@@ -88,15 +94,13 @@ SELECT
    IsPersonel,
    IsSupplier,
    IsSeller,
-   Hesab_no,
+   Hesab_No,
    CodeGrp,
    moain_no,
    CityCode,
    ShomareHesab,
-   BirthDate,
    PicThumb,
    Date_,
-   CountryCode,
    ZoneCode,
    Lat,
    Lng,

@@ -4,7 +4,10 @@ using RENNOTIA.Valtelix.Application.Enums.General.Sms;
 using RENNOTIA.Valtelix.Application.Enums.General;
 using RENNOTIA.Valtelix.Application.Exceptions;
 using RENNOTIA.Valtelix.Application.Features.General.Alarm.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Attachment.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.Audience.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.Audience.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.AutoPrint.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.Branch.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Branch.Queries;
@@ -12,6 +15,8 @@ using RENNOTIA.Valtelix.Application.Features.General.Bulletin.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Bulletin.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.CompanyInfo.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.CompanyInfo.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.Correspondent.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.Correspondent.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.CurrencyRate.Commands;
@@ -33,6 +38,7 @@ using RENNOTIA.Valtelix.Application.Features.General.User.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Queries;
 using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Commands;
+using RENNOTIA.Valtelix.Domain.Enums.Accounting;
 using RENNOTIA.Valtelix.Domain.Enums.General;
 using RENNOTIA.Valtelix.Domain.Enums;
 using Utils;
@@ -389,5 +395,62 @@ INSERT INTO Gn_AutoPrintUsers (GnAutoPrintCode, UserCode) SELECT Code, 1 FROM Gn
         Assert.Equal(new[] { 1 }, (await _program.SendAsync(new GetAutoPrintQuery { Code = kitchen })).Data.Users);
         Assert.Empty((await _program.SendAsync(new GetAllAutoPrintQuery { PrintType = 2 })).Data.Result.Single().Users);
         Assert.Null((await _program.SendAsync(new GetAutoPrintQuery { Code = kitchen, PrintType = 2 })).Data);
+    }
+
+    [Fact]
+    public async Task Correspondents_are_made_with_their_detail_accounts_updated_listed_and_deleted()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        // The chart's code lengths, as the login reads them from the accounting settings.
+        _program.LoginInfo!.DetailAccountGroupLength = 3;
+        _program.LoginInfo.DetailAccountLength = 8;
+        var group = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Customers", Users = Array.Empty<int>() })).Data;
+        var accounts = (await _program.SendAsync(new CreateDetailAccountGroupCommand { Id = "131", Name = "Customers", Level = DetailAccountLevel.D })).Data;
+        CreateCorrespondentCommand New(string first, string last, string mobile) => new()
+        {
+            FirstName = first, LastName = last, GroupCode = group, MobileNo = mobile, IsCustomer = true, IsActive = true, Type = 1,
+            DetailAccountGroupCode = accounts.Code, DefaultCurrencyCode = 1,
+        };
+        var ali = (await _program.SendAsync(New("Ali", "Rad", "09121110001"))).Data;
+        var sara = (await _program.SendAsync(New("Sara", "Nik", "09121110002"))).Data;
+        Assert.Equal(ali + 1, sara);
+
+        var all = (await _program.SendAsync(new GetAllCorrespondentQuery { Filter = "WHERE 1=1", Sort = "Code", PageNo = 1 })).Data.Result.ToList();
+        Assert.Equal(new[] { "Ali Rad", "Sara Nik" }, all.Where(c => c.GroupCode == group).Select(c => c.Name));
+        var read = (await _program.SendAsync(new GetCorrespondentQuery { Code = ali })).Data;
+        Assert.Equal("09121110001", read.MobileNo);
+        Assert.Equal("Ali Rad", Assert.Single(await _program.QueryAsync<string>("SELECT Name FROM TblTafzili WHERE Code = @Code", new { Code = read.DetailAccountCode })));
+
+        var update = new UpdateCorrespondentCommand { Code = ali, FirstName = "Ali", LastName = "Rad", GroupCode = group, MobileNo = "09121110001", Address = "Tehran", IsActive = true, Type = 1 };
+        await _program.SendAsync(update);
+        Assert.Equal("Tehran", (await _program.SendAsync(new GetCorrespondentQuery { Code = ali })).Data.Address);
+
+        var saraAccount = (await _program.SendAsync(new GetCorrespondentQuery { Code = sara })).Data.DetailAccountCode;
+        await _program.SendAsync(new DeleteCorrespondentCommand { Code = sara });
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM TarafH WHERE Code = @Code", new { Code = sara }));
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM TblTafzili WHERE Code = @Code", new { Code = saraAccount }));
+
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(New("", "Nobody", "09121110003")));
+    }
+
+    [Fact]
+    public async Task Audiences_are_made_without_accounts_listed_updated_and_deleted()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        var group = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Visitors", Users = Array.Empty<int>() })).Data;
+        var mina = (await _program.SendAsync(new CreateAudienceCommand { FirstName = "Mina", LastName = "Kazemi", GroupCode = group, MobileNo = "09122220001", IsActive = true })).Data;
+        var omid = (await _program.SendAsync(new CreateAudienceCommand { FirstName = "Omid", LastName = "Sadeghi", GroupCode = group, MobileNo = "09122220002", IsActive = true })).Data;
+
+        var all = (await _program.SendAsync(new GetAllAudienceQuery { Filter = $"WHERE GroupCode = {group}", Sort = "Code", PageNo = 1 })).Data.Result;
+        Assert.Equal(new[] { "Mina Kazemi", "Omid Sadeghi" }, all.Select(a => a.Name));
+        var found = (await _program.SendAsync(new GetAudienceItemsQuery { Search = "Omid" })).Data.Result;
+        Assert.Equal(omid, Assert.Single(found).Code);
+        Assert.Equal(new[] { 2 }, await _program.QueryAsync<int>("SELECT ContactType FROM TarafH WHERE Code = @Code AND Hesab_No IS NULL", new { Code = mina }));
+
+        await _program.SendAsync(new UpdateAudienceCommand { Code = mina, FirstName = "Mina", LastName = "Karimi", GroupCode = group, MobileNo = "09122220001", IsActive = true });
+        Assert.Equal("Karimi", (await _program.SendAsync(new GetAudienceQuery { Code = mina })).Data.LastName);
+
+        await _program.SendAsync(new DeleteAudienceCommand { Code = omid });
+        Assert.Equal(0, (await _program.SendAsync(new GetAudienceQuery { Code = omid })).Data.Code);
     }
 }
