@@ -4,7 +4,17 @@ using RENNOTIA.Valtelix.Application.Enums.General.Sms;
 using RENNOTIA.Valtelix.Application.Enums.General;
 using RENNOTIA.Valtelix.Application.Exceptions;
 using RENNOTIA.Valtelix.Application.Features.General.Alarm.Commands;
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account.Params;
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
+using RENNOTIA.Valtelix.Application.Enums.Accounting;
+using RENNOTIA.Valtelix.Application.Features.Accounting.Core.Document;
 using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.DashBoard.Queries;
+using RENNOTIA.Valtelix.Application.Features.Treasury.BankAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.CashDesk.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Attachment.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Audience.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Audience.Queries;
@@ -452,5 +462,50 @@ INSERT INTO Gn_AutoPrintUsers (GnAutoPrintCode, UserCode) SELECT Code, 1 FROM Gn
 
         await _program.SendAsync(new DeleteAudienceCommand { Code = omid });
         Assert.Equal(0, (await _program.SendAsync(new GetAudienceQuery { Code = omid })).Data.Code);
+    }
+
+    [Fact]
+    public async Task Dashboard_shows_the_bank_and_cash_desk_balances_of_the_year()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        // The chart's code lengths, as the login reads them from the accounting settings.
+        _program.LoginInfo!.GroupAccountLength = 1;
+        _program.LoginInfo.LedgerAccountLength = 2;
+        _program.LoginInfo.SubsidiaryAccountLength = 4;
+        _program.LoginInfo.DetailAccountGroupLength = 3;
+        _program.LoginInfo.DetailAccountLength = 8;
+        async Task<T> Ok<T>(MediatR.IRequest<RENNOTIA.Valtelix.Application.Responses.BaseCommandResponse<T>> request)
+        {
+            var response = await _program.SendAsync(request);
+            Assert.False(response.Error, response.Message);
+            return response.Data;
+        }
+        await Ok(new CreateGroupAccountCommand { Code = 5, Name = "Assets" });
+        await Ok(new CreateLedgerAccountCommand { Code = 51, GroupAccountCode = 5, Name = "Money" });
+        await Ok(new CreateSubsidiaryAccountCommand { Code = 5101, LedgerAccountCode = 51, Name = "Bank", DetailAccountGroupCodes = [] });
+        await Ok(new CreateSubsidiaryAccountCommand { Code = 5102, LedgerAccountCode = 51, Name = "Cash", DetailAccountGroupCodes = [] });
+        await Ok(new CreateSubsidiaryAccountCommand { Code = 5103, LedgerAccountCode = 51, Name = "Cheques", DetailAccountGroupCodes = [] });
+        await Ok(new CreateSubsidiaryAccountCommand { Code = 5104, LedgerAccountCode = 51, Name = "Owners", DetailAccountGroupCodes = [] });
+        var places = await Ok(new CreateDetailAccountGroupCommand { Id = "141", Name = "Money places", Level = DetailAccountLevel.D });
+        await Ok(new CreateBankAccountCommand { Name = "City bank", DetailAccountGroupCode = places.Code, CurrencyTypeCode = 1, CashSubsidiaryAccountCode = 5101, PayableChequeSubsidiaryAccountCode = 5103, FloatingChequeSubsidiaryAccountCode = 5103, IsActive = true });
+        await Ok(new CreateCashDeskCommand { Name = "Front desk", DetailAccountGroupCode = places.Code, CurrencyTypeCode = 1, CashSubsidiaryAccountCode = 5102, ChequeSubsidiaryAccountCode = 5103, IsActive = true, IsAllUserCredit = true, Users = Array.Empty<int>() });
+
+        var year = (short)_program.LoginInfo!.CurrentYear;
+        DocumentItemParamDto Item(int index, long account, decimal debit, decimal credit) =>
+            new() { Index = index, Summary = "money", Debit = debit, Credit = credit, CurrencyTypeCode = 1, Account = new AccountParamDto { SubsidiaryCode = account } };
+        await Ok(new CreateDocumentCommand
+        {
+            IssuerSystem = SystemModule.Hesab, State = DocumentState.Temp, Type = AccDocumentType.Normal, FiscalYear = year, Number = 1, DailyCode = 1, ReferenceCode = 1,
+            Date = new DateTime(2024, 12, 1), Summary = "Capital", IssuerUsername = "admin",
+            Items = [Item(1, 5101, 700, 0), Item(2, 5102, 300, 0), Item(3, 5104, 0, 1000)],
+        });
+
+        var board = (await _program.SendAsync(new GetDashBoardQuery())).Data;
+        Assert.Equal(700m, board.BankAccounts.Balance);
+        Assert.Equal(300m, board.CashDesks.Balance);
+        Assert.Equal(300m, board.CashDesks.LastTransactionAmount);
+        // No sale this month: no growth figure.
+        Assert.Equal(0m, board.SaleGrowPercentage);
+        Assert.Equal(700m, (await _program.SendAsync(new GetDashBoardInComeQuery())).Data.BankAccounts.Balance);
     }
 }
