@@ -1,5 +1,6 @@
 -- General.sql: the General module's objects - correspondents (TarafH, TarafHV), branches (GN_Shobeh), role limits, the user
--- links a user delete clears, and the key-value procedure (Sp_KeyValue); the shared tables stand in Shared.sql.
+-- links a user delete clears, and the key-value procedure (Sp_KeyValue); the shared tables stand in Shared.sql. The shipped
+-- reports stand in ValtelixPlusExtDbApp, the print spooler's tasks in AutoTasks.
 
 CREATE TABLE TarafH (
    Code BIGINT NOT NULL PRIMARY KEY,
@@ -335,6 +336,19 @@ CREATE TABLE Gn_AutoPrintUsers (
    UserCode INT NOT NULL
 )
 GO
+-- The print jobs queued for an auto-print setting: the invoice (IdFactor, CodeYear), the report's parameters and how often it was resent.
+CREATE TABLE Gn_AutoPrintReports (
+   Code INT IDENTITY(1,1) PRIMARY KEY,
+   CodeAutoPrint INT NULL,
+   Url NVARCHAR(500) NULL,
+   ResendCount INT NULL,
+   ReportParams NVARCHAR(MAX) NULL,
+   DoneState INT NULL,
+   SendDateTime DATETIME NULL,
+   IdFactor INT NULL,
+   CodeYear INT NULL
+)
+GO
 USE ValtelixPlusExtDbApp
 GO
 -- The reports the program ships with, shared by every company.
@@ -368,5 +382,21 @@ CREATE TABLE Gn_ReportDataSetParams (
    CtrlType NVARCHAR(50) NULL,
    Tozihat NVARCHAR(MAX) NULL,
    Radif INT NULL
+)
+GO
+USE AutoTasks
+GO
+-- The print spooler's tasks, shared by the companies' databases (DataBaseName): each points at its print job (CodeRef).
+CREATE TABLE Gn_AutoTasks (
+   Code INT IDENTITY(1,1) PRIMARY KEY,
+   SpoolerIp NVARCHAR(50) NULL,
+   DataBaseName NVARCHAR(128) NULL,
+   CodeRef INT NULL,
+   SessionId NVARCHAR(50) NULL,
+   ReportParams NVARCHAR(MAX) NULL,
+   UserCode INT NULL,
+   SendDateTime DATETIME NULL,
+   DueDateTime DATETIME NULL,
+   DoneState SMALLINT NULL
 )
 GO

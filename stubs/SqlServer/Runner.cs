@@ -373,7 +373,30 @@ internal sealed class Runner
         }
         var translator = Translator();
         var text = Cached(st, () => translator.Insert(st, out _), translator);
+        if (spec.OutputIntoClause != null)
+        {
+            RunOutputInto(translator, text, spec.OutputIntoClause, spec.Target);
+            return;
+        }
         RunDml(st, text, spec.Target);
+    }
+
+    /// <summary>OUTPUT ... INTO: runs the statement with its output rows returned and writes them into the INTO table.</summary>
+    private void RunOutputInto(TSqlTranslator translator, string sql, OutputIntoClause into, TableReference target)
+    {
+        var rows = SqlQuery(sql, null);
+        _rowcount = rows.Rows.Count;
+        if (!_nocount && _depth == 0) _result.RowsAffected = (_result.RowsAffected < 0 ? 0 : _result.RowsAffected) + (int)_rowcount;
+        if (_rowcount > 0) SetIdentity(target);
+        var name = into.IntoTable is VariableTableReference v ? "{{tv:" + v.Variable.Name.ToLowerInvariant() + "}}"
+            : into.IntoTable is NamedTableReference n ? translator.TableName(n.SchemaObject) : throw TSqlTranslator.Unsupported(into.IntoTable, "OUTPUT INTO target");
+        var cols = into.IntoTableColumns.Select(c => TSqlTranslator.Quote(c.MultiPartIdentifier.Identifiers[^1].Value)).ToList();
+        foreach (var row in rows.Rows)
+        {
+            var ps = row.Select((_, i) => "@__p" + i).ToList();
+            for (var i = 0; i < row.Length; i++) _frame.Vars["@__p" + i] = new Variable { Value = row[i] is DBNull ? null : row[i] };
+            SqlNonQuery("INSERT INTO " + name + (cols.Count > 0 ? " (" + string.Join(", ", cols) + ")" : "") + " VALUES (" + string.Join(", ", ps) + ")");
+        }
     }
 
     private void RunDml(TSqlStatement st, string sql, TableReference? insertTarget)

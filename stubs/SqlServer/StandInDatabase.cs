@@ -61,9 +61,14 @@ internal sealed class StandInDatabase
             Exec(session, "CREATE TABLE IF NOT EXISTS __routines (name TEXT PRIMARY KEY COLLATE NOCASE, text TEXT)");
             // The database's extended properties (sp_addextendedproperty, fn_listextendedproperty).
             Exec(session, "CREATE TABLE IF NOT EXISTS __extended_properties (name TEXT PRIMARY KEY COLLATE NOCASE, value)");
-            foreach (var other in SchemaCatalogs())
-                if (!IsSelf(other)) Get(other);
-            Attach(session);
+            // A database the schema names by USE is made on its own: the others are made with, and attach to, the main one
+            // (two such databases would otherwise each wait for the other).
+            if (!SchemaCatalogs().Contains(catalog, StringComparer.OrdinalIgnoreCase))
+            {
+                foreach (var other in SchemaCatalogs())
+                    if (!IsSelf(other)) Get(other);
+                Attach(session);
+            }
             if (isNew) CreateFromSchema(session);
             LoadRoutines(session);
         }

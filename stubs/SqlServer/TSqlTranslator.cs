@@ -752,10 +752,11 @@ internal sealed class TSqlTranslator
         _ => null
     };
 
-    private string Returning(OutputClause? o)
+    private string Returning(OutputClause? o) => o == null ? "" : Returning(o.SelectColumns);
+
+    private string Returning(IList<SelectElement> columns)
     {
-        if (o == null) return "";
-        return " RETURNING " + string.Join(", ", o.SelectColumns.Select(c =>
+        return " RETURNING " + string.Join(", ", columns.Select(c =>
         {
             if (c is SelectScalarExpression se && se.Expression is ColumnReferenceExpression cr)
             {
@@ -766,6 +767,9 @@ internal sealed class TSqlTranslator
                 return col + " AS " + Quote(alias);
             }
             if (c is SelectStarExpression) return "*";
+            // A value that is no column of the row (a variable of the batch): OUTPUT INTO takes it along.
+            if (c is SelectScalarExpression other && other.Expression is VariableReference)
+                return Expr(other.Expression) + (other.ColumnName != null ? " AS " + Quote(other.ColumnName.Value) : "");
             throw Unsupported(c, "OUTPUT column");
         }));
     }
@@ -773,7 +777,6 @@ internal sealed class TSqlTranslator
     public string Insert(InsertStatement st, out string targetTable)
     {
         var spec = st.InsertSpecification;
-        if (spec.OutputIntoClause != null) throw Unsupported(spec.OutputIntoClause, "OUTPUT INTO");
         var sb = new StringBuilder();
         Ctes(st.WithCtesAndXmlNamespaces, sb);
         targetTable = Target(spec.Target);
@@ -796,7 +799,9 @@ internal sealed class TSqlTranslator
                 throw Unsupported(spec.InsertSource, "INSERT source");
         }
         if (spec.TopRowFilter != null) throw Unsupported(spec.TopRowFilter, "INSERT TOP");
-        sb.Append(Returning(spec.OutputClause));
+        if (spec.OutputClause != null && spec.OutputIntoClause != null) throw Unsupported(spec.OutputClause, "OUTPUT beside OUTPUT INTO");
+        // OUTPUT INTO: the rows come back to the runner, which writes them into the INTO table.
+        sb.Append(spec.OutputIntoClause != null ? Returning(spec.OutputIntoClause.SelectColumns) : Returning(spec.OutputClause));
         return sb.ToString();
     }
 

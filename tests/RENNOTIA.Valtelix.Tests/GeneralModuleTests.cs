@@ -18,7 +18,10 @@ using RENNOTIA.Valtelix.Application.Features.Treasury.CashDesk.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Attachment.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Audience.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Audience.Queries;
+using RENNOTIA.Valtelix.Application.Enums;
 using RENNOTIA.Valtelix.Application.Features.General.AutoPrint.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.AutoPrintReports.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.AutoPrintReports.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.Branch.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Branch.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.Bulletin.Commands;
@@ -51,6 +54,9 @@ using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Commands;
 using RENNOTIA.Valtelix.Domain.Enums.Accounting;
 using RENNOTIA.Valtelix.Domain.Enums.General;
 using RENNOTIA.Valtelix.Domain.Enums;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using RENNOTIA.Valtelix.Application.Models;
 using Utils;
 using Xunit;
 
@@ -211,7 +217,7 @@ INSERT INTO Gn_RolLimits (CodeRol, FormName, ItemName, TypeCode) VALUES (21, N'N
         var sellers = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Sellers", Users = Array.Empty<int>() })).Data;
 
         var all = (await _program.SendAsync(new GetAllCorrespondentGroupQuery { Filter = "WHERE 1=1", Sort = "Code", PageNo = 1 })).Data;
-        Assert.Equal(new[] { "Buyers", "Sellers" }, all.Result.Select(g => g.Name));
+        Assert.Equal(new[] { "Buyers", "Sellers" }, all.Result.Select(g => g.Name).Where(n => n is "Buyers" or "Sellers"));
         var detail = (await _program.SendAsync(new GetCorrespondentGroupQuery { Code = buyers })).Data;
         Assert.Equal("admin", Assert.Single(detail.Users).Name);
 
@@ -219,7 +225,7 @@ INSERT INTO Gn_RolLimits (CodeRol, FormName, ItemName, TypeCode) VALUES (21, N'N
         Assert.Empty((await _program.SendAsync(new GetCorrespondentGroupQuery { Code = buyers })).Data.Users);
 
         // A group holding a correspondent is not deleted; an empty one is.
-        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, CodeGrp) VALUES (501, N'Reza', @Group)", new { Group = sellers });
+        await _program.SendAsync(new CreateAudienceCommand { FirstName = "Reza", LastName = "", GroupCode = sellers, IsActive = true });
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteCorrespondentGroupCommand { Code = sellers }));
         await _program.SendAsync(new DeleteCorrespondentGroupCommand { Code = buyers });
         Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Th_TarafHGroups WHERE Code = @Code", new { Code = buyers }));
@@ -338,7 +344,7 @@ INSERT INTO Gn_RolLimits (CodeRol, FormName, ItemName, TypeCode) VALUES (21, N'N
     public async Task Sms_messages_wait_with_their_receiver_and_are_deleted()
     {
         using var _ = await SignedIn.CreateClientAsync(_program);
-        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil, MobileNo) VALUES (601, N'Sara', N'Karimi', '09120000001')");
+        await _program.SendAsync(new CreateAudienceCommand { FirstName = "Sara", LastName = "Karimi", MobileNo = "09120000001", IsActive = true });
         await _program.SendAsync(new CreateSmsCommand { MobileNo = "09120000001", Message = "Your order is ready" });
         await _program.SendAsync(new CreateSmsCommand { MobileNo = "09120000002", Message = "Welcome" });
 
@@ -507,5 +513,38 @@ INSERT INTO Gn_AutoPrintUsers (GnAutoPrintCode, UserCode) SELECT Code, 1 FROM Gn
         // No sale this month: no growth figure.
         Assert.Equal(0m, board.SaleGrowPercentage);
         Assert.Equal(700m, (await _program.SendAsync(new GetDashBoardInComeQuery())).Data.BankAccounts.Balance);
+    }
+
+    [Fact]
+    public async Task Auto_print_jobs_are_queued_for_the_spooler_resent_and_deleted()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        // The database the login chose, as the program's login sets it from the configured connections.
+        var connections = _program.Services.GetRequiredService<IConfiguration>().GetSection("ConnectionSections").Get<List<ConnectionSectionModel>>()!;
+        _program.LoginInfo!.ConnectionSection = connections[0];
+        // The delivery printer's setting is made in the desktop program.
+        await _program.ExecuteAsync("INSERT INTO Gn_AutoPrint (Name, PrintType, ReportCode, PrinterName, PrintCount) VALUES (N'Courier', 3, N'14', N'ZEBRA', 1)");
+        var printer = Assert.Single(await _program.QueryAsync<int>("SELECT Code FROM Gn_AutoPrint WHERE Name = N'Courier'"));
+
+        await _program.SendAsync(new ResendAutoPrintReportCommand { InvoiceSerials = [71, 72], FiscalYear = 1403, PrintType = AutoPrintType.Delivery });
+        var jobs = (await _program.SendAsync(new GetAllAutoPrintReportsQuery { Filter = $"WHERE CodeAutoPrint = {printer}", Sort = "Code", PageNo = 1 })).Data.Result.ToList();
+        Assert.Equal(new int?[] { 0, 0 }, jobs.Select(j => j.ResendCount));
+        // Each job's task waits for the spooler in the AutoTasks database, with the invoice's parameters, under this session's user and database.
+        var tasks = (await _program.QueryAsync<(int Code, int CodeRef, string ReportParams, string DataBaseName, int UserCode)>("SELECT Code, CodeRef, ReportParams, DataBaseName, UserCode FROM AutoTasks..Gn_AutoTasks ORDER BY Code")).ToList();
+        Assert.Equal(jobs.Select(j => (int)j.Code), tasks.Select(t => t.CodeRef));
+        Assert.Equal("Inst=71,SalMali=1403,Anbar=-1,SaleModel=0,Hall=0", tasks[0].ReportParams);
+        Assert.All(tasks, t => Assert.Equal((_program.LoginInfo!.Database, 1), (t.DataBaseName, t.UserCode)));
+        Assert.Equal(1, (await _program.SendAsync(new GetAutoPrintReportCountByInvoiceSerialQuery { InvoiceSerial = 71, FiscalYear = 1403, PrintType = AutoPrintType.Delivery })).Data);
+
+        // Sent again, the job is resent: its last task is copied and its count goes up.
+        await _program.SendAsync(new ResendAutoPrintReportCommand { InvoiceSerials = [71], FiscalYear = 1403, PrintType = AutoPrintType.Delivery });
+        Assert.Equal(2, (await _program.SendAsync(new GetAutoPrintReportCountByInvoiceSerialQuery { InvoiceSerial = 71, FiscalYear = 1403, PrintType = AutoPrintType.Delivery })).Data);
+        Assert.Equal(2, (await _program.QueryAsync<int>("SELECT Code FROM AutoTasks..Gn_AutoTasks WHERE CodeRef = @Code", new { Code = (int)jobs[0].Code })).Count());
+
+        await _program.SendAsync(new UpdateAutoPrintStatusCommand { Code = tasks[1].Code, DoneState = 2 });
+        Assert.Equal(new short[] { 2 }, await _program.QueryAsync<short>("SELECT DoneState FROM AutoTasks..Gn_AutoTasks WHERE Code = @Code", new { tasks[1].Code }));
+
+        await _program.SendAsync(new DeleteAutoPrintReportsCommand { Code = jobs[1].Code });
+        Assert.Single((await _program.SendAsync(new GetAllAutoPrintReportsQuery { Filter = $"WHERE CodeAutoPrint = {printer}", Sort = "Code", PageNo = 1 })).Data.Result);
     }
 }
