@@ -547,4 +547,44 @@ INSERT INTO Gn_AutoPrintUsers (GnAutoPrintCode, UserCode) SELECT Code, 1 FROM Gn
         await _program.SendAsync(new DeleteAutoPrintReportsCommand { Code = jobs[1].Code });
         Assert.Single((await _program.SendAsync(new GetAllAutoPrintReportsQuery { Filter = $"WHERE CodeAutoPrint = {printer}", Sort = "Code", PageNo = 1 })).Data.Result);
     }
+
+    [Fact]
+    public async Task Correspondent_lookups_by_mobile_name_and_birthday()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        var shoppers = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Shoppers", Users = Array.Empty<int>() })).Data;
+        await _program.SendAsync(new SetKeyValueCommand { Key = "DefaultCustomerGroup", Value = shoppers.ToString() });
+        var leila = (await _program.SendAsync(new CreateCorrespondentCommand { FirstName = "Leila", LastName = "Ahmadi", GroupCode = shoppers, MobileNo = "09123330001", BirthDate = "1370/05/14", IsActive = true, IsAudience = true })).Data;
+        // A shop customer known only by a mobile number and a family name.
+        var nima = (await _program.SendAsync(new CreateCorrespondentByMobileCommand { Family = "Nima", Mobile = "09123330002" })).Data;
+
+        Assert.Equal(nima, (await _program.SendAsync(new GetCorrespondentByMobileNoQuery { MobileNo = "09123330002" })).Data!.Code);
+        Assert.Equal("09123330001", (await _program.SendAsync(new GetCorrespondentMobileNoQuery { Code = leila })).Data);
+        Assert.True((await _program.SendAsync(new IsDuplicatedCorrespondentQuery { FullName = "Leila Ahmadi" })).Data);
+        Assert.False((await _program.SendAsync(new IsDuplicatedCorrespondentQuery { FullName = "Leila Ahmadi", Code = leila })).Data);
+        Assert.Equal(nima + 1, (await _program.SendAsync(new GetMaxCorrespondentCodeQuery())).Data);
+
+        await _program.SendAsync(new UpdateCorrespondentLiteCommand { Code = nima, FName = "Nima", LName = "Rostami", BirthDay = "1375/05/14", Email = "n@example.com", Address = "Shiraz" });
+        var birthdays = (await _program.SendAsync(new GetCorrespondentByBirthDateQuery { BirthDateLocal = "1405/05/14" })).Data.Result.Select(c => c.Name).ToList();
+        Assert.Equal(new[] { "Leila Ahmadi", "Nima Rostami" }, birthdays.OrderBy(n => n));
+    }
+
+    [Fact]
+    public async Task Correspondent_rules_refuse_a_taken_mobile_and_keep_the_ones_in_use()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        var group = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Staff", Users = Array.Empty<int>() })).Data;
+        CreateCorrespondentCommand New(string name, string mobile) => new() { FirstName = name, LastName = "", GroupCode = group, MobileNo = mobile, IsActive = true, IsAudience = true };
+        var clerk = (await _program.SendAsync(New("Clerk", "09124440001"))).Data;
+        var walkIn = (await _program.SendAsync(New("Walk-in", "09124440002"))).Data;
+
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(New("Other", "09124440001")));
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(New("Other", "12345")));
+
+        // A correspondent a user stands for, and the default customer, are not deleted.
+        await _program.SendAsync(new CreateUserCommand { Name = "clerk", Password = "1", CorrespondentCode = clerk, IsActive = true });
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteCorrespondentCommand { Code = clerk }));
+        await _program.SendAsync(new SetKeyValueCommand { Key = "DefaultCustomer", Value = walkIn.ToString() });
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteCorrespondentCommand { Code = walkIn }));
+    }
 }
