@@ -218,6 +218,7 @@ SELECT
    Rz_Takhfif_Riz = ISNULL(R.Takhfif_Riz, 0),
    Rz_maliyat = ISNULL(R.MablaghMaliyat, 0),
    Rz_Avarez = ISNULL(R.MablaghAvarez, 0),
+   KhalesSanad = ISNULL(R.SumMablagh, 0) - ISNULL(R.Takhfif_Riz, 0) + ISNULL(R.MablaghMaliyat, 0) + ISNULL(R.MablaghAvarez, 0),
    Fc_SalMali = F.SalMali,
    FC_AddressTahvilKala = F.AddressTahvilKala,
    FC_Code_Tarafh = F.Code_Tarafh,

@@ -52,6 +52,7 @@ using RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Queries;
 using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Commands;
 using RENNOTIA.Valtelix.Domain.Enums.Accounting;
+using RENNOTIA.Valtelix.Domain.Enums.CustomerClub;
 using RENNOTIA.Valtelix.Domain.Enums.General;
 using RENNOTIA.Valtelix.Domain.Enums;
 using Microsoft.Extensions.Configuration;
@@ -465,6 +466,12 @@ INSERT INTO Gn_AutoPrintUsers (GnAutoPrintCode, UserCode) SELECT Code, 1 FROM Gn
 
         await _program.SendAsync(new UpdateAudienceCommand { Code = mina, FirstName = "Mina", LastName = "Karimi", GroupCode = group, MobileNo = "09122220001", IsActive = true });
         Assert.Equal("Karimi", (await _program.SendAsync(new GetAudienceQuery { Code = mina })).Data.LastName);
+
+        // The club's audience by purchase conditions: here by mobile number, none having bought yet.
+        var byMobile = new UserTaskConditionNewDto { FieldName = "MobileNo", FieldType = UserTaskFieldType.String, Operator = ConditionOperator.Equal, OperandValue1 = "09122220002" };
+        Assert.Equal(omid, Assert.Single((await _program.SendAsync(new GetAllAudienceByPurchaseConditionsQuery { Conditions = [byMobile] })).Data.Result).Code);
+        var bought = new UserTaskConditionNewDto { FieldName = "PurchaseAmount", FieldType = UserTaskFieldType.Numeric, Operator = ConditionOperator.GreaterThan, OperandValue1 = "0" };
+        Assert.DoesNotContain(omid, (await _program.SendAsync(new GetAllAudienceByPurchaseConditionsQuery { Conditions = [bought] })).Data.Result.Select(a => a.Code));
 
         await _program.SendAsync(new DeleteAudienceCommand { Code = omid });
         Assert.Equal(0, (await _program.SendAsync(new GetAudienceQuery { Code = omid })).Data.Code);
