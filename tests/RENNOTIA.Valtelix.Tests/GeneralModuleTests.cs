@@ -594,4 +594,38 @@ INSERT INTO Gn_AutoPrintUsers (GnAutoPrintCode, UserCode) SELECT Code, 1 FROM Gn
         await _program.SendAsync(new SetKeyValueCommand { Key = "DefaultCustomer", Value = walkIn.ToString() });
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteCorrespondentCommand { Code = walkIn }));
     }
+
+    [Fact]
+    public async Task Correspondent_turnover_and_balance_follow_the_articles_on_its_detail_account()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        // The chart's code lengths, as the login reads them from the accounting settings.
+        _program.LoginInfo!.GroupAccountLength = 1;
+        _program.LoginInfo.LedgerAccountLength = 2;
+        _program.LoginInfo.SubsidiaryAccountLength = 4;
+        _program.LoginInfo.DetailAccountGroupLength = 3;
+        _program.LoginInfo.DetailAccountLength = 8;
+        var people = (await _program.SendAsync(new CreateDetailAccountGroupCommand { Id = "151", Name = "Debtors", Level = DetailAccountLevel.D })).Data;
+        await _program.SendAsync(new CreateGroupAccountCommand { Code = 6, Name = "Trade" });
+        await _program.SendAsync(new CreateLedgerAccountCommand { Code = 61, GroupAccountCode = 6, Name = "Receivables" });
+        await _program.SendAsync(new CreateSubsidiaryAccountCommand { Code = 6101, LedgerAccountCode = 61, Name = "Customers", DetailAccountGroupCodes = [people.Code] });
+        await _program.SendAsync(new CreateSubsidiaryAccountCommand { Code = 6102, LedgerAccountCode = 61, Name = "Sales", DetailAccountGroupCodes = [] });
+        var group = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Debtors", Users = Array.Empty<int>() })).Data;
+        var hadi = (await _program.SendAsync(new CreateCorrespondentCommand { FirstName = "Hadi", LastName = "Zand", GroupCode = group, IsActive = true, DetailAccountGroupCode = people.Code, DefaultCurrencyCode = 1 })).Data;
+        var account = (await _program.SendAsync(new GetCorrespondentQuery { Code = hadi })).Data.DetailAccountCode;
+
+        DocumentItemParamDto Item(int index, AccountParamDto to, decimal debit, decimal credit) =>
+            new() { Index = index, Summary = "sale", Debit = debit, Credit = credit, CurrencyTypeCode = 1, Account = to };
+        await _program.SendAsync(new CreateDocumentCommand
+        {
+            IssuerSystem = SystemModule.Hesab, State = DocumentState.Temp, Type = AccDocumentType.Normal, FiscalYear = 1403, Number = 2, DailyCode = 2, ReferenceCode = 2,
+            Date = new DateTime(2024, 12, 2), Summary = "Sale on credit", IssuerUsername = "admin",
+            Items = [Item(1, new AccountParamDto { SubsidiaryCode = 6101, DetailCode = account }, 400, 0), Item(2, new AccountParamDto { SubsidiaryCode = 6102 }, 0, 400)],
+        });
+
+        var turnover = (await _program.SendAsync(new GetCorrespondentTurnoverQuery { Code = hadi, SubsidiaryAccountCodes = [6101] })).Data.Result;
+        Assert.Equal(400m, Assert.Single(turnover).Debit);
+        Assert.Equal(400m, (await _program.SendAsync(new GetCorrespondentBalanceQuery { Code = hadi, SubsidiaryAccountCode = 6101 })).Data);
+        Assert.Equal(400m, (await _program.SendAsync(new GetActionCorrespondentQuery { ActionFooter = "Debit=SUM", Filter = $"WHERE Code = {hadi}" })).Data.Debit);
+    }
 }
