@@ -1,3 +1,4 @@
+using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
 using RENNOTIA.Valtelix.Application.DTOs.General.UserTask;
 using RENNOTIA.Valtelix.Application.Enums.General.Bulletin;
 using RENNOTIA.Valtelix.Application.Enums.General.Sms;
@@ -627,5 +628,29 @@ INSERT INTO Gn_AutoPrintUsers (GnAutoPrintCode, UserCode) SELECT Code, 1 FROM Gn
         Assert.Equal(400m, Assert.Single(turnover).Debit);
         Assert.Equal(400m, (await _program.SendAsync(new GetCorrespondentBalanceQuery { Code = hadi, SubsidiaryAccountCode = 6101 })).Data);
         Assert.Equal(400m, (await _program.SendAsync(new GetActionCorrespondentQuery { ActionFooter = "Debit=SUM", Filter = $"WHERE Code = {hadi}" })).Data.Debit);
+    }
+
+    [Fact]
+    public async Task A_list_of_correspondents_is_imported_and_a_wrong_row_is_named_by_its_index()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        _program.LoginInfo!.DetailAccountGroupLength = 3;
+        _program.LoginInfo.DetailAccountLength = 8;
+        var group = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Imported", Users = Array.Empty<int>() })).Data;
+        var accounts = (await _program.SendAsync(new CreateDetailAccountGroupCommand { Id = "161", Name = "Imported", Level = DetailAccountLevel.D })).Data;
+        CorrespondentByListParamDto Row(int index, string first, long detailGroup) =>
+            new() { Index = index, FirstName = first, LastName = "Imported", GroupCode = group, DetailAccountGroupCode = detailGroup, DefaultCurrencyCode = 1, IsActive = true };
+
+        // A row may come without a mobile number; a ten-digit one gets its leading zero.
+        var bahar = Row(2, "Bahar", accounts.Code);
+        bahar.MobileNo = "9121230002";
+        await _program.SendAsync(new CreateCorrespondentByListCommand { List = [Row(1, "Arash", accounts.Code), bahar] });
+        var imported = (await _program.SendAsync(new GetAllCorrespondentQuery { Filter = $"WHERE GroupCode = {group}", Sort = "Code", PageNo = 1 })).Data.Result;
+        Assert.Equal(new[] { "Arash Imported", "Bahar Imported" }, imported.Select(c => c.Name));
+        Assert.Equal(new[] { null, "09121230002" }, imported.Select(c => c.MobileNo));
+        Assert.All(imported, c => Assert.NotNull(c.DetailAccountCode));
+
+        var wrong = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCorrespondentByListCommand { List = [Row(1, "Cyrus", accounts.Code), Row(2, "Dara", 990999)] }));
+        Assert.StartsWith("ردیف 2", wrong.Message);
     }
 }

@@ -64,7 +64,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.Correspondent.Commands
                     IsPersonnel = item.IsPersonnel,
                     IsSupplier = item.IsSupplier,
                     MaxDebit = item.MaxDebit,
-                    MobileNo = item.MobileNo.StartsWith("9") && item.MobileNo.Length == 10 ? $"0{item.MobileNo}" : item.MobileNo,
+                    MobileNo = item.MobileNo?.StartsWith("9") == true && item.MobileNo.Length == 10 ? $"0{item.MobileNo}" : item.MobileNo,
                     NationalCode = item.NationalCode,
                     PostalCode = item.PostalCode,
                     Summary = item.Summary,
