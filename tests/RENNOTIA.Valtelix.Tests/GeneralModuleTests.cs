@@ -1,17 +1,36 @@
+using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
 using RENNOTIA.Valtelix.Application.DTOs.General.UserTask;
 using RENNOTIA.Valtelix.Application.Enums.General.Bulletin;
 using RENNOTIA.Valtelix.Application.Enums.General.Sms;
 using RENNOTIA.Valtelix.Application.Enums.General;
 using RENNOTIA.Valtelix.Application.Exceptions;
 using RENNOTIA.Valtelix.Application.Features.General.Alarm.Commands;
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account.Params;
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
+using RENNOTIA.Valtelix.Application.Enums.Accounting;
+using RENNOTIA.Valtelix.Application.Features.Accounting.Core.Document;
+using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.DashBoard.Queries;
+using RENNOTIA.Valtelix.Application.Features.Treasury.BankAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.CashDesk.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Attachment.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.Audience.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.Audience.Queries;
+using RENNOTIA.Valtelix.Application.Enums;
 using RENNOTIA.Valtelix.Application.Features.General.AutoPrint.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.AutoPrintReports.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.AutoPrintReports.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.Branch.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Branch.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.Bulletin.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Bulletin.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.CompanyInfo.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.CompanyInfo.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.Correspondent.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.Correspondent.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.CurrencyRate.Commands;
@@ -33,8 +52,13 @@ using RENNOTIA.Valtelix.Application.Features.General.User.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Queries;
 using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Commands;
+using RENNOTIA.Valtelix.Domain.Enums.Accounting;
+using RENNOTIA.Valtelix.Domain.Enums.CustomerClub;
 using RENNOTIA.Valtelix.Domain.Enums.General;
 using RENNOTIA.Valtelix.Domain.Enums;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using RENNOTIA.Valtelix.Application.Models;
 using Utils;
 using Xunit;
 
@@ -195,7 +219,7 @@ INSERT INTO Gn_RolLimits (CodeRol, FormName, ItemName, TypeCode) VALUES (21, N'N
         var sellers = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Sellers", Users = Array.Empty<int>() })).Data;
 
         var all = (await _program.SendAsync(new GetAllCorrespondentGroupQuery { Filter = "WHERE 1=1", Sort = "Code", PageNo = 1 })).Data;
-        Assert.Equal(new[] { "Buyers", "Sellers" }, all.Result.Select(g => g.Name));
+        Assert.Equal(new[] { "Buyers", "Sellers" }, all.Result.Select(g => g.Name).Where(n => n is "Buyers" or "Sellers"));
         var detail = (await _program.SendAsync(new GetCorrespondentGroupQuery { Code = buyers })).Data;
         Assert.Equal("admin", Assert.Single(detail.Users).Name);
 
@@ -203,7 +227,7 @@ INSERT INTO Gn_RolLimits (CodeRol, FormName, ItemName, TypeCode) VALUES (21, N'N
         Assert.Empty((await _program.SendAsync(new GetCorrespondentGroupQuery { Code = buyers })).Data.Users);
 
         // A group holding a correspondent is not deleted; an empty one is.
-        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, CodeGrp) VALUES (501, N'Reza', @Group)", new { Group = sellers });
+        await _program.SendAsync(new CreateAudienceCommand { FirstName = "Reza", LastName = "", GroupCode = sellers, IsActive = true });
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteCorrespondentGroupCommand { Code = sellers }));
         await _program.SendAsync(new DeleteCorrespondentGroupCommand { Code = buyers });
         Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Th_TarafHGroups WHERE Code = @Code", new { Code = buyers }));
@@ -322,7 +346,7 @@ INSERT INTO Gn_RolLimits (CodeRol, FormName, ItemName, TypeCode) VALUES (21, N'N
     public async Task Sms_messages_wait_with_their_receiver_and_are_deleted()
     {
         using var _ = await SignedIn.CreateClientAsync(_program);
-        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil, MobileNo) VALUES (601, N'Sara', N'Karimi', '09120000001')");
+        await _program.SendAsync(new CreateAudienceCommand { FirstName = "Sara", LastName = "Karimi", MobileNo = "09120000001", IsActive = true });
         await _program.SendAsync(new CreateSmsCommand { MobileNo = "09120000001", Message = "Your order is ready" });
         await _program.SendAsync(new CreateSmsCommand { MobileNo = "09120000002", Message = "Welcome" });
 
@@ -389,5 +413,244 @@ INSERT INTO Gn_AutoPrintUsers (GnAutoPrintCode, UserCode) SELECT Code, 1 FROM Gn
         Assert.Equal(new[] { 1 }, (await _program.SendAsync(new GetAutoPrintQuery { Code = kitchen })).Data.Users);
         Assert.Empty((await _program.SendAsync(new GetAllAutoPrintQuery { PrintType = 2 })).Data.Result.Single().Users);
         Assert.Null((await _program.SendAsync(new GetAutoPrintQuery { Code = kitchen, PrintType = 2 })).Data);
+    }
+
+    [Fact]
+    public async Task Correspondents_are_made_with_their_detail_accounts_updated_listed_and_deleted()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        // The chart's code lengths, as the login reads them from the accounting settings.
+        _program.LoginInfo!.DetailAccountGroupLength = 3;
+        _program.LoginInfo.DetailAccountLength = 8;
+        var group = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Customers", Users = Array.Empty<int>() })).Data;
+        var accounts = (await _program.SendAsync(new CreateDetailAccountGroupCommand { Id = "131", Name = "Customers", Level = DetailAccountLevel.D })).Data;
+        CreateCorrespondentCommand New(string first, string last, string mobile) => new()
+        {
+            FirstName = first, LastName = last, GroupCode = group, MobileNo = mobile, IsCustomer = true, IsActive = true, Type = 1,
+            DetailAccountGroupCode = accounts.Code, DefaultCurrencyCode = 1,
+        };
+        var ali = (await _program.SendAsync(New("Ali", "Rad", "09121110001"))).Data;
+        var sara = (await _program.SendAsync(New("Sara", "Nik", "09121110002"))).Data;
+        Assert.Equal(ali + 1, sara);
+
+        var all = (await _program.SendAsync(new GetAllCorrespondentQuery { Filter = "WHERE 1=1", Sort = "Code", PageNo = 1 })).Data.Result.ToList();
+        Assert.Equal(new[] { "Ali Rad", "Sara Nik" }, all.Where(c => c.GroupCode == group).Select(c => c.Name));
+        var read = (await _program.SendAsync(new GetCorrespondentQuery { Code = ali })).Data;
+        Assert.Equal("09121110001", read.MobileNo);
+        Assert.Equal("Ali Rad", Assert.Single(await _program.QueryAsync<string>("SELECT Name FROM TblTafzili WHERE Code = @Code", new { Code = read.DetailAccountCode })));
+
+        var update = new UpdateCorrespondentCommand { Code = ali, FirstName = "Ali", LastName = "Rad", GroupCode = group, MobileNo = "09121110001", Address = "Tehran", IsActive = true, Type = 1 };
+        await _program.SendAsync(update);
+        Assert.Equal("Tehran", (await _program.SendAsync(new GetCorrespondentQuery { Code = ali })).Data.Address);
+
+        var saraAccount = (await _program.SendAsync(new GetCorrespondentQuery { Code = sara })).Data.DetailAccountCode;
+        await _program.SendAsync(new DeleteCorrespondentCommand { Code = sara });
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM TarafH WHERE Code = @Code", new { Code = sara }));
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM TblTafzili WHERE Code = @Code", new { Code = saraAccount }));
+
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(New("", "Nobody", "09121110003")));
+    }
+
+    [Fact]
+    public async Task Audiences_are_made_without_accounts_listed_updated_and_deleted()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        var group = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Visitors", Users = Array.Empty<int>() })).Data;
+        var mina = (await _program.SendAsync(new CreateAudienceCommand { FirstName = "Mina", LastName = "Kazemi", GroupCode = group, MobileNo = "09122220001", IsActive = true })).Data;
+        var omid = (await _program.SendAsync(new CreateAudienceCommand { FirstName = "Omid", LastName = "Sadeghi", GroupCode = group, MobileNo = "09122220002", IsActive = true })).Data;
+
+        var all = (await _program.SendAsync(new GetAllAudienceQuery { Filter = $"WHERE GroupCode = {group}", Sort = "Code", PageNo = 1 })).Data.Result;
+        Assert.Equal(new[] { "Mina Kazemi", "Omid Sadeghi" }, all.Select(a => a.Name));
+        var found = (await _program.SendAsync(new GetAudienceItemsQuery { Search = "Omid" })).Data.Result;
+        Assert.Equal(omid, Assert.Single(found).Code);
+        Assert.Equal(new[] { 2 }, await _program.QueryAsync<int>("SELECT ContactType FROM TarafH WHERE Code = @Code AND Hesab_No IS NULL", new { Code = mina }));
+
+        await _program.SendAsync(new UpdateAudienceCommand { Code = mina, FirstName = "Mina", LastName = "Karimi", GroupCode = group, MobileNo = "09122220001", IsActive = true });
+        Assert.Equal("Karimi", (await _program.SendAsync(new GetAudienceQuery { Code = mina })).Data.LastName);
+
+        // The club's audience by purchase conditions: here by mobile number, none having bought yet.
+        var byMobile = new UserTaskConditionNewDto { FieldName = "MobileNo", FieldType = UserTaskFieldType.String, Operator = ConditionOperator.Equal, OperandValue1 = "09122220002" };
+        Assert.Equal(omid, Assert.Single((await _program.SendAsync(new GetAllAudienceByPurchaseConditionsQuery { Conditions = [byMobile] })).Data.Result).Code);
+        var bought = new UserTaskConditionNewDto { FieldName = "PurchaseAmount", FieldType = UserTaskFieldType.Numeric, Operator = ConditionOperator.GreaterThan, OperandValue1 = "0" };
+        Assert.DoesNotContain(omid, (await _program.SendAsync(new GetAllAudienceByPurchaseConditionsQuery { Conditions = [bought] })).Data.Result.Select(a => a.Code));
+
+        await _program.SendAsync(new DeleteAudienceCommand { Code = omid });
+        Assert.Equal(0, (await _program.SendAsync(new GetAudienceQuery { Code = omid })).Data.Code);
+    }
+
+    [Fact]
+    public async Task Dashboard_shows_the_bank_and_cash_desk_balances_of_the_year()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        // The chart's code lengths, as the login reads them from the accounting settings.
+        _program.LoginInfo!.GroupAccountLength = 1;
+        _program.LoginInfo.LedgerAccountLength = 2;
+        _program.LoginInfo.SubsidiaryAccountLength = 4;
+        _program.LoginInfo.DetailAccountGroupLength = 3;
+        _program.LoginInfo.DetailAccountLength = 8;
+        async Task<T> Ok<T>(MediatR.IRequest<RENNOTIA.Valtelix.Application.Responses.BaseCommandResponse<T>> request)
+        {
+            var response = await _program.SendAsync(request);
+            Assert.False(response.Error, response.Message);
+            return response.Data;
+        }
+        await Ok(new CreateGroupAccountCommand { Code = 5, Name = "Assets" });
+        await Ok(new CreateLedgerAccountCommand { Code = 51, GroupAccountCode = 5, Name = "Money" });
+        await Ok(new CreateSubsidiaryAccountCommand { Code = 5101, LedgerAccountCode = 51, Name = "Bank", DetailAccountGroupCodes = [] });
+        await Ok(new CreateSubsidiaryAccountCommand { Code = 5102, LedgerAccountCode = 51, Name = "Cash", DetailAccountGroupCodes = [] });
+        await Ok(new CreateSubsidiaryAccountCommand { Code = 5103, LedgerAccountCode = 51, Name = "Cheques", DetailAccountGroupCodes = [] });
+        await Ok(new CreateSubsidiaryAccountCommand { Code = 5104, LedgerAccountCode = 51, Name = "Owners", DetailAccountGroupCodes = [] });
+        var places = await Ok(new CreateDetailAccountGroupCommand { Id = "141", Name = "Money places", Level = DetailAccountLevel.D });
+        await Ok(new CreateBankAccountCommand { Name = "City bank", DetailAccountGroupCode = places.Code, CurrencyTypeCode = 1, CashSubsidiaryAccountCode = 5101, PayableChequeSubsidiaryAccountCode = 5103, FloatingChequeSubsidiaryAccountCode = 5103, IsActive = true });
+        await Ok(new CreateCashDeskCommand { Name = "Front desk", DetailAccountGroupCode = places.Code, CurrencyTypeCode = 1, CashSubsidiaryAccountCode = 5102, ChequeSubsidiaryAccountCode = 5103, IsActive = true, IsAllUserCredit = true, Users = Array.Empty<int>() });
+
+        var year = (short)_program.LoginInfo!.CurrentYear;
+        DocumentItemParamDto Item(int index, long account, decimal debit, decimal credit) =>
+            new() { Index = index, Summary = "money", Debit = debit, Credit = credit, CurrencyTypeCode = 1, Account = new AccountParamDto { SubsidiaryCode = account } };
+        await Ok(new CreateDocumentCommand
+        {
+            IssuerSystem = SystemModule.Hesab, State = DocumentState.Temp, Type = AccDocumentType.Normal, FiscalYear = year, Number = 1, DailyCode = 1, ReferenceCode = 1,
+            Date = new DateTime(2024, 12, 1), Summary = "Capital", IssuerUsername = "admin",
+            Items = [Item(1, 5101, 700, 0), Item(2, 5102, 300, 0), Item(3, 5104, 0, 1000)],
+        });
+
+        var board = (await _program.SendAsync(new GetDashBoardQuery())).Data;
+        Assert.Equal(700m, board.BankAccounts.Balance);
+        Assert.Equal(300m, board.CashDesks.Balance);
+        Assert.Equal(300m, board.CashDesks.LastTransactionAmount);
+        // No sale this month: no growth figure.
+        Assert.Equal(0m, board.SaleGrowPercentage);
+        Assert.Equal(700m, (await _program.SendAsync(new GetDashBoardInComeQuery())).Data.BankAccounts.Balance);
+    }
+
+    [Fact]
+    public async Task Auto_print_jobs_are_queued_for_the_spooler_resent_and_deleted()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        // The database the login chose, as the program's login sets it from the configured connections.
+        var connections = _program.Services.GetRequiredService<IConfiguration>().GetSection("ConnectionSections").Get<List<ConnectionSectionModel>>()!;
+        _program.LoginInfo!.ConnectionSection = connections[0];
+        // The delivery printer's setting is made in the desktop program.
+        await _program.ExecuteAsync("INSERT INTO Gn_AutoPrint (Name, PrintType, ReportCode, PrinterName, PrintCount) VALUES (N'Courier', 3, N'14', N'ZEBRA', 1)");
+        var printer = Assert.Single(await _program.QueryAsync<int>("SELECT Code FROM Gn_AutoPrint WHERE Name = N'Courier'"));
+
+        await _program.SendAsync(new ResendAutoPrintReportCommand { InvoiceSerials = [71, 72], FiscalYear = 1403, PrintType = AutoPrintType.Delivery });
+        var jobs = (await _program.SendAsync(new GetAllAutoPrintReportsQuery { Filter = $"WHERE CodeAutoPrint = {printer}", Sort = "Code", PageNo = 1 })).Data.Result.ToList();
+        Assert.Equal(new int?[] { 0, 0 }, jobs.Select(j => j.ResendCount));
+        // Each job's task waits for the spooler in the AutoTasks database, with the invoice's parameters, under this session's user and database.
+        var tasks = (await _program.QueryAsync<(int Code, int CodeRef, string ReportParams, string DataBaseName, int UserCode)>("SELECT Code, CodeRef, ReportParams, DataBaseName, UserCode FROM AutoTasks..Gn_AutoTasks ORDER BY Code")).ToList();
+        Assert.Equal(jobs.Select(j => (int)j.Code), tasks.Select(t => t.CodeRef));
+        Assert.Equal("Inst=71,SalMali=1403,Anbar=-1,SaleModel=0,Hall=0", tasks[0].ReportParams);
+        Assert.All(tasks, t => Assert.Equal((_program.LoginInfo!.Database, 1), (t.DataBaseName, t.UserCode)));
+        Assert.Equal(1, (await _program.SendAsync(new GetAutoPrintReportCountByInvoiceSerialQuery { InvoiceSerial = 71, FiscalYear = 1403, PrintType = AutoPrintType.Delivery })).Data);
+
+        // Sent again, the job is resent: its last task is copied and its count goes up.
+        await _program.SendAsync(new ResendAutoPrintReportCommand { InvoiceSerials = [71], FiscalYear = 1403, PrintType = AutoPrintType.Delivery });
+        Assert.Equal(2, (await _program.SendAsync(new GetAutoPrintReportCountByInvoiceSerialQuery { InvoiceSerial = 71, FiscalYear = 1403, PrintType = AutoPrintType.Delivery })).Data);
+        Assert.Equal(2, (await _program.QueryAsync<int>("SELECT Code FROM AutoTasks..Gn_AutoTasks WHERE CodeRef = @Code", new { Code = (int)jobs[0].Code })).Count());
+
+        await _program.SendAsync(new UpdateAutoPrintStatusCommand { Code = tasks[1].Code, DoneState = 2 });
+        Assert.Equal(new short[] { 2 }, await _program.QueryAsync<short>("SELECT DoneState FROM AutoTasks..Gn_AutoTasks WHERE Code = @Code", new { tasks[1].Code }));
+
+        await _program.SendAsync(new DeleteAutoPrintReportsCommand { Code = jobs[1].Code });
+        Assert.Single((await _program.SendAsync(new GetAllAutoPrintReportsQuery { Filter = $"WHERE CodeAutoPrint = {printer}", Sort = "Code", PageNo = 1 })).Data.Result);
+    }
+
+    [Fact]
+    public async Task Correspondent_lookups_by_mobile_name_and_birthday()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        var shoppers = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Shoppers", Users = Array.Empty<int>() })).Data;
+        await _program.SendAsync(new SetKeyValueCommand { Key = "DefaultCustomerGroup", Value = shoppers.ToString() });
+        var leila = (await _program.SendAsync(new CreateCorrespondentCommand { FirstName = "Leila", LastName = "Ahmadi", GroupCode = shoppers, MobileNo = "09123330001", BirthDate = "1370/05/14", IsActive = true, IsAudience = true })).Data;
+        // A shop customer known only by a mobile number and a family name.
+        var nima = (await _program.SendAsync(new CreateCorrespondentByMobileCommand { Family = "Nima", Mobile = "09123330002" })).Data;
+
+        Assert.Equal(nima, (await _program.SendAsync(new GetCorrespondentByMobileNoQuery { MobileNo = "09123330002" })).Data!.Code);
+        Assert.Equal("09123330001", (await _program.SendAsync(new GetCorrespondentMobileNoQuery { Code = leila })).Data);
+        Assert.True((await _program.SendAsync(new IsDuplicatedCorrespondentQuery { FullName = "Leila Ahmadi" })).Data);
+        Assert.False((await _program.SendAsync(new IsDuplicatedCorrespondentQuery { FullName = "Leila Ahmadi", Code = leila })).Data);
+        Assert.Equal(nima + 1, (await _program.SendAsync(new GetMaxCorrespondentCodeQuery())).Data);
+
+        await _program.SendAsync(new UpdateCorrespondentLiteCommand { Code = nima, FName = "Nima", LName = "Rostami", BirthDay = "1375/05/14", Email = "n@example.com", Address = "Shiraz" });
+        var birthdays = (await _program.SendAsync(new GetCorrespondentByBirthDateQuery { BirthDateLocal = "1405/05/14" })).Data.Result.Select(c => c.Name).ToList();
+        Assert.Equal(new[] { "Leila Ahmadi", "Nima Rostami" }, birthdays.OrderBy(n => n));
+    }
+
+    [Fact]
+    public async Task Correspondent_rules_refuse_a_taken_mobile_and_keep_the_ones_in_use()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        var group = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Staff", Users = Array.Empty<int>() })).Data;
+        CreateCorrespondentCommand New(string name, string mobile) => new() { FirstName = name, LastName = "", GroupCode = group, MobileNo = mobile, IsActive = true, IsAudience = true };
+        var clerk = (await _program.SendAsync(New("Clerk", "09124440001"))).Data;
+        var walkIn = (await _program.SendAsync(New("Walk-in", "09124440002"))).Data;
+
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(New("Other", "09124440001")));
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(New("Other", "12345")));
+
+        // A correspondent a user stands for, and the default customer, are not deleted.
+        await _program.SendAsync(new CreateUserCommand { Name = "clerk", Password = "1", CorrespondentCode = clerk, IsActive = true });
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteCorrespondentCommand { Code = clerk }));
+        await _program.SendAsync(new SetKeyValueCommand { Key = "DefaultCustomer", Value = walkIn.ToString() });
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteCorrespondentCommand { Code = walkIn }));
+    }
+
+    [Fact]
+    public async Task Correspondent_turnover_and_balance_follow_the_articles_on_its_detail_account()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        // The chart's code lengths, as the login reads them from the accounting settings.
+        _program.LoginInfo!.GroupAccountLength = 1;
+        _program.LoginInfo.LedgerAccountLength = 2;
+        _program.LoginInfo.SubsidiaryAccountLength = 4;
+        _program.LoginInfo.DetailAccountGroupLength = 3;
+        _program.LoginInfo.DetailAccountLength = 8;
+        var people = (await _program.SendAsync(new CreateDetailAccountGroupCommand { Id = "151", Name = "Debtors", Level = DetailAccountLevel.D })).Data;
+        await _program.SendAsync(new CreateGroupAccountCommand { Code = 6, Name = "Trade" });
+        await _program.SendAsync(new CreateLedgerAccountCommand { Code = 61, GroupAccountCode = 6, Name = "Receivables" });
+        await _program.SendAsync(new CreateSubsidiaryAccountCommand { Code = 6101, LedgerAccountCode = 61, Name = "Customers", DetailAccountGroupCodes = [people.Code] });
+        await _program.SendAsync(new CreateSubsidiaryAccountCommand { Code = 6102, LedgerAccountCode = 61, Name = "Sales", DetailAccountGroupCodes = [] });
+        var group = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Debtors", Users = Array.Empty<int>() })).Data;
+        var hadi = (await _program.SendAsync(new CreateCorrespondentCommand { FirstName = "Hadi", LastName = "Zand", GroupCode = group, IsActive = true, DetailAccountGroupCode = people.Code, DefaultCurrencyCode = 1 })).Data;
+        var account = (await _program.SendAsync(new GetCorrespondentQuery { Code = hadi })).Data.DetailAccountCode;
+
+        DocumentItemParamDto Item(int index, AccountParamDto to, decimal debit, decimal credit) =>
+            new() { Index = index, Summary = "sale", Debit = debit, Credit = credit, CurrencyTypeCode = 1, Account = to };
+        await _program.SendAsync(new CreateDocumentCommand
+        {
+            IssuerSystem = SystemModule.Hesab, State = DocumentState.Temp, Type = AccDocumentType.Normal, FiscalYear = 1403, Number = 2, DailyCode = 2, ReferenceCode = 2,
+            Date = new DateTime(2024, 12, 2), Summary = "Sale on credit", IssuerUsername = "admin",
+            Items = [Item(1, new AccountParamDto { SubsidiaryCode = 6101, DetailCode = account }, 400, 0), Item(2, new AccountParamDto { SubsidiaryCode = 6102 }, 0, 400)],
+        });
+
+        var turnover = (await _program.SendAsync(new GetCorrespondentTurnoverQuery { Code = hadi, SubsidiaryAccountCodes = [6101] })).Data.Result;
+        Assert.Equal(400m, Assert.Single(turnover).Debit);
+        Assert.Equal(400m, (await _program.SendAsync(new GetCorrespondentBalanceQuery { Code = hadi, SubsidiaryAccountCode = 6101 })).Data);
+        Assert.Equal(400m, (await _program.SendAsync(new GetActionCorrespondentQuery { ActionFooter = "Debit=SUM", Filter = $"WHERE Code = {hadi}" })).Data.Debit);
+    }
+
+    [Fact]
+    public async Task A_list_of_correspondents_is_imported_and_a_wrong_row_is_named_by_its_index()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        _program.LoginInfo!.DetailAccountGroupLength = 3;
+        _program.LoginInfo.DetailAccountLength = 8;
+        var group = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Imported", Users = Array.Empty<int>() })).Data;
+        var accounts = (await _program.SendAsync(new CreateDetailAccountGroupCommand { Id = "161", Name = "Imported", Level = DetailAccountLevel.D })).Data;
+        CorrespondentByListParamDto Row(int index, string first, long detailGroup) =>
+            new() { Index = index, FirstName = first, LastName = "Imported", GroupCode = group, DetailAccountGroupCode = detailGroup, DefaultCurrencyCode = 1, IsActive = true };
+
+        // A row may come without a mobile number; a ten-digit one gets its leading zero.
+        var bahar = Row(2, "Bahar", accounts.Code);
+        bahar.MobileNo = "9121230002";
+        await _program.SendAsync(new CreateCorrespondentByListCommand { List = [Row(1, "Arash", accounts.Code), bahar] });
+        var imported = (await _program.SendAsync(new GetAllCorrespondentQuery { Filter = $"WHERE GroupCode = {group}", Sort = "Code", PageNo = 1 })).Data.Result;
+        Assert.Equal(new[] { "Arash Imported", "Bahar Imported" }, imported.Select(c => c.Name));
+        Assert.Equal(new[] { null, "09121230002" }, imported.Select(c => c.MobileNo));
+        Assert.All(imported, c => Assert.NotNull(c.DetailAccountCode));
+
+        var wrong = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCorrespondentByListCommand { List = [Row(1, "Cyrus", accounts.Code), Row(2, "Dara", 990999)] }));
+        Assert.StartsWith("ردیف 2", wrong.Message);
     }
 }
