@@ -742,13 +742,11 @@ internal sealed class TSqlTranslator
     // side holds such a value the literal takes its form; solar dates kept as text ('1403/02/01', years before 1753) stay.
     private string? DateText(ScalarExpression e, ScalarExpression other)
     {
-        if (e is not StringLiteral lit || other is StringLiteral) return null;
-        if (!DateTime.TryParseExact(lit.Value, new[] { "yyyy/MM/dd", "yyyy/MM/dd HH:mm", "yyyy/MM/dd HH:mm:ss" }, System.Globalization.CultureInfo.InvariantCulture,
-                System.Globalization.DateTimeStyles.None, out var d) || d.Year < 1753) return null;
+        if (e is not StringLiteral lit || other is StringLiteral || SlashDate(lit.Value) is not { } iso) return null;
         var o = Expr(other);
         var inv = System.Globalization.CultureInfo.InvariantCulture;
-        return "(CASE WHEN " + o + " GLOB '[0-9][0-9][0-9][0-9]-[0-9][0-9]-[0-9][0-9]' THEN '" + d.ToString("yyyy-MM-dd", inv) +
-               "' WHEN " + o + " GLOB '[0-9][0-9][0-9][0-9]-[0-9][0-9]-[0-9][0-9] *' THEN '" + d.ToString(TSqlFunctions.DateFormat, inv) +
+        return "(CASE WHEN " + o + " GLOB '[0-9][0-9][0-9][0-9]-[0-9][0-9]-[0-9][0-9]' THEN '" + iso[..10] +
+               "' WHEN " + o + " GLOB '[0-9][0-9][0-9][0-9]-[0-9][0-9]-[0-9][0-9] *' THEN '" + DateTime.Parse(iso, inv).ToString(TSqlFunctions.DateFormat, inv) +
                "' ELSE " + Comparand(e) + " END)";
     }
 
