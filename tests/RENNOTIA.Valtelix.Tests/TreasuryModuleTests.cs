@@ -15,6 +15,21 @@ using RENNOTIA.Valtelix.Application.Features.Treasury.CostIncomeType.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Pos.Command;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Pos.Queries;
+using RENNOTIA.Valtelix.Domain.Enums.Accounting;
+using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.BankAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.BankAccount.Queries;
+using RENNOTIA.Valtelix.Application.Features.Treasury.CashDesk.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.CashDesk.Queries;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Capitalist.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Capitalist.Queries;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Payment.Queries;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Receipt.Queries;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -152,5 +167,198 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
 
         var documents = await _program.SendAsync(new GetAllTreasuryDocumentQuery());
         Assert.Empty(documents.Data.Result);
+    }
+
+    /// <summary>
+    /// Signs in; the login carries the coding lengths of the company's chart of accounts
+    /// (group 1 digit, ledger 2, subsidiary 4, detail group 3, detail 8).
+    /// </summary>
+    private async Task SignInAsync()
+    {
+        (await SignedIn.CreateClientAsync(_program)).Dispose();
+        var login = _program.LoginInfo!;
+        login.GroupAccountLength = 1;
+        login.LedgerAccountLength = 2;
+        login.SubsidiaryAccountLength = 4;
+        login.DetailAccountGroupLength = 3;
+        login.DetailAccountLength = 8;
+    }
+
+    private async Task<T> OkAsync<T>(MediatR.IRequest<RENNOTIA.Valtelix.Application.Responses.BaseCommandResponse<T>> request)
+    {
+        var response = await _program.SendAsync(request);
+        Assert.False(response.Error, response.Message);
+        return response.Data;
+    }
+
+    /// <summary>
+    /// The accounts treasury rests on, made once through Accounting's commands: cash 1101, cheques
+    /// in hand 1102, floating cheques 1103, guarantees 1104, payable cheques 2101, suppliers 2102;
+    /// the detail group of banks and cash desks (990107) and the correspondent group 1.
+    /// </summary>
+    private async Task EnsureAccountsAsync()
+    {
+        await SignInAsync();
+        if ((await _program.QueryAsync<long>("SELECT Code FROM Tblmoain WHERE Code = 2102")).Any()) return;
+        await OkAsync(new CreateGroupAccountCommand { Code = 1, Name = "Assets" });
+        await OkAsync(new CreateLedgerAccountCommand { Code = 11, GroupAccountCode = 1, Name = "Current assets" });
+        await OkAsync(new CreateGroupAccountCommand { Code = 2, Name = "Liabilities" });
+        await OkAsync(new CreateLedgerAccountCommand { Code = 21, GroupAccountCode = 2, Name = "Payables" });
+        foreach (var (code, name) in new[] { (1101L, "Cash"), (1102L, "Cheques in hand"), (1103L, "Floating cheques"), (1104L, "Guarantees") })
+            await OkAsync(new CreateSubsidiaryAccountCommand { Code = code, LedgerAccountCode = 11, Name = name, DetailAccountGroupCodes = [] });
+        foreach (var (code, name) in new[] { (2101L, "Payable cheques"), (2102L, "Suppliers") })
+            await OkAsync(new CreateSubsidiaryAccountCommand { Code = code, LedgerAccountCode = 21, Name = name, DetailAccountGroupCodes = [] });
+        await OkAsync(new CreateDetailAccountGroupCommand { Id = "107", Name = "Banks and desks", Level = DetailAccountLevel.D });
+        await OkAsync(new CreateDetailAccountGroupCommand { Id = "108", Name = "People", Level = DetailAccountLevel.D });
+        await OkAsync(new CreateCorrespondentGroupCommand { Name = "Suppliers", IsAllUserCredit = true, Users = Array.Empty<int>() });
+    }
+
+    private const long BanksGroup = 990107, PeopleGroup = 990108;
+
+    private Task<long> BankAsync(string name, long? guarantee = null) => OkAsync(new CreateBankAccountCommand
+    {
+        Name = name, DetailAccountGroupCode = BanksGroup, CurrencyTypeCode = 1, CashSubsidiaryAccountCode = 1101,
+        FloatingChequeSubsidiaryAccountCode = 1103, PayableChequeSubsidiaryAccountCode = 2101, GuaranteeSubsidiaryAccountCode = guarantee, IsActive = true
+    });
+
+    private Task<long> CashDeskAsync(string name) => OkAsync(new CreateCashDeskCommand
+    {
+        Name = name, DetailAccountGroupCode = BanksGroup, CurrencyTypeCode = 1, CashSubsidiaryAccountCode = 1101,
+        ChequeSubsidiaryAccountCode = 1102, IsAllUserCredit = true, Users = Array.Empty<int>(), IsActive = true
+    });
+
+    /// <summary>
+    /// A correspondent with a detail account of its own in the people group. The program's
+    /// CreateCorrespondentCommand writes columns General's schema does not hold yet on this branch
+    /// (TarafH.NoeeTarafH), so the row goes in by SQL beside a detail account the program makes.
+    /// </summary>
+    private async Task<long> CorrespondentAsync(string name)
+    {
+        var detail = await OkAsync(new CreateDetailAccountCommand { GroupCode = PeopleGroup, Name = name, CurrencyTypeCode = 1 });
+        var code = (await _program.QueryAsync<long>("SELECT ISNULL(MAX(Code), 0) + 1 FROM TarafH")).Single();
+        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil, Hesab_No, CodeGrp, IsActive, IsSupplier) VALUES (@code, @name, N'', @detail, 1, 1, 1)",
+            new { code, name, detail = detail.Code });
+        return code;
+    }
+
+    [Fact]
+    public async Task Bank_accounts_are_made_with_their_detail_accounts_read_listed_and_deleted()
+    {
+        await EnsureAccountsAsync();
+        var city = await BankAsync("City bank", guarantee: 1104);
+        var trade = await BankAsync("Trade bank");
+
+        var read = await OkAsync(new GetBankAccountQuery { Code = city });
+        Assert.Equal("City bank", read.DetailAccountName);
+        Assert.Equal(BanksGroup, read.DetailAccountGroupCode);
+        Assert.Equal("Guarantees", read.GuaranteeSubsidiaryAccountName);
+        Assert.Null((await OkAsync(new GetBankAccountQuery { Code = trade })).GuaranteeSubsidiaryAccountName);
+
+        await OkAsync(new UpdateBankAccountCommand { Code = trade, Name = "Trade bank north", DetailAccountCode = read.DetailAccountCode + 1, CashSubsidiaryAccountCode = 1101,
+            FloatingChequeSubsidiaryAccountCode = 1103, PayableChequeSubsidiaryAccountCode = 2101, IsActive = true });
+        var items = await OkAsync(new GetBankAccountItemsQuery { Search = "north" });
+        Assert.Equal(new[] { trade }, items.Result.Select(x => x.Code));
+
+        await OkAsync(new DeleteBankAccountCommand { Code = city });
+        var all = (await OkAsync(new GetAllBankAccountQuery { PageNo = -1 })).Result.Select(x => x.Name).ToList();
+        Assert.Contains("Trade bank north", all);
+        Assert.DoesNotContain("City bank", all);
+
+        var noCash = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateBankAccountCommand { Name = "No cash", DetailAccountGroupCode = BanksGroup, CurrencyTypeCode = 1,
+            FloatingChequeSubsidiaryAccountCode = 1103, PayableChequeSubsidiaryAccountCode = 2101 }));
+        Assert.Contains("معین نقدی بانک وارد نشده", noCash.Message);
+    }
+
+    [Fact]
+    public async Task Cash_desks_are_made_for_all_users_or_listed_ones_and_read_back()
+    {
+        await EnsureAccountsAsync();
+        var main = await CashDeskAsync("Main desk");
+        var shop = await OkAsync(new CreateCashDeskCommand { Name = "Shop desk", DetailAccountGroupCode = BanksGroup, CurrencyTypeCode = 1,
+            CashSubsidiaryAccountCode = 1101, ChequeSubsidiaryAccountCode = 1102, Users = new[] { 1 }, IsActive = true });
+
+        var read = await OkAsync(new GetCashDeskQuery { Code = shop });
+        Assert.Equal("Shop desk", read.Name);
+        Assert.Equal("Cheques in hand", read.ChequeSubsidiaryAccountName);
+
+        await OkAsync(new UpdateCashDeskCommand { Code = main, Name = "Main desk 2", CashSubsidiaryAccountCode = 1101, ChequeSubsidiaryAccountCode = 1102, IsAllUserCredit = true, Users = Array.Empty<int>(), IsActive = true });
+        var items = await OkAsync(new GetCashDeskItemsQuery { Search = "desk 2" });
+        Assert.Equal(new[] { main }, items.Result.Select(x => x.Code));
+        Assert.True(await OkAsync(new IsValidCashDeskExistsQuery { UserCode = 1, IsAdmin = true }));
+
+        await OkAsync(new DeleteCashDeskCommand { Code = main });
+        var all = (await OkAsync(new GetAllCashDeskQuery { PageNo = -1 })).Result.Select(x => x.Code).ToList();
+        Assert.Contains(shop, all);
+        Assert.DoesNotContain(main, all);
+
+        // Neither all users nor any user named.
+        var noUsers = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCashDeskCommand { Name = "Nobody's", DetailAccountGroupCode = BanksGroup, CurrencyTypeCode = 1,
+            CashSubsidiaryAccountCode = 1101, ChequeSubsidiaryAccountCode = 1102, Users = Array.Empty<int>() }));
+        Assert.Contains("کاربران مجاز صندوق وارد نشده اند", noUsers.Message);
+    }
+
+    [Fact]
+    public async Task Capitalists_are_made_for_correspondents_read_and_listed()
+    {
+        await EnsureAccountsAsync();
+        var type = (await _program.SendAsync(new CreateCapitalistTypeCommand { Name = "Advances" })).Data;
+        var ali = await CorrespondentAsync("Ali");
+        var sara = await CorrespondentAsync("Sara");
+
+        var first = await OkAsync(new CreateCapitalistCommand { Name = "Ali's float", CorrespondentCode = ali, TypeCode = type, SubsidiaryAccountCode = 1101, Users = new[] { 1 }, IsActive = true });
+        var second = await OkAsync(new CreateCapitalistCommand { Name = "Sara's float", CorrespondentCode = sara, TypeCode = type, SubsidiaryAccountCode = 1101, Users = new[] { 1 }, IsActive = true });
+        Assert.Equal(first + 1, second);
+
+        var read = await OkAsync(new GetCapitalistQuery { Code = second });
+        Assert.Equal("Sara's float", read.Name);
+        Assert.Equal(1, Assert.Single(read.Users).Code);
+
+        await OkAsync(new UpdateCapitalistCommand { Code = first, Name = "Ali's advance", CorrespondentCode = ali, TypeCode = type, SubsidiaryAccountCode = 1101, Users = new[] { 1 }, IsActive = true });
+        var all = await OkAsync(new GetAllCapitalistQuery { PageNo = -1 });
+        Assert.Equal(new[] { "Ali's advance", "Sara's float" }, all.Result.Where(x => x.Code >= first).Select(x => x.Name).OrderBy(x => x));
+        var items = await OkAsync(new GetCapitalistItemsQuery { Search = "advance" });
+        Assert.Equal(new[] { first }, items.Result.Select(x => x.Code));
+
+        await OkAsync(new DeleteCapitalistCommand { Code = second });
+        var noUsers = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCapitalistCommand { Name = "Nobody's", CorrespondentCode = ali, TypeCode = type, SubsidiaryAccountCode = 1101, Users = Array.Empty<int>() }));
+        Assert.Contains("کاربران مجاز وارد نشده است", noUsers.Message);
+    }
+
+    [Fact]
+    public async Task Receipts_and_payments_with_cash_bank_and_cheque_lines_are_documents_read_back()
+    {
+        await EnsureAccountsAsync();
+        var desk = await CashDeskAsync("Receipts desk");
+        var bank = await BankAsync("Receipts bank");
+        var ali = await CorrespondentAsync("Ali receipts");
+        var day = new DateTime(2024, 6, 1);
+
+        var receipt = await OkAsync(new CreateReceiptCommand
+        {
+            Summary = "June sales", Date = day, Items = new[]
+            {
+                new ReceiptItemCommandDto { Amount = 1000, Cash = new() { ToCashDeskCode = desk, FromCorrespondentCode = ali, FromSubsidiaryAccountCode = 2102 } },
+                new ReceiptItemCommandDto { Amount = 2000, Bank = new() { ToBankAccountCode = bank, FromCorrespondentCode = ali, FromSubsidiaryAccountCode = 2102 }, TrackingCode = "TR-1" },
+                new ReceiptItemCommandDto { Amount = 3000, ChequeIn = new() { ToCashDeskCode = desk, FromCorrespondentCode = ali, FromSubsidiaryAccountCode = 2102, Number = "55501", Date = day.AddDays(30), BankName = "City" } },
+            }
+        });
+        var payment = await OkAsync(new CreatePaymentCommand
+        {
+            Summary = "Rent", Date = day, Items = new[]
+            {
+                new PaymentItemCommandDto { Amount = 400, Cash = new() { FromCashDeskCode = desk, ToCorrespondentCode = ali, ToSubsidiaryAccountCode = 2102 } },
+                new PaymentItemCommandDto { Amount = 600, Bank = new() { FromBankAccountCode = bank, ToCorrespondentCode = ali, ToSubsidiaryAccountCode = 2102 } },
+            }
+        });
+
+        var read = await OkAsync(new GetReceiptQuery { Serial = receipt });
+        Assert.Equal(new decimal[] { 1000, 2000, 3000 }, read.Items.Select(x => x.Amount).OrderBy(x => x));
+        Assert.Equal("55501", read.Items.Single(x => x.ChequeIn != null).ChequeIn.Number);
+        var paid = await OkAsync(new GetPaymentQuery { Serial = payment });
+        Assert.Equal(new decimal[] { 400, 600 }, paid.Items.Select(x => x.Amount).OrderBy(x => x));
+
+        var documents = await OkAsync(new GetAllTreasuryDocumentQuery { PageNo = -1 });
+        Assert.Contains(documents.Result, x => x.Serial == receipt);
+        Assert.Contains(documents.Result, x => x.Serial == payment);
     }
 }
