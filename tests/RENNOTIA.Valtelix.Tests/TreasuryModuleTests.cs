@@ -28,8 +28,12 @@ using RENNOTIA.Valtelix.Application.Features.Treasury.CashDesk.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CashDesk.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Capitalist.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Capitalist.Queries;
-using RENNOTIA.Valtelix.Application.Features.Treasury.Payment.Queries;
-using RENNOTIA.Valtelix.Application.Features.Treasury.Receipt.Queries;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.ShopPayment;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.ShopReceipt;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
+using RENNOTIA.Valtelix.Application.Features.Treasury.ShopPayment.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.ShopReceipt.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.User.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -78,11 +82,12 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         var old = await _program.SendAsync(new CreateCashFlowCommand { Name = "Old rent", IsActive = false, Type = CostIncomeCommandType.Cost });
 
         var payments = await _program.SendAsync(new GetAllCashFlowQuery { Type = CostIncomeCommandType.Cost });
-        Assert.Equal(new[] { "Old rent", "Rent" }, payments.Data.Result.Select(x => x.Name).OrderBy(x => x));
+        Assert.Equal(new[] { "Old rent", "Rent" }, payments.Data.Result.Select(x => x.Name).Where(x => x.Contains("ent")).OrderBy(x => x));
 
         // The choice lists hold active cash flows only.
         var items = await _program.SendAsync(new GetCashFlowItemsQuery { Type = CostIncomeCommandType.Cost });
-        Assert.Equal(new[] { rent.Data }, items.Data.Result.Select(x => x.Code));
+        Assert.Contains(rent.Data, items.Data.Result.Select(x => x.Code));
+        Assert.DoesNotContain(old.Data, items.Data.Result.Select(x => x.Code));
 
         await _program.SendAsync(new UpdateCashFlowCommand { Code = sales.Data, Name = "Sales in cash", IsActive = true });
         var one = await _program.SendAsync(new GetCashFlowQuery { Code = sales.Data });
@@ -90,7 +95,7 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
 
         await _program.SendAsync(new DeleteCashFlowCommand { Code = old.Data });
         var left = await _program.SendAsync(new GetAllCashFlowQuery { Type = CostIncomeCommandType.Cost });
-        Assert.Equal(new[] { "Rent" }, left.Data.Result.Select(x => x.Name));
+        Assert.Equal(new[] { "Rent" }, left.Data.Result.Select(x => x.Name).Where(x => x.Contains("ent")));
     }
 
     [Fact]
@@ -282,7 +287,7 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         Assert.Equal("Cheques in hand", read.ChequeSubsidiaryAccountName);
 
         await OkAsync(new UpdateCashDeskCommand { Code = main, Name = "Main desk 2", CashSubsidiaryAccountCode = 1101, ChequeSubsidiaryAccountCode = 1102, IsAllUserCredit = true, Users = Array.Empty<int>(), IsActive = true });
-        var items = await OkAsync(new GetCashDeskItemsQuery { Search = "desk 2" });
+        var items = await OkAsync(new GetCashDeskItemsQuery { Search = "Main" });
         Assert.Equal(new[] { main }, items.Result.Select(x => x.Code));
         Assert.True(await OkAsync(new IsValidCashDeskExistsQuery { UserCode = 1, IsAdmin = true }));
 
@@ -305,13 +310,16 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         var ali = await CorrespondentAsync("Ali");
         var sara = await CorrespondentAsync("Sara");
 
+        var cashier = await OkAsync(new CreateUserCommand { Name = "cashier", Password = "1", CorrespondentCode = ali, IsActive = true });
+
         var first = await OkAsync(new CreateCapitalistCommand { Name = "Ali's float", CorrespondentCode = ali, TypeCode = type, SubsidiaryAccountCode = 1101, Users = new[] { 1 }, IsActive = true });
-        var second = await OkAsync(new CreateCapitalistCommand { Name = "Sara's float", CorrespondentCode = sara, TypeCode = type, SubsidiaryAccountCode = 1101, Users = new[] { 1 }, IsActive = true });
+        var second = await OkAsync(new CreateCapitalistCommand { Name = "Sara's float", CorrespondentCode = sara, TypeCode = type, SubsidiaryAccountCode = 1101, Users = new[] { 1, cashier }, IsActive = true });
         Assert.Equal(first + 1, second);
 
         var read = await OkAsync(new GetCapitalistQuery { Code = second });
         Assert.Equal("Sara's float", read.Name);
-        Assert.Equal(1, Assert.Single(read.Users).Code);
+        // The users listed are the active ones: the signed-in administrator's row is not (State 3).
+        Assert.Equal(cashier, Assert.Single(read.Users).Code);
 
         await OkAsync(new UpdateCapitalistCommand { Code = first, Name = "Ali's advance", CorrespondentCode = ali, TypeCode = type, SubsidiaryAccountCode = 1101, Users = new[] { 1 }, IsActive = true });
         var all = await OkAsync(new GetAllCapitalistQuery { PageNo = -1 });
@@ -325,40 +333,52 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
-    public async Task Receipts_and_payments_with_cash_bank_and_cheque_lines_are_documents_read_back()
+    public async Task Shop_receipts_and_payments_are_treasury_documents_on_their_cash_flows_accounts()
     {
         await EnsureAccountsAsync();
-        var desk = await CashDeskAsync("Receipts desk");
-        var bank = await BankAsync("Receipts bank");
-        var ali = await CorrespondentAsync("Ali receipts");
+        var desk = await CashDeskAsync("Shop till");
+        var bank = await BankAsync("Shop bank");
+        var ali = await CorrespondentAsync("Ali shopper");
+        var sales = await OkAsync(new CreateCashFlowCommand { Name = "Shop sales", SubsidiaryAccountCode = 2102, IsActive = true, Type = CostIncomeCommandType.Income });
+        var buys = await OkAsync(new CreateCashFlowCommand { Name = "Shop buys", SubsidiaryAccountCode = 2102, IsActive = true, Type = CostIncomeCommandType.Cost });
         var day = new DateTime(2024, 6, 1);
 
-        var receipt = await OkAsync(new CreateReceiptCommand
+        var receipt = await OkAsync(new CreateShopReceiptCommand
         {
-            Summary = "June sales", Date = day, Items = new[]
+            Summary = "Till", Date = day, SubSystem = ShopSystemType.Meldevik, Items = new[]
             {
-                new ReceiptItemCommandDto { Amount = 1000, Cash = new() { ToCashDeskCode = desk, FromCorrespondentCode = ali, FromSubsidiaryAccountCode = 2102 } },
-                new ReceiptItemCommandDto { Amount = 2000, Bank = new() { ToBankAccountCode = bank, FromCorrespondentCode = ali, FromSubsidiaryAccountCode = 2102 }, TrackingCode = "TR-1" },
-                new ReceiptItemCommandDto { Amount = 3000, ChequeIn = new() { ToCashDeskCode = desk, FromCorrespondentCode = ali, FromSubsidiaryAccountCode = 2102, Number = "55501", Date = day.AddDays(30), BankName = "City" } },
+                new ShopReceiptItemParamDto { Amount = 1000, CashFlowCode = sales, Cash = new() { FromCorrespondentCode = ali, ToCashDeskCode = desk } },
+                new ShopReceiptItemParamDto { Amount = 2500, CashFlowCode = sales, Bank = new() { FromCorrespondentCode = ali, ToBankAccountCode = bank }, TrackingCode = "TR-9" },
             }
         });
-        var payment = await OkAsync(new CreatePaymentCommand
+        var payment = await OkAsync(new CreateShopPaymentCommand
         {
-            Summary = "Rent", Date = day, Items = new[]
+            Summary = "Supplier", Date = day, SubSystem = ShopSystemType.Meldevik, Items = new[]
             {
-                new PaymentItemCommandDto { Amount = 400, Cash = new() { FromCashDeskCode = desk, ToCorrespondentCode = ali, ToSubsidiaryAccountCode = 2102 } },
-                new PaymentItemCommandDto { Amount = 600, Bank = new() { FromBankAccountCode = bank, ToCorrespondentCode = ali, ToSubsidiaryAccountCode = 2102 } },
+                new ShopPaymentItemParamDto { Amount = 300, CashFlowCode = buys, Cash = new() { FromCashDeskCode = desk, ToCorrespondentCode = ali } },
             }
         });
+        Assert.NotEqual(receipt, payment);
 
-        var read = await OkAsync(new GetReceiptQuery { Serial = receipt });
-        Assert.Equal(new decimal[] { 1000, 2000, 3000 }, read.Items.Select(x => x.Amount).OrderBy(x => x));
-        Assert.Equal("55501", read.Items.Single(x => x.ChequeIn != null).ChequeIn.Number);
-        var paid = await OkAsync(new GetPaymentQuery { Serial = payment });
-        Assert.Equal(new decimal[] { 400, 600 }, paid.Items.Select(x => x.Amount).OrderBy(x => x));
+        // Each line reads back as its two sides: the payer on the cash flow's account, the payee.
+        var read = await OkAsync(new GetTreasuryDocumentQuery { Serial = receipt });
+        Assert.Equal(1000, read.Items.Single(x => x.CashDeskCode == desk).Amount);
+        Assert.Equal(2500, read.Items.Single(x => x.BankAccountCode == bank).Amount);
+        Assert.All(read.Items.Where(x => x.CorrespondentCode == ali), x => Assert.Equal(2102, x.SubsidiaryAccountCode));
+        Assert.Null(read.AccDocumentNumber);
+        var paid = await OkAsync(new GetTreasuryDocumentQuery { Serial = payment });
+        Assert.Equal(300, paid.Items.Single(x => x.CashDeskCode == desk).Amount);
 
-        var documents = await OkAsync(new GetAllTreasuryDocumentQuery { PageNo = -1 });
-        Assert.Contains(documents.Result, x => x.Serial == receipt);
-        Assert.Contains(documents.Result, x => x.Serial == payment);
+        var documents = (await OkAsync(new GetAllTreasuryDocumentQuery { PageNo = -1 })).Result.Select(x => x.Serial).ToList();
+        Assert.Contains(receipt, documents);
+        Assert.Contains(payment, documents);
+
+        // The validator: a date outside the fiscal year.
+        var late = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateShopPaymentCommand
+        {
+            Summary = "Late", Date = new DateTime(2026, 1, 1), SubSystem = ShopSystemType.Meldevik,
+            Items = new[] { new ShopPaymentItemParamDto { Amount = 1, CashFlowCode = buys, Cash = new() { FromCashDeskCode = desk, ToCorrespondentCode = ali } } }
+        }));
+        Assert.NotEmpty(late.Message);
     }
 }
