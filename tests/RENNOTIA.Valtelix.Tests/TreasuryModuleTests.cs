@@ -34,6 +34,9 @@ using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Features.Treasury.ShopPayment.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.ShopReceipt.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.User.Commands;
+using RENNOTIA.Valtelix.Application.Enums.Treasury.Pos;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Wallet.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Wallet.Queries;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -220,9 +223,9 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
 
     private const long BanksGroup = 990107, PeopleGroup = 990108;
 
-    private Task<long> BankAsync(string name, long? guarantee = null) => OkAsync(new CreateBankAccountCommand
+    private Task<long> BankAsync(string name, long? guarantee = null, long currency = 1) => OkAsync(new CreateBankAccountCommand
     {
-        Name = name, DetailAccountGroupCode = BanksGroup, CurrencyTypeCode = 1, CashSubsidiaryAccountCode = 1101,
+        Name = name, DetailAccountGroupCode = BanksGroup, CurrencyTypeCode = currency, CashSubsidiaryAccountCode = 1101,
         FloatingChequeSubsidiaryAccountCode = 1103, PayableChequeSubsidiaryAccountCode = 2101, GuaranteeSubsidiaryAccountCode = guarantee, IsActive = true
     });
 
@@ -380,5 +383,47 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
             Items = new[] { new ShopPaymentItemParamDto { Amount = 1, CashFlowCode = buys, Cash = new() { FromCashDeskCode = desk, ToCorrespondentCode = ali } } }
         }));
         Assert.NotEmpty(late.Message);
+    }
+
+    [Fact]
+    public async Task Card_terminals_and_wallets_of_a_bank_account_and_their_unreachable_servers()
+    {
+        await EnsureAccountsAsync();
+        var bank = await BankAsync("Terminal bank");
+        var front = await OkAsync(new CreatePosCommand { Name = "Front till", BankAccountCode = bank, Type = PosType.SamanTcp, TerminalId = "T-100", IsActive = true });
+        var back = await OkAsync(new CreatePosCommand { Name = "Back till", BankAccountCode = bank, Type = PosType.SamanTcp, TerminalId = "T-200", IsActive = true });
+        var terminals = (await OkAsync(new GetAllPosQuery { PageNo = -1 })).Result.Select(x => x.Code).ToList();
+        Assert.Contains(front, terminals);
+        Assert.Contains(back, terminals);
+
+        // A terminal's own result is logged under it.
+        Assert.True(await OkAsync(new LogPosCommand { TerminalID = "T-200", ResponseCode = "51", TraceNumber = "881" }));
+        var logged = Assert.Single((await OkAsync(new GetAllPosLogQuery { Code = back, PageNo = -1 })).Result);
+        Assert.Equal("881", logged.ReferenceNo);
+        Assert.Contains("51", logged.ErrorDescription);
+
+        // The PC-POS server (Configuration:PcPosIdentityAddress) can't be reached: the request
+        // fails before a payment starts, and nothing is logged for the terminal.
+        await Assert.ThrowsAnyAsync<Exception>(() => _program.SendAsync(new SendPosCommand { PosCode = (short)front, Price = 5000 }));
+        Assert.Empty((await OkAsync(new GetAllPosLogQuery { Code = front, PageNo = -1 })).Result);
+
+        // A wallet's bank account keeps its money in a wallet currency (a code from 9999 up, which
+        // no command of the program gives out, so the row goes in by SQL).
+        var rials = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateWalletCommand { Name = "Rial wallet", BankAccountCode = bank, Type = 101 }));
+        Assert.Contains("نوع ارز حساب بانکی معتبر نمی باشد", rials.Message);
+        await _program.ExecuteAsync("INSERT INTO HS_Arzha (Code, Name, IsBase_currency, DecimalCount) VALUES (10000, N'Wallet credit', 0, 0)");
+        var walletBank = await BankAsync("Wallet bank", currency: 10000);
+        var wallet = await OkAsync(new CreateWalletCommand { Name = "Shop wallet", BankAccountCode = walletBank, Type = 101, MobileNo = "09120000000" });
+        Assert.Equal("Shop wallet", (await OkAsync(new GetWalletQuery { Code = wallet })).Name);
+        Assert.Contains(wallet, (await OkAsync(new GetAllWalletQuery { PageNo = -1 })).Result.Select(x => x.Code));
+        // Wallets stay out of the terminals to choose from.
+        var choices = (await OkAsync(new GetPosItemsQuery())).Result.Select(x => x.Code).ToList();
+        Assert.Contains(front, choices);
+        Assert.DoesNotContain(wallet, choices);
+        // The wallet provider (Configuration:ApiAddress) can't be reached either.
+        await Assert.ThrowsAnyAsync<Exception>(() => _program.SendAsync(new GetWalletBalanceQuery { WalletKey = "key|1" }));
+
+        var noBank = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateWalletCommand { Name = "Loose wallet", Type = 101 }));
+        Assert.Contains("کد حساب بانکی کیف پول وارد نشده است", noBank.Message);
     }
 }
