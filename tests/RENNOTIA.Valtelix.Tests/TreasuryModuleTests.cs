@@ -85,7 +85,7 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         var old = await _program.SendAsync(new CreateCashFlowCommand { Name = "Old rent", IsActive = false, Type = CostIncomeCommandType.Cost });
 
         var payments = await _program.SendAsync(new GetAllCashFlowQuery { Type = CostIncomeCommandType.Cost });
-        Assert.Equal(new[] { "Old rent", "Rent" }, payments.Data.Result.Select(x => x.Name).Where(x => x.Contains("ent")).OrderBy(x => x));
+        Assert.Equal(new[] { "Old rent", "Rent" }, payments.Data.Result.Select(x => x.Name).Where(x => x.Contains("rent", StringComparison.OrdinalIgnoreCase)).OrderBy(x => x));
 
         // The choice lists hold active cash flows only.
         var items = await _program.SendAsync(new GetCashFlowItemsQuery { Type = CostIncomeCommandType.Cost });
@@ -98,7 +98,7 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
 
         await _program.SendAsync(new DeleteCashFlowCommand { Code = old.Data });
         var left = await _program.SendAsync(new GetAllCashFlowQuery { Type = CostIncomeCommandType.Cost });
-        Assert.Equal(new[] { "Rent" }, left.Data.Result.Select(x => x.Name).Where(x => x.Contains("ent")));
+        Assert.Equal(new[] { "Rent" }, left.Data.Result.Select(x => x.Name).Where(x => x.Contains("rent", StringComparison.OrdinalIgnoreCase)));
     }
 
     [Fact]
@@ -425,5 +425,41 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
 
         var noBank = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateWalletCommand { Name = "Loose wallet", Type = 101 }));
         Assert.Contains("کد حساب بانکی کیف پول وارد نشده است", noBank.Message);
+    }
+
+    [Fact]
+    public async Task A_payment_edited_with_a_new_cheque_line_issues_the_cheque_from_its_book()
+    {
+        await EnsureAccountsAsync();
+        var desk = await CashDeskAsync("Payments till");
+        var bank = await BankAsync("Cheque bank");
+        var ali = await CorrespondentAsync("Ali payee");
+        var buys = await OkAsync(new CreateCashFlowCommand { Name = "Till payments", SubsidiaryAccountCode = 2102, IsActive = true, Type = CostIncomeCommandType.Cost });
+        var book = await OkAsync(new CreateChequeBookCommand { Name = "Book P", BankCode = bank, PrintForm = "1", FromNumber = 700, ToNumber = 709 });
+        var day = new DateTime(2024, 7, 1);
+        // A payment of the shop issues no accounting voucher, and neither does its edit.
+        var serial = await OkAsync(new CreateShopPaymentCommand
+        {
+            Summary = "Supplier", Date = day, SubSystem = ShopSystemType.Meldevik,
+            Items = new[] { new ShopPaymentItemParamDto { Amount = 300, CashFlowCode = buys, Cash = new() { FromCashDeskCode = desk, ToCorrespondentCode = ali } } }
+        });
+        var cashLine = (await OkAsync(new GetTreasuryDocumentQuery { Serial = serial })).Items.Single(x => x.CashDeskCode == desk && x.LinkCode == null);
+
+        await OkAsync(new UpdatePaymentCommand
+        {
+            Serial = serial, Summary = "Supplier", Date = day, Items = new[]
+            {
+                new PaymentItemCommandDto { Code = cashLine.Code, Amount = 300, Cash = new() { FromCashDeskCode = desk, ToCorrespondentCode = ali, ToSubsidiaryAccountCode = 2102 } },
+                new PaymentItemCommandDto { Amount = 900, ChequeOut = new() { FromChequeBookCode = book, ToCorrespondentCode = ali, ToSubsidiaryAccountCode = 2102, Number = "701", Date = day.AddDays(20), Type = ChequeType.Normal } },
+            }
+        });
+
+        // The kept line keeps its code; the cheque's two sides carry the cheque issued on the bank account.
+        var read = (await OkAsync(new GetTreasuryDocumentQuery { Serial = serial })).Items.ToList();
+        Assert.Equal(300, read.Single(x => x.Code == cashLine.Code).Amount);
+        var cheque = read.Where(x => x.ChequeNumber == "701").ToList();
+        Assert.Equal(2, cheque.Count);
+        Assert.All(cheque, x => Assert.Equal(900, x.Amount));
+        Assert.Equal(2101, cheque.Single(x => x.BankAccountCode == bank).SubsidiaryAccountCode);
     }
 }

@@ -175,7 +175,7 @@ internal sealed class UpdatePaymentCommandHandler : IRequestHandler<UpdatePaymen
                     Date = item.ChequeOut.Date,
                     Summary = item.Summary,
                     ChequeBookCode = item.ChequeOut.FromChequeBookCode,
-                    Code = currentItem?.ChequeCode ?? currentItem2.ChequeCode,
+                    Code = currentItem?.ChequeCode ?? currentItem2?.ChequeCode,
                 };
             }
 
