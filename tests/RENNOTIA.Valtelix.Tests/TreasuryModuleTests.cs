@@ -37,6 +37,8 @@ using RENNOTIA.Valtelix.Application.Features.General.User.Commands;
 using RENNOTIA.Valtelix.Application.Enums.Treasury.Pos;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Wallet.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Wallet.Queries;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Queries;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -461,5 +463,40 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(2, cheque.Count);
         Assert.All(cheque, x => Assert.Equal(900, x.Amount));
         Assert.Equal(2101, cheque.Single(x => x.BankAccountCode == bank).SubsidiaryAccountCode);
+    }
+
+    [Fact]
+    public async Task A_receipt_edited_with_a_cheque_line_puts_the_cheque_in_the_cash_desk_and_its_list()
+    {
+        await EnsureAccountsAsync();
+        var desk = await CashDeskAsync("Cheque desk");
+        var bank = await BankAsync("Deposit bank");
+        var sara = await CorrespondentAsync("Sara payer");
+        var sales = await OkAsync(new CreateCashFlowCommand { Name = "Desk sales", SubsidiaryAccountCode = 2102, IsActive = true, Type = CostIncomeCommandType.Income });
+        var day = new DateTime(2024, 8, 1);
+        var serial = await OkAsync(new CreateShopReceiptCommand
+        {
+            Summary = "Desk", Date = day, SubSystem = ShopSystemType.Meldevik,
+            Items = new[] { new ShopReceiptItemParamDto { Amount = 700, CashFlowCode = sales, Cash = new() { FromCorrespondentCode = sara, ToCashDeskCode = desk } } }
+        });
+        var cashLine = (await OkAsync(new GetTreasuryDocumentQuery { Serial = serial })).Items.Single(x => x.CorrespondentCode == sara && x.LinkCode == null);
+
+        await OkAsync(new UpdateReceiptCommand
+        {
+            Serial = serial, Summary = "Desk", Date = day, Items = new[]
+            {
+                new ReceiptItemCommandDto { Code = cashLine.Code, Amount = 700, Cash = new() { ToCashDeskCode = desk, FromCorrespondentCode = sara, FromSubsidiaryAccountCode = 2102 } },
+                new ReceiptItemCommandDto { Amount = 4000, ChequeIn = new() { ToCashDeskCode = desk, FromCorrespondentCode = sara, FromSubsidiaryAccountCode = 2102, Number = "66601", Date = day.AddDays(40), BankName = "City", Type = ChequeType.Normal } },
+            }
+        });
+
+        var received = (await OkAsync(new GetAllChequeQuery { IsChequeIn = true, PageNo = -1 })).Result.Single(x => x.ChequeNumber == "66601");
+        Assert.Equal(4000, received.ChequeAmount);
+        Assert.Equal(sara, received.CorrespondentCode);
+        Assert.Equal(serial, received.DocumentSerial);
+
+        // Depositing to the bank is checked against the cheques in hand first.
+        var unknown = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DepositeChequeToBankCommand { ChequeCodes = new[] { received.ChequeCode + 100 }, BankAccountCode = bank, Date = day.AddDays(1), Summary = "Deposit" }));
+        Assert.Contains(string.Format("کد چک دریافتی {0} اشتباه است", received.ChequeCode + 100), unknown.Message);
     }
 }
