@@ -39,6 +39,9 @@ using RENNOTIA.Valtelix.Application.Features.Treasury.Wallet.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Wallet.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Queries;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.CapitalDocument.Param;
+using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Queries;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -498,5 +501,39 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         // Depositing to the bank is checked against the cheques in hand first.
         var unknown = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DepositeChequeToBankCommand { ChequeCodes = new[] { received.ChequeCode + 100 }, BankAccountCode = bank, Date = day.AddDays(1), Summary = "Deposit" }));
         Assert.Contains(string.Format("کد چک دریافتی {0} اشتباه است", received.ChequeCode + 100), unknown.Message);
+    }
+
+    [Fact]
+    public async Task Capital_documents_of_a_capitalist_are_made_read_listed_and_deleted()
+    {
+        await EnsureAccountsAsync();
+        var type = (await _program.SendAsync(new CreateCapitalistTypeCommand { Name = "Expense floats" })).Data;
+        var reza = await CorrespondentAsync("Reza");
+        var capitalist = await OkAsync(new CreateCapitalistCommand { Name = "Reza's float", CorrespondentCode = reza, TypeCode = type, SubsidiaryAccountCode = 1101, Users = new[] { 1 }, IsActive = true });
+        var day = new DateTime(2024, 9, 1);
+
+        var first = await OkAsync(new CreateCapitalDocumentCommand { CapitalistCode = capitalist, Summary = "Taxis", Date = day, Items = new[]
+        {
+            new CapitalDocumentItemParamDto { Summary = "Taxi 1", Amount = 120, TrackingDate = day },
+            new CapitalDocumentItemParamDto { Summary = "Taxi 2", Amount = 80, TrackingDate = day },
+        } });
+        var second = await OkAsync(new CreateCapitalDocumentCommand { CapitalistCode = capitalist, Summary = "Lunch", Date = day, Items = new[]
+        {
+            new CapitalDocumentItemParamDto { Summary = "Lunch", Amount = 50, TrackingDate = day },
+        } });
+
+        var read = await OkAsync(new GetCapitalDocumentQuery { Serial = first });
+        Assert.Equal(new decimal[] { 80, 120 }, read.Items.Select(x => x.Amount).OrderBy(x => x));
+        // (Listed by serial: the list's capitalist condition names a column both of its sources hold.)
+        var listed = (await OkAsync(new GetAllCapitalDocumentQuery { FromSerial = first, ToSerial = second, PageNo = -1 })).Result.ToList();
+        Assert.Equal(new[] { first, second }, listed.Select(x => x.Serial).OrderBy(x => x));
+        Assert.All(listed, x => Assert.Equal(capitalist, x.CapitalistCode));
+
+        await OkAsync(new DeleteCapitalDocumentCommand { Serials = new[] { second } });
+        Assert.Equal(new[] { first }, (await OkAsync(new GetAllCapitalDocumentQuery { FromSerial = first, ToSerial = second, PageNo = -1 })).Result.Select(x => x.Serial));
+
+        var noSummary = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCapitalDocumentCommand { CapitalistCode = capitalist, Summary = "", Date = day,
+            Items = new[] { new CapitalDocumentItemParamDto { Summary = "x", Amount = 1, TrackingDate = day } } }));
+        Assert.NotEmpty(noSummary.Message);
     }
 }
