@@ -42,6 +42,7 @@ using RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Queries;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.CapitalDocument.Param;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Queries;
+using RENNOTIA.Valtelix.Application.Features.Treasury.FundTransferRequest.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -535,5 +536,22 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         var noSummary = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCapitalDocumentCommand { CapitalistCode = capitalist, Summary = "", Date = day,
             Items = new[] { new CapitalDocumentItemParamDto { Summary = "x", Amount = 1, TrackingDate = day } } }));
         Assert.NotEmpty(noSummary.Message);
+    }
+
+    [Fact]
+    public async Task Fund_transfers_from_or_to_a_desk_or_bank_that_does_not_stand_are_refused_and_leave_no_request()
+    {
+        await EnsureAccountsAsync();
+        var desk = await CashDeskAsync("Transfer desk");
+        var bank = await BankAsync("Transfer bank");
+
+        var fromNowhere = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateFundTransferRequestCommand
+            { DateLocal = "1403/05/01", Summary = "Float", Amount = 100, FromCashDeskCode = desk + 500, ToBankAccountCode = bank }));
+        Assert.Contains("صندوق مبدا وجود ندارد", fromNowhere.Message);
+        var toNowhere = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateFundTransferRequestCommand
+            { DateLocal = "1403/05/01", Summary = "Float", Amount = 100, FromCashDeskCode = desk, ToBankAccountCode = bank + 500 }));
+        Assert.Contains("حساب بانکی مقصد وجود ندارد", toNowhere.Message);
+
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Trs_DarkhastEnteghal"));
     }
 }
