@@ -249,6 +249,13 @@ CREATE TABLE CHAK (
    Mablagh DECIMAL(28, 6) NULL
 )
 GO
+-- Card terminal settlements: the treasury line settled (CodeTrsRec) and the accounting document made for it.
+CREATE TABLE Trs_TasviePos (
+   CodeTrsRec BIGINT NOT NULL,
+   SalMali SMALLINT NOT NULL,
+   CodeHsSanad BIGINT NULL
+)
+GO
 -- The Persian (solar) date of @Date as yyyy/MM/dd, as Fn_Gn_GetDate10 gives it.
 CREATE FUNCTION GN_FN_FarsiDate (@Date DATETIME)
 RETURNS NVARCHAR(10)

@@ -43,6 +43,7 @@ using RENNOTIA.Valtelix.Application.DTOs.Treasury.CapitalDocument.Param;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.FundTransferRequest.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -553,5 +554,28 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         Assert.Contains("حساب بانکی مقصد وجود ندارد", toNowhere.Message);
 
         Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Trs_DarkhastEnteghal"));
+    }
+
+    [Fact]
+    public async Task A_confirmed_treasury_document_is_not_deleted_until_its_confirmation_is_taken_back()
+    {
+        await EnsureAccountsAsync();
+        var desk = await CashDeskAsync("Confirm desk");
+        var ali = await CorrespondentAsync("Ali confirm");
+        var sales = await OkAsync(new CreateCashFlowCommand { Name = "Confirm sales", SubsidiaryAccountCode = 2102, IsActive = true, Type = CostIncomeCommandType.Income });
+        var serial = await OkAsync(new CreateShopReceiptCommand
+        {
+            Summary = "To confirm", Date = new DateTime(2024, 10, 1), SubSystem = ShopSystemType.Meldevik,
+            Items = new[] { new ShopReceiptItemParamDto { Amount = 10, CashFlowCode = sales, Cash = new() { FromCorrespondentCode = ali, ToCashDeskCode = desk } } }
+        });
+
+        await OkAsync(new ChangeTrsDocumentStateCommand { Serials = new[] { serial }, IsConfirmed = true });
+        Assert.True((await OkAsync(new GetTreasuryDocumentQuery { Serial = serial })).IsConfirmed);
+        var confirmed = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteTrsDocumentCommand { Serials = new[] { serial }, FiscalYear = 1403 }));
+        Assert.Contains(serial.ToString(), confirmed.Message);
+
+        await OkAsync(new ChangeTrsDocumentStateCommand { Serials = new[] { serial }, IsConfirmed = false });
+        await OkAsync(new DeleteTrsDocumentCommand { Serials = new[] { serial }, FiscalYear = 1403 });
+        Assert.DoesNotContain(serial, (await OkAsync(new GetAllTreasuryDocumentQuery { PageNo = -1 })).Result.Select(x => x.Serial));
     }
 }
