@@ -411,7 +411,7 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
 
         // The PC-POS server (Configuration:PcPosIdentityAddress) can't be reached: the request
         // fails before a payment starts, and nothing is logged for the terminal.
-        await Assert.ThrowsAnyAsync<Exception>(() => _program.SendAsync(new SendPosCommand { PosCode = (short)front, Price = 5000 }));
+        await Assert.ThrowsAsync<System.Net.Http.HttpRequestException>(() => _program.SendAsync(new SendPosCommand { PosCode = (short)front, Price = 5000 }));
         Assert.Empty((await OkAsync(new GetAllPosLogQuery { Code = front, PageNo = -1 })).Result);
 
         // A wallet's bank account keeps its money in a wallet currency (a code from 9999 up, which
@@ -428,7 +428,7 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         Assert.Contains(front, choices);
         Assert.DoesNotContain(wallet, choices);
         // The wallet provider (Configuration:ApiAddress) can't be reached either.
-        await Assert.ThrowsAnyAsync<Exception>(() => _program.SendAsync(new GetWalletBalanceQuery { WalletKey = "key|1" }));
+        await Assert.ThrowsAsync<System.Net.Http.HttpRequestException>(() => _program.SendAsync(new GetWalletBalanceQuery { WalletKey = "key|1" }));
 
         var noBank = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateWalletCommand { Name = "Loose wallet", Type = 101 }));
         Assert.Contains("کد حساب بانکی کیف پول وارد نشده است", noBank.Message);
