@@ -468,6 +468,10 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(2, cheque.Count);
         Assert.All(cheque, x => Assert.Equal(900, x.Amount));
         Assert.Equal(2101, cheque.Single(x => x.BankAccountCode == bank).SubsidiaryAccountCode);
+        // Its sheet of the book is used; the others are not.
+        var sheets = (await OkAsync(new GetAllChequeBookSheetQuery { ChequeBookCode = book })).Result.ToDictionary(x => x.Number, x => x.State);
+        Assert.NotEqual(0, sheets[701]);
+        Assert.Equal(0, sheets[702]);
     }
 
     [Fact]
