@@ -44,6 +44,7 @@ using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.FundTransferRequest.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Receipt.Queries;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -498,6 +499,10 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
                 new ReceiptItemCommandDto { Amount = 4000, ChequeIn = new() { ToCashDeskCode = desk, FromCorrespondentCode = sara, FromSubsidiaryAccountCode = 2102, Number = "66601", Date = day.AddDays(40), BankName = "City", Type = ChequeType.Normal } },
             }
         });
+
+        var receipt = await OkAsync(new GetReceiptQuery { Serial = serial });
+        Assert.Equal("66601", receipt.Items.Single(x => x.ChequeIn != null).ChequeIn.Number);
+        Assert.Equal(desk, receipt.Items.Single(x => x.Cash != null).Cash.ToCashDeskCode);
 
         var received = (await OkAsync(new GetAllChequeQuery { IsChequeIn = true, PageNo = -1 })).Result.Single(x => x.ChequeNumber == "66601");
         Assert.Equal(4000, received.ChequeAmount);
