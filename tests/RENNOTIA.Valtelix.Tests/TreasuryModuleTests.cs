@@ -15,6 +15,36 @@ using RENNOTIA.Valtelix.Application.Features.Treasury.CostIncomeType.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Pos.Command;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Pos.Queries;
+using RENNOTIA.Valtelix.Domain.Enums.Accounting;
+using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.BankAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.BankAccount.Queries;
+using RENNOTIA.Valtelix.Application.Features.Treasury.CashDesk.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.CashDesk.Queries;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Capitalist.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Capitalist.Queries;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.ShopPayment;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.ShopReceipt;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
+using RENNOTIA.Valtelix.Application.Features.Treasury.ShopPayment.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.ShopReceipt.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.User.Commands;
+using RENNOTIA.Valtelix.Application.Enums.Treasury.Pos;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Wallet.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Wallet.Queries;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Queries;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.CapitalDocument.Param;
+using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Queries;
+using RENNOTIA.Valtelix.Application.Features.Treasury.FundTransferRequest.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Receipt.Queries;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -63,11 +93,12 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         var old = await _program.SendAsync(new CreateCashFlowCommand { Name = "Old rent", IsActive = false, Type = CostIncomeCommandType.Cost });
 
         var payments = await _program.SendAsync(new GetAllCashFlowQuery { Type = CostIncomeCommandType.Cost });
-        Assert.Equal(new[] { "Old rent", "Rent" }, payments.Data.Result.Select(x => x.Name).OrderBy(x => x));
+        Assert.Equal(new[] { "Old rent", "Rent" }, payments.Data.Result.Select(x => x.Name).Where(x => x.Contains("rent", StringComparison.OrdinalIgnoreCase)).OrderBy(x => x));
 
         // The choice lists hold active cash flows only.
         var items = await _program.SendAsync(new GetCashFlowItemsQuery { Type = CostIncomeCommandType.Cost });
-        Assert.Equal(new[] { rent.Data }, items.Data.Result.Select(x => x.Code));
+        Assert.Contains(rent.Data, items.Data.Result.Select(x => x.Code));
+        Assert.DoesNotContain(old.Data, items.Data.Result.Select(x => x.Code));
 
         await _program.SendAsync(new UpdateCashFlowCommand { Code = sales.Data, Name = "Sales in cash", IsActive = true });
         var one = await _program.SendAsync(new GetCashFlowQuery { Code = sales.Data });
@@ -75,7 +106,7 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
 
         await _program.SendAsync(new DeleteCashFlowCommand { Code = old.Data });
         var left = await _program.SendAsync(new GetAllCashFlowQuery { Type = CostIncomeCommandType.Cost });
-        Assert.Equal(new[] { "Rent" }, left.Data.Result.Select(x => x.Name));
+        Assert.Equal(new[] { "Rent" }, left.Data.Result.Select(x => x.Name).Where(x => x.Contains("rent", StringComparison.OrdinalIgnoreCase)));
     }
 
     [Fact]
@@ -152,5 +183,408 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
 
         var documents = await _program.SendAsync(new GetAllTreasuryDocumentQuery());
         Assert.Empty(documents.Data.Result);
+    }
+
+    /// <summary>
+    /// Signs in; the login carries the coding lengths of the company's chart of accounts
+    /// (group 1 digit, ledger 2, subsidiary 4, detail group 3, detail 8).
+    /// </summary>
+    private async Task SignInAsync()
+    {
+        (await SignedIn.CreateClientAsync(_program)).Dispose();
+        var login = _program.LoginInfo!;
+        login.GroupAccountLength = 1;
+        login.LedgerAccountLength = 2;
+        login.SubsidiaryAccountLength = 4;
+        login.DetailAccountGroupLength = 3;
+        login.DetailAccountLength = 8;
+    }
+
+    private async Task<T> OkAsync<T>(MediatR.IRequest<RENNOTIA.Valtelix.Application.Responses.BaseCommandResponse<T>> request)
+    {
+        var response = await _program.SendAsync(request);
+        Assert.False(response.Error, response.Message);
+        return response.Data;
+    }
+
+    /// <summary>
+    /// The accounts treasury rests on, made once through Accounting's commands: cash 1101, cheques
+    /// in hand 1102, floating cheques 1103, guarantees 1104, payable cheques 2101, suppliers 2102;
+    /// the detail group of banks and cash desks (990107) and the correspondent group 1.
+    /// </summary>
+    private async Task EnsureAccountsAsync()
+    {
+        await SignInAsync();
+        if ((await _program.QueryAsync<long>("SELECT Code FROM Tblmoain WHERE Code = 2102")).Any()) return;
+        await OkAsync(new CreateGroupAccountCommand { Code = 1, Name = "Assets" });
+        await OkAsync(new CreateLedgerAccountCommand { Code = 11, GroupAccountCode = 1, Name = "Current assets" });
+        await OkAsync(new CreateGroupAccountCommand { Code = 2, Name = "Liabilities" });
+        await OkAsync(new CreateLedgerAccountCommand { Code = 21, GroupAccountCode = 2, Name = "Payables" });
+        foreach (var (code, name) in new[] { (1101L, "Cash"), (1102L, "Cheques in hand"), (1103L, "Floating cheques"), (1104L, "Guarantees") })
+            await OkAsync(new CreateSubsidiaryAccountCommand { Code = code, LedgerAccountCode = 11, Name = name, DetailAccountGroupCodes = [] });
+        foreach (var (code, name) in new[] { (2101L, "Payable cheques"), (2102L, "Suppliers") })
+            await OkAsync(new CreateSubsidiaryAccountCommand { Code = code, LedgerAccountCode = 21, Name = name, DetailAccountGroupCodes = [] });
+        await OkAsync(new CreateDetailAccountGroupCommand { Id = "107", Name = "Banks and desks", Level = DetailAccountLevel.D });
+        await OkAsync(new CreateDetailAccountGroupCommand { Id = "108", Name = "People", Level = DetailAccountLevel.D });
+        await OkAsync(new CreateCorrespondentGroupCommand { Name = "Suppliers", IsAllUserCredit = true, Users = Array.Empty<int>() });
+    }
+
+    private const long BanksGroup = 990107, PeopleGroup = 990108;
+
+    private Task<long> BankAsync(string name, long? guarantee = null, long currency = 1) => OkAsync(new CreateBankAccountCommand
+    {
+        Name = name, DetailAccountGroupCode = BanksGroup, CurrencyTypeCode = currency, CashSubsidiaryAccountCode = 1101,
+        FloatingChequeSubsidiaryAccountCode = 1103, PayableChequeSubsidiaryAccountCode = 2101, GuaranteeSubsidiaryAccountCode = guarantee, IsActive = true
+    });
+
+    private Task<long> CashDeskAsync(string name) => OkAsync(new CreateCashDeskCommand
+    {
+        Name = name, DetailAccountGroupCode = BanksGroup, CurrencyTypeCode = 1, CashSubsidiaryAccountCode = 1101,
+        ChequeSubsidiaryAccountCode = 1102, IsAllUserCredit = true, Users = Array.Empty<int>(), IsActive = true
+    });
+
+    /// <summary>
+    /// A correspondent with a detail account of its own in the people group. The program's
+    /// CreateCorrespondentCommand writes columns General's schema does not hold yet on this branch
+    /// (TarafH.NoeeTarafH), so the row goes in by SQL beside a detail account the program makes.
+    /// </summary>
+    private async Task<long> CorrespondentAsync(string name)
+    {
+        var detail = await OkAsync(new CreateDetailAccountCommand { GroupCode = PeopleGroup, Name = name, CurrencyTypeCode = 1 });
+        var code = (await _program.QueryAsync<long>("SELECT ISNULL(MAX(Code), 0) + 1 FROM TarafH")).Single();
+        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil, Hesab_No, CodeGrp, IsActive, IsSupplier) VALUES (@code, @name, N'', @detail, 1, 1, 1)",
+            new { code, name, detail = detail.Code });
+        return code;
+    }
+
+    [Fact]
+    public async Task Bank_accounts_are_made_with_their_detail_accounts_read_listed_and_deleted()
+    {
+        await EnsureAccountsAsync();
+        var city = await BankAsync("City bank", guarantee: 1104);
+        var trade = await BankAsync("Trade bank");
+
+        var read = await OkAsync(new GetBankAccountQuery { Code = city });
+        Assert.Equal("City bank", read.DetailAccountName);
+        Assert.Equal(BanksGroup, read.DetailAccountGroupCode);
+        Assert.Equal("Guarantees", read.GuaranteeSubsidiaryAccountName);
+        Assert.Null((await OkAsync(new GetBankAccountQuery { Code = trade })).GuaranteeSubsidiaryAccountName);
+
+        await OkAsync(new UpdateBankAccountCommand { Code = trade, Name = "Trade bank north", DetailAccountCode = read.DetailAccountCode + 1, CashSubsidiaryAccountCode = 1101,
+            FloatingChequeSubsidiaryAccountCode = 1103, PayableChequeSubsidiaryAccountCode = 2101, IsActive = true });
+        var items = await OkAsync(new GetBankAccountItemsQuery { Search = "north" });
+        Assert.Equal(new[] { trade }, items.Result.Select(x => x.Code));
+
+        await OkAsync(new DeleteBankAccountCommand { Code = city });
+        var all = (await OkAsync(new GetAllBankAccountQuery { PageNo = -1 })).Result.Select(x => x.Name).ToList();
+        Assert.Contains("Trade bank north", all);
+        Assert.DoesNotContain("City bank", all);
+
+        var noCash = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateBankAccountCommand { Name = "No cash", DetailAccountGroupCode = BanksGroup, CurrencyTypeCode = 1,
+            FloatingChequeSubsidiaryAccountCode = 1103, PayableChequeSubsidiaryAccountCode = 2101 }));
+        Assert.Contains("معین نقدی بانک وارد نشده", noCash.Message);
+    }
+
+    [Fact]
+    public async Task Cash_desks_are_made_for_all_users_or_listed_ones_and_read_back()
+    {
+        await EnsureAccountsAsync();
+        var main = await CashDeskAsync("Main desk");
+        var shop = await OkAsync(new CreateCashDeskCommand { Name = "Shop desk", DetailAccountGroupCode = BanksGroup, CurrencyTypeCode = 1,
+            CashSubsidiaryAccountCode = 1101, ChequeSubsidiaryAccountCode = 1102, Users = new[] { 1 }, IsActive = true });
+
+        var read = await OkAsync(new GetCashDeskQuery { Code = shop });
+        Assert.Equal("Shop desk", read.Name);
+        Assert.Equal("Cheques in hand", read.ChequeSubsidiaryAccountName);
+
+        await OkAsync(new UpdateCashDeskCommand { Code = main, Name = "Main desk 2", CashSubsidiaryAccountCode = 1101, ChequeSubsidiaryAccountCode = 1102, IsAllUserCredit = true, Users = Array.Empty<int>(), IsActive = true });
+        var items = await OkAsync(new GetCashDeskItemsQuery { Search = "Main" });
+        Assert.Equal(new[] { main }, items.Result.Select(x => x.Code));
+        Assert.True(await OkAsync(new IsValidCashDeskExistsQuery { UserCode = 1, IsAdmin = true }));
+
+        await OkAsync(new DeleteCashDeskCommand { Code = main });
+        var all = (await OkAsync(new GetAllCashDeskQuery { PageNo = -1 })).Result.Select(x => x.Code).ToList();
+        Assert.Contains(shop, all);
+        Assert.DoesNotContain(main, all);
+
+        // Neither all users nor any user named.
+        var noUsers = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCashDeskCommand { Name = "Nobody's", DetailAccountGroupCode = BanksGroup, CurrencyTypeCode = 1,
+            CashSubsidiaryAccountCode = 1101, ChequeSubsidiaryAccountCode = 1102, Users = Array.Empty<int>() }));
+        Assert.Contains("کاربران مجاز صندوق وارد نشده اند", noUsers.Message);
+    }
+
+    [Fact]
+    public async Task Capitalists_are_made_for_correspondents_read_and_listed()
+    {
+        await EnsureAccountsAsync();
+        var type = (await _program.SendAsync(new CreateCapitalistTypeCommand { Name = "Advances" })).Data;
+        var ali = await CorrespondentAsync("Ali");
+        var sara = await CorrespondentAsync("Sara");
+
+        var cashier = await OkAsync(new CreateUserCommand { Name = "cashier", Password = "1", CorrespondentCode = ali, IsActive = true });
+
+        var first = await OkAsync(new CreateCapitalistCommand { Name = "Ali's float", CorrespondentCode = ali, TypeCode = type, SubsidiaryAccountCode = 1101, Users = new[] { 1 }, IsActive = true });
+        var second = await OkAsync(new CreateCapitalistCommand { Name = "Sara's float", CorrespondentCode = sara, TypeCode = type, SubsidiaryAccountCode = 1101, Users = new[] { 1, cashier }, IsActive = true });
+        Assert.Equal(first + 1, second);
+
+        var read = await OkAsync(new GetCapitalistQuery { Code = second });
+        Assert.Equal("Sara's float", read.Name);
+        // The users listed are the active ones: the signed-in administrator's row is not (State 3).
+        Assert.Equal(cashier, Assert.Single(read.Users).Code);
+
+        await OkAsync(new UpdateCapitalistCommand { Code = first, Name = "Ali's advance", CorrespondentCode = ali, TypeCode = type, SubsidiaryAccountCode = 1101, Users = new[] { 1 }, IsActive = true });
+        var all = await OkAsync(new GetAllCapitalistQuery { PageNo = -1 });
+        Assert.Equal(new[] { "Ali's advance", "Sara's float" }, all.Result.Where(x => x.Code >= first).Select(x => x.Name).OrderBy(x => x));
+        var items = await OkAsync(new GetCapitalistItemsQuery { Search = "advance" });
+        Assert.Equal(new[] { first }, items.Result.Select(x => x.Code));
+
+        await OkAsync(new DeleteCapitalistCommand { Code = second });
+        var noUsers = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCapitalistCommand { Name = "Nobody's", CorrespondentCode = ali, TypeCode = type, SubsidiaryAccountCode = 1101, Users = Array.Empty<int>() }));
+        Assert.Contains("کاربران مجاز وارد نشده است", noUsers.Message);
+    }
+
+    [Fact]
+    public async Task Shop_receipts_and_payments_are_treasury_documents_on_their_cash_flows_accounts()
+    {
+        await EnsureAccountsAsync();
+        var desk = await CashDeskAsync("Shop till");
+        var bank = await BankAsync("Shop bank");
+        var ali = await CorrespondentAsync("Ali shopper");
+        var sales = await OkAsync(new CreateCashFlowCommand { Name = "Shop sales", SubsidiaryAccountCode = 2102, IsActive = true, Type = CostIncomeCommandType.Income });
+        var buys = await OkAsync(new CreateCashFlowCommand { Name = "Shop buys", SubsidiaryAccountCode = 2102, IsActive = true, Type = CostIncomeCommandType.Cost });
+        var day = new DateTime(2024, 6, 1);
+
+        var receipt = await OkAsync(new CreateShopReceiptCommand
+        {
+            Summary = "Till", Date = day, SubSystem = ShopSystemType.Meldevik, Items = new[]
+            {
+                new ShopReceiptItemParamDto { Amount = 1000, CashFlowCode = sales, Cash = new() { FromCorrespondentCode = ali, ToCashDeskCode = desk } },
+                new ShopReceiptItemParamDto { Amount = 2500, CashFlowCode = sales, Bank = new() { FromCorrespondentCode = ali, ToBankAccountCode = bank }, TrackingCode = "TR-9" },
+            }
+        });
+        var payment = await OkAsync(new CreateShopPaymentCommand
+        {
+            Summary = "Supplier", Date = day, SubSystem = ShopSystemType.Meldevik, Items = new[]
+            {
+                new ShopPaymentItemParamDto { Amount = 300, CashFlowCode = buys, Cash = new() { FromCashDeskCode = desk, ToCorrespondentCode = ali } },
+            }
+        });
+        Assert.NotEqual(receipt, payment);
+
+        // Each line reads back as its two sides: the payer on the cash flow's account, the payee.
+        var read = await OkAsync(new GetTreasuryDocumentQuery { Serial = receipt });
+        Assert.Equal(1000, read.Items.Single(x => x.CashDeskCode == desk).Amount);
+        Assert.Equal(2500, read.Items.Single(x => x.BankAccountCode == bank).Amount);
+        Assert.All(read.Items.Where(x => x.CorrespondentCode == ali), x => Assert.Equal(2102, x.SubsidiaryAccountCode));
+        Assert.Null(read.AccDocumentNumber);
+        var paid = await OkAsync(new GetTreasuryDocumentQuery { Serial = payment });
+        Assert.Equal(300, paid.Items.Single(x => x.CashDeskCode == desk).Amount);
+
+        var documents = (await OkAsync(new GetAllTreasuryDocumentQuery { PageNo = -1 })).Result.Select(x => x.Serial).ToList();
+        Assert.Contains(receipt, documents);
+        Assert.Contains(payment, documents);
+
+        // The validator: a date outside the fiscal year.
+        var late = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateShopPaymentCommand
+        {
+            Summary = "Late", Date = new DateTime(2026, 1, 1), SubSystem = ShopSystemType.Meldevik,
+            Items = new[] { new ShopPaymentItemParamDto { Amount = 1, CashFlowCode = buys, Cash = new() { FromCashDeskCode = desk, ToCorrespondentCode = ali } } }
+        }));
+        Assert.NotEmpty(late.Message);
+    }
+
+    [Fact]
+    public async Task Card_terminals_and_wallets_of_a_bank_account_and_their_unreachable_servers()
+    {
+        await EnsureAccountsAsync();
+        var bank = await BankAsync("Terminal bank");
+        var front = await OkAsync(new CreatePosCommand { Name = "Front till", BankAccountCode = bank, Type = PosType.SamanTcp, TerminalId = "T-100", IsActive = true });
+        var back = await OkAsync(new CreatePosCommand { Name = "Back till", BankAccountCode = bank, Type = PosType.SamanTcp, TerminalId = "T-200", IsActive = true });
+        var terminals = (await OkAsync(new GetAllPosQuery { PageNo = -1 })).Result.Select(x => x.Code).ToList();
+        Assert.Contains(front, terminals);
+        Assert.Contains(back, terminals);
+
+        // A terminal's own result is logged under it.
+        Assert.True(await OkAsync(new LogPosCommand { TerminalID = "T-200", ResponseCode = "51", TraceNumber = "881" }));
+        var logged = Assert.Single((await OkAsync(new GetAllPosLogQuery { Code = back, PageNo = -1 })).Result);
+        Assert.Equal("881", logged.ReferenceNo);
+        Assert.Contains("51", logged.ErrorDescription);
+
+        // The PC-POS server (Configuration:PcPosIdentityAddress) can't be reached: the request
+        // fails before a payment starts, and nothing is logged for the terminal.
+        await Assert.ThrowsAsync<System.Net.Http.HttpRequestException>(() => _program.SendAsync(new SendPosCommand { PosCode = (short)front, Price = 5000 }));
+        Assert.Empty((await OkAsync(new GetAllPosLogQuery { Code = front, PageNo = -1 })).Result);
+
+        // A wallet's bank account keeps its money in a wallet currency (a code from 9999 up, which
+        // no command of the program gives out, so the row goes in by SQL).
+        var rials = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateWalletCommand { Name = "Rial wallet", BankAccountCode = bank, Type = 101 }));
+        Assert.Contains("نوع ارز حساب بانکی معتبر نمی باشد", rials.Message);
+        await _program.ExecuteAsync("INSERT INTO HS_Arzha (Code, Name, IsBase_currency, DecimalCount) VALUES (10000, N'Wallet credit', 0, 0)");
+        var walletBank = await BankAsync("Wallet bank", currency: 10000);
+        var wallet = await OkAsync(new CreateWalletCommand { Name = "Shop wallet", BankAccountCode = walletBank, Type = 101, MobileNo = "09120000000" });
+        Assert.Equal("Shop wallet", (await OkAsync(new GetWalletQuery { Code = wallet })).Name);
+        Assert.Contains(wallet, (await OkAsync(new GetAllWalletQuery { PageNo = -1 })).Result.Select(x => x.Code));
+        // Wallets stay out of the terminals to choose from.
+        var choices = (await OkAsync(new GetPosItemsQuery())).Result.Select(x => x.Code).ToList();
+        Assert.Contains(front, choices);
+        Assert.DoesNotContain(wallet, choices);
+        // The wallet provider (Configuration:ApiAddress) can't be reached either.
+        await Assert.ThrowsAsync<System.Net.Http.HttpRequestException>(() => _program.SendAsync(new GetWalletBalanceQuery { WalletKey = "key|1" }));
+
+        var noBank = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateWalletCommand { Name = "Loose wallet", Type = 101 }));
+        Assert.Contains("کد حساب بانکی کیف پول وارد نشده است", noBank.Message);
+    }
+
+    [Fact]
+    public async Task A_payment_edited_with_a_new_cheque_line_issues_the_cheque_from_its_book()
+    {
+        await EnsureAccountsAsync();
+        var desk = await CashDeskAsync("Payments till");
+        var bank = await BankAsync("Cheque bank");
+        var ali = await CorrespondentAsync("Ali payee");
+        var buys = await OkAsync(new CreateCashFlowCommand { Name = "Till payments", SubsidiaryAccountCode = 2102, IsActive = true, Type = CostIncomeCommandType.Cost });
+        var book = await OkAsync(new CreateChequeBookCommand { Name = "Book P", BankCode = bank, PrintForm = "1", FromNumber = 700, ToNumber = 709 });
+        var day = new DateTime(2024, 7, 1);
+        // A payment of the shop issues no accounting voucher, and neither does its edit.
+        var serial = await OkAsync(new CreateShopPaymentCommand
+        {
+            Summary = "Supplier", Date = day, SubSystem = ShopSystemType.Meldevik,
+            Items = new[] { new ShopPaymentItemParamDto { Amount = 300, CashFlowCode = buys, Cash = new() { FromCashDeskCode = desk, ToCorrespondentCode = ali } } }
+        });
+        var cashLine = (await OkAsync(new GetTreasuryDocumentQuery { Serial = serial })).Items.Single(x => x.CashDeskCode == desk && x.LinkCode == null);
+
+        await OkAsync(new UpdatePaymentCommand
+        {
+            Serial = serial, Summary = "Supplier", Date = day, Items = new[]
+            {
+                new PaymentItemCommandDto { Code = cashLine.Code, Amount = 300, Cash = new() { FromCashDeskCode = desk, ToCorrespondentCode = ali, ToSubsidiaryAccountCode = 2102 } },
+                new PaymentItemCommandDto { Amount = 900, ChequeOut = new() { FromChequeBookCode = book, ToCorrespondentCode = ali, ToSubsidiaryAccountCode = 2102, Number = "701", Date = day.AddDays(20), Type = ChequeType.Normal } },
+            }
+        });
+
+        // The kept line keeps its code; the cheque's two sides carry the cheque issued on the bank account.
+        var read = (await OkAsync(new GetTreasuryDocumentQuery { Serial = serial })).Items.ToList();
+        Assert.Equal(300, read.Single(x => x.Code == cashLine.Code).Amount);
+        var cheque = read.Where(x => x.ChequeNumber == "701").ToList();
+        Assert.Equal(2, cheque.Count);
+        Assert.All(cheque, x => Assert.Equal(900, x.Amount));
+        Assert.Equal(2101, cheque.Single(x => x.BankAccountCode == bank).SubsidiaryAccountCode);
+        // Its sheet of the book is used; the others are not.
+        var sheets = (await OkAsync(new GetAllChequeBookSheetQuery { ChequeBookCode = book })).Result.ToDictionary(x => x.Number, x => x.State);
+        Assert.NotEqual(0, sheets[701]);
+        Assert.Equal(0, sheets[702]);
+    }
+
+    [Fact]
+    public async Task A_receipt_edited_with_a_cheque_line_puts_the_cheque_in_the_cash_desk_and_its_list()
+    {
+        await EnsureAccountsAsync();
+        var desk = await CashDeskAsync("Cheque desk");
+        var bank = await BankAsync("Deposit bank");
+        var sara = await CorrespondentAsync("Sara payer");
+        var sales = await OkAsync(new CreateCashFlowCommand { Name = "Desk sales", SubsidiaryAccountCode = 2102, IsActive = true, Type = CostIncomeCommandType.Income });
+        var day = new DateTime(2024, 8, 1);
+        var serial = await OkAsync(new CreateShopReceiptCommand
+        {
+            Summary = "Desk", Date = day, SubSystem = ShopSystemType.Meldevik,
+            Items = new[] { new ShopReceiptItemParamDto { Amount = 700, CashFlowCode = sales, Cash = new() { FromCorrespondentCode = sara, ToCashDeskCode = desk } } }
+        });
+        var cashLine = (await OkAsync(new GetTreasuryDocumentQuery { Serial = serial })).Items.Single(x => x.CorrespondentCode == sara && x.LinkCode == null);
+
+        await OkAsync(new UpdateReceiptCommand
+        {
+            Serial = serial, Summary = "Desk", Date = day, Items = new[]
+            {
+                new ReceiptItemCommandDto { Code = cashLine.Code, Amount = 700, Cash = new() { ToCashDeskCode = desk, FromCorrespondentCode = sara, FromSubsidiaryAccountCode = 2102 } },
+                new ReceiptItemCommandDto { Amount = 4000, ChequeIn = new() { ToCashDeskCode = desk, FromCorrespondentCode = sara, FromSubsidiaryAccountCode = 2102, Number = "66601", Date = day.AddDays(40), BankName = "City", Type = ChequeType.Normal } },
+            }
+        });
+
+        var receipt = await OkAsync(new GetReceiptQuery { Serial = serial });
+        Assert.Equal("66601", receipt.Items.Single(x => x.ChequeIn != null).ChequeIn.Number);
+        Assert.Equal(desk, receipt.Items.Single(x => x.Cash != null).Cash.ToCashDeskCode);
+
+        var received = (await OkAsync(new GetAllChequeQuery { IsChequeIn = true, PageNo = -1 })).Result.Single(x => x.ChequeNumber == "66601");
+        Assert.Equal(4000, received.ChequeAmount);
+        Assert.Equal(sara, received.CorrespondentCode);
+        Assert.Equal(serial, received.DocumentSerial);
+
+        // Depositing to the bank is checked against the cheques in hand first.
+        var unknown = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DepositeChequeToBankCommand { ChequeCodes = new[] { received.ChequeCode + 100 }, BankAccountCode = bank, Date = day.AddDays(1), Summary = "Deposit" }));
+        Assert.Contains(string.Format("کد چک دریافتی {0} اشتباه است", received.ChequeCode + 100), unknown.Message);
+    }
+
+    [Fact]
+    public async Task Capital_documents_of_a_capitalist_are_made_read_listed_and_deleted()
+    {
+        await EnsureAccountsAsync();
+        var type = (await _program.SendAsync(new CreateCapitalistTypeCommand { Name = "Expense floats" })).Data;
+        var reza = await CorrespondentAsync("Reza");
+        var capitalist = await OkAsync(new CreateCapitalistCommand { Name = "Reza's float", CorrespondentCode = reza, TypeCode = type, SubsidiaryAccountCode = 1101, Users = new[] { 1 }, IsActive = true });
+        var day = new DateTime(2024, 9, 1);
+
+        var first = await OkAsync(new CreateCapitalDocumentCommand { CapitalistCode = capitalist, Summary = "Taxis", Date = day, Items = new[]
+        {
+            new CapitalDocumentItemParamDto { Summary = "Taxi 1", Amount = 120, TrackingDate = day },
+            new CapitalDocumentItemParamDto { Summary = "Taxi 2", Amount = 80, TrackingDate = day },
+        } });
+        var second = await OkAsync(new CreateCapitalDocumentCommand { CapitalistCode = capitalist, Summary = "Lunch", Date = day, Items = new[]
+        {
+            new CapitalDocumentItemParamDto { Summary = "Lunch", Amount = 50, TrackingDate = day },
+        } });
+
+        var read = await OkAsync(new GetCapitalDocumentQuery { Serial = first });
+        Assert.Equal(new decimal[] { 80, 120 }, read.Items.Select(x => x.Amount).OrderBy(x => x));
+        // (Listed by serial: the list's capitalist condition names a column both of its sources hold.)
+        var listed = (await OkAsync(new GetAllCapitalDocumentQuery { FromSerial = first, ToSerial = second, PageNo = -1 })).Result.ToList();
+        Assert.Equal(new[] { first, second }, listed.Select(x => x.Serial).OrderBy(x => x));
+        Assert.All(listed, x => Assert.Equal(capitalist, x.CapitalistCode));
+
+        await OkAsync(new DeleteCapitalDocumentCommand { Serials = new[] { second } });
+        Assert.Equal(new[] { first }, (await OkAsync(new GetAllCapitalDocumentQuery { FromSerial = first, ToSerial = second, PageNo = -1 })).Result.Select(x => x.Serial));
+
+        var noSummary = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCapitalDocumentCommand { CapitalistCode = capitalist, Summary = "", Date = day,
+            Items = new[] { new CapitalDocumentItemParamDto { Summary = "x", Amount = 1, TrackingDate = day } } }));
+        Assert.NotEmpty(noSummary.Message);
+    }
+
+    [Fact]
+    public async Task Fund_transfers_from_or_to_a_desk_or_bank_that_does_not_stand_are_refused_and_leave_no_request()
+    {
+        await EnsureAccountsAsync();
+        var desk = await CashDeskAsync("Transfer desk");
+        var bank = await BankAsync("Transfer bank");
+
+        var fromNowhere = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateFundTransferRequestCommand
+            { DateLocal = "1403/05/01", Summary = "Float", Amount = 100, FromCashDeskCode = desk + 500, ToBankAccountCode = bank }));
+        Assert.Contains("صندوق مبدا وجود ندارد", fromNowhere.Message);
+        var toNowhere = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateFundTransferRequestCommand
+            { DateLocal = "1403/05/01", Summary = "Float", Amount = 100, FromCashDeskCode = desk, ToBankAccountCode = bank + 500 }));
+        Assert.Contains("حساب بانکی مقصد وجود ندارد", toNowhere.Message);
+
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Trs_DarkhastEnteghal"));
+    }
+
+    [Fact]
+    public async Task A_confirmed_treasury_document_is_not_deleted_until_its_confirmation_is_taken_back()
+    {
+        await EnsureAccountsAsync();
+        var desk = await CashDeskAsync("Confirm desk");
+        var ali = await CorrespondentAsync("Ali confirm");
+        var sales = await OkAsync(new CreateCashFlowCommand { Name = "Confirm sales", SubsidiaryAccountCode = 2102, IsActive = true, Type = CostIncomeCommandType.Income });
+        var serial = await OkAsync(new CreateShopReceiptCommand
+        {
+            Summary = "To confirm", Date = new DateTime(2024, 10, 1), SubSystem = ShopSystemType.Meldevik,
+            Items = new[] { new ShopReceiptItemParamDto { Amount = 10, CashFlowCode = sales, Cash = new() { FromCorrespondentCode = ali, ToCashDeskCode = desk } } }
+        });
+
+        await OkAsync(new ChangeTrsDocumentStateCommand { Serials = new[] { serial }, IsConfirmed = true });
+        Assert.True((await OkAsync(new GetTreasuryDocumentQuery { Serial = serial })).IsConfirmed);
+        var confirmed = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteTrsDocumentCommand { Serials = new[] { serial }, FiscalYear = 1403 }));
+        Assert.Contains(serial.ToString(), confirmed.Message);
+
+        await OkAsync(new ChangeTrsDocumentStateCommand { Serials = new[] { serial }, IsConfirmed = false });
+        await OkAsync(new DeleteTrsDocumentCommand { Serials = new[] { serial }, FiscalYear = 1403 });
+        Assert.DoesNotContain(serial, (await OkAsync(new GetAllTreasuryDocumentQuery { PageNo = -1 })).Result.Select(x => x.Serial));
     }
 }
