@@ -232,3 +232,99 @@ CREATE TABLE Sl_DefaultElements (
 
    Qty NVARCHAR(50) NULL)
 GO
+-- The tax office's extra details of an invoice (InvoiceRepository's tax info): one row per invoice and fiscal year.
+CREATE TABLE Gn_FactorTaxInfo (
+   SalMali SMALLINT NOT NULL,
+
+   FCCode BIGINT NOT NULL,
+
+   Tins NVARCHAR(50) NULL,
+
+   ft SMALLINT NULL,
+
+   Tob TINYINT NULL,
+
+   Tinb NVARCHAR(50) NULL,
+
+   bpn NVARCHAR(50) NULL,
+
+   scln NVARCHAR(50) NULL,
+
+   scc NVARCHAR(50) NULL,
+
+   crn NVARCHAR(50) NULL,
+
+   billid NVARCHAR(50) NULL,
+
+   sbc NVARCHAR(50) NULL,
+
+   bbc NVARCHAR(50) NULL,
+
+   cdcn NVARCHAR(50) NULL,
+
+   cdcd NVARCHAR(10) NULL,
+
+   PRIMARY KEY (SalMali, FCCode))
+GO
+-- Cheques kept in the accounting documents' cheque properties; the installment list leaves out the articles of their numbers.
+CREATE TABLE HS_ChequeProps (
+   Code BIGINT IDENTITY(1,1) PRIMARY KEY,
+
+   ChkNo NVARCHAR(50) NULL)
+GO
+-- The treasury operations that settled a sale or warehouse document: each operation's From line (CodeLinkRiz NULL) with
+-- its amount; Trs_Type 0 cash desk, 1 bank or card terminal, 2 cheque; the terminal's ids come from BANK.
+CREATE VIEW V_Factor_TasvehTrs
+AS
+SELECT Ft.Factor_No,
+       Ft.Factor_Salmali,
+       Ft.Id_SanadTrs,
+       CodeRiz = Fr.CodeRiz,
+       Mablagh = Fr.Mablagh,
+       Trs_Type = CASE WHEN ISNULL(Fr.Code_Chek, Tl.Code_Chek) IS NOT NULL THEN 2
+                       WHEN ISNULL(Fr.CodeBank, Tl.CodeBank) IS NOT NULL THEN 1
+                       ELSE 0 END,
+       B.TerminalID,
+       B.SerialNo,
+       B.ServerIP,
+       Code_Paygri = ISNULL(Fr.Code_Paygri, Tl.Code_Paygri)
+  FROM Factor_TasvehTrs Ft
+ INNER JOIN Trs_Rizsanad Fr ON Fr.CodeSanadS = Ft.Id_SanadTrs AND Fr.CodeLinkRiz IS NULL
+  LEFT JOIN Trs_Rizsanad Tl ON Tl.CodeLinkRiz = Fr.CodeRiz
+  LEFT JOIN BANK B ON B.Code = ISNULL(Fr.CodeBank, Tl.CodeBank)
+GO
+-- Seconds from 1970-01-01 to a date (the tax office's invoice times).
+CREATE FUNCTION UNIX_TIMESTAMP (@Date DATETIME)
+RETURNS BIGINT
+AS
+BEGIN
+   RETURN CAST(DATEDIFF(SECOND, '19700101', @Date) AS BIGINT)
+END
+GO
+-- A product's value added rate in percent (tax plus toll) for a document type on a date: the latest rate of the product's
+-- tax type that is linked to the document type and starts by that date; else, for tax type 2, the default toll and tax
+-- rates of the document type (or all types) and fiscal year (or all years); else 0.
+CREATE FUNCTION Fn_GetProductTax (@ProductCode BIGINT, @DocumentTypeCode INT, @Date DATETIME, @FiscalYear SMALLINT)
+RETURNS DECIMAL(28, 6)
+AS
+BEGIN
+   DECLARE @Rate DECIMAL(28, 6)
+   SELECT TOP 1 @Rate = ISNULL(Dt.TaxValue, 0) + ISNULL(Dt.TollValue, 0)
+     FROM Kala Ka
+    INNER JOIN Sl_DetailTax Dt ON Dt.CodeSl_Tax = Ka.TaxType
+    INNER JOIN Sl_LinkTaxFacorType Li ON Li.CodeSl_Tax = Ka.TaxType AND Li.CodeFactorType = @DocumentTypeCode
+    WHERE Ka.Code = @ProductCode
+      AND (Dt.FromDate IS NULL OR CAST(Dt.FromDate AS DATE) <= CAST(@Date AS DATE))
+    ORDER BY Dt.FromDate DESC, Dt.Code DESC
+   IF @Rate IS NULL AND EXISTS (SELECT 1 FROM Kala WHERE Code = @ProductCode AND TaxType = 2)
+      SET @Rate = ISNULL((SELECT TOP 1 CAST(REPLACE(Qty, '%', SPACE(0)) AS FLOAT) FROM Sl_DefaultElements
+                           WHERE (CodeSanadType = @DocumentTypeCode OR CodeSanadType IS NULL)
+                             AND (SalMali = @FiscalYear OR SalMali IS NULL) AND CodeAmel = 1
+                           ORDER BY CodeSanadType DESC, SalMali DESC), 0)
+                + ISNULL((SELECT TOP 1 CAST(REPLACE(Qty, '%', SPACE(0)) AS FLOAT) FROM Sl_DefaultElements
+                           WHERE (CodeSanadType = @DocumentTypeCode OR CodeSanadType IS NULL)
+                             AND (SalMali = @FiscalYear OR SalMali IS NULL) AND CodeAmel = 2
+                           ORDER BY CodeSanadType DESC, SalMali DESC), 0)
+   RETURN ISNULL(@Rate, 0)
+END
+GO

@@ -3,14 +3,18 @@ using RENNOTIA.Valtelix.Application.DTOs.Sale.Zone;
 using RENNOTIA.Valtelix.Application.Features.Extended.Token.Command;
 using RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Command;
 using RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Queries;
+using RENNOTIA.Valtelix.Application.Enums;
 using RENNOTIA.Valtelix.Application.Enums.Sale.ShoppingCenter;
 using RENNOTIA.Valtelix.Application.Features.Sale.Scale.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.Scale.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShopCashDesk.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Queries;
+using RENNOTIA.Valtelix.Application.Features.Sale.TaxPayers.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.TaxPayers.Queries;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.WaitingList;
 using RENNOTIA.Valtelix.Application.Features.Sale.ValueAdded.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.WaitingList.Commands;
@@ -253,5 +257,45 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
         var ids = await _program.QueryAsync<(long, string?)>("SELECT Code, TaxId FROM Factor WHERE SalMali = @Year AND Code IN (31, 32) ORDER BY Code", new { Year = year });
         Assert.Equal(new[] { (31L, (string?)null), (32L, "A1B2C3D4E5F6") }, ids);
         Assert.Equal(0, (await _program.QueryAsync<int>("SELECT COUNT(*) FROM TaxError WHERE FactorSerial = 31")).Single());
+    }
+    [Fact]
+    public async Task Tax_office_details_of_an_invoice_are_saved_once_and_then_updated()
+    {
+        await SignInAsync();
+        await _program.SendAsync(new UpdateTaxInfoCommand { InvoiceSerial = 41, Tins = "14000", Ft = 1, Cdcn = "12345" });
+        await _program.SendAsync(new UpdateTaxInfoCommand { InvoiceSerial = 42, Tins = "14001", Bpn = "P1" });
+        var saved = await _program.SendAsync(new UpdateTaxInfoCommand { InvoiceSerial = 41, Tins = "14002", Ft = 2, Cdcn = "12345" });
+        Assert.True(saved.Data);
+
+        var first = (await _program.SendAsync(new GetTaxInfoQuery { InvoiceSerial = 41 })).Data;
+        Assert.Equal(("14002", (short)2, "12345"), (first.Tins, first.Ft, first.Cdcn));
+        Assert.Equal("P1", (await _program.SendAsync(new GetTaxInfoQuery { InvoiceSerial = 42 })).Data.Bpn);
+        Assert.Null((await _program.SendAsync(new GetTaxInfoQuery { InvoiceSerial = 43 })).Data);
+        Assert.Equal(2, (await _program.QueryAsync<int>("SELECT COUNT(*) FROM Gn_FactorTaxInfo WHERE FCCode IN (41, 42)")).Single());
+
+        var tooLong = await Assert.ThrowsAsync<ValidationException>(() =>
+            _program.SendAsync(new UpdateTaxInfoCommand { InvoiceSerial = 41, Cdcn = "123456789012345" }));
+        Assert.Single(tooLong.Errors);
+    }
+
+    [Fact]
+    public async Task Tax_office_calls_check_their_settings_and_fail_as_the_unreachable_office_fails()
+    {
+        await SignInAsync();
+        var noSettings = await Assert.ThrowsAsync<ValidationException>(() =>
+            _program.SendAsync(new TaxPayersGetEconomicCodeInfoQuery { EconomicCode = "", MemoryId = "", PrivateKey = "" }));
+        Assert.Equal(3, noSettings.Errors.Count());
+        var noInvoices = await Assert.ThrowsAsync<ValidationException>(() =>
+            _program.SendAsync(new SendTaxPayersCommand { Invoices = [], SendType = TaxSendType.Direct }));
+        Assert.Equal(3, noInvoices.Errors.Count());
+
+        // Only a direct connection is tested; for the others nothing is tried.
+        Assert.False((await _program.SendAsync(new TestConnectionTaxPayersCommand { SendType = TaxSendType.Taxa })).Data);
+        // The direct connection runs the tax office's own console program, which this machine doesn't have.
+        await Assert.ThrowsAsync<System.ComponentModel.Win32Exception>(() =>
+            _program.SendAsync(new TestConnectionTaxPayersCommand { SendType = TaxSendType.Direct, MemoryId = "A1B2C3", PrivateKey = "MIIEkey" }));
+        // The other providers are web services: an address that resolves nowhere fails at their sign-in.
+        await Assert.ThrowsAsync<HttpRequestException>(() => _program.SendAsync(new InquiryTaxPayersCommand
+            { SendType = TaxSendType.Taxa, ReferenceNumbers = ["A1:1"], TaxApi = "http://tax-office.invalid", UserName = "user", Password = "pass" }));
     }
 }
