@@ -143,6 +143,16 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
 
         var one = await _program.SendAsync(new GetSmsTemplateQuery { Code = first.Data });
         Assert.Equal("Hello {Name}", one.Data.Message);
+
+        await _program.SendAsync(new UpdateSmsTemplateCommand { Code = second.Data, Title = "Invoice sent", Message = "Invoice {No} is on its way", EventCode = 2 });
+        var items = await _program.SendAsync(new GetSmsTemplateItemsQuery { EventCode = 2, Search = "sent" });
+        Assert.Equal(new[] { "Invoice sent" }, items.Data.Result.Select(x => x.Name));
+        // Another company's database is named in the query; here it is this one.
+        var byDatabase = await _program.SendAsync(new GetSmsTemplateByDatabaseQuery { Code = second.Data, Database = "ValtelixPlus" });
+        Assert.Equal("Invoice {No} is on its way", byDatabase.Data.Message);
+
+        await _program.SendAsync(new DeleteSmsTemplateCommand { Code = first.Data });
+        Assert.Null((await _program.SendAsync(new GetSmsTemplateQuery { Code = first.Data })).Data);
     }
 
     [Fact]
