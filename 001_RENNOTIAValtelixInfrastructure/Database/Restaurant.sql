@@ -200,10 +200,16 @@ CREATE TABLE Sl_OrderingChannel (
 GO
 -- A payment of an invoice (CodeSanad, SalMali); CodeNoeePardakht the kind of payment (1 cash, 3 transfer, 4 not a payment).
 CREATE TABLE Sl_PayInfo (
-   Code INT IDENTITY(1,1) PRIMARY KEY,
+   Code INT NOT NULL PRIMARY KEY,
    CodeSanad BIGINT NOT NULL,
    SalMali SMALLINT NOT NULL,
    CodeNoeePardakht INT NULL,
+   NoePardakht NVARCHAR(100) NULL,
+   RegDateM DATETIME NULL,
+   CodeBank BIGINT NULL,
+   TrackingDate DATETIME NULL,
+   CodePeigiri NVARCHAR(100) NULL,
+   Tozihat NVARCHAR(MAX) NULL,
    Mablagh DECIMAL(28, 6) NULL
 )
 GO

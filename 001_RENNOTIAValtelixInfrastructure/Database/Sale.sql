@@ -1,5 +1,5 @@
--- Sale.sql: the Sale module's objects that the issue-22 routes read and write - price lists and their types, settlement types,
--- shopping centers, sale systems, invoice settlement links, the tax-office tables, and the procedure that saves a price.
+-- Sale.sql: the Sale and SmsCenter modules' objects - price lists, settlement types, shopping centers, sale models, cash desks,
+-- zones, scales, waiting lists, value added tax, the tax office's tables and views, and the routines their repositories call.
 
 CREATE TABLE Sl_PriceListType (
    Code SMALLINT NOT NULL PRIMARY KEY,

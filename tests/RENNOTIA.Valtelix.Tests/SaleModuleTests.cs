@@ -7,6 +7,7 @@ using RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Command;
 using RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Queries;
 using RENNOTIA.Valtelix.Application.Enums;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Enums.Sale.ShoppingCenter;
 using RENNOTIA.Valtelix.Application.Features.Sale.Scale.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.Scale.Queries;
@@ -24,6 +25,23 @@ using RENNOTIA.Valtelix.Application.Features.Sale.Zone.Queries;
 using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Commands;
 using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Store.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.ProductGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Unit.Commands;
+using RENNOTIA.Valtelix.Application.DTOs.Sale.Invoice;
+using RENNOTIA.Valtelix.Application.DTOs.Sale.ShopInvoice;
+using RENNOTIA.Valtelix.Application.DTOs.Base.Factor;
+using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
+using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
+using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.Installment.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;
+using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -307,5 +325,80 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
         // The other providers are web services: an address that resolves nowhere fails at their sign-in.
         await Assert.ThrowsAsync<HttpRequestException>(() => _program.SendAsync(new InquiryTaxPayersCommand
             { SendType = TaxSendType.Taxa, ReferenceNumbers = ["A1:1"], TaxApi = "http://tax-office.invalid", UserName = "user", Password = "pass" }));
+    }
+
+    private record SaleProduct(long Code, string Id);
+
+    private record SaleSetup(DocumentTypeDto DocumentType, long Store, long Unit, SaleProduct Tea, SaleProduct Rice, long Customer);
+
+    /// <summary>A sale document type, a store, two products and a customer, made the way the program makes them.</summary>
+    private async Task<SaleSetup> SaleSetupAsync()
+    {
+        var key = Guid.NewGuid().ToString("N")[..6];
+        var unit = (await _program.SendAsync(new CreateUnitCommand { Name = "Piece " + key, DecimalCount = 0 })).Data;
+        var group = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Goods " + key })).Data;
+        var products = new List<SaleProduct>();
+        foreach (var name in new[] { "Tea", "Rice" })
+            products.Add(new((await _program.SendAsync(new CreateProductCommand { Name = name, Id = name + key, UnitCode = unit, GroupCode = group, TaxTypeCode = 1, CanSale = true, SalePrice = 1000 })).Data, name + key));
+        var store = (await _program.SendAsync(new CreateStoreCommand { Name = "Sales " + key, StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true })).Data;
+        var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale " + key, ParentCode = 1, StateInOut = StateInOut.Out, IsActive = true })).Data;
+        var documentType = (await _program.SendAsync(new GetDocumentTypeQuery { Code = (int)sale })).Data;
+        // The correspondents' form belongs to the General part; its row is written as that form writes it.
+        var customer = 700 + (await _program.QueryAsync<long>("SELECT COUNT(*) FROM TarafH")).Single();
+        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil, IsHaghighi, CodeMelli) VALUES (@Code, N'Ali', N'Karimi', 1, '0012345678')", new { Code = customer });
+        return new SaleSetup(documentType, store, unit, products[0], products[1], customer);
+    }
+
+    /// <summary>A sale as the sale screens send it to the base factor: the document type, products and unit as the program read them.</summary>
+    private CreateFactorCommand Factor(SaleSetup setup, params (SaleProduct Product, decimal Qty, decimal Sum)[] lines) => new()
+    {
+        FiscalYear = Year, Date = _program.LoginInfo!.StartSalMali!.Value.AddDays(40), Time = "10:30:00", DocumentType = setup.DocumentType,
+        Store = new StoreDto { Code = setup.Store }, Correspondent = new CorrespondentDto { Code = setup.Customer },
+        CurrencyType = new CurrencyTypeDto { Code = 1 }, CurrencyRate = 1, SaleSystemCode = (long)ShopSystemType.POS, Summary = "", IsExecuteValtelixRobot = false,
+        Items = lines.Select((x, i) => new FactorItemParamDto
+        {
+            Index = i + 1, UnitCode = setup.Unit, Qty = x.Qty, SumPrice = x.Sum,
+            Product = new FactorItemProductParamDto { Code = x.Product.Code, Id = x.Product.Id, Name = x.Product.Id, CanSale = true, UnitCode = setup.Unit }
+        }).ToList()
+    };
+
+    private short Year => (short)_program.LoginInfo!.CurrentYear;
+
+    [Fact]
+    public async Task Invoices_are_made_through_the_base_factor_and_settled_at_the_shop()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var first = await _program.SendAsync(Factor(setup, (setup.Tea, 2, 2400), (setup.Rice, 1, 900)));
+        var second = await _program.SendAsync(Factor(setup, (setup.Rice, 3, 2700)));
+        Assert.NotEqual(first.Data, second.Data);
+
+        await _program.SendAsync(new SettleShopInvoiceCommand { Serial = first.Data, Details = [
+            new ShopInvoiceSettlementItemParamDto { Amount = 1000 },
+            new ShopInvoiceSettlementItemParamDto { Amount = 2300, Type = RENNOTIA.Valtelix.Domain.Enums.Sale.PosInvoiceSettlementType.Pos, TrackingCode = "T1" }] });
+        var settled = (await _program.SendAsync(new GetShopInvoiceSettlementQuery { Serial = first.Data, FiscalYear = Year })).Data.ToList();
+        Assert.Equal(new[] { (1000m, 0, setup.Customer), (2300m, 1, setup.Customer) }, settled.OrderBy(x => x.Amount).Select(x => (x.Amount, x.TrsTypeCode, x.CorrespondentCode)));
+        Assert.Equal(3300m, (await _program.SendAsync(new GetShopInvoicePreSettlementQuery { PreInvoiceSerial = first.Data, PreInvoiceFiscalYear = Year })).Data);
+        var day = _program.LoginInfo!.StartSalMali!.Value.AddDays(40);
+        var summary = (await _program.SendAsync(new GetShopInvoiceSettlementSummaryQuery { SaleSystem = ShopSystemType.POS, FromDate = day, ToDate = day })).Data;
+        Assert.Equal((2, 6000m, 1000m, 2300m, 3300m), (summary.InvoiceCount, summary.SumNetPrice, summary.SumCash, summary.SumPos, summary.SumPay));
+        var backwards = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new GetShopInvoiceSettlementSummaryQuery { FromDate = day, ToDate = day.AddDays(-1) }));
+        Assert.Single(backwards.Errors);
+
+        await _program.SendAsync(new DeleteShopInvoiceSettlementCommand { InvoiceSerial = first.Data, FiscalYear = Year });
+        Assert.Empty((await _program.SendAsync(new GetShopInvoiceSettlementQuery { Serial = first.Data, FiscalYear = Year })).Data);
+
+        // The sale invoice form sends only the product's id, which the base factor doesn't take for a product.
+        var byId = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateInvoiceCommand
+        {
+            DocumentTypeCode = setup.DocumentType.Code, Date = _program.LoginInfo!.StartSalMali!.Value.AddDays(40), Time = "10:30:00", StoreCode = setup.Store,
+            CorrespondentCode = setup.Customer, CurrencyTypeCode = 1, CurrencyRate = 1, Summary = "",
+            Items = [new InvoiceItemParamDto { Index = 1, ProductId = setup.Tea.Id, UnitCode = setup.Unit, Qty = 1, SumPrice = 1200 }]
+        }));
+        Assert.Contains("ردیف 1 شناسه کالا درست وارد نشده است", byId.Message);
+
+        // Instalments are the rows of the invoice's accounting document; this sale type makes none.
+        var noDocument = await _program.SendAsync(new UpdateInstallmentCommand { FactorSerial = second.Data, FiscalYear = Year, Installments = [] });
+        Assert.True(noDocument.Error);
     }
 }
