@@ -328,3 +328,82 @@ BEGIN
    RETURN ISNULL(@Rate, 0)
 END
 GO
+-- The shop scales' own tables (ScaleRepository): the products sent to the scales (SADR_Item, filled by the refresh), and the
+-- tickets a scale prints (SADR_Total, its barcode) with their weighed lines (SADR_Detail).
+CREATE TABLE SADR_Item (
+   Id INT NULL,
+
+   IDitem INT NULL,
+
+   ItemClassCode INT NULL,
+
+   PluNo BIGINT NULL,
+
+   PluUnit INT NULL,
+
+   UnitPrice DECIMAL(28, 6) NULL,
+
+   PrintFormat INT NULL,
+
+   PluCost DECIMAL(28, 6) NULL,
+
+   BarFormat INT NULL,
+
+   BarFlags INT NULL,
+
+   ItemCode NVARCHAR(100) NULL,
+
+   IndexBarcode NVARCHAR(100) NULL,
+
+   Tare DECIMAL(28, 6) NULL,
+
+   ShelfDate INT NULL,
+
+   ShelfDatePrint INT NULL,
+
+   SaleDatePrint INT NULL,
+
+   SaleTimePrint INT NULL,
+
+   OnlyTare INT NULL,
+
+   TaxNo INT NULL,
+
+   TaxRate DECIMAL(28, 6) NULL,
+
+   PluName NVARCHAR(200) NULL,
+
+   Text1 NVARCHAR(200) NULL,
+
+   Text2 NVARCHAR(200) NULL,
+
+   Text3 NVARCHAR(200) NULL,
+
+   Text4 NVARCHAR(200) NULL,
+
+   Text5 NVARCHAR(200) NULL,
+
+   Text6 NVARCHAR(200) NULL,
+
+   Text7 NVARCHAR(200) NULL,
+
+   DeleteFlag INT NULL,
+
+   SendFlag INT NULL,
+
+   TimeStamp DATETIME NULL)
+GO
+CREATE TABLE SADR_Total (
+   TotalID BIGINT NOT NULL PRIMARY KEY,
+
+   Totalbarcode NVARCHAR(100) NULL)
+GO
+CREATE TABLE SADR_Detail (
+   TotalID BIGINT NOT NULL,
+
+   PluNo BIGINT NOT NULL,
+
+   Weight DECIMAL(28, 6) NULL,
+
+   QTY DECIMAL(28, 6) NULL)
+GO

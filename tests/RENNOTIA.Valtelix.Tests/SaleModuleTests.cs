@@ -205,8 +205,9 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(("Back room", "10.0.0.7", 25), (one.Data.Name, one.Data.Ip, one.Data.AggregateFlag));
 
         await _program.SendAsync(new DeleteScaleCommand { Code = front.Data });
-        var list = await _program.SendAsync(new GetScaleListQuery { PageNo = 0 });
-        Assert.Equal(new[] { "Back room" }, list.Data.Result.Select(x => x.Name));
+        var list = (await _program.SendAsync(new GetScaleListQuery { PageNo = 0 })).Data.Result.Select(x => x.Name).ToList();
+        Assert.Contains("Back room", list);
+        Assert.DoesNotContain("Front", list);
 
         var invalid = await Assert.ThrowsAsync<ValidationException>(() =>
             _program.SendAsync(new CreateScaleCommand { Name = "", Number = 3, Type = 1, Ip = "" }));
@@ -400,5 +401,32 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
         // Instalments are the rows of the invoice's accounting document; this sale type makes none.
         var noDocument = await _program.SendAsync(new UpdateInstallmentCommand { FactorSerial = second.Data, FiscalYear = Year, Installments = [] });
         Assert.True(noDocument.Error);
+    }
+
+    [Fact]
+    public async Task Scale_refresh_sends_the_weighed_and_counted_products_and_a_ticket_reads_them_back()
+    {
+        await SignInAsync();
+        var key = Guid.NewGuid().ToString("N")[..6];
+        var unit = (await _program.SendAsync(new CreateUnitCommand { Name = "Gram " + key, DecimalCount = 0 })).Data;
+        var group = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Deli " + key })).Data;
+        async Task<long> Product(string name, BarcodeType type) => (await _program.SendAsync(new CreateProductCommand
+            { Name = name, Id = name + key, UnitCode = unit, GroupCode = group, TaxTypeCode = 1, CanSale = true, BarcodeType = type })).Data;
+        var cheese = await Product("Cheese", BarcodeType.Weight);
+        var eggs = await Product("Eggs", BarcodeType.Numerical);
+        await Product("Tea", BarcodeType.None);
+        var scale = await _program.SendAsync(new CreateScaleCommand { Name = "Deli " + key, Number = 9, Type = 1, Ip = "scale.invalid", WeightFlag = 21, PrintFormat = 2 });
+
+        await _program.SendAsync(new RefreshScaleCommand { Code = scale.Data });
+        var sent = await _program.QueryAsync<(long, int, int)>("SELECT PluNo, BarFlags, PrintFormat FROM SADR_Item WHERE PluNo IN @Codes ORDER BY PluNo", new { Codes = new[] { cheese, eggs } });
+        // Weighed products take the scale's weight flag, counted ones the numeric flag (29 when the scale has none).
+        Assert.Equal(new[] { (cheese, 21, 2), (eggs, 29, 2) }, sent);
+
+        // A ticket the scale printed: its barcode and the lines it weighed.
+        await _program.ExecuteAsync(@"INSERT INTO SADR_Total (TotalID, Totalbarcode) VALUES (1, '2900001');
+INSERT INTO SADR_Detail (TotalID, PluNo, Weight, QTY) VALUES (1, @Cheese, 0.75, 1), (1, @Eggs, 0, 12)", new { Cheese = cheese, Eggs = eggs });
+        var ticket = (await _program.SendAsync(new GetScaleProductByBarcodeQuery { Barcode = "2900001" })).Data;
+        Assert.Equal(new[] { ("Cheese", 0.75m, 1m), ("Eggs", 0m, 12m) }, ticket.OrderBy(x => x.ProductCode).Select(x => (x.ProductName, x.Weight, x.Qty)));
+        Assert.Empty((await _program.SendAsync(new GetScaleProductByBarcodeQuery { Barcode = "2900002" })).Data);
     }
 }
