@@ -232,40 +232,6 @@ CREATE TABLE Sl_DefaultElements (
 
    Qty NVARCHAR(50) NULL)
 GO
--- The tax office's extra details of an invoice (InvoiceRepository's tax info): one row per invoice and fiscal year.
-CREATE TABLE Gn_FactorTaxInfo (
-   SalMali SMALLINT NOT NULL,
-
-   FCCode BIGINT NOT NULL,
-
-   Tins NVARCHAR(50) NULL,
-
-   ft SMALLINT NULL,
-
-   Tob TINYINT NULL,
-
-   Tinb NVARCHAR(50) NULL,
-
-   bpn NVARCHAR(50) NULL,
-
-   scln NVARCHAR(50) NULL,
-
-   scc NVARCHAR(50) NULL,
-
-   crn NVARCHAR(50) NULL,
-
-   billid NVARCHAR(50) NULL,
-
-   sbc NVARCHAR(50) NULL,
-
-   bbc NVARCHAR(50) NULL,
-
-   cdcn NVARCHAR(50) NULL,
-
-   cdcd NVARCHAR(10) NULL,
-
-   PRIMARY KEY (SalMali, FCCode))
-GO
 -- Cheques kept in the accounting documents' cheque properties; the installment list leaves out the articles of their numbers.
 CREATE TABLE HS_ChequeProps (
    Code BIGINT IDENTITY(1,1) PRIMARY KEY,

@@ -252,7 +252,7 @@ GO
 
 -- A product's barcodes and the stores it may be kept in.
 CREATE TABLE An_BarCodeKala (
-   Id BIGINT IDENTITY(1,1) NOT NULL,
+   Id BIGINT IDENTITY(1,1),
    CodeKala BIGINT NOT NULL,
    BarCode NVARCHAR(100) NOT NULL,
    PRIMARY KEY (CodeKala, BarCode)

@@ -718,13 +718,8 @@ internal sealed class TSqlTranslator
     // made a number first.
     private static readonly HashSet<string> TextFunctions = new(StringComparer.OrdinalIgnoreCase) { "SUBSTRING", "LEFT", "RIGHT", "REPLACE", "LTRIM", "RTRIM", "STUFF" };
 
-    // A Gregorian date written yyyy/MM/dd (as the program writes its date literals) compares as the date it names: the
-    // stand-in keeps dates as yyyy-MM-dd text. Solar dates (13xx, 14xx years) stay text.
-    private static readonly System.Text.RegularExpressions.Regex SlashedDate = new(@"^(19|20)\d{2}/\d{2}/\d{2}$");
-
     private string TextAsNumber(ScalarExpression e, ScalarExpression other)
     {
-        if (e is StringLiteral date && other is not StringLiteral && SlashedDate.IsMatch(date.Value)) return "'" + date.Value.Replace('/', '-') + "'";
         bool IsText(ScalarExpression x) => x is FunctionCall f && TextFunctions.Contains(f.FunctionName.Value)
             || x is SearchedCaseExpression c && c.WhenClauses.Any(w => IsText(w.ThenExpression));
         if (!IsText(e)) return Comparand(e);

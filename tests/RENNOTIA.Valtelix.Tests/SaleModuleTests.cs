@@ -370,6 +370,9 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
     {
         await SignInAsync();
         var setup = await SaleSetupAsync();
+        var day = _program.LoginInfo!.StartSalMali!.Value.AddDays(40);
+        var summaryQuery = new GetShopInvoiceSettlementSummaryQuery { SaleSystem = ShopSystemType.POS, FromDate = day, ToDate = day };
+        var before = (await _program.SendAsync(summaryQuery)).Data;
         var first = await _program.SendAsync(Factor(setup, (setup.Tea, 2, 2400), (setup.Rice, 1, 900)));
         var second = await _program.SendAsync(Factor(setup, (setup.Rice, 3, 2700)));
         Assert.NotEqual(first.Data, second.Data);
@@ -380,9 +383,10 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
         var settled = (await _program.SendAsync(new GetShopInvoiceSettlementQuery { Serial = first.Data, FiscalYear = Year })).Data.ToList();
         Assert.Equal(new[] { (1000m, 0, setup.Customer), (2300m, 1, setup.Customer) }, settled.OrderBy(x => x.Amount).Select(x => (x.Amount, x.TrsTypeCode, x.CorrespondentCode)));
         Assert.Equal(3300m, (await _program.SendAsync(new GetShopInvoicePreSettlementQuery { PreInvoiceSerial = first.Data, PreInvoiceFiscalYear = Year })).Data);
-        var day = _program.LoginInfo!.StartSalMali!.Value.AddDays(40);
-        var summary = (await _program.SendAsync(new GetShopInvoiceSettlementSummaryQuery { SaleSystem = ShopSystemType.POS, FromDate = day, ToDate = day })).Data;
-        Assert.Equal((2, 6000m, 1000m, 2300m, 3300m), (summary.InvoiceCount, summary.SumNetPrice, summary.SumCash, summary.SumPos, summary.SumPay));
+        // The summary of the day's shop sales grows by the two invoices and what settled them.
+        var after = (await _program.SendAsync(summaryQuery)).Data;
+        Assert.Equal((2, 6000m, 1000m, 2300m, 3300m), (after.InvoiceCount - before.InvoiceCount, after.SumNetPrice - before.SumNetPrice,
+            after.SumCash - before.SumCash, after.SumPos - before.SumPos, after.SumPay - before.SumPay));
         var backwards = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new GetShopInvoiceSettlementSummaryQuery { FromDate = day, ToDate = day.AddDays(-1) }));
         Assert.Single(backwards.Errors);
 
@@ -428,5 +432,33 @@ INSERT INTO SADR_Detail (TotalID, PluNo, Weight, QTY) VALUES (1, @Cheese, 0.75, 
         var ticket = (await _program.SendAsync(new GetScaleProductByBarcodeQuery { Barcode = "2900001" })).Data;
         Assert.Equal(new[] { ("Cheese", 0.75m, 1m), ("Eggs", 0m, 12m) }, ticket.OrderBy(x => x.ProductCode).Select(x => (x.ProductName, x.Weight, x.Qty)));
         Assert.Empty((await _program.SendAsync(new GetScaleProductByBarcodeQuery { Barcode = "2900002" })).Data);
+    }
+
+    [Fact]
+    public async Task Tax_ids_types_and_templates_are_set_on_invoices_until_they_are_sent()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var first = (await _program.SendAsync(Factor(setup, (setup.Tea, 1, 1200)))).Data;
+        var second = (await _program.SendAsync(Factor(setup, (setup.Rice, 1, 900)))).Data;
+        var filter = new { Year, Codes = new[] { first, second } };
+
+        await _program.SendAsync(new UpdateTaxTypeAndTemplateCommand { InvoiceSerials = [first, second], TaxType = 2, TaxTemplate = 7 });
+        Assert.Equal(new[] { (2, 7), (2, 7) }, await _program.QueryAsync<(int, int)>("SELECT CodeTaxType, CodeTaxTmpl FROM Factor WHERE SalMali = @Year AND Code IN @Codes", filter));
+        var noSerials = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new UpdateTaxTypeAndTemplateCommand { InvoiceSerials = [], TaxType = 1, TaxTemplate = 1 }));
+        Assert.Single(noSerials.Errors);
+
+        await _program.SendAsync(new UpdateTaxIdCommand { InvoiceSerial = first, TaxId = "A1B2C3D4E5F6G7", ReferencedTaxId = "R0R0R0R0R0" });
+        await _program.SendAsync(new UpdateTaxIdCommand { InvoiceSerial = second, TaxId = "B1B2C3D4E5F6G7" });
+        await _program.SendAsync(new DeleteTaxIdCommand { InvoiceSerial = first });
+        Assert.Equal(new[] { (first, (string?)null), (second, "B1B2C3D4E5F6G7") },
+            await _program.QueryAsync<(long, string?)>("SELECT Code, TaxId FROM Factor WHERE SalMali = @Year AND Code IN @Codes ORDER BY Code", filter));
+
+        var tooShort = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new UpdateTaxIdCommand { InvoiceSerial = first, TaxId = "A1B2" }));
+        Assert.Single(tooShort.Errors);
+        // Once the tax office has given the invoice its tracking number (as the send job records it), its tax id is the office's.
+        await _program.ExecuteAsync("UPDATE Factor SET TaxReferenceNumber = 'TR1' WHERE SalMali = @Year AND Code = @Code", new { Year, Code = second });
+        var sent = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new UpdateTaxIdCommand { InvoiceSerial = second, TaxId = "C1B2C3D4E5F6G7" }));
+        Assert.Single(sent.Errors);
     }
 }
