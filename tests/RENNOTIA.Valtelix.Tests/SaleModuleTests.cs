@@ -38,6 +38,15 @@ using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.Installment.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.Installment.Queries;
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account.Params;
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
+using RENNOTIA.Valtelix.Application.Enums.Accounting;
+using RENNOTIA.Valtelix.Application.Features.Accounting.Core.Document;
+using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Commands;
+using RENNOTIA.Valtelix.Domain.Enums.Accounting;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;
@@ -460,5 +469,38 @@ INSERT INTO SADR_Detail (TotalID, PluNo, Weight, QTY) VALUES (1, @Cheese, 0.75, 
         await _program.ExecuteAsync("UPDATE Factor SET TaxReferenceNumber = 'TR1' WHERE SalMali = @Year AND Code = @Code", new { Year, Code = second });
         var sent = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new UpdateTaxIdCommand { InvoiceSerial = second, TaxId = "C1B2C3D4E5F6G7" }));
         Assert.Single(sent.Errors);
+    }
+
+    [Fact]
+    public async Task Installments_are_the_dated_debit_rows_of_an_invoices_accounting_document()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var invoice = (await _program.SendAsync(Factor(setup, (setup.Tea, 5, 6000)))).Data;
+        // The chart's code lengths, as the login reads them from the coding settings.
+        (_program.LoginInfo!.GroupAccountLength, _program.LoginInfo.LedgerAccountLength, _program.LoginInfo.SubsidiaryAccountLength) = (1, 2, 4);
+        await _program.SendAsync(new CreateGroupAccountCommand { Code = 1, Name = "Assets" });
+        await _program.SendAsync(new CreateLedgerAccountCommand { Code = 11, GroupAccountCode = 1, Name = "Current assets" });
+        await _program.SendAsync(new CreateSubsidiaryAccountCommand { Code = 1103, LedgerAccountCode = 11, Name = "Receivables", DetailAccountGroupCodes = [] });
+        await _program.SendAsync(new CreateGroupAccountCommand { Code = 4, Name = "Income" });
+        await _program.SendAsync(new CreateLedgerAccountCommand { Code = 41, GroupAccountCode = 4, Name = "Sales" });
+        await _program.SendAsync(new CreateSubsidiaryAccountCommand { Code = 4101, LedgerAccountCode = 41, Name = "Sales", DetailAccountGroupCodes = [] });
+        // The sale's accounting document, as the base factor writes it for a sale type that makes one: the customer owes
+        // the sale in two dated instalments; the invoice is given the document's number.
+        static DocumentItemParamDto Row(int index, decimal debit, decimal credit, long account, string? date) => new()
+            { Index = index, Summary = "sale", Debit = debit, Credit = credit, CurrencyTypeCode = 1, TrackingDate = date, Account = new AccountParamDto { SubsidiaryCode = account } };
+        await _program.SendAsync(new CreateDocumentCommand
+        {
+            IssuerSystem = RENNOTIA.Valtelix.Domain.Enums.SystemModule.Sale, State = DocumentState.Temp, Type = AccDocumentType.Normal, FiscalYear = Year,
+            Number = 1, DailyCode = 1, ReferenceCode = 1, Date = _program.LoginInfo!.StartSalMali!.Value.AddDays(40), Summary = "Sale", IssuerUsername = "admin",
+            Items = [Row(1, 2000, 0, 1103, "1403/03/01"), Row(2, 4000, 0, 1103, "1403/04/01"), Row(3, 0, 6000, 4101, null)]
+        });
+        await _program.ExecuteAsync("UPDATE Factor SET CodeHsSanad = 1 WHERE SalMali = @Year AND Code = @Code", new { Year, Code = invoice });
+
+        var installments = (await _program.SendAsync(new GetAllInstallmentQuery { InvoiceSerial = invoice, PageNo = 0 })).Data.Result.OrderBy(x => x.TrackingDateLocal).ToList();
+        Assert.Equal(new[] { ("1403/03/01", 2000m, 2000m), ("1403/04/01", 4000m, 4000m) }, installments.Select(x => (x.TrackingDateLocal, x.Amount, x.RemainedAmount)));
+        Assert.All(installments, x => Assert.Equal(setup.Customer, x.CorrespondentCode));
+        var fromJune = (await _program.SendAsync(new GetAllInstallmentQuery { InvoiceSerial = invoice, FromTrackingDate = "1403/04/01", PageNo = 0 })).Data.Result;
+        Assert.Equal(new[] { 4000m }, fromJune.Select(x => x.Amount));
     }
 }
