@@ -33,6 +33,7 @@ using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocumentItem;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
+using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
 using Xunit;
 
@@ -362,6 +363,78 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
+    public async Task A_certained_document_is_neither_renumbered_nor_deleted_until_taken_back()
+    {
+        await SignInAsync();
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "POIL");
+        var first = await stock.MakeAsync(stock.Receipt, new DateTime(2024, 10, 1), 2, 200);
+        var second = await stock.MakeAsync(stock.Receipt, new DateTime(2024, 10, 2), 3, 300);
+
+        await _program.SendAsync(new ChangeFactorCertainedStateCommand { Serials = new[] { first }, IsCertained = true });
+        var header = (await _program.SendAsync(new GetFactorHeaderQuery { Serial = first, FiscalYear = 1403 })).Data;
+        Assert.True(header.IsCertained);
+        Assert.Equal(200m, header.SumPrice);
+        Assert.Equal(1, (await _program.SendAsync(new GetLastCertainedDocumentQuery { ToDate = new DateTime(2024, 12, 1), DocumentTypeCodes = new[] { stock.Receipt } })).Data.Number);
+        Assert.Null((await _program.SendAsync(new GetLastCertainedDocumentQuery { ToDate = new DateTime(2024, 10, 1), DocumentTypeCodes = new[] { stock.Receipt } })).Data);
+
+        var sort = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new SortWareHouseDocumentCommand { StartNumber = 10, FromDate = new DateTime(2024, 10, 1), DocumentTypeCodes = new[] { stock.Receipt } }));
+        Assert.Contains($"اسناد به سریال های {first} قطعی شده اند", sort.Message);
+        var delete = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteWareHouseDocumentCommand { Serials = new[] { first, second } }));
+        Assert.Contains($"سریال شماره {first} در وضعیت قطعی قرار دارد", delete.Message);
+
+        await _program.SendAsync(new ChangeFactorCertainedStateCommand { Serials = new[] { first }, IsCertained = false });
+        await _program.SendAsync(new DeleteWareHouseDocumentCommand { Serials = new[] { first, second } });
+        Assert.Empty((await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, DocumentTypeCode = stock.Receipt })).Data.Result);
+    }
+
+    [Fact]
+    public async Task A_document_is_changed_with_a_line_changed_and_a_line_added()
+    {
+        await SignInAsync();
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "PTEA2");
+        var serial = await stock.MakeAsync(stock.Receipt, new DateTime(2024, 11, 1), 10, 1000);
+        async Task<List<WareHouseDocumentItemLongDto>> LinesAsync() =>
+            (await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, Serials = new[] { serial } })).Data.Result.OrderBy(x => x.Code).ToList();
+        var line = (await LinesAsync()).Single();
+
+        await stock.UpdateAsync(serial, stock.Receipt, new DateTime(2024, 11, 2), (line.Code, 6, 660), (0, 2, 200));
+        var lines = await LinesAsync();
+        Assert.Equal(new[] { 6m, 2m }, lines.Select(x => x.Qty));
+        Assert.Equal(new[] { 110m, 100m }, lines.Select(x => x.Price));
+        Assert.Equal(line.Code, lines[0].Code);
+        var header = (await _program.SendAsync(new GetFactorHeaderQuery { Serial = serial, FiscalYear = 1403 })).Data;
+        Assert.Equal(new DateTime(2024, 11, 2), header.Date.Date);
+        Assert.Equal(1, header.Number);
+    }
+
+    [Fact]
+    public async Task Numbers_run_per_type_or_per_parent_model_by_the_tax_payers_numbering()
+    {
+        await SignInAsync();
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "PSALT2");
+        var other = (int)(await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Receipt B PSALT2", ParentCode = 15, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
+        await stock.MakeAsync(stock.Receipt, new DateTime(2024, 12, 1), 1, 100);
+        await stock.MakeAsync(stock.Receipt, new DateTime(2024, 12, 1), 1, 100);
+        await stock.MakeAsync(other, new DateTime(2024, 12, 1), 1, 100);
+        async Task<long> NextAsync(int type) => (await _program.SendAsync(new GetMaxWareHouseDocumentNumberQuery { DocumentTypeCode = type })).Data;
+        Assert.Equal((3, 2), (await NextAsync(stock.Receipt), await NextAsync(other)));
+
+        // Numbered the tax payers' way (TaxCodeing 2), the types of one parent model share one run, and a new
+        // document takes its next number.
+        await _program.SendAsync(new SetKeyValueCommand { Key = "TaxCodeing", Value = "2" });
+        try
+        {
+            Assert.Equal((3, 3), (await NextAsync(stock.Receipt), await NextAsync(other)));
+            var serial = await stock.MakeAsync(other, new DateTime(2024, 12, 2), 1, 100);
+            Assert.Equal(3, (await _program.SendAsync(new GetFactorHeaderQuery { Serial = serial, FiscalYear = 1403 })).Data.Number);
+        }
+        finally
+        {
+            await _program.SendAsync(new SetKeyValueCommand { Key = "TaxCodeing", Value = "0" });
+        }
+    }
+
+    [Fact]
     public async Task Costing_an_output_takes_its_inputs_first_in_first_out_or_at_their_average()
     {
         await SignInAsync();
@@ -424,39 +497,48 @@ internal sealed class WareHouseDocuments
         return new WareHouseDocuments(program) { Store = store, Product = product, Correspondent = correspondent, Receipt = (int)receipt, Issue = (int)issue };
     }
 
-    public async Task<long> MakeAsync(int documentType, DateTime date, decimal qty, decimal sumPrice, string? serialNumber = null, long? toStore = null)
+    public async Task<long> MakeAsync(int documentType, DateTime date, decimal qty, decimal sumPrice, string? serialNumber = null, long? toStore = null) =>
+        (await _program.SendAsync(await FillAsync(new CreateFactorCommand(), documentType, date, new[] { (0L, qty, sumPrice) }, serialNumber, toStore))).Data;
+
+    /// <summary>The document's lines made anew: a line with a code is the stored line changed, one without is added.</summary>
+    public async Task UpdateAsync(long serial, int documentType, DateTime date, params (long Code, decimal Qty, decimal SumPrice)[] lines)
+    {
+        var command = await FillAsync(new UpdateFactorCommand(), documentType, date, lines, null, null);
+        command.Serial = serial;
+        // The screen sends the document's number back as it shows it.
+        command.Number = (await _program.SendAsync(new GetFactorHeaderQuery { Serial = serial, FiscalYear = 1403 })).Data.Number;
+        await _program.SendAsync(command);
+    }
+
+    private async Task<T> FillAsync<T>(T command, int documentType, DateTime date, IEnumerable<(long Code, decimal Qty, decimal SumPrice)> lines, string? serialNumber, long? toStore)
+        where T : FactorParamDto
     {
         var type = (await _program.SendAsync(new GetDocumentTypeQuery { Code = documentType })).Data;
         var product = (await _program.SendAsync(new GetProductQuery { Code = Product })).Data;
-        var command = new CreateFactorCommand
+        command.FiscalYear = 1403;
+        command.Date = date;
+        command.Time = "10:00:00";
+        command.DocumentType = type;
+        command.Store = new StoreDto { Code = Store };
+        command.ToStoreCode = toStore;
+        command.Correspondent = new CorrespondentDto { Code = Correspondent };
+        command.CurrencyType = new CurrencyTypeDto { Code = 1 };
+        command.CurrencyRate = 1;
+        command.SaleSystemCode = 1;
+        command.IsExecuteValtelixRobot = false;
+        command.SecondaryUnits = [];
+        command.Items = lines.Select((line, i) => new FactorItemParamDto
         {
-            FiscalYear = 1403,
-            Date = date,
-            Time = "10:00:00",
-            DocumentType = type,
-            Store = new StoreDto { Code = Store },
-            ToStoreCode = toStore,
-            Correspondent = new CorrespondentDto { Code = Correspondent },
-            CurrencyType = new CurrencyTypeDto { Code = 1 },
-            CurrencyRate = 1,
-            SaleSystemCode = 1,
-            IsExecuteValtelixRobot = false,
-            SecondaryUnits = [],
-            Items =
-            [
-                new FactorItemParamDto
-                {
-                    Index = 1,
-                    Product = new FactorItemProductParamDto { Code = Product, Id = product.Id, Name = product.Name, UnitCode = product.UnitCode, CanSale = true, CanReturn = true },
-                    UnitCode = product.UnitCode,
-                    Qty = qty,
-                    QtyInMainUnit = qty,
-                    Ratio = 1,
-                    SumPrice = sumPrice,
-                    ProductSerialNumber = serialNumber,
-                },
-            ],
-        };
-        return (await _program.SendAsync(command)).Data;
+            Code = line.Code > 0 ? line.Code : null,
+            Index = i + 1,
+            Product = new FactorItemProductParamDto { Code = Product, Id = product.Id, Name = product.Name, UnitCode = product.UnitCode, CanSale = true, CanReturn = true },
+            UnitCode = product.UnitCode,
+            Qty = line.Qty,
+            QtyInMainUnit = line.Qty,
+            Ratio = 1,
+            SumPrice = line.SumPrice,
+            ProductSerialNumber = serialNumber,
+        }).ToList();
+        return command;
     }
 }
