@@ -39,6 +39,7 @@ using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.Installment.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.Installment.Queries;
+using RENNOTIA.Valtelix.Application.DTOs.Sale.Installment;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account.Params;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
 using RENNOTIA.Valtelix.Application.Enums.Accounting;
@@ -472,7 +473,7 @@ INSERT INTO SADR_Detail (TotalID, PluNo, Weight, QTY) VALUES (1, @Cheese, 0.75, 
     }
 
     [Fact]
-    public async Task Installments_are_the_dated_debit_rows_of_an_invoices_accounting_document()
+    public async Task Installments_are_the_dated_debit_rows_of_an_invoices_accounting_document_and_are_replaced()
     {
         await SignInAsync();
         var setup = await SaleSetupAsync();
@@ -502,5 +503,14 @@ INSERT INTO SADR_Detail (TotalID, PluNo, Weight, QTY) VALUES (1, @Cheese, 0.75, 
         Assert.All(installments, x => Assert.Equal(setup.Customer, x.CorrespondentCode));
         var fromJune = (await _program.SendAsync(new GetAllInstallmentQuery { InvoiceSerial = invoice, FromTrackingDate = "1403/04/01", PageNo = 0 })).Data.Result;
         Assert.Equal(new[] { 4000m }, fromJune.Select(x => x.Amount));
+
+        // Three instalments take the place of the two; the document's sale row stays.
+        var replaced = await _program.SendAsync(new UpdateInstallmentCommand { FactorSerial = invoice, FiscalYear = Year, Installments = [
+            new InstallmentParamDto { Amount = 1000, DateLocal = "1403/03/01" }, new InstallmentParamDto { Amount = 2000, DateLocal = "1403/04/01" }, new InstallmentParamDto { Amount = 3000, DateLocal = "1403/05/01" }] });
+        Assert.False(replaced.Error, replaced.Message);
+        var after = (await _program.SendAsync(new GetAllInstallmentQuery { InvoiceSerial = invoice, PageNo = 0 })).Data.Result;
+        Assert.Equal(new[] { ("1403/03/01", 1000m), ("1403/04/01", 2000m), ("1403/05/01", 3000m) }, after.OrderBy(x => x.TrackingDateLocal).Select(x => (x.TrackingDateLocal, x.Amount)));
+        var credit = await _program.QueryAsync<decimal>("SELECT SUM(Bastankar) FROM TblDetail WHERE Sanad_No = 1 AND SalMali = @Year", new { Year });
+        Assert.Equal(6000m, credit.Single());
     }
 }
