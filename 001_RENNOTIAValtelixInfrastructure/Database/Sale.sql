@@ -1,5 +1,5 @@
--- Sale.sql: the Sale module's objects that the issue-22 routes read and write - price lists and their types, settlement types,
--- shopping centers, sale systems, invoice settlement links, the tax-office tables, and the procedure that saves a price.
+-- Sale.sql: the Sale and SmsCenter modules' objects - price lists, settlement types, shopping centers, sale models, cash desks,
+-- zones, scales, waiting lists, value added tax, the tax office's tables and views, and the routines their repositories call.
 
 CREATE TABLE Sl_PriceListType (
    Code SMALLINT NOT NULL PRIMARY KEY,
@@ -231,4 +231,145 @@ CREATE TABLE Sl_DefaultElements (
    SalMali SMALLINT NULL,
 
    Qty NVARCHAR(50) NULL)
+GO
+-- Cheques kept in the accounting documents' cheque properties; the installment list leaves out the articles of their numbers.
+CREATE TABLE HS_ChequeProps (
+   Code BIGINT IDENTITY(1,1) PRIMARY KEY,
+
+   ChkNo NVARCHAR(50) NULL)
+GO
+-- The treasury operations that settled a sale or warehouse document: each operation's From line (CodeLinkRiz NULL) with
+-- its amount; Trs_Type 0 cash desk, 1 bank or card terminal, 2 cheque; the terminal's ids come from BANK.
+CREATE VIEW V_Factor_TasvehTrs
+AS
+SELECT Ft.Factor_No,
+       Ft.Factor_Salmali,
+       Ft.Id_SanadTrs,
+       CodeRiz = Fr.CodeRiz,
+       Mablagh = Fr.Mablagh,
+       Trs_Type = CASE WHEN ISNULL(Fr.Code_Chek, Tl.Code_Chek) IS NOT NULL THEN 2
+                       WHEN ISNULL(Fr.CodeBank, Tl.CodeBank) IS NOT NULL THEN 1
+                       ELSE 0 END,
+       B.TerminalID,
+       B.SerialNo,
+       B.ServerIP,
+       Code_Paygri = ISNULL(Fr.Code_Paygri, Tl.Code_Paygri)
+  FROM Factor_TasvehTrs Ft
+ INNER JOIN Trs_Rizsanad Fr ON Fr.CodeSanadS = Ft.Id_SanadTrs AND Fr.CodeLinkRiz IS NULL
+  LEFT JOIN Trs_Rizsanad Tl ON Tl.CodeLinkRiz = Fr.CodeRiz
+  LEFT JOIN BANK B ON B.Code = ISNULL(Fr.CodeBank, Tl.CodeBank)
+GO
+-- Seconds from 1970-01-01 to a date (the tax office's invoice times).
+CREATE FUNCTION UNIX_TIMESTAMP (@Date DATETIME)
+RETURNS BIGINT
+AS
+BEGIN
+   RETURN CAST(DATEDIFF(SECOND, '19700101', @Date) AS BIGINT)
+END
+GO
+-- A product's value added rate in percent (tax plus toll) for a document type on a date: the latest rate of the product's
+-- tax type that is linked to the document type and starts by that date; else, for tax type 2, the default toll and tax
+-- rates of the document type (or all types) and fiscal year (or all years); else 0.
+CREATE FUNCTION Fn_GetProductTax (@ProductCode BIGINT, @DocumentTypeCode INT, @Date DATETIME, @FiscalYear SMALLINT)
+RETURNS DECIMAL(28, 6)
+AS
+BEGIN
+   DECLARE @Rate DECIMAL(28, 6)
+   SELECT TOP 1 @Rate = ISNULL(Dt.TaxValue, 0) + ISNULL(Dt.TollValue, 0)
+     FROM Kala Ka
+    INNER JOIN Sl_DetailTax Dt ON Dt.CodeSl_Tax = Ka.TaxType
+    INNER JOIN Sl_LinkTaxFacorType Li ON Li.CodeSl_Tax = Ka.TaxType AND Li.CodeFactorType = @DocumentTypeCode
+    WHERE Ka.Code = @ProductCode
+      AND (Dt.FromDate IS NULL OR CAST(Dt.FromDate AS DATE) <= CAST(@Date AS DATE))
+    ORDER BY Dt.FromDate DESC, Dt.Code DESC
+   IF @Rate IS NULL AND EXISTS (SELECT 1 FROM Kala WHERE Code = @ProductCode AND TaxType = 2)
+      SET @Rate = ISNULL((SELECT TOP 1 CAST(REPLACE(Qty, '%', SPACE(0)) AS FLOAT) FROM Sl_DefaultElements
+                           WHERE (CodeSanadType = @DocumentTypeCode OR CodeSanadType IS NULL)
+                             AND (SalMali = @FiscalYear OR SalMali IS NULL) AND CodeAmel = 1
+                           ORDER BY CodeSanadType DESC, SalMali DESC), 0)
+                + ISNULL((SELECT TOP 1 CAST(REPLACE(Qty, '%', SPACE(0)) AS FLOAT) FROM Sl_DefaultElements
+                           WHERE (CodeSanadType = @DocumentTypeCode OR CodeSanadType IS NULL)
+                             AND (SalMali = @FiscalYear OR SalMali IS NULL) AND CodeAmel = 2
+                           ORDER BY CodeSanadType DESC, SalMali DESC), 0)
+   RETURN ISNULL(@Rate, 0)
+END
+GO
+-- The shop scales' own tables (ScaleRepository): the products sent to the scales (SADR_Item, filled by the refresh), and the
+-- tickets a scale prints (SADR_Total, its barcode) with their weighed lines (SADR_Detail).
+CREATE TABLE SADR_Item (
+   Id INT NULL,
+
+   IDitem INT NULL,
+
+   ItemClassCode INT NULL,
+
+   PluNo BIGINT NULL,
+
+   PluUnit INT NULL,
+
+   UnitPrice DECIMAL(28, 6) NULL,
+
+   PrintFormat INT NULL,
+
+   PluCost DECIMAL(28, 6) NULL,
+
+   BarFormat INT NULL,
+
+   BarFlags INT NULL,
+
+   ItemCode NVARCHAR(100) NULL,
+
+   IndexBarcode NVARCHAR(100) NULL,
+
+   Tare DECIMAL(28, 6) NULL,
+
+   ShelfDate INT NULL,
+
+   ShelfDatePrint INT NULL,
+
+   SaleDatePrint INT NULL,
+
+   SaleTimePrint INT NULL,
+
+   OnlyTare INT NULL,
+
+   TaxNo INT NULL,
+
+   TaxRate DECIMAL(28, 6) NULL,
+
+   PluName NVARCHAR(200) NULL,
+
+   Text1 NVARCHAR(200) NULL,
+
+   Text2 NVARCHAR(200) NULL,
+
+   Text3 NVARCHAR(200) NULL,
+
+   Text4 NVARCHAR(200) NULL,
+
+   Text5 NVARCHAR(200) NULL,
+
+   Text6 NVARCHAR(200) NULL,
+
+   Text7 NVARCHAR(200) NULL,
+
+   DeleteFlag INT NULL,
+
+   SendFlag INT NULL,
+
+   TimeStamp DATETIME NULL)
+GO
+CREATE TABLE SADR_Total (
+   TotalID BIGINT NOT NULL PRIMARY KEY,
+
+   Totalbarcode NVARCHAR(100) NULL)
+GO
+CREATE TABLE SADR_Detail (
+   TotalID BIGINT NOT NULL,
+
+   PluNo BIGINT NOT NULL,
+
+   Weight DECIMAL(28, 6) NULL,
+
+   QTY DECIMAL(28, 6) NULL)
 GO

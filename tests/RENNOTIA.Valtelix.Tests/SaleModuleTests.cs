@@ -3,14 +3,19 @@ using RENNOTIA.Valtelix.Application.DTOs.Sale.Zone;
 using RENNOTIA.Valtelix.Application.Features.Extended.Token.Command;
 using RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Command;
 using RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Queries;
+using RENNOTIA.Valtelix.Application.Enums;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Enums.Sale.ShoppingCenter;
 using RENNOTIA.Valtelix.Application.Features.Sale.Scale.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.Scale.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShopCashDesk.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Queries;
+using RENNOTIA.Valtelix.Application.Features.Sale.TaxPayers.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.TaxPayers.Queries;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.WaitingList;
 using RENNOTIA.Valtelix.Application.Features.Sale.ValueAdded.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.WaitingList.Commands;
@@ -20,6 +25,33 @@ using RENNOTIA.Valtelix.Application.Features.Sale.Zone.Queries;
 using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Commands;
 using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Store.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.ProductGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Unit.Commands;
+using RENNOTIA.Valtelix.Application.DTOs.Sale.Invoice;
+using RENNOTIA.Valtelix.Application.DTOs.Sale.ShopInvoice;
+using RENNOTIA.Valtelix.Application.DTOs.Base.Factor;
+using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
+using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
+using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.Installment.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.Installment.Queries;
+using RENNOTIA.Valtelix.Application.DTOs.Sale.Installment;
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account.Params;
+using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
+using RENNOTIA.Valtelix.Application.Enums.Accounting;
+using RENNOTIA.Valtelix.Application.Features.Accounting.Core.Document;
+using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Commands;
+using RENNOTIA.Valtelix.Domain.Enums.Accounting;
+using RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;
+using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -139,6 +171,16 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
 
         var one = await _program.SendAsync(new GetSmsTemplateQuery { Code = first.Data });
         Assert.Equal("Hello {Name}", one.Data.Message);
+
+        await _program.SendAsync(new UpdateSmsTemplateCommand { Code = second.Data, Title = "Invoice sent", Message = "Invoice {No} is on its way", EventCode = 2 });
+        var items = await _program.SendAsync(new GetSmsTemplateItemsQuery { EventCode = 2, Search = "sent" });
+        Assert.Equal(new[] { "Invoice sent" }, items.Data.Result.Select(x => x.Name));
+        // Another company's database is named in the query; here it is this one.
+        var byDatabase = await _program.SendAsync(new GetSmsTemplateByDatabaseQuery { Code = second.Data, Database = "ValtelixPlus" });
+        Assert.Equal("Invoice {No} is on its way", byDatabase.Data.Message);
+
+        await _program.SendAsync(new DeleteSmsTemplateCommand { Code = first.Data });
+        Assert.Null((await _program.SendAsync(new GetSmsTemplateQuery { Code = first.Data })).Data);
     }
 
     [Fact]
@@ -173,8 +215,9 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(("Back room", "10.0.0.7", 25), (one.Data.Name, one.Data.Ip, one.Data.AggregateFlag));
 
         await _program.SendAsync(new DeleteScaleCommand { Code = front.Data });
-        var list = await _program.SendAsync(new GetScaleListQuery { PageNo = 0 });
-        Assert.Equal(new[] { "Back room" }, list.Data.Result.Select(x => x.Name));
+        var list = (await _program.SendAsync(new GetScaleListQuery { PageNo = 0 })).Data.Result.Select(x => x.Name).ToList();
+        Assert.Contains("Back room", list);
+        Assert.DoesNotContain("Front", list);
 
         var invalid = await Assert.ThrowsAsync<ValidationException>(() =>
             _program.SendAsync(new CreateScaleCommand { Name = "", Number = 3, Type = 1, Ip = "" }));
@@ -253,5 +296,221 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
         var ids = await _program.QueryAsync<(long, string?)>("SELECT Code, TaxId FROM Factor WHERE SalMali = @Year AND Code IN (31, 32) ORDER BY Code", new { Year = year });
         Assert.Equal(new[] { (31L, (string?)null), (32L, "A1B2C3D4E5F6") }, ids);
         Assert.Equal(0, (await _program.QueryAsync<int>("SELECT COUNT(*) FROM TaxError WHERE FactorSerial = 31")).Single());
+    }
+    [Fact]
+    public async Task Tax_office_details_of_an_invoice_are_saved_once_and_then_updated()
+    {
+        await SignInAsync();
+        await _program.SendAsync(new UpdateTaxInfoCommand { InvoiceSerial = 41, Tins = "14000", Ft = 1, Cdcn = "12345" });
+        await _program.SendAsync(new UpdateTaxInfoCommand { InvoiceSerial = 42, Tins = "14001", Bpn = "P1" });
+        var saved = await _program.SendAsync(new UpdateTaxInfoCommand { InvoiceSerial = 41, Tins = "14002", Ft = 2, Cdcn = "12345" });
+        Assert.True(saved.Data);
+
+        var first = (await _program.SendAsync(new GetTaxInfoQuery { InvoiceSerial = 41 })).Data;
+        Assert.Equal(("14002", (short)2, "12345"), (first.Tins, first.Ft, first.Cdcn));
+        Assert.Equal("P1", (await _program.SendAsync(new GetTaxInfoQuery { InvoiceSerial = 42 })).Data.Bpn);
+        Assert.Null((await _program.SendAsync(new GetTaxInfoQuery { InvoiceSerial = 43 })).Data);
+        Assert.Equal(2, (await _program.QueryAsync<int>("SELECT COUNT(*) FROM Gn_FactorTaxInfo WHERE FCCode IN (41, 42)")).Single());
+
+        var tooLong = await Assert.ThrowsAsync<ValidationException>(() =>
+            _program.SendAsync(new UpdateTaxInfoCommand { InvoiceSerial = 41, Cdcn = "123456789012345" }));
+        Assert.Single(tooLong.Errors);
+    }
+
+    [Fact]
+    public async Task Tax_office_calls_check_their_settings_and_fail_as_the_unreachable_office_fails()
+    {
+        await SignInAsync();
+        var noSettings = await Assert.ThrowsAsync<ValidationException>(() =>
+            _program.SendAsync(new TaxPayersGetEconomicCodeInfoQuery { EconomicCode = "", MemoryId = "", PrivateKey = "" }));
+        Assert.Equal(3, noSettings.Errors.Count());
+        var noInvoices = await Assert.ThrowsAsync<ValidationException>(() =>
+            _program.SendAsync(new SendTaxPayersCommand { Invoices = [], SendType = TaxSendType.Direct }));
+        Assert.Equal(3, noInvoices.Errors.Count());
+
+        // Only a direct connection is tested; for the others nothing is tried.
+        Assert.False((await _program.SendAsync(new TestConnectionTaxPayersCommand { SendType = TaxSendType.Taxa })).Data);
+        // The direct connection runs the tax office's own console program, which this machine doesn't have.
+        await Assert.ThrowsAsync<System.ComponentModel.Win32Exception>(() =>
+            _program.SendAsync(new TestConnectionTaxPayersCommand { SendType = TaxSendType.Direct, MemoryId = "A1B2C3", PrivateKey = "MIIEkey" }));
+        // The other providers are web services: an address that resolves nowhere fails at their sign-in.
+        await Assert.ThrowsAsync<HttpRequestException>(() => _program.SendAsync(new InquiryTaxPayersCommand
+            { SendType = TaxSendType.Taxa, ReferenceNumbers = ["A1:1"], TaxApi = "http://tax-office.invalid", UserName = "user", Password = "pass" }));
+    }
+
+    private record SaleProduct(long Code, string Id);
+
+    private record SaleSetup(DocumentTypeDto DocumentType, long Store, long Unit, SaleProduct Tea, SaleProduct Rice, long Customer);
+
+    /// <summary>A sale document type, a store, two products and a customer, made the way the program makes them.</summary>
+    private async Task<SaleSetup> SaleSetupAsync()
+    {
+        var key = Guid.NewGuid().ToString("N")[..6];
+        var unit = (await _program.SendAsync(new CreateUnitCommand { Name = "Piece " + key, DecimalCount = 0 })).Data;
+        var group = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Goods " + key })).Data;
+        var products = new List<SaleProduct>();
+        foreach (var name in new[] { "Tea", "Rice" })
+            products.Add(new((await _program.SendAsync(new CreateProductCommand { Name = name, Id = name + key, UnitCode = unit, GroupCode = group, TaxTypeCode = 1, CanSale = true, SalePrice = 1000 })).Data, name + key));
+        var store = (await _program.SendAsync(new CreateStoreCommand { Name = "Sales " + key, StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true })).Data;
+        var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale " + key, ParentCode = 1, StateInOut = StateInOut.Out, IsActive = true })).Data;
+        var documentType = (await _program.SendAsync(new GetDocumentTypeQuery { Code = (int)sale })).Data;
+        // The correspondents' form belongs to the General part; its row is written as that form writes it.
+        var customer = 700 + (await _program.QueryAsync<long>("SELECT COUNT(*) FROM TarafH")).Single();
+        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil, IsHaghighi, CodeMelli) VALUES (@Code, N'Ali', N'Karimi', 1, '0012345678')", new { Code = customer });
+        return new SaleSetup(documentType, store, unit, products[0], products[1], customer);
+    }
+
+    /// <summary>A sale as the sale screens send it to the base factor: the document type, products and unit as the program read them.</summary>
+    private CreateFactorCommand Factor(SaleSetup setup, params (SaleProduct Product, decimal Qty, decimal Sum)[] lines) => new()
+    {
+        FiscalYear = Year, Date = _program.LoginInfo!.StartSalMali!.Value.AddDays(40), Time = "10:30:00", DocumentType = setup.DocumentType,
+        Store = new StoreDto { Code = setup.Store }, Correspondent = new CorrespondentDto { Code = setup.Customer },
+        CurrencyType = new CurrencyTypeDto { Code = 1 }, CurrencyRate = 1, SaleSystemCode = (long)ShopSystemType.POS, Summary = "", IsExecuteValtelixRobot = false,
+        Items = lines.Select((x, i) => new FactorItemParamDto
+        {
+            Index = i + 1, UnitCode = setup.Unit, Qty = x.Qty, SumPrice = x.Sum,
+            Product = new FactorItemProductParamDto { Code = x.Product.Code, Id = x.Product.Id, Name = x.Product.Id, CanSale = true, UnitCode = setup.Unit }
+        }).ToList()
+    };
+
+    private short Year => (short)_program.LoginInfo!.CurrentYear;
+
+    [Fact]
+    public async Task Invoices_are_made_through_the_base_factor_and_settled_at_the_shop()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var day = _program.LoginInfo!.StartSalMali!.Value.AddDays(40);
+        var summaryQuery = new GetShopInvoiceSettlementSummaryQuery { SaleSystem = ShopSystemType.POS, FromDate = day, ToDate = day };
+        var before = (await _program.SendAsync(summaryQuery)).Data;
+        var first = await _program.SendAsync(Factor(setup, (setup.Tea, 2, 2400), (setup.Rice, 1, 900)));
+        var second = await _program.SendAsync(Factor(setup, (setup.Rice, 3, 2700)));
+        Assert.NotEqual(first.Data, second.Data);
+
+        await _program.SendAsync(new SettleShopInvoiceCommand { Serial = first.Data, Details = [
+            new ShopInvoiceSettlementItemParamDto { Amount = 1000 },
+            new ShopInvoiceSettlementItemParamDto { Amount = 2300, Type = RENNOTIA.Valtelix.Domain.Enums.Sale.PosInvoiceSettlementType.Pos, TrackingCode = "T1" }] });
+        var settled = (await _program.SendAsync(new GetShopInvoiceSettlementQuery { Serial = first.Data, FiscalYear = Year })).Data.ToList();
+        Assert.Equal(new[] { (1000m, 0, setup.Customer), (2300m, 1, setup.Customer) }, settled.OrderBy(x => x.Amount).Select(x => (x.Amount, x.TrsTypeCode, x.CorrespondentCode)));
+        Assert.Equal(3300m, (await _program.SendAsync(new GetShopInvoicePreSettlementQuery { PreInvoiceSerial = first.Data, PreInvoiceFiscalYear = Year })).Data);
+        // The summary of the day's shop sales grows by the two invoices and what settled them.
+        var after = (await _program.SendAsync(summaryQuery)).Data;
+        Assert.Equal((2, 6000m, 1000m, 2300m, 3300m), (after.InvoiceCount - before.InvoiceCount, after.SumNetPrice - before.SumNetPrice,
+            after.SumCash - before.SumCash, after.SumPos - before.SumPos, after.SumPay - before.SumPay));
+        var backwards = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new GetShopInvoiceSettlementSummaryQuery { FromDate = day, ToDate = day.AddDays(-1) }));
+        Assert.Single(backwards.Errors);
+
+        await _program.SendAsync(new DeleteShopInvoiceSettlementCommand { InvoiceSerial = first.Data, FiscalYear = Year });
+        Assert.Empty((await _program.SendAsync(new GetShopInvoiceSettlementQuery { Serial = first.Data, FiscalYear = Year })).Data);
+
+        // The sale invoice form sends only the product's id, which the base factor doesn't take for a product.
+        var byId = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateInvoiceCommand
+        {
+            DocumentTypeCode = setup.DocumentType.Code, Date = _program.LoginInfo!.StartSalMali!.Value.AddDays(40), Time = "10:30:00", StoreCode = setup.Store,
+            CorrespondentCode = setup.Customer, CurrencyTypeCode = 1, CurrencyRate = 1, Summary = "",
+            Items = [new InvoiceItemParamDto { Index = 1, ProductId = setup.Tea.Id, UnitCode = setup.Unit, Qty = 1, SumPrice = 1200 }]
+        }));
+        Assert.Contains("ردیف 1 شناسه کالا درست وارد نشده است", byId.Message);
+
+        // Instalments are the rows of the invoice's accounting document; this sale type makes none.
+        var noDocument = await _program.SendAsync(new UpdateInstallmentCommand { FactorSerial = second.Data, FiscalYear = Year, Installments = [] });
+        Assert.True(noDocument.Error);
+    }
+
+    [Fact]
+    public async Task Scale_refresh_sends_the_weighed_and_counted_products_and_a_ticket_reads_them_back()
+    {
+        await SignInAsync();
+        var key = Guid.NewGuid().ToString("N")[..6];
+        var unit = (await _program.SendAsync(new CreateUnitCommand { Name = "Gram " + key, DecimalCount = 0 })).Data;
+        var group = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Deli " + key })).Data;
+        async Task<long> Product(string name, BarcodeType type) => (await _program.SendAsync(new CreateProductCommand
+            { Name = name, Id = name + key, UnitCode = unit, GroupCode = group, TaxTypeCode = 1, CanSale = true, BarcodeType = type })).Data;
+        var cheese = await Product("Cheese", BarcodeType.Weight);
+        var eggs = await Product("Eggs", BarcodeType.Numerical);
+        await Product("Tea", BarcodeType.None);
+        var scale = await _program.SendAsync(new CreateScaleCommand { Name = "Deli " + key, Number = 9, Type = 1, Ip = "scale.invalid", WeightFlag = 21, PrintFormat = 2 });
+
+        await _program.SendAsync(new RefreshScaleCommand { Code = scale.Data });
+        var sent = await _program.QueryAsync<(long, int, int)>("SELECT PluNo, BarFlags, PrintFormat FROM SADR_Item WHERE PluNo IN @Codes ORDER BY PluNo", new { Codes = new[] { cheese, eggs } });
+        // Weighed products take the scale's weight flag, counted ones the numeric flag (29 when the scale has none).
+        Assert.Equal(new[] { (cheese, 21, 2), (eggs, 29, 2) }, sent);
+
+        // A ticket the scale printed: its barcode and the lines it weighed.
+        await _program.ExecuteAsync(@"INSERT INTO SADR_Total (TotalID, Totalbarcode) VALUES (1, '2900001');
+INSERT INTO SADR_Detail (TotalID, PluNo, Weight, QTY) VALUES (1, @Cheese, 0.75, 1), (1, @Eggs, 0, 12)", new { Cheese = cheese, Eggs = eggs });
+        var ticket = (await _program.SendAsync(new GetScaleProductByBarcodeQuery { Barcode = "2900001" })).Data;
+        Assert.Equal(new[] { ("Cheese", 0.75m, 1m), ("Eggs", 0m, 12m) }, ticket.OrderBy(x => x.ProductCode).Select(x => (x.ProductName, x.Weight, x.Qty)));
+        Assert.Empty((await _program.SendAsync(new GetScaleProductByBarcodeQuery { Barcode = "2900002" })).Data);
+    }
+
+    [Fact]
+    public async Task Tax_ids_types_and_templates_are_set_on_invoices_until_they_are_sent()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var first = (await _program.SendAsync(Factor(setup, (setup.Tea, 1, 1200)))).Data;
+        var second = (await _program.SendAsync(Factor(setup, (setup.Rice, 1, 900)))).Data;
+        var filter = new { Year, Codes = new[] { first, second } };
+
+        await _program.SendAsync(new UpdateTaxTypeAndTemplateCommand { InvoiceSerials = [first, second], TaxType = 2, TaxTemplate = 7 });
+        Assert.Equal(new[] { (2, 7), (2, 7) }, await _program.QueryAsync<(int, int)>("SELECT CodeTaxType, CodeTaxTmpl FROM Factor WHERE SalMali = @Year AND Code IN @Codes", filter));
+        var noSerials = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new UpdateTaxTypeAndTemplateCommand { InvoiceSerials = [], TaxType = 1, TaxTemplate = 1 }));
+        Assert.Single(noSerials.Errors);
+
+        await _program.SendAsync(new UpdateTaxIdCommand { InvoiceSerial = first, TaxId = "A1B2C3D4E5F6G7", ReferencedTaxId = "R0R0R0R0R0" });
+        await _program.SendAsync(new UpdateTaxIdCommand { InvoiceSerial = second, TaxId = "B1B2C3D4E5F6G7" });
+        await _program.SendAsync(new DeleteTaxIdCommand { InvoiceSerial = first });
+        Assert.Equal(new[] { (first, (string?)null), (second, "B1B2C3D4E5F6G7") },
+            await _program.QueryAsync<(long, string?)>("SELECT Code, TaxId FROM Factor WHERE SalMali = @Year AND Code IN @Codes ORDER BY Code", filter));
+
+        var tooShort = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new UpdateTaxIdCommand { InvoiceSerial = first, TaxId = "A1B2" }));
+        Assert.Single(tooShort.Errors);
+        // Once the tax office has given the invoice its tracking number (as the send job records it), its tax id is the office's.
+        await _program.ExecuteAsync("UPDATE Factor SET TaxReferenceNumber = 'TR1' WHERE SalMali = @Year AND Code = @Code", new { Year, Code = second });
+        var sent = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new UpdateTaxIdCommand { InvoiceSerial = second, TaxId = "C1B2C3D4E5F6G7" }));
+        Assert.Single(sent.Errors);
+    }
+
+    [Fact]
+    public async Task Installments_are_the_dated_debit_rows_of_an_invoices_accounting_document_and_are_replaced()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var invoice = (await _program.SendAsync(Factor(setup, (setup.Tea, 5, 6000)))).Data;
+        // The chart's code lengths, as the login reads them from the coding settings.
+        (_program.LoginInfo!.GroupAccountLength, _program.LoginInfo.LedgerAccountLength, _program.LoginInfo.SubsidiaryAccountLength) = (1, 2, 4);
+        await _program.SendAsync(new CreateGroupAccountCommand { Code = 1, Name = "Assets" });
+        await _program.SendAsync(new CreateLedgerAccountCommand { Code = 11, GroupAccountCode = 1, Name = "Current assets" });
+        await _program.SendAsync(new CreateSubsidiaryAccountCommand { Code = 1103, LedgerAccountCode = 11, Name = "Receivables", DetailAccountGroupCodes = [] });
+        await _program.SendAsync(new CreateGroupAccountCommand { Code = 4, Name = "Income" });
+        await _program.SendAsync(new CreateLedgerAccountCommand { Code = 41, GroupAccountCode = 4, Name = "Sales" });
+        await _program.SendAsync(new CreateSubsidiaryAccountCommand { Code = 4101, LedgerAccountCode = 41, Name = "Sales", DetailAccountGroupCodes = [] });
+        // The sale's accounting document, as the base factor writes it for a sale type that makes one: the customer owes
+        // the sale in two dated instalments; the invoice is given the document's number.
+        static DocumentItemParamDto Row(int index, decimal debit, decimal credit, long account, string? date) => new()
+            { Index = index, Summary = "sale", Debit = debit, Credit = credit, CurrencyTypeCode = 1, TrackingDate = date, Account = new AccountParamDto { SubsidiaryCode = account } };
+        await _program.SendAsync(new CreateDocumentCommand
+        {
+            IssuerSystem = RENNOTIA.Valtelix.Domain.Enums.SystemModule.Sale, State = DocumentState.Temp, Type = AccDocumentType.Normal, FiscalYear = Year,
+            Number = 1, DailyCode = 1, ReferenceCode = 1, Date = _program.LoginInfo!.StartSalMali!.Value.AddDays(40), Summary = "Sale", IssuerUsername = "admin",
+            Items = [Row(1, 2000, 0, 1103, "1403/03/01"), Row(2, 4000, 0, 1103, "1403/04/01"), Row(3, 0, 6000, 4101, null)]
+        });
+        await _program.ExecuteAsync("UPDATE Factor SET CodeHsSanad = 1 WHERE SalMali = @Year AND Code = @Code", new { Year, Code = invoice });
+
+        var installments = (await _program.SendAsync(new GetAllInstallmentQuery { InvoiceSerial = invoice, PageNo = 0 })).Data.Result.OrderBy(x => x.TrackingDateLocal).ToList();
+        Assert.Equal(new[] { ("1403/03/01", 2000m, 2000m), ("1403/04/01", 4000m, 4000m) }, installments.Select(x => (x.TrackingDateLocal, x.Amount, x.RemainedAmount)));
+        Assert.All(installments, x => Assert.Equal(setup.Customer, x.CorrespondentCode));
+        var fromJune = (await _program.SendAsync(new GetAllInstallmentQuery { InvoiceSerial = invoice, FromTrackingDate = "1403/04/01", PageNo = 0 })).Data.Result;
+        Assert.Equal(new[] { 4000m }, fromJune.Select(x => x.Amount));
+
+        // Three instalments take the place of the two; the document's sale row stays.
+        var replaced = await _program.SendAsync(new UpdateInstallmentCommand { FactorSerial = invoice, FiscalYear = Year, Installments = [
+            new InstallmentParamDto { Amount = 1000, DateLocal = "1403/03/01" }, new InstallmentParamDto { Amount = 2000, DateLocal = "1403/04/01" }, new InstallmentParamDto { Amount = 3000, DateLocal = "1403/05/01" }] });
+        Assert.False(replaced.Error, replaced.Message);
+        var after = (await _program.SendAsync(new GetAllInstallmentQuery { InvoiceSerial = invoice, PageNo = 0 })).Data.Result;
+        Assert.Equal(new[] { ("1403/03/01", 1000m), ("1403/04/01", 2000m), ("1403/05/01", 3000m) }, after.OrderBy(x => x.TrackingDateLocal).Select(x => (x.TrackingDateLocal, x.Amount)));
+        var credit = await _program.QueryAsync<decimal>("SELECT SUM(Bastankar) FROM TblDetail WHERE Sanad_No = 1 AND SalMali = @Year", new { Year });
+        Assert.Equal(6000m, credit.Single());
     }
 }
