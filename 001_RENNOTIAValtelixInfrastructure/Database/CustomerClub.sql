@@ -225,6 +225,53 @@ CREATE TABLE Club_SurveyResponseDetail (
    ResponseText NVARCHAR(MAX) NULL
 )
 GO
+-- A survey: its name, period and state; its questions (Club_SurveyQuestion) and its message and notice settings
+-- (Club_SurveySetting) stand under its Id.
+CREATE TABLE Club_SurveyInfo (
+   Id INT IDENTITY(1,1) PRIMARY KEY,
+   SurveyName NVARCHAR(250) NOT NULL,
+   StartDate DATETIME NOT NULL,
+   EndDate DATETIME NOT NULL,
+   IsActive BIT NOT NULL,
+   Description NVARCHAR(MAX) NULL
+)
+GO
+CREATE TABLE Club_SurveyQuestion (
+   Id INT IDENTITY(1,1) PRIMARY KEY,
+   SurveyInfoId INT NOT NULL,
+   QuestionId INT NOT NULL
+)
+GO
+CREATE TABLE Club_SurveySetting (
+   Id INT IDENTITY(1,1) PRIMARY KEY,
+   SurveyInfoId INT NOT NULL,
+   HasWelcomeMessage BIT NOT NULL,
+   HasGoodbyeMessage BIT NOT NULL,
+   TemplateCode BIGINT NULL,
+   WelcomeTemplateCode BIGINT NULL,
+   GoodbyeTemplateCode BIGINT NULL,
+   NotificationTypeId SMALLINT NOT NULL,
+   TriggerId SMALLINT NOT NULL,
+   PeriodId SMALLINT NOT NULL,
+   ReceiverTypeId SMALLINT NOT NULL,
+   NotificationDelay SMALLINT NOT NULL,
+   UserTaskCode BIGINT NULL
+)
+GO
+-- One customer's answering of a survey, after an invoice (SerialFactor, FiscalYear) or on its own; its answers are
+-- Club_SurveyResponseDetail's rows.
+CREATE TABLE Club_SurveyResponse (
+   Id INT IDENTITY(1,1) PRIMARY KEY,
+   UserCode BIGINT NULL,
+   Code_Tarafh BIGINT NULL,
+   SurveyInfoId INT NOT NULL,
+   AnswerDateStart DATETIME NULL,
+   AnswerDateEnd DATETIME NULL,
+   ElapsedTimeSecond BIGINT NULL,
+   SerialFactor BIGINT NULL,
+   FiscalYear SMALLINT NULL
+)
+GO
 USE ValtelixPlusExtDbApp
 GO
 CREATE TABLE Gn_DicTokens (

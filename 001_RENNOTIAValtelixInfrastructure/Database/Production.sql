@@ -129,12 +129,41 @@ CREATE TABLE Tl_SefareshHazineKhadamat (
    Tozihat NVARCHAR(MAX) NULL
 )
 GO
+-- The costs (Badahkar) and services (Bastankar) posted on a document (Code_Factor), as a production card's document
+-- reads them.
+CREATE TABLE Hazineh_Khadamat (
+   Code BIGINT IDENTITY(1,1) PRIMARY KEY,
+   Code_Factor BIGINT NOT NULL,
+   Badahkar DECIMAL(28, 6) NULL,
+   Bastankar DECIMAL(28, 6) NULL
+)
+GO
 CREATE TABLE Tl_RizSanadTolid (
    CodeTolid BIGINT NOT NULL,
    CodeAn_Sanad BIGINT NOT NULL,
    SalMaliSanad SMALLINT NOT NULL,
    CodeType TINYINT NOT NULL
 )
+GO
+-- The lines of the warehouse documents made for each production order, with the order's part in them: STATE 0 for the
+-- production announcement (CodeType 0), -1 for the supplies used (CodeType 1) and 1 for the wastes (CodeType 2).
+CREATE VIEW V_Tl_SefareshFull
+AS
+SELECT
+   CodeSefaresh = Tl.CodeTolid,
+   CodeType = Tl.CodeType,
+   STATE = CASE Tl.CodeType WHEN 0 THEN 0 WHEN 1 THEN -1 WHEN 2 THEN 1 END,
+   Rz_Code = R.Code,
+   Rz_Factor_No = R.Factor_No,
+   Rz_SalMali = R.SalMali,
+   Rz_Code_kala = R.Code_kala,
+   Rz_Code_Unit = R.Code_Unit,
+   Rz_Qty = R.Qty,
+   Rz_SumMablagh = R.SumMablagh,
+   Rz_GeymatTamamShodeh = R.GeymatTamamShodeh,
+   Rz_Qty_Fi_In = ISNULL(R.SumMablagh, 0)
+FROM Tl_RizSanadTolid Tl
+INNER JOIN RizFactor R ON R.Factor_No = Tl.CodeAn_Sanad AND R.SalMali = Tl.SalMaliSanad
 GO
 -- Average unit price (base currency) of the product's incoming stock lines in the unit and fiscal year given: the lines of
 -- documents that are not cancelled and whose type brings stock in. A property code of 0 stands for no property. 0 when none.

@@ -208,6 +208,18 @@ CREATE TABLE Sl_PayInfo (
 )
 GO
 -- Invoice lines with their header and correspondent, as the courier lists read them.
+-- A discount list of the Sale module: its period, state, priority and the price-list types it holds (their codes in one
+-- text); its products are Sl_KalaList's rows. The menu's prices read the lists in force.
+CREATE TABLE Sl_TakhfifList (
+   Code INT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NULL,
+   IsActive BIT NULL,
+   PriceListType NVARCHAR(200) NULL,
+   AzDateM DATETIME NULL,
+   TaDateM DATETIME NULL,
+   Priority INT NULL
+)
+GO
 CREATE VIEW Full_Factor_RizFactor
 AS
 SELECT

@@ -1,4 +1,9 @@
+using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Campaign;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Group;
+using RENNOTIA.Valtelix.Domain.Enums.General;
+using RENNOTIA.Valtelix.Application.Features.General.UserTask.Queries;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Commands;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Queries;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
 using RENNOTIA.Valtelix.Application.DTOs.Translate;
 using RENNOTIA.Valtelix.Application.Enums;
@@ -184,6 +189,12 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         Assert.False(cost.Error, cost.Message);
         Assert.Equal(70, Assert.Single((await _program.SendAsync(new GetAllOrderCostQuery { OrderSerial = serial })).Data.Result).Amount);
 
+        // The year's orders list their costs; with no warehouse document yet, no prime cost.
+        var orders = (await _program.SendAsync(new GetAllOrderQuery { PageNo = -1 })).Data.Result.ToList();
+        var cakes = orders.Single(x => x.Serial == serial);
+        Assert.Equal((70m, 0m), (cakes.SumCost, cakes.PrimeCost));
+        Assert.Contains(orders, x => x.Name == "Flour");
+
         // An order with costs is not deleted; once they are gone it is.
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteOrderCommand { Serial = serial }));
         await _program.SendAsync(new DeleteOrderCostCommand { OrderSerial = serial, Code = cost.Data });
@@ -283,20 +294,71 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh
         Assert.Equal(RatingType.choice_question, read.Rating);
         Assert.Equal(new[] { "Weekly", "Monthly" }, read.Options.OrderBy(x => x.OrderNo).Select(x => x.Text).ToArray());
         var all = (await _program.SendAsync(new GetAllQuestionsDataQuery { PageNo = -1 })).Data.Result;
-        Assert.Equal(new[] { "Service", "Visit" }, all.Select(x => x.QuestionTitle).ToArray());
+        Assert.Equal(new[] { "Service", "Visit" }, all.Where(x => x.Id == stars.Data || x.Id == choice.Data).Select(x => x.QuestionTitle).OrderBy(x => x).ToArray());
 
         // The validator: a question with no title is refused.
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateQuestionCommand { Data = new QuestionDto { QuestionTitle = "", QuestionText = "x", Rating = RatingType.stars_5 } }));
     }
 
     [Fact]
-    public async Task Campaigns_are_listed_and_one_without_discounts_or_notice_is_refused()
+    public async Task Campaigns_are_made_with_their_discounts_and_notice_task_and_read_back()
     {
         await SignInWithProductsAsync();
-        // Making a campaign makes its notice's user task (the General module's); here the list and the validator run.
-        Assert.Empty((await _program.SendAsync(new GetAllCampaignQuery { PageNo = -1 })).Data.Result);
-        var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCampaignCommand { Name = "Spring", StartDate = new DateTime(2024, 4, 1), StartTime = "08:00", EndDate = new DateTime(2024, 5, 1) }));
+        var notice = new CampaignNotificationParamDto { TemplateCode = 4, Offset = 2, OffsetType = UserTaskTimeType.Hour };
+        var spring = await _program.SendAsync(new CreateCampaignCommand
+        {
+            Name = "Spring", StartDate = new DateTime(2024, 4, 1), StartTime = "10:30", EndDate = new DateTime(2024, 5, 1), IsActive = true, Notification = notice,
+            Discounts = [new CampaignDiscountParamDto { MinPurchaseAmount = 1000, Amount = 10, IsPercent = true, MaxAmount = 500, Targets = [new CampaignTargetParamDto { Code = 101 }, new CampaignTargetParamDto { Code = 102 }] }]
+        });
+        var summer = await _program.SendAsync(new CreateCampaignCommand
+        {
+            Name = "Summer", StartDate = new DateTime(2024, 6, 1), StartTime = "08:00", EndDate = new DateTime(2024, 7, 1), IsActive = true, Notification = notice,
+            Discounts = [new CampaignDiscountParamDto { MinPurchaseAmount = 0, Amount = 200 }]
+        });
+        Assert.NotEqual(spring.Data, summer.Data);
+        var all = (await _program.SendAsync(new GetAllCampaignQuery { PageNo = -1 })).Data.Result;
+        Assert.Equal(new[] { "Spring", "Summer" }, all.Select(x => x.Name).OrderBy(x => x).ToArray());
+
+        var read = (await _program.SendAsync(new GetCampaignByIdentityQuery { Id = spring.Data })).Data;
+        var discount = Assert.Single(read.Discounts!);
+        Assert.Equal((10m, true), (discount.Amount, discount.IsPercent));
+        Assert.Equal(new long[] { 101, 102 }, discount.Targets!.Select(x => x.Code).OrderBy(x => x).ToArray());
+        // The notice is a user task due two hours before the campaign starts.
+        var task = (await _program.SendAsync(new GetUserTaskQuery { Code = read.TaskCode })).Data;
+        Assert.Equal(("Spring", 4L), (task.Name, task.SmsTemplateCode));
+        Assert.Contains("08:30", task.FromDateTimeLocal);
+
+        var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCampaignCommand { Name = "Autumn", StartDate = new DateTime(2024, 9, 1), StartTime = "08:00", EndDate = new DateTime(2024, 10, 1) }));
         Assert.Contains("تنظیمات مربوط به تخفیف وارد نشده", string.Join(" ", refused.Errors.Select(x => x.ErrorMessage)));
         Assert.Contains("تنظیمات مربوط به اطلاع رسانی وارد نشده", string.Join(" ", refused.Errors.Select(x => x.ErrorMessage)));
+    }
+
+    [Fact]
+    public async Task Surveys_are_made_with_their_questions_and_a_reminder_task_only_with_a_template()
+    {
+        await SignInWithProductsAsync();
+        var first = await _program.SendAsync(new CreateQuestionCommand { Data = new QuestionDto { QuestionTitle = "Food", QuestionText = "Food?", Rating = RatingType.stars_5 } });
+        var second = await _program.SendAsync(new CreateQuestionCommand { Data = new QuestionDto { QuestionTitle = "Staff", QuestionText = "Staff?", Rating = RatingType.stars_5 } });
+        var withTemplate = await _program.SendAsync(new CreateSurveyInfoCommand
+        {
+            Data = new SurveyInfoDto
+            {
+                SurveyName = "After dinner", StartDate = new DateTime(2024, 4, 1), EndDate = new DateTime(2024, 6, 1), Description = "",
+                Questions = [new SurveyQuestionDto { QuestionId = first.Data }, new SurveyQuestionDto { QuestionId = second.Data }],
+                Settings = new SurveySettingDto { TemplateCode = 5, NotificationTypeId = 1, PeriodId = 3, NotificationDelay = 1 }
+            }
+        });
+        var plain = await _program.SendAsync(new CreateSurveyInfoCommand
+        {
+            Data = new SurveyInfoDto { SurveyName = "Walk-in", StartDate = new DateTime(2024, 4, 1), EndDate = new DateTime(2024, 6, 1), Description = "", Questions = [new SurveyQuestionDto { QuestionId = second.Data }] }
+        });
+        Assert.NotEqual(withTemplate.Data, plain.Data);
+
+        var read = (await _program.SendAsync(new GetAllSurveyDataQuery { Id = withTemplate.Data })).Data;
+        Assert.Equal("After dinner", read.Survey.SurveyName);
+        Assert.Equal(new[] { "Food", "Staff" }, read.SelectedSurveyQuestion.Select(x => x.QuestionTitle).OrderBy(x => x).ToArray());
+        Assert.NotNull(read.SurveySetting.UserTaskCode);
+        Assert.Null((await _program.SendAsync(new GetAllSurveyDataQuery { Id = plain.Data })).Data.SurveySetting.UserTaskCode);
+        Assert.Equal(new[] { "After dinner" }, (await _program.QueryAsync<string>("SELECT Name FROM Gn_TaskList WHERE Name IN ('After dinner', 'Walk-in')")).ToArray());
     }
 }

@@ -20,6 +20,8 @@ using RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.PointOfSale.Commands;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.PointOfSale.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;
+using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -120,6 +122,13 @@ INSERT INTO Sl_PriceList (CodeKala, CodeUnit, Price0) VALUES (101, 1, 50000), (1
         var category = (await _program.SendAsync(new GetMenuCategoryQuery { Code = starters })).Data;
         Assert.Equal(new decimal?[] { 50000m, 70000m }, category.Products.OrderBy(x => x.Code).Select(x => x.Price));
 
+        // The menu's products are priced under the first sale document type, made as the WareHouse module makes it.
+        await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Restaurant sale", ParentCode = 1, StateInOut = StateInOut.Out, IsDocumentable = true, IsInventoryEffectable = true, IsActive = true });
+        var products = (await _program.SendAsync(new GetMenuProductsQuery { Code = (short)lunch })).Data.OrderBy(x => x.Code).ToList();
+        Assert.Equal(new long[] { 101, 102 }, products.Select(x => x.Code));
+        Assert.Equal(new decimal[] { 50000m, 70000m }, products.Select(x => x.Price));
+        Assert.All(products, x => Assert.Equal("Starters", x.CategoryName));
+
         // A category with products, and a menu with categories, stay.
         var full = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteMenuCategoryCommand { Code = starters }));
         Assert.Contains("محصول وجود دارد", full.Message);
@@ -210,6 +219,20 @@ INSERT INTO Sl_PriceList (CodeKala, CodeUnit, Price0) VALUES (101, 1, 50000), (1
         Assert.All(months, x => Assert.Equal(0, x.AvgMinutes));
         var days = (await _program.SendAsync(new GetAverageTableTimeDashboardQuery { Type = OrderingTimeType.Weekly })).Data!;
         Assert.Equal(new[] { "1", "2", "3", "4", "5", "6", "7" }, days.Select(x => x.Code));
+    }
+
+    [Fact]
+    public async Task Making_or_updating_an_order_stops_at_the_licence_lock_check()
+    {
+        await SignInAsync();
+        // The sale models a user may order under come from the licence lock; this login has no lock serial, and the
+        // lock check refuses it before any order or invoice is made.
+        var item = new OrderingItemParamDto { ProductCode = 101, Qty = 1, SumPrice = 50000 };
+        var create = await Assert.ThrowsAsync<ArgumentNullException>(() => _program.SendAsync(new CreateOrderingCommand { Type = OrderingType.Hall, SaleModelCode = 2, Items = [item], HallOrdering = new HallOrderingParamDto { TableCode = 1, GuestCount = 2 } }));
+        Assert.Contains("GetLockDetailsQuery", create.StackTrace);
+        var update = await Assert.ThrowsAsync<ArgumentNullException>(() => _program.SendAsync(new UpdateOrderingCommand { Type = OrderingType.Hall, Items = [item] }));
+        Assert.Contains("GetLockDetailsQuery", update.StackTrace);
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Factor"));
     }
 
     [Fact]
