@@ -21,6 +21,9 @@ using RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.PointOfSale.Commands;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.PointOfSale.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.ProductGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Unit.Commands;
 using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
 using Xunit;
 
@@ -99,17 +102,19 @@ public class RestaurantModuleTests : IClassFixture<StandInProgram>
     public async Task Menus_hold_categories_that_hold_priced_products()
     {
         await SignInAsync();
-        await _program.ExecuteAsync(@"INSERT INTO Sl_PriceListType (Code, Name) VALUES (0, N'Base');
-INSERT INTO Kala_Unit (Code, Name) VALUES (1, N'Plate');
-INSERT INTO Kala (Code, Shenaseh, Name, Unit) VALUES (101, 'K101', N'Soup', 1), (102, 'K102', N'Salad', 1);
-INSERT INTO Sl_PriceList (CodeKala, CodeUnit, Price0) VALUES (101, 1, 50000), (102, 1, 70000);");
+        await _program.ExecuteAsync("INSERT INTO Sl_PriceListType (Code, Name) VALUES (0, N'Base')");
+        // The dishes are the WareHouse module's products, priced on the base price list as they are made.
+        var plate = (await _program.SendAsync(new CreateUnitCommand { Name = "Plate", DecimalCount = 0 })).Data;
+        var dishes = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Dishes" })).Data;
+        var soup = (await _program.SendAsync(new CreateProductCommand { Name = "Soup", Id = "K101", UnitCode = plate, GroupCode = dishes, TaxTypeCode = 1, CanSale = true, SalePrice = 50000 })).Data;
+        var salad = (await _program.SendAsync(new CreateProductCommand { Name = "Salad", Id = "K102", UnitCode = plate, GroupCode = dishes, TaxTypeCode = 1, CanSale = true, SalePrice = 70000 })).Data;
 
         var starters = (await _program.SendAsync(new CreateMenuCategoryCommand { Name = "Starters", IsActive = true })).Data;
         var drinks = (await _program.SendAsync(new CreateMenuCategoryCommand { Name = "Drinks", IsActive = true })).Data;
         await _program.SendAsync(new AddProductToMenuCategoryCommand
         {
             Code = starters,
-            Products = [new MenuCategoryProductParamDto { Code = 101 }, new MenuCategoryProductParamDto { Code = 102 }]
+            Products = [new MenuCategoryProductParamDto { Code = soup }, new MenuCategoryProductParamDto { Code = salad }]
         });
         var lunch = (await _program.SendAsync(new CreateMenuCommand { Name = "Lunch", PriceListTypeCode = 0, IsActive = true })).Data;
         await _program.SendAsync(new AddCategoryToMenuCommand { Code = lunch, CategoriesCode = [starters, drinks] });
@@ -125,7 +130,7 @@ INSERT INTO Sl_PriceList (CodeKala, CodeUnit, Price0) VALUES (101, 1, 50000), (1
         // The menu's products are priced under the first sale document type, made as the WareHouse module makes it.
         await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Restaurant sale", ParentCode = 1, StateInOut = StateInOut.Out, IsDocumentable = true, IsInventoryEffectable = true, IsActive = true });
         var products = (await _program.SendAsync(new GetMenuProductsQuery { Code = (short)lunch })).Data.OrderBy(x => x.Code).ToList();
-        Assert.Equal(new long[] { 101, 102 }, products.Select(x => x.Code));
+        Assert.Equal(new[] { soup, salad }, products.Select(x => x.Code));
         Assert.Equal(new decimal[] { 50000m, 70000m }, products.Select(x => x.Price));
         Assert.All(products, x => Assert.Equal("Starters", x.CategoryName));
 
