@@ -32,6 +32,9 @@ using RENNOTIA.Valtelix.Application.Features.Production.Order.Commands;
 using RENNOTIA.Valtelix.Application.Features.Production.Order.Queries;
 using RENNOTIA.Valtelix.Application.Features.Production.Request.Commands;
 using RENNOTIA.Valtelix.Application.Features.Production.Request.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;
+using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -122,10 +125,10 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
         await SignInWithProductsAsync();
         // Purchases (model 2, stock in) of flour: 10 for 1000, then 10 for 3000; of sugar: 5 for 500,
         // then 5 for 1000 on a cancelled document. The warehouse documents are the WareHouse module's.
-        await _program.ExecuteAsync(@"INSERT INTO FactorTypes (Code, Name, CodeMoadel, NoeeGardesh, StateMojodi) VALUES (2, N'Purchase', 2, 1, 1);
-INSERT INTO Factor (Code, SalMali, State, DateM, IsEbtal) VALUES (1, 1403, 2, '2024-04-01', 0), (2, 1403, 2, '2024-05-01', 0), (3, 1403, 2, '2024-06-01', 1);
+        var purchase = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Purchase", ParentCode = 2, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
+        await _program.ExecuteAsync(@"INSERT INTO Factor (Code, SalMali, State, DateM, IsEbtal) VALUES (1, 1403, @Purchase, '2024-04-01', 0), (2, 1403, @Purchase, '2024-05-01', 0), (3, 1403, @Purchase, '2024-06-01', 1);
 INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty, SumMablagh) VALUES
- (1, 1403, 102, 1, 1, 10, 1000), (2, 1403, 102, 1, 1, 10, 3000), (1, 1403, 103, 1, 1, 5, 500), (3, 1403, 103, 1, 1, 5, 1000);");
+ (1, 1403, 102, 1, 1, 10, 1000), (2, 1403, 102, 1, 1, 10, 3000), (1, 1403, 103, 1, 1, 5, 500), (3, 1403, 103, 1, 1, 5, 1000);", new { Purchase = purchase });
         var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Bread", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
         await _program.SendAsync(new SaveFormulaSupplyListCommand
         {
@@ -142,11 +145,10 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         Assert.Equal(new decimal[] { 200, 300, 100 }, supplies.Select(x => x.Price).ToArray());
         Assert.Equal(new decimal[] { 6, 3, 3 }, supplies.Select(x => x.Qty).ToArray());
         Assert.Equal(new decimal[] { 1200, 900, 300 }, supplies.Select(x => x.SumPrice).ToArray());
-        Assert.Equal(1, (await _program.SendAsync(new GetMaxForecastCodeQuery())).Data);
     }
 
     [Fact]
-    public async Task A_forecast_is_refused_while_no_supply_document_type_is_set_and_nothing_of_it_stays()
+    public async Task A_forecast_is_refused_while_no_supply_document_type_is_set_then_makes_its_documents()
     {
         await SignInWithProductsAsync();
         var request = await _program.SendAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 10, Summary = "", TrackingCode = "" });
@@ -166,6 +168,26 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         // The validator: no quantity is refused.
         forecast.Qty = 0;
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(forecast));
+
+        // With the production settings' document types (made as the WareHouse module makes them), the forecast makes
+        // its supplies' document and its production announcement, and keeps their serials.
+        var supplyType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Used in production", ParentCode = 14, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
+        var productionType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Produced", ParentCode = 11, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
+        await _program.SendAsync(new SetProductionKeyValueCommand { ForecastSupplyDocumentTypeCode = supplyType, ForecastProductionDocumentTypeCode = productionType });
+        formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Pie 2", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "2", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 1.5m, StoreCode = 1, Summary = "", Price = "10" } } });
+        forecast.FormulaSerial = formula.Data;
+        forecast.Qty = 2;
+        var made = await _program.SendAsync(forecast);
+        var card = (await _program.SendAsync(new GetForecastQuery { Code = made.Data })).Data;
+        Assert.Equal((101L, 2m), (card.ProductCode, card.Qty));
+        Assert.NotNull(card.SuppliesDocumentSerial);
+        Assert.NotNull(card.ProductionDocumentSerial);
+        Assert.Null(card.WastesDocumentSerial);
+        Assert.Equal(made.Data + 1, (await _program.SendAsync(new GetMaxForecastCodeQuery())).Data);
+        var lines = (await _program.QueryAsync<(long Product, decimal Qty)>("SELECT Code_kala, Qty FROM RizFactor WHERE Factor_No IN (@Supplies, @Production) ORDER BY Code_kala",
+            new { Supplies = card.SuppliesDocumentSerial, Production = card.ProductionDocumentSerial })).ToList();
+        Assert.Equal(new[] { (101L, 2m), (102L, 3m) }, lines);
     }
 
     [Fact]
@@ -257,10 +279,10 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         Assert.Equal(new[] { "Bronze", "Gold" }, groups.Select(x => x.GroupName).ToArray());
 
         // Two customers' sale invoices (the Sale module's documents): 300 and 1200.
+        var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale", ParentCode = 1, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
         await _program.ExecuteAsync(@"INSERT INTO TarafH (Code, Name, Famil) VALUES (11, N'Ali', N'A'), (12, N'Sara', N'S');
-INSERT INTO FactorTypes (Code, Name, CodeMoadel, NoeeGardesh, StateMojodi) VALUES (1, N'Sale', 1, -1, 1);
-INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (11, 1403, 1, 11, '2024-04-01', 0), (12, 1403, 1, 12, '2024-04-02', 0);
-INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (11, 1403, 101, 1, 1, 300), (12, 1403, 101, 1, 4, 1200);");
+INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (11, 1403, @Sale, 11, '2024-04-01', 0), (12, 1403, @Sale, 12, '2024-04-02', 0);
+INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (11, 1403, 101, 1, 1, 300), (12, 1403, 101, 1, 4, 1200);", new { Sale = sale });
         async Task<Dictionary<long, int>> MembersAsync() => (await _program.QueryAsync<(long UserCode, int ClubGroupId)>(
             "SELECT UserCode, ClubGroupId FROM Club_CustomerGroupHistory WHERE EndDate IS NULL")).ToDictionary(x => x.UserCode, x => x.ClubGroupId);
 
@@ -268,7 +290,7 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh
         Assert.Equal(new Dictionary<long, int> { [11] = bronze.Data, [12] = gold.Data }, await MembersAsync());
 
         // Ranked on April 1st alone, Sara has bought nothing: she keeps Gold; Ali reaches Gold.
-        await _program.ExecuteAsync("INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (13, 1403, 1, 11, '2024-04-01', 0); INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (13, 1403, 101, 1, 3, 900)");
+        await _program.ExecuteAsync("INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (13, 1403, @Sale, 11, '2024-04-01', 0); INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (13, 1403, 101, 1, 3, 900)", new { Sale = sale });
         await Task.Delay(20);
         await _program.SendAsync(new UpdateClubGroupStatusBaseOnFactorCommand { ToDate = new DateTime(2024, 4, 1, 23, 59, 59) });
         Assert.Equal(new Dictionary<long, int> { [11] = gold.Data, [12] = gold.Data }, await MembersAsync());
