@@ -24,6 +24,7 @@ using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.ProductGroup.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Unit.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
 using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
 using Xunit;
 
@@ -133,6 +134,13 @@ public class RestaurantModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(new[] { soup, salad }, products.Select(x => x.Code));
         Assert.Equal(new decimal[] { 50000m, 70000m }, products.Select(x => x.Price));
         Assert.All(products, x => Assert.Equal("Starters", x.CategoryName));
+
+        // With no menu named, every active menu's products are listed, and the service charge's product after them.
+        var service = (await _program.SendAsync(new CreateProductCommand { Name = "Service", Id = "K900", UnitCode = plate, GroupCode = dishes, TaxTypeCode = 1, CanSale = true })).Data;
+        await _program.SendAsync(new SetMelroriaServiceCostKeyValueCommand { ProductCode = service, Amount = 10, IsPercent = true, SaleModelCodes = "2" });
+        var all = (await _program.SendAsync(new GetMenuProductsQuery())).Data.ToList();
+        Assert.Equal(service, all.Last().Code);
+        Assert.Equal(new[] { soup, salad }, all.SkipLast(1).Select(x => x.Code).OrderBy(x => x));
 
         // A category with products, and a menu with categories, stay.
         var full = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteMenuCategoryCommand { Code = starters }));
