@@ -4,6 +4,7 @@ using RENNOTIA.Valtelix.Domain.Enums.General;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Queries;
 using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Commands;
 using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Queries;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyUserResponse.Commands;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
 using RENNOTIA.Valtelix.Application.DTOs.Translate;
 using RENNOTIA.Valtelix.Application.Enums;
@@ -382,5 +383,19 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh
         Assert.NotNull(read.SurveySetting.UserTaskCode);
         Assert.Null((await _program.SendAsync(new GetAllSurveyDataQuery { Id = plain.Data })).Data.SurveySetting.UserTaskCode);
         Assert.Equal(new[] { "After dinner" }, (await _program.QueryAsync<string>("SELECT Name FROM Gn_TaskList WHERE Name IN ('After dinner', 'Walk-in')")).ToArray());
+
+        // Three customers rate the food: 5, 5 and 3 stars; the result gives each rating's share.
+        foreach (var (customer, stars) in new[] { (11L, (byte)5), (12L, (byte)5), (13L, (byte)3) })
+            await _program.SendAsync(new CreateSurveyResponseCommand
+            {
+                Data = new SurveyResponseDto
+                {
+                    Code_Tarafh = customer, SurveyInfoId = withTemplate.Data, AnswerDateStart = new DateTime(2024, 4, 2), AnswerDateEnd = new DateTime(2024, 4, 2),
+                    Response_Detail = [new SurveyResponseDetailDto { QuestionId = first.Data, RatingValue = stars }]
+                }
+            });
+        var result = (await _program.SendAsync(new GetSurveyResultByQuestionIdQuery { SurveyInfoId = withTemplate.Data, QuestionId = first.Data })).Data;
+        Assert.Equal(new[] { "3", "5" }, result.OptionText.ToArray());
+        Assert.Equal(new[] { 33.33m, 66.67m }, result.OptionPercent.ToArray());
     }
 }
