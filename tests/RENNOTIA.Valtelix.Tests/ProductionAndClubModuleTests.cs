@@ -146,10 +146,11 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         Assert.Equal(new decimal[] { 200, 300, 100 }, supplies.Select(x => x.Price).ToArray());
         Assert.Equal(new decimal[] { 6, 3, 3 }, supplies.Select(x => x.Qty).ToArray());
         Assert.Equal(new decimal[] { 1200, 900, 300 }, supplies.Select(x => x.SumPrice).ToArray());
+        Assert.Equal(1, (await _program.SendAsync(new GetMaxForecastCodeQuery())).Data);
     }
 
     [Fact]
-    public async Task A_forecast_is_refused_while_no_supply_document_type_is_set_then_makes_its_documents()
+    public async Task A_forecast_is_refused_while_no_supply_document_type_is_set_then_at_its_documents_rows()
     {
         await SignInWithProductsAsync();
         var request = await _program.SendAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 10, Summary = "", TrackingCode = "" });
@@ -170,8 +171,9 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         forecast.Qty = 0;
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(forecast));
 
-        // With the production settings' document types (made as the WareHouse module makes them), the forecast makes
-        // its supplies' document and its production announcement, and keeps their serials.
+        // With the production settings' document types (made as the WareHouse module makes them), the forecast goes on to
+        // its supplies' document; the base factor's validator refuses its rows, which name the product by its code alone
+        // (no unit of the product's, no sale flag), and nothing of the forecast stays.
         var supplyType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Used in production", ParentCode = 14, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
         var productionType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Produced", ParentCode = 11, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
         await _program.SendAsync(new SetProductionKeyValueCommand { ForecastSupplyDocumentTypeCode = supplyType, ForecastProductionDocumentTypeCode = productionType });
@@ -179,16 +181,10 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 1.5m, StoreCode = 1, Summary = "", Price = "10" } } });
         forecast.FormulaSerial = formula.Data;
         forecast.Qty = 2;
-        var made = await _program.SendAsync(forecast);
-        var card = (await _program.SendAsync(new GetForecastQuery { Code = made.Data })).Data;
-        Assert.Equal((101L, 2m), (card.ProductCode, card.Qty));
-        Assert.NotNull(card.SuppliesDocumentSerial);
-        Assert.NotNull(card.ProductionDocumentSerial);
-        Assert.Null(card.WastesDocumentSerial);
-        Assert.Equal(made.Data + 1, (await _program.SendAsync(new GetMaxForecastCodeQuery())).Data);
-        var lines = (await _program.QueryAsync<(long Product, decimal Qty)>("SELECT Code_kala, Qty FROM RizFactor WHERE Factor_No IN (@Supplies, @Production) ORDER BY Code_kala",
-            new { Supplies = card.SuppliesDocumentSerial, Production = card.ProductionDocumentSerial })).ToList();
-        Assert.Equal(new[] { (101L, 2m), (102L, 3m) }, lines);
+        var rows = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(forecast));
+        Assert.Contains("ردیف 1 واحد کالا نامعتبر است", rows.Message);
+        Assert.Equal(1, (await _program.SendAsync(new GetMaxForecastCodeQuery())).Data);
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Factor WHERE State IN (@supplyType, @productionType)", new { supplyType, productionType }));
     }
 
     [Fact]

@@ -180,7 +180,7 @@ public class FactorValidator : AbstractValidator<FactorParamDto>
                 // TrackingState is a comma-separated list of codes. Codes "1" to "5" are tested
                 // further down.
                 var stateList = item.Product.TrackingState.ToStringEmpty().Split(",").ToList();
-                SecondaryUnitDto? productUnit = command.SecondaryUnits.FirstOrDefault(x => x.ProductCode == item.Product.Code && x.Code == item.UnitCode);
+                SecondaryUnitDto? productUnit = command.SecondaryUnits?.FirstOrDefault(x => x.ProductCode == item.Product.Code && x.Code == item.UnitCode);
                 // The row's own store wins. The header store is used only when its code is
                 // positive.
                 long? storeCode = item.StoreCode ?? (command.Store?.Code > 0 ? command.Store.Code : null);
