@@ -7,6 +7,7 @@ using RENNOTIA.Valtelix.Application.Features.WareHouse.Store.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Unit.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Unit.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocument.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocument.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;
@@ -26,6 +27,14 @@ using RENNOTIA.Valtelix.Application.Features.WareHouse.ManualRial.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Inventory.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Rial.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocumentItem.Queries;
+using RENNOTIA.Valtelix.Application.DTOs.Base.Factor;
+using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
+using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocumentItem;
+using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
+using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -272,5 +281,268 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         await _program.SendAsync(new DeleteUnitCommand { Code = spare });
         Assert.Equal(new[] { "Honey" }, (await _program.SendAsync(new GetAllProductQuery { GroupCode = group })).Data.Result.Select(x => x.Name));
         Assert.Null((await _program.SendAsync(new GetUnitQuery { Code = spare })).Data);
+    }
+
+    [Fact]
+    public async Task Warehouse_documents_are_made_in_and_out_and_read_back()
+    {
+        await SignInAsync();
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "PFLOUR");
+        var first = await stock.MakeAsync(stock.Receipt, new DateTime(2024, 5, 1), 10, 1000);
+        var second = await stock.MakeAsync(stock.Receipt, new DateTime(2024, 5, 2), 5, 600);
+        var issue = await stock.MakeAsync(stock.Issue, new DateTime(2024, 5, 3), 4, 800);
+        Assert.Equal(3, new[] { first, second, issue }.Distinct().Count());
+
+        var received = (await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, DocumentTypeCode = stock.Receipt })).Data.Result.OrderBy(x => x.DocumentSerial).ToList();
+        Assert.Equal(new[] { 10m, 5m }, received.Select(x => x.Qty));
+        Assert.Equal(new[] { 100m, 120m }, received.Select(x => x.Price));
+        Assert.Equal(new long[] { 1, 2 }, received.Select(x => x.DocumentNumber));
+        var inventory = (await _program.SendAsync(new GetInventoryQuery { StoreCode = stock.Store, ToDate = new DateTime(2024, 5, 31), ProductIds = new[] { "PFLOUR" } })).Data.Single();
+        Assert.Equal(11m, inventory.Inventory);
+
+        // Taking out more than the store holds on that date is refused, and nothing is written.
+        var error = await Assert.ThrowsAsync<ValidationException>(() => stock.MakeAsync(stock.Issue, new DateTime(2024, 5, 4), 12, 800));
+        Assert.Contains("کافی نمی باشد", error.Message);
+        Assert.Single((await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, DocumentTypeCode = stock.Issue })).Data.Result);
+    }
+
+    [Fact]
+    public async Task Documents_are_renumbered_by_date_then_cancelled_or_deleted()
+    {
+        await SignInAsync();
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "PSOAP");
+        var later = await stock.MakeAsync(stock.Receipt, new DateTime(2024, 8, 5), 3, 300);
+        var earlier = await stock.MakeAsync(stock.Receipt, new DateTime(2024, 8, 1), 7, 700);
+        async Task<Dictionary<long, long>> NumbersAsync() =>
+            (await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, DocumentTypeCode = stock.Receipt })).Data.Result.ToDictionary(x => x.DocumentSerial, x => x.DocumentNumber);
+        Assert.Equal(new Dictionary<long, long> { [later] = 1, [earlier] = 2 }, await NumbersAsync());
+
+        // The preview and the renumbering number the documents from 100 in date order.
+        var preview = (await _program.SendAsync(new GetSortedWareHouseDocumentQuery { StartNumber = 100, FromDate = new DateTime(2024, 8, 1), DocumentTypeCodes = new[] { stock.Receipt } })).Data.Result;
+        Assert.Equal(new Dictionary<long, long> { [earlier] = 100, [later] = 101 }, preview.ToDictionary(x => x.Serial, x => x.NewNumber));
+        await _program.SendAsync(new SortWareHouseDocumentCommand { StartNumber = 100, FromDate = new DateTime(2024, 8, 1), DocumentTypeCodes = new[] { stock.Receipt } });
+        Assert.Equal(new Dictionary<long, long> { [earlier] = 100, [later] = 101 }, await NumbersAsync());
+
+        // A cancelled document stays but moves no stock; a deleted one goes.
+        await _program.SendAsync(new CancelWareHouseDocumentCommand { Serials = new[] { later }, FiscalYear = 1403 });
+        var inventory = (await _program.SendAsync(new GetInventoryQuery { StoreCode = stock.Store, ToDate = new DateTime(2024, 8, 31), ProductIds = new[] { "PSOAP" } })).Data.Single();
+        Assert.Equal(7m, inventory.Inventory);
+        await _program.SendAsync(new DeleteWareHouseDocumentCommand { Serials = new[] { earlier } });
+        Assert.Equal(new[] { later }, (await NumbersAsync()).Keys);
+
+        var error = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteWareHouseDocumentCommand { Serials = new[] { 9999L } }));
+        Assert.Contains("سریال شماره 9999 وجود ندارد", error.Message);
+    }
+
+    [Fact]
+    public async Task A_transfer_out_makes_its_receipt_in_the_other_store_and_goes_with_it()
+    {
+        await SignInAsync();
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "PRICE2");
+        var other = (await _program.SendAsync(new CreateStoreCommand { Name = "Other PRICE2", StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true })).Data;
+        var transfer = (int)(await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Transfer PRICE2", ParentCode = 14, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarSanadMoadelEnteghalAnbar", Value = stock.Receipt.ToString() });
+        await stock.MakeAsync(stock.Receipt, new DateTime(2024, 9, 1), 10, 1000);
+
+        // A transfer names the store it goes to.
+        var error = await Assert.ThrowsAsync<ValidationException>(() => stock.MakeAsync(transfer, new DateTime(2024, 9, 2), 4, 400));
+        Assert.Contains("انبار طرف مقابل انتخاب نشده است", error.Message);
+        var serial = await stock.MakeAsync(transfer, new DateTime(2024, 9, 2), 4, 400, toStore: other);
+
+        async Task<decimal?> StockAsync(long store) => (await _program.SendAsync(new GetInventoryQuery { StoreCode = store, ToDate = new DateTime(2024, 9, 30), ProductIds = new[] { "PRICE2" } })).Data.Single().Inventory;
+        Assert.Equal(6m, await StockAsync(stock.Store));
+        Assert.Equal(4m, await StockAsync(other));
+        var received = (await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, DocumentTypeCode = stock.Receipt })).Data.Result.Single(x => x.StoreCode == other);
+        var sent = (await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, Serials = new[] { serial } })).Data.Result.Single();
+        Assert.Equal(sent.Code, received.BaseCode);
+
+        // Deleting the transfer deletes the receipt made from it.
+        await _program.SendAsync(new DeleteWareHouseDocumentCommand { Serials = new[] { serial } });
+        Assert.Null(await StockAsync(other));
+        Assert.Equal(10m, await StockAsync(stock.Store));
+    }
+
+    [Fact]
+    public async Task A_certained_document_is_neither_renumbered_nor_deleted_until_taken_back()
+    {
+        await SignInAsync();
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "POIL");
+        var first = await stock.MakeAsync(stock.Receipt, new DateTime(2024, 10, 1), 2, 200);
+        var second = await stock.MakeAsync(stock.Receipt, new DateTime(2024, 10, 2), 3, 300);
+
+        await _program.SendAsync(new ChangeFactorCertainedStateCommand { Serials = new[] { first }, IsCertained = true });
+        var header = (await _program.SendAsync(new GetFactorHeaderQuery { Serial = first, FiscalYear = 1403 })).Data;
+        Assert.True(header.IsCertained);
+        Assert.Equal(200m, header.SumPrice);
+        Assert.Equal(1, (await _program.SendAsync(new GetLastCertainedDocumentQuery { ToDate = new DateTime(2024, 12, 1), DocumentTypeCodes = new[] { stock.Receipt } })).Data.Number);
+        Assert.Null((await _program.SendAsync(new GetLastCertainedDocumentQuery { ToDate = new DateTime(2024, 10, 1), DocumentTypeCodes = new[] { stock.Receipt } })).Data);
+
+        var sort = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new SortWareHouseDocumentCommand { StartNumber = 10, FromDate = new DateTime(2024, 10, 1), DocumentTypeCodes = new[] { stock.Receipt } }));
+        Assert.Contains($"اسناد به سریال های {first} قطعی شده اند", sort.Message);
+        var delete = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteWareHouseDocumentCommand { Serials = new[] { first, second } }));
+        Assert.Contains($"سریال شماره {first} در وضعیت قطعی قرار دارد", delete.Message);
+
+        await _program.SendAsync(new ChangeFactorCertainedStateCommand { Serials = new[] { first }, IsCertained = false });
+        await _program.SendAsync(new DeleteWareHouseDocumentCommand { Serials = new[] { first, second } });
+        Assert.Empty((await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, DocumentTypeCode = stock.Receipt })).Data.Result);
+    }
+
+    [Fact]
+    public async Task A_document_is_changed_with_a_line_changed_and_a_line_added()
+    {
+        await SignInAsync();
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "PTEA2");
+        var serial = await stock.MakeAsync(stock.Receipt, new DateTime(2024, 11, 1), 10, 1000);
+        async Task<List<WareHouseDocumentItemLongDto>> LinesAsync() =>
+            (await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, Serials = new[] { serial } })).Data.Result.OrderBy(x => x.Code).ToList();
+        var line = (await LinesAsync()).Single();
+        // Asked before the save, the stored line a new list leaves out is the one the save would remove.
+        var dropped = (await _program.SendAsync(new GetDeletedProductsInFactorQuery { Serial = serial, FiscalYear = 1403, Items = new[] { new FactorItemParamDto { Index = 1 } } })).Data.Single();
+        Assert.Equal((line.Code, "Product PTEA2"), (dropped.Code, dropped.ProductName));
+
+        await stock.UpdateAsync(serial, stock.Receipt, new DateTime(2024, 11, 2), (line.Code, 6, 660), (0, 2, 200));
+        var lines = await LinesAsync();
+        Assert.Equal(new[] { 6m, 2m }, lines.Select(x => x.Qty));
+        Assert.Equal(new[] { 110m, 100m }, lines.Select(x => x.Price));
+        Assert.Equal(line.Code, lines[0].Code);
+        Assert.Equal(lines.Select(x => x.Code), (await _program.SendAsync(new GetRizFactorQuery { Serial = serial, FiscalYear = 1403 })).Data.Select(x => x.Code).OrderBy(x => x));
+        var header = (await _program.SendAsync(new GetFactorHeaderQuery { Serial = serial, FiscalYear = 1403 })).Data;
+        Assert.Equal(new DateTime(2024, 11, 2), header.Date.Date);
+        Assert.Equal(1, header.Number);
+    }
+
+    [Fact]
+    public async Task Numbers_run_per_type_or_per_parent_model_by_the_tax_payers_numbering()
+    {
+        await SignInAsync();
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "PSALT2");
+        var other = (int)(await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Receipt B PSALT2", ParentCode = 15, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
+        await stock.MakeAsync(stock.Receipt, new DateTime(2024, 12, 1), 1, 100);
+        await stock.MakeAsync(stock.Receipt, new DateTime(2024, 12, 1), 1, 100);
+        await stock.MakeAsync(other, new DateTime(2024, 12, 1), 1, 100);
+        async Task<long> NextAsync(int type) => (await _program.SendAsync(new GetMaxWareHouseDocumentNumberQuery { DocumentTypeCode = type })).Data;
+        Assert.Equal((3, 2), (await NextAsync(stock.Receipt), await NextAsync(other)));
+
+        // Numbered the tax payers' way (TaxCodeing 2), the types of one parent model share one run, and a new
+        // document takes its next number.
+        await _program.SendAsync(new SetKeyValueCommand { Key = "TaxCodeing", Value = "2" });
+        try
+        {
+            Assert.Equal((3, 3), (await NextAsync(stock.Receipt), await NextAsync(other)));
+            var serial = await stock.MakeAsync(other, new DateTime(2024, 12, 2), 1, 100);
+            Assert.Equal(3, (await _program.SendAsync(new GetFactorHeaderQuery { Serial = serial, FiscalYear = 1403 })).Data.Number);
+        }
+        finally
+        {
+            await _program.SendAsync(new SetKeyValueCommand { Key = "TaxCodeing", Value = "0" });
+        }
+    }
+
+    [Fact]
+    public async Task Costing_an_output_takes_its_inputs_first_in_first_out_or_at_their_average()
+    {
+        await SignInAsync();
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "PBEANS");
+        await stock.MakeAsync(stock.Receipt, new DateTime(2024, 6, 1), 10, 1000);
+        await stock.MakeAsync(stock.Receipt, new DateTime(2024, 6, 2), 10, 2000);
+        var fifo = await stock.MakeAsync(stock.Issue, new DateTime(2024, 6, 3), 15, 4500);
+        var average = await stock.MakeAsync(stock.Issue, new DateTime(2024, 6, 4), 2, 600);
+
+        async Task<WareHouseDocumentItemLongDto> LineAsync(long serial) =>
+            (await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, Serials = new[] { serial } })).Data.Result.Single();
+
+        // "1": first in, first out - the first receipt's 10 at 100 and 5 of the second's at 200; the receipts are
+        // costed at their own price first.
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarReyaliType", Value = "1" });
+        var line = await LineAsync(fifo);
+        await _program.SendAsync(new UpdateRialCommand { ItemCode = line.Code, IsUpdateIn = true, ToDate = new DateTime(2024, 6, 30), ProductCodes = new[] { stock.Product } });
+        Assert.Equal(2000m, (await LineAsync(fifo)).PrimeCost);
+        var receipts = (await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, DocumentTypeCode = stock.Receipt })).Data.Result;
+        Assert.Equal(new[] { 1000m, 2000m }, receipts.Select(x => x.PrimeCost).OrderBy(x => x));
+
+        // Any other setting: the average of the inputs up to the line's date, 3000 / 20 a unit.
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarReyaliType", Value = "0" });
+        await _program.SendAsync(new UpdateRialCommand { ItemCode = (await LineAsync(average)).Code, ProductCodes = new[] { stock.Product } });
+        Assert.Equal(300m, (await LineAsync(average)).PrimeCost);
+
+        // A line already costed is left as it is.
+        await _program.SendAsync(new UpdateRialCommand { ItemCode = line.Code, ProductCodes = new[] { stock.Product } });
+        Assert.Equal(2000m, (await LineAsync(fifo)).PrimeCost);
+    }
+}
+
+/// <summary>
+/// A store, a product, a correspondent and an in and an out document type, and documents made of them through the
+/// program's base factor command, as the warehouse screens send it (the type and product as their queries read them).
+/// </summary>
+internal sealed class WareHouseDocuments
+{
+    private readonly StandInProgram _program;
+    public long Store { get; private init; }
+    public long Product { get; private init; }
+    public long Correspondent { get; private init; }
+    public int Receipt { get; private init; }
+    public int Issue { get; private init; }
+
+    private WareHouseDocuments(StandInProgram program) => _program = program;
+
+    public static async Task<WareHouseDocuments> SetUpAsync(StandInProgram program, string productId)
+    {
+        var tag = productId;
+        var unit = (await program.SendAsync(new CreateUnitCommand { Name = "Unit " + tag, DecimalCount = 0 })).Data;
+        var group = (await program.SendAsync(new CreateProductGroupCommand { Name = "Group " + tag })).Data;
+        var store = (await program.SendAsync(new CreateStoreCommand { Name = "Store " + tag, StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true })).Data;
+        var product = (await program.SendAsync(new CreateProductCommand { Name = "Product " + tag, Id = productId, UnitCode = unit, GroupCode = group, TaxTypeCode = 1, CanSale = true })).Data;
+        var receipt = (await program.SendAsync(new CreateDocumentTypeCommand { Name = "Receipt " + tag, ParentCode = 15, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
+        var issue = (await program.SendAsync(new CreateDocumentTypeCommand { Name = "Issue " + tag, ParentCode = 1, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
+        // The supplier is General's correspondent; its command needs the accounting's detail-account groups set up first.
+        var correspondent = (await program.QueryAsync<long>("SELECT ISNULL(MAX(Code), 0) + 1 FROM TarafH")).Single();
+        await program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil) VALUES (@Code, N'Supplier', @Tag)", new { Code = correspondent, Tag = tag });
+        return new WareHouseDocuments(program) { Store = store, Product = product, Correspondent = correspondent, Receipt = (int)receipt, Issue = (int)issue };
+    }
+
+    public async Task<long> MakeAsync(int documentType, DateTime date, decimal qty, decimal sumPrice, string? serialNumber = null, long? toStore = null) =>
+        (await _program.SendAsync(await FillAsync(new CreateFactorCommand(), documentType, date, new[] { (0L, qty, sumPrice) }, serialNumber, toStore))).Data;
+
+    /// <summary>The document's lines made anew: a line with a code is the stored line changed, one without is added.</summary>
+    public async Task UpdateAsync(long serial, int documentType, DateTime date, params (long Code, decimal Qty, decimal SumPrice)[] lines)
+    {
+        var command = await FillAsync(new UpdateFactorCommand(), documentType, date, lines, null, null);
+        command.Serial = serial;
+        // The screen sends the document's number back as it shows it.
+        command.Number = (await _program.SendAsync(new GetFactorHeaderQuery { Serial = serial, FiscalYear = 1403 })).Data.Number;
+        await _program.SendAsync(command);
+    }
+
+    private async Task<T> FillAsync<T>(T command, int documentType, DateTime date, IEnumerable<(long Code, decimal Qty, decimal SumPrice)> lines, string? serialNumber, long? toStore)
+        where T : FactorParamDto
+    {
+        var type = (await _program.SendAsync(new GetDocumentTypeQuery { Code = documentType })).Data;
+        var product = (await _program.SendAsync(new GetProductQuery { Code = Product })).Data;
+        command.FiscalYear = 1403;
+        command.Date = date;
+        command.Time = "10:00:00";
+        command.DocumentType = type;
+        command.Store = new StoreDto { Code = Store };
+        command.ToStoreCode = toStore;
+        command.Correspondent = new CorrespondentDto { Code = Correspondent };
+        command.CurrencyType = new CurrencyTypeDto { Code = 1 };
+        command.CurrencyRate = 1;
+        command.SaleSystemCode = 1;
+        command.IsExecuteValtelixRobot = false;
+        command.SecondaryUnits = [];
+        command.Items = lines.Select((line, i) => new FactorItemParamDto
+        {
+            Code = line.Code > 0 ? line.Code : null,
+            Index = i + 1,
+            Product = new FactorItemProductParamDto { Code = Product, Id = product.Id, Name = product.Name, UnitCode = product.UnitCode, CanSale = true, CanReturn = true },
+            UnitCode = product.UnitCode,
+            Qty = line.Qty,
+            QtyInMainUnit = line.Qty,
+            Ratio = 1,
+            SumPrice = line.SumPrice,
+            ProductSerialNumber = serialNumber,
+        }).ToList();
+        return command;
     }
 }
