@@ -185,6 +185,7 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         Assert.Contains("ردیف 1 واحد کالا نامعتبر است", rows.Message);
         Assert.Equal(1, (await _program.SendAsync(new GetMaxForecastCodeQuery())).Data);
         Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Factor WHERE State IN (@supplyType, @productionType)", new { supplyType, productionType }));
+        Assert.Empty((await _program.SendAsync(new GetAllForecastQuery { PageNo = -1 })).Data.Result);
     }
 
     [Fact]
