@@ -1,4 +1,10 @@
+using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Campaign;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Group;
+using RENNOTIA.Valtelix.Domain.Enums.General;
+using RENNOTIA.Valtelix.Application.Features.General.UserTask.Queries;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Commands;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Queries;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyUserResponse.Commands;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
 using RENNOTIA.Valtelix.Application.DTOs.Translate;
 using RENNOTIA.Valtelix.Application.Enums;
@@ -27,6 +33,9 @@ using RENNOTIA.Valtelix.Application.Features.Production.Order.Commands;
 using RENNOTIA.Valtelix.Application.Features.Production.Order.Queries;
 using RENNOTIA.Valtelix.Application.Features.Production.Request.Commands;
 using RENNOTIA.Valtelix.Application.Features.Production.Request.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;
+using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -117,10 +126,10 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
         await SignInWithProductsAsync();
         // Purchases (model 2, stock in) of flour: 10 for 1000, then 10 for 3000; of sugar: 5 for 500,
         // then 5 for 1000 on a cancelled document. The warehouse documents are the WareHouse module's.
-        await _program.ExecuteAsync(@"INSERT INTO FactorTypes (Code, Name, CodeMoadel, NoeeGardesh, StateMojodi) VALUES (2, N'Purchase', 2, 1, 1);
-INSERT INTO Factor (Code, SalMali, State, DateM, IsEbtal) VALUES (1, 1403, 2, '2024-04-01', 0), (2, 1403, 2, '2024-05-01', 0), (3, 1403, 2, '2024-06-01', 1);
+        var purchase = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Purchase", ParentCode = 2, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
+        await _program.ExecuteAsync(@"INSERT INTO Factor (Code, SalMali, State, DateM, IsEbtal) VALUES (1, 1403, @Purchase, '2024-04-01', 0), (2, 1403, @Purchase, '2024-05-01', 0), (3, 1403, @Purchase, '2024-06-01', 1);
 INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty, SumMablagh) VALUES
- (1, 1403, 102, 1, 1, 10, 1000), (2, 1403, 102, 1, 1, 10, 3000), (1, 1403, 103, 1, 1, 5, 500), (3, 1403, 103, 1, 1, 5, 1000);");
+ (1, 1403, 102, 1, 1, 10, 1000), (2, 1403, 102, 1, 1, 10, 3000), (1, 1403, 103, 1, 1, 5, 500), (3, 1403, 103, 1, 1, 5, 1000);", new { Purchase = purchase });
         var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Bread", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
         await _program.SendAsync(new SaveFormulaSupplyListCommand
         {
@@ -141,7 +150,7 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
     }
 
     [Fact]
-    public async Task A_forecast_is_refused_while_no_supply_document_type_is_set_and_nothing_of_it_stays()
+    public async Task A_forecast_is_refused_while_no_supply_document_type_is_set_then_at_its_documents_rows()
     {
         await SignInWithProductsAsync();
         var request = await _program.SendAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 10, Summary = "", TrackingCode = "" });
@@ -161,6 +170,22 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         // The validator: no quantity is refused.
         forecast.Qty = 0;
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(forecast));
+
+        // With the production settings' document types (made as the WareHouse module makes them), the forecast goes on to
+        // its supplies' document; the base factor's validator refuses its rows, which name the product by its code alone
+        // (no unit of the product's, no sale flag), and nothing of the forecast stays.
+        var supplyType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Used in production", ParentCode = 14, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
+        var productionType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Produced", ParentCode = 11, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
+        await _program.SendAsync(new SetProductionKeyValueCommand { ForecastSupplyDocumentTypeCode = supplyType, ForecastProductionDocumentTypeCode = productionType });
+        formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Pie 2", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "2", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 1.5m, StoreCode = 1, Summary = "", Price = "10" } } });
+        forecast.FormulaSerial = formula.Data;
+        forecast.Qty = 2;
+        var rows = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(forecast));
+        Assert.Contains("ردیف 1 واحد کالا نامعتبر است", rows.Message);
+        Assert.Equal(1, (await _program.SendAsync(new GetMaxForecastCodeQuery())).Data);
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Factor WHERE State IN (@supplyType, @productionType)", new { supplyType, productionType }));
+        Assert.Empty((await _program.SendAsync(new GetAllForecastQuery { PageNo = -1 })).Data.Result);
     }
 
     [Fact]
@@ -183,6 +208,12 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         var cost = await _program.SendAsync(new CreateOrderCostCommand { OrderSerial = serial, CostTypeCode = costType.Data, Amount = 70, Summary = "" });
         Assert.False(cost.Error, cost.Message);
         Assert.Equal(70, Assert.Single((await _program.SendAsync(new GetAllOrderCostQuery { OrderSerial = serial })).Data.Result).Amount);
+
+        // The year's orders list their costs; with no warehouse document yet, no prime cost.
+        var orders = (await _program.SendAsync(new GetAllOrderQuery { PageNo = -1 })).Data.Result.ToList();
+        var cakes = orders.Single(x => x.Serial == serial);
+        Assert.Equal((70m, 0m), (cakes.SumCost, cakes.PrimeCost));
+        Assert.Contains(orders, x => x.Name == "Flour");
 
         // An order with costs is not deleted; once they are gone it is.
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteOrderCommand { Serial = serial }));
@@ -246,10 +277,10 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         Assert.Equal(new[] { "Bronze", "Gold" }, groups.Select(x => x.GroupName).ToArray());
 
         // Two customers' sale invoices (the Sale module's documents): 300 and 1200.
+        var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale", ParentCode = 1, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
         await _program.ExecuteAsync(@"INSERT INTO TarafH (Code, Name, Famil) VALUES (11, N'Ali', N'A'), (12, N'Sara', N'S');
-INSERT INTO FactorTypes (Code, Name, CodeMoadel, NoeeGardesh, StateMojodi) VALUES (1, N'Sale', 1, -1, 1);
-INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (11, 1403, 1, 11, '2024-04-01', 0), (12, 1403, 1, 12, '2024-04-02', 0);
-INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (11, 1403, 101, 1, 1, 300), (12, 1403, 101, 1, 4, 1200);");
+INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (11, 1403, @Sale, 11, '2024-04-01', 0), (12, 1403, @Sale, 12, '2024-04-02', 0);
+INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (11, 1403, 101, 1, 1, 300), (12, 1403, 101, 1, 4, 1200);", new { Sale = sale });
         async Task<Dictionary<long, int>> MembersAsync() => (await _program.QueryAsync<(long UserCode, int ClubGroupId)>(
             "SELECT UserCode, ClubGroupId FROM Club_CustomerGroupHistory WHERE EndDate IS NULL")).ToDictionary(x => x.UserCode, x => x.ClubGroupId);
 
@@ -257,7 +288,7 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh
         Assert.Equal(new Dictionary<long, int> { [11] = bronze.Data, [12] = gold.Data }, await MembersAsync());
 
         // Ranked on April 1st alone, Sara has bought nothing: she keeps Gold; Ali reaches Gold.
-        await _program.ExecuteAsync("INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (13, 1403, 1, 11, '2024-04-01', 0); INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (13, 1403, 101, 1, 3, 900)");
+        await _program.ExecuteAsync("INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (13, 1403, @Sale, 11, '2024-04-01', 0); INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (13, 1403, 101, 1, 3, 900)", new { Sale = sale });
         await Task.Delay(20);
         await _program.SendAsync(new UpdateClubGroupStatusBaseOnFactorCommand { ToDate = new DateTime(2024, 4, 1, 23, 59, 59) });
         Assert.Equal(new Dictionary<long, int> { [11] = gold.Data, [12] = gold.Data }, await MembersAsync());
@@ -283,20 +314,85 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh
         Assert.Equal(RatingType.choice_question, read.Rating);
         Assert.Equal(new[] { "Weekly", "Monthly" }, read.Options.OrderBy(x => x.OrderNo).Select(x => x.Text).ToArray());
         var all = (await _program.SendAsync(new GetAllQuestionsDataQuery { PageNo = -1 })).Data.Result;
-        Assert.Equal(new[] { "Service", "Visit" }, all.Select(x => x.QuestionTitle).ToArray());
+        Assert.Equal(new[] { "Service", "Visit" }, all.Where(x => x.Id == stars.Data || x.Id == choice.Data).Select(x => x.QuestionTitle).OrderBy(x => x).ToArray());
 
         // The validator: a question with no title is refused.
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateQuestionCommand { Data = new QuestionDto { QuestionTitle = "", QuestionText = "x", Rating = RatingType.stars_5 } }));
     }
 
     [Fact]
-    public async Task Campaigns_are_listed_and_one_without_discounts_or_notice_is_refused()
+    public async Task Campaigns_are_made_with_their_discounts_and_notice_task_and_read_back()
     {
         await SignInWithProductsAsync();
-        // Making a campaign makes its notice's user task (the General module's); here the list and the validator run.
-        Assert.Empty((await _program.SendAsync(new GetAllCampaignQuery { PageNo = -1 })).Data.Result);
-        var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCampaignCommand { Name = "Spring", StartDate = new DateTime(2024, 4, 1), StartTime = "08:00", EndDate = new DateTime(2024, 5, 1) }));
+        var notice = new CampaignNotificationParamDto { TemplateCode = 4, Offset = 2, OffsetType = UserTaskTimeType.Hour };
+        var spring = await _program.SendAsync(new CreateCampaignCommand
+        {
+            Name = "Spring", StartDate = new DateTime(2024, 4, 1), StartTime = "10:30", EndDate = new DateTime(2024, 5, 1), IsActive = true, Notification = notice,
+            Discounts = [new CampaignDiscountParamDto { MinPurchaseAmount = 1000, Amount = 10, IsPercent = true, MaxAmount = 500, Targets = [new CampaignTargetParamDto { Code = 101 }, new CampaignTargetParamDto { Code = 102 }] }]
+        });
+        var summer = await _program.SendAsync(new CreateCampaignCommand
+        {
+            Name = "Summer", StartDate = new DateTime(2024, 6, 1), StartTime = "08:00", EndDate = new DateTime(2024, 7, 1), IsActive = true, Notification = notice,
+            Discounts = [new CampaignDiscountParamDto { MinPurchaseAmount = 0, Amount = 200 }]
+        });
+        Assert.NotEqual(spring.Data, summer.Data);
+        var all = (await _program.SendAsync(new GetAllCampaignQuery { PageNo = -1 })).Data.Result;
+        Assert.Equal(new[] { "Spring", "Summer" }, all.Select(x => x.Name).OrderBy(x => x).ToArray());
+
+        var read = (await _program.SendAsync(new GetCampaignByIdentityQuery { Id = spring.Data })).Data;
+        var discount = Assert.Single(read.Discounts!);
+        Assert.Equal((10m, true), (discount.Amount, discount.IsPercent));
+        Assert.Equal(new long[] { 101, 102 }, discount.Targets!.Select(x => x.Code).OrderBy(x => x).ToArray());
+        // The notice is a user task due two hours before the campaign starts.
+        var task = (await _program.SendAsync(new GetUserTaskQuery { Code = read.TaskCode })).Data;
+        Assert.Equal(("Spring", 4L), (task.Name, task.SmsTemplateCode));
+        Assert.Contains("08:30", task.FromDateTimeLocal);
+
+        var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCampaignCommand { Name = "Autumn", StartDate = new DateTime(2024, 9, 1), StartTime = "08:00", EndDate = new DateTime(2024, 10, 1) }));
         Assert.Contains("تنظیمات مربوط به تخفیف وارد نشده", string.Join(" ", refused.Errors.Select(x => x.ErrorMessage)));
         Assert.Contains("تنظیمات مربوط به اطلاع رسانی وارد نشده", string.Join(" ", refused.Errors.Select(x => x.ErrorMessage)));
+    }
+
+    [Fact]
+    public async Task Surveys_are_made_with_their_questions_and_a_reminder_task_only_with_a_template()
+    {
+        await SignInWithProductsAsync();
+        var first = await _program.SendAsync(new CreateQuestionCommand { Data = new QuestionDto { QuestionTitle = "Food", QuestionText = "Food?", Rating = RatingType.stars_5 } });
+        var second = await _program.SendAsync(new CreateQuestionCommand { Data = new QuestionDto { QuestionTitle = "Staff", QuestionText = "Staff?", Rating = RatingType.stars_5 } });
+        var withTemplate = await _program.SendAsync(new CreateSurveyInfoCommand
+        {
+            Data = new SurveyInfoDto
+            {
+                SurveyName = "After dinner", StartDate = new DateTime(2024, 4, 1), EndDate = new DateTime(2024, 6, 1), Description = "",
+                Questions = [new SurveyQuestionDto { QuestionId = first.Data }, new SurveyQuestionDto { QuestionId = second.Data }],
+                Settings = new SurveySettingDto { TemplateCode = 5, NotificationTypeId = 1, PeriodId = 3, NotificationDelay = 1 }
+            }
+        });
+        var plain = await _program.SendAsync(new CreateSurveyInfoCommand
+        {
+            Data = new SurveyInfoDto { SurveyName = "Walk-in", StartDate = new DateTime(2024, 4, 1), EndDate = new DateTime(2024, 6, 1), Description = "", Questions = [new SurveyQuestionDto { QuestionId = second.Data }] }
+        });
+        Assert.NotEqual(withTemplate.Data, plain.Data);
+
+        var read = (await _program.SendAsync(new GetAllSurveyDataQuery { Id = withTemplate.Data })).Data;
+        Assert.Equal("After dinner", read.Survey.SurveyName);
+        Assert.Equal(new[] { "Food", "Staff" }, read.SelectedSurveyQuestion.Select(x => x.QuestionTitle).OrderBy(x => x).ToArray());
+        Assert.NotNull(read.SurveySetting.UserTaskCode);
+        Assert.Null((await _program.SendAsync(new GetAllSurveyDataQuery { Id = plain.Data })).Data.SurveySetting.UserTaskCode);
+        Assert.Equal(new[] { "After dinner" }, (await _program.QueryAsync<string>("SELECT Name FROM Gn_TaskList WHERE Name IN ('After dinner', 'Walk-in')")).ToArray());
+
+        // Three customers rate the food: 5, 5 and 3 stars; the result gives each rating's share.
+        foreach (var (customer, stars) in new[] { (11L, (byte)5), (12L, (byte)5), (13L, (byte)3) })
+            await _program.SendAsync(new CreateSurveyResponseCommand
+            {
+                Data = new SurveyResponseDto
+                {
+                    Code_Tarafh = customer, SurveyInfoId = withTemplate.Data, AnswerDateStart = new DateTime(2024, 4, 2), AnswerDateEnd = new DateTime(2024, 4, 2),
+                    Response_Detail = [new SurveyResponseDetailDto { QuestionId = first.Data, RatingValue = stars }]
+                }
+            });
+        var result = (await _program.SendAsync(new GetSurveyResultByQuestionIdQuery { SurveyInfoId = withTemplate.Data, QuestionId = first.Data })).Data;
+        Assert.Equal(new[] { "3", "5" }, result.OptionText.ToArray());
+        Assert.Equal(new[] { 33.33m, 66.67m }, result.OptionPercent.ToArray());
     }
 }

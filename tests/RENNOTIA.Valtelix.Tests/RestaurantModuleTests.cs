@@ -20,6 +20,12 @@ using RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.PointOfSale.Commands;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.PointOfSale.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.ProductGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Unit.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
+using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -97,17 +103,19 @@ public class RestaurantModuleTests : IClassFixture<StandInProgram>
     public async Task Menus_hold_categories_that_hold_priced_products()
     {
         await SignInAsync();
-        await _program.ExecuteAsync(@"INSERT INTO Sl_PriceListType (Code, Name) VALUES (0, N'Base');
-INSERT INTO Kala_Unit (Code, Name) VALUES (1, N'Plate');
-INSERT INTO Kala (Code, Shenaseh, Name, Unit) VALUES (101, 'K101', N'Soup', 1), (102, 'K102', N'Salad', 1);
-INSERT INTO Sl_PriceList (CodeKala, CodeUnit, Price0) VALUES (101, 1, 50000), (102, 1, 70000);");
+        await _program.ExecuteAsync("INSERT INTO Sl_PriceListType (Code, Name) VALUES (0, N'Base')");
+        // The dishes are the WareHouse module's products, priced on the base price list as they are made.
+        var plate = (await _program.SendAsync(new CreateUnitCommand { Name = "Plate", DecimalCount = 0 })).Data;
+        var dishes = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Dishes" })).Data;
+        var soup = (await _program.SendAsync(new CreateProductCommand { Name = "Soup", Id = "K101", UnitCode = plate, GroupCode = dishes, TaxTypeCode = 1, CanSale = true, SalePrice = 50000 })).Data;
+        var salad = (await _program.SendAsync(new CreateProductCommand { Name = "Salad", Id = "K102", UnitCode = plate, GroupCode = dishes, TaxTypeCode = 1, CanSale = true, SalePrice = 70000 })).Data;
 
         var starters = (await _program.SendAsync(new CreateMenuCategoryCommand { Name = "Starters", IsActive = true })).Data;
         var drinks = (await _program.SendAsync(new CreateMenuCategoryCommand { Name = "Drinks", IsActive = true })).Data;
         await _program.SendAsync(new AddProductToMenuCategoryCommand
         {
             Code = starters,
-            Products = [new MenuCategoryProductParamDto { Code = 101 }, new MenuCategoryProductParamDto { Code = 102 }]
+            Products = [new MenuCategoryProductParamDto { Code = soup }, new MenuCategoryProductParamDto { Code = salad }]
         });
         var lunch = (await _program.SendAsync(new CreateMenuCommand { Name = "Lunch", PriceListTypeCode = 0, IsActive = true })).Data;
         await _program.SendAsync(new AddCategoryToMenuCommand { Code = lunch, CategoriesCode = [starters, drinks] });
@@ -119,6 +127,20 @@ INSERT INTO Sl_PriceList (CodeKala, CodeUnit, Price0) VALUES (101, 1, 50000), (1
 
         var category = (await _program.SendAsync(new GetMenuCategoryQuery { Code = starters })).Data;
         Assert.Equal(new decimal?[] { 50000m, 70000m }, category.Products.OrderBy(x => x.Code).Select(x => x.Price));
+
+        // The menu's products are priced under the first sale document type, made as the WareHouse module makes it.
+        await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Restaurant sale", ParentCode = 1, StateInOut = StateInOut.Out, IsDocumentable = true, IsInventoryEffectable = true, IsActive = true });
+        var products = (await _program.SendAsync(new GetMenuProductsQuery { Code = (short)lunch })).Data.OrderBy(x => x.Code).ToList();
+        Assert.Equal(new[] { soup, salad }, products.Select(x => x.Code));
+        Assert.Equal(new decimal[] { 50000m, 70000m }, products.Select(x => x.Price));
+        Assert.All(products, x => Assert.Equal("Starters", x.CategoryName));
+
+        // With no menu named, every active menu's products are listed, and the service charge's product after them.
+        var service = (await _program.SendAsync(new CreateProductCommand { Name = "Service", Id = "K900", UnitCode = plate, GroupCode = dishes, TaxTypeCode = 1, CanSale = true })).Data;
+        await _program.SendAsync(new SetMelroriaServiceCostKeyValueCommand { ProductCode = service, Amount = 10, IsPercent = true, SaleModelCodes = "2" });
+        var all = (await _program.SendAsync(new GetMenuProductsQuery())).Data.ToList();
+        Assert.Equal(service, all.Last().Code);
+        Assert.Equal(new[] { soup, salad }, all.SkipLast(1).Select(x => x.Code).OrderBy(x => x));
 
         // A category with products, and a menu with categories, stay.
         var full = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteMenuCategoryCommand { Code = starters }));
@@ -210,6 +232,20 @@ INSERT INTO Sl_PriceList (CodeKala, CodeUnit, Price0) VALUES (101, 1, 50000), (1
         Assert.All(months, x => Assert.Equal(0, x.AvgMinutes));
         var days = (await _program.SendAsync(new GetAverageTableTimeDashboardQuery { Type = OrderingTimeType.Weekly })).Data!;
         Assert.Equal(new[] { "1", "2", "3", "4", "5", "6", "7" }, days.Select(x => x.Code));
+    }
+
+    [Fact]
+    public async Task Making_or_updating_an_order_stops_at_the_licence_lock_check()
+    {
+        await SignInAsync();
+        // The sale models a user may order under come from the licence lock; this login has no lock serial, and the
+        // lock check refuses it before any order or invoice is made.
+        var item = new OrderingItemParamDto { ProductCode = 101, Qty = 1, SumPrice = 50000 };
+        var create = await Assert.ThrowsAsync<ArgumentNullException>(() => _program.SendAsync(new CreateOrderingCommand { Type = OrderingType.Hall, SaleModelCode = 2, Items = [item], HallOrdering = new HallOrderingParamDto { TableCode = 1, GuestCount = 2 } }));
+        Assert.Contains("GetLockDetailsQuery", create.StackTrace);
+        var update = await Assert.ThrowsAsync<ArgumentNullException>(() => _program.SendAsync(new UpdateOrderingCommand { Type = OrderingType.Hall, Items = [item] }));
+        Assert.Contains("GetLockDetailsQuery", update.StackTrace);
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Factor"));
     }
 
     [Fact]
