@@ -457,6 +457,7 @@ SELECT
    Rz_Active_No = R.Active_No,
    Rz_Active_Date = R.Active_Date,
    Rz_Code_Hs_SanadAn = R.Code_Hs_SanadAn,
+   CodeRizMabna = R.CodeRizMabna,
    Rz_GeymatTamamShodeh = R.GeymatTamamShodeh,
    ExpireDate = R.ExpireDate,
    Qty = R.Qty,
@@ -485,36 +486,117 @@ LEFT JOIN Kala_Unit U ON U.Code = R.Code_Unit
 LEFT JOIN AN_SecondaryKalaUnits SU ON SU.CodeKala = R.Code_kala AND SU.CodeUnit = R.Code_Unit
 LEFT JOIN Anbar A ON A.Code = R.Code_Anbar
 GO
--- Document headers with their type's parent model, as the tax-office queries read them.
+-- Document headers with their type, correspondents, currency and their lines' sums, as the invoice lists and the tax-office
+-- queries read them.
 CREATE VIEW V_An_SanadPrice
 AS
 SELECT
    Fc_Code = F.Code,
    Fc_SalMali = F.SalMali,
+   SalMali = F.SalMali,
+   Fc_Id = F.Id,
+   Fc_State = F.State,
    Fc_Gatee = F.Gatee,
    Fc_DateM = F.DateM,
    Fc_InsertTime = F.InsertTime,
    Fc_HasTaxArticle9 = F.HasTaxArticle9,
    Fc_IsEbtal = ISNULL(F.IsEbtal, 0),
+   Fc_IsSanadUpdated = F.IsSanadUpdated,
    Fc_Code_Tarafh = F.Code_Tarafh,
+   Fc_Code_Tarafh2 = F.Code_Tarafh2,
+   FC_NameTarafh2 = LTRIM(RTRIM(ISNULL(T2.Name, N'') + N' ' + ISNULL(T2.Famil, N''))),
+   FC_BazarYab = F.Bazaryab,
+   FC_BazaryabName = LTRIM(RTRIM(ISNULL(Bz.Name, N'') + N' ' + ISNULL(Bz.Famil, N''))),
    FT_CodeMoadel = T.CodeMoadel,
    TaxReferenceNumber = F.TaxReferenceNumber,
    TaxId = F.TaxId,
+   IrTaxId = F.IrTaxId,
+   CodeTaxType = F.CodeTaxType,
+   CodeTaxTmpl = F.CodeTaxTmpl,
    Fc_DateF = F.DateF,
    FC_Date_Reg = F.Date_RegM,
    Fc_date_regm = F.Date_RegM,
+   Fc_Date_EditM = F.Date_EditM,
+   FC_Date_Edit = F.Date_Edit,
+   Fc_EditTime = F.EditTime,
+   Fc_Tozihat = F.Tozihat,
    Fc_CodeHsSanad = F.CodeHsSanad,
    Fc_CodeUserInsert = F.CodeUserInsert,
+   UserNameInserSanad = ISNULL(F.UserNameInsert, U.UserName),
    Fc_OrderingChannelCode = F.OrderingChannelCode,
    FC_AddressTahvilKala = F.AddressTahvilKala,
+   CustomerDesc = F.CustomerDesc,
+   EtcTel = F.EtcTel,
+   Code_SL_Centers = F.Code_Sl_Centers,
+   Fc_Namesl_center = C.Name,
+   CodePosSystem = F.CodePosSystem,
+   CodeOwnerShobeh = F.CodeShobeh,
+   RegistrationSystem = F.RegistrationSystem,
+   CodeNoePardakht = F.CodeNoePardakht,
    FT_Name = T.Name,
-   Th_MobileNo = (SELECT TOP 1 MobileNo FROM TarafH WHERE Code = F.Code_Tarafh),
-   TotalPrice = (SELECT SUM(ISNULL(R.SumMablagh, 0) - ISNULL(R.Takhfif_Riz, 0) + ISNULL(R.MablaghMaliyat, 0) + ISNULL(R.MablaghAvarez, 0)) FROM RizFactor R WHERE R.Factor_No = F.Code AND R.SalMali = F.SalMali),
-   Rz_SumTakhfif = (SELECT SUM(ISNULL(R.Takhfif_Riz, 0)) FROM RizFactor R WHERE R.Factor_No = F.Code AND R.SalMali = F.SalMali),
-   SumMaliyatRiz = (SELECT SUM(ISNULL(R.MablaghMaliyat, 0)) FROM RizFactor R WHERE R.Factor_No = F.Code AND R.SalMali = F.SalMali),
-   SumAvarezRiz = (SELECT SUM(ISNULL(R.MablaghAvarez, 0)) FROM RizFactor R WHERE R.Factor_No = F.Code AND R.SalMali = F.SalMali)
+   FT_NoeeGardesh = T.NoeeGardesh,
+   FT_StateMojodi = T.StateMojodi,
+   FT_SabtSanad = T.SabtSanad,
+   FT_Tozihat = T.Tozihat,
+   TH_Name = Th.Name,
+   TH_Famil = Th.Famil,
+   TH_FullNameFamil = LTRIM(RTRIM(ISNULL(Th.Name, N'') + N' ' + ISNULL(Th.Famil, N''))),
+   Th_MobileNo = Th.MobileNo,
+   Th_Email = Th.Email,
+   Th_Address = Th.Address,
+   Th_CodeMelli = Th.CodeMelli,
+   Th_CodeEgtesadi = Th.CodeEgtesadi,
+   TH_Moain_No = Th.moain_no,
+   TH_Hesab_No = Th.Hesab_No,
+   Th_Noetarafh_Name = Nt.Name,
+   -- The lines carry the currency and store: the document's are its lines' (the lowest store of a document of several).
+   CodeArz = R.CodeArz,
+   ZaribArz = R.ZaribArz,
+   NameArz = A.Name,
+   DecimalCount = ISNULL(A.DecimalCount, 0),
+   IsBase_currency = A.IsBase_currency,
+   AnbarCode = R.AnbarCode,
+   CountRiz = ISNULL(R.CountRiz, 0),
+   CountNoRial = ISNULL(R.CountNoRial, 0),
+   MinCodeMabna = R.MinCodeMabna,
+   GeymatTamamShodeh = R.GeymatTamamShodeh,
+   SumMablagh = R.SumMablagh,
+   -- The lines' sums on the side of the type's direction: an input type's are in, any other's out.
+   Rz_Qty_Fi_In = CASE WHEN T.NoeeGardesh > 0 THEN ISNULL(R.SumMablagh, 0) ELSE 0 END,
+   Rz_Qty_Fi_Out = CASE WHEN T.NoeeGardesh > 0 THEN 0 ELSE ISNULL(R.SumMablagh, 0) END,
+   TotalPrice = R.TotalPrice,
+   TotalPriceIn = CASE WHEN T.NoeeGardesh > 0 THEN ISNULL(R.TotalPrice, 0) ELSE 0 END,
+   TotalPriceOut = CASE WHEN T.NoeeGardesh > 0 THEN 0 ELSE ISNULL(R.TotalPrice, 0) END,
+   Rz_SumTakhfif = R.SumTakhfif,
+   SumTakhfifRiz = R.SumTakhfif,
+   SumMaliyatRiz = R.SumMaliyat,
+   SumAvarezRiz = R.SumAvarez
 FROM Factor F
 INNER JOIN FactorTypes T ON T.Code = F.State
+LEFT JOIN TarafH Th ON Th.Code = F.Code_Tarafh
+LEFT JOIN NoeeTarafH Nt ON Nt.Code = Th.noeetarafh
+LEFT JOIN TarafH T2 ON T2.Code = F.Code_Tarafh2
+LEFT JOIN TarafH Bz ON Bz.Code = F.Bazaryab
+LEFT JOIN Sl_Centers C ON C.Code = F.Code_Sl_Centers
+LEFT JOIN LUsers U ON U.UserCode = F.CodeUserInsert
+LEFT JOIN (
+   SELECT Factor_No, SalMali,
+      CountRiz = COUNT(*),
+      CountNoRial = SUM(CASE WHEN ISNULL(GeymatTamamShodeh, 0) = 0 THEN 1 ELSE 0 END),
+      CodeArz = MIN(CodeArz),
+      ZaribArz = MAX(ISNULL(Zarib_Arz, 1)),
+      AnbarCode = MIN(Code_Anbar),
+      MinCodeMabna = MIN(CodeRizMabna),
+      GeymatTamamShodeh = SUM(ISNULL(GeymatTamamShodeh, 0)),
+      SumMablagh = SUM(ISNULL(SumMablagh, 0)),
+      SumTakhfif = SUM(ISNULL(Takhfif_Riz, 0)),
+      SumMaliyat = SUM(ISNULL(MablaghMaliyat, 0)),
+      SumAvarez = SUM(ISNULL(MablaghAvarez, 0)),
+      TotalPrice = SUM(ISNULL(SumMablagh, 0) - ISNULL(Takhfif_Riz, 0) + ISNULL(MablaghMaliyat, 0) + ISNULL(MablaghAvarez, 0))
+   FROM RizFactor
+   GROUP BY Factor_No, SalMali
+) R ON R.Factor_No = F.Code AND R.SalMali = F.SalMali
+LEFT JOIN HS_Arzha A ON A.Code = R.CodeArz
 GO
 -- The next document number of a document type in a fiscal year. Numbered the tax payers' way (@IsTaxPayersNumbering = 1),
 -- the types of one parent model share one run of numbers; else each type has its own.

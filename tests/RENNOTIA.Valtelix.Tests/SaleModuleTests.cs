@@ -52,6 +52,8 @@ using RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;
 using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
+using RENNOTIA.Valtelix.Application.Features.General.Audience.Commands;
+using RENNOTIA.Valtelix.Application.Enums.Sale.TaxPayers;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -354,9 +356,7 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
         var store = (await _program.SendAsync(new CreateStoreCommand { Name = "Sales " + key, StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true })).Data;
         var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale " + key, ParentCode = 1, StateInOut = StateInOut.Out, IsActive = true })).Data;
         var documentType = (await _program.SendAsync(new GetDocumentTypeQuery { Code = (int)sale })).Data;
-        // The correspondents' form belongs to the General part; its row is written as that form writes it.
-        var customer = 700 + (await _program.QueryAsync<long>("SELECT COUNT(*) FROM TarafH")).Single();
-        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil, IsHaghighi, CodeMelli) VALUES (@Code, N'Ali', N'Karimi', 1, '0012345678')", new { Code = customer });
+        var customer = (await _program.SendAsync(new CreateAudienceCommand { FirstName = "Ali", LastName = "Karimi", Type = 1, NationalCode = "0012345678", IsActive = true })).Data;
         return new SaleSetup(documentType, store, unit, products[0], products[1], customer);
     }
 
@@ -512,5 +512,83 @@ INSERT INTO SADR_Detail (TotalID, PluNo, Weight, QTY) VALUES (1, @Cheese, 0.75, 
         Assert.Equal(new[] { ("1403/03/01", 1000m), ("1403/04/01", 2000m), ("1403/05/01", 3000m) }, after.OrderBy(x => x.TrackingDateLocal).Select(x => (x.TrackingDateLocal, x.Amount)));
         var credit = await _program.QueryAsync<decimal>("SELECT SUM(Bastankar) FROM TblDetail WHERE Sanad_No = 1 AND SalMali = @Year", new { Year });
         Assert.Equal(6000m, credit.Single());
+    }
+
+    [Fact]
+    public async Task Invoice_list_filters_and_pages_the_years_invoices_and_one_reads_back()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var first = (await _program.SendAsync(Factor(setup, (setup.Tea, 2, 2400), (setup.Rice, 1, 900)))).Data;
+        var second = (await _program.SendAsync(Factor(setup, (setup.Rice, 3, 2700)))).Data;
+        var third = (await _program.SendAsync(Factor(setup, (setup.Tea, 1, 1200)))).Data;
+        GetAllInvoiceQuery List(string filter, SendStatus status = SendStatus.All, int page = 1) =>
+            new() { FiscalYear = Year, TaxPayersSendStatus = status, Filter = $"WHERE CorrespondentCode = {setup.Customer} {filter}", Sort = "Serial", PageNo = page };
+
+        var all = (await _program.SendAsync(List(""))).Data;
+        Assert.Equal(3, all.RecordCount);
+        Assert.Equal(new[] { (first, 2, 3300m), (second, 1, 2700m), (third, 1, 1200m) }, all.Result.Select(x => (x.Serial, x.ItemCount, x.SumNetPrice)));
+        Assert.All(all.Result, x => Assert.Equal(("Ali Karimi", setup.DocumentType.Name, 1L, 1, x.SumNetPrice), (x.CorrespondentName, x.DocumentTypeName, x.CurrencyTypeCode, x.DocumentTypeParentCode, x.SumPrice)));
+        Assert.Equal(new[] { first, second }, (await _program.SendAsync(List("AND SumNetPrice > 2000"))).Data.Result.Select(x => x.Serial));
+        Assert.Empty((await _program.SendAsync(List("", page: 2))).Data.Result);
+
+        // An invoice the tax office registered (its tax id is the office's) is listed as sent.
+        await _program.SendAsync(new UpdateTaxIdCommand { InvoiceSerial = second, TaxId = "A1B2C3D4E5F6G7" });
+        Assert.Equal(new[] { second }, (await _program.SendAsync(List("", SendStatus.SuccessSend))).Data.Result.Select(x => x.Serial));
+
+        var one = (await _program.SendAsync(new GetInvoiceQuery { Serial = first, FiscalYear = Year })).Data;
+        Assert.Equal((first, 3300m, "Ali Karimi"), (one.Serial, one.SumNetPrice, one.CorrespondentName));
+        Assert.Matches(@"^\d{4}/\d{2}/\d{2}$", one.DateLocal);
+        var missing = await _program.SendAsync(new GetInvoiceQuery { Serial = 999999, FiscalYear = Year });
+        Assert.True(missing.Error);
+        Assert.Equal("فاکتور وجود ندارد", missing.Message);
+    }
+
+    [Fact]
+    public async Task An_invoice_is_exported_for_the_tax_office_with_its_buyer_lines_and_totals()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var invoice = (await _program.SendAsync(Factor(setup, (setup.Tea, 2, 2400), (setup.Rice, 4, 1000)))).Data;
+
+        var header = Assert.Single((await _program.SendAsync(new GetTaxPayersInvoiceQuery { InvoiceSerials = [invoice] })).Data);
+        var number = (await _program.QueryAsync<long>("SELECT Id FROM Factor WHERE SalMali = @Year AND Code = @Code", new { Year, Code = invoice })).Single();
+        // A person buying (tob 1) on credit (setm 2), an original invoice (ins 1) of the invoice's own number.
+        Assert.Equal((invoice, number.ToString(), 1, "0012345678", 1, 2), (header.InvoiceSerial, header.inno, header.tob, header.bid, header.ins, header.setm));
+        Assert.Equal((3400m, 0m, 3400m, 3400m), (header.tprdis, header.tdis, header.tadis, header.tbill));
+        Assert.Equal(new[] { ("Tea", 2m, 1200m, 2400m), ("Rice", 4m, 250m, 1000m) },
+            header.Details.Select(x => (x.sstt, x.am, x.fee, x.tsstam)));
+        Assert.Empty(header.Payments);
+
+        var none = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new GetTaxPayersInvoiceQuery { InvoiceSerials = [] }));
+        Assert.Single(none.Errors);
+    }
+
+    [Fact]
+    public async Task Tax_office_info_counts_the_certain_invoices_not_sent_sent_and_pending()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var unsentBefore = (await _program.SendAsync(new GetUnSentInvoiceInfoQuery())).Data;
+        var sentBefore = (await _program.SendAsync(new GetSentInvoiceInfoQuery())).Data;
+        var a = (await _program.SendAsync(Factor(setup, (setup.Tea, 1, 1000)))).Data;
+        var b = (await _program.SendAsync(Factor(setup, (setup.Rice, 2, 3000)))).Data;
+        var c = (await _program.SendAsync(Factor(setup, (setup.Tea, 1, 500)))).Data;
+        await _program.SendAsync(Factor(setup, (setup.Rice, 1, 700)));
+        await _program.SendAsync(new ChangeFactorCertainedStateCommand { Serials = [a, b, c], IsCertained = true });
+
+        // Only the certain invoices wait for the tax office.
+        var unsent = (await _program.SendAsync(new GetUnSentInvoiceInfoQuery())).Data;
+        Assert.Equal((3, 4500m), (unsent.InvoiceCount - unsentBefore.InvoiceCount, unsent.SumNetPrice - unsentBefore.SumNetPrice));
+
+        // The office took two (their tracking numbers, as the send job records them); one of them it still checks.
+        await _program.ExecuteAsync(@"UPDATE Factor SET TaxReferenceNumber = 'TR-' + CAST(Code AS VARCHAR(20)) WHERE SalMali = @Year AND Code IN @Codes;
+UPDATE Factor SET TaxId = 'Pending' WHERE SalMali = @Year AND Code = @Code", new { Year, Codes = new[] { b, c }, Code = c });
+        var sent = (await _program.SendAsync(new GetSentInvoiceInfoQuery())).Data;
+        Assert.Equal((2, 3500m), (sent.InvoiceCount - sentBefore.InvoiceCount, sent.SumNetPrice - sentBefore.SumNetPrice));
+        var pending = (await _program.SendAsync(new GetPendingInvoiceInfoQuery { Serials = [a, b, c] })).Data;
+        Assert.Equal((1, 500m), (pending.InvoiceCount, pending.SumNetPrice));
+        var left = (await _program.SendAsync(new GetUnSentInvoiceInfoQuery())).Data;
+        Assert.Equal((1, 1000m), (left.InvoiceCount - unsentBefore.InvoiceCount, left.SumNetPrice - unsentBefore.SumNetPrice));
     }
 }
