@@ -135,6 +135,7 @@ internal static class TSqlFunctions
         c.CreateFunction<object?, object?>("tsql_log", (object? x) => x is null or DBNull ? null : Math.Log(Convert.ToDouble(x, Inv)));
         c.CreateFunction<object?, object?>("tsql_exp", (object? x) => x is null or DBNull ? null : Math.Exp(Convert.ToDouble(x, Inv)));
         c.CreateFunction("tsql_pi", () => Math.PI);
+        c.CreateFunction("tsql_apply_groups", (long n) => n <= 1 ? 1L : throw new NotSupportedException("SQL Server stand-in: APPLY that yields several rows"));
         c.CreateFunction("tsql_rand", (object?[] a) => Random.Shared.NextDouble());
         c.CreateFunction("tsql_translate", (object? s, object? from, object? to) => s is null or DBNull ? null : Translate(Str(s), Str(from!), Str(to!)));
         c.CreateFunction("tsql_like", (object?[] a) => Null(a, 2) ? null : (object)(LikeRegex(Str(a[1]!), a.Length > 2 ? Str(a[2]!) : null).IsMatch(Str(a[0]!)) ? 1L : 0L));

@@ -296,6 +296,15 @@ internal sealed class TSqlTranslator
                             extraWhere.Add("EXISTS (" + ApplyQuery(aspec, "1") + ")");
                         return left;
                     }
+                    if (u.SecondTableReference is QueryDerivedTable gd && gd.QueryExpression is QuerySpecification gspec && gspec.GroupByClause != null && gspec.TopRowFilter == null)
+                    {
+                        // A grouped apply is read as its one group; at run time a row whose apply has several groups is refused.
+                        applies[gd.Alias.Value] = gspec;
+                        extraWhere.Add("tsql_apply_groups((SELECT COUNT(*) FROM (" + ApplyQuery(gspec, "1", limit: false) + "))) = 1");
+                        if (u.UnqualifiedJoinType == UnqualifiedJoinType.CrossApply)
+                            extraWhere.Add("EXISTS (" + ApplyQuery(gspec, "1") + ")");
+                        return left;
+                    }
                     if (u.SecondTableReference is SchemaObjectFunctionTableReference || u.SecondTableReference is GlobalFunctionTableReference)
                     {
                         // A function applied to each row: the same as a join when its arguments don't read the row.
@@ -409,7 +418,7 @@ internal sealed class TSqlTranslator
         return "(" + ApplyQuery(s, null, column) + ")";
     }
 
-    private string ApplyQuery(QuerySpecification s, string? select, string? column = null)
+    private string ApplyQuery(QuerySpecification s, string? select, string? column = null, bool limit = true)
     {
         var applies = new Dictionary<string, QuerySpecification>(StringComparer.OrdinalIgnoreCase);
         var sources = new List<TableReference>();
@@ -428,9 +437,12 @@ internal sealed class TSqlTranslator
             if (s.WhereClause != null) where.Add("(" + Bool(s.WhereClause.SearchCondition) + ")");
             where.AddRange(extraWhere);
             if (where.Count > 0) sb.Append(" WHERE ").Append(string.Join(" AND ", where));
+            if (s.GroupByClause != null)
+                sb.Append(" GROUP BY ").Append(string.Join(", ", s.GroupByClause.GroupingSpecifications.Select(g =>
+                    g is ExpressionGroupingSpecification eg ? Expr(eg.Expression) : throw Unsupported(g, "GROUP BY form"))));
             if (s.HavingClause != null) sb.Append(" HAVING ").Append(Bool(s.HavingClause.SearchCondition));
             sb.Append(OrderBy(s.OrderByClause));
-            sb.Append(" LIMIT 1");
+            if (limit) sb.Append(" LIMIT 1");
             return sb.ToString();
         }
         finally
