@@ -87,6 +87,8 @@ CREATE TABLE An_PartProperty (
    CodeKala BIGINT NOT NULL,
    Name NVARCHAR(300) NULL,
    BarcodePart NVARCHAR(100) NULL,
+   -- The variant's own goods id at the tax office (the product's TaxId stands for it when empty).
+   TaxNum NVARCHAR(100) NULL,
    Value1 NVARCHAR(100) NULL,
    Value2 NVARCHAR(100) NULL,
    Value3 NVARCHAR(100) NULL,
