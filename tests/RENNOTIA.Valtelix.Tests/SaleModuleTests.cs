@@ -590,5 +590,43 @@ UPDATE Factor SET TaxId = 'Pending' WHERE SalMali = @Year AND Code = @Code", new
         Assert.Equal((1, 500m), (pending.InvoiceCount, pending.SumNetPrice));
         var left = (await _program.SendAsync(new GetUnSentInvoiceInfoQuery())).Data;
         Assert.Equal((1, 1000m), (left.InvoiceCount - unsentBefore.InvoiceCount, left.SumNetPrice - unsentBefore.SumNetPrice));
+
+        // The tax office's list of the certain invoices: those not sent, and those sent and not yet registered.
+        async Task<IEnumerable<long>> TaxList(SendStatus status) => (await _program.SendAsync(new GetInvoiceListQuery
+            { TaxPayersSendStatus = status, Filter = $"WHERE CustomerCode = {setup.Customer}", Sort = "FactorSerial", PageNo = 1 })).Data.Select(x => x.FactorSerial);
+        Assert.Equal(new[] { a }, await TaxList(SendStatus.NotSend));
+        Assert.Equal(new[] { b, c }, await TaxList(SendStatus.FailedSend));
+    }
+
+    [Fact]
+    public async Task Tax_export_rates_come_from_the_products_tax_type_and_a_return_is_sent_against_its_sale()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var day = _program.LoginInfo!.StartSalMali!.Value;
+        // The tax office's rates (kept at the server): tax type 1 has a rate for this sale type; tax type 2 takes the type's default toll and tax.
+        await _program.ExecuteAsync(@"INSERT INTO Sl_DetailTax (CodeSl_Tax, TaxValue, TollValue, FromDate) VALUES (1, 6, 1, @Old), (1, 9, 1, @Day);
+INSERT INTO Sl_LinkTaxFacorType (CodeSl_Tax, CodeFactorType) VALUES (1, @Type);
+INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, '3%'), (2, @Type, '5%')", new { Old = day.AddDays(-400), Day = day, Type = setup.DocumentType.Code });
+        var salt = (await _program.SendAsync(new CreateProductCommand { Name = "Salt", Id = "Salt" + setup.Tea.Id, UnitCode = setup.Unit, GroupCode = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Salt " + setup.Tea.Id })).Data, TaxTypeCode = 2, CanSale = true })).Data;
+        var sale = (await _program.SendAsync(Factor(setup, (setup.Tea, 2, 2400), (new SaleProduct(salt, "Salt" + setup.Tea.Id), 1, 100)))).Data;
+
+        var exported = Assert.Single((await _program.SendAsync(new GetTaxPayersInvoiceQuery { InvoiceSerials = [sale] })).Data);
+        Assert.Equal(new[] { ("Tea", 10m), ("Salt", 8m) }, exported.Details.Select(x => (x.sstt, x.vra)));
+
+        // Half the tea comes back on a return made from the sale's line.
+        var back = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Return " + setup.Tea.Id, ParentCode = 10, StateInOut = StateInOut.In, IsActive = true })).Data;
+        var line = (await _program.QueryAsync<long>("SELECT MIN(Code) FROM RizFactor WHERE SalMali = @Year AND Factor_No = @Code", new { Year, Code = sale })).Single();
+        var command = Factor(setup, (setup.Tea, 1, 1200));
+        command.DocumentType = (await _program.SendAsync(new GetDocumentTypeQuery { Code = (int)back })).Data;
+        command.Date = command.Date.AddDays(1);
+        command.Items.Single().BaseCode = line;
+        command.Items.Single().Product.CanReturn = true;
+        var returned = (await _program.SendAsync(command)).Data;
+
+        // A part returned is sent as a change of the sale (ins 4): what is left of it.
+        var header = Assert.Single((await _program.SendAsync(new GetTaxPayersInvoiceQuery { InvoiceSerials = [returned] })).Data);
+        Assert.Equal((4, 1300m), (header.ins, header.tprdis));
+        Assert.Equal(new[] { ("Tea", 1m, 1200m) }, header.Details.Select(x => (x.sstt, x.am, x.prdis)));
     }
 }
