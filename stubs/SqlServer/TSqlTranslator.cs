@@ -305,6 +305,12 @@ internal sealed class TSqlTranslator
                             extraWhere.Add("EXISTS (" + ApplyQuery(gspec, "1") + ")");
                         return left;
                     }
+                    if (u.SecondTableReference is QueryDerivedTable ud && !ReadsOuterRow(ud.QueryExpression))
+                    {
+                        // An apply that reads nothing of the row is a join.
+                        var right = TableRef(u.SecondTableReference, applies, sources, extraWhere);
+                        return left + (u.UnqualifiedJoinType == UnqualifiedJoinType.OuterApply ? " LEFT JOIN " + right + " ON 1=1" : " CROSS JOIN " + right);
+                    }
                     if (u.SecondTableReference is SchemaObjectFunctionTableReference || u.SecondTableReference is GlobalFunctionTableReference)
                     {
                         // A function applied to each row: the same as a join when its arguments don't read the row.
@@ -352,6 +358,32 @@ internal sealed class TSqlTranslator
 
     private static bool IsAggregate(QuerySpecification s) =>
         s.GroupByClause == null && s.SelectElements.Count > 0 && s.SelectElements.All(e => e is SelectScalarExpression se && ContainsAggregate(se.Expression));
+
+    /// <summary>Whether a query names a column it doesn't hold itself: one of another table's, or one none of its tables has.</summary>
+    private bool ReadsOuterRow(QueryExpression q)
+    {
+        var v = new InnerNames();
+        q.Accept(v);
+        var columns = v.Tables.SelectMany(t => _db.Columns(_session, t.SchemaObject.BaseIdentifier.Value, t.SchemaObject.DatabaseIdentifier?.Value))
+            .ToHashSet(StringComparer.OrdinalIgnoreCase);
+        return v.Columns.Any(c => c.MultiPartIdentifier is { } id &&
+            (id.Identifiers.Count >= 2 ? !v.Names.Contains(id.Identifiers[^2].Value) : !columns.Contains(id.Identifiers[0].Value)));
+    }
+
+    private sealed class InnerNames : TSqlFragmentVisitor
+    {
+        public readonly HashSet<string> Names = new(StringComparer.OrdinalIgnoreCase);
+        public readonly List<NamedTableReference> Tables = new();
+        public readonly List<ColumnReferenceExpression> Columns = new();
+        public override void Visit(NamedTableReference node)
+        {
+            Tables.Add(node);
+            Names.Add(node.SchemaObject.BaseIdentifier.Value);
+            if (node.Alias != null) Names.Add(node.Alias.Value);
+        }
+        public override void Visit(QueryDerivedTable node) => Names.Add(node.Alias.Value);
+        public override void Visit(ColumnReferenceExpression node) => Columns.Add(node);
+    }
 
     private static bool YieldsOneRow(QuerySpecification s) =>
         s.FromClause == null || IsAggregate(s) ||

@@ -624,9 +624,9 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
         command.Items.Single().Product.CanReturn = true;
         var returned = (await _program.SendAsync(command)).Data;
 
-        // A part returned is sent as a change of the sale (ins 4): what is left of it.
+        // A part returned is sent as a change of the sale (ins 4): the sale's lines as they are left.
         var header = Assert.Single((await _program.SendAsync(new GetTaxPayersInvoiceQuery { InvoiceSerials = [returned] })).Data);
         Assert.Equal((4, 1300m), (header.ins, header.tprdis));
-        Assert.Equal(new[] { ("Tea", 1m, 1200m) }, header.Details.Select(x => (x.sstt, x.am, x.prdis)));
+        Assert.Equal(new[] { ("Tea", 1m, 1200m), ("Salt", 1m, 100m) }, header.Details.Select(x => (x.sstt, x.am, x.prdis)));
     }
 }
