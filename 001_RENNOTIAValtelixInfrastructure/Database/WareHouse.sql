@@ -517,7 +517,7 @@ SELECT
    CodeTaxType = F.CodeTaxType,
    CodeTaxTmpl = F.CodeTaxTmpl,
    Fc_DateF = F.DateF,
-   FC_Date_Reg = F.Date_RegM,
+   FC_Date_Reg = dbo.Fn_Gn_GetDate10(F.Date_RegM),
    Fc_date_regm = F.Date_RegM,
    Fc_Date_EditM = F.Date_EditM,
    FC_Date_Edit = F.Date_Edit,
