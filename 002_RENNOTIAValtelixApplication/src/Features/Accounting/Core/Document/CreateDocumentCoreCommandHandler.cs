@@ -51,13 +51,14 @@ internal sealed class CreateDocumentCoreCommandHandler(
             request.DailyCode, request.ReferenceCode, request.Date.Date, request.Summary,
             request.IssuerUsername, (short)request.State, (long)request.Type, null, request.BranchCode);
 
-        // A null Items list saves the voucher with no line items.
+        // A null Items list saves the voucher with no line items. A line that names no currency
+        // is in the base currency.
         request.Items?.ToList().ForEach(x =>
         {
             doc.AddItem(x.Index, x.Account.DetailCode, x.Account.CostCenterCode, x.Account.ProjectCode,
                 x.Account.SubsidiaryCode, x.Summary, Math.Round(x.Credit.ToDecimal(), baseCurrencyTypeDecimalCount),
                 Math.Round(x.Debit.ToDecimal(), baseCurrencyTypeDecimalCount), x.TrackingCode,
-                x.TrackingDate, x.CurrencyTypeCode, x.CurrencyDebit.ToDecimal(), x.CurrencyCredit.ToDecimal(),
+                x.TrackingDate, x.CurrencyTypeCode == 0 ? baseCurrencyTypeCode : x.CurrencyTypeCode, x.CurrencyDebit.ToDecimal(), x.CurrencyCredit.ToDecimal(),
                 x.ReferenceTable, x.ReferenceKey);
         });
         // The voucher is inserted before both checks, so a failing check throws after this insert.

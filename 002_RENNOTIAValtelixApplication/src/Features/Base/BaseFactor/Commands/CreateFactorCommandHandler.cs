@@ -162,15 +162,16 @@ internal sealed class CreateFactorCommandHandler : IRequestHandler<CreateFactorC
 
             // Articles are ordered by credit ascending, so debit-only lines (credit 0) come before
             // credit lines, then by subsidiary code.
-            var accountingCreationResponse = await _mediator.Send(new CreateDocumentCommand
+            var accountingCreationResponse = await _mediator.Send(await new CreateDocumentCommand
             {
                 IssuerSystem = issuerSystem,
                 Items = sourceDocumentArticles.OrderBy(x => x.Credit).ThenBy(x => x.Account.SubsidiaryCode),
                 Date = request.Date,
+                FiscalYear = request.FiscalYear,
                 Summary = issuerSystem == SystemModule.WareHouse ?
                     _translate.GetValue("صادرشده از سیستم خرید فروش و انبار") :
                     _translate.GetValue("صادره از سیستم خرید و فروش")
-            }, cancellationToken);
+            }.WithNextNumbersAsync(_mediator, cancellationToken), cancellationToken);
 
             // بروزرسانی شماره سند حسابداری در فاکتور
             await unitOfWork.BaseFactorRepository.UpdateAccDocumentNumberAsync(entity.Serial, entity.FiscalYear, accountingCreationResponse.Data.ToLong(-1));

@@ -160,13 +160,14 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
 
                 // The voucher is dated on the order's registration date and tagged as issued by
                 // the production module.
-                var results = await _mediator.Send(new CreateDocumentCommand
+                var results = await _mediator.Send(await new CreateDocumentCommand
                 {
                     IssuerSystem = SystemModule.Production,
                     Date = order.RegDate,
+                    FiscalYear = order.FiscalYear,
                     Items = articles,
                     Summary = _translate.GetValue("صادر شده از سیستم تولید")
-                },cancellationToken);
+                }.WithNextNumbersAsync(_mediator, cancellationToken),cancellationToken);
 
                 // The voucher number is saved on the order before logging, and each order is
                 // committed on its own pass, so a failure partway leaves the earlier orders with

@@ -10,8 +10,6 @@ using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Account.Query;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Core.Document;
-using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
-using RENNOTIA.Valtelix.Application.Enums.Accounting;
 using System.Reflection;
 using Utils;
 using RENNOTIA.Valtelix.Domain.Enums;
@@ -66,27 +64,17 @@ IRequestHandler<CreateSummaryFormAccDocumentCommand, BaseCommandResponse<long>>
             }
         }
 
-        IEnumerable<DocumentItemParamDto> documentItems = request.IsAggregate ? SetAggregate(items) : items;
-        // The lines are in the base currency.
-        foreach (DocumentItemParamDto item in documentItems)
-            item.CurrencyTypeCode = _tokenHelper.LoginInfo.BaseCurrencyCode;
-
         CreateDocumentCommand _command = new CreateDocumentCommand()
         {
             IssuerSystem = SystemModule.Salary,
-            State = DocumentState.Temp,
-            Type = AccDocumentType.Normal,
             FiscalYear = _tokenHelper.LoginInfo.CurrentYear.ToShort(),
-            Number = (await _mediator.Send(new GetMaxDocumentNumberQuery(), cancellationToken)).Data,
-            DailyCode = (await _mediator.Send(new GetMaxDocumentDailyCodeQuery { DateLocal = documentDate }, cancellationToken)).Data,
-            ReferenceCode = (await _mediator.Send(new GetMaxDocumentReferenceCodeQuery(), cancellationToken)).Data,
             Date = documentDate.GetDateTime()!.Value,
             Summary = _translate.IssuedFromSalarySystem,
-            Items = documentItems
+            Items = request.IsAggregate ? SetAggregate(items) : items
         };
         // The voucher is created before the summary is linked to it. If the link fails, the
         // voucher still exists.
-        BaseCommandResponse<long> response = await _mediator.Send(_command); long documentNumber = response.Data;
+        BaseCommandResponse<long> response = await _mediator.Send(await _command.WithNextNumbersAsync(_mediator, cancellationToken)); long documentNumber = response.Data;
         await unitOfWork.SummaryFormRepository.SetLinkDocumentAsync(request.Code, documentNumber, _tokenHelper.LoginInfo.CurrentYear.ToShort());
         return new BaseCommandResponse<long>() { Data = documentNumber, Message = response.Message };
     }

@@ -87,7 +87,7 @@ internal sealed class CreateCapitalAccDocumentCommandHandler : IRequestHandler<C
         });
 
         // The voucher takes the document's own date and fiscal year, not the login year.
-        var response = await _mediator.Send(new CreateDocumentCommand()
+        var response = await _mediator.Send(await new CreateDocumentCommand()
         {
             Items = items,
             Summary = string.Format(_translate.Format_Serial_Number_OfFundDocument, document.Serial, document.Number),
@@ -95,7 +95,7 @@ internal sealed class CreateCapitalAccDocumentCommandHandler : IRequestHandler<C
             IssuerSystem = SystemModule.Treasury,
             IssuerUsername = _tokenHelper.LoginInfo.UserName,
             FiscalYear = document.FiscalYear
-        });
+        }.WithNextNumbersAsync(_mediator, cancellationToken));
 
 
         // Stores the new voucher number on the document. The unconfirm validator reads this link
