@@ -45,6 +45,8 @@ using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.FundTransferRequest.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Receipt.Queries;
+using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
+using DocumentState = RENNOTIA.Valtelix.Application.Enums.Accounting.DocumentState;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -587,4 +589,46 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         await OkAsync(new DeleteTrsDocumentCommand { Serials = new[] { serial }, FiscalYear = 1403 });
         Assert.DoesNotContain(serial, (await OkAsync(new GetAllTreasuryDocumentQuery { PageNo = -1 })).Result.Select(x => x.Serial));
     }
+
+    /// <summary>The accounting document a treasury document issued, as (subsidiary, debit, credit) lines in order.</summary>
+    private async Task<List<(long, decimal, decimal)>> AccLinesAsync(long serial)
+    {
+        var number = (await OkAsync(new GetTreasuryDocumentQuery { Serial = serial })).AccDocumentNumber;
+        Assert.NotNull(number);
+        var document = await OkAsync(new GetDocumentQuery { Number = number.Value, FiscalYear = 1403 });
+        Assert.Equal(DocumentState.Temp, document.State);
+        return document.Items!.Select(x => (x.SubsidiaryAccountCode!.Value, x.Debit, x.Credit)).Order().ToList();
+    }
+
+    [Fact]
+    public async Task Receipts_and_payments_with_cash_bank_and_cheque_lines_issue_their_accounting_documents()
+    {
+        await EnsureAccountsAsync();
+        var desk = await CashDeskAsync("Ledger desk");
+        var bank = await BankAsync("Ledger bank");
+        var sara = await CorrespondentAsync("Sara ledger");
+        var book = await OkAsync(new CreateChequeBookCommand { Name = "Book L", BankCode = bank, PrintForm = "1", FromNumber = 800, ToNumber = 809 });
+        var day = new DateTime(2024, 11, 1);
+
+        var receipt = await OkAsync(new CreateReceiptCommand { Summary = "Sara pays", Date = day, Items = new[]
+        {
+            new ReceiptItemCommandDto { Amount = 1000, Cash = new() { ToCashDeskCode = desk, FromCorrespondentCode = sara, FromSubsidiaryAccountCode = 2102 } },
+            new ReceiptItemCommandDto { Amount = 2000, Bank = new() { ToBankAccountCode = bank, FromCorrespondentCode = sara, FromSubsidiaryAccountCode = 2102 }, TrackingCode = "TR-1" },
+            new ReceiptItemCommandDto { Amount = 3000, ChequeIn = new() { ToCashDeskCode = desk, FromCorrespondentCode = sara, FromSubsidiaryAccountCode = 2102, Number = "5501", Date = day.AddDays(30), BankName = "City", Type = ChequeType.Normal } },
+        } });
+        var payment = await OkAsync(new CreatePaymentCommand { Summary = "Sara is paid", Date = day, Items = new[]
+        {
+            new PaymentItemCommandDto { Amount = 400, Cash = new() { FromCashDeskCode = desk, ToCorrespondentCode = sara, ToSubsidiaryAccountCode = 2102 } },
+            new PaymentItemCommandDto { Amount = 500, Bank = new() { FromBankAccountCode = bank, ToCorrespondentCode = sara, ToSubsidiaryAccountCode = 2102, TrackingCode = "TR-2" } },
+            new PaymentItemCommandDto { Amount = 600, ChequeOut = new() { FromChequeBookCode = book, ToCorrespondentCode = sara, ToSubsidiaryAccountCode = 2102, Number = "801", Date = day.AddDays(10), Type = ChequeType.Normal } },
+        } });
+
+        // Cash and bank on the cash account, the cheque on the cheques in hand, against the payer.
+        Assert.Equal(new[] { (1101L, 1000m, 0m), (1101L, 2000m, 0m), (1102L, 3000m, 0m), (2102L, 0m, 1000m), (2102L, 0m, 2000m), (2102L, 0m, 3000m) }, await AccLinesAsync(receipt));
+        // The payee against cash, bank and the payable cheques.
+        Assert.Equal(new[] { (1101L, 0m, 400m), (1101L, 0m, 500m), (2101L, 0m, 600m), (2102L, 400m, 0m), (2102L, 500m, 0m), (2102L, 600m, 0m) }, await AccLinesAsync(payment));
+        // Each took the next number of the fiscal year.
+        Assert.Equal((await OkAsync(new GetTreasuryDocumentQuery { Serial = receipt })).AccDocumentNumber + 1, (await OkAsync(new GetTreasuryDocumentQuery { Serial = payment })).AccDocumentNumber);
+    }
+
 }

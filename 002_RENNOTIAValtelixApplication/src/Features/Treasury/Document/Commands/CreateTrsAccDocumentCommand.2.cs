@@ -82,13 +82,13 @@ internal sealed class CreateTrsAccDocumentCommandHandler
 
         // Without a linked voucher, a new one is created for the document's fiscal year with the
         // same summary suffix.
-        return await _mediator.Send(new CreateDocumentCommand()
+        return await _mediator.Send(await new CreateDocumentCommand()
         {
             IssuerSystem = SystemModule.Trs,
             Summary = request.Document.Summary + " " + _translate.IssuedFromPaymentReceiptSystem,
             Date = request.Document.Date,
             Items = accArticles,
             FiscalYear = request.Document.FiscalYear
-        },cancellationToken);
+        }.WithNextNumbersAsync(_mediator, cancellationToken),cancellationToken);
     }
 }

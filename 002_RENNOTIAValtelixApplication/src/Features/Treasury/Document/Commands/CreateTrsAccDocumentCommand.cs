@@ -85,6 +85,6 @@ internal sealed class CreateTrsAccDocumentCommandHandler : IRequestHandler<Creat
             Items = accArticles,
             FiscalYear = request.Document.FiscalYear
         };
-        return await _mediator.Send(await command.WithNextNumbersAsync(_mediator, cancellationToken), cancellationToken);
+        return await _mediator.Send(command, cancellationToken);
     }
 }

@@ -99,7 +99,7 @@ internal sealed partial class CalculateTrsAccArticlesQueryHandler : IRequestHand
                     CostCenterCode = item.Account.CostCenterCode
                 },
                 Debit = !isIssuerTrs ? 0m : item.BaseAmount,
-                Credit = !isIssuerTrs ? item.BaseAmount + (commission * item.Currency.Rate) : 0m,
+                Credit = !isIssuerTrs ? item.BaseAmount + (commission * (item.Currency.Rate ?? 1)) : 0m,
                 TrackingCode = item.Tracking.Code,
                 TrackingDate = item.Tracking.Date,
                 Summary = $"{articleSummary} {_translate.GetValue("سند خزانه شماره")} {request.Document.Number}",
@@ -120,7 +120,7 @@ internal sealed partial class CalculateTrsAccArticlesQueryHandler : IRequestHand
                     {
                         SubsidiaryCode = commissionSubsidiaryAccountCode
                     },
-                    Debit = (item.Commission * item.Currency.Rate),
+                    Debit = (item.Commission * (item.Currency.Rate ?? 1)),
                     Credit = 0m,
                     Summary = $"{_translate.ForBankCommision} {_translate.GetValue("سند خزانه شماره")} {request.Document.Number}",
                     CurrencyRate = item.Currency.Rate ?? 1,
