@@ -807,7 +807,8 @@ WHERE CodeRiz = @CodeRiz
         param.Add("Currency", item.CurrencyAmount);
         param.Add("Mablagh", item.BaseAmount);
         param.Add("CodeArz", item.Currency?.CurrencyTypeCode);
-        param.Add("ZaribArz", item.Currency?.Rate);
+        // A missing rate counts as 1, as the line's base amount takes it.
+        param.Add("ZaribArz", item.Currency?.Rate ?? 1);
         param.Add("Commission", item.Commission);
         param.Add("BaseCode", item.BaseCode);
         param.Add("Code_Paygri", item.Tracking?.Code);
