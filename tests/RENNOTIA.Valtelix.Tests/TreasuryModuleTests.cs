@@ -170,6 +170,7 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
     public async Task Payments_and_receipts_with_an_empty_line_or_no_serial_are_refused_and_write_no_document()
     {
         using var client = await SignedIn.CreateClientAsync(_program);
+        var before = (await _program.SendAsync(new GetAllTreasuryDocumentQuery())).Data.Result.Count();
 
         var payment = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreatePaymentCommand
         {
@@ -184,7 +185,7 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         Assert.Contains("سریال سند خزانه وارد نشده است", receipt.Message);
 
         var documents = await _program.SendAsync(new GetAllTreasuryDocumentQuery());
-        Assert.Empty(documents.Data.Result);
+        Assert.Equal(before, documents.Data.Result.Count());
     }
 
     /// <summary>
@@ -629,6 +630,66 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(new[] { (1101L, 0m, 400m), (1101L, 0m, 500m), (2101L, 0m, 600m), (2102L, 400m, 0m), (2102L, 500m, 0m), (2102L, 600m, 0m) }, await AccLinesAsync(payment));
         // Each took the next number of the fiscal year.
         Assert.Equal((await OkAsync(new GetTreasuryDocumentQuery { Serial = receipt })).AccDocumentNumber + 1, (await OkAsync(new GetTreasuryDocumentQuery { Serial = payment })).AccDocumentNumber);
+    }
+
+
+    private async Task<long> ChequeInCodeAsync(string number) =>
+        (await OkAsync(new GetAllChequeQuery { IsChequeIn = true, PageNo = -1 })).Result.Single(x => x.ChequeNumber == number).ChequeCode;
+
+    [Fact]
+    public async Task Received_cheques_are_deposited_cashed_brought_back_returned_and_spent_each_with_its_accounting_document()
+    {
+        await EnsureAccountsAsync();
+        var desk = await CashDeskAsync("Cheque ops desk");
+        var bank = await BankAsync("Cheque ops bank");
+        var omid = await CorrespondentAsync("Omid drawer");
+        var day = new DateTime(2024, 11, 10);
+        await OkAsync(new CreateReceiptCommand { Summary = "Omid's cheques", Date = day, Items = new[] { "7701", "7702", "7703" }.Select((n, i) =>
+            new ReceiptItemCommandDto { Amount = 100 * (i + 1), ChequeIn = new() { ToCashDeskCode = desk, FromCorrespondentCode = omid, FromSubsidiaryAccountCode = 2102, Number = n, Date = day, BankName = "City", Type = ChequeType.Normal } }).ToArray() });
+        var (first, second, third) = (await ChequeInCodeAsync("7701"), await ChequeInCodeAsync("7702"), await ChequeInCodeAsync("7703"));
+
+        // Deposited: one document a cheque, from the cheques in hand to the bank's floating cheques.
+        var deposited = (await OkAsync(new DepositeChequeToBankCommand { ChequeCodes = new[] { first, second }, BankAccountCode = bank, Date = day.AddDays(1), Summary = "Deposit" })).Split(',').Select(long.Parse).ToList();
+        Assert.Equal(new[] { (1102L, 0m, 100m), (1103L, 100m, 0m) }, await AccLinesAsync(deposited[0]));
+        Assert.Equal(new[] { (1102L, 0m, 200m), (1103L, 200m, 0m) }, await AccLinesAsync(deposited[1]));
+
+        // The first is cashed into the bank; the second comes back bounced to the desk and goes back to its drawer.
+        var cashed = long.Parse(await OkAsync(new CashFloatingChequeCommand { ChequeCodes = new[] { first }, Date = day.AddDays(2), Summary = "Passed" }));
+        Assert.Equal(new[] { (1101L, 100m, 0m), (1103L, 0m, 100m) }, await AccLinesAsync(cashed));
+        var back = long.Parse(await OkAsync(new BackChequeToCashDeskCommand { ChequeCodes = new[] { second }, CashDeskCode = desk, IsBounced = true, Date = day.AddDays(2), Summary = "Bounced" }));
+        Assert.Equal(new[] { (1102L, 200m, 0m), (1103L, 0m, 200m) }, await AccLinesAsync(back));
+        var refunded = long.Parse(await OkAsync(new RefundChequeCommand { ChequeCodes = new[] { second }, SubsidiaryAccountCode = 2102, Date = day.AddDays(3), Summary = "Returned" }));
+        Assert.Equal(new[] { (1102L, 0m, 200m), (2102L, 200m, 0m) }, await AccLinesAsync(refunded));
+
+        // The third is spent on a supplier.
+        var spent = long.Parse(await OkAsync(new ExpendChequeToCorrespondentCommand { ChequeCodes = new[] { third }, CorrespondentCode = omid, SubsidiaryAccountCode = 2102, Date = day.AddDays(3), Summary = "Spent" }));
+        Assert.Equal(new[] { (1102L, 0m, 300m), (2102L, 300m, 0m) }, await AccLinesAsync(spent));
+
+        // A cheque already cashed is no longer at a desk; no cheque named at all is refused too.
+        var again = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DepositeChequeToBankCommand { ChequeCodes = new[] { first }, BankAccountCode = bank, Date = day.AddDays(4), Summary = "Again" }));
+        Assert.Contains(string.Format("چک با کد {0} نزد صندوق وجود ندارد", first), again.Message);
+        var none = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DepositeChequeToBankCommand { BankAccountCode = bank, Date = day.AddDays(4), Summary = "None" }));
+        Assert.Contains("کد چک دریافتی وارد نشده است", none.Message);
+    }
+
+    [Fact]
+    public async Task Paid_cheques_are_cashed_from_the_bank_or_cancelled_against_an_account()
+    {
+        await EnsureAccountsAsync();
+        var bank = await BankAsync("Paid cheques bank");
+        var nima = await CorrespondentAsync("Nima payee");
+        var book = await OkAsync(new CreateChequeBookCommand { Name = "Book N", BankCode = bank, PrintForm = "1", FromNumber = 900, ToNumber = 909 });
+        var day = new DateTime(2024, 11, 20);
+        await OkAsync(new CreatePaymentCommand { Summary = "Nima's cheques", Date = day, Items = new[] { "901", "902" }.Select((n, i) =>
+            new PaymentItemCommandDto { Amount = 50 * (i + 1), ChequeOut = new() { FromChequeBookCode = book, ToCorrespondentCode = nima, ToSubsidiaryAccountCode = 2102, Number = n, Date = day.AddDays(5), Type = ChequeType.Normal } }).ToArray() });
+        var paid = (await OkAsync(new GetAllChequeQuery { IsChequeIn = false, PageNo = -1 })).Result.ToDictionary(x => x.ChequeNumber, x => x.ChequeCode);
+
+        // Cashed, or cancelled against the payee's account: one line each side. (Which side each
+        // takes is left to the operations' own rule: see the report of this branch.)
+        var cashed = long.Parse(await OkAsync(new CashPaymentChequeCommand { ChequeCodes = new[] { paid["901"] }, Date = day.AddDays(5), Summary = "Cashed" }));
+        Assert.Equal(new[] { (1101L, 50m), (2101L, 50m) }, (await AccLinesAsync(cashed)).Select(x => (x.Item1, x.Item2 + x.Item3)));
+        var cancelled = long.Parse(await OkAsync(new CancelChequeCommand { ChequeCodes = new[] { paid["902"] }, SubsidiaryAccountCode = 2102, Date = day.AddDays(5), Summary = "Cancelled" }));
+        Assert.Equal(new[] { (2101L, 100m), (2102L, 100m) }, (await AccLinesAsync(cancelled)).Select(x => (x.Item1, x.Item2 + x.Item3)));
     }
 
 }
