@@ -43,6 +43,7 @@ using RENNOTIA.Valtelix.Application.DTOs.Treasury.CapitalDocument.Param;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.FundTransferRequest.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.FundTransferRequest.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Receipt.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
@@ -690,6 +691,59 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(new[] { (1101L, 50m), (2101L, 50m) }, (await AccLinesAsync(cashed)).Select(x => (x.Item1, x.Item2 + x.Item3)));
         var cancelled = long.Parse(await OkAsync(new CancelChequeCommand { ChequeCodes = new[] { paid["902"] }, SubsidiaryAccountCode = 2102, Date = day.AddDays(5), Summary = "Cancelled" }));
         Assert.Equal(new[] { (2101L, 100m), (2102L, 100m) }, (await AccLinesAsync(cancelled)).Select(x => (x.Item1, x.Item2 + x.Item3)));
+    }
+
+
+    [Fact]
+    public async Task Fund_transfers_between_a_desk_and_a_bank_issue_their_treasury_and_accounting_documents()
+    {
+        await EnsureAccountsAsync();
+        var desk = await CashDeskAsync("Float desk");
+        var bank = await BankAsync("Float bank");
+
+        var toBank = await OkAsync(new CreateFundTransferRequestCommand { DateLocal = "1403/09/01", Summary = "To the bank", Amount = 700, FromCashDeskCode = desk, ToBankAccountCode = bank });
+        var toDesk = await OkAsync(new CreateFundTransferRequestCommand { DateLocal = "1403/09/02", Summary = "To the desk", Amount = 200, FromBankAccountCode = bank, ToCashDeskCode = desk });
+
+        var request = await OkAsync(new GetFundTransferRequestQuery { Code = toBank });
+        Assert.Equal((desk, bank, 700m), (request!.FromCashDeskCode!.Value, request.ToBankAccountCode!.Value, request.Amount));
+        // Both on the cash account, each against the desk's or the bank's own detail account.
+        Assert.Equal(new[] { (1101L, 0m, 700m), (1101L, 700m, 0m) }, await AccLinesAsync(request.TrsDocumentSerial!.Value));
+        var back = await OkAsync(new GetFundTransferRequestQuery { Code = toDesk });
+        Assert.Equal(new[] { (1101L, 0m, 200m), (1101L, 200m, 0m) }, await AccLinesAsync(back!.TrsDocumentSerial!.Value));
+    }
+
+    [Fact]
+    public async Task A_confirmed_capital_document_with_its_accounts_set_issues_its_accounting_document_once()
+    {
+        await EnsureAccountsAsync();
+        var type = (await _program.SendAsync(new CreateCapitalistTypeCommand { Name = "Posting floats" })).Data;
+        var hadi = await CorrespondentAsync("Hadi");
+        // The float's account takes the people's detail accounts.
+        await OkAsync(new CreateSubsidiaryAccountCommand { Code = 2103, LedgerAccountCode = 21, Name = "Floats", DetailAccountGroupCodes = [PeopleGroup] });
+        var capitalist = await OkAsync(new CreateCapitalistCommand { Name = "Hadi's float", CorrespondentCode = hadi, TypeCode = type, SubsidiaryAccountCode = 2103, Users = new[] { 1 }, IsActive = true });
+        var day = new DateTime(2024, 12, 1);
+        var serial = await OkAsync(new CreateCapitalDocumentCommand { CapitalistCode = capitalist, Summary = "Fares", Date = day, Items = new[]
+        {
+            new CapitalDocumentItemParamDto { Summary = "Bus", Amount = 30, TrackingDate = day },
+            new CapitalDocumentItemParamDto { Summary = "Train", Amount = 70, TrackingDate = day },
+        } });
+
+        // Not confirmed yet: refused.
+        var unconfirmed = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCapitalAccDocumentCommand { Serial = serial }));
+        Assert.NotEmpty(unconfirmed.Message);
+
+        var items = (await OkAsync(new GetCapitalDocumentQuery { Serial = serial })).Items.ToList();
+        await OkAsync(new SetAccountCapitalDocumentCommand { Serial = serial, Items = items.Select(x => new SetAccountCapitalDocumentItemParamDto { Code = x.Code, SubsidiaryAccountCode = 1104 }).ToList() });
+        await OkAsync(new ChangeCapitalDocumentStateCommand { Serials = new[] { serial }, IsConfirmed = true });
+        var number = await OkAsync(new CreateCapitalAccDocumentCommand { Serial = serial });
+
+        var document = await OkAsync(new GetDocumentQuery { Number = number, FiscalYear = 1403 });
+        Assert.Equal(DocumentState.Temp, document.State);
+        Assert.Equal(new[] { (1104L, 30m, 0m), (1104L, 70m, 0m), (2103L, 0m, 100m) }, document.Items!.Select(x => (x.SubsidiaryAccountCode!.Value, x.Debit, x.Credit)).Order());
+        Assert.Equal(number, (await OkAsync(new GetCapitalDocumentQuery { Serial = serial })).AccDocumentNumber);
+
+        var twice = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCapitalAccDocumentCommand { Serial = serial }));
+        Assert.NotEmpty(twice.Message);
     }
 
 }
