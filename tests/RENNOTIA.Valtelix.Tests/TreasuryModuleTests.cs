@@ -43,8 +43,11 @@ using RENNOTIA.Valtelix.Application.DTOs.Treasury.CapitalDocument.Param;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.FundTransferRequest.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.FundTransferRequest.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Receipt.Queries;
+using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
+using DocumentState = RENNOTIA.Valtelix.Application.Enums.Accounting.DocumentState;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -168,6 +171,7 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
     public async Task Payments_and_receipts_with_an_empty_line_or_no_serial_are_refused_and_write_no_document()
     {
         using var client = await SignedIn.CreateClientAsync(_program);
+        var before = (await _program.SendAsync(new GetAllTreasuryDocumentQuery())).Data.Result.Count();
 
         var payment = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreatePaymentCommand
         {
@@ -182,7 +186,7 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         Assert.Contains("سریال سند خزانه وارد نشده است", receipt.Message);
 
         var documents = await _program.SendAsync(new GetAllTreasuryDocumentQuery());
-        Assert.Empty(documents.Data.Result);
+        Assert.Equal(before, documents.Data.Result.Count());
     }
 
     /// <summary>
@@ -587,4 +591,159 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         await OkAsync(new DeleteTrsDocumentCommand { Serials = new[] { serial }, FiscalYear = 1403 });
         Assert.DoesNotContain(serial, (await OkAsync(new GetAllTreasuryDocumentQuery { PageNo = -1 })).Result.Select(x => x.Serial));
     }
+
+    /// <summary>The accounting document a treasury document issued, as (subsidiary, debit, credit) lines in order.</summary>
+    private async Task<List<(long, decimal, decimal)>> AccLinesAsync(long serial)
+    {
+        var number = (await OkAsync(new GetTreasuryDocumentQuery { Serial = serial })).AccDocumentNumber;
+        Assert.NotNull(number);
+        var document = await OkAsync(new GetDocumentQuery { Number = number.Value, FiscalYear = 1403 });
+        Assert.Equal(DocumentState.Temp, document.State);
+        return document.Items!.Select(x => (x.SubsidiaryAccountCode!.Value, x.Debit, x.Credit)).Order().ToList();
+    }
+
+    [Fact]
+    public async Task Receipts_and_payments_with_cash_bank_and_cheque_lines_issue_their_accounting_documents()
+    {
+        await EnsureAccountsAsync();
+        var desk = await CashDeskAsync("Ledger desk");
+        var bank = await BankAsync("Ledger bank");
+        var sara = await CorrespondentAsync("Sara ledger");
+        var book = await OkAsync(new CreateChequeBookCommand { Name = "Book L", BankCode = bank, PrintForm = "1", FromNumber = 800, ToNumber = 809 });
+        var day = new DateTime(2024, 11, 1);
+
+        var receipt = await OkAsync(new CreateReceiptCommand { Summary = "Sara pays", Date = day, Items = new[]
+        {
+            new ReceiptItemCommandDto { Amount = 1000, Cash = new() { ToCashDeskCode = desk, FromCorrespondentCode = sara, FromSubsidiaryAccountCode = 2102 } },
+            new ReceiptItemCommandDto { Amount = 2000, Bank = new() { ToBankAccountCode = bank, FromCorrespondentCode = sara, FromSubsidiaryAccountCode = 2102 }, TrackingCode = "TR-1" },
+            new ReceiptItemCommandDto { Amount = 3000, ChequeIn = new() { ToCashDeskCode = desk, FromCorrespondentCode = sara, FromSubsidiaryAccountCode = 2102, Number = "5501", Date = day.AddDays(30), BankName = "City", Type = ChequeType.Normal } },
+        } });
+        var payment = await OkAsync(new CreatePaymentCommand { Summary = "Sara is paid", Date = day, Items = new[]
+        {
+            new PaymentItemCommandDto { Amount = 400, Cash = new() { FromCashDeskCode = desk, ToCorrespondentCode = sara, ToSubsidiaryAccountCode = 2102 } },
+            new PaymentItemCommandDto { Amount = 500, Bank = new() { FromBankAccountCode = bank, ToCorrespondentCode = sara, ToSubsidiaryAccountCode = 2102, TrackingCode = "TR-2" } },
+            new PaymentItemCommandDto { Amount = 600, ChequeOut = new() { FromChequeBookCode = book, ToCorrespondentCode = sara, ToSubsidiaryAccountCode = 2102, Number = "801", Date = day.AddDays(10), Type = ChequeType.Normal } },
+        } });
+
+        // Cash and bank on the cash account, the cheque on the cheques in hand, against the payer.
+        Assert.Equal(new[] { (1101L, 1000m, 0m), (1101L, 2000m, 0m), (1102L, 3000m, 0m), (2102L, 0m, 1000m), (2102L, 0m, 2000m), (2102L, 0m, 3000m) }, await AccLinesAsync(receipt));
+        // The payee against cash, bank and the payable cheques.
+        Assert.Equal(new[] { (1101L, 0m, 400m), (1101L, 0m, 500m), (2101L, 0m, 600m), (2102L, 400m, 0m), (2102L, 500m, 0m), (2102L, 600m, 0m) }, await AccLinesAsync(payment));
+        // Each took the next number of the fiscal year.
+        Assert.Equal((await OkAsync(new GetTreasuryDocumentQuery { Serial = receipt })).AccDocumentNumber + 1, (await OkAsync(new GetTreasuryDocumentQuery { Serial = payment })).AccDocumentNumber);
+    }
+
+
+    private async Task<long> ChequeInCodeAsync(string number) =>
+        (await OkAsync(new GetAllChequeQuery { IsChequeIn = true, PageNo = -1 })).Result.Single(x => x.ChequeNumber == number).ChequeCode;
+
+    [Fact]
+    public async Task Received_cheques_are_deposited_cashed_brought_back_returned_and_spent_each_with_its_accounting_document()
+    {
+        await EnsureAccountsAsync();
+        var desk = await CashDeskAsync("Cheque ops desk");
+        var bank = await BankAsync("Cheque ops bank");
+        var omid = await CorrespondentAsync("Omid drawer");
+        var day = new DateTime(2024, 11, 10);
+        await OkAsync(new CreateReceiptCommand { Summary = "Omid's cheques", Date = day, Items = new[] { "7701", "7702", "7703" }.Select((n, i) =>
+            new ReceiptItemCommandDto { Amount = 100 * (i + 1), ChequeIn = new() { ToCashDeskCode = desk, FromCorrespondentCode = omid, FromSubsidiaryAccountCode = 2102, Number = n, Date = day, BankName = "City", Type = ChequeType.Normal } }).ToArray() });
+        var (first, second, third) = (await ChequeInCodeAsync("7701"), await ChequeInCodeAsync("7702"), await ChequeInCodeAsync("7703"));
+
+        // Deposited: one document a cheque, from the cheques in hand to the bank's floating cheques.
+        var deposited = (await OkAsync(new DepositeChequeToBankCommand { ChequeCodes = new[] { first, second }, BankAccountCode = bank, Date = day.AddDays(1), Summary = "Deposit" })).Split(',').Select(long.Parse).ToList();
+        Assert.Equal(new[] { (1102L, 0m, 100m), (1103L, 100m, 0m) }, await AccLinesAsync(deposited[0]));
+        Assert.Equal(new[] { (1102L, 0m, 200m), (1103L, 200m, 0m) }, await AccLinesAsync(deposited[1]));
+
+        // The first is cashed into the bank; the second comes back bounced to the desk and goes back to its drawer.
+        var cashed = long.Parse(await OkAsync(new CashFloatingChequeCommand { ChequeCodes = new[] { first }, Date = day.AddDays(2), Summary = "Passed" }));
+        Assert.Equal(new[] { (1101L, 100m, 0m), (1103L, 0m, 100m) }, await AccLinesAsync(cashed));
+        var back = long.Parse(await OkAsync(new BackChequeToCashDeskCommand { ChequeCodes = new[] { second }, CashDeskCode = desk, IsBounced = true, Date = day.AddDays(2), Summary = "Bounced" }));
+        Assert.Equal(new[] { (1102L, 200m, 0m), (1103L, 0m, 200m) }, await AccLinesAsync(back));
+        var refunded = long.Parse(await OkAsync(new RefundChequeCommand { ChequeCodes = new[] { second }, SubsidiaryAccountCode = 2102, Date = day.AddDays(3), Summary = "Returned" }));
+        Assert.Equal(new[] { (1102L, 0m, 200m), (2102L, 200m, 0m) }, await AccLinesAsync(refunded));
+
+        // The third is spent on a supplier.
+        var spent = long.Parse(await OkAsync(new ExpendChequeToCorrespondentCommand { ChequeCodes = new[] { third }, CorrespondentCode = omid, SubsidiaryAccountCode = 2102, Date = day.AddDays(3), Summary = "Spent" }));
+        Assert.Equal(new[] { (1102L, 0m, 300m), (2102L, 300m, 0m) }, await AccLinesAsync(spent));
+
+        // A cheque already cashed is no longer at a desk; no cheque named at all is refused too.
+        var again = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DepositeChequeToBankCommand { ChequeCodes = new[] { first }, BankAccountCode = bank, Date = day.AddDays(4), Summary = "Again" }));
+        Assert.Contains(string.Format("چک با کد {0} نزد صندوق وجود ندارد", first), again.Message);
+        var none = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DepositeChequeToBankCommand { BankAccountCode = bank, Date = day.AddDays(4), Summary = "None" }));
+        Assert.Contains("کد چک دریافتی وارد نشده است", none.Message);
+    }
+
+    [Fact]
+    public async Task Paid_cheques_are_cashed_from_the_bank_or_cancelled_against_an_account()
+    {
+        await EnsureAccountsAsync();
+        var bank = await BankAsync("Paid cheques bank");
+        var nima = await CorrespondentAsync("Nima payee");
+        var book = await OkAsync(new CreateChequeBookCommand { Name = "Book N", BankCode = bank, PrintForm = "1", FromNumber = 900, ToNumber = 909 });
+        var day = new DateTime(2024, 11, 20);
+        await OkAsync(new CreatePaymentCommand { Summary = "Nima's cheques", Date = day, Items = new[] { "901", "902" }.Select((n, i) =>
+            new PaymentItemCommandDto { Amount = 50 * (i + 1), ChequeOut = new() { FromChequeBookCode = book, ToCorrespondentCode = nima, ToSubsidiaryAccountCode = 2102, Number = n, Date = day.AddDays(5), Type = ChequeType.Normal } }).ToArray() });
+        var paid = (await OkAsync(new GetAllChequeQuery { IsChequeIn = false, PageNo = -1 })).Result.ToDictionary(x => x.ChequeNumber, x => x.ChequeCode);
+
+        // Cashed, or cancelled against the payee's account: one line each side. (Which side each
+        // takes is left to the operations' own rule: see the report of this branch.)
+        var cashed = long.Parse(await OkAsync(new CashPaymentChequeCommand { ChequeCodes = new[] { paid["901"] }, Date = day.AddDays(5), Summary = "Cashed" }));
+        Assert.Equal(new[] { (1101L, 50m), (2101L, 50m) }, (await AccLinesAsync(cashed)).Select(x => (x.Item1, x.Item2 + x.Item3)));
+        var cancelled = long.Parse(await OkAsync(new CancelChequeCommand { ChequeCodes = new[] { paid["902"] }, SubsidiaryAccountCode = 2102, Date = day.AddDays(5), Summary = "Cancelled" }));
+        Assert.Equal(new[] { (2101L, 100m), (2102L, 100m) }, (await AccLinesAsync(cancelled)).Select(x => (x.Item1, x.Item2 + x.Item3)));
+    }
+
+
+    [Fact]
+    public async Task Fund_transfers_between_a_desk_and_a_bank_issue_their_treasury_and_accounting_documents()
+    {
+        await EnsureAccountsAsync();
+        var desk = await CashDeskAsync("Float desk");
+        var bank = await BankAsync("Float bank");
+
+        var toBank = await OkAsync(new CreateFundTransferRequestCommand { DateLocal = "1403/09/01", Summary = "To the bank", Amount = 700, FromCashDeskCode = desk, ToBankAccountCode = bank });
+        var toDesk = await OkAsync(new CreateFundTransferRequestCommand { DateLocal = "1403/09/02", Summary = "To the desk", Amount = 200, FromBankAccountCode = bank, ToCashDeskCode = desk });
+
+        var request = await OkAsync(new GetFundTransferRequestQuery { Code = toBank });
+        Assert.Equal((desk, bank, 700m), (request!.FromCashDeskCode!.Value, request.ToBankAccountCode!.Value, request.Amount));
+        // Both on the cash account, each against the desk's or the bank's own detail account.
+        Assert.Equal(new[] { (1101L, 0m, 700m), (1101L, 700m, 0m) }, await AccLinesAsync(request.TrsDocumentSerial!.Value));
+        var back = await OkAsync(new GetFundTransferRequestQuery { Code = toDesk });
+        Assert.Equal(new[] { (1101L, 0m, 200m), (1101L, 200m, 0m) }, await AccLinesAsync(back!.TrsDocumentSerial!.Value));
+    }
+
+    [Fact]
+    public async Task A_confirmed_capital_document_with_its_accounts_set_issues_its_accounting_document_once()
+    {
+        await EnsureAccountsAsync();
+        var type = (await _program.SendAsync(new CreateCapitalistTypeCommand { Name = "Posting floats" })).Data;
+        var hadi = await CorrespondentAsync("Hadi");
+        // The float's account takes the people's detail accounts.
+        await OkAsync(new CreateSubsidiaryAccountCommand { Code = 2103, LedgerAccountCode = 21, Name = "Floats", DetailAccountGroupCodes = [PeopleGroup] });
+        var capitalist = await OkAsync(new CreateCapitalistCommand { Name = "Hadi's float", CorrespondentCode = hadi, TypeCode = type, SubsidiaryAccountCode = 2103, Users = new[] { 1 }, IsActive = true });
+        var day = new DateTime(2024, 12, 1);
+        var serial = await OkAsync(new CreateCapitalDocumentCommand { CapitalistCode = capitalist, Summary = "Fares", Date = day, Items = new[]
+        {
+            new CapitalDocumentItemParamDto { Summary = "Bus", Amount = 30, TrackingDate = day },
+            new CapitalDocumentItemParamDto { Summary = "Train", Amount = 70, TrackingDate = day },
+        } });
+
+        // Not confirmed yet: refused.
+        var unconfirmed = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCapitalAccDocumentCommand { Serial = serial }));
+        Assert.NotEmpty(unconfirmed.Message);
+
+        var items = (await OkAsync(new GetCapitalDocumentQuery { Serial = serial })).Items.ToList();
+        await OkAsync(new SetAccountCapitalDocumentCommand { Serial = serial, Items = items.Select(x => new SetAccountCapitalDocumentItemParamDto { Code = x.Code, SubsidiaryAccountCode = 1104 }).ToList() });
+        await OkAsync(new ChangeCapitalDocumentStateCommand { Serials = new[] { serial }, IsConfirmed = true });
+        var number = await OkAsync(new CreateCapitalAccDocumentCommand { Serial = serial });
+
+        var document = await OkAsync(new GetDocumentQuery { Number = number, FiscalYear = 1403 });
+        Assert.Equal(DocumentState.Temp, document.State);
+        Assert.Equal(new[] { (1104L, 30m, 0m), (1104L, 70m, 0m), (2103L, 0m, 100m) }, document.Items!.Select(x => (x.SubsidiaryAccountCode!.Value, x.Debit, x.Credit)).Order());
+        Assert.Equal(number, (await OkAsync(new GetCapitalDocumentQuery { Serial = serial })).AccDocumentNumber);
+
+        var twice = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCapitalAccDocumentCommand { Serial = serial }));
+        Assert.NotEmpty(twice.Message);
+    }
+
 }
