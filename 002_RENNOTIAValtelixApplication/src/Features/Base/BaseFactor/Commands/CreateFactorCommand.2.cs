@@ -31,3 +31,38 @@ public class CreateFactorCommand : FactorParamDto, IRequest<BaseCommandResponse<
     /// </summary>
     public Dictionary<string, object>? RobotModel { get; set; }
 }
+
+/// <summary>
+/// Completes a factor command that the program's own jobs build with only the document type's code
+/// and each row's product code (with its property code) or id: the validator and the handler read
+/// the document type and the products in full. What the caller already set stays.
+/// </summary>
+public static class FactorParamCompletion
+{
+    public static async Task<T> CompleteAsync<T>(this T command, IUnitOfWork unitOfWork) where T : FactorParamDto
+    {
+        if (command.DocumentType is { Code: > 0, Name: null })
+            command.DocumentType = await unitOfWork.DocumentTypeRepository.GetAsync(command.DocumentType.Code) ?? command.DocumentType;
+
+        // Rows built lazily are made once here, so that what is filled stays on the rows sent.
+        command.Items = command.Items?.ToList()!;
+        foreach (FactorItemParamDto item in command.Items ?? [])
+        {
+            FactorItemProductParamDto? product = item.Product;
+            if (product == null || product.Name != null) continue;
+            if (product.Code <= 0 && product.Id.IsNotEmpty())
+                product.Code = await unitOfWork.ProductRepository.GetProductCodeAsync(product.Id!);
+            var lite = await unitOfWork.ProductRepository.GetLiteAsync(product.Code, product.PropertyCode);
+            if (lite == null) continue;
+            product.Id ??= lite.Id;
+            product.Name = lite.Name;
+            product.UnitCode = product.UnitCode > 0 ? product.UnitCode : lite.UnitCode;
+            product.IsServices = lite.IsServices;
+            product.CanSale = lite.CanSale;
+            product.CanReturn = lite.CanReturn;
+            product.TrackingState ??= lite.TrackingStates;
+        }
+
+        return command;
+    }
+}

@@ -218,7 +218,7 @@ internal sealed class CreateForecastCommandHandler : IRequestHandler<CreateForec
 
             //create document
             BaseCommandResponse<long> response1 =
-                await _mediator.Send(new CreateFactorCommand
+                await _mediator.Send(await new CreateFactorCommand
                                      {
                                          DocumentType =
                                              new DocumentTypeDto
@@ -247,7 +247,7 @@ internal sealed class CreateForecastCommandHandler : IRequestHandler<CreateForec
                                              },
                                          Items = itemsD,
                                          IsQtyRegistration = true
-                                     }, cancellationToken);
+                                     }.CompleteAsync(_unitOfWorkContext.GetUnitOfWork()), cancellationToken);
             // Only the message is kept here. response1.Data is the new factor serial stored on the
             // card below.
             messages.Add(response1.Message!);
@@ -293,7 +293,7 @@ internal sealed class CreateForecastCommandHandler : IRequestHandler<CreateForec
 
             //create document
             BaseCommandResponse<long> response2 =
-                await _mediator.Send(new CreateFactorCommand
+                await _mediator.Send(await new CreateFactorCommand
                                      {
                                          DocumentType =
                                              new DocumentTypeDto
@@ -321,7 +321,7 @@ internal sealed class CreateForecastCommandHandler : IRequestHandler<CreateForec
                                              },
                                          Items = itemsD,
                                          IsQtyRegistration = true
-                                     }, cancellationToken);
+                                     }.CompleteAsync(_unitOfWorkContext.GetUnitOfWork()), cancellationToken);
             // response2.Data becomes the waste document serial on the card.
             messages.Add(response2.Message!);
 
@@ -350,7 +350,7 @@ internal sealed class CreateForecastCommandHandler : IRequestHandler<CreateForec
 
         //create document
         BaseCommandResponse<long> response3 =
-            await _mediator.Send(new CreateFactorCommand
+            await _mediator.Send(await new CreateFactorCommand
                                  {
                                      DocumentType =
                                          new DocumentTypeDto
@@ -393,7 +393,7 @@ internal sealed class CreateForecastCommandHandler : IRequestHandler<CreateForec
                                                  }
                                              },
                                      IsQtyRegistration = true
-                                 });
+                                 }.CompleteAsync(_unitOfWorkContext.GetUnitOfWork()));
         // response3.Data becomes the production document serial on the card.
         messages.Add(response3.Message!);
 

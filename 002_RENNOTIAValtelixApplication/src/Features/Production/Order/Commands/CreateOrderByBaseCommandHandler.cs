@@ -120,7 +120,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
 
                 // One second after regDate. Waste uses two seconds and production three, so the
                 // three documents get distinct times in that order.
-                var suppliesDocumentResult = await _mediator.Send(new CreateFactorCommand
+                var suppliesDocumentResult = await _mediator.Send(await new CreateFactorCommand
                 {
                     DocumentType = new DocumentTypeDto
                     {
@@ -142,7 +142,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
                     },
                     Items = items,
                     IsQtyRegistration = true
-                });
+                }.CompleteAsync(_unitOfWorkContext.GetUnitOfWork()));
 
                 infoList.Add(suppliesDocumentResult.Message);
 
@@ -193,7 +193,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
 
                 var stores = items.Select(x => x.StoreCode.ToLong(-1)).Where(x => x > 0).Distinct().ToList();
 
-                var wasteDocumentResult = await _mediator.Send(new CreateFactorCommand
+                var wasteDocumentResult = await _mediator.Send(await new CreateFactorCommand
                 {
                     DocumentType = new DocumentTypeDto
                     {
@@ -215,7 +215,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
                     },
                     Items = items,
                     IsQtyRegistration = true
-                });
+                }.CompleteAsync(_unitOfWorkContext.GetUnitOfWork()));
 
                 infoList.Add(wasteDocumentResult.Message);
 
@@ -251,7 +251,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
 
                 // The finished product goes to the forecast's own store at the ordered quantity
                 // without scaling.
-                var productionDocumentResult = await _mediator.Send(new CreateFactorCommand
+                var productionDocumentResult = await _mediator.Send(await new CreateFactorCommand
                 {
                     DocumentType = new DocumentTypeDto
                     {
@@ -290,7 +290,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
                         }
                     ],
                     IsQtyRegistration = true
-                });
+                }.CompleteAsync(_unitOfWorkContext.GetUnitOfWork()));
 
                 infoList.Add(productionDocumentResult.Message);
 

@@ -149,7 +149,7 @@ internal sealed class CreateOrderByStoreCommandHandler : IRequestHandler<CreateO
                 // Material-use and scrap documents are stamped 4 seconds before the group's
                 // earliest issue time, and the production document 2 seconds before it. For
                 // 08:30:15 that gives 08:30:11 and 08:30:13.
-                var response = await _mediator.Send(new CreateFactorCommand()
+                var response = await _mediator.Send(await new CreateFactorCommand()
                 {
                     DocumentType = new()
                     {
@@ -170,7 +170,7 @@ internal sealed class CreateOrderByStoreCommandHandler : IRequestHandler<CreateO
                     },
                     Items = supplyItems,
                     IsQtyRegistration = true
-                }, cancellationToken);
+                }.CompleteAsync(_unitOfWorkContext.GetUnitOfWork()), cancellationToken);
 
                 // Link kind 1 is material use, 2 is scrap and 0 is production. The link uses
                 // entity.Serial, so it must come after InsertAsync.
@@ -207,7 +207,7 @@ internal sealed class CreateOrderByStoreCommandHandler : IRequestHandler<CreateO
                     });
                 }
 
-                var response = await _mediator.Send(new CreateFactorCommand()
+                var response = await _mediator.Send(await new CreateFactorCommand()
                 {
                     DocumentType = new()
                     {
@@ -228,7 +228,7 @@ internal sealed class CreateOrderByStoreCommandHandler : IRequestHandler<CreateO
                     },
                     Items = wasteItems,
                     IsQtyRegistration = true
-                }, cancellationToken);
+                }.CompleteAsync(_unitOfWorkContext.GetUnitOfWork()), cancellationToken);
 
                 await unitOfWork.OrderRepository.InsertDocumentLinkAsync(entity.Serial, response.Data, fiscalYear, 2);
             }
@@ -241,7 +241,7 @@ internal sealed class CreateOrderByStoreCommandHandler : IRequestHandler<CreateO
 
             // Only the production document gets a header store. Material-use and scrap items carry
             // their own store per item.
-            var productionDocumentResponse = await _mediator.Send(new CreateFactorCommand()
+            var productionDocumentResponse = await _mediator.Send(await new CreateFactorCommand()
             {
                 DocumentType = new()
                 {
@@ -278,7 +278,7 @@ internal sealed class CreateOrderByStoreCommandHandler : IRequestHandler<CreateO
                     }
                 },
                 IsQtyRegistration = true
-            }, cancellationToken);
+            }.CompleteAsync(_unitOfWorkContext.GetUnitOfWork()), cancellationToken);
 
             await unitOfWork.OrderRepository.InsertDocumentLinkAsync(entity.Serial, productionDocumentResponse.Data, fiscalYear, 0);
 

@@ -1,5 +1,6 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Base.Factor;
 using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
 using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
@@ -19,11 +20,12 @@ public class CreateInvoiceCommand : InvoiceParamDto, IRequest<BaseCommandRespons
 /// Maps the sale-invoice request onto the generic CreateFactorCommand and relays its Data and
 /// Message.
 /// </summary>
-internal sealed class CreateInvoiceCommandHandler(ITokenHelper tokenHelper, IMediator mediator)
+internal sealed class CreateInvoiceCommandHandler(ITokenHelper tokenHelper, IMediator mediator, IUnitOfWorkContext unitOfWorkContext)
     : IRequestHandler<CreateInvoiceCommand, BaseCommandResponse<long>>
 {
     private readonly ITokenHelper _tokenHelper = tokenHelper;
     private readonly IMediator _mediator = mediator;
+    private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
 
     public async Task<BaseCommandResponse<long>> Handle(CreateInvoiceCommand request, CancellationToken cancellationToken)
     {
@@ -100,7 +102,7 @@ internal sealed class CreateInvoiceCommandHandler(ITokenHelper tokenHelper, IMed
 
         // The cancellation token is passed through. The inner response is copied without any check
         // of its result.
-        var response = await _mediator.Send(insertRequest, cancellationToken);
+        var response = await _mediator.Send(await insertRequest.CompleteAsync(_unitOfWorkContext.GetUnitOfWork()), cancellationToken);
 
         return new BaseCommandResponse<long>
         {

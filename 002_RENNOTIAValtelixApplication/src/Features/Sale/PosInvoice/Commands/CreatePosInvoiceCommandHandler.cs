@@ -72,7 +72,7 @@ internal sealed class CreatePosInvoiceCommandHandler : IRequestHandler<CreatePos
         };
         // Only Data and Message are carried back from the factor result; any other fields on it
         // are dropped.
-        var result = await _mediator.Send(factor, cancellationToken);
+        var result = await _mediator.Send(await factor.CompleteAsync(_unitOfWorkContext.GetUnitOfWork()), cancellationToken);
         return new BaseCommandResponse<long>
         {
             Data = result.Data,

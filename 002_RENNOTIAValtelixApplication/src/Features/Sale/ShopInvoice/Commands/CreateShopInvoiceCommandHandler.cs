@@ -145,7 +145,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Commands
                 ShoppingCenterCode = shoppingCenterCode,
             };
 
-            BaseCommandResponse<long> response = await _mediator.Send(createCommand, cancellationToken);
+            BaseCommandResponse<long> response = await _mediator.Send(await createCommand.CompleteAsync(_unitOfWorkContext.GetUnitOfWork()), cancellationToken);
 
             // Settlements can only be sent once the factor exists, because they are keyed by the
             // serial it returns. A null or empty list sends no settle command.

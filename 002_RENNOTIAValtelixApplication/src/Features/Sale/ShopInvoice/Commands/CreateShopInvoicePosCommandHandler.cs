@@ -96,7 +96,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Commands
                 CorrespondentTitle = request.CorrespondentTitle,
                 CorrespondentTel = request.CorrespondentTel,
             };
-            BaseCommandResponse<long> response = await _mediator.Send(createCommand, cancellationToken);
+            BaseCommandResponse<long> response = await _mediator.Send(await createCommand.CompleteAsync(_unitOfWorkContext.GetUnitOfWork()), cancellationToken);
             if (request.Settlements != null && request.Settlements.Any())
             {
                 await _mediator.Send(new SettleShopInvoiceCommand

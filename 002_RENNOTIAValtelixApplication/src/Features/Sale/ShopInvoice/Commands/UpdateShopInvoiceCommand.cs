@@ -121,7 +121,7 @@ internal sealed class UpdateShopInvoiceCommandHandler : IRequestHandler<UpdateSh
             RoundAmountBase          = roundingLimit,
             Out_DeletedProducts      = request.Out_DeletedProducts
         };
-        var response = await _mediator.Send(command);
+        var response = await _mediator.Send(await command.CompleteAsync(_unitOfWorkContext.GetUnitOfWork()));
         // Copies back the deleted items reported by UpdateFactorCommand, so the caller sees them
         // on the request.
         request.Out_DeletedProducts = command.Out_DeletedProducts;

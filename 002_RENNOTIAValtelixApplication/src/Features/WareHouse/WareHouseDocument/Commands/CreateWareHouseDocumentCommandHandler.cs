@@ -5,6 +5,7 @@ using AutoMapper;
 using MediatR;
 
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Base.Factor;
 using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
 using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
@@ -22,9 +23,11 @@ internal sealed class CreateWareHouseDocumentCommandHandler : IRequestHandler<Cr
     #region Field And Ctor
     private ITokenHelper _tokenHelper;
     private readonly IMediator _mediator;
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
 
-    public CreateWareHouseDocumentCommandHandler(ITokenHelper tokenHelper, IMediator mediator)
+    public CreateWareHouseDocumentCommandHandler(ITokenHelper tokenHelper, IMediator mediator, IUnitOfWorkContext unitOfWorkContext)
     {
+        _unitOfWorkContext = unitOfWorkContext;
         _tokenHelper = tokenHelper;
         _mediator = mediator;
     }
@@ -82,7 +85,7 @@ internal sealed class CreateWareHouseDocumentCommandHandler : IRequestHandler<Cr
             RegistrationType = request.IsQtyRegistration ? "ثبت تعدادی" : "ثبت بدون تسویه"
         };
 
-        var savedResult = await _mediator.Send(command, cancellationToken);
+        var savedResult = await _mediator.Send(await command.CompleteAsync(_unitOfWorkContext.GetUnitOfWork()), cancellationToken);
         var response = new BaseCommandResponse<long>
         {
             Data = savedResult.Data,
