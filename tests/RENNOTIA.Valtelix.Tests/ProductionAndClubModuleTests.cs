@@ -150,7 +150,7 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
     }
 
     [Fact]
-    public async Task A_forecast_is_refused_while_no_supply_document_type_is_set_then_at_its_documents_rows()
+    public async Task A_forecast_is_refused_while_no_supply_document_type_is_set_then_makes_its_documents()
     {
         await SignInWithProductsAsync();
         var request = await _program.SendAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 10, Summary = "", TrackingCode = "" });
@@ -171,21 +171,26 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         forecast.Qty = 0;
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(forecast));
 
-        // With the production settings' document types (made as the WareHouse module makes them), the forecast goes on to
-        // its supplies' document; the base factor's validator refuses its rows, which name the product by its code alone
-        // (no unit of the product's, no sale flag), and nothing of the forecast stays.
-        var supplyType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Used in production", ParentCode = 14, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
+        // With the production settings' document types (made as the WareHouse module makes them), the forecast makes
+        // its supplies' document (out of the formula's store) and its production document (into the forecast's store),
+        // their rows naming the product by its code alone, which the base factor completes. Stock may go negative here.
+        var supplyType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Used in production", ParentCode = 13, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
         var productionType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Produced", ParentCode = 11, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
         await _program.SendAsync(new SetProductionKeyValueCommand { ForecastSupplyDocumentTypeCode = supplyType, ForecastProductionDocumentTypeCode = productionType });
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
         formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Pie 2", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "2", Summary = "", RegDate = new DateTime(2024, 5, 1) });
         await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 1.5m, StoreCode = 1, Summary = "", Price = "10" } } });
         forecast.FormulaSerial = formula.Data;
         forecast.Qty = 2;
-        var rows = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(forecast));
-        Assert.Contains("ردیف 1 واحد کالا نامعتبر است", rows.Message);
-        Assert.Equal(1, (await _program.SendAsync(new GetMaxForecastCodeQuery())).Data);
-        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Factor WHERE State IN (@supplyType, @productionType)", new { supplyType, productionType }));
-        Assert.Empty((await _program.SendAsync(new GetAllForecastQuery { PageNo = -1 })).Data.Result);
+        var made = await _program.SendAsync(forecast);
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "False" });
+        Assert.Equal(1, made.Data);
+        Assert.Equal(2, (await _program.SendAsync(new GetMaxForecastCodeQuery())).Data);
+        var lines = (await _program.QueryAsync<(long Type, long Product, decimal Qty)>(
+            "SELECT F.State, R.Code_kala, R.Qty FROM Factor F INNER JOIN RizFactor R ON R.Factor_No = F.Code AND R.SalMali = F.SalMali WHERE F.State IN (@supplyType, @productionType) ORDER BY F.State",
+            new { supplyType, productionType })).ToList();
+        Assert.Equal(new[] { (supplyType, 102L, 3m), (productionType, 101L, 2m) }.OrderBy(x => x.Item1), lines.Select(x => (x.Type, x.Product, x.Qty)));
+        Assert.Single((await _program.SendAsync(new GetAllForecastQuery { PageNo = -1 })).Data.Result);
     }
 
     [Fact]

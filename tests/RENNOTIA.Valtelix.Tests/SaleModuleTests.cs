@@ -403,15 +403,6 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
         await _program.SendAsync(new DeleteShopInvoiceSettlementCommand { InvoiceSerial = first.Data, FiscalYear = Year });
         Assert.Empty((await _program.SendAsync(new GetShopInvoiceSettlementQuery { Serial = first.Data, FiscalYear = Year })).Data);
 
-        // The sale invoice form sends only the product's id, which the base factor doesn't take for a product.
-        var byId = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateInvoiceCommand
-        {
-            DocumentTypeCode = setup.DocumentType.Code, Date = _program.LoginInfo!.StartSalMali!.Value.AddDays(40), Time = "10:30:00", StoreCode = setup.Store,
-            CorrespondentCode = setup.Customer, CurrencyTypeCode = 1, CurrencyRate = 1, Summary = "",
-            Items = [new InvoiceItemParamDto { Index = 1, ProductId = setup.Tea.Id, UnitCode = setup.Unit, Qty = 1, SumPrice = 1200 }]
-        }));
-        Assert.Contains("ردیف 1 شناسه کالا درست وارد نشده است", byId.Message);
-
         // Instalments are the rows of the invoice's accounting document; this sale type makes none.
         var noDocument = await _program.SendAsync(new UpdateInstallmentCommand { FactorSerial = second.Data, FiscalYear = Year, Installments = [] });
         Assert.True(noDocument.Error);

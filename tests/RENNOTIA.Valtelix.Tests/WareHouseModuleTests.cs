@@ -35,6 +35,7 @@ using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocumentItem;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocument;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -304,6 +305,32 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         var error = await Assert.ThrowsAsync<ValidationException>(() => stock.MakeAsync(stock.Issue, new DateTime(2024, 5, 4), 12, 800));
         Assert.Contains("کافی نمی باشد", error.Message);
         Assert.Single((await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, DocumentTypeCode = stock.Issue })).Data.Result);
+    }
+
+    [Fact]
+    public async Task The_warehouse_document_command_names_products_by_id_and_the_base_factor_completes_them()
+    {
+        await SignInAsync();
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "PSALT");
+        var unit = (await _program.SendAsync(new GetProductQuery { Code = stock.Product })).Data.UnitCode;
+        CreateWareHouseDocumentCommand Document(int type, int day, decimal qty, decimal sumPrice, string productId = "PSALT") => new()
+        {
+            DocumentTypeCode = type, Date = new DateTime(2024, 6, day), Time = "09:00:00", StoreCode = stock.Store, CorrespondentCode = stock.Correspondent,
+            CurrencyTypeCode = 1, CurrencyRate = 1, Summary = "",
+            Items = new[] { new WareHouseDocumentItemParamDto { Index = 1, ProductId = productId, UnitCode = unit, Qty = qty, QtyInMainUnit = qty, SumPrice = sumPrice } }
+        };
+
+        var receipt = (await _program.SendAsync(Document(stock.Receipt, 1, 8, 400))).Data;
+        var issue = (await _program.SendAsync(Document(stock.Issue, 2, 3, 300))).Data;
+        Assert.NotEqual(receipt, issue);
+        var received = Assert.Single((await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, DocumentTypeCode = stock.Receipt })).Data.Result);
+        Assert.Equal((receipt, 8m, 50m), (received.DocumentSerial, received.Qty, received.Price));
+        var inventory = (await _program.SendAsync(new GetInventoryQuery { StoreCode = stock.Store, ToDate = new DateTime(2024, 6, 30), ProductIds = new[] { "PSALT" } })).Data.Single();
+        Assert.Equal(5m, inventory.Inventory);
+
+        // A product id that no product has is refused at its row.
+        var error = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(Document(stock.Receipt, 3, 1, 10, "NOSUCH")));
+        Assert.Contains("ردیف 1 شناسه کالا درست وارد نشده است", error.Message);
     }
 
     [Fact]
