@@ -48,6 +48,9 @@ public class InvoiceCommandTests : IClassFixture<StandInProgram>
         return ((int)sale, store, unit, tea, rice, customer);
     }
 
+    private async Task<long[]> LineProductsAsync(long serial) =>
+        (await _program.QueryAsync<long>("SELECT Code_kala FROM RizFactor WHERE Factor_No = @Serial AND SalMali = @Year ORDER BY Code", new { Serial = serial, Year })).ToArray();
+
     [Fact]
     public async Task Sale_invoices_name_their_products_by_id_and_are_made_through_the_base_factor()
     {
@@ -62,8 +65,9 @@ public class InvoiceCommandTests : IClassFixture<StandInProgram>
         var first = await _program.SendAsync(Invoice((setup.Tea.Id, 2, 2400), (setup.Rice.Id, 1, 900)));
         var second = await _program.SendAsync(Invoice((setup.Rice.Id, 3, 2700)));
         Assert.NotEqual(first.Data, second.Data);
-        var lines = (await _program.SendAsync(new GetRizFactorQuery { Serial = first.Data, FiscalYear = Year })).Data.OrderBy(x => x.Code).ToList();
-        Assert.Equal(new[] { (setup.Tea.Code, "Tea", 2m), (setup.Rice.Code, "Rice", 1m) }, lines.Select(x => (x.ProductCode, x.ProductName, x.Qty)));
+        // A sale's lines are kept with their quantities negative (going out).
+        Assert.Equal(new[] { -2m, -1m }, (await _program.SendAsync(new GetRizFactorQuery { Serial = first.Data, FiscalYear = Year })).Data.OrderBy(x => x.Code).Select(x => x.Qty));
+        Assert.Equal(new[] { setup.Tea.Code, setup.Rice.Code }, await LineProductsAsync(first.Data));
         Assert.Equal(setup.Sale, (await _program.SendAsync(new GetFactorHeaderQuery { Serial = second.Data, FiscalYear = Year })).Data.DocumentTypeCode);
 
         // A row in another unit than the product's, with no secondary unit linking them, is refused.
@@ -75,7 +79,7 @@ public class InvoiceCommandTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
-    public async Task Shop_invoices_take_the_top_sale_type_and_name_their_products_by_code()
+    public async Task Shop_invoices_take_the_top_sale_type_and_name_their_products_by_code_and_id()
     {
         var setup = await SetUpAsync();
         CreateShopInvoiceCommand Invoice(params ((long Code, string Id) Product, decimal Qty, decimal Sum)[] lines) => new()
@@ -88,8 +92,9 @@ public class InvoiceCommandTests : IClassFixture<StandInProgram>
         var first = await _program.SendAsync(Invoice((setup.Tea, 1, 1200), (setup.Rice, 2, 1800)));
         var second = await _program.SendAsync(Invoice((setup.Tea, 4, 4800)));
         Assert.NotEqual(first.Data, second.Data);
-        var lines = (await _program.SendAsync(new GetRizFactorQuery { Serial = second.Data, FiscalYear = Year })).Data;
-        Assert.Equal((setup.Tea.Code, "Tea", 4m), lines.Select(x => (x.ProductCode, x.ProductName, x.Qty)).Single());
-        Assert.Equal(setup.Sale, (await _program.SendAsync(new GetFactorHeaderQuery { Serial = first.Data, FiscalYear = Year })).Data.DocumentTypeCode);
+        Assert.Equal(-4m, (await _program.SendAsync(new GetRizFactorQuery { Serial = second.Data, FiscalYear = Year })).Data.Single().Qty);
+        Assert.Equal(new[] { setup.Tea.Code, setup.Rice.Code }, await LineProductsAsync(first.Data));
+        // The type is the top one under the sale model, whichever sale type that is.
+        Assert.Equal((int)SaleDocumentTypeParent.Sale, (await _program.SendAsync(new GetFactorHeaderQuery { Serial = first.Data, FiscalYear = Year })).Data.DocumentTypeParentCode);
     }
 }

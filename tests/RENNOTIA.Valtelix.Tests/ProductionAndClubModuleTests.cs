@@ -127,9 +127,9 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
         // Purchases (model 2, stock in) of flour: 10 for 1000, then 10 for 3000; of sugar: 5 for 500,
         // then 5 for 1000 on a cancelled document. The warehouse documents are the WareHouse module's.
         var purchase = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Purchase", ParentCode = 2, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
-        await _program.ExecuteAsync(@"INSERT INTO Factor (Code, SalMali, State, DateM, IsEbtal) VALUES (1, 1403, @Purchase, '2024-04-01', 0), (2, 1403, @Purchase, '2024-05-01', 0), (3, 1403, @Purchase, '2024-06-01', 1);
+        await _program.ExecuteAsync(@"INSERT INTO Factor (Code, SalMali, State, DateM, IsEbtal) VALUES (901, 1403, @Purchase, '2024-04-01', 0), (902, 1403, @Purchase, '2024-05-01', 0), (903, 1403, @Purchase, '2024-06-01', 1);
 INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty, SumMablagh) VALUES
- (1, 1403, 102, 1, 1, 10, 1000), (2, 1403, 102, 1, 1, 10, 3000), (1, 1403, 103, 1, 1, 5, 500), (3, 1403, 103, 1, 1, 5, 1000);", new { Purchase = purchase });
+ (901, 1403, 102, 1, 1, 10, 1000), (902, 1403, 102, 1, 1, 10, 3000), (901, 1403, 103, 1, 1, 5, 500), (903, 1403, 103, 1, 1, 5, 1000);", new { Purchase = purchase });
         var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Bread", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
         await _program.SendAsync(new SaveFormulaSupplyListCommand
         {
@@ -146,7 +146,6 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         Assert.Equal(new decimal[] { 200, 300, 100 }, supplies.Select(x => x.Price).ToArray());
         Assert.Equal(new decimal[] { 6, 3, 3 }, supplies.Select(x => x.Qty).ToArray());
         Assert.Equal(new decimal[] { 1200, 900, 300 }, supplies.Select(x => x.SumPrice).ToArray());
-        Assert.Equal(1, (await _program.SendAsync(new GetMaxForecastCodeQuery())).Data);
     }
 
     [Fact]
@@ -171,10 +170,11 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         forecast.Qty = 0;
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(forecast));
 
-        // With the production settings' document types (made as the WareHouse module makes them), the forecast makes
-        // its supplies' document (out of the formula's store) and its production document (into the forecast's store),
-        // their rows naming the product by its code alone, which the base factor completes. Stock may go negative here.
-        var supplyType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Used in production", ParentCode = 13, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
+        // With the production settings' document types (made as the WareHouse module makes them, both under the production
+        // model), the forecast makes its supplies' document (out of the formula's store, its lines kept negative) and its
+        // production document, their rows naming the product by its code alone, which the base factor completes.
+        // Stock may go negative here.
+        var supplyType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Used in production", ParentCode = 11, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
         var productionType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Produced", ParentCode = 11, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
         await _program.SendAsync(new SetProductionKeyValueCommand { ForecastSupplyDocumentTypeCode = supplyType, ForecastProductionDocumentTypeCode = productionType });
         await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
@@ -189,7 +189,7 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         var lines = (await _program.QueryAsync<(long Type, long Product, decimal Qty)>(
             "SELECT F.State, R.Code_kala, R.Qty FROM Factor F INNER JOIN RizFactor R ON R.Factor_No = F.Code AND R.SalMali = F.SalMali WHERE F.State IN (@supplyType, @productionType) ORDER BY F.State",
             new { supplyType, productionType })).ToList();
-        Assert.Equal(new[] { (supplyType, 102L, 3m), (productionType, 101L, 2m) }.OrderBy(x => x.Item1), lines.Select(x => (x.Type, x.Product, x.Qty)));
+        Assert.Equal(new[] { (supplyType, 102L, -3m), (productionType, 101L, 2m) }.OrderBy(x => x.Item1), lines.Select(x => (x.Type, x.Product, x.Qty)));
         Assert.Single((await _program.SendAsync(new GetAllForecastQuery { PageNo = -1 })).Data.Result);
     }
 

@@ -311,9 +311,9 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
     public async Task The_warehouse_document_command_names_products_by_id_and_the_base_factor_completes_them()
     {
         await SignInAsync();
-        var stock = await WareHouseDocuments.SetUpAsync(_program, "PSALT");
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "PPEPPER");
         var unit = (await _program.SendAsync(new GetProductQuery { Code = stock.Product })).Data.UnitCode;
-        CreateWareHouseDocumentCommand Document(int type, int day, decimal qty, decimal sumPrice, string productId = "PSALT") => new()
+        CreateWareHouseDocumentCommand Document(int type, int day, decimal qty, decimal sumPrice, string productId = "PPEPPER") => new()
         {
             DocumentTypeCode = type, Date = new DateTime(2024, 6, day), Time = "09:00:00", StoreCode = stock.Store, CorrespondentCode = stock.Correspondent,
             CurrencyTypeCode = 1, CurrencyRate = 1, Summary = "",
@@ -325,7 +325,7 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         Assert.NotEqual(receipt, issue);
         var received = Assert.Single((await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, DocumentTypeCode = stock.Receipt })).Data.Result);
         Assert.Equal((receipt, 8m, 50m), (received.DocumentSerial, received.Qty, received.Price));
-        var inventory = (await _program.SendAsync(new GetInventoryQuery { StoreCode = stock.Store, ToDate = new DateTime(2024, 6, 30), ProductIds = new[] { "PSALT" } })).Data.Single();
+        var inventory = (await _program.SendAsync(new GetInventoryQuery { StoreCode = stock.Store, ToDate = new DateTime(2024, 6, 30), ProductIds = new[] { "PPEPPER" } })).Data.Single();
         Assert.Equal(5m, inventory.Inventory);
 
         // A product id that no product has is refused at its row.
