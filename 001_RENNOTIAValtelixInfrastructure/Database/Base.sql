@@ -93,7 +93,7 @@ END
 GO
 -- Writes a document line and returns its code (its unit price, fi, is worked out by the table). What is left of it (QtyReMain)
 -- starts at its whole quantity, and the line it was made from (@CodeRizMabna) has this line's quantity taken off what is left.
--- Its unit ratio (ZaribTabdil) is the rate given, and whether it moves stock (StateMojodi) is its document type's.
+-- Its unit ratio (ZaribTabdil) is the rate given.
 CREATE PROCEDURE Sp_An_InsertRizSanad
    @Factor_No BIGINT,
    @Code_Anbar BIGINT,
@@ -137,12 +137,11 @@ BEGIN
    INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, CodePartProperty, Code_Unit, Code_Anbar, Qty, UnitRate, SerialNo, ExpireDate,
                           SumMablagh, MablaghMaliyat, MablaghAvarez, Takhfif_Riz, CodeArz, Zarib_Arz, CodeRizMabna, CanBeMabna,
                           GeymatTamamShodeh, Code_Hs_SanadAn, Radif, Tozihat, Active_No, Active_Date, Weight, Volume, QtyReMain,
-                          SummeryRiz01, CodeRizIn, ZaribTabdil, StateMojodi)
+                          SummeryRiz01, CodeRizIn, ZaribTabdil)
    VALUES (@Factor_No, @SalMali, @Code_kala, @CodePartProperty, @Code_Unit, @Code_Anbar, @Qty, ISNULL(@UnitRate, 1), @SerialNo, @ExpireDate,
            @SumMablagh, @MablaghMaliyat, @MablaghAvarez, @Takhfif_Riz, @CodeArz, ISNULL(@Zarib_Arz, 1), @CodeRizMabna, 1,
            @GeymatTamamShodeh, @Code_Hs_SanadAn, @Radif, @Tozihat, @Active_No, @Active_Date, @Weight, @Volume, ABS(ISNULL(@Qty, 0)),
-           @SummeryRiz01, @CodeRizIn, ISNULL(@UnitRate, 1),
-           (SELECT CAST(ISNULL(T.StateMojodi, 0) AS INT) FROM Factor F INNER JOIN FactorTypes T ON T.Code = F.State WHERE F.Code = @Factor_No AND F.SalMali = @SalMali))
+           @SummeryRiz01, @CodeRizIn, ISNULL(@UnitRate, 1))
    DECLARE @Code INT = SCOPE_IDENTITY()
 
    IF @CodeRizMabna IS NOT NULL

@@ -225,7 +225,6 @@ CREATE TABLE RizFactor (
    Qty DECIMAL(28, 6) NULL,
    UnitRate DECIMAL(28, 6) NULL,
    ZaribTabdil DECIMAL(28, 6) NULL,
-   StateMojodi INT NULL,
    SerialNo NVARCHAR(100) NULL,
    ExpireDate NVARCHAR(10) NULL,
    SumMablagh DECIMAL(28, 6) NULL,
