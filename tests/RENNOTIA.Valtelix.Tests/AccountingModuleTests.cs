@@ -50,27 +50,9 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
 
     public AccountingModuleTests(StandInProgram program) => _program = program;
 
-    /// <summary>
-    /// Signs in; the login carries the coding lengths of the company's chart of accounts
-    /// (group 1 digit, ledger 2, subsidiary 4, detail group 3, detail 8).
-    /// </summary>
-    private async Task SignInAsync()
-    {
-        (await SignedIn.CreateClientAsync(_program)).Dispose();
-        var login = _program.LoginInfo!;
-        login.GroupAccountLength = 1;
-        login.LedgerAccountLength = 2;
-        login.SubsidiaryAccountLength = 4;
-        login.DetailAccountGroupLength = 3;
-        login.DetailAccountLength = 8;
-    }
+    private Task SignInAsync() => SignedIn.SignInWithChartCodingAsync(_program);
 
-    private async Task<T> OkAsync<T>(MediatR.IRequest<RENNOTIA.Valtelix.Application.Responses.BaseCommandResponse<T>> request)
-    {
-        var response = await _program.SendAsync(request);
-        Assert.False(response.Error, response.Message);
-        return response.Data;
-    }
+    private Task<T> OkAsync<T>(MediatR.IRequest<RENNOTIA.Valtelix.Application.Responses.BaseCommandResponse<T>> request) => _program.OkAsync(request);
 
     /// <summary>Makes group 1, ledger 11 and subsidiary 1101 unless they are there.</summary>
     private async Task EnsureChartAsync()

@@ -71,6 +71,14 @@ public class StandInProgram : WebApplicationFactory<Program>
             accessor.HttpContext = previous;
         }
     }
+
+    /// <summary>Sends the request as SendAsync does and asserts that the program did not refuse it.</summary>
+    public async Task<T> OkAsync<T>(IRequest<RENNOTIA.Valtelix.Application.Responses.BaseCommandResponse<T>> request)
+    {
+        var response = await SendAsync(request);
+        Xunit.Assert.False(response.Error, response.Message);
+        return response.Data;
+    }
 }
 
 /// <summary>
@@ -95,5 +103,20 @@ INSERT INTO Gn_CompanyInfo (Name) VALUES (N'Test company');");
         var client = program.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
         client.DefaultRequestHeaders.Add("X-User-Token", login.Data.SessionId + ":0");
         return client;
+    }
+
+    /// <summary>
+    /// Signs in; the login carries the coding lengths of the company's chart of accounts
+    /// (group 1 digit, ledger 2, subsidiary 4, detail group 3, detail 8).
+    /// </summary>
+    public static async Task SignInWithChartCodingAsync(StandInProgram program)
+    {
+        (await CreateClientAsync(program)).Dispose();
+        var login = program.LoginInfo!;
+        login.GroupAccountLength = 1;
+        login.LedgerAccountLength = 2;
+        login.SubsidiaryAccountLength = 4;
+        login.DetailAccountGroupLength = 3;
+        login.DetailAccountLength = 8;
     }
 }
