@@ -22,6 +22,8 @@ using RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.Correspondent.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Payment.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.BankAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.BankAccount.Queries;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CashDesk.Commands;
@@ -229,19 +231,9 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         ChequeSubsidiaryAccountCode = 1102, IsAllUserCredit = true, Users = Array.Empty<int>(), IsActive = true
     });
 
-    /// <summary>
-    /// A correspondent with a detail account of its own in the people group. The program's
-    /// CreateCorrespondentCommand writes columns General's schema does not hold yet on this branch
-    /// (TarafH.NoeeTarafH), so the row goes in by SQL beside a detail account the program makes.
-    /// </summary>
-    private async Task<long> CorrespondentAsync(string name)
-    {
-        var detail = await OkAsync(new CreateDetailAccountCommand { GroupCode = PeopleGroup, Name = name, CurrencyTypeCode = 1 });
-        var code = (await _program.QueryAsync<long>("SELECT ISNULL(MAX(Code), 0) + 1 FROM TarafH")).Single();
-        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil, Hesab_No, CodeGrp, IsActive, IsSupplier) VALUES (@code, @name, N'', @detail, 1, 1, 1)",
-            new { code, name, detail = detail.Code });
-        return code;
-    }
+    /// <summary>A supplier of the correspondent group 1, with a detail account of its own in the people group.</summary>
+    private Task<long> CorrespondentAsync(string name) => OkAsync(new CreateCorrespondentCommand
+        { FirstName = name, LastName = "", GroupCode = 1, IsSupplier = true, IsActive = true, DetailAccountGroupCode = PeopleGroup, DefaultCurrencyCode = 1 });
 
     [Fact]
     public async Task Bank_accounts_are_made_with_their_detail_accounts_read_listed_and_deleted()
@@ -437,7 +429,7 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
             Summary = "Supplier", Date = day, SubSystem = ShopSystemType.Meldevik,
             Items = new[] { new ShopPaymentItemParamDto { Amount = 300, CashFlowCode = buys, Cash = new() { FromCashDeskCode = desk, ToCorrespondentCode = ali } } }
         });
-        var cashLine = (await OkAsync(new GetTreasuryDocumentQuery { Serial = serial })).Items.Single(x => x.CashDeskCode == desk && x.LinkCode == null);
+        var cashLine = (await OkAsync(new GetPaymentQuery { Serial = serial })).Items.Single();
 
         await OkAsync(new UpdatePaymentCommand
         {
@@ -613,6 +605,20 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(new[] { (1101L, 0m, 400m), (1101L, 0m, 500m), (2101L, 0m, 600m), (2102L, 400m, 0m), (2102L, 500m, 0m), (2102L, 600m, 0m) }, await AccLinesAsync(payment));
         // Each took the next number of the fiscal year.
         Assert.Equal((await OkAsync(new GetTreasuryDocumentQuery { Serial = receipt })).AccDocumentNumber + 1, (await OkAsync(new GetTreasuryDocumentQuery { Serial = payment })).AccDocumentNumber);
+
+        // Both read back whole in their edit forms: one part a line, on the desk, bank or cheque book it was made on.
+        var received = (await OkAsync(new GetReceiptQuery { Serial = receipt })).Items.ToList();
+        Assert.Equal(new[] { 1000m, 2000m, 3000m }, received.Select(x => x.Amount));
+        Assert.Equal((desk, sara, 2102L), (received[0].Cash.ToCashDeskCode, received[0].Cash.FromCorrespondentCode, received[0].Cash.FromSubsidiaryAccountCode));
+        Assert.Equal((bank, sara), (received[1].Bank.ToBankAccountCode, received[1].Bank.FromCorrespondentCode));
+        Assert.Equal((desk, "5501"), (received[2].ChequeIn.ToCashDeskCode, received[2].ChequeIn.Number));
+        Assert.All(received, x => Assert.Single(new object?[] { x.Cash, x.Bank, x.ChequeIn }.OfType<object>()));
+        var paid = (await OkAsync(new GetPaymentQuery { Serial = payment })).Items.ToList();
+        Assert.Equal(new[] { 400m, 500m, 600m }, paid.Select(x => x.Amount));
+        Assert.Equal((desk, sara, 2102L), (paid[0].Cash.FromCashDeskCode, paid[0].Cash.ToCorrespondentCode, paid[0].Cash.ToSubsidiaryAccountCode));
+        Assert.Equal((bank, sara), (paid[1].Bank.FromBankAccountCode, paid[1].Bank.ToCorrespondentCode));
+        Assert.Equal((book, "801", sara), (paid[2].ChequeOut.FromChequeBookCode, paid[2].ChequeOut.Number, paid[2].ChequeOut.ToCorrespondentCode));
+        Assert.All(paid, x => Assert.Single(new object?[] { x.Cash, x.Bank, x.ChequeOut }.OfType<object>()));
     }
 
 
@@ -667,12 +673,12 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
             new PaymentItemCommandDto { Amount = 50 * (i + 1), ChequeOut = new() { FromChequeBookCode = book, ToCorrespondentCode = nima, ToSubsidiaryAccountCode = 2102, Number = n, Date = day.AddDays(5), Type = ChequeType.Normal } }).ToArray() });
         var paid = (await OkAsync(new GetAllChequeQuery { IsChequeIn = false, PageNo = -1 })).Result.ToDictionary(x => x.ChequeNumber, x => x.ChequeCode);
 
-        // Cashed, or cancelled against the payee's account: one line each side. (Which side each
-        // takes is left to the operations' own rule: see the report of this branch.)
+        // Cashed: the payable cheques debited, the bank's cash credited. Cancelled against the
+        // payee's account: the payable cheques debited, the payee credited back.
         var cashed = long.Parse(await OkAsync(new CashPaymentChequeCommand { ChequeCodes = new[] { paid["901"] }, Date = day.AddDays(5), Summary = "Cashed" }));
-        Assert.Equal(new[] { (1101L, 50m), (2101L, 50m) }, (await AccLinesAsync(cashed)).Select(x => (x.Item1, x.Item2 + x.Item3)));
+        Assert.Equal(new[] { (1101L, 0m, 50m), (2101L, 50m, 0m) }, await AccLinesAsync(cashed));
         var cancelled = long.Parse(await OkAsync(new CancelChequeCommand { ChequeCodes = new[] { paid["902"] }, SubsidiaryAccountCode = 2102, Date = day.AddDays(5), Summary = "Cancelled" }));
-        Assert.Equal(new[] { (2101L, 100m), (2102L, 100m) }, (await AccLinesAsync(cancelled)).Select(x => (x.Item1, x.Item2 + x.Item3)));
+        Assert.Equal(new[] { (2101L, 100m, 0m), (2102L, 0m, 100m) }, await AccLinesAsync(cancelled));
     }
 
 

@@ -66,7 +66,8 @@ public enum TrsOperationType
     CashChequeToCashDesk = ChequeToCashDeskDirect,
     ChequeInVerifyDirectToCash = ChequeToCashDeskDirect,
     ReceiveChequeViaCashbox = ChequeToCashDeskDirect,
-    CashSummary = ChequeCost,
+    // The payment: the accounting lines reverse its sides with the paid cheques' operations.
+    CashSummary = Payment,
     ChequeExpendedReturn = ExpendedChequeToCashDeskBack,
     GetChequeFromExpense = ExpendedChequeToCashDeskBack,
     CompletionChequeCollateral = ExpendedChequeToCashDeskBack,

@@ -21,9 +21,10 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Treasury;
 /// <summary>
 /// Treasury documents: headers in Trs_SanadS, lines in Trs_Rizsanad and the cheques the lines move
 /// in CHAK (received and issued cheques together, told apart by chek_in). Each operation is two
-/// lines: the From line (CodeLinkRiz NULL) and the To line, whose CodeLinkRiz holds the From line's
-/// CodeRiz. A cheque's operations all carry its code in Code_Chek, and each operation after the
-/// first names the line it follows in BaseCode.
+/// lines: the leading line (CodeLinkRiz NULL) and the other, whose CodeLinkRiz holds the leading
+/// line's CodeRiz. The From line leads but in the operations of TreasuryDocument.ToLeadOperations,
+/// where the To line does (ToLeadSql lists them). A cheque's operations all carry its code in
+/// Code_Chek, and each operation after the first names the line it follows in BaseCode.
 /// </summary>
 internal sealed class TreasuryDocumentRepository : GenericRepository, ITreasuryDocumentRepository
 {
@@ -117,7 +118,7 @@ WHERE Code = @Serial";
             entity.Serial
         });
 
-        // An operation is kept when its From line comes back with its stored code; its To line is
+        // An operation is kept when its leading line comes back with its stored code; the other is
         // found again through CodeLinkRiz. Every other line of the document is removed first, so
         // the lines written below are never deleted again.
         var keptCodes = entity.Items.Where(x => x.LinkCode == null && x.Code > 0).Select(x => x.Code).ToList();
@@ -261,7 +262,7 @@ WHERE S.Code = @Serial
         string? filter = null, string? sort = null, int pageNo = -1)
     {
         // Without a serial the lines of every document of the current fiscal year are listed.
-        // Lines come in the order they were stored (From before To) unless a sort is given.
+        // Lines come in the order they were stored (the leading line first) unless a sort is given.
         var sql = $@"SELECT
    Code = L.CodeRiz,
    BankAccountCode = L.CodeBank,
@@ -581,7 +582,7 @@ FROM (
         => await ExistsAsync("SELECT COUNT(*) FROM Trs_SanadS WITH(NOLOCK) WHERE IssuerUserCode = @Code", userCode);
 
     /// <summary>
-    /// True when a later line is based on this line or, for a From line, on its To line: the
+    /// True when a later line is based on this line or, for a leading line, on its linked line: the
     /// cheque has gone on to another operation.
     /// </summary>
     public async Task<bool> HasLinkItemAsync(long itemCode)
@@ -651,13 +652,17 @@ FROM CHAK C WITH(NOLOCK)
 LEFT JOIN TarafHV Th WITH(NOLOCK) ON Th.Code = C.Code_TarafH
 WHERE C.chek_in = 1";
 
+    /// <summary>The operation types whose To line leads, as a SQL list.</summary>
+    private static string ToLeadSql => string.Join(",", TreasuryDocument.ToLeadOperations.Select(x => (int)x));
+
     private async Task<bool> ExistsAsync(string sql, long code)
         => await _connectionContext.ExecuteScalarAsync<long>(sql, new { Code = code }) > 0;
 
     /// <summary>
-    /// Writes the lines of a stored header. New lines (code zero or less) get MAX+1 codes, and a To
-    /// line's temporary link is replaced by the code its From line received. A To line of a kept
-    /// operation comes with a temporary code; it takes over the stored To line of its From line.
+    /// Writes the lines of a stored header. New lines (code zero or less) get MAX+1 codes, and a linked
+    /// line's temporary link is replaced by the code its leading line received. A linked line of a
+    /// kept operation comes with a temporary code; it takes over the stored line linked to its
+    /// leading line.
     /// </summary>
     private async Task SaveItemsAsync(TreasuryDocument entity)
     {
@@ -936,8 +941,8 @@ WHERE Code IN @ChequeCodes
     }
 
     /// <summary>
-    /// One row per operation: the document header with its From line and the To line linked to
-    /// it. A document without lines still gives one row.
+    /// One row per operation: the document header with its From line and its To line, whichever
+    /// of them leads. A document without lines still gives one row.
     /// </summary>
     private (string Sql, DynamicParameters Param) GetHeaderSql(short fiscalYear, bool onlyTrs, int? issuerUserCode,
         IEnumerable<TrsOperationType>? trsOperationType, long? branchCode, DateTime? fromDate, DateTime? toDate,
@@ -984,8 +989,9 @@ WHERE Code IN @ChequeCodes
    CashFlowCode = Fr.CashFlowCode,
    CashFlowName = Cf.Name
 FROM Trs_SanadS S WITH(NOLOCK)
-LEFT JOIN ({LineSql}) Fr ON Fr.CodeSanadS = S.Code AND Fr.CodeLinkRiz IS NULL
-LEFT JOIN ({LineSql}) Tl ON Tl.CodeLinkRiz = Fr.CodeRiz
+LEFT JOIN ({LineSql}) Fr ON Fr.CodeSanadS = S.Code
+   AND CASE WHEN Fr.CodeNoeAmaliyat IN ({ToLeadSql}) THEN 1 ELSE 0 END = CASE WHEN Fr.CodeLinkRiz IS NULL THEN 0 ELSE 1 END
+LEFT JOIN ({LineSql}) Tl ON Tl.CodeLinkRiz = Fr.CodeRiz OR Tl.CodeRiz = Fr.CodeLinkRiz
 LEFT JOIN CHAK C WITH(NOLOCK) ON C.Code = Fr.Code_Chek
 LEFT JOIN HS_Arzha Cu WITH(NOLOCK) ON Cu.Code = Fr.CodeArz
 LEFT JOIN Trs_CashFlow Cf WITH(NOLOCK) ON Cf.Code = Fr.CashFlowCode
@@ -1031,7 +1037,7 @@ WHERE S.SalMali = @FiscalYear
     }
 
     /// <summary>
-    /// One row per cheque of the chosen side, at its latest operation: the To line with the
+    /// One row per cheque of the chosen side, at its latest operation: the linked line with the
     /// highest code, limited to documents up to the given fiscal year and date when they are
     /// given. The operation type filter applies to that latest operation.
     /// </summary>
@@ -1116,7 +1122,8 @@ WHERE C.chek_in = @IsChequeIn
     private async Task<IEnumerable<ChequeTurnoverDto>> GetChequeTurnoverAsync(long chequeCode, bool isChequeIn)
     {
         // One row per operation of the cheque, oldest first: the From line as From and the To
-        // line as To. TrsArticleCode is the To line's code, the one a next operation is based on.
+        // line as To, whichever of them leads. TrsArticleCode is the To line's code, the one a next
+        // operation is based on.
         var sql = $@"SELECT
    FromCorrespondentCode = Fr.CodeTarafHesab,
    FromCorrespondentName = Fr.CorrespondentName,
@@ -1168,12 +1175,13 @@ WHERE C.chek_in = @IsChequeIn
    [Date] = S.Datem,
    DateLocal = dbo.GN_FN_FarsiDate(S.Datem)
 FROM CHAK C WITH(NOLOCK)
-INNER JOIN ({LineSql}) Tl ON Tl.Code_Chek = C.Code AND Tl.CodeLinkRiz IS NOT NULL
-LEFT JOIN ({LineSql}) Fr ON Fr.CodeRiz = Tl.CodeLinkRiz
+INNER JOIN Trs_Rizsanad Lk WITH(NOLOCK) ON Lk.Code_Chek = C.Code AND Lk.CodeLinkRiz IS NOT NULL
+INNER JOIN ({LineSql}) Tl ON Tl.CodeRiz = CASE WHEN Lk.CodeNoeAmaliyat IN ({ToLeadSql}) THEN Lk.CodeLinkRiz ELSE Lk.CodeRiz END
+LEFT JOIN ({LineSql}) Fr ON Fr.CodeRiz = CASE WHEN Lk.CodeNoeAmaliyat IN ({ToLeadSql}) THEN Lk.CodeRiz ELSE Lk.CodeLinkRiz END
 INNER JOIN Trs_SanadS S WITH(NOLOCK) ON S.Code = Tl.CodeSanadS
 WHERE C.Code = @ChequeCode
   AND C.chek_in = @IsChequeIn
-ORDER BY Tl.CodeRiz";
+ORDER BY Lk.CodeRiz";
 
         return await _connectionContext.QueryAsync<ChequeTurnoverDto>(sql, new { ChequeCode = chequeCode, IsChequeIn = isChequeIn });
     }
