@@ -381,6 +381,8 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         var terminals = (await OkAsync(new GetAllPosQuery { PageNo = -1 })).Result.Select(x => x.Code).ToList();
         Assert.Contains(front, terminals);
         Assert.Contains(back, terminals);
+        var nowhere = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreatePosCommand { Name = "Ghost till", BankAccountCode = bank + 500, Type = PosType.SamanTcp, TerminalId = "T-300", IsActive = true }));
+        Assert.Contains("حساب بانکی معتبر نمی باشد", nowhere.Message);
 
         // A terminal's own result is logged under it.
         Assert.True(await OkAsync(new LogPosCommand { TerminalID = "T-200", ResponseCode = "51", TraceNumber = "881" }));
@@ -619,6 +621,11 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         Assert.Equal((bank, sara), (paid[1].Bank.FromBankAccountCode, paid[1].Bank.ToCorrespondentCode));
         Assert.Equal((book, "801", sara), (paid[2].ChequeOut.FromChequeBookCode, paid[2].ChequeOut.Number, paid[2].ChequeOut.ToCorrespondentCode));
         Assert.All(paid, x => Assert.Single(new object?[] { x.Cash, x.Bank, x.ChequeOut }.OfType<object>()));
+        // The document list names each operation's sides in the order money moves: desk and bank to the payee.
+        var listed = (await OkAsync(new GetAllTreasuryDocumentQuery { PageNo = -1 })).Result.Where(x => x.Serial == payment).OrderBy(x => x.Amount).ToList();
+        Assert.Equal(new long?[] { desk, null, null }, listed.Select(x => x.FromCashDeskCode));
+        Assert.Equal(new long?[] { null, bank, bank }, listed.Select(x => x.FromBankCode));
+        Assert.All(listed, x => Assert.Equal("Sara ledger", x.To));
     }
 
 

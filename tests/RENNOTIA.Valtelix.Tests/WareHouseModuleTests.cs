@@ -35,6 +35,7 @@ using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocumentItem;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.Audience.Commands;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocument;
 using Xunit;
 
@@ -522,9 +523,8 @@ internal sealed class WareHouseDocuments
         var product = (await program.SendAsync(new CreateProductCommand { Name = "Product " + tag, Id = productId, UnitCode = unit, GroupCode = group, TaxTypeCode = 1, CanSale = true })).Data;
         var receipt = (await program.SendAsync(new CreateDocumentTypeCommand { Name = "Receipt " + tag, ParentCode = 15, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
         var issue = (await program.SendAsync(new CreateDocumentTypeCommand { Name = "Issue " + tag, ParentCode = 1, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
-        // The supplier is General's correspondent; its command needs the accounting's detail-account groups set up first.
-        var correspondent = (await program.QueryAsync<long>("SELECT ISNULL(MAX(Code), 0) + 1 FROM TarafH")).Single();
-        await program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil) VALUES (@Code, N'Supplier', @Tag)", new { Code = correspondent, Tag = tag });
+        // The supplier is General's correspondent, made as an audience (no detail account of its own).
+        var correspondent = (await program.SendAsync(new CreateAudienceCommand { FirstName = "Supplier", LastName = tag, IsActive = true })).Data;
         return new WareHouseDocuments(program) { Store = store, Product = product, Correspondent = correspondent, Receipt = (int)receipt, Issue = (int)issue };
     }
 
