@@ -669,14 +669,14 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
-    public async Task Paid_cheques_are_cashed_from_the_bank_or_cancelled_against_an_account()
+    public async Task Paid_cheques_are_cashed_from_the_bank_cancelled_against_an_account_or_refunded_by_the_payee()
     {
         await EnsureAccountsAsync();
         var bank = await BankAsync("Paid cheques bank");
         var nima = await CorrespondentAsync("Nima payee");
         var book = await OkAsync(new CreateChequeBookCommand { Name = "Book N", BankCode = bank, PrintForm = "1", FromNumber = 900, ToNumber = 909 });
         var day = new DateTime(2024, 11, 20);
-        await OkAsync(new CreatePaymentCommand { Summary = "Nima's cheques", Date = day, Items = new[] { "901", "902" }.Select((n, i) =>
+        await OkAsync(new CreatePaymentCommand { Summary = "Nima's cheques", Date = day, Items = new[] { "901", "902", "903" }.Select((n, i) =>
             new PaymentItemCommandDto { Amount = 50 * (i + 1), ChequeOut = new() { FromChequeBookCode = book, ToCorrespondentCode = nima, ToSubsidiaryAccountCode = 2102, Number = n, Date = day.AddDays(5), Type = ChequeType.Normal } }).ToArray() });
         var paid = (await OkAsync(new GetAllChequeQuery { IsChequeIn = false, PageNo = -1 })).Result.ToDictionary(x => x.ChequeNumber, x => x.ChequeCode);
 
@@ -686,6 +686,9 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(new[] { (1101L, 0m, 50m), (2101L, 50m, 0m) }, await AccLinesAsync(cashed));
         var cancelled = long.Parse(await OkAsync(new CancelChequeCommand { ChequeCodes = new[] { paid["902"] }, SubsidiaryAccountCode = 2102, Date = day.AddDays(5), Summary = "Cancelled" }));
         Assert.Equal(new[] { (2101L, 100m, 0m), (2102L, 0m, 100m) }, await AccLinesAsync(cancelled));
+        // Refunded with no account named: taken back from the payee the payment named.
+        var refunded = long.Parse(await OkAsync(new RefundPaidChequeCommand { ChequeCodes = new[] { paid["903"] }, Date = day.AddDays(6), Summary = "Refunded" }));
+        Assert.Equal(new[] { (2101L, 150m, 0m), (2102L, 0m, 150m) }, await AccLinesAsync(refunded));
     }
 
 
