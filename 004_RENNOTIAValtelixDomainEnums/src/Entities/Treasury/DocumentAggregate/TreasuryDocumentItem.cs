@@ -8,8 +8,9 @@ namespace RENNOTIA.Valtelix.Domain.Entities.Treasury.DocumentAggregate
     /// <summary>
     /// One line of a treasury document, table Trs_Rizsanad: one side of an operation with the
     /// ledger accounts it posts to. LinkCode is null on the operation's leading line and holds the
-    /// leading line's code on the other (TreasuryDocument.AddItem says which side leads). CurrencyAmount is the amount in the line's currency; BaseAmount is the
-    /// same amount at the line's rate in the base currency (a missing rate counts as 1).
+    /// leading line's code on the other (TreasuryDocument.AddItem says which side leads).
+    /// CurrencyAmount is the amount in the line's currency; BaseAmount is the same amount at the
+    /// line's rate in the base currency (a missing rate counts as 1).
     /// </summary>
     [Table("Trs_Rizsanad")]
     public class TreasuryDocumentItem
