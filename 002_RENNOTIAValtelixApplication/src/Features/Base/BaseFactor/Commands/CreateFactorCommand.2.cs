@@ -33,9 +33,9 @@ public class CreateFactorCommand : FactorParamDto, IRequest<BaseCommandResponse<
 }
 
 /// <summary>
-/// Completes a factor command that the program's own jobs build with only the document type's code
-/// and each row's product code (with its property code) or id: the validator and the handler read
-/// the document type and the products in full. What the caller already set stays.
+/// Completes a factor command that the program's own jobs build with only the document type's, the
+/// correspondent's and the store's code and each row's product code (with its property code) or id:
+/// the validator and the handler read them in full. What the caller already set stays.
 /// </summary>
 public static class FactorParamCompletion
 {
@@ -43,6 +43,10 @@ public static class FactorParamCompletion
     {
         if (command.DocumentType is { Code: > 0, Name: null })
             command.DocumentType = await unitOfWork.DocumentTypeRepository.GetAsync(command.DocumentType.Code) ?? command.DocumentType;
+        if (command.Correspondent is { Code: > 0, Name: null })
+            command.Correspondent = await unitOfWork.CorrespondentRepository.GetAsync(command.Correspondent.Code, false) ?? command.Correspondent;
+        if (command.Store is { Code: > 0, Name: null })
+            command.Store = await unitOfWork.StoreRepository.GetAsync(command.Store.Code) ?? command.Store;
 
         // Rows built lazily are made once here, so that what is filled stays on the rows sent.
         command.Items = command.Items?.ToList()!;
