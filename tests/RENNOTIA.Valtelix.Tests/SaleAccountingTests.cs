@@ -36,18 +36,19 @@ public class SaleAccountingTests : IClassFixture<StandInProgram>
 
     public SaleAccountingTests(StandInProgram program) => _program = program;
 
-    private const long Customers = 1301, Taxes = 2201, Sales = 6101;
+    private const long Customers = 1301, Taxes = 2201, Sales = 6101, ServicesSold = 6102, Discounts = 6103;
 
     private short Year => (short)_program.LoginInfo!.CurrentYear;
     private DateTime Day => _program.LoginInfo!.StartSalMali!.Value.AddDays(40);
 
     private Task<T> OkAsync<T>(MediatR.IRequest<RENNOTIA.Valtelix.Application.Responses.BaseCommandResponse<T>> request) => _program.OkAsync(request);
 
-    private sealed record Setup(long People, long Store, long Unit, string Tea, string Rice, long Customer);
+    private sealed record Setup(long People, long Store, long Unit, string Tea, string Rice, long Customer, long Goods);
 
     /// <summary>
-    /// The chart (customers 1301 with the people's detail accounts, tax 2201, sales 6101), a customer
-    /// with a detail account of its own, a store and two products; the chart is made once.
+    /// The chart (customers 1301 with the people's detail accounts, tax 2201, sales 6101, services
+    /// 6102, discounts 6103), a customer with a detail account of its own, a store and two products;
+    /// the chart is made once.
     /// </summary>
     private async Task<Setup> SetUpAsync()
     {
@@ -66,6 +67,8 @@ public class SaleAccountingTests : IClassFixture<StandInProgram>
             await OkAsync(new CreateGroupAccountCommand { Code = 6, Name = "Income" });
             await OkAsync(new CreateLedgerAccountCommand { Code = 61, GroupAccountCode = 6, Name = "Sales" });
             await OkAsync(new CreateSubsidiaryAccountCommand { Code = Sales, LedgerAccountCode = 61, Name = "Goods sold", DetailAccountGroupCodes = [] });
+            await OkAsync(new CreateSubsidiaryAccountCommand { Code = ServicesSold, LedgerAccountCode = 61, Name = "Services sold", DetailAccountGroupCodes = [] });
+            await OkAsync(new CreateSubsidiaryAccountCommand { Code = Discounts, LedgerAccountCode = 61, Name = "Discounts given", DetailAccountGroupCodes = [] });
         }
         // The tax of a sale goes to the tax account that the accounting settings link.
         await OkAsync(new SetKeyValueCommand { Key = "LinkHesab", Section = "Maliyat_Moain", Value = Taxes.ToString() });
@@ -77,7 +80,7 @@ public class SaleAccountingTests : IClassFixture<StandInProgram>
         foreach (var name in new[] { "Tea", "Rice" })
             await OkAsync(new CreateProductCommand { Name = name + key, Id = name + key, UnitCode = unit, GroupCode = goods, TaxTypeCode = 1, CanSale = true, SalePrice = 1000 });
         var store = await OkAsync(new CreateStoreCommand { Name = "Sales " + key, StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true });
-        return new Setup(people, store, unit, "Tea" + key, "Rice" + key, customer);
+        return new Setup(people, store, unit, "Tea" + key, "Rice" + key, customer, goods);
     }
 
     /// <summary>A sale type; it issues accounting documents when it is documentable.</summary>
@@ -120,6 +123,24 @@ public class SaleAccountingTests : IClassFixture<StandInProgram>
             document.Items!.Select(x => (x.SubsidiaryAccountCode!.Value, x.DetailAccountCode, x.Debit, x.Credit)).OrderBy(x => x.Item1));
         // The next invoice takes the next accounting document.
         Assert.Equal(number + 1, await AccDocumentNumberAsync(second));
+    }
+
+    [Fact]
+    public async Task A_service_goes_to_its_own_sale_account_and_a_discount_to_the_linked_discount_account()
+    {
+        var setup = await SetUpAsync();
+        var delivery = "Delivery" + Guid.NewGuid().ToString("N")[..6];
+        await OkAsync(new CreateProductCommand { Name = delivery, Id = delivery, UnitCode = setup.Unit, GroupCode = setup.Goods, TaxTypeCode = 1, CanSale = true, IsServices = true, SalePrice = 500,
+            SaleServiceAccount = new() { SubsidiaryCode = ServicesSold } });
+        await OkAsync(new SetKeyValueCommand { Key = "LinkHesab", Section = "Takhfif_Moain", Value = Discounts.ToString() });
+        var command = Invoice(setup, await SaleTypeAsync(documentable: true), setup.Customer, (setup.Tea, 2, 2400, 0), (delivery, 1, 500, 0));
+        command.Items.First().Discount = 400;
+
+        var number = await AccDocumentNumberAsync(await OkAsync(command));
+        var document = await OkAsync(new GetDocumentQuery { Number = number!.Value, FiscalYear = Year });
+        // The service is credited apart from the goods; the discount is debited; the customer owes the rest.
+        Assert.Equal(new[] { (Customers, 2500m, 0m), (Sales, 0m, 2400m), (ServicesSold, 0m, 500m), (Discounts, 400m, 0m) },
+            document.Items!.Select(x => (x.SubsidiaryAccountCode!.Value, x.Debit, x.Credit)).OrderBy(x => x.Item1));
     }
 
     [Fact]
