@@ -78,16 +78,16 @@ public class SaleAccountingTests : IClassFixture<StandInProgram>
         var unit = await OkAsync(new CreateUnitCommand { Name = "Piece " + key, DecimalCount = 0 });
         var goods = await OkAsync(new CreateProductGroupCommand { Name = "Goods " + key });
         foreach (var name in new[] { "Tea", "Rice" })
-            await OkAsync(new CreateProductCommand { Name = name + key, Id = name + key, UnitCode = unit, GroupCode = goods, TaxTypeCode = 1, CanSale = true, SalePrice = 1000 });
+            await OkAsync(new CreateProductCommand { Name = name + key, Id = name + key, UnitCode = unit, GroupCode = goods, TaxTypeCode = 1, CanSale = true, CanReturn = true, SalePrice = 1000 });
         var store = await OkAsync(new CreateStoreCommand { Name = "Sales " + key, StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true });
         return new Setup(people, store, unit, "Tea" + key, "Rice" + key, customer, goods);
     }
 
-    /// <summary>A sale type; it issues accounting documents when it is documentable.</summary>
-    private async Task<int> SaleTypeAsync(bool documentable, long? sales = Sales, long? customers = Customers) =>
+    /// <summary>A sale type (or, under parent 10, a sale return); it issues accounting documents when it is documentable.</summary>
+    private async Task<int> SaleTypeAsync(bool documentable, long? sales = Sales, long? customers = Customers, int parent = 1, StateInOut state = StateInOut.Out) =>
         (int)await OkAsync(new CreateDocumentTypeCommand
         {
-            Name = "Sale " + Guid.NewGuid().ToString("N")[..6], ParentCode = 1, StateInOut = StateInOut.Out, IsActive = true,
+            Name = "Sale " + Guid.NewGuid().ToString("N")[..6], ParentCode = parent, StateInOut = state, IsActive = true,
             IsDocumentable = documentable, InOutSubsidiaryAccountCode = sales, CorrespondentSubsidiaryAccountCode = customers
         });
 
@@ -141,6 +141,17 @@ public class SaleAccountingTests : IClassFixture<StandInProgram>
         // The service is credited apart from the goods; the discount is debited; the customer owes the rest.
         Assert.Equal(new[] { (Customers, 2500m, 0m), (Sales, 0m, 2400m), (ServicesSold, 0m, 500m), (Discounts, 400m, 0m) },
             document.Items!.Select(x => (x.SubsidiaryAccountCode!.Value, x.Debit, x.Credit)).OrderBy(x => x.Item1));
+    }
+
+    [Fact]
+    public async Task A_sale_return_debits_sales_and_credits_the_customer()
+    {
+        var setup = await SetUpAsync();
+        var type = await SaleTypeAsync(documentable: true, parent: 10, state: StateInOut.In);
+
+        var number = await AccDocumentNumberAsync(await OkAsync(Invoice(setup, type, setup.Customer, (setup.Tea, 1, 1200, 0), (setup.Rice, 1, 900, 0))));
+        var document = await OkAsync(new GetDocumentQuery { Number = number!.Value, FiscalYear = Year });
+        Assert.Equal(new[] { (Customers, 0m, 2100m), (Sales, 2100m, 0m) }, document.Items!.Select(x => (x.SubsidiaryAccountCode!.Value, x.Debit, x.Credit)).OrderBy(x => x.Item1));
     }
 
     [Fact]
