@@ -12,6 +12,7 @@ using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.Correspondent.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Correspondent.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.CurrencyType.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;
@@ -152,6 +153,20 @@ public class SaleAccountingTests : IClassFixture<StandInProgram>
         var number = await AccDocumentNumberAsync(await OkAsync(Invoice(setup, type, setup.Customer, (setup.Tea, 1, 1200, 0), (setup.Rice, 1, 900, 0))));
         var document = await OkAsync(new GetDocumentQuery { Number = number!.Value, FiscalYear = Year });
         Assert.Equal(new[] { (Customers, 0m, 2100m), (Sales, 2100m, 0m) }, document.Items!.Select(x => (x.SubsidiaryAccountCode!.Value, x.Debit, x.Credit)).OrderBy(x => x.Item1));
+    }
+
+    [Fact]
+    public async Task An_invoice_in_another_currency_posts_its_base_amounts_and_keeps_the_currency_amounts()
+    {
+        var setup = await SetUpAsync();
+        var dollar = await OkAsync(new CreateCurrencyTypeCommand { Name = "Dollar " + Guid.NewGuid().ToString("N")[..6], DecimalCount = 2 });
+        var command = Invoice(setup, await SaleTypeAsync(documentable: true), setup.Customer, (setup.Tea, 1, 3, 0), (setup.Rice, 1, 2, 0));
+        (command.CurrencyTypeCode, command.CurrencyRate) = (dollar, 5000);
+
+        var number = await AccDocumentNumberAsync(await OkAsync(command));
+        var document = await OkAsync(new GetDocumentQuery { Number = number!.Value, FiscalYear = Year });
+        Assert.Equal(new[] { (Customers, dollar, 25000m, 0m, 5m, 0m), (Sales, dollar, 0m, 25000m, 0m, 5m) },
+            document.Items!.Select(x => (x.SubsidiaryAccountCode!.Value, x.CurrencyTypeCode, x.Debit, x.Credit, x.CurrencyDebit, x.CurrencyCredit)).OrderBy(x => x.Item1));
     }
 
     [Fact]
