@@ -44,7 +44,7 @@ public class SaleAccountingTests : IClassFixture<StandInProgram>
 
     private Task<T> OkAsync<T>(MediatR.IRequest<RENNOTIA.Valtelix.Application.Responses.BaseCommandResponse<T>> request) => _program.OkAsync(request);
 
-    private sealed record Setup(long People, long Store, long Unit, string Tea, string Rice, long Customer, long Goods);
+    private sealed record Setup(long Store, long Unit, string Tea, string Rice, long Customer, long Goods);
 
     /// <summary>
     /// The chart (customers 1301 with the people's detail accounts, tax 2201, sales 6101, services
@@ -81,15 +81,15 @@ public class SaleAccountingTests : IClassFixture<StandInProgram>
         foreach (var name in new[] { "Tea", "Rice" })
             await OkAsync(new CreateProductCommand { Name = name + key, Id = name + key, UnitCode = unit, GroupCode = goods, TaxTypeCode = 1, CanSale = true, CanReturn = true, SalePrice = 1000 });
         var store = await OkAsync(new CreateStoreCommand { Name = "Sales " + key, StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true });
-        return new Setup(people, store, unit, "Tea" + key, "Rice" + key, customer, goods);
+        return new Setup(store, unit, "Tea" + key, "Rice" + key, customer, goods);
     }
 
     /// <summary>A sale type (or, under parent 10, a sale return); it issues accounting documents when it is documentable.</summary>
-    private async Task<int> SaleTypeAsync(bool documentable, long? sales = Sales, long? customers = Customers, int parent = 1, StateInOut state = StateInOut.Out) =>
+    private async Task<int> SaleTypeAsync(bool documentable, long? sales = Sales, int parent = 1, StateInOut state = StateInOut.Out) =>
         (int)await OkAsync(new CreateDocumentTypeCommand
         {
             Name = "Sale " + Guid.NewGuid().ToString("N")[..6], ParentCode = parent, StateInOut = state, IsActive = true,
-            IsDocumentable = documentable, InOutSubsidiaryAccountCode = sales, CorrespondentSubsidiaryAccountCode = customers
+            IsDocumentable = documentable, InOutSubsidiaryAccountCode = sales, CorrespondentSubsidiaryAccountCode = Customers
         });
 
     private CreateInvoiceCommand Invoice(Setup setup, int type, long customer, params (string ProductId, decimal Qty, decimal Sum, decimal Tax)[] lines) => new()
