@@ -36,6 +36,9 @@ using RENNOTIA.Valtelix.Application.Features.Production.Request.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;
 using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocument.Commands;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocument;
+using RENNOTIA.Valtelix.Application.DTOs.Production.Order;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -191,6 +194,37 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
             new { supplyType, productionType })).ToList();
         Assert.Equal(new[] { (supplyType, 102L, -3m), (productionType, 101L, 2m) }.OrderBy(x => x.Item1), lines.Select(x => (x.Type, x.Product, x.Qty)));
         Assert.Single((await _program.SendAsync(new GetAllForecastQuery { PageNo = -1 })).Data.Result);
+    }
+
+    [Fact]
+    public async Task An_order_by_store_makes_a_card_and_its_documents_for_the_products_taken_out()
+    {
+        await SignInWithProductsAsync();
+        // Cakes taken out of the store by a warehouse document (the WareHouse module's command, the product by its id).
+        var outType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Handed out", ParentCode = 11, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
+        var supplyType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Order use", ParentCode = 11, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
+        var productionType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Order made", ParentCode = 11, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
+        await _program.SendAsync(new SetProductionKeyValueCommand { OrderSupplyDocumentTypeCode = supplyType, OrderProductionDocumentTypeCode = productionType });
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
+        var handedOut = (await _program.SendAsync(new CreateWareHouseDocumentCommand
+        {
+            DocumentTypeCode = (int)outType, Date = new DateTime(2024, 5, 10), Time = "08:30:15", StoreCode = 1, CurrencyTypeCode = 1, CurrencyRate = 1, Summary = "", IsQtyRegistration = true,
+            Items = new[] { new WareHouseDocumentItemParamDto { Index = 1, ProductId = "P101", UnitCode = 1, Qty = 4, QtyInMainUnit = 4 } }
+        })).Data;
+        var line = (await _program.QueryAsync<long>("SELECT Code FROM RizFactor WHERE Factor_No = @handedOut AND SalMali = 1403", new { handedOut })).Single();
+        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Tart", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "3", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = 103, UnitCode = 1, Qty = 0.5m, StoreCode = 1, Summary = "", Price = "0" } } });
+
+        var made = await _program.SendAsync(new CreateOrderByStoreCommand { Items = new[] { new OrderByStoreParamDto { DocumentItemCode = line, FormulaSerial = formula.Data } } });
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "False" });
+        Assert.False(made.Error, made.Message);
+        var lines = (await _program.QueryAsync<(long Type, long Product, decimal Qty)>(
+            "SELECT F.State, R.Code_kala, R.Qty FROM Factor F INNER JOIN RizFactor R ON R.Factor_No = F.Code AND R.SalMali = F.SalMali WHERE F.State IN (@supplyType, @productionType) ORDER BY F.State",
+            new { supplyType, productionType })).ToList();
+        Assert.Equal(new[] { (supplyType, 103L, -2m), (productionType, 101L, 4m) }, lines.Select(x => (x.Type, x.Product, x.Qty)));
+        // The line taken out is now tied to the production line, and the card is the year's.
+        Assert.NotNull((await _program.QueryAsync<long?>("SELECT CodeRizIn FROM RizFactor WHERE Code = @line", new { line })).Single());
+        Assert.Contains((await _program.SendAsync(new GetAllOrderQuery { PageNo = -1 })).Data.Result, x => x.Qty == 4 && x.ProductCode == 101);
     }
 
     [Fact]

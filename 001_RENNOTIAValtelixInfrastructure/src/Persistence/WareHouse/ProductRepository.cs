@@ -591,11 +591,12 @@ WHERE G1.Code = @GroupCode";
    UnitName = Un.Name
 FROM RizFactor Rz
 INNER JOIN Factor Fc ON Fc.Code = Rz.Factor_No AND Fc.SalMali = Rz.SalMali
+INNER JOIN FactorTypes Ft ON Ft.Code = Fc.State
 INNER JOIN Kala Ka ON Ka.Code = Rz.Code_kala
 INNER JOIN Anbar An ON An.Code = Rz.Code_Anbar
 LEFT JOIN Kala_Unit Un ON Un.Code = Ka.Unit
 WHERE Rz.SalMali = @FiscalYear
-  AND Rz.StateMojodi = 1
+  AND Ft.StateMojodi = 1
   AND ISNULL(Fc.IsEbtal,0) = 0
   AND ISNULL(Ka.OrderCountAlarm,0) > 0
 GROUP BY Rz.Code_Anbar, An.Name, Ka.Name, Ka.Code, Ka.Shenaseh, Un.Name, Ka.OrderCountAlarm
@@ -666,12 +667,13 @@ ORDER BY An.Code";
    UnitDecimalCount = ISNULL(Un.DecimalCount,0)
 FROM RizFactor Rz
 INNER JOIN Factor Fc ON Fc.Code = Rz.Factor_No AND Fc.SalMali = Rz.SalMali
+INNER JOIN FactorTypes Ft ON Ft.Code = Fc.State
 INNER JOIN Kala Ka ON Ka.Code = Rz.Code_kala
 INNER JOIN Anbar An ON An.Code = Rz.Code_Anbar
 LEFT JOIN Kala_Unit Un ON Un.Code = Ka.Unit
 WHERE Rz.SalMali = @FiscalYear
   AND ISNULL(Fc.IsEbtal,0) = 0
-  {(isEffectiveInventory ? "AND Rz.StateMojodi = 1" : "AND Rz.StateMojodi IN (1,2)")}
+  {(isEffectiveInventory ? "AND Ft.StateMojodi = 1" : "AND Ft.StateMojodi IN (1,2)")}
   {(productCode.HasValue ? "AND Rz.Code_kala = @ProductCode" : "")}
   {(propertyCode.HasValue ? "AND Rz.CodePartProperty = @PropertyCode" : "")}
   {(toDateLocal != null ? "AND Fc.DateF <= @ToDateLocal" : "")}
@@ -717,9 +719,10 @@ INNER JOIN Kala_Unit Un ON Un.Code = Se.CodeUnit"
         var sql = @"SELECT ISNULL(SUM(Rz.Qty * ISNULL(Rz.ZaribTabdil,1)),0) / ISNULL(MAX(Se.ZaribTabdil),1)
 FROM RizFactor Rz
 INNER JOIN Factor Fc ON Fc.Code = Rz.Factor_No AND Fc.SalMali = Rz.SalMali
+INNER JOIN FactorTypes Ft ON Ft.Code = Fc.State
 LEFT JOIN AN_SecondaryKalaUnits Se ON Se.CodeKala = Rz.Code_kala AND Se.CodeUnit = @UnitCode
 WHERE Rz.SalMali = @FiscalYear
-  AND Rz.StateMojodi = 1
+  AND Ft.StateMojodi = 1
   AND ISNULL(Fc.IsEbtal,0) = 0
   AND Rz.Code_Anbar = @StoreCode
   AND Rz.Code_kala = @Code
@@ -825,8 +828,9 @@ WHERE Ka.Code = @Code";
         var sql = @"SELECT ISNULL(SUM(Rz.Qty * ISNULL(Rz.ZaribTabdil,1)),0)
 FROM RizFactor Rz
 INNER JOIN Factor Fc ON Fc.Code = Rz.Factor_No AND Fc.SalMali = Rz.SalMali
+INNER JOIN FactorTypes Ft ON Ft.Code = Fc.State
 WHERE Rz.SalMali = @FiscalYear
-  AND Rz.StateMojodi = 1
+  AND Ft.StateMojodi = 1
   AND ISNULL(Fc.IsEbtal,0) = 0
   AND Rz.Code_Anbar = @StoreCode
   AND Rz.Code_kala = @Code"
