@@ -39,6 +39,10 @@ using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocument.Commands;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocument;
 using RENNOTIA.Valtelix.Application.DTOs.Production.Order;
+using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
+using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -200,31 +204,97 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
     public async Task An_order_by_store_makes_a_card_and_its_documents_for_the_products_taken_out()
     {
         await SignInWithProductsAsync();
-        // Cakes taken out of the store by a warehouse document (the WareHouse module's command, the product by its id).
+        // Cakes taken out of the store by two warehouse documents on one day (the WareHouse module's command, the product by its id).
         var outType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Handed out", ParentCode = 11, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
         var supplyType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Order use", ParentCode = 11, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
         var productionType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Order made", ParentCode = 11, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
         await _program.SendAsync(new SetProductionKeyValueCommand { OrderSupplyDocumentTypeCode = supplyType, OrderProductionDocumentTypeCode = productionType });
         await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
-        var handedOut = (await _program.SendAsync(new CreateWareHouseDocumentCommand
+        async Task<long> HandOutAsync(string time, decimal qty)
         {
-            DocumentTypeCode = (int)outType, Date = new DateTime(2024, 5, 10), Time = "08:30:15", StoreCode = 1, CurrencyTypeCode = 1, CurrencyRate = 1, Summary = "", IsQtyRegistration = true,
-            Items = new[] { new WareHouseDocumentItemParamDto { Index = 1, ProductId = "P101", UnitCode = 1, Qty = 4, QtyInMainUnit = 4 } }
-        })).Data;
-        var line = (await _program.QueryAsync<long>("SELECT Code FROM RizFactor WHERE Factor_No = @handedOut AND SalMali = 1403", new { handedOut })).Single();
+            var handedOut = (await _program.SendAsync(new CreateWareHouseDocumentCommand
+            {
+                DocumentTypeCode = (int)outType, Date = new DateTime(2024, 5, 10), Time = time, StoreCode = 1, CurrencyTypeCode = 1, CurrencyRate = 1, Summary = "", IsQtyRegistration = true,
+                Items = new[] { new WareHouseDocumentItemParamDto { Index = 1, ProductId = "P101", UnitCode = 1, Qty = qty, QtyInMainUnit = qty } }
+            })).Data;
+            return (await _program.QueryAsync<long>("SELECT Code FROM RizFactor WHERE Factor_No = @handedOut AND SalMali = 1403", new { handedOut })).Single();
+        }
+        var morning = await HandOutAsync("08:30:15", 4);
+        var noon = await HandOutAsync("12:00:00", 2);
         var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Tart", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "3", Summary = "", RegDate = new DateTime(2024, 5, 1) });
         await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = 103, UnitCode = 1, Qty = 0.5m, StoreCode = 1, Summary = "", Price = "0" } } });
 
-        var made = await _program.SendAsync(new CreateOrderByStoreCommand { Items = new[] { new OrderByStoreParamDto { DocumentItemCode = line, FormulaSerial = formula.Data } } });
+        var made = await _program.SendAsync(new CreateOrderByStoreCommand { Items = new[] { morning, noon }.Select(x => new OrderByStoreParamDto { DocumentItemCode = x, FormulaSerial = formula.Data }).ToArray() });
         await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "False" });
         Assert.False(made.Error, made.Message);
-        var lines = (await _program.QueryAsync<(long Type, long Product, decimal Qty)>(
-            "SELECT F.State, R.Code_kala, R.Qty FROM Factor F INNER JOIN RizFactor R ON R.Factor_No = F.Code AND R.SalMali = F.SalMali WHERE F.State IN (@supplyType, @productionType) ORDER BY F.State",
+        // The day's lines of one product make one card, its documents stamped before the first line's time.
+        var lines = (await _program.QueryAsync<(long Type, long Product, decimal Qty, string Time)>(
+            "SELECT F.State, R.Code_kala, R.Qty, F.InsertTime FROM Factor F INNER JOIN RizFactor R ON R.Factor_No = F.Code AND R.SalMali = F.SalMali WHERE F.State IN (@supplyType, @productionType) ORDER BY F.State",
             new { supplyType, productionType })).ToList();
-        Assert.Equal(new[] { (supplyType, 103L, -2m), (productionType, 101L, 4m) }, lines.Select(x => (x.Type, x.Product, x.Qty)));
-        // The line taken out is now tied to the production line, and the card is the year's.
-        Assert.NotNull((await _program.QueryAsync<long?>("SELECT CodeRizIn FROM RizFactor WHERE Code = @line", new { line })).Single());
-        Assert.Contains((await _program.SendAsync(new GetAllOrderQuery { PageNo = -1 })).Data.Result, x => x.Qty == 4 && x.ProductCode == 101);
+        Assert.Equal(new[] { (supplyType, 103L, -3m, "08:30:11"), (productionType, 101L, 6m, "08:30:13") }, lines.Select(x => (x.Type, x.Product, x.Qty, x.Time)));
+        // The lines taken out are now tied to the production line, and the card is the year's.
+        Assert.Single((await _program.QueryAsync<long?>("SELECT DISTINCT CodeRizIn FROM RizFactor WHERE Code IN (@morning, @noon) AND CodeRizIn IS NOT NULL", new { morning, noon })));
+        Assert.Contains((await _program.SendAsync(new GetAllOrderQuery { PageNo = -1 })).Data.Result, x => x.Qty == 6 && x.ProductCode == 101);
+    }
+
+    [Fact]
+    public async Task Orders_by_base_scale_their_forecasts_documents_and_costs_and_issue_an_accounting_document_once_certain_and_completed()
+    {
+        await SignInWithProductsAsync();
+        await SignedIn.SignInWithChartCodingAsync(_program);
+        // The accounts (Accounting's commands): inventory 1105, production costs 1106, materials used 1107.
+        await _program.OkAsync(new CreateGroupAccountCommand { Code = 1, Name = "Assets" });
+        await _program.OkAsync(new CreateLedgerAccountCommand { Code = 11, GroupAccountCode = 1, Name = "Current assets" });
+        foreach (var (code, name) in new[] { (1105L, "Inventory"), (1106L, "Production costs"), (1107L, "Materials used") })
+            await _program.OkAsync(new CreateSubsidiaryAccountCommand { Code = code, LedgerAccountCode = 11, Name = name, DetailAccountGroupCodes = [] });
+        var supplyType = await _program.OkAsync(new CreateDocumentTypeCommand { Name = "Base use", ParentCode = 11, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true, ActualCostSubsidiaryAccountCode = 1107 });
+        var productionType = await _program.OkAsync(new CreateDocumentTypeCommand { Name = "Base made", ParentCode = 11, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true, InventorySubsidiaryAccountCode = 1105 });
+        await _program.OkAsync(new SetProductionKeyValueCommand { ForecastSupplyDocumentTypeCode = supplyType, ForecastProductionDocumentTypeCode = productionType, OrderSupplyDocumentTypeCode = supplyType, OrderProductionDocumentTypeCode = productionType });
+        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil) VALUES (21, N'Bakery', N'B')");
+        var request = await _program.OkAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 10, CorrespondentCode = 21, Summary = "", TrackingCode = "" });
+        var formula = await _program.OkAsync(new CreateFormulaCommand { Name = "Loaf", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "4", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.OkAsync(new SaveFormulaSupplyListCommand { Serial = formula, List = new[] { new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 1.5m, StoreCode = 1, Summary = "", Price = "0" } } });
+        var bake = await _program.OkAsync(new CreateCostTypeCommand { Name = "Bake", Summary = "", SubsidiaryAccountCode = 1106 });
+        await _program.OkAsync(new SaveFormulaCostListCommand { Serial = formula, List = new[] { new FormulaCostParamDto { CostTypeCode = bake, Amount = 40, Summary = "" } } });
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
+        var forecast = await _program.OkAsync(new CreateForecastCommand { RequestCode = request, FormulaSerial = formula, StoreCode = 1, Qty = 2, RegDate = new DateTime(2024, 5, 1), TrackingCode = "", Summary = "" });
+        var forecastCost = Assert.Single((await _program.OkAsync(new GetAllForecastCostQuery { ForecastCode = forecast, PageNo = -1 })).Result).Amount;
+
+        // Two orders on the forecast: one of half its quantity with its documents and costs, one of all of it with none.
+        var regDate = new DateTime(2024, 5, 2);
+        var half = await _program.OkAsync(new CreateOrderByBaseCommand { ForecastCode = forecast, Qty = 1, Name = "Half", Summary = "", TrackingCode = "", RegDate = regDate,
+            CreateProductionDocument = true, CreateSuppliesDocument = true, CreateCostDocument = true });
+        var whole = await _program.OkAsync(new CreateOrderByBaseCommand { ForecastCode = forecast, Qty = 2, Name = "Whole", Summary = "", TrackingCode = "", RegDate = regDate });
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "False" });
+        var read = await _program.OkAsync(new GetOrderQuery { Serial = half });
+        Assert.Equal(("Half", 1m, forecast, 21L), (read.Name, read.Qty, read.ForecastCode, read.CorrespondentCode));
+        Assert.Equal(new byte[] { 0, 1 }, read.Documents.Select(x => x.Type).Order().ToArray());
+        Assert.Empty((await _program.OkAsync(new GetOrderQuery { Serial = whole })).Documents);
+        var lines = (await _program.QueryAsync<(long Type, long Product, decimal Qty)>(
+            "SELECT F.State, R.Code_kala, R.Qty FROM Tl_RizSanadTolid L INNER JOIN Factor F ON F.Code = L.CodeAn_sanad AND F.SalMali = L.SalmaliSanad INNER JOIN RizFactor R ON R.Factor_No = F.Code AND R.SalMali = F.SalMali WHERE L.CodeTolid = @half ORDER BY F.State",
+            new { half })).ToList();
+        Assert.Equal(new[] { (supplyType, 102L, -1.5m), (productionType, 101L, 1m) }.OrderBy(x => x.Item1), lines.Select(x => (x.Type, x.Product, x.Qty)));
+        var cost = Assert.Single((await _program.OkAsync(new GetAllOrderCostQuery { OrderSerial = half })).Result);
+        Assert.Equal(forecastCost / 2, cost.Amount);
+        Assert.Empty((await _program.OkAsync(new GetAllOrderCostQuery { OrderSerial = whole })).Result);
+
+        // The validator: no quantity is refused.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderByBaseCommand { ForecastCode = forecast, Name = "None", Summary = "", TrackingCode = "", RegDate = regDate }));
+
+        // An order that is not yet certain and completed has no accounting document.
+        var open = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderAccDocumentCommand { Serials = new[] { half } }));
+        Assert.Contains("غیر قطعی", open.Message);
+        Assert.Contains("ناتمام", open.Message);
+        await _program.OkAsync(new ChangeOrderStateCommand { Serial = half, IsCertained = true });
+        await _program.OkAsync(new ChangeOrderCompletedStateCommand { Serial = half, IsCompleted = true });
+        // Its prime cost: the product made takes the order's costs (the materials here cost nothing).
+        await _program.SendAsync(new RialOrderCommand { Serial = half });
+        var number = await _program.OkAsync(new CreateOrderAccDocumentCommand { Serials = new[] { half } });
+        var document = await _program.OkAsync(new GetDocumentQuery { Number = number, FiscalYear = 1403 });
+        Assert.Equal(new[] { (1105L, cost.Amount, 0m), (1106L, 0m, cost.Amount) }, document.Items!.Select(x => (x.SubsidiaryAccountCode!.Value, x.Debit, x.Credit)).Order().ToArray());
+        // The order keeps the document's number, and is not given a second one.
+        Assert.Equal(number, (await _program.QueryAsync<long>("SELECT Code_Hs_Sanad FROM Tl_SefareshTolid WHERE Code = @half", new { half })).Single());
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderAccDocumentCommand { Serials = new[] { half } }));
     }
 
     [Fact]
