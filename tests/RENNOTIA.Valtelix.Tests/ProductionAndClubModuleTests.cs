@@ -125,6 +125,9 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
         Assert.Equal("Cake v1", (await _program.SendAsync(new GetFormulaQuery { Serial = formula.Data })).Data.Name);
         var supplies = (await _program.SendAsync(new GetAllFormulaSupplyQuery { Serial = formula.Data })).Data.Result;
         Assert.Equal(new long[] { 102, 103 }, supplies.Select(x => x.ProductCode).ToArray());
+
+        // The validator: a delete naming no formula is refused.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteFormulaCommand()));
     }
 
     [Fact]
@@ -258,7 +261,9 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         await _program.OkAsync(new SaveFormulaCostListCommand { Serial = formula, List = new[] { new FormulaCostParamDto { CostTypeCode = bake, Amount = 40, Summary = "" } } });
         await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
         var forecast = await _program.OkAsync(new CreateForecastCommand { RequestCode = request, FormulaSerial = formula, StoreCode = 1, Qty = 2, RegDate = new DateTime(2024, 5, 1), TrackingCode = "", Summary = "" });
-        var forecastCost = Assert.Single((await _program.OkAsync(new GetAllForecastCostQuery { ForecastCode = forecast, PageNo = -1 })).Result).Amount;
+        // The forecast's cost is the formula's for each unit; a formula a forecast holds is not deleted.
+        Assert.Equal(80m, Assert.Single((await _program.OkAsync(new GetAllForecastCostQuery { ForecastCode = forecast, PageNo = -1 })).Result).Amount);
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteFormulaCommand { Serial = formula }));
 
         // Two orders on the forecast: one of half its quantity with its documents and costs, one of all of it with none.
         var regDate = new DateTime(2024, 5, 2);
@@ -275,7 +280,7 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
             new { half })).ToList();
         Assert.Equal(new[] { (supplyType, 102L, -1.5m), (productionType, 101L, 1m) }.OrderBy(x => x.Item1), lines.Select(x => (x.Type, x.Product, x.Qty)));
         var cost = Assert.Single((await _program.OkAsync(new GetAllOrderCostQuery { OrderSerial = half })).Result);
-        Assert.Equal(forecastCost / 2, cost.Amount);
+        Assert.Equal(40m, cost.Amount);
         Assert.Empty((await _program.OkAsync(new GetAllOrderCostQuery { OrderSerial = whole })).Result);
 
         // The validator: no quantity is refused.
@@ -291,7 +296,7 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         await _program.SendAsync(new RialOrderCommand { Serial = half });
         var number = await _program.OkAsync(new CreateOrderAccDocumentCommand { Serials = new[] { half } });
         var document = await _program.OkAsync(new GetDocumentQuery { Number = number, FiscalYear = 1403 });
-        Assert.Equal(new[] { (1105L, cost.Amount, 0m), (1106L, 0m, cost.Amount) }, document.Items!.Select(x => (x.SubsidiaryAccountCode!.Value, x.Debit, x.Credit)).Order().ToArray());
+        Assert.Equal(new[] { (1105L, 40m, 0m), (1106L, 0m, 40m) }, document.Items!.Select(x => (x.SubsidiaryAccountCode!.Value, x.Debit, x.Credit)).Order().ToArray());
         // The order keeps the document's number, and is not given a second one.
         Assert.Equal(number, (await _program.QueryAsync<long>("SELECT Code_Hs_Sanad FROM Tl_SefareshTolid WHERE Code = @half", new { half })).Single());
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderAccDocumentCommand { Serials = new[] { half } }));
