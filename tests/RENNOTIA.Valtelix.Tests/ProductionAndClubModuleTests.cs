@@ -299,7 +299,47 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         Assert.Equal(new[] { (1105L, 40m, 0m), (1106L, 0m, 40m) }, document.Items!.Select(x => (x.SubsidiaryAccountCode!.Value, x.Debit, x.Credit)).Order().ToArray());
         // The order keeps the document's number, and is not given a second one.
         Assert.Equal(number, (await _program.QueryAsync<long>("SELECT Code_Hs_Sanad FROM Tl_SefareshTolid WHERE Code = @half", new { half })).Single());
-        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderAccDocumentCommand { Serials = new[] { half } }));
+        Assert.Contains("دارای سند حسابداری", (await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderAccDocumentCommand { Serials = new[] { half } }))).Message);
+        // A forecast an order was made from is not deleted.
+        Assert.Contains("در کارت تولید استفاده شده", (await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteForecastCommand { Codes = new[] { forecast } }))).Message);
+
+        // Taking the document back frees the order of it; an order with none has nothing to take back.
+        await _program.OkAsync(new DeleteOrderAccDocumentCommand { Serials = new[] { half } });
+        Assert.Null((await _program.QueryAsync<long?>("SELECT Code_Hs_Sanad FROM Tl_SefareshTolid WHERE Code = @half", new { half })).Single());
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Sanad_No FROM TblDetail WHERE Sanad_No = @number AND SalMali = 1403", new { number }));
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteOrderAccDocumentCommand { Serials = new[] { half } }));
+    }
+
+    [Fact]
+    public async Task A_certain_forecast_keeps_its_documents_and_an_open_one_gives_them_up()
+    {
+        await SignInWithProductsAsync();
+        var supplyType = await _program.OkAsync(new CreateDocumentTypeCommand { Name = "Plan use", ParentCode = 11, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true });
+        var productionType = await _program.OkAsync(new CreateDocumentTypeCommand { Name = "Plan made", ParentCode = 11, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true });
+        await _program.OkAsync(new SetProductionKeyValueCommand { ForecastSupplyDocumentTypeCode = supplyType, ForecastProductionDocumentTypeCode = productionType });
+        // The documents name the request's customer (a document with none is not found to be deleted).
+        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil) VALUES (22, N'Cafe', N'C')");
+        var request = await _program.OkAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 3, CorrespondentCode = 22, Summary = "", TrackingCode = "" });
+        var formula = await _program.OkAsync(new CreateFormulaCommand { Name = "Bun", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "5", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.OkAsync(new SaveFormulaSupplyListCommand { Serial = formula, List = new[] { new FormulaSupplyParamDto { ProductCode = 103, UnitCode = 1, Qty = 1, StoreCode = 1, Summary = "", Price = "0" } } });
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
+        var forecast = await _program.OkAsync(new CreateForecastCommand { RequestCode = request, FormulaSerial = formula, StoreCode = 1, Qty = 3, RegDate = new DateTime(2024, 5, 1), TrackingCode = "", Summary = "" });
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "False" });
+        Task<int> DocumentsAsync() => _program.QueryAsync<int>("SELECT COUNT(*) FROM Factor WHERE State IN (@supplyType, @productionType)", new { supplyType, productionType }).ContinueWith(x => x.Result.Single());
+        Assert.Equal(2, await DocumentsAsync());
+
+        await _program.OkAsync(new ChangeForecastStateCommand { Codes = new[] { forecast }, IsCertained = true });
+        Assert.Contains("قطعی شده", (await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteForecastSuppliesDocumentCommand { Code = forecast }))).Message);
+        Assert.Contains("قطعی شده", (await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteForecastCommand { Codes = new[] { forecast } }))).Message);
+
+        // Back to open, its supplies document is taken off it, then the forecast goes with its production document.
+        await _program.OkAsync(new ChangeForecastStateCommand { Codes = new[] { forecast }, IsCertained = false });
+        await _program.OkAsync(new DeleteForecastSuppliesDocumentCommand { Code = forecast });
+        Assert.Equal(1, await DocumentsAsync());
+        Assert.Contains("سند مصرف", (await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteForecastSuppliesDocumentCommand { Code = forecast }))).Message);
+        await _program.OkAsync(new DeleteForecastCommand { Codes = new[] { forecast } });
+        Assert.Equal(0, await DocumentsAsync());
+        Assert.Null((await _program.SendAsync(new GetForecastQuery { Code = forecast })).Data);
     }
 
     [Fact]
