@@ -427,7 +427,14 @@ SELECT
    SerialNo = R.SerialNo,
    ExpireDate = R.ExpireDate,
    NameKala = (SELECT Name FROM Kala WHERE Code = R.Code_kala),
-   State_Serialkala = (SELECT State_Serialkala FROM Kala WHERE Code = R.Code_kala)
+   State_Serialkala = (SELECT State_Serialkala FROM Kala WHERE Code = R.Code_kala),
+   -- The line's document, amount and prime cost, its product's main unit (QtyMain's) and its document type's name,
+   -- as a production order's detail lists read them.
+   Factor_No = R.Factor_No,
+   SumMablagh = R.SumMablagh,
+   GeymatTamamShodeh = R.GeymatTamamShodeh,
+   CodeBaseUnit = (SELECT Unit FROM Kala WHERE Code = R.Code_kala),
+   NameType = T.Name
 FROM RizFactor R
 INNER JOIN Factor F ON F.Code = R.Factor_No AND F.SalMali = R.SalMali
 INNER JOIN FactorTypes T ON T.Code = F.State

@@ -43,6 +43,7 @@ using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Commands;
+using RENNOTIA.Valtelix.Application.Enums.Production;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -282,6 +283,12 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         var cost = Assert.Single((await _program.OkAsync(new GetAllOrderCostQuery { OrderSerial = half })).Result);
         Assert.Equal(40m, cost.Amount);
         Assert.Empty((await _program.OkAsync(new GetAllOrderCostQuery { OrderSerial = whole })).Result);
+        var details = (await _program.OkAsync(new GetAllOrderDetailGroupByTypeQuery { Serial = half, PageNo = -1 })).Result;
+        Assert.Equal(new byte[] { 0, 1, 3 }, details.Select(x => x.DetailTypeCode).Order().ToArray());
+        var detailLines = (await _program.OkAsync(new GetAllOrderDetailQuery { Serial = half, PageNo = -1 })).Result;
+        Assert.Equal(new[] { (0, 101L, 1m), (1, 102L, 1.5m), (3, bake, 1m) }, detailLines.Select(x => ((int)x.DetailTypeCode, x.DetailCode, x.QtyDetail)).Order().ToArray());
+        await _program.OkAsync(new UpdateOrderCommand { Serial = whole, Number = (await _program.OkAsync(new GetOrderQuery { Serial = whole })).Number, Name = "Whole 2", Qty = 2, Summary = "", TrackingCode = "", RegDate = regDate });
+        Assert.Equal("Whole 2", (await _program.OkAsync(new GetOrderQuery { Serial = whole })).Name);
 
         // The validator: no quantity is refused.
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderByBaseCommand { ForecastCode = forecast, Name = "None", Summary = "", TrackingCode = "", RegDate = regDate }));
@@ -308,6 +315,13 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         Assert.Null((await _program.QueryAsync<long?>("SELECT Code_Hs_Sanad FROM Tl_SefareshTolid WHERE Code = @half", new { half })).Single());
         Assert.Empty(await _program.QueryAsync<long>("SELECT Sanad_No FROM TblDetail WHERE Sanad_No = @number AND SalMali = 1403", new { number }));
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteOrderAccDocumentCommand { Serials = new[] { half } }));
+
+        // The supplies document is taken off the order and deleted; named as another kind of document it is refused.
+        var supplies = read.Documents.Single(x => x.Type == 1).DocumentSerial;
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteOrderDocumentCommand { OrderSerial = half, DocumentSerial = supplies, Type = ProductionDocumentType.Wastes }));
+        await _program.OkAsync(new DeleteOrderDocumentCommand { OrderSerial = half, DocumentSerial = supplies, Type = ProductionDocumentType.Supplies });
+        Assert.Equal(new byte[] { 0 }, (await _program.OkAsync(new GetOrderQuery { Serial = half })).Documents.Select(x => x.Type).ToArray());
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Factor WHERE Code = @supplies AND SalMali = 1403", new { supplies }));
     }
 
     [Fact]
