@@ -132,6 +132,30 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
     }
 
     [Fact]
+    public async Task A_formula_is_copied_with_its_supplies_wastes_and_costs_and_a_products_formulas_are_deleted_together()
+    {
+        await SignInWithProductsAsync();
+        var labour = await _program.OkAsync(new CreateCostTypeCommand { Name = "Mill", Summary = "" });
+        var formula = await _program.OkAsync(new CreateFormulaCommand { Name = "Fine flour", ProductCode = 102, UnitCode = 1, StoreCode = 1, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.OkAsync(new SaveFormulaSupplyListCommand { Serial = formula, List = new[] { new FormulaSupplyParamDto { ProductCode = 103, UnitCode = 1, Qty = 2, StoreCode = 1, Summary = "", Price = "100" } } });
+        await _program.OkAsync(new SaveFormulaWasteListCommand { Serial = formula, List = new[] { new FormulaWasteParamDto { ProductCode = 103, UnitCode = 1, Qty = 0.1m, StoreCode = 1, Summary = "", Price = "5" } } });
+        await _program.OkAsync(new SaveFormulaCostListCommand { Serial = formula, List = new[] { new FormulaCostParamDto { CostTypeCode = labour, Amount = 7, Summary = "" } } });
+
+        var copy = await _program.OkAsync(new CopyFormulaCommand { Serial = formula });
+        Assert.NotEqual(formula, copy);
+        Assert.StartsWith("Fine flour ", (await _program.OkAsync(new GetFormulaQuery { Serial = copy })).Name);
+        var supply = Assert.Single((await _program.OkAsync(new GetAllFormulaSupplyQuery { Serial = copy })).Result);
+        Assert.Equal((103L, 2m), (supply.ProductCode, supply.Qty));
+        Assert.Equal(0.1m, Assert.Single((await _program.OkAsync(new GetAllFormulaWasteQuery { Serial = copy })).Result).Qty);
+        Assert.Equal(labour, Assert.Single((await _program.OkAsync(new GetAllFormulaCostQuery { Serial = copy })).Result).CostTypeCode);
+        // A forecast of the copy's waste takes it for each unit made.
+        Assert.Equal(0.3m, Assert.Single((await _program.OkAsync(new CalculateForecastWasteQuery { FormulaSerial = copy, Qty = 3 })).Result).Qty);
+
+        await _program.OkAsync(new DeleteAllFormulaByProductCommand { ProductCode = 102 });
+        Assert.DoesNotContain((await _program.OkAsync(new GetAllFormulaQuery { PageNo = -1 })).Result, x => x.ProductCode == 102);
+    }
+
+    [Fact]
     public async Task Forecast_supplies_are_priced_by_the_average_and_the_last_purchase()
     {
         await SignInWithProductsAsync();
