@@ -236,7 +236,8 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         var outType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Handed out", ParentCode = 11, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
         var supplyType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Order use", ParentCode = 11, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
         var productionType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Order made", ParentCode = 11, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
-        await _program.SendAsync(new SetProductionKeyValueCommand { OrderSupplyDocumentTypeCode = supplyType, OrderProductionDocumentTypeCode = productionType });
+        var wasteType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Order waste", ParentCode = 11, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
+        await _program.SendAsync(new SetProductionKeyValueCommand { OrderSupplyDocumentTypeCode = supplyType, OrderProductionDocumentTypeCode = productionType, OrderWasteDocumentTypeCode = wasteType });
         await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
         async Task<long> HandOutAsync(string time, decimal qty)
         {
@@ -251,15 +252,16 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         var noon = await HandOutAsync("12:00:00", 2);
         var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Tart", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "3", Summary = "", RegDate = new DateTime(2024, 5, 1) });
         await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = 103, UnitCode = 1, Qty = 0.5m, StoreCode = 1, Summary = "", Price = "0" } } });
+        await _program.SendAsync(new SaveFormulaWasteListCommand { Serial = formula.Data, List = new[] { new FormulaWasteParamDto { ProductCode = 102, UnitCode = 1, Qty = 0.1m, StoreCode = 1, Summary = "", Price = "0" } } });
 
         var made = await _program.SendAsync(new CreateOrderByStoreCommand { Items = new[] { morning, noon }.Select(x => new OrderByStoreParamDto { DocumentItemCode = x, FormulaSerial = formula.Data }).ToArray() });
         await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "False" });
         Assert.False(made.Error, made.Message);
         // The day's lines of one product make one card, its documents stamped before the first line's time.
         var lines = (await _program.QueryAsync<(long Type, long Product, decimal Qty, string Time)>(
-            "SELECT F.State, R.Code_kala, R.Qty, F.InsertTime FROM Factor F INNER JOIN RizFactor R ON R.Factor_No = F.Code AND R.SalMali = F.SalMali WHERE F.State IN (@supplyType, @productionType) ORDER BY F.State",
-            new { supplyType, productionType })).ToList();
-        Assert.Equal(new[] { (supplyType, 103L, -3m, "08:30:11"), (productionType, 101L, 6m, "08:30:13") }, lines.Select(x => (x.Type, x.Product, x.Qty, x.Time)));
+            "SELECT F.State, R.Code_kala, R.Qty, F.InsertTime FROM Factor F INNER JOIN RizFactor R ON R.Factor_No = F.Code AND R.SalMali = F.SalMali WHERE F.State IN (@supplyType, @productionType, @wasteType) ORDER BY F.State",
+            new { supplyType, productionType, wasteType })).ToList();
+        Assert.Equal(new[] { (supplyType, 103L, -3m, "08:30:11"), (productionType, 101L, 6m, "08:30:13"), (wasteType, 102L, 0.6m, "08:30:11") }, lines.Select(x => (x.Type, x.Product, x.Qty, x.Time)));
         // The lines taken out are now tied to the production line, and the card is the year's.
         Assert.Single((await _program.QueryAsync<long?>("SELECT DISTINCT CodeRizIn FROM RizFactor WHERE Code IN (@morning, @noon) AND CodeRizIn IS NOT NULL", new { morning, noon })));
         Assert.Contains((await _program.SendAsync(new GetAllOrderQuery { PageNo = -1 })).Data.Result, x => x.Qty == 6 && x.ProductCode == 101);
