@@ -44,6 +44,8 @@ using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Commands;
 using RENNOTIA.Valtelix.Application.Enums.Production;
+using RENNOTIA.Valtelix.Application.Features.General.Correspondent.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -68,6 +70,13 @@ INSERT INTO Anbar (Code, Name, IsAllKalacredit, IsActive) VALUES (1, N'Main stor
 INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (101, 'P101', N'Cake', 1, 1);
 INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (102, 'P102', N'Flour', 1, 1);
 INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N'Sugar', 1, 1);");
+    }
+
+    /// <summary>A customer, made through General's correspondent command in a group of its own.</summary>
+    private async Task<long> CustomerAsync(string name, string mobile)
+    {
+        var group = await _program.OkAsync(new CreateCorrespondentGroupCommand { Name = name + " group", IsAllUserCredit = true, Users = Array.Empty<int>() });
+        return await _program.OkAsync(new CreateCorrespondentCommand { FirstName = name, LastName = "", GroupCode = group, MobileNo = mobile, IsActive = true, IsAudience = true });
     }
 
     [Fact]
@@ -280,8 +289,8 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         var supplyType = await _program.OkAsync(new CreateDocumentTypeCommand { Name = "Base use", ParentCode = 11, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true, ActualCostSubsidiaryAccountCode = 1107 });
         var productionType = await _program.OkAsync(new CreateDocumentTypeCommand { Name = "Base made", ParentCode = 11, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true, InventorySubsidiaryAccountCode = 1105 });
         await _program.OkAsync(new SetProductionKeyValueCommand { ForecastSupplyDocumentTypeCode = supplyType, ForecastProductionDocumentTypeCode = productionType, OrderSupplyDocumentTypeCode = supplyType, OrderProductionDocumentTypeCode = productionType });
-        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil) VALUES (21, N'Bakery', N'B')");
-        var request = await _program.OkAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 10, CorrespondentCode = 21, Summary = "", TrackingCode = "" });
+        var bakery = await CustomerAsync("Bakery", "09120000021");
+        var request = await _program.OkAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 10, CorrespondentCode = bakery, Summary = "", TrackingCode = "" });
         var formula = await _program.OkAsync(new CreateFormulaCommand { Name = "Loaf", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "4", Summary = "", RegDate = new DateTime(2024, 5, 1) });
         await _program.OkAsync(new SaveFormulaSupplyListCommand { Serial = formula, List = new[] { new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 1.5m, StoreCode = 1, Summary = "", Price = "0" } } });
         var bake = await _program.OkAsync(new CreateCostTypeCommand { Name = "Bake", Summary = "", SubsidiaryAccountCode = 1106 });
@@ -299,7 +308,7 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         var whole = await _program.OkAsync(new CreateOrderByBaseCommand { ForecastCode = forecast, Qty = 2, Name = "Whole", Summary = "", TrackingCode = "", RegDate = regDate });
         await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "False" });
         var read = await _program.OkAsync(new GetOrderQuery { Serial = half });
-        Assert.Equal(("Half", 1m, forecast, 21L), (read.Name, read.Qty, read.ForecastCode, read.CorrespondentCode));
+        Assert.Equal(("Half", 1m, forecast, bakery), (read.Name, read.Qty, read.ForecastCode, read.CorrespondentCode));
         Assert.Equal(new byte[] { 0, 1 }, read.Documents.Select(x => x.Type).Order().ToArray());
         Assert.Empty((await _program.OkAsync(new GetOrderQuery { Serial = whole })).Documents);
         var lines = (await _program.QueryAsync<(long Type, long Product, decimal Qty)>(
@@ -358,8 +367,8 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         var productionType = await _program.OkAsync(new CreateDocumentTypeCommand { Name = "Plan made", ParentCode = 11, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true });
         await _program.OkAsync(new SetProductionKeyValueCommand { ForecastSupplyDocumentTypeCode = supplyType, ForecastProductionDocumentTypeCode = productionType });
         // The documents name the request's customer (a document with none is not found to be deleted).
-        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil) VALUES (22, N'Cafe', N'C')");
-        var request = await _program.OkAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 3, CorrespondentCode = 22, Summary = "", TrackingCode = "" });
+        var cafe = await CustomerAsync("Cafe", "09120000022");
+        var request = await _program.OkAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 3, CorrespondentCode = cafe, Summary = "", TrackingCode = "" });
         var formula = await _program.OkAsync(new CreateFormulaCommand { Name = "Bun", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "5", Summary = "", RegDate = new DateTime(2024, 5, 1) });
         await _program.OkAsync(new SaveFormulaSupplyListCommand { Serial = formula, List = new[] { new FormulaSupplyParamDto { ProductCode = 103, UnitCode = 1, Qty = 1, StoreCode = 1, Summary = "", Price = "0" } } });
         await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
@@ -472,20 +481,20 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
 
         // Two customers' sale invoices (the Sale module's documents): 300 and 1200.
         var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale", ParentCode = 1, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
-        await _program.ExecuteAsync(@"INSERT INTO TarafH (Code, Name, Famil) VALUES (11, N'Ali', N'A'), (12, N'Sara', N'S');
-INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (11, 1403, @Sale, 11, '2024-04-01', 0), (12, 1403, @Sale, 12, '2024-04-02', 0);
-INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (11, 1403, 101, 1, 1, 300), (12, 1403, 101, 1, 4, 1200);", new { Sale = sale });
+        var (ali, sara) = (await CustomerAsync("Ali", "09120000011"), await CustomerAsync("Sara", "09120000012"));
+        await _program.ExecuteAsync(@"INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (11, 1403, @Sale, @ali, '2024-04-01', 0), (12, 1403, @Sale, @sara, '2024-04-02', 0);
+INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (11, 1403, 101, 1, 1, 300), (12, 1403, 101, 1, 4, 1200);", new { Sale = sale, ali, sara });
         async Task<Dictionary<long, int>> MembersAsync() => (await _program.QueryAsync<(long UserCode, int ClubGroupId)>(
             "SELECT UserCode, ClubGroupId FROM Club_CustomerGroupHistory WHERE EndDate IS NULL")).ToDictionary(x => x.UserCode, x => x.ClubGroupId);
 
         await _program.SendAsync(new UpdateClubGroupStatusBaseOnFactorCommand());
-        Assert.Equal(new Dictionary<long, int> { [11] = bronze.Data, [12] = gold.Data }, await MembersAsync());
+        Assert.Equal(new Dictionary<long, int> { [ali] = bronze.Data, [sara] = gold.Data }, await MembersAsync());
 
         // Ranked on April 1st alone, Sara has bought nothing: she keeps Gold; Ali reaches Gold.
-        await _program.ExecuteAsync("INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (13, 1403, @Sale, 11, '2024-04-01', 0); INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (13, 1403, 101, 1, 3, 900)", new { Sale = sale });
+        await _program.ExecuteAsync("INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (13, 1403, @Sale, @ali, '2024-04-01', 0); INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (13, 1403, 101, 1, 3, 900)", new { Sale = sale, ali });
         await Task.Delay(20);
         await _program.SendAsync(new UpdateClubGroupStatusBaseOnFactorCommand { ToDate = new DateTime(2024, 4, 1, 23, 59, 59) });
-        Assert.Equal(new Dictionary<long, int> { [11] = gold.Data, [12] = gold.Data }, await MembersAsync());
+        Assert.Equal(new Dictionary<long, int> { [ali] = gold.Data, [sara] = gold.Data }, await MembersAsync());
 
         // Growth of the last run against the one before: Gold went from one member to two.
         var growth = (await _program.SendAsync(new GetCustomerClubGroupGrowthQuery())).Data.Single(x => x.ClubGroupId == gold.Data);
