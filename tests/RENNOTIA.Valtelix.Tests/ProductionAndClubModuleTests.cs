@@ -46,6 +46,12 @@ using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Comman
 using RENNOTIA.Valtelix.Application.Enums.Production;
 using RENNOTIA.Valtelix.Application.Features.General.Correspondent.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Commands;
+using RENNOTIA.Valtelix.Application.DTOs.Base.Factor;
+using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
+using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
+using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -169,11 +175,24 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
     {
         await SignInWithProductsAsync();
         // Purchases (model 2, stock in) of flour: 10 for 1000, then 10 for 3000; of sugar: 5 for 500,
-        // then 5 for 1000 on a cancelled document. The warehouse documents are the WareHouse module's.
+        // then 5 for 1000 on a document that is cancelled. The documents are the base factor's, cancelled as the WareHouse module cancels.
         var purchase = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Purchase", ParentCode = 2, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
-        await _program.ExecuteAsync(@"INSERT INTO Factor (Code, SalMali, State, DateM, IsEbtal) VALUES (901, 1403, @Purchase, '2024-04-01', 0), (902, 1403, @Purchase, '2024-05-01', 0), (903, 1403, @Purchase, '2024-06-01', 1);
-INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty, SumMablagh) VALUES
- (901, 1403, 102, 1, 1, 10, 1000), (902, 1403, 102, 1, 1, 10, 3000), (901, 1403, 103, 1, 1, 5, 500), (903, 1403, 103, 1, 1, 5, 1000);", new { Purchase = purchase });
+        var type = await _program.OkAsync(new GetDocumentTypeQuery { Code = (int)purchase });
+        var mill = await CustomerAsync("Mill", "09120000031");
+        Task<long> PurchaseAsync(DateTime date, params (long Code, string Id, decimal Qty, decimal Sum)[] lines) => _program.OkAsync(new CreateFactorCommand
+        {
+            FiscalYear = 1403, Date = date, Time = "10:00:00", DocumentType = type, Store = new StoreDto { Code = 1 }, Correspondent = new CorrespondentDto { Code = mill },
+            CurrencyType = new CurrencyTypeDto { Code = 1 }, CurrencyRate = 1, SaleSystemCode = 1, IsExecuteValtelixRobot = false, SecondaryUnits = [],
+            Items = lines.Select((x, i) => new FactorItemParamDto
+            {
+                Index = i + 1, UnitCode = 1, Qty = x.Qty, QtyInMainUnit = x.Qty, Ratio = 1, SumPrice = x.Sum,
+                Product = new FactorItemProductParamDto { Code = x.Code, Id = x.Id, Name = x.Id, UnitCode = 1, CanSale = true, CanReturn = true }
+            }).ToList()
+        });
+        await PurchaseAsync(new DateTime(2024, 4, 1), (102, "P102", 10, 1000), (103, "P103", 5, 500));
+        await PurchaseAsync(new DateTime(2024, 5, 1), (102, "P102", 10, 3000));
+        var cancelled = await PurchaseAsync(new DateTime(2024, 6, 1), (103, "P103", 5, 1000));
+        await _program.OkAsync(new CancelWareHouseDocumentCommand { Serials = new[] { cancelled }, FiscalYear = 1403 });
         var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Bread", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
         await _program.SendAsync(new SaveFormulaSupplyListCommand
         {
