@@ -52,6 +52,10 @@ using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Store.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.ProductGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Unit.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -62,20 +66,27 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
 
     public ProductionAndClubModuleTests(StandInProgram program) => _program = program;
 
+    /// <summary>The products (cake, flour, sugar), their unit (kg, two decimals) and the store that production reads.</summary>
+    private long Cake, Flour, Sugar, Kg, Main;
+
     /// <summary>
-    /// Products, units, a group and a store: the WareHouse module's rows that production reads
-    /// (made as someone at the server would, once for the class).
+    /// Signs in, with the products, their unit and group and a store made once for the class through the WareHouse
+    /// module's commands.
     /// </summary>
     private async Task SignInWithProductsAsync()
     {
         (await SignedIn.CreateClientAsync(_program)).Dispose();
-        if ((await _program.QueryAsync<long>("SELECT Code FROM Kala WHERE Code = 101")).Any()) return;
-        await _program.ExecuteAsync(@"INSERT INTO Kala_Grp (Code, Name) VALUES (1, N'Group');
-INSERT INTO Kala_Unit (Code, Name, DecimalCount) VALUES (1, N'kg', 2);
-INSERT INTO Anbar (Code, Name, IsAllKalacredit, IsActive) VALUES (1, N'Main store', 1, 1);
-INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (101, 'P101', N'Cake', 1, 1);
-INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (102, 'P102', N'Flour', 1, 1);
-INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N'Sugar', 1, 1);");
+        if (!(await _program.QueryAsync<long>("SELECT Code FROM Kala WHERE Shenaseh = 'P101'")).Any())
+        {
+            var unit = await _program.OkAsync(new CreateUnitCommand { Name = "kg", DecimalCount = 2 });
+            var group = await _program.OkAsync(new CreateProductGroupCommand { Name = "Bakery goods" });
+            await _program.OkAsync(new CreateStoreCommand { Name = "Main store", StoreType = RENNOTIA.Valtelix.Application.Enums.StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true });
+            foreach (var (id, name) in new[] { ("P101", "Cake"), ("P102", "Flour"), ("P103", "Sugar") })
+                await _program.OkAsync(new CreateProductCommand { Name = name, Id = id, UnitCode = unit, GroupCode = group, TaxTypeCode = 1, CanSale = true, SalePrice = 1000 });
+        }
+        var products = (await _program.QueryAsync<(string Id, long Code, long Unit)>("SELECT Shenaseh, Code, Unit FROM Kala WHERE Shenaseh IN ('P101', 'P102', 'P103') ORDER BY Shenaseh")).ToArray();
+        (Cake, Flour, Sugar, Kg) = (products[0].Code, products[1].Code, products[2].Code, products[0].Unit);
+        Main = (await _program.QueryAsync<long>("SELECT Code FROM Anbar WHERE Name = N'Main store'")).Single();
     }
 
     /// <summary>A customer, made through General's correspondent command in a group of its own.</summary>
@@ -107,40 +118,40 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
     public async Task Requests_are_made_and_listed_with_their_remainder()
     {
         await SignInWithProductsAsync();
-        var first = await _program.SendAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 10, Summary = "a", TrackingCode = "T1" });
-        var second = await _program.SendAsync(new CreateRequestCommand { ProductCode = 103, UnitCode = 1, Qty = 4, Summary = "b", TrackingCode = "T2" });
+        var first = await _program.SendAsync(new CreateRequestCommand { ProductCode = Cake, UnitCode = Kg, Qty = 10, Summary = "a", TrackingCode = "T1" });
+        var second = await _program.SendAsync(new CreateRequestCommand { ProductCode = Sugar, UnitCode = Kg, Qty = 4, Summary = "b", TrackingCode = "T2" });
         Assert.False(first.Error, first.Message);
 
         var read = (await _program.SendAsync(new GetRequestQuery { Code = first.Data })).Data;
         Assert.Equal("P101", read.ProductId);
         Assert.Equal(10, read.QtyRemained);
-        var listed = (await _program.SendAsync(new GetAllRequestQuery { HasRemained = true, ProductCode = 103, PageNo = -1 })).Data.Result;
+        var listed = (await _program.SendAsync(new GetAllRequestQuery { HasRemained = true, ProductCode = Sugar, PageNo = -1 })).Data.Result;
         Assert.Equal(second.Data, Assert.Single(listed).Code);
 
         // The validator: a request with no quantity is refused.
-        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 0 }));
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateRequestCommand { ProductCode = Cake, UnitCode = Kg, Qty = 0 }));
     }
 
     [Fact]
     public async Task Formulas_are_made_with_supplies_and_read_back()
     {
         await SignInWithProductsAsync();
-        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Cake v1", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Cake v1", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
         Assert.False(formula.Error, formula.Message);
         var saved = await _program.SendAsync(new SaveFormulaSupplyListCommand
         {
             Serial = formula.Data,
             List = new[]
             {
-                new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 2, StoreCode = 1, Summary = "", Price = "100" },
-                new FormulaSupplyParamDto { ProductCode = 103, UnitCode = 1, Qty = 1, StoreCode = 1, Summary = "", Price = "50" },
+                new FormulaSupplyParamDto { ProductCode = Flour, UnitCode = Kg, Qty = 2, StoreCode = Main, Summary = "", Price = "100" },
+                new FormulaSupplyParamDto { ProductCode = Sugar, UnitCode = Kg, Qty = 1, StoreCode = Main, Summary = "", Price = "50" },
             }
         });
         Assert.False(saved.Error, saved.Message);
 
         Assert.Equal("Cake v1", (await _program.SendAsync(new GetFormulaQuery { Serial = formula.Data })).Data.Name);
         var supplies = (await _program.SendAsync(new GetAllFormulaSupplyQuery { Serial = formula.Data })).Data.Result;
-        Assert.Equal(new long[] { 102, 103 }, supplies.Select(x => x.ProductCode).ToArray());
+        Assert.Equal(new[] { Flour, Sugar }, supplies.Select(x => x.ProductCode).ToArray());
 
         // The validator: a delete naming no formula is refused.
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteFormulaCommand()));
@@ -151,23 +162,23 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
     {
         await SignInWithProductsAsync();
         var labour = await _program.OkAsync(new CreateCostTypeCommand { Name = "Mill", Summary = "" });
-        var formula = await _program.OkAsync(new CreateFormulaCommand { Name = "Fine flour", ProductCode = 102, UnitCode = 1, StoreCode = 1, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
-        await _program.OkAsync(new SaveFormulaSupplyListCommand { Serial = formula, List = new[] { new FormulaSupplyParamDto { ProductCode = 103, UnitCode = 1, Qty = 2, StoreCode = 1, Summary = "", Price = "100" } } });
-        await _program.OkAsync(new SaveFormulaWasteListCommand { Serial = formula, List = new[] { new FormulaWasteParamDto { ProductCode = 103, UnitCode = 1, Qty = 0.1m, StoreCode = 1, Summary = "", Price = "5" } } });
+        var formula = await _program.OkAsync(new CreateFormulaCommand { Name = "Fine flour", ProductCode = Flour, UnitCode = Kg, StoreCode = Main, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.OkAsync(new SaveFormulaSupplyListCommand { Serial = formula, List = new[] { new FormulaSupplyParamDto { ProductCode = Sugar, UnitCode = Kg, Qty = 2, StoreCode = Main, Summary = "", Price = "100" } } });
+        await _program.OkAsync(new SaveFormulaWasteListCommand { Serial = formula, List = new[] { new FormulaWasteParamDto { ProductCode = Sugar, UnitCode = Kg, Qty = 0.1m, StoreCode = Main, Summary = "", Price = "5" } } });
         await _program.OkAsync(new SaveFormulaCostListCommand { Serial = formula, List = new[] { new FormulaCostParamDto { CostTypeCode = labour, Amount = 7, Summary = "" } } });
 
         var copy = await _program.OkAsync(new CopyFormulaCommand { Serial = formula });
         Assert.NotEqual(formula, copy);
         Assert.StartsWith("Fine flour ", (await _program.OkAsync(new GetFormulaQuery { Serial = copy })).Name);
         var supply = Assert.Single((await _program.OkAsync(new GetAllFormulaSupplyQuery { Serial = copy })).Result);
-        Assert.Equal((103L, 2m), (supply.ProductCode, supply.Qty));
+        Assert.Equal((Sugar, 2m), (supply.ProductCode, supply.Qty));
         Assert.Equal(0.1m, Assert.Single((await _program.OkAsync(new GetAllFormulaWasteQuery { Serial = copy })).Result).Qty);
         Assert.Equal(labour, Assert.Single((await _program.OkAsync(new GetAllFormulaCostQuery { Serial = copy })).Result).CostTypeCode);
         // A forecast of the copy's waste takes it for each unit made.
         Assert.Equal(0.3m, Assert.Single((await _program.OkAsync(new CalculateForecastWasteQuery { FormulaSerial = copy, Qty = 3 })).Result).Qty);
 
-        await _program.OkAsync(new DeleteAllFormulaByProductCommand { ProductCode = 102 });
-        Assert.DoesNotContain((await _program.OkAsync(new GetAllFormulaQuery { PageNo = -1 })).Result, x => x.ProductCode == 102);
+        await _program.OkAsync(new DeleteAllFormulaByProductCommand { ProductCode = Flour });
+        Assert.DoesNotContain((await _program.OkAsync(new GetAllFormulaQuery { PageNo = -1 })).Result, x => x.ProductCode == Flour);
     }
 
     [Fact]
@@ -181,27 +192,27 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
         var mill = await CustomerAsync("Mill", "09120000031");
         Task<long> PurchaseAsync(DateTime date, params (long Code, string Id, decimal Qty, decimal Sum)[] lines) => _program.OkAsync(new CreateFactorCommand
         {
-            FiscalYear = 1403, Date = date, Time = "10:00:00", DocumentType = type, Store = new StoreDto { Code = 1 }, Correspondent = new CorrespondentDto { Code = mill },
+            FiscalYear = 1403, Date = date, Time = "10:00:00", DocumentType = type, Store = new StoreDto { Code = Main }, Correspondent = new CorrespondentDto { Code = mill },
             CurrencyType = new CurrencyTypeDto { Code = 1 }, CurrencyRate = 1, SaleSystemCode = 1, IsExecuteValtelixRobot = false, SecondaryUnits = [],
             Items = lines.Select((x, i) => new FactorItemParamDto
             {
-                Index = i + 1, UnitCode = 1, Qty = x.Qty, QtyInMainUnit = x.Qty, Ratio = 1, SumPrice = x.Sum,
-                Product = new FactorItemProductParamDto { Code = x.Code, Id = x.Id, Name = x.Id, UnitCode = 1, CanSale = true, CanReturn = true }
+                Index = i + 1, UnitCode = Kg, Qty = x.Qty, QtyInMainUnit = x.Qty, Ratio = 1, SumPrice = x.Sum,
+                Product = new FactorItemProductParamDto { Code = x.Code, Id = x.Id, Name = x.Id, UnitCode = Kg, CanSale = true, CanReturn = true }
             }).ToList()
         });
-        await PurchaseAsync(new DateTime(2024, 4, 1), (102, "P102", 10, 1000), (103, "P103", 5, 500));
-        await PurchaseAsync(new DateTime(2024, 5, 1), (102, "P102", 10, 3000));
-        var cancelled = await PurchaseAsync(new DateTime(2024, 6, 1), (103, "P103", 5, 1000));
+        await PurchaseAsync(new DateTime(2024, 4, 1), (Flour, "P102", 10, 1000), (Sugar, "P103", 5, 500));
+        await PurchaseAsync(new DateTime(2024, 5, 1), (Flour, "P102", 10, 3000));
+        var cancelled = await PurchaseAsync(new DateTime(2024, 6, 1), (Sugar, "P103", 5, 1000));
         await _program.OkAsync(new CancelWareHouseDocumentCommand { Serials = new[] { cancelled }, FiscalYear = 1403 });
-        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Bread", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Bread", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
         await _program.SendAsync(new SaveFormulaSupplyListCommand
         {
             Serial = formula.Data,
             List = new[]
             {
-                new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 2, StoreCode = 1, Summary = "", Price = "@Average_Buy" },
-                new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 1, StoreCode = 1, Summary = "", Price = "@Last_Buy" },
-                new FormulaSupplyParamDto { ProductCode = 103, UnitCode = 1, Qty = 1, StoreCode = 1, Summary = "", Price = "@Last_Buy" },
+                new FormulaSupplyParamDto { ProductCode = Flour, UnitCode = Kg, Qty = 2, StoreCode = Main, Summary = "", Price = "@Average_Buy" },
+                new FormulaSupplyParamDto { ProductCode = Flour, UnitCode = Kg, Qty = 1, StoreCode = Main, Summary = "", Price = "@Last_Buy" },
+                new FormulaSupplyParamDto { ProductCode = Sugar, UnitCode = Kg, Qty = 1, StoreCode = Main, Summary = "", Price = "@Last_Buy" },
             }
         });
 
@@ -215,12 +226,12 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
     public async Task A_forecast_is_refused_while_no_supply_document_type_is_set_then_makes_its_documents()
     {
         await SignInWithProductsAsync();
-        var request = await _program.SendAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 10, Summary = "", TrackingCode = "" });
-        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Pie", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
-        await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 1, StoreCode = 1, Summary = "", Price = "0" } } });
+        var request = await _program.SendAsync(new CreateRequestCommand { ProductCode = Cake, UnitCode = Kg, Qty = 10, Summary = "", TrackingCode = "" });
+        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Pie", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = Flour, UnitCode = Kg, Qty = 1, StoreCode = Main, Summary = "", Price = "0" } } });
         var costType = await _program.SendAsync(new CreateCostTypeCommand { Name = "Gas", Summary = "" });
         await _program.SendAsync(new SaveFormulaCostListCommand { Serial = formula.Data, List = new[] { new FormulaCostParamDto { CostTypeCode = costType.Data, Amount = 5, Summary = "" } } });
-        var forecast = new CreateForecastCommand { RequestCode = request.Data, FormulaSerial = formula.Data, StoreCode = 1, Qty = 2, RegDate = new DateTime(2024, 5, 1), TrackingCode = "", Summary = "" };
+        var forecast = new CreateForecastCommand { RequestCode = request.Data, FormulaSerial = formula.Data, StoreCode = Main, Qty = 2, RegDate = new DateTime(2024, 5, 1), TrackingCode = "", Summary = "" };
 
         var refused = await Assert.ThrowsAsync<ApplicationException>(() => _program.SendAsync(forecast));
         Assert.Contains("نوع سند معادل مصرف مواد مشخص نشده", refused.Message);
@@ -241,8 +252,8 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
         var productionType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Produced", ParentCode = 11, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
         await _program.SendAsync(new SetProductionKeyValueCommand { ForecastSupplyDocumentTypeCode = supplyType, ForecastProductionDocumentTypeCode = productionType });
         await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
-        formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Pie 2", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "2", Summary = "", RegDate = new DateTime(2024, 5, 1) });
-        await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 1.5m, StoreCode = 1, Summary = "", Price = "10" } } });
+        formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Pie 2", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Version = "2", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = Flour, UnitCode = Kg, Qty = 1.5m, StoreCode = Main, Summary = "", Price = "10" } } });
         forecast.FormulaSerial = formula.Data;
         forecast.Qty = 2;
         var made = await _program.SendAsync(forecast);
@@ -252,7 +263,7 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
         var lines = (await _program.QueryAsync<(long Type, long Product, decimal Qty)>(
             "SELECT F.State, R.Code_kala, R.Qty FROM Factor F INNER JOIN RizFactor R ON R.Factor_No = F.Code AND R.SalMali = F.SalMali WHERE F.State IN (@supplyType, @productionType) ORDER BY F.State",
             new { supplyType, productionType })).ToList();
-        Assert.Equal(new[] { (supplyType, 102L, -3m), (productionType, 101L, 2m) }.OrderBy(x => x.Item1), lines.Select(x => (x.Type, x.Product, x.Qty)));
+        Assert.Equal(new[] { (supplyType, Flour, -3m), (productionType, Cake, 2m) }.OrderBy(x => x.Item1), lines.Select(x => (x.Type, x.Product, x.Qty)));
         Assert.Single((await _program.SendAsync(new GetAllForecastQuery { PageNo = -1 })).Data.Result);
     }
 
@@ -271,16 +282,16 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
         {
             var handedOut = (await _program.SendAsync(new CreateWareHouseDocumentCommand
             {
-                DocumentTypeCode = (int)outType, Date = new DateTime(2024, 5, 10), Time = time, StoreCode = 1, CurrencyTypeCode = 1, CurrencyRate = 1, Summary = "", IsQtyRegistration = true,
-                Items = new[] { new WareHouseDocumentItemParamDto { Index = 1, ProductId = "P101", UnitCode = 1, Qty = qty, QtyInMainUnit = qty } }
+                DocumentTypeCode = (int)outType, Date = new DateTime(2024, 5, 10), Time = time, StoreCode = Main, CurrencyTypeCode = 1, CurrencyRate = 1, Summary = "", IsQtyRegistration = true,
+                Items = new[] { new WareHouseDocumentItemParamDto { Index = 1, ProductId = "P101", UnitCode = Kg, Qty = qty, QtyInMainUnit = qty } }
             })).Data;
             return (await _program.QueryAsync<long>("SELECT Code FROM RizFactor WHERE Factor_No = @handedOut AND SalMali = 1403", new { handedOut })).Single();
         }
         var morning = await HandOutAsync("08:30:15", 4);
         var noon = await HandOutAsync("12:00:00", 2);
-        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Tart", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "3", Summary = "", RegDate = new DateTime(2024, 5, 1) });
-        await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = 103, UnitCode = 1, Qty = 0.5m, StoreCode = 1, Summary = "", Price = "0" } } });
-        await _program.SendAsync(new SaveFormulaWasteListCommand { Serial = formula.Data, List = new[] { new FormulaWasteParamDto { ProductCode = 102, UnitCode = 1, Qty = 0.1m, StoreCode = 1, Summary = "", Price = "0" } } });
+        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Tart", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Version = "3", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = Sugar, UnitCode = Kg, Qty = 0.5m, StoreCode = Main, Summary = "", Price = "0" } } });
+        await _program.SendAsync(new SaveFormulaWasteListCommand { Serial = formula.Data, List = new[] { new FormulaWasteParamDto { ProductCode = Flour, UnitCode = Kg, Qty = 0.1m, StoreCode = Main, Summary = "", Price = "0" } } });
 
         var made = await _program.SendAsync(new CreateOrderByStoreCommand { Items = new[] { morning, noon }.Select(x => new OrderByStoreParamDto { DocumentItemCode = x, FormulaSerial = formula.Data }).ToArray() });
         await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "False" });
@@ -289,10 +300,10 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
         var lines = (await _program.QueryAsync<(long Type, long Product, decimal Qty, string Time)>(
             "SELECT F.State, R.Code_kala, R.Qty, F.InsertTime FROM Factor F INNER JOIN RizFactor R ON R.Factor_No = F.Code AND R.SalMali = F.SalMali WHERE F.State IN (@supplyType, @productionType, @wasteType) ORDER BY F.State",
             new { supplyType, productionType, wasteType })).ToList();
-        Assert.Equal(new[] { (supplyType, 103L, -3m, "08:30:11"), (productionType, 101L, 6m, "08:30:13"), (wasteType, 102L, 0.6m, "08:30:11") }, lines.Select(x => (x.Type, x.Product, x.Qty, x.Time)));
+        Assert.Equal(new[] { (supplyType, Sugar, -3m, "08:30:11"), (productionType, Cake, 6m, "08:30:13"), (wasteType, Flour, 0.6m, "08:30:11") }, lines.Select(x => (x.Type, x.Product, x.Qty, x.Time)));
         // The lines taken out are now tied to the production line, and the card is the year's.
         Assert.Single((await _program.QueryAsync<long?>("SELECT DISTINCT CodeRizIn FROM RizFactor WHERE Code IN (@morning, @noon) AND CodeRizIn IS NOT NULL", new { morning, noon })));
-        Assert.Contains((await _program.SendAsync(new GetAllOrderQuery { PageNo = -1 })).Data.Result, x => x.Qty == 6 && x.ProductCode == 101);
+        Assert.Contains((await _program.SendAsync(new GetAllOrderQuery { PageNo = -1 })).Data.Result, x => x.Qty == 6 && x.ProductCode == Cake);
     }
 
     [Fact]
@@ -309,13 +320,13 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
         var productionType = await _program.OkAsync(new CreateDocumentTypeCommand { Name = "Base made", ParentCode = 11, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true, InventorySubsidiaryAccountCode = 1105 });
         await _program.OkAsync(new SetProductionKeyValueCommand { ForecastSupplyDocumentTypeCode = supplyType, ForecastProductionDocumentTypeCode = productionType, OrderSupplyDocumentTypeCode = supplyType, OrderProductionDocumentTypeCode = productionType });
         var bakery = await CustomerAsync("Bakery", "09120000021");
-        var request = await _program.OkAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 10, CorrespondentCode = bakery, Summary = "", TrackingCode = "" });
-        var formula = await _program.OkAsync(new CreateFormulaCommand { Name = "Loaf", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "4", Summary = "", RegDate = new DateTime(2024, 5, 1) });
-        await _program.OkAsync(new SaveFormulaSupplyListCommand { Serial = formula, List = new[] { new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 1.5m, StoreCode = 1, Summary = "", Price = "0" } } });
+        var request = await _program.OkAsync(new CreateRequestCommand { ProductCode = Cake, UnitCode = Kg, Qty = 10, CorrespondentCode = bakery, Summary = "", TrackingCode = "" });
+        var formula = await _program.OkAsync(new CreateFormulaCommand { Name = "Loaf", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Version = "4", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.OkAsync(new SaveFormulaSupplyListCommand { Serial = formula, List = new[] { new FormulaSupplyParamDto { ProductCode = Flour, UnitCode = Kg, Qty = 1.5m, StoreCode = Main, Summary = "", Price = "0" } } });
         var bake = await _program.OkAsync(new CreateCostTypeCommand { Name = "Bake", Summary = "", SubsidiaryAccountCode = 1106 });
         await _program.OkAsync(new SaveFormulaCostListCommand { Serial = formula, List = new[] { new FormulaCostParamDto { CostTypeCode = bake, Amount = 40, Summary = "" } } });
         await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
-        var forecast = await _program.OkAsync(new CreateForecastCommand { RequestCode = request, FormulaSerial = formula, StoreCode = 1, Qty = 2, RegDate = new DateTime(2024, 5, 1), TrackingCode = "", Summary = "" });
+        var forecast = await _program.OkAsync(new CreateForecastCommand { RequestCode = request, FormulaSerial = formula, StoreCode = Main, Qty = 2, RegDate = new DateTime(2024, 5, 1), TrackingCode = "", Summary = "" });
         // The forecast's cost is the formula's for each unit; a formula a forecast holds is not deleted.
         Assert.Equal(80m, Assert.Single((await _program.OkAsync(new GetAllForecastCostQuery { ForecastCode = forecast, PageNo = -1 })).Result).Amount);
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteFormulaCommand { Serial = formula }));
@@ -333,14 +344,14 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
         var lines = (await _program.QueryAsync<(long Type, long Product, decimal Qty)>(
             "SELECT F.State, R.Code_kala, R.Qty FROM Tl_RizSanadTolid L INNER JOIN Factor F ON F.Code = L.CodeAn_sanad AND F.SalMali = L.SalmaliSanad INNER JOIN RizFactor R ON R.Factor_No = F.Code AND R.SalMali = F.SalMali WHERE L.CodeTolid = @half ORDER BY F.State",
             new { half })).ToList();
-        Assert.Equal(new[] { (supplyType, 102L, -1.5m), (productionType, 101L, 1m) }.OrderBy(x => x.Item1), lines.Select(x => (x.Type, x.Product, x.Qty)));
+        Assert.Equal(new[] { (supplyType, Flour, -1.5m), (productionType, Cake, 1m) }.OrderBy(x => x.Item1), lines.Select(x => (x.Type, x.Product, x.Qty)));
         var cost = Assert.Single((await _program.OkAsync(new GetAllOrderCostQuery { OrderSerial = half })).Result);
         Assert.Equal(40m, cost.Amount);
         Assert.Empty((await _program.OkAsync(new GetAllOrderCostQuery { OrderSerial = whole })).Result);
         var details = (await _program.OkAsync(new GetAllOrderDetailGroupByTypeQuery { Serial = half, PageNo = -1 })).Result;
         Assert.Equal(new byte[] { 0, 1, 3 }, details.Select(x => x.DetailTypeCode).Order().ToArray());
         var detailLines = (await _program.OkAsync(new GetAllOrderDetailQuery { Serial = half, PageNo = -1 })).Result;
-        Assert.Equal(new[] { (0, 101L, 1m), (1, 102L, 1.5m), (3, bake, 1m) }, detailLines.Select(x => ((int)x.DetailTypeCode, x.DetailCode, x.QtyDetail)).Order().ToArray());
+        Assert.Equal(new[] { (0, Cake, 1m), (1, Flour, 1.5m), (3, bake, 1m) }, detailLines.Select(x => ((int)x.DetailTypeCode, x.DetailCode, x.QtyDetail)).Order().ToArray());
         await _program.OkAsync(new UpdateOrderCommand { Serial = whole, Number = (await _program.OkAsync(new GetOrderQuery { Serial = whole })).Number, Name = "Whole 2", Qty = 2, Summary = "", TrackingCode = "", RegDate = regDate });
         Assert.Equal("Whole 2", (await _program.OkAsync(new GetOrderQuery { Serial = whole })).Name);
 
@@ -387,11 +398,11 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
         await _program.OkAsync(new SetProductionKeyValueCommand { ForecastSupplyDocumentTypeCode = supplyType, ForecastProductionDocumentTypeCode = productionType });
         // The documents name the request's customer (a document with none is not found to be deleted).
         var cafe = await CustomerAsync("Cafe", "09120000022");
-        var request = await _program.OkAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 3, CorrespondentCode = cafe, Summary = "", TrackingCode = "" });
-        var formula = await _program.OkAsync(new CreateFormulaCommand { Name = "Bun", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "5", Summary = "", RegDate = new DateTime(2024, 5, 1) });
-        await _program.OkAsync(new SaveFormulaSupplyListCommand { Serial = formula, List = new[] { new FormulaSupplyParamDto { ProductCode = 103, UnitCode = 1, Qty = 1, StoreCode = 1, Summary = "", Price = "0" } } });
+        var request = await _program.OkAsync(new CreateRequestCommand { ProductCode = Cake, UnitCode = Kg, Qty = 3, CorrespondentCode = cafe, Summary = "", TrackingCode = "" });
+        var formula = await _program.OkAsync(new CreateFormulaCommand { Name = "Bun", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Version = "5", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.OkAsync(new SaveFormulaSupplyListCommand { Serial = formula, List = new[] { new FormulaSupplyParamDto { ProductCode = Sugar, UnitCode = Kg, Qty = 1, StoreCode = Main, Summary = "", Price = "0" } } });
         await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
-        var forecast = await _program.OkAsync(new CreateForecastCommand { RequestCode = request, FormulaSerial = formula, StoreCode = 1, Qty = 3, RegDate = new DateTime(2024, 5, 1), TrackingCode = "", Summary = "" });
+        var forecast = await _program.OkAsync(new CreateForecastCommand { RequestCode = request, FormulaSerial = formula, StoreCode = Main, Qty = 3, RegDate = new DateTime(2024, 5, 1), TrackingCode = "", Summary = "" });
         await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "False" });
         Task<int> DocumentsAsync() => _program.QueryAsync<int>("SELECT COUNT(*) FROM Factor WHERE State IN (@supplyType, @productionType)", new { supplyType, productionType }).ContinueWith(x => x.Result.Single());
         Assert.Equal(2, await DocumentsAsync());
@@ -415,8 +426,8 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
     {
         await SignInWithProductsAsync();
         var regDate = new DateTime(2024, 5, 1);
-        var first = await _program.SendAsync(new CreateOrderCommand { Name = "Cakes", ProductCode = 101, UnitCode = 1, StoreCode = 1, Qty = 5, RegDate = regDate });
-        var second = await _program.SendAsync(new CreateOrderCommand { Name = "Flour", ProductCode = 102, UnitCode = 1, StoreCode = 1, Qty = 2, RegDate = regDate });
+        var first = await _program.SendAsync(new CreateOrderCommand { Name = "Cakes", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Qty = 5, RegDate = regDate });
+        var second = await _program.SendAsync(new CreateOrderCommand { Name = "Flour", ProductCode = Flour, UnitCode = Kg, StoreCode = Main, Qty = 2, RegDate = regDate });
         Assert.False(first.Error, first.Message);
         Assert.Equal(first.Data + 1, second.Data);
 
@@ -444,8 +455,8 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
         Assert.Null((await _program.SendAsync(new GetOrderQuery { Serial = serial })).Data);
 
         // The validator: no quantity, or a date outside the fiscal year, is refused.
-        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderCommand { Name = "x", ProductCode = 101, UnitCode = 1, StoreCode = 1, RegDate = regDate }));
-        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderCommand { Name = "x", ProductCode = 101, UnitCode = 1, StoreCode = 1, Qty = 1, RegDate = new DateTime(2030, 1, 1) }));
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderCommand { Name = "x", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, RegDate = regDate }));
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderCommand { Name = "x", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Qty = 1, RegDate = new DateTime(2030, 1, 1) }));
     }
 
     [Fact]
@@ -502,7 +513,7 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
         var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale", ParentCode = 1, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
         var (ali, sara) = (await CustomerAsync("Ali", "09120000011"), await CustomerAsync("Sara", "09120000012"));
         await _program.ExecuteAsync(@"INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (11, 1403, @Sale, @ali, '2024-04-01', 0), (12, 1403, @Sale, @sara, '2024-04-02', 0);
-INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (11, 1403, 101, 1, 1, 300), (12, 1403, 101, 1, 4, 1200);", new { Sale = sale, ali, sara });
+INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (11, 1403, @Cake, @Kg, 1, 300), (12, 1403, @Cake, @Kg, 4, 1200);", new { Sale = sale, ali, sara, Cake, Kg });
         async Task<Dictionary<long, int>> MembersAsync() => (await _program.QueryAsync<(long UserCode, int ClubGroupId)>(
             "SELECT UserCode, ClubGroupId FROM Club_CustomerGroupHistory WHERE EndDate IS NULL")).ToDictionary(x => x.UserCode, x => x.ClubGroupId);
 
@@ -510,7 +521,7 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh
         Assert.Equal(new Dictionary<long, int> { [ali] = bronze.Data, [sara] = gold.Data }, await MembersAsync());
 
         // Ranked on April 1st alone, Sara has bought nothing: she keeps Gold; Ali reaches Gold.
-        await _program.ExecuteAsync("INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (13, 1403, @Sale, @ali, '2024-04-01', 0); INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (13, 1403, 101, 1, 3, 900)", new { Sale = sale, ali });
+        await _program.ExecuteAsync("INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (13, 1403, @Sale, @ali, '2024-04-01', 0); INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (13, 1403, @Cake, @Kg, 3, 900)", new { Sale = sale, ali, Cake, Kg });
         await Task.Delay(20);
         await _program.SendAsync(new UpdateClubGroupStatusBaseOnFactorCommand { ToDate = new DateTime(2024, 4, 1, 23, 59, 59) });
         Assert.Equal(new Dictionary<long, int> { [ali] = gold.Data, [sara] = gold.Data }, await MembersAsync());
@@ -550,7 +561,7 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh
         var spring = await _program.SendAsync(new CreateCampaignCommand
         {
             Name = "Spring", StartDate = new DateTime(2024, 4, 1), StartTime = "10:30", EndDate = new DateTime(2024, 5, 1), IsActive = true, Notification = notice,
-            Discounts = [new CampaignDiscountParamDto { MinPurchaseAmount = 1000, Amount = 10, IsPercent = true, MaxAmount = 500, Targets = [new CampaignTargetParamDto { Code = 101 }, new CampaignTargetParamDto { Code = 102 }] }]
+            Discounts = [new CampaignDiscountParamDto { MinPurchaseAmount = 1000, Amount = 10, IsPercent = true, MaxAmount = 500, Targets = [new CampaignTargetParamDto { Code = Cake }, new CampaignTargetParamDto { Code = Flour }] }]
         });
         var summer = await _program.SendAsync(new CreateCampaignCommand
         {
@@ -564,7 +575,7 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh
         var read = (await _program.SendAsync(new GetCampaignByIdentityQuery { Id = spring.Data })).Data;
         var discount = Assert.Single(read.Discounts!);
         Assert.Equal((10m, true), (discount.Amount, discount.IsPercent));
-        Assert.Equal(new long[] { 101, 102 }, discount.Targets!.Select(x => x.Code).OrderBy(x => x).ToArray());
+        Assert.Equal(new[] { Cake, Flour }, discount.Targets!.Select(x => x.Code).OrderBy(x => x).ToArray());
         // The notice is a user task due two hours before the campaign starts.
         var task = (await _program.SendAsync(new GetUserTaskQuery { Code = read.TaskCode })).Data;
         Assert.Equal(("Spring", 4L), (task.Name, task.SmsTemplateCode));
