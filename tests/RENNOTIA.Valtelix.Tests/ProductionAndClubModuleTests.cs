@@ -89,6 +89,18 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
         Main = (await _program.QueryAsync<long>("SELECT Code FROM Anbar WHERE Name = N'Main store'")).Single();
     }
 
+    /// <summary>A document of the type given, as the screens send it to the base factor, its lines in kg out of or into the main store.</summary>
+    private async Task<long> DocumentAsync(long documentType, DateTime date, long correspondent, params (long Code, string Id, decimal Qty, decimal Sum)[] lines) => await _program.OkAsync(new CreateFactorCommand
+    {
+        FiscalYear = 1403, Date = date, Time = "10:00:00", DocumentType = await _program.OkAsync(new GetDocumentTypeQuery { Code = (int)documentType }), Store = new StoreDto { Code = Main },
+        Correspondent = new CorrespondentDto { Code = correspondent }, CurrencyType = new CurrencyTypeDto { Code = 1 }, CurrencyRate = 1, SaleSystemCode = 1, IsExecuteValtelixRobot = false, SecondaryUnits = [],
+        Items = lines.Select((x, i) => new FactorItemParamDto
+        {
+            Index = i + 1, UnitCode = Kg, Qty = x.Qty, QtyInMainUnit = x.Qty, Ratio = 1, SumPrice = x.Sum,
+            Product = new FactorItemProductParamDto { Code = x.Code, Id = x.Id, Name = x.Id, UnitCode = Kg, CanSale = true, CanReturn = true }
+        }).ToList()
+    });
+
     /// <summary>A customer, made through General's correspondent command in a group of its own.</summary>
     private async Task<long> CustomerAsync(string name, string mobile)
     {
@@ -188,21 +200,10 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
         // Purchases (model 2, stock in) of flour: 10 for 1000, then 10 for 3000; of sugar: 5 for 500,
         // then 5 for 1000 on a document that is cancelled. The documents are the base factor's, cancelled as the WareHouse module cancels.
         var purchase = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Purchase", ParentCode = 2, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
-        var type = await _program.OkAsync(new GetDocumentTypeQuery { Code = (int)purchase });
         var mill = await CustomerAsync("Mill", "09120000031");
-        Task<long> PurchaseAsync(DateTime date, params (long Code, string Id, decimal Qty, decimal Sum)[] lines) => _program.OkAsync(new CreateFactorCommand
-        {
-            FiscalYear = 1403, Date = date, Time = "10:00:00", DocumentType = type, Store = new StoreDto { Code = Main }, Correspondent = new CorrespondentDto { Code = mill },
-            CurrencyType = new CurrencyTypeDto { Code = 1 }, CurrencyRate = 1, SaleSystemCode = 1, IsExecuteValtelixRobot = false, SecondaryUnits = [],
-            Items = lines.Select((x, i) => new FactorItemParamDto
-            {
-                Index = i + 1, UnitCode = Kg, Qty = x.Qty, QtyInMainUnit = x.Qty, Ratio = 1, SumPrice = x.Sum,
-                Product = new FactorItemProductParamDto { Code = x.Code, Id = x.Id, Name = x.Id, UnitCode = Kg, CanSale = true, CanReturn = true }
-            }).ToList()
-        });
-        await PurchaseAsync(new DateTime(2024, 4, 1), (Flour, "P102", 10, 1000), (Sugar, "P103", 5, 500));
-        await PurchaseAsync(new DateTime(2024, 5, 1), (Flour, "P102", 10, 3000));
-        var cancelled = await PurchaseAsync(new DateTime(2024, 6, 1), (Sugar, "P103", 5, 1000));
+        await DocumentAsync(purchase, new DateTime(2024, 4, 1), mill, (Flour, "P102", 10, 1000), (Sugar, "P103", 5, 500));
+        await DocumentAsync(purchase, new DateTime(2024, 5, 1), mill, (Flour, "P102", 10, 3000));
+        var cancelled = await DocumentAsync(purchase, new DateTime(2024, 6, 1), mill, (Sugar, "P103", 5, 1000));
         await _program.OkAsync(new CancelWareHouseDocumentCommand { Serials = new[] { cancelled }, FiscalYear = 1403 });
         var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Bread", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
         await _program.SendAsync(new SaveFormulaSupplyListCommand
@@ -509,11 +510,12 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
         var groups = (await _program.SendAsync(new GetAllClubGroupWithSettingQuery { PageNo = -1 })).Data.Result;
         Assert.Equal(new[] { "Bronze", "Gold" }, groups.Select(x => x.GroupName).ToArray());
 
-        // Two customers' sale invoices (the Sale module's documents): 300 and 1200.
+        // Two customers' sale invoices, made through the base factor (stock may go negative here): 300 and 1200.
         var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale", ParentCode = 1, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
         var (ali, sara) = (await CustomerAsync("Ali", "09120000011"), await CustomerAsync("Sara", "09120000012"));
-        await _program.ExecuteAsync(@"INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (11, 1403, @Sale, @ali, '2024-04-01', 0), (12, 1403, @Sale, @sara, '2024-04-02', 0);
-INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (11, 1403, @Cake, @Kg, 1, 300), (12, 1403, @Cake, @Kg, 4, 1200);", new { Sale = sale, ali, sara, Cake, Kg });
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
+        await DocumentAsync(sale, new DateTime(2024, 4, 1), ali, (Cake, "P101", 1, 300));
+        await DocumentAsync(sale, new DateTime(2024, 4, 2), sara, (Cake, "P101", 4, 1200));
         async Task<Dictionary<long, int>> MembersAsync() => (await _program.QueryAsync<(long UserCode, int ClubGroupId)>(
             "SELECT UserCode, ClubGroupId FROM Club_CustomerGroupHistory WHERE EndDate IS NULL")).ToDictionary(x => x.UserCode, x => x.ClubGroupId);
 
@@ -521,7 +523,8 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh
         Assert.Equal(new Dictionary<long, int> { [ali] = bronze.Data, [sara] = gold.Data }, await MembersAsync());
 
         // Ranked on April 1st alone, Sara has bought nothing: she keeps Gold; Ali reaches Gold.
-        await _program.ExecuteAsync("INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (13, 1403, @Sale, @ali, '2024-04-01', 0); INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (13, 1403, @Cake, @Kg, 3, 900)", new { Sale = sale, ali, Cake, Kg });
+        await DocumentAsync(sale, new DateTime(2024, 4, 1), ali, (Cake, "P101", 3, 900));
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "False" });
         await Task.Delay(20);
         await _program.SendAsync(new UpdateClubGroupStatusBaseOnFactorCommand { ToDate = new DateTime(2024, 4, 1, 23, 59, 59) });
         Assert.Equal(new Dictionary<long, int> { [ali] = gold.Data, [sara] = gold.Data }, await MembersAsync());
