@@ -36,6 +36,26 @@ using RENNOTIA.Valtelix.Application.Features.Production.Request.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;
 using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocument.Commands;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocument;
+using RENNOTIA.Valtelix.Application.DTOs.Production.Order;
+using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
+using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Commands;
+using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Commands;
+using RENNOTIA.Valtelix.Application.Enums.Production;
+using RENNOTIA.Valtelix.Application.Features.General.Correspondent.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Commands;
+using RENNOTIA.Valtelix.Application.DTOs.Base.Factor;
+using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
+using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
+using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Store.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.ProductGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Unit.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -46,20 +66,46 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
 
     public ProductionAndClubModuleTests(StandInProgram program) => _program = program;
 
+    /// <summary>The products (cake, flour, sugar), their unit (kg, two decimals) and the store that production reads.</summary>
+    private long Cake, Flour, Sugar, Kg, Main;
+
     /// <summary>
-    /// Products, units, a group and a store: the WareHouse module's rows that production reads
-    /// (made as someone at the server would, once for the class).
+    /// Signs in, with the products, their unit and group and a store made once for the class through the WareHouse
+    /// module's commands.
     /// </summary>
     private async Task SignInWithProductsAsync()
     {
         (await SignedIn.CreateClientAsync(_program)).Dispose();
-        if ((await _program.QueryAsync<long>("SELECT Code FROM Kala WHERE Code = 101")).Any()) return;
-        await _program.ExecuteAsync(@"INSERT INTO Kala_Grp (Code, Name) VALUES (1, N'Group');
-INSERT INTO Kala_Unit (Code, Name, DecimalCount) VALUES (1, N'kg', 2);
-INSERT INTO Anbar (Code, Name, IsAllKalacredit, IsActive) VALUES (1, N'Main store', 1, 1);
-INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (101, 'P101', N'Cake', 1, 1);
-INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (102, 'P102', N'Flour', 1, 1);
-INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N'Sugar', 1, 1);");
+        if (!(await _program.QueryAsync<long>("SELECT Code FROM Kala WHERE Shenaseh = 'P101'")).Any())
+        {
+            var unit = await _program.OkAsync(new CreateUnitCommand { Name = "kg", DecimalCount = 2 });
+            var group = await _program.OkAsync(new CreateProductGroupCommand { Name = "Bakery goods" });
+            await _program.OkAsync(new CreateStoreCommand { Name = "Main store", StoreType = RENNOTIA.Valtelix.Application.Enums.StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true });
+            foreach (var (id, name) in new[] { ("P101", "Cake"), ("P102", "Flour"), ("P103", "Sugar") })
+                await _program.OkAsync(new CreateProductCommand { Name = name, Id = id, UnitCode = unit, GroupCode = group, TaxTypeCode = 1, CanSale = true, SalePrice = 1000 });
+        }
+        var products = (await _program.QueryAsync<(string Id, long Code, long Unit)>("SELECT Shenaseh, Code, Unit FROM Kala WHERE Shenaseh IN ('P101', 'P102', 'P103') ORDER BY Shenaseh")).ToArray();
+        (Cake, Flour, Sugar, Kg) = (products[0].Code, products[1].Code, products[2].Code, products[0].Unit);
+        Main = (await _program.QueryAsync<long>("SELECT Code FROM Anbar WHERE Name = N'Main store'")).Single();
+    }
+
+    /// <summary>A document of the type given, as the screens send it to the base factor, its lines in kg out of or into the main store.</summary>
+    private async Task<long> DocumentAsync(long documentType, DateTime date, long correspondent, params (long Code, string Id, decimal Qty, decimal Sum)[] lines) => await _program.OkAsync(new CreateFactorCommand
+    {
+        FiscalYear = 1403, Date = date, Time = "10:00:00", DocumentType = await _program.OkAsync(new GetDocumentTypeQuery { Code = (int)documentType }), Store = new StoreDto { Code = Main },
+        Correspondent = new CorrespondentDto { Code = correspondent }, CurrencyType = new CurrencyTypeDto { Code = 1 }, CurrencyRate = 1, SaleSystemCode = 1, IsExecuteValtelixRobot = false, SecondaryUnits = [],
+        Items = lines.Select((x, i) => new FactorItemParamDto
+        {
+            Index = i + 1, UnitCode = Kg, Qty = x.Qty, QtyInMainUnit = x.Qty, Ratio = 1, SumPrice = x.Sum,
+            Product = new FactorItemProductParamDto { Code = x.Code, Id = x.Id, Name = x.Id, UnitCode = Kg, CanSale = true, CanReturn = true }
+        }).ToList()
+    });
+
+    /// <summary>A customer, made through General's correspondent command in a group of its own.</summary>
+    private async Task<long> CustomerAsync(string name, string mobile)
+    {
+        var group = await _program.OkAsync(new CreateCorrespondentGroupCommand { Name = name + " group", IsAllUserCredit = true, Users = Array.Empty<int>() });
+        return await _program.OkAsync(new CreateCorrespondentCommand { FirstName = name, LastName = "", GroupCode = group, MobileNo = mobile, IsActive = true, IsAudience = true });
     }
 
     [Fact]
@@ -84,40 +130,67 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
     public async Task Requests_are_made_and_listed_with_their_remainder()
     {
         await SignInWithProductsAsync();
-        var first = await _program.SendAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 10, Summary = "a", TrackingCode = "T1" });
-        var second = await _program.SendAsync(new CreateRequestCommand { ProductCode = 103, UnitCode = 1, Qty = 4, Summary = "b", TrackingCode = "T2" });
+        var first = await _program.SendAsync(new CreateRequestCommand { ProductCode = Cake, UnitCode = Kg, Qty = 10, Summary = "a", TrackingCode = "T1" });
+        var second = await _program.SendAsync(new CreateRequestCommand { ProductCode = Sugar, UnitCode = Kg, Qty = 4, Summary = "b", TrackingCode = "T2" });
         Assert.False(first.Error, first.Message);
 
         var read = (await _program.SendAsync(new GetRequestQuery { Code = first.Data })).Data;
         Assert.Equal("P101", read.ProductId);
         Assert.Equal(10, read.QtyRemained);
-        var listed = (await _program.SendAsync(new GetAllRequestQuery { HasRemained = true, ProductCode = 103, PageNo = -1 })).Data.Result;
+        var listed = (await _program.SendAsync(new GetAllRequestQuery { HasRemained = true, ProductCode = Sugar, PageNo = -1 })).Data.Result;
         Assert.Equal(second.Data, Assert.Single(listed).Code);
 
         // The validator: a request with no quantity is refused.
-        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 0 }));
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateRequestCommand { ProductCode = Cake, UnitCode = Kg, Qty = 0 }));
     }
 
     [Fact]
     public async Task Formulas_are_made_with_supplies_and_read_back()
     {
         await SignInWithProductsAsync();
-        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Cake v1", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Cake v1", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
         Assert.False(formula.Error, formula.Message);
         var saved = await _program.SendAsync(new SaveFormulaSupplyListCommand
         {
             Serial = formula.Data,
             List = new[]
             {
-                new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 2, StoreCode = 1, Summary = "", Price = "100" },
-                new FormulaSupplyParamDto { ProductCode = 103, UnitCode = 1, Qty = 1, StoreCode = 1, Summary = "", Price = "50" },
+                new FormulaSupplyParamDto { ProductCode = Flour, UnitCode = Kg, Qty = 2, StoreCode = Main, Summary = "", Price = "100" },
+                new FormulaSupplyParamDto { ProductCode = Sugar, UnitCode = Kg, Qty = 1, StoreCode = Main, Summary = "", Price = "50" },
             }
         });
         Assert.False(saved.Error, saved.Message);
 
         Assert.Equal("Cake v1", (await _program.SendAsync(new GetFormulaQuery { Serial = formula.Data })).Data.Name);
         var supplies = (await _program.SendAsync(new GetAllFormulaSupplyQuery { Serial = formula.Data })).Data.Result;
-        Assert.Equal(new long[] { 102, 103 }, supplies.Select(x => x.ProductCode).ToArray());
+        Assert.Equal(new[] { Flour, Sugar }, supplies.Select(x => x.ProductCode).ToArray());
+
+        // The validator: a delete naming no formula is refused.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteFormulaCommand()));
+    }
+
+    [Fact]
+    public async Task A_formula_is_copied_with_its_supplies_wastes_and_costs_and_a_products_formulas_are_deleted_together()
+    {
+        await SignInWithProductsAsync();
+        var labour = await _program.OkAsync(new CreateCostTypeCommand { Name = "Mill", Summary = "" });
+        var formula = await _program.OkAsync(new CreateFormulaCommand { Name = "Fine flour", ProductCode = Flour, UnitCode = Kg, StoreCode = Main, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.OkAsync(new SaveFormulaSupplyListCommand { Serial = formula, List = new[] { new FormulaSupplyParamDto { ProductCode = Sugar, UnitCode = Kg, Qty = 2, StoreCode = Main, Summary = "", Price = "100" } } });
+        await _program.OkAsync(new SaveFormulaWasteListCommand { Serial = formula, List = new[] { new FormulaWasteParamDto { ProductCode = Sugar, UnitCode = Kg, Qty = 0.1m, StoreCode = Main, Summary = "", Price = "5" } } });
+        await _program.OkAsync(new SaveFormulaCostListCommand { Serial = formula, List = new[] { new FormulaCostParamDto { CostTypeCode = labour, Amount = 7, Summary = "" } } });
+
+        var copy = await _program.OkAsync(new CopyFormulaCommand { Serial = formula });
+        Assert.NotEqual(formula, copy);
+        Assert.StartsWith("Fine flour ", (await _program.OkAsync(new GetFormulaQuery { Serial = copy })).Name);
+        var supply = Assert.Single((await _program.OkAsync(new GetAllFormulaSupplyQuery { Serial = copy })).Result);
+        Assert.Equal((Sugar, 2m), (supply.ProductCode, supply.Qty));
+        Assert.Equal(0.1m, Assert.Single((await _program.OkAsync(new GetAllFormulaWasteQuery { Serial = copy })).Result).Qty);
+        Assert.Equal(labour, Assert.Single((await _program.OkAsync(new GetAllFormulaCostQuery { Serial = copy })).Result).CostTypeCode);
+        // A forecast of the copy's waste takes it for each unit made.
+        Assert.Equal(0.3m, Assert.Single((await _program.OkAsync(new CalculateForecastWasteQuery { FormulaSerial = copy, Qty = 3 })).Result).Qty);
+
+        await _program.OkAsync(new DeleteAllFormulaByProductCommand { ProductCode = Flour });
+        Assert.DoesNotContain((await _program.OkAsync(new GetAllFormulaQuery { PageNo = -1 })).Result, x => x.ProductCode == Flour);
     }
 
     [Fact]
@@ -125,20 +198,22 @@ INSERT INTO Kala (Code, Shenaseh, Name, ParentCode, Unit) VALUES (103, 'P103', N
     {
         await SignInWithProductsAsync();
         // Purchases (model 2, stock in) of flour: 10 for 1000, then 10 for 3000; of sugar: 5 for 500,
-        // then 5 for 1000 on a cancelled document. The warehouse documents are the WareHouse module's.
+        // then 5 for 1000 on a document that is cancelled. The documents are the base factor's, cancelled as the WareHouse module cancels.
         var purchase = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Purchase", ParentCode = 2, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
-        await _program.ExecuteAsync(@"INSERT INTO Factor (Code, SalMali, State, DateM, IsEbtal) VALUES (901, 1403, @Purchase, '2024-04-01', 0), (902, 1403, @Purchase, '2024-05-01', 0), (903, 1403, @Purchase, '2024-06-01', 1);
-INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty, SumMablagh) VALUES
- (901, 1403, 102, 1, 1, 10, 1000), (902, 1403, 102, 1, 1, 10, 3000), (901, 1403, 103, 1, 1, 5, 500), (903, 1403, 103, 1, 1, 5, 1000);", new { Purchase = purchase });
-        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Bread", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        var mill = await CustomerAsync("Mill", "09120000031");
+        await DocumentAsync(purchase, new DateTime(2024, 4, 1), mill, (Flour, "P102", 10, 1000), (Sugar, "P103", 5, 500));
+        await DocumentAsync(purchase, new DateTime(2024, 5, 1), mill, (Flour, "P102", 10, 3000));
+        var cancelled = await DocumentAsync(purchase, new DateTime(2024, 6, 1), mill, (Sugar, "P103", 5, 1000));
+        await _program.OkAsync(new CancelWareHouseDocumentCommand { Serials = new[] { cancelled }, FiscalYear = 1403 });
+        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Bread", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
         await _program.SendAsync(new SaveFormulaSupplyListCommand
         {
             Serial = formula.Data,
             List = new[]
             {
-                new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 2, StoreCode = 1, Summary = "", Price = "@Average_Buy" },
-                new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 1, StoreCode = 1, Summary = "", Price = "@Last_Buy" },
-                new FormulaSupplyParamDto { ProductCode = 103, UnitCode = 1, Qty = 1, StoreCode = 1, Summary = "", Price = "@Last_Buy" },
+                new FormulaSupplyParamDto { ProductCode = Flour, UnitCode = Kg, Qty = 2, StoreCode = Main, Summary = "", Price = "@Average_Buy" },
+                new FormulaSupplyParamDto { ProductCode = Flour, UnitCode = Kg, Qty = 1, StoreCode = Main, Summary = "", Price = "@Last_Buy" },
+                new FormulaSupplyParamDto { ProductCode = Sugar, UnitCode = Kg, Qty = 1, StoreCode = Main, Summary = "", Price = "@Last_Buy" },
             }
         });
 
@@ -152,12 +227,12 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
     public async Task A_forecast_is_refused_while_no_supply_document_type_is_set_then_makes_its_documents()
     {
         await SignInWithProductsAsync();
-        var request = await _program.SendAsync(new CreateRequestCommand { ProductCode = 101, UnitCode = 1, Qty = 10, Summary = "", TrackingCode = "" });
-        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Pie", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
-        await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 1, StoreCode = 1, Summary = "", Price = "0" } } });
+        var request = await _program.SendAsync(new CreateRequestCommand { ProductCode = Cake, UnitCode = Kg, Qty = 10, Summary = "", TrackingCode = "" });
+        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Pie", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = Flour, UnitCode = Kg, Qty = 1, StoreCode = Main, Summary = "", Price = "0" } } });
         var costType = await _program.SendAsync(new CreateCostTypeCommand { Name = "Gas", Summary = "" });
         await _program.SendAsync(new SaveFormulaCostListCommand { Serial = formula.Data, List = new[] { new FormulaCostParamDto { CostTypeCode = costType.Data, Amount = 5, Summary = "" } } });
-        var forecast = new CreateForecastCommand { RequestCode = request.Data, FormulaSerial = formula.Data, StoreCode = 1, Qty = 2, RegDate = new DateTime(2024, 5, 1), TrackingCode = "", Summary = "" };
+        var forecast = new CreateForecastCommand { RequestCode = request.Data, FormulaSerial = formula.Data, StoreCode = Main, Qty = 2, RegDate = new DateTime(2024, 5, 1), TrackingCode = "", Summary = "" };
 
         var refused = await Assert.ThrowsAsync<ApplicationException>(() => _program.SendAsync(forecast));
         Assert.Contains("نوع سند معادل مصرف مواد مشخص نشده", refused.Message);
@@ -178,8 +253,8 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         var productionType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Produced", ParentCode = 11, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
         await _program.SendAsync(new SetProductionKeyValueCommand { ForecastSupplyDocumentTypeCode = supplyType, ForecastProductionDocumentTypeCode = productionType });
         await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
-        formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Pie 2", ProductCode = 101, UnitCode = 1, StoreCode = 1, Version = "2", Summary = "", RegDate = new DateTime(2024, 5, 1) });
-        await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = 102, UnitCode = 1, Qty = 1.5m, StoreCode = 1, Summary = "", Price = "10" } } });
+        formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Pie 2", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Version = "2", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = Flour, UnitCode = Kg, Qty = 1.5m, StoreCode = Main, Summary = "", Price = "10" } } });
         forecast.FormulaSerial = formula.Data;
         forecast.Qty = 2;
         var made = await _program.SendAsync(forecast);
@@ -189,8 +264,162 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         var lines = (await _program.QueryAsync<(long Type, long Product, decimal Qty)>(
             "SELECT F.State, R.Code_kala, R.Qty FROM Factor F INNER JOIN RizFactor R ON R.Factor_No = F.Code AND R.SalMali = F.SalMali WHERE F.State IN (@supplyType, @productionType) ORDER BY F.State",
             new { supplyType, productionType })).ToList();
-        Assert.Equal(new[] { (supplyType, 102L, -3m), (productionType, 101L, 2m) }.OrderBy(x => x.Item1), lines.Select(x => (x.Type, x.Product, x.Qty)));
+        Assert.Equal(new[] { (supplyType, Flour, -3m), (productionType, Cake, 2m) }.OrderBy(x => x.Item1), lines.Select(x => (x.Type, x.Product, x.Qty)));
         Assert.Single((await _program.SendAsync(new GetAllForecastQuery { PageNo = -1 })).Data.Result);
+    }
+
+    [Fact]
+    public async Task An_order_by_store_makes_a_card_and_its_documents_for_the_products_taken_out()
+    {
+        await SignInWithProductsAsync();
+        // Cakes taken out of the store by two warehouse documents on one day (the WareHouse module's command, the product by its id).
+        var outType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Handed out", ParentCode = 11, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
+        var supplyType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Order use", ParentCode = 11, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
+        var productionType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Order made", ParentCode = 11, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
+        var wasteType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Order waste", ParentCode = 11, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data;
+        await _program.SendAsync(new SetProductionKeyValueCommand { OrderSupplyDocumentTypeCode = supplyType, OrderProductionDocumentTypeCode = productionType, OrderWasteDocumentTypeCode = wasteType });
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
+        async Task<long> HandOutAsync(string time, decimal qty)
+        {
+            var handedOut = (await _program.SendAsync(new CreateWareHouseDocumentCommand
+            {
+                DocumentTypeCode = (int)outType, Date = new DateTime(2024, 5, 10), Time = time, StoreCode = Main, CurrencyTypeCode = 1, CurrencyRate = 1, Summary = "", IsQtyRegistration = true,
+                Items = new[] { new WareHouseDocumentItemParamDto { Index = 1, ProductId = "P101", UnitCode = Kg, Qty = qty, QtyInMainUnit = qty } }
+            })).Data;
+            return (await _program.QueryAsync<long>("SELECT Code FROM RizFactor WHERE Factor_No = @handedOut AND SalMali = 1403", new { handedOut })).Single();
+        }
+        var morning = await HandOutAsync("08:30:15", 4);
+        var noon = await HandOutAsync("12:00:00", 2);
+        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Tart", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Version = "3", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = Sugar, UnitCode = Kg, Qty = 0.5m, StoreCode = Main, Summary = "", Price = "0" } } });
+        await _program.SendAsync(new SaveFormulaWasteListCommand { Serial = formula.Data, List = new[] { new FormulaWasteParamDto { ProductCode = Flour, UnitCode = Kg, Qty = 0.1m, StoreCode = Main, Summary = "", Price = "0" } } });
+
+        var made = await _program.SendAsync(new CreateOrderByStoreCommand { Items = new[] { morning, noon }.Select(x => new OrderByStoreParamDto { DocumentItemCode = x, FormulaSerial = formula.Data }).ToArray() });
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "False" });
+        Assert.False(made.Error, made.Message);
+        // The day's lines of one product make one card, its documents stamped before the first line's time.
+        var lines = (await _program.QueryAsync<(long Type, long Product, decimal Qty, string Time)>(
+            "SELECT F.State, R.Code_kala, R.Qty, F.InsertTime FROM Factor F INNER JOIN RizFactor R ON R.Factor_No = F.Code AND R.SalMali = F.SalMali WHERE F.State IN (@supplyType, @productionType, @wasteType) ORDER BY F.State",
+            new { supplyType, productionType, wasteType })).ToList();
+        Assert.Equal(new[] { (supplyType, Sugar, -3m, "08:30:11"), (productionType, Cake, 6m, "08:30:13"), (wasteType, Flour, 0.6m, "08:30:11") }, lines.Select(x => (x.Type, x.Product, x.Qty, x.Time)));
+        // The lines taken out are now tied to the production line, and the card is the year's.
+        Assert.Single((await _program.QueryAsync<long?>("SELECT DISTINCT CodeRizIn FROM RizFactor WHERE Code IN (@morning, @noon) AND CodeRizIn IS NOT NULL", new { morning, noon })));
+        Assert.Contains((await _program.SendAsync(new GetAllOrderQuery { PageNo = -1 })).Data.Result, x => x.Qty == 6 && x.ProductCode == Cake);
+    }
+
+    [Fact]
+    public async Task Orders_by_base_scale_their_forecasts_documents_and_costs_and_issue_an_accounting_document_once_certain_and_completed()
+    {
+        await SignInWithProductsAsync();
+        await SignedIn.SignInWithChartCodingAsync(_program);
+        // The accounts (Accounting's commands): inventory 1105, production costs 1106, materials used 1107.
+        await _program.OkAsync(new CreateGroupAccountCommand { Code = 1, Name = "Assets" });
+        await _program.OkAsync(new CreateLedgerAccountCommand { Code = 11, GroupAccountCode = 1, Name = "Current assets" });
+        foreach (var (code, name) in new[] { (1105L, "Inventory"), (1106L, "Production costs"), (1107L, "Materials used") })
+            await _program.OkAsync(new CreateSubsidiaryAccountCommand { Code = code, LedgerAccountCode = 11, Name = name, DetailAccountGroupCodes = [] });
+        var supplyType = await _program.OkAsync(new CreateDocumentTypeCommand { Name = "Base use", ParentCode = 11, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true, ActualCostSubsidiaryAccountCode = 1107 });
+        var productionType = await _program.OkAsync(new CreateDocumentTypeCommand { Name = "Base made", ParentCode = 11, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true, InventorySubsidiaryAccountCode = 1105 });
+        await _program.OkAsync(new SetProductionKeyValueCommand { ForecastSupplyDocumentTypeCode = supplyType, ForecastProductionDocumentTypeCode = productionType, OrderSupplyDocumentTypeCode = supplyType, OrderProductionDocumentTypeCode = productionType });
+        var bakery = await CustomerAsync("Bakery", "09120000021");
+        var request = await _program.OkAsync(new CreateRequestCommand { ProductCode = Cake, UnitCode = Kg, Qty = 10, CorrespondentCode = bakery, Summary = "", TrackingCode = "" });
+        var formula = await _program.OkAsync(new CreateFormulaCommand { Name = "Loaf", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Version = "4", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.OkAsync(new SaveFormulaSupplyListCommand { Serial = formula, List = new[] { new FormulaSupplyParamDto { ProductCode = Flour, UnitCode = Kg, Qty = 1.5m, StoreCode = Main, Summary = "", Price = "0" } } });
+        var bake = await _program.OkAsync(new CreateCostTypeCommand { Name = "Bake", Summary = "", SubsidiaryAccountCode = 1106 });
+        await _program.OkAsync(new SaveFormulaCostListCommand { Serial = formula, List = new[] { new FormulaCostParamDto { CostTypeCode = bake, Amount = 40, Summary = "" } } });
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
+        var forecast = await _program.OkAsync(new CreateForecastCommand { RequestCode = request, FormulaSerial = formula, StoreCode = Main, Qty = 2, RegDate = new DateTime(2024, 5, 1), TrackingCode = "", Summary = "" });
+        // The forecast's cost is the formula's for each unit; a formula a forecast holds is not deleted.
+        Assert.Equal(80m, Assert.Single((await _program.OkAsync(new GetAllForecastCostQuery { ForecastCode = forecast, PageNo = -1 })).Result).Amount);
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteFormulaCommand { Serial = formula }));
+
+        // Two orders on the forecast: one of half its quantity with its documents and costs, one of all of it with none.
+        var regDate = new DateTime(2024, 5, 2);
+        var half = await _program.OkAsync(new CreateOrderByBaseCommand { ForecastCode = forecast, Qty = 1, Name = "Half", Summary = "", TrackingCode = "", RegDate = regDate,
+            CreateProductionDocument = true, CreateSuppliesDocument = true, CreateCostDocument = true });
+        var whole = await _program.OkAsync(new CreateOrderByBaseCommand { ForecastCode = forecast, Qty = 2, Name = "Whole", Summary = "", TrackingCode = "", RegDate = regDate });
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "False" });
+        var read = await _program.OkAsync(new GetOrderQuery { Serial = half });
+        Assert.Equal(("Half", 1m, forecast, bakery), (read.Name, read.Qty, read.ForecastCode, read.CorrespondentCode));
+        Assert.Equal(new byte[] { 0, 1 }, read.Documents.Select(x => x.Type).Order().ToArray());
+        Assert.Empty((await _program.OkAsync(new GetOrderQuery { Serial = whole })).Documents);
+        var lines = (await _program.QueryAsync<(long Type, long Product, decimal Qty)>(
+            "SELECT F.State, R.Code_kala, R.Qty FROM Tl_RizSanadTolid L INNER JOIN Factor F ON F.Code = L.CodeAn_sanad AND F.SalMali = L.SalmaliSanad INNER JOIN RizFactor R ON R.Factor_No = F.Code AND R.SalMali = F.SalMali WHERE L.CodeTolid = @half ORDER BY F.State",
+            new { half })).ToList();
+        Assert.Equal(new[] { (supplyType, Flour, -1.5m), (productionType, Cake, 1m) }.OrderBy(x => x.Item1), lines.Select(x => (x.Type, x.Product, x.Qty)));
+        var cost = Assert.Single((await _program.OkAsync(new GetAllOrderCostQuery { OrderSerial = half })).Result);
+        Assert.Equal(40m, cost.Amount);
+        Assert.Empty((await _program.OkAsync(new GetAllOrderCostQuery { OrderSerial = whole })).Result);
+        var details = (await _program.OkAsync(new GetAllOrderDetailGroupByTypeQuery { Serial = half, PageNo = -1 })).Result;
+        Assert.Equal(new byte[] { 0, 1, 3 }, details.Select(x => x.DetailTypeCode).Order().ToArray());
+        var detailLines = (await _program.OkAsync(new GetAllOrderDetailQuery { Serial = half, PageNo = -1 })).Result;
+        Assert.Equal(new[] { (0, Cake, 1m), (1, Flour, 1.5m), (3, bake, 1m) }, detailLines.Select(x => ((int)x.DetailTypeCode, x.DetailCode, x.QtyDetail)).Order().ToArray());
+        await _program.OkAsync(new UpdateOrderCommand { Serial = whole, Number = (await _program.OkAsync(new GetOrderQuery { Serial = whole })).Number, Name = "Whole 2", Qty = 2, Summary = "", TrackingCode = "", RegDate = regDate });
+        Assert.Equal("Whole 2", (await _program.OkAsync(new GetOrderQuery { Serial = whole })).Name);
+
+        // The validator: no quantity is refused.
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderByBaseCommand { ForecastCode = forecast, Name = "None", Summary = "", TrackingCode = "", RegDate = regDate }));
+
+        // An order that is not yet certain and completed has no accounting document.
+        var open = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderAccDocumentCommand { Serials = new[] { half } }));
+        Assert.Contains("غیر قطعی", open.Message);
+        Assert.Contains("ناتمام", open.Message);
+        await _program.OkAsync(new ChangeOrderStateCommand { Serial = half, IsCertained = true });
+        await _program.OkAsync(new ChangeOrderCompletedStateCommand { Serial = half, IsCompleted = true });
+        // Its prime cost: the product made takes the order's costs (the materials here cost nothing).
+        await _program.SendAsync(new RialOrderCommand { Serial = half });
+        var number = await _program.OkAsync(new CreateOrderAccDocumentCommand { Serials = new[] { half } });
+        var document = await _program.OkAsync(new GetDocumentQuery { Number = number, FiscalYear = 1403 });
+        Assert.Equal(new[] { (1105L, 40m, 0m), (1106L, 0m, 40m) }, document.Items!.Select(x => (x.SubsidiaryAccountCode!.Value, x.Debit, x.Credit)).Order().ToArray());
+        // The order keeps the document's number, and is not given a second one.
+        Assert.Equal(number, (await _program.QueryAsync<long>("SELECT Code_Hs_Sanad FROM Tl_SefareshTolid WHERE Code = @half", new { half })).Single());
+        Assert.Contains("دارای سند حسابداری", (await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderAccDocumentCommand { Serials = new[] { half } }))).Message);
+        // A forecast an order was made from is not deleted.
+        Assert.Contains("در کارت تولید استفاده شده", (await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteForecastCommand { Codes = new[] { forecast } }))).Message);
+
+        // Taking the document back frees the order of it; an order with none has nothing to take back.
+        await _program.OkAsync(new DeleteOrderAccDocumentCommand { Serials = new[] { half } });
+        Assert.Null((await _program.QueryAsync<long?>("SELECT Code_Hs_Sanad FROM Tl_SefareshTolid WHERE Code = @half", new { half })).Single());
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Sanad_No FROM TblDetail WHERE Sanad_No = @number AND SalMali = 1403", new { number }));
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteOrderAccDocumentCommand { Serials = new[] { half } }));
+
+        // The supplies document is taken off the order and deleted; named as another kind of document it is refused.
+        var supplies = read.Documents.Single(x => x.Type == 1).DocumentSerial;
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteOrderDocumentCommand { OrderSerial = half, DocumentSerial = supplies, Type = ProductionDocumentType.Wastes }));
+        await _program.OkAsync(new DeleteOrderDocumentCommand { OrderSerial = half, DocumentSerial = supplies, Type = ProductionDocumentType.Supplies });
+        Assert.Equal(new byte[] { 0 }, (await _program.OkAsync(new GetOrderQuery { Serial = half })).Documents.Select(x => x.Type).ToArray());
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Factor WHERE Code = @supplies AND SalMali = 1403", new { supplies }));
+    }
+
+    [Fact]
+    public async Task A_certain_forecast_keeps_its_documents_and_an_open_one_gives_them_up()
+    {
+        await SignInWithProductsAsync();
+        var supplyType = await _program.OkAsync(new CreateDocumentTypeCommand { Name = "Plan use", ParentCode = 11, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true });
+        var productionType = await _program.OkAsync(new CreateDocumentTypeCommand { Name = "Plan made", ParentCode = 11, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true });
+        await _program.OkAsync(new SetProductionKeyValueCommand { ForecastSupplyDocumentTypeCode = supplyType, ForecastProductionDocumentTypeCode = productionType });
+        // The documents name the request's customer (a document with none is not found to be deleted).
+        var cafe = await CustomerAsync("Cafe", "09120000022");
+        var request = await _program.OkAsync(new CreateRequestCommand { ProductCode = Cake, UnitCode = Kg, Qty = 3, CorrespondentCode = cafe, Summary = "", TrackingCode = "" });
+        var formula = await _program.OkAsync(new CreateFormulaCommand { Name = "Bun", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Version = "5", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.OkAsync(new SaveFormulaSupplyListCommand { Serial = formula, List = new[] { new FormulaSupplyParamDto { ProductCode = Sugar, UnitCode = Kg, Qty = 1, StoreCode = Main, Summary = "", Price = "0" } } });
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
+        var forecast = await _program.OkAsync(new CreateForecastCommand { RequestCode = request, FormulaSerial = formula, StoreCode = Main, Qty = 3, RegDate = new DateTime(2024, 5, 1), TrackingCode = "", Summary = "" });
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "False" });
+        Task<int> DocumentsAsync() => _program.QueryAsync<int>("SELECT COUNT(*) FROM Factor WHERE State IN (@supplyType, @productionType)", new { supplyType, productionType }).ContinueWith(x => x.Result.Single());
+        Assert.Equal(2, await DocumentsAsync());
+
+        await _program.OkAsync(new ChangeForecastStateCommand { Codes = new[] { forecast }, IsCertained = true });
+        Assert.Contains("قطعی شده", (await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteForecastSuppliesDocumentCommand { Code = forecast }))).Message);
+        Assert.Contains("قطعی شده", (await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteForecastCommand { Codes = new[] { forecast } }))).Message);
+
+        // Back to open, its supplies document is taken off it, then the forecast goes with its production document.
+        await _program.OkAsync(new ChangeForecastStateCommand { Codes = new[] { forecast }, IsCertained = false });
+        await _program.OkAsync(new DeleteForecastSuppliesDocumentCommand { Code = forecast });
+        Assert.Equal(1, await DocumentsAsync());
+        Assert.Contains("سند مصرف", (await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteForecastSuppliesDocumentCommand { Code = forecast }))).Message);
+        await _program.OkAsync(new DeleteForecastCommand { Codes = new[] { forecast } });
+        Assert.Equal(0, await DocumentsAsync());
+        Assert.Null((await _program.SendAsync(new GetForecastQuery { Code = forecast })).Data);
     }
 
     [Fact]
@@ -198,8 +427,8 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
     {
         await SignInWithProductsAsync();
         var regDate = new DateTime(2024, 5, 1);
-        var first = await _program.SendAsync(new CreateOrderCommand { Name = "Cakes", ProductCode = 101, UnitCode = 1, StoreCode = 1, Qty = 5, RegDate = regDate });
-        var second = await _program.SendAsync(new CreateOrderCommand { Name = "Flour", ProductCode = 102, UnitCode = 1, StoreCode = 1, Qty = 2, RegDate = regDate });
+        var first = await _program.SendAsync(new CreateOrderCommand { Name = "Cakes", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Qty = 5, RegDate = regDate });
+        var second = await _program.SendAsync(new CreateOrderCommand { Name = "Flour", ProductCode = Flour, UnitCode = Kg, StoreCode = Main, Qty = 2, RegDate = regDate });
         Assert.False(first.Error, first.Message);
         Assert.Equal(first.Data + 1, second.Data);
 
@@ -227,8 +456,8 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         Assert.Null((await _program.SendAsync(new GetOrderQuery { Serial = serial })).Data);
 
         // The validator: no quantity, or a date outside the fiscal year, is refused.
-        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderCommand { Name = "x", ProductCode = 101, UnitCode = 1, StoreCode = 1, RegDate = regDate }));
-        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderCommand { Name = "x", ProductCode = 101, UnitCode = 1, StoreCode = 1, Qty = 1, RegDate = new DateTime(2030, 1, 1) }));
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderCommand { Name = "x", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, RegDate = regDate }));
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateOrderCommand { Name = "x", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Qty = 1, RegDate = new DateTime(2030, 1, 1) }));
     }
 
     [Fact]
@@ -281,22 +510,24 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Code_Anbar, Qty
         var groups = (await _program.SendAsync(new GetAllClubGroupWithSettingQuery { PageNo = -1 })).Data.Result;
         Assert.Equal(new[] { "Bronze", "Gold" }, groups.Select(x => x.GroupName).ToArray());
 
-        // Two customers' sale invoices (the Sale module's documents): 300 and 1200.
+        // Two customers' sale invoices, made through the base factor (stock may go negative here): 300 and 1200.
         var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale", ParentCode = 1, StateInOut = StateInOut.Out, IsInventoryEffectable = true, IsActive = true })).Data;
-        await _program.ExecuteAsync(@"INSERT INTO TarafH (Code, Name, Famil) VALUES (11, N'Ali', N'A'), (12, N'Sara', N'S');
-INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (11, 1403, @Sale, 11, '2024-04-01', 0), (12, 1403, @Sale, 12, '2024-04-02', 0);
-INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (11, 1403, 101, 1, 1, 300), (12, 1403, 101, 1, 4, 1200);", new { Sale = sale });
+        var (ali, sara) = (await CustomerAsync("Ali", "09120000011"), await CustomerAsync("Sara", "09120000012"));
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
+        await DocumentAsync(sale, new DateTime(2024, 4, 1), ali, (Cake, "P101", 1, 300));
+        await DocumentAsync(sale, new DateTime(2024, 4, 2), sara, (Cake, "P101", 4, 1200));
         async Task<Dictionary<long, int>> MembersAsync() => (await _program.QueryAsync<(long UserCode, int ClubGroupId)>(
             "SELECT UserCode, ClubGroupId FROM Club_CustomerGroupHistory WHERE EndDate IS NULL")).ToDictionary(x => x.UserCode, x => x.ClubGroupId);
 
         await _program.SendAsync(new UpdateClubGroupStatusBaseOnFactorCommand());
-        Assert.Equal(new Dictionary<long, int> { [11] = bronze.Data, [12] = gold.Data }, await MembersAsync());
+        Assert.Equal(new Dictionary<long, int> { [ali] = bronze.Data, [sara] = gold.Data }, await MembersAsync());
 
         // Ranked on April 1st alone, Sara has bought nothing: she keeps Gold; Ali reaches Gold.
-        await _program.ExecuteAsync("INSERT INTO Factor (Code, SalMali, State, Code_Tarafh, DateM, IsEbtal) VALUES (13, 1403, @Sale, 11, '2024-04-01', 0); INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh) VALUES (13, 1403, 101, 1, 3, 900)", new { Sale = sale });
+        await DocumentAsync(sale, new DateTime(2024, 4, 1), ali, (Cake, "P101", 3, 900));
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "False" });
         await Task.Delay(20);
         await _program.SendAsync(new UpdateClubGroupStatusBaseOnFactorCommand { ToDate = new DateTime(2024, 4, 1, 23, 59, 59) });
-        Assert.Equal(new Dictionary<long, int> { [11] = gold.Data, [12] = gold.Data }, await MembersAsync());
+        Assert.Equal(new Dictionary<long, int> { [ali] = gold.Data, [sara] = gold.Data }, await MembersAsync());
 
         // Growth of the last run against the one before: Gold went from one member to two.
         var growth = (await _program.SendAsync(new GetCustomerClubGroupGrowthQuery())).Data.Single(x => x.ClubGroupId == gold.Data);
@@ -333,7 +564,7 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh
         var spring = await _program.SendAsync(new CreateCampaignCommand
         {
             Name = "Spring", StartDate = new DateTime(2024, 4, 1), StartTime = "10:30", EndDate = new DateTime(2024, 5, 1), IsActive = true, Notification = notice,
-            Discounts = [new CampaignDiscountParamDto { MinPurchaseAmount = 1000, Amount = 10, IsPercent = true, MaxAmount = 500, Targets = [new CampaignTargetParamDto { Code = 101 }, new CampaignTargetParamDto { Code = 102 }] }]
+            Discounts = [new CampaignDiscountParamDto { MinPurchaseAmount = 1000, Amount = 10, IsPercent = true, MaxAmount = 500, Targets = [new CampaignTargetParamDto { Code = Cake }, new CampaignTargetParamDto { Code = Flour }] }]
         });
         var summer = await _program.SendAsync(new CreateCampaignCommand
         {
@@ -347,7 +578,7 @@ INSERT INTO RizFactor (Factor_No, SalMali, Code_kala, Code_Unit, Qty, SumMablagh
         var read = (await _program.SendAsync(new GetCampaignByIdentityQuery { Id = spring.Data })).Data;
         var discount = Assert.Single(read.Discounts!);
         Assert.Equal((10m, true), (discount.Amount, discount.IsPercent));
-        Assert.Equal(new long[] { 101, 102 }, discount.Targets!.Select(x => x.Code).OrderBy(x => x).ToArray());
+        Assert.Equal(new[] { Cake, Flour }, discount.Targets!.Select(x => x.Code).OrderBy(x => x).ToArray());
         // The notice is a user task due two hours before the campaign starts.
         var task = (await _program.SendAsync(new GetUserTaskQuery { Code = read.TaskCode })).Data;
         Assert.Equal(("Spring", 4L), (task.Name, task.SmsTemplateCode));
