@@ -54,6 +54,8 @@ using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;
 using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
 using RENNOTIA.Valtelix.Application.Features.General.Audience.Commands;
 using RENNOTIA.Valtelix.Application.Enums.Sale.TaxPayers;
+using RENNOTIA.Valtelix.Application.Features.Sale.PosInvoice.Commands;
+using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Queries;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -98,19 +100,25 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
         Assert.Contains("نوع سند فروش انتخاب نشده است", error.Message);
     }
 
-    [Fact]
-    public async Task Shop_cash_desk_opens_once_and_closes_only_for_a_user_with_an_account_side()
+    /// <summary>A desk opens now, so the login moves to a fiscal year that holds today (the years up to it made once).</summary>
+    private async Task SignInForTodayAsync()
     {
         await SignInAsync();
-        // A desk opens now, so the login moves to a fiscal year that holds today.
         var year = (short)new System.Globalization.PersianCalendar().GetYear(DateTime.Now);
         for (var y = (short)1404; y <= year; y++)
-            await _program.SendAsync(new CreateFiscalYearCommand { Code = y, Name = y.ToString(), FromDateLocal = y + "/01/01", ToDateLocal = y + "/12/29", IsActive = true });
+            if (!(await _program.QueryAsync<int>("SELECT Code FROM HS_SalMali WHERE Code = @Code", new { Code = y })).Any())
+                await _program.SendAsync(new CreateFiscalYearCommand { Code = y, Name = y.ToString(), FromDateLocal = y + "/01/01", ToDateLocal = y + "/12/29", IsActive = true });
         var (from, to) = (await _program.QueryAsync<(DateTime, DateTime)>("SELECT Start_DateM, End_DateM FROM HS_SalMali WHERE Code = @Code", new { Code = year })).Single();
         var login = _program.LoginInfo!;
         (login.CurrentYear, login.StartSalMali, login.EndSalMali) = (year, from, to);
         await _program.SendAsync(new UpdateWebSessionCommand { LoginInfo = login });
         await SignInAsync();
+    }
+
+    [Fact]
+    public async Task Shop_cash_desk_opens_once_and_closes_only_for_a_user_with_an_account_side()
+    {
+        await SignInForTodayAsync();
         var store = await _program.SendAsync(new CreateStoreCommand { Name = "Shop store", StoreType = RENNOTIA.Valtelix.Application.Enums.StoreType.Normal, IsActive = true, IsAllUserCredit = true, IsAllProductCredit = true });
 
         var unknownStore = await Assert.ThrowsAsync<ValidationException>(() =>
@@ -345,7 +353,7 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
     private record SaleSetup(DocumentTypeDto DocumentType, long Store, long Unit, SaleProduct Tea, SaleProduct Rice, long Customer);
 
     /// <summary>A sale document type, a store, two products and a customer, made the way the program makes them.</summary>
-    private async Task<SaleSetup> SaleSetupAsync()
+    private async Task<SaleSetup> SaleSetupAsync(bool inventoryEffectable = false)
     {
         var key = Guid.NewGuid().ToString("N")[..6];
         var unit = (await _program.SendAsync(new CreateUnitCommand { Name = "Piece " + key, DecimalCount = 0 })).Data;
@@ -354,7 +362,7 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
         foreach (var name in new[] { "Tea", "Rice" })
             products.Add(new((await _program.SendAsync(new CreateProductCommand { Name = name, Id = name + key, UnitCode = unit, GroupCode = group, TaxTypeCode = 1, CanSale = true, SalePrice = 1000 })).Data, name + key));
         var store = (await _program.SendAsync(new CreateStoreCommand { Name = "Sales " + key, StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true })).Data;
-        var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale " + key, ParentCode = 1, StateInOut = StateInOut.Out, IsActive = true })).Data;
+        var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale " + key, ParentCode = 1, StateInOut = StateInOut.Out, IsInventoryEffectable = inventoryEffectable, IsActive = true })).Data;
         var documentType = (await _program.SendAsync(new GetDocumentTypeQuery { Code = (int)sale })).Data;
         var customer = (await _program.SendAsync(new CreateAudienceCommand { FirstName = "Ali", LastName = "Karimi", Type = 1, NationalCode = "0012345678", IsActive = true })).Data;
         return new SaleSetup(documentType, store, unit, products[0], products[1], customer);
@@ -619,5 +627,54 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
         var header = Assert.Single((await _program.SendAsync(new GetTaxPayersInvoiceQuery { InvoiceSerials = [returned] })).Data);
         Assert.Equal((4, 1300m), (header.ins, header.tprdis));
         Assert.Equal(new[] { ("Tea", 1m, 1200m), ("Salt", 1m, 100m) }, header.Details.Select(x => (x.sstt, x.am, x.prdis)));
+    }
+
+    [Fact]
+    public async Task Pos_invoices_are_sales_of_the_users_open_desk_and_need_a_settlement()
+    {
+        // A desk sells under the company's first sale type, which must affect stock: a company of its own, whose only sale type does.
+        await using var company = new StandInProgram();
+        await new SaleModuleTests(company).PosInvoicesAsync();
+    }
+
+    private async Task PosInvoicesAsync()
+    {
+        await SignInForTodayAsync();
+        var setup = await SaleSetupAsync(inventoryEffectable: true);
+        // The desk sells from stock, brought in first by a purchase.
+        var purchase = Factor(setup, (setup.Tea, 10, 10000), (setup.Rice, 10, 8000));
+        purchase.DocumentType = (await _program.SendAsync(new GetDocumentTypeQuery { Code = (int)(await _program.SendAsync(new CreateDocumentTypeCommand
+            { Name = "Purchase", ParentCode = 2, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data })).Data;
+        Assert.False((await _program.SendAsync(purchase)).Error);
+        var desk = (await _program.SendAsync(new OpenPosCashDeskCommand { StoreCode = setup.Store, InitialBalance = 0, Summary = "" })).Data;
+        CreatePosInvoiceCommand Pos(params (SaleProduct Product, decimal Qty, decimal Sum)[] lines) =>
+            new() { CorrespondentCode = setup.Customer, Items = Factor(setup, lines).Items, Settlements = [new FactorTrsItemParamDto()] };
+        try
+        {
+            var first = await _program.SendAsync(Pos((setup.Tea, 2, 2400), (setup.Rice, 1, 900)));
+            var second = await _program.SendAsync(Pos((setup.Rice, 3, 2700)));
+            Assert.False(first.Error, first.Message);
+            Assert.NotEqual(first.Data, second.Data);
+
+            // The date, store and desk are the open desk's; the sale system is the POS.
+            var header = (await _program.SendAsync(new GetFactorHeaderQuery { Serial = first.Data, FiscalYear = Year })).Data;
+            Assert.Equal((setup.Store, (long?)desk, (long?)4, 1, setup.Customer),
+                (header.StoreCode, header.PosCashDeskCode, header.SaleSystemCode, header.DocumentTypeParentCode, header.CorrespondentCode));
+            Assert.Equal(DateTime.Today, header.Date.Date);
+            Assert.Equal(new[] { -2m, -1m }, (await _program.SendAsync(new GetRizFactorQuery { Serial = first.Data, FiscalYear = Year })).Data.OrderBy(x => x.Code).Select(x => x.Qty));
+            Assert.Equal(-3m, (await _program.SendAsync(new GetRizFactorQuery { Serial = second.Data, FiscalYear = Year })).Data.Single().Qty);
+
+            var unpaid = Pos((setup.Tea, 1, 1200));
+            unpaid.Settlements = [];
+            var error = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(unpaid));
+            Assert.Single(error.Errors);
+        }
+        finally
+        {
+            // The desk is closed again (its user given an account side, as the user form gives one), so that other tests open their own.
+            await _program.ExecuteAsync("UPDATE LUsers SET CodeTarafH = 7 WHERE UserCode = 1");
+            await _program.SendAsync(new ClosePosCashDeskCommand { PosCashDeskCode = desk, CashDeskCode = 1, CloseDatetime = DateTime.Now.AddMinutes(1) });
+            await _program.ExecuteAsync("UPDATE LUsers SET CodeTarafH = NULL WHERE UserCode = 1");
+        }
     }
 }

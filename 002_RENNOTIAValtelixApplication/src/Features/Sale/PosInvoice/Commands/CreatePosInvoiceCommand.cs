@@ -9,8 +9,7 @@ using RENNOTIA.Valtelix.Application.Responses;
 namespace RENNOTIA.Valtelix.Application.Features.Sale.PosInvoice.Commands;
 
 /// <summary>
-/// All fields come from PosInvoiceParamDto; the shown validator checks them against
-/// PosInvoiceParamDto.
+/// All fields come from PosInvoiceParamDto; PosInvoiceValidator checks them on this command.
 /// </summary>
 public class CreatePosInvoiceCommand : PosInvoiceParamDto, IRequest<BaseCommandResponse<long>>
 {

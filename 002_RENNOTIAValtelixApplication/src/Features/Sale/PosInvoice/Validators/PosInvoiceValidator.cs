@@ -1,7 +1,7 @@
 using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.DTOs.Sale.PosInvoice;
+using RENNOTIA.Valtelix.Application.Features.Sale.PosInvoice.Commands;
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.PosInvoice.Validators;
 
@@ -9,7 +9,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.PosInvoice.Validators;
 /// Checks only that settlements are present; an empty or null list fails with the settlement type
 /// message.
 /// </summary>
-public class PosInvoiceValidator : AbstractValidator<PosInvoiceParamDto>
+public class PosInvoiceValidator : AbstractValidator<CreatePosInvoiceCommand>
 {
     public PosInvoiceValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, ITokenHelper tokenHelper)
     {
