@@ -56,6 +56,7 @@ using RENNOTIA.Valtelix.Application.Features.General.Audience.Commands;
 using RENNOTIA.Valtelix.Application.Enums.Sale.TaxPayers;
 using RENNOTIA.Valtelix.Application.Features.Sale.PosInvoice.Commands;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Queries;
+using RENNOTIA.Valtelix.Application.Features.Sale.Price.Queries;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -630,6 +631,32 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
     }
 
     [Fact]
+    public async Task Price_lists_are_saved_over_their_route_and_read_back_by_product()
+    {
+        using var client = await SignedIn.CreateClientAsync(_program);
+        var setup = await SaleSetupAsync();
+        Task<HttpResponseMessage> Update(params object[] rows) => client.PostAsync("/Api/v2/Sale/PriceList/Update",
+            new StringContent(System.Text.Json.JsonSerializer.Serialize(new { PriceList = rows }), System.Text.Encoding.UTF8, "application/json"));
+        using (var saved = await Update(new { ProductCode = setup.Tea.Code, UnitCode = setup.Unit, Price0 = 1200m, Price1 = 1100m },
+                                        new { ProductCode = setup.Rice.Code, UnitCode = setup.Unit, Price0 = 900m }))
+            Assert.True(saved.IsSuccessStatusCode, await saved.Content.ReadAsStringAsync());
+        using (var again = await Update(new { ProductCode = setup.Rice.Code, UnitCode = setup.Unit, Price0 = 950m, Price2 = 800m }))
+            Assert.True(again.IsSuccessStatusCode);
+
+        async Task<(decimal, decimal, decimal)> Prices(long product)
+        {
+            var row = Assert.Single((await _program.SendAsync(new GetListPriceQuery { ProductCode = product })).Data.Result);
+            return (row.Price0, row.Price1, row.Price2);
+        }
+        Assert.Equal((1200m, 1100m, 0m), await Prices(setup.Tea.Code));
+        Assert.Equal((950m, 0m, 800m), await Prices(setup.Rice.Code));
+
+        using var empty = await Update();
+        Assert.False(empty.IsSuccessStatusCode);
+        Assert.Contains("لیست قیمت را وارد کنید", await empty.Content.ReadAsStringAsync());
+    }
+
+    [Fact]
     public async Task Pos_invoices_are_sales_of_the_users_open_desk_and_need_a_settlement()
     {
         // A desk sells under the company's first sale type, which must affect stock: a company of its own, whose only sale type does.
@@ -668,6 +695,23 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
             unpaid.Settlements = [];
             var error = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(unpaid));
             Assert.Single(error.Errors);
+
+            // The shop's desk invoice is made the same way and settled by what it names: cash and a card reader.
+            CreateShopInvoicePosCommand Shop(long customer) => new()
+            {
+                CorrespondentCode = customer, Type = PosInvoiceType.Sale,
+                Items = [new ShopInvoiceItemParamDto { Index = 1, ProductCode = setup.Tea.Code, ProductId = setup.Tea.Id, UnitCode = setup.Unit, Qty = 1, SumPrice = 1200 },
+                         new ShopInvoiceItemParamDto { Index = 2, ProductCode = setup.Rice.Code, ProductId = setup.Rice.Id, UnitCode = setup.Unit, Qty = 2, SumPrice = 1800 }],
+                Settlements = [new ShopInvoiceSettlementItemParamDto { Amount = 1000 },
+                               new ShopInvoiceSettlementItemParamDto { Amount = 2000, Type = RENNOTIA.Valtelix.Domain.Enums.Sale.PosInvoiceSettlementType.Pos, TrackingCode = "T9" }]
+            };
+            var shop = await _program.SendAsync(Shop(setup.Customer));
+            Assert.Equal((long?)desk, (await _program.SendAsync(new GetFactorHeaderQuery { Serial = shop.Data, FiscalYear = Year })).Data.PosCashDeskCode);
+            Assert.Equal(new[] { -1m, -2m }, (await _program.SendAsync(new GetRizFactorQuery { Serial = shop.Data, FiscalYear = Year })).Data.OrderBy(x => x.Code).Select(x => x.Qty));
+            var settled = (await _program.SendAsync(new GetShopInvoiceSettlementQuery { Serial = shop.Data, FiscalYear = Year })).Data;
+            Assert.Equal(new[] { 1000m, 2000m }, settled.Select(x => x.Amount).OrderBy(x => x));
+            var unknown = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(Shop(999999)));
+            Assert.Contains("طرف حساب تعریف نشده است", unknown.Message);
         }
         finally
         {
