@@ -99,6 +99,11 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
             _program.SendAsync(new UpdateSaleModelCommand { Code = second.Data, Name = "", DocumentTypeCode = 0 }));
         Assert.Contains("عنوان مدل فروش وارد نشده است", error.Message);
         Assert.Contains("نوع سند فروش انتخاب نشده است", error.Message);
+
+        Assert.Equal("Shop floor", (await _program.SendAsync(new GetSaleModelQuery { Code = (short)first.Data })).Data.Name);
+        await _program.SendAsync(new DeleteSaleModelCommand { Code = (short)second.Data });
+        var gone = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteSaleModelCommand { Code = (short)second.Data }));
+        Assert.Equal("مدل فروش وجود ندارد", Assert.Single(gone.Errors).ErrorMessage);
     }
 
     /// <summary>A desk opens now, so the login moves to a fiscal year that holds today (the years up to it made once).</summary>
@@ -631,6 +636,27 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
     }
 
     [Fact]
+    public async Task Invoices_are_deleted_through_the_base_factor_unless_certain_or_made_at_a_desk()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var open = (await _program.SendAsync(Factor(setup, (setup.Tea, 1, 1200), (setup.Rice, 1, 900)))).Data;
+        var certain = (await _program.SendAsync(Factor(setup, (setup.Rice, 2, 1800)))).Data;
+        await _program.SendAsync(new ChangeFactorCertainedStateCommand { Serials = [certain], IsCertained = true });
+
+        // Both are refused while one of them is certain; an empty choice is refused too.
+        var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteFactorCommand { Serials = [open, certain], FiscalYear = Year }));
+        Assert.Contains(certain.ToString(), Assert.Single(refused.Errors).ErrorMessage);
+        Assert.Single((await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteFactorCommand { Serials = [], FiscalYear = Year }))).Errors);
+
+        Assert.True((await _program.SendAsync(new DeleteFactorCommand { Serials = [open], FiscalYear = Year })).Data);
+        Assert.Empty((await _program.SendAsync(new GetRizFactorQuery { Serial = open, FiscalYear = Year })).Data);
+        Assert.Single((await _program.SendAsync(new GetRizFactorQuery { Serial = certain, FiscalYear = Year })).Data);
+        var again = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteFactorCommand { Serials = [open], FiscalYear = Year }));
+        Assert.Single(again.Errors);
+    }
+
+    [Fact]
     public async Task Price_lists_are_saved_over_their_route_and_read_back_by_product()
     {
         using var client = await SignedIn.CreateClientAsync(_program);
@@ -712,6 +738,8 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
             Assert.Equal(new[] { 1000m, 2000m }, settled.Select(x => x.Amount).OrderBy(x => x));
             var unknown = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(Shop(999999)));
             Assert.Contains("طرف حساب تعریف نشده است", unknown.Message);
+            // A desk's invoice is not deleted as an invoice.
+            await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteFactorCommand { Serials = [second.Data], FiscalYear = Year }));
         }
         finally
         {

@@ -91,6 +91,6 @@ public class DeleteFactorValidator : AbstractValidator<DeleteFactorCommand>
                         serial));
                 }
             }
-        });
+        }).When(c => c.Serials?.Any() == true);
     }
 }
