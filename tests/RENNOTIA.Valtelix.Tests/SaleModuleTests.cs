@@ -57,6 +57,7 @@ using RENNOTIA.Valtelix.Application.Enums.Sale.TaxPayers;
 using RENNOTIA.Valtelix.Application.Features.Sale.PosInvoice.Commands;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.Price.Queries;
+using RENNOTIA.Valtelix.Application.Enums.WareHouse;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -654,6 +655,44 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
         Assert.Single((await _program.SendAsync(new GetRizFactorQuery { Serial = certain, FiscalYear = Year })).Data);
         var again = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteFactorCommand { Serials = [open], FiscalYear = Year }));
         Assert.Single(again.Errors);
+    }
+
+    [Fact]
+    public async Task Shop_invoices_are_edited_with_their_settlements_read_back_and_listed()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var day = _program.LoginInfo!.StartSalMali!.Value.AddDays(41);
+        ShopInvoiceItemParamDto Line(int index, SaleProduct product, decimal qty, decimal sum) =>
+            new() { Index = index, ProductCode = product.Code, ProductId = product.Id, UnitCode = setup.Unit, Qty = qty, SumPrice = sum };
+        async Task<long> Create(params ShopInvoiceItemParamDto[] lines) => (await _program.SendAsync(new CreateShopInvoiceCommand
+        {
+            DocumentTypeParentCode = SaleDocumentTypeParent.Sale, ShopSystemCode = ShopSystemType.POS, Date = day, Time = "09:00:00",
+            StoreCode = setup.Store, CorrespondentCode = setup.Customer, Summary = "", Items = lines
+        })).Data;
+        var first = await Create(Line(1, setup.Tea, 1, 1200), Line(2, setup.Rice, 1, 900));
+        var second = await Create(Line(1, setup.Rice, 2, 1800));
+
+        // The first becomes three teas and no rice, paid in cash.
+        var tea = (await _program.SendAsync(new GetShopInvoiceQuery { Serial = first, FiscalYear = Year })).Data.Items.Single(x => x.ProductCode == setup.Tea.Code);
+        var line = Line(1, setup.Tea, 3, 3600);
+        line.Code = tea.Code;
+        UpdateShopInvoiceCommand Edit(short year) => new()
+        {
+            Serial = first, FiscalYear = year, Date = day, Time = "09:30:00", StoreCode = setup.Store, CorrespondentCode = setup.Customer, Summary = "",
+            Items = [line], Settlements = [new ShopInvoiceSettlementItemParamDto { Amount = 3600 }]
+        };
+        var edited = await _program.SendAsync(Edit(Year));
+        Assert.False(edited.Error, edited.Message);
+        var read = (await _program.SendAsync(new GetShopInvoiceQuery { Serial = first, FiscalYear = Year })).Data;
+        Assert.Equal(new[] { (setup.Tea.Code, 3m, 3600m) }, read.Items.Select(x => (x.ProductCode, Math.Abs(x.Qty), x.SumPrice)));
+        Assert.Equal(new[] { 3600m }, read.SettleItems!.Select(x => x.Amount));
+
+        var listed = (await _program.SendAsync(new GetAllShopInvoiceQuery { SaleSystem = ShopSystemType.POS, FromDate = day, ToDate = day, PageNo = 0 })).Data.Result;
+        Assert.Equal(new[] { (first, 3600m), (second, 1800m) }, listed.Where(x => x.CorrespondentCode == setup.Customer).OrderBy(x => x.Serial).Select(x => (x.Serial, x.SumNetPrice)));
+        // An edit names the invoice's fiscal year.
+        var noYear = await Assert.ThrowsAsync<ApplicationException>(() => _program.SendAsync(Edit(0)));
+        Assert.Equal("سال مالی فاکتور وارد نشده", noYear.Message);
     }
 
     [Fact]
