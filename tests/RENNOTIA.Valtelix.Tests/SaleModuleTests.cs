@@ -173,6 +173,16 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
 
         var cost = await _program.SendAsync(new GetShippingCostByZoneQuery { ZoneCode = centre.Data });
         Assert.Equal(50m, cost.Data);
+
+        // The centre is moved and priced anew; then the city goes.
+        await _program.SendAsync(new UpdateZoneCommand { Code = centre.Data, Name = "Old town", ShippingCost = 70, IsActive = true, Summary = "", Points = [P(1, 1), P(1, 3), P(3, 3), P(3, 1)] });
+        var moved = (await _program.SendAsync(new GetZoneQuery { Code = centre.Data })).Data;
+        Assert.Equal(("Old town", 70m, 4), (moved.Name, moved.ShippingCost, moved.Points.Count()));
+        Assert.Equal(centre.Data, (await _program.SendAsync(new GetZoneByPointQuery { Point = new ZonePointDto { Lat = 2, Lng = 2 } })).Data.Code);
+        await _program.SendAsync(new DeleteZoneCommand { Code = city.Data });
+        var all = (await _program.SendAsync(new GetAllZoneQuery { PageNo = 0 })).Data.Result.Select(x => x.Name).ToList();
+        Assert.Contains("Old town", all);
+        Assert.DoesNotContain("City", all);
     }
 
     [Fact]
@@ -217,6 +227,13 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
         var noAccount = await Assert.ThrowsAsync<ValidationException>(() =>
             _program.SendAsync(new CreateShoppingCenterCommand { Name = "No account", Type = (short)ShoppingCenterType.Sale }));
         Assert.Contains("حساب تفصیل وارد نشده است", noAccount.Message);
+
+        var read = (await _program.SendAsync(new GetShoppingCenterQuery { Code = (short)buy.Data })).Data;
+        Assert.Equal(("Buying office", 1), (read.ShoppingCenter!.Name, Assert.Single(read.UserCodes!)));
+        Assert.Equal(new[] { "Sales hall" }, (await _program.SendAsync(new GetShoppingCenterItemsQuery { Type = ShoppingCenterType.Sale, Search = "hall" })).Data.Result.Select(x => x.Name));
+        await _program.SendAsync(new DeleteShoppingCenterCommand { Code = (short)buy.Data });
+        var gone = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteShoppingCenterCommand { Code = (short)buy.Data }));
+        Assert.Single(gone.Errors);
     }
 
     [Fact]
@@ -276,6 +293,9 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(new[] { (first.Data, 150m), (second.Data, 30m) }, held.Data.Result.OrderBy(x => x.Code).Select(x => (x.Code, x.NetPrice)));
         var byTitle = await _program.SendAsync(new GetAllWaitingListQuery { SaleSystemCode = 3, CorrespondentTitle = "9" });
         Assert.Equal(new[] { second.Data }, byTitle.Data.Result.Select(x => x.Code));
+
+        var one = (await _program.SendAsync(new GetWaitingListQuery { Code = first.Data })).Data;
+        Assert.Equal(new[] { (7L, 2m), (8L, 1m) }, one.Items.Select(x => (x.ProductCode!.Value, x.Qty!.Value)).OrderBy(x => x.Item1));
 
         await _program.SendAsync(new DeleteWaitingListCommand { Code = first.Data });
         var left = await _program.SendAsync(new GetAllWaitingListQuery { SaleSystemCode = 3, CorrespondentTitle = "" });
