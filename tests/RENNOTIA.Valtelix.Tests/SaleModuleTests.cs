@@ -716,6 +716,23 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
     }
 
     [Fact]
+    public async Task Certain_invoices_sent_to_the_unreachable_tax_office_stay_unsent()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var first = (await _program.SendAsync(Factor(setup, (setup.Tea, 1, 1200)))).Data;
+        var second = (await _program.SendAsync(Factor(setup, (setup.Rice, 2, 1800)))).Data;
+        await _program.SendAsync(new ChangeFactorCertainedStateCommand { Serials = [first, second], IsCertained = true });
+        var settings = await _program.SendAsync(new RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands.SetTaxPayersKeyValueCommand
+            { Type = ((int)TaxSendType.Taxa).ToString(), MemoryId = "A1B2C3", PrivateKey = "key", Api = "http://tax-office.invalid", User = "user", Token = "token" });
+        Assert.False(settings.Error, settings.Message);
+
+        // The provider's sign-in can't be reached: the send stops before any invoice is marked.
+        await Assert.ThrowsAsync<HttpRequestException>(() => _program.SendAsync(new SendInvoiceCommand { Serials = [first, second] }));
+        Assert.Equal(new string?[] { null, null }, await _program.QueryAsync<string?>("SELECT TaxReferenceNumber FROM Factor WHERE SalMali = @Year AND Code IN @Codes", new { Year, Codes = new[] { first, second } }));
+    }
+
+    [Fact]
     public async Task Price_lists_are_saved_over_their_route_and_read_back_by_product()
     {
         using var client = await SignedIn.CreateClientAsync(_program);
