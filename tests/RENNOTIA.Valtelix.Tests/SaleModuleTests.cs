@@ -58,6 +58,8 @@ using RENNOTIA.Valtelix.Application.Features.Sale.PosInvoice.Commands;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.Price.Queries;
 using RENNOTIA.Valtelix.Application.Enums.WareHouse;
+using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.CashDesk.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -380,7 +382,7 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
     private record SaleSetup(DocumentTypeDto DocumentType, long Store, long Unit, SaleProduct Tea, SaleProduct Rice, long Customer);
 
     /// <summary>A sale document type, a store, two products and a customer, made the way the program makes them.</summary>
-    private async Task<SaleSetup> SaleSetupAsync(bool inventoryEffectable = false)
+    private async Task<SaleSetup> SaleSetupAsync(bool inventoryEffectable = false, long? correspondentAccount = null)
     {
         var key = Guid.NewGuid().ToString("N")[..6];
         var unit = (await _program.SendAsync(new CreateUnitCommand { Name = "Piece " + key, DecimalCount = 0 })).Data;
@@ -389,7 +391,7 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
         foreach (var name in new[] { "Tea", "Rice" })
             products.Add(new((await _program.SendAsync(new CreateProductCommand { Name = name, Id = name + key, UnitCode = unit, GroupCode = group, TaxTypeCode = 1, CanSale = true, SalePrice = 1000 })).Data, name + key));
         var store = (await _program.SendAsync(new CreateStoreCommand { Name = "Sales " + key, StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true })).Data;
-        var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale " + key, ParentCode = 1, StateInOut = StateInOut.Out, IsInventoryEffectable = inventoryEffectable, IsActive = true })).Data;
+        var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale " + key, ParentCode = 1, StateInOut = StateInOut.Out, IsInventoryEffectable = inventoryEffectable, CorrespondentSubsidiaryAccountCode = correspondentAccount, IsActive = true })).Data;
         var documentType = (await _program.SendAsync(new GetDocumentTypeQuery { Code = (int)sale })).Data;
         var customer = (await _program.SendAsync(new CreateAudienceCommand { FirstName = "Ali", LastName = "Karimi", Type = 1, NationalCode = "0012345678", IsActive = true })).Data;
         return new SaleSetup(documentType, store, unit, products[0], products[1], customer);
@@ -499,11 +501,9 @@ INSERT INTO SADR_Detail (TotalID, PluNo, Weight, QTY) VALUES (1, @Cheese, 0.75, 
     }
 
     [Fact]
-    public async Task Installments_are_the_dated_debit_rows_of_an_invoices_accounting_document_and_are_replaced()
+    public async Task Installments_are_the_dated_debit_rows_of_an_invoices_accounting_document_replaced_settled_and_taken_back()
     {
         await SignInAsync();
-        var setup = await SaleSetupAsync();
-        var invoice = (await _program.SendAsync(Factor(setup, (setup.Tea, 5, 6000)))).Data;
         // The chart's code lengths, as the login reads them from the coding settings.
         (_program.LoginInfo!.GroupAccountLength, _program.LoginInfo.LedgerAccountLength, _program.LoginInfo.SubsidiaryAccountLength) = (1, 2, 4);
         await _program.SendAsync(new CreateGroupAccountCommand { Code = 1, Name = "Assets" });
@@ -512,6 +512,9 @@ INSERT INTO SADR_Detail (TotalID, PluNo, Weight, QTY) VALUES (1, @Cheese, 0.75, 
         await _program.SendAsync(new CreateGroupAccountCommand { Code = 4, Name = "Income" });
         await _program.SendAsync(new CreateLedgerAccountCommand { Code = 41, GroupAccountCode = 4, Name = "Sales" });
         await _program.SendAsync(new CreateSubsidiaryAccountCommand { Code = 4101, LedgerAccountCode = 41, Name = "Sales", DetailAccountGroupCodes = [] });
+        // The sale type keeps its customers on the receivables.
+        var setup = await SaleSetupAsync(correspondentAccount: 1103);
+        var invoice = (await _program.SendAsync(Factor(setup, (setup.Tea, 5, 6000)))).Data;
         // The sale's accounting document, as the base factor writes it for a sale type that makes one: the customer owes
         // the sale in two dated instalments; the invoice is given the document's number.
         static DocumentItemParamDto Row(int index, decimal debit, decimal credit, long account, string? date) => new()
@@ -538,6 +541,29 @@ INSERT INTO SADR_Detail (TotalID, PluNo, Weight, QTY) VALUES (1, @Cheese, 0.75, 
         Assert.Equal(new[] { ("1403/03/01", 1000m), ("1403/04/01", 2000m), ("1403/05/01", 3000m) }, after.OrderBy(x => x.TrackingDateLocal).Select(x => (x.TrackingDateLocal, x.Amount)));
         var credit = await _program.QueryAsync<decimal>("SELECT SUM(Bastankar) FROM TblDetail WHERE Sanad_No = 1 AND SalMali = @Year", new { Year });
         Assert.Equal(6000m, credit.Single());
+
+        // The customer pays the first two at a cash desk: a treasury receipt whose accounting rows settle them.
+        (_program.LoginInfo.DetailAccountGroupLength, _program.LoginInfo.DetailAccountLength) = (3, 8);
+        await _program.SendAsync(new CreateSubsidiaryAccountCommand { Code = 1101, LedgerAccountCode = 11, Name = "Cash", DetailAccountGroupCodes = [] });
+        await _program.SendAsync(new CreateSubsidiaryAccountCommand { Code = 1102, LedgerAccountCode = 11, Name = "Cheques in hand", DetailAccountGroupCodes = [] });
+        var desks = (await _program.SendAsync(new CreateDetailAccountGroupCommand { Id = "107", Name = "Desks", Level = DetailAccountLevel.D })).Data;
+        var desk = await _program.OkAsync(new CreateCashDeskCommand { Name = "Instalment desk", DetailAccountGroupCode = desks.Code, CurrencyTypeCode = 1, CashSubsidiaryAccountCode = 1101,
+            ChequeSubsidiaryAccountCode = 1102, IsAllUserCredit = true, Users = [], IsActive = true });
+        var due = after.OrderBy(x => x.TrackingDateLocal).Take(2).Select(x => x.AccArticleCode).ToList();
+        var receipt = await _program.SendAsync(new SettleInstallmentCommand { DebitAccArticleCodes = due, Date = _program.LoginInfo.StartSalMali!.Value.AddDays(50),
+            Items = [new SettleInstallmentItemParamDto { Amount = 3000, Cash = new SettleInstallmentItemCashParamDto { CashDeskCode = desk } }] });
+        Assert.False(receipt.Error, receipt.Message);
+        var left = (await _program.SendAsync(new GetAllInstallmentQuery { InvoiceSerial = invoice, PageNo = 0 })).Data.Result.OrderBy(x => x.TrackingDateLocal);
+        Assert.Equal(new[] { 0m, 0m, 3000m }, left.Select(x => x.RemainedAmount));
+        Assert.Equal(new[] { receipt.Data }, (await _program.SendAsync(new GetInstallmentTrsQuery { DebitAccArticleCodes = due })).Data.Select(x => x.TrsDocumentSerial).Distinct());
+
+        // The settlement is taken back: the receipt goes and the instalments are owed again; once only.
+        Assert.True((await _program.SendAsync(new ReturnSettleInstallmentCommand { DebitAccArticleCodes = due })).Data);
+        Assert.Equal(new[] { 1000m, 2000m, 3000m }, (await _program.SendAsync(new GetAllInstallmentQuery { InvoiceSerial = invoice, PageNo = 0 })).Data.Result.OrderBy(x => x.TrackingDateLocal).Select(x => x.RemainedAmount));
+        Assert.Empty((await _program.SendAsync(new GetInstallmentTrsQuery { DebitAccArticleCodes = due })).Data);
+        Assert.Single((await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new ReturnSettleInstallmentCommand { DebitAccArticleCodes = due }))).Errors);
+        var none = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new SettleInstallmentCommand { DebitAccArticleCodes = [], Items = [] }));
+        Assert.Equal(2, none.Errors.Count());
     }
 
     [Fact]
@@ -720,15 +746,23 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
     {
         await SignInAsync();
         var setup = await SaleSetupAsync();
-        var first = (await _program.SendAsync(Factor(setup, (setup.Tea, 1, 1200)))).Data;
-        var second = (await _program.SendAsync(Factor(setup, (setup.Rice, 2, 1800)))).Data;
+        // Sold on the year's second day: every invoice up to the send date must be certain, and these are.
+        var day = _program.LoginInfo!.StartSalMali!.Value.AddDays(1);
+        async Task<long> Sale(SaleProduct product, decimal qty, decimal sum)
+        {
+            var command = Factor(setup, (product, qty, sum));
+            command.Date = day;
+            return (await _program.SendAsync(command)).Data;
+        }
+        var first = await Sale(setup.Tea, 1, 1200);
+        var second = await Sale(setup.Rice, 2, 1800);
         await _program.SendAsync(new ChangeFactorCertainedStateCommand { Serials = [first, second], IsCertained = true });
         var settings = await _program.SendAsync(new RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands.SetTaxPayersKeyValueCommand
             { Type = ((int)TaxSendType.Taxa).ToString(), MemoryId = "A1B2C3", PrivateKey = "key", Api = "http://tax-office.invalid", User = "user", Token = "token" });
         Assert.False(settings.Error, settings.Message);
 
         // The provider's sign-in can't be reached: the send stops before any invoice is marked.
-        await Assert.ThrowsAsync<HttpRequestException>(() => _program.SendAsync(new SendInvoiceCommand { Serials = [first, second] }));
+        await Assert.ThrowsAsync<HttpRequestException>(() => _program.SendAsync(new SendInvoiceCommand { Serials = [first, second], ToDate = day }));
         Assert.Equal(new string?[] { null, null }, await _program.QueryAsync<string?>("SELECT TaxReferenceNumber FROM Factor WHERE SalMali = @Year AND Code IN @Codes", new { Year, Codes = new[] { first, second } }));
     }
 
