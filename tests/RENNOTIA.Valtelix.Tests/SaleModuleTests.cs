@@ -767,6 +767,31 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
     }
 
     [Fact]
+    public async Task Tax_control_records_what_each_invoice_lacks_and_a_registered_invoice_stays_controlled()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var first = (await _program.SendAsync(Factor(setup, (setup.Tea, 1, 1200)))).Data;
+        var second = (await _program.SendAsync(Factor(setup, (setup.Rice, 2, 1800)))).Data;
+        await _program.SendAsync(new UpdateTaxTypeAndTemplateCommand { InvoiceSerials = [second], TaxType = 1, TaxTemplate = 1 });
+
+        Assert.True((await _program.SendAsync(new ChangeTaxPayersControlInvoiceCommand { InvoiceSerials = [first, second], TaxPayersIsControled = true })).Data);
+        var errors = (await _program.QueryAsync<(long, string)>("SELECT FactorSerial, ErrorMessage FROM TaxError WHERE SalMali = @Year AND FactorSerial IN @Codes", new { Year, Codes = new[] { first, second } })).ToList();
+        // Both are older than twelve days; only the first lacks its tax template.
+        Assert.Contains((first, "تاریخ صورتحساب بیش از 12 روز از تاریخ روز گذشته است"), errors);
+        Assert.Contains((second, "تاریخ صورتحساب بیش از 12 روز از تاریخ روز گذشته است"), errors);
+        Assert.Contains((first, "الگوی سامانه مودیان ثبت نشده"), errors);
+        Assert.DoesNotContain((second, "الگوی سامانه مودیان ثبت نشده"), errors);
+        Assert.Equal(new[] { false, false }, await _program.QueryAsync<bool>("SELECT ISNULL(TaxPayersIsControled, 0) FROM Factor WHERE SalMali = @Year AND Code IN @Codes", new { Year, Codes = new[] { first, second } }));
+
+        // An invoice the tax office registered (its tax id is the office's) is not taken out of control.
+        await _program.SendAsync(new UpdateTaxIdCommand { InvoiceSerial = second, TaxId = "A1B2C3D4E5F6G7" });
+        var registered = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new ChangeTaxPayersControlInvoiceCommand { InvoiceSerials = [first, second], TaxPayersIsControled = false }));
+        Assert.Contains(second.ToString(), Assert.Single(registered.Errors).ErrorMessage);
+        Assert.Single((await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new ChangeTaxPayersControlInvoiceCommand { InvoiceSerials = [] }))).Errors);
+    }
+
+    [Fact]
     public async Task Price_lists_are_saved_over_their_route_and_read_back_by_product()
     {
         using var client = await SignedIn.CreateClientAsync(_program);
