@@ -792,6 +792,28 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
     }
 
     [Fact]
+    public async Task Invoice_lines_are_flagged_as_cancelled_bases_and_repeated_tracked_lines_are_named()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var sale = (await _program.SendAsync(Factor(setup, (setup.Tea, 2, 2400), (setup.Rice, 1, 900)))).Data;
+        var lines = (await _program.SendAsync(new GetRizFactorQuery { Serial = sale, FiscalYear = Year })).Data.Select(x => x.Code).OrderBy(x => x).ToArray();
+        Task<IEnumerable<bool>> CanBeBase() => _program.QueryAsync<bool>("SELECT ISNULL(CanBeMabna, 1) FROM RizFactor WHERE Code IN @Codes ORDER BY Code", new { Codes = lines });
+
+        await _program.SendAsync(new ChangeFactorItemCancelledBaseStateCommand { ItemCodes = [lines[0]], IsCancelled = true });
+        Assert.Equal(new[] { false, true }, await CanBeBase());
+        await _program.SendAsync(new ChangeFactorItemCancelledBaseStateCommand { ItemCodes = lines, IsCancelled = false });
+        Assert.Equal(new[] { true, true }, await CanBeBase());
+
+        // Lines repeat only when the product and all its tracking match; the repeated products are named.
+        static FactorItemProductTrackingParamDto T(string id, string serial) => new() { Id = id, SerialNumber = serial };
+        var repeated = await _program.SendAsync(new IsDuplicateFactorItemQuery { Items = [T(setup.Tea.Id, "S1"), T(setup.Rice.Id, "S1"), T(setup.Tea.Id, "S1")] });
+        Assert.Equal((true, "Tea"), (repeated.Data, repeated.Message));
+        var distinct = await _program.SendAsync(new IsDuplicateFactorItemQuery { Items = [T(setup.Tea.Id, "S1"), T(setup.Tea.Id, "S2")] });
+        Assert.Equal((false, (string?)null), (distinct.Data, distinct.Message));
+    }
+
+    [Fact]
     public async Task Price_lists_are_saved_over_their_route_and_read_back_by_product()
     {
         using var client = await SignedIn.CreateClientAsync(_program);
