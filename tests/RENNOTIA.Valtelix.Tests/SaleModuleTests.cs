@@ -562,6 +562,14 @@ INSERT INTO SADR_Detail (TotalID, PluNo, Weight, QTY) VALUES (1, @Cheese, 0.75, 
         Assert.Equal(new[] { 1000m, 2000m, 3000m }, (await _program.SendAsync(new GetAllInstallmentQuery { InvoiceSerial = invoice, PageNo = 0 })).Data.Result.OrderBy(x => x.TrackingDateLocal).Select(x => x.RemainedAmount));
         Assert.Empty((await _program.SendAsync(new GetInstallmentTrsQuery { DebitAccArticleCodes = due })).Data);
         Assert.Single((await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new ReturnSettleInstallmentCommand { DebitAccArticleCodes = due }))).Errors);
+
+        // Paid once more, the footer of the invoice's instalments sums what was paid; the receipt itself is then taken back.
+        var again = await _program.OkAsync(new SettleInstallmentCommand { DebitAccArticleCodes = due, Date = _program.LoginInfo.StartSalMali!.Value.AddDays(51),
+            Items = [new SettleInstallmentItemParamDto { Amount = 3000, Cash = new SettleInstallmentItemCashParamDto { CashDeskCode = desk } }] });
+        var footer = (await _program.SendAsync(new GetInstallmentActionQuery { InvoiceSerial = invoice, ActionFooter = "Amount=SUM,SettledAmount=SUM,RemainedAmount=SUM" })).Data;
+        Assert.Equal((6000m, 3000m, 3000m), (footer.Amount, footer.SettledAmount, footer.RemainedAmount));
+        Assert.True((await _program.SendAsync(new ReturnSettleInstallmentByTrsCommand { TrsDocumentSerials = [again] })).Data);
+        Assert.Equal(6000m, (await _program.SendAsync(new GetInstallmentActionQuery { InvoiceSerial = invoice, ActionFooter = "RemainedAmount=SUM" })).Data.RemainedAmount);
         var none = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new SettleInstallmentCommand { DebitAccArticleCodes = [], Items = [] }));
         Assert.Equal(2, none.Errors.Count());
     }
