@@ -822,6 +822,24 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
     }
 
     [Fact]
+    public async Task Certain_invoices_of_customers_with_a_mobile_are_offered_to_the_club_with_their_lines()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var member = (await _program.SendAsync(new CreateAudienceCommand { FirstName = "Sara", LastName = "Member", Type = 1, NationalCode = "0023456789", MobileNo = "09120000000", IsActive = true })).Data;
+        var club = setup with { Customer = member };
+        var first = (await _program.SendAsync(Factor(club, (setup.Tea, 2, 2400), (setup.Rice, 1, 900)))).Data;
+        var second = (await _program.SendAsync(Factor(club, (setup.Rice, 3, 2700)))).Data;
+        await _program.SendAsync(Factor(club, (setup.Tea, 1, 1200)));
+        await _program.SendAsync(new ChangeFactorCertainedStateCommand { Serials = [first, second], IsCertained = true });
+
+        // Only the certain ones are offered, with their lines' quantities as sold.
+        var offered = (await _program.SendAsync(new GetAllSendableIForZennenexClubnvoicesQuery())).Data.InvoiceSyncDtos.Where(x => x.AccountId == member).OrderBy(x => x.Id).ToList();
+        Assert.Equal(new[] { (first, 3300L, "09120000000"), (second, 2700L, "09120000000") }, offered.Select(x => (x.Id, x.TotalPrice!.Value, x.MemberPhone!)));
+        Assert.Equal(new[] { 2.0, 1.0 }, offered[0].InvoiceDetailDtos.OrderBy(x => x.ProductId).Select(x => x.Quantity!.Value));
+    }
+
+    [Fact]
     public async Task Price_lists_are_saved_over_their_route_and_read_back_by_product()
     {
         using var client = await SignedIn.CreateClientAsync(_program);
