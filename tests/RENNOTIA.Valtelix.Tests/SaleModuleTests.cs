@@ -104,6 +104,9 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
         Assert.Contains("نوع سند فروش انتخاب نشده است", error.Message);
 
         Assert.Equal("Shop floor", (await _program.SendAsync(new GetSaleModelQuery { Code = (short)first.Data })).Data.Name);
+        Assert.True((await _program.SendAsync(new GetSaleModelOnlyQuery { Code = (short)first.Data })).Data.HasPriceList1);
+        // User 1 is linked to no model now; the model open to all users is his.
+        Assert.Equal(new[] { "Online" }, (await _program.SendAsync(new GetSaleModelsByUserLinkQuery { UserCode = 1 })).Data.Where(x => x.Code >= 100).Select(x => x.Name));
         await _program.SendAsync(new DeleteSaleModelCommand { Code = (short)second.Data });
         var gone = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteSaleModelCommand { Code = (short)second.Data }));
         Assert.Equal("مدل فروش وجود ندارد", Assert.Single(gone.Errors).ErrorMessage);
@@ -219,6 +222,8 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
         var buy = await _program.SendAsync(new CreateShoppingCenterCommand { Name = "Buying office", Type = (short)ShoppingCenterType.Buy, DetailAccountCode = 11, UserCodes = [1] });
         var sale = await _program.SendAsync(new CreateShoppingCenterCommand { Name = "Sales floor", Type = (short)ShoppingCenterType.Sale, DetailAccountCode = 12 });
         Assert.Equal(buy.Data + 1, sale.Data);
+        // The form offers the code after the last.
+        Assert.Equal(sale.Data + 1, (await _program.SendAsync(new GetShoppingCenterMaxCodeQuery())).Data);
 
         await _program.SendAsync(new UpdateShoppingCenterCommand { Code = (short)sale.Data, Name = "Sales hall", Type = (short)ShoppingCenterType.Sale, DetailAccountCode = 12 });
 
@@ -291,6 +296,7 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
             Items = [new WaitingListItemParamDto { ProductCode = 7, UnitCode = 1, Qty = 1, SumPrice = 30, Discount = 0, Tax = 0, Toll = 0 }]
         });
 
+        Assert.Equal(second.Data + 1, (await _program.SendAsync(new GetWaitingListMaxCodeQuery())).Data);
         var held = await _program.SendAsync(new GetAllWaitingListQuery { SaleSystemCode = 3, CorrespondentTitle = "" });
         Assert.Equal(new[] { (first.Data, 150m), (second.Data, 30m) }, held.Data.Result.OrderBy(x => x.Code).Select(x => (x.Code, x.NetPrice)));
         var byTitle = await _program.SendAsync(new GetAllWaitingListQuery { SaleSystemCode = 3, CorrespondentTitle = "9" });
