@@ -284,16 +284,18 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
     public async Task Waiting_lists_hold_sales_with_their_net_price_until_deleted()
     {
         await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var (tea, rice) = (setup.Tea.Code, setup.Rice.Code);
         var first = await _program.SendAsync(new CreateWaitingListCommand
         {
             SaleSystemCode = 3, CorrespondentTitle = "Table 4", Summary = "",
-            Items = [new WaitingListItemParamDto { ProductCode = 7, UnitCode = 1, Qty = 2, SumPrice = 100, Discount = 10, Tax = 6, Toll = 4 },
-                     new WaitingListItemParamDto { ProductCode = 8, UnitCode = 1, Qty = 1, SumPrice = 50 }]
+            Items = [new WaitingListItemParamDto { ProductCode = tea, UnitCode = setup.Unit, Qty = 2, SumPrice = 100, Discount = 10, Tax = 6, Toll = 4 },
+                     new WaitingListItemParamDto { ProductCode = rice, UnitCode = setup.Unit, Qty = 1, SumPrice = 50, Discount = 0, Tax = 0, Toll = 0 }]
         });
         var second = await _program.SendAsync(new CreateWaitingListCommand
         {
             SaleSystemCode = 3, CorrespondentTitle = "Table 9", Summary = "",
-            Items = [new WaitingListItemParamDto { ProductCode = 7, UnitCode = 1, Qty = 1, SumPrice = 30, Discount = 0, Tax = 0, Toll = 0 }]
+            Items = [new WaitingListItemParamDto { ProductCode = tea, UnitCode = setup.Unit, Qty = 1, SumPrice = 30, Discount = 0, Tax = 0, Toll = 0 }]
         });
 
         Assert.Equal(second.Data + 1, (await _program.SendAsync(new GetWaitingListMaxCodeQuery())).Data);
@@ -303,7 +305,11 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(new[] { second.Data }, byTitle.Data.Result.Select(x => x.Code));
 
         var one = (await _program.SendAsync(new GetWaitingListQuery { Code = first.Data })).Data;
-        Assert.Equal(new[] { (7L, 2m), (8L, 1m) }, one.Items.Select(x => (x.ProductCode!.Value, x.Qty!.Value)).OrderBy(x => x.Item1));
+        Assert.Equal(new[] { (tea, 2m), (rice, 1m) }, one.Items.Select(x => (x.ProductCode!.Value, x.Qty!.Value)).OrderBy(x => x.Item1));
+        // The held sale is opened at the shop as an invoice to finish.
+        var reserved = (await _program.SendAsync(new GetReserveShopInvoceQuery { Serial = first.Data, SaleSystemCode = 3 })).Data;
+        Assert.Equal((150m, 2), (reserved.SumNetPrice, reserved.Items.Count()));
+        Assert.Null((await _program.SendAsync(new GetReserveShopInvoceQuery { Serial = first.Data, SaleSystemCode = 4 })).Data);
 
         await _program.SendAsync(new DeleteWaitingListCommand { Code = first.Data });
         var left = await _program.SendAsync(new GetAllWaitingListQuery { SaleSystemCode = 3, CorrespondentTitle = "" });
