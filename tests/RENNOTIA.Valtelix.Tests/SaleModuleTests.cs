@@ -381,6 +381,8 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
 
         // Only a direct connection is tested; for the others nothing is tried.
         Assert.False((await _program.SendAsync(new TestConnectionTaxPayersCommand { SendType = TaxSendType.Taxa })).Data);
+        // The invoices' own connection test goes to the provider, which can't be reached here.
+        await Assert.ThrowsAsync<HttpRequestException>(() => _program.SendAsync(new TestConnectionInvoiceCommand { SendType = TaxSendType.Taxa, MemoryId = "A1B2C3", PrivateKey = "MIIEkey" }));
         // The direct connection runs the tax office's own console program, which this machine doesn't have.
         await Assert.ThrowsAsync<System.ComponentModel.Win32Exception>(() =>
             _program.SendAsync(new TestConnectionTaxPayersCommand { SendType = TaxSendType.Direct, MemoryId = "A1B2C3", PrivateKey = "MIIEkey" }));
