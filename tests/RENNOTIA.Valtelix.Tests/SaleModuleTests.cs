@@ -54,6 +54,12 @@ using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;
 using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
 using RENNOTIA.Valtelix.Application.Features.General.Audience.Commands;
 using RENNOTIA.Valtelix.Application.Enums.Sale.TaxPayers;
+using RENNOTIA.Valtelix.Application.Features.Sale.PosInvoice.Commands;
+using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Queries;
+using RENNOTIA.Valtelix.Application.Features.Sale.Price.Queries;
+using RENNOTIA.Valtelix.Application.Enums.WareHouse;
+using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.Treasury.CashDesk.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -96,21 +102,35 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
             _program.SendAsync(new UpdateSaleModelCommand { Code = second.Data, Name = "", DocumentTypeCode = 0 }));
         Assert.Contains("عنوان مدل فروش وارد نشده است", error.Message);
         Assert.Contains("نوع سند فروش انتخاب نشده است", error.Message);
+
+        Assert.Equal("Shop floor", (await _program.SendAsync(new GetSaleModelQuery { Code = (short)first.Data })).Data.Name);
+        Assert.True((await _program.SendAsync(new GetSaleModelOnlyQuery { Code = (short)first.Data })).Data.HasPriceList1);
+        // User 1 is linked to no model now; the model open to all users is his.
+        Assert.Equal(new[] { "Online" }, (await _program.SendAsync(new GetSaleModelsByUserLinkQuery { UserCode = 1 })).Data.Where(x => x.Code >= 100).Select(x => x.Name));
+        await _program.SendAsync(new DeleteSaleModelCommand { Code = (short)second.Data });
+        var gone = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteSaleModelCommand { Code = (short)second.Data }));
+        Assert.Equal("مدل فروش وجود ندارد", Assert.Single(gone.Errors).ErrorMessage);
     }
 
-    [Fact]
-    public async Task Shop_cash_desk_opens_once_and_closes_only_for_a_user_with_an_account_side()
+    /// <summary>A desk opens now, so the login moves to a fiscal year that holds today (the years up to it made once).</summary>
+    private async Task SignInForTodayAsync()
     {
         await SignInAsync();
-        // A desk opens now, so the login moves to a fiscal year that holds today.
         var year = (short)new System.Globalization.PersianCalendar().GetYear(DateTime.Now);
         for (var y = (short)1404; y <= year; y++)
-            await _program.SendAsync(new CreateFiscalYearCommand { Code = y, Name = y.ToString(), FromDateLocal = y + "/01/01", ToDateLocal = y + "/12/29", IsActive = true });
+            if (!(await _program.QueryAsync<int>("SELECT Code FROM HS_SalMali WHERE Code = @Code", new { Code = y })).Any())
+                await _program.SendAsync(new CreateFiscalYearCommand { Code = y, Name = y.ToString(), FromDateLocal = y + "/01/01", ToDateLocal = y + "/12/29", IsActive = true });
         var (from, to) = (await _program.QueryAsync<(DateTime, DateTime)>("SELECT Start_DateM, End_DateM FROM HS_SalMali WHERE Code = @Code", new { Code = year })).Single();
         var login = _program.LoginInfo!;
         (login.CurrentYear, login.StartSalMali, login.EndSalMali) = (year, from, to);
         await _program.SendAsync(new UpdateWebSessionCommand { LoginInfo = login });
         await SignInAsync();
+    }
+
+    [Fact]
+    public async Task Shop_cash_desk_opens_once_and_closes_only_for_a_user_with_an_account_side()
+    {
+        await SignInForTodayAsync();
         var store = await _program.SendAsync(new CreateStoreCommand { Name = "Shop store", StoreType = RENNOTIA.Valtelix.Application.Enums.StoreType.Normal, IsActive = true, IsAllUserCredit = true, IsAllProductCredit = true });
 
         var unknownStore = await Assert.ThrowsAsync<ValidationException>(() =>
@@ -158,6 +178,16 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
 
         var cost = await _program.SendAsync(new GetShippingCostByZoneQuery { ZoneCode = centre.Data });
         Assert.Equal(50m, cost.Data);
+
+        // The centre is moved and priced anew; then the city goes.
+        await _program.SendAsync(new UpdateZoneCommand { Code = centre.Data, Name = "Old town", ShippingCost = 70, IsActive = true, Summary = "", Points = [P(1, 1), P(1, 3), P(3, 3), P(3, 1)] });
+        var moved = (await _program.SendAsync(new GetZoneQuery { Code = centre.Data })).Data;
+        Assert.Equal(("Old town", 70m, 4), (moved.Name, moved.ShippingCost, moved.Points.Count()));
+        Assert.Equal(centre.Data, (await _program.SendAsync(new GetZoneByPointQuery { Point = new ZonePointDto { Lat = 2, Lng = 2 } })).Data.Code);
+        await _program.SendAsync(new DeleteZoneCommand { Code = city.Data });
+        var all = (await _program.SendAsync(new GetAllZoneQuery { PageNo = 0 })).Data.Result.Select(x => x.Name).ToList();
+        Assert.Contains("Old town", all);
+        Assert.DoesNotContain("City", all);
     }
 
     [Fact]
@@ -192,6 +222,8 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
         var buy = await _program.SendAsync(new CreateShoppingCenterCommand { Name = "Buying office", Type = (short)ShoppingCenterType.Buy, DetailAccountCode = 11, UserCodes = [1] });
         var sale = await _program.SendAsync(new CreateShoppingCenterCommand { Name = "Sales floor", Type = (short)ShoppingCenterType.Sale, DetailAccountCode = 12 });
         Assert.Equal(buy.Data + 1, sale.Data);
+        // The form offers the code after the last.
+        Assert.Equal(sale.Data + 1, (await _program.SendAsync(new GetShoppingCenterMaxCodeQuery())).Data);
 
         await _program.SendAsync(new UpdateShoppingCenterCommand { Code = (short)sale.Data, Name = "Sales hall", Type = (short)ShoppingCenterType.Sale, DetailAccountCode = 12 });
 
@@ -202,6 +234,13 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
         var noAccount = await Assert.ThrowsAsync<ValidationException>(() =>
             _program.SendAsync(new CreateShoppingCenterCommand { Name = "No account", Type = (short)ShoppingCenterType.Sale }));
         Assert.Contains("حساب تفصیل وارد نشده است", noAccount.Message);
+
+        var read = (await _program.SendAsync(new GetShoppingCenterQuery { Code = (short)buy.Data })).Data;
+        Assert.Equal(("Buying office", 1), (read.ShoppingCenter!.Name, Assert.Single(read.UserCodes!)));
+        Assert.Equal(new[] { "Sales hall" }, (await _program.SendAsync(new GetShoppingCenterItemsQuery { Type = ShoppingCenterType.Sale, Search = "hall" })).Data.Result.Select(x => x.Name));
+        await _program.SendAsync(new DeleteShoppingCenterCommand { Code = (short)buy.Data });
+        var gone = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteShoppingCenterCommand { Code = (short)buy.Data }));
+        Assert.Single(gone.Errors);
     }
 
     [Fact]
@@ -245,22 +284,32 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
     public async Task Waiting_lists_hold_sales_with_their_net_price_until_deleted()
     {
         await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var (tea, rice) = (setup.Tea.Code, setup.Rice.Code);
         var first = await _program.SendAsync(new CreateWaitingListCommand
         {
             SaleSystemCode = 3, CorrespondentTitle = "Table 4", Summary = "",
-            Items = [new WaitingListItemParamDto { ProductCode = 7, UnitCode = 1, Qty = 2, SumPrice = 100, Discount = 10, Tax = 6, Toll = 4 },
-                     new WaitingListItemParamDto { ProductCode = 8, UnitCode = 1, Qty = 1, SumPrice = 50 }]
+            Items = [new WaitingListItemParamDto { ProductCode = tea, UnitCode = setup.Unit, Qty = 2, SumPrice = 100, Discount = 10, Tax = 6, Toll = 4 },
+                     new WaitingListItemParamDto { ProductCode = rice, UnitCode = setup.Unit, Qty = 1, SumPrice = 50, Discount = 0, Tax = 0, Toll = 0 }]
         });
         var second = await _program.SendAsync(new CreateWaitingListCommand
         {
             SaleSystemCode = 3, CorrespondentTitle = "Table 9", Summary = "",
-            Items = [new WaitingListItemParamDto { ProductCode = 7, UnitCode = 1, Qty = 1, SumPrice = 30, Discount = 0, Tax = 0, Toll = 0 }]
+            Items = [new WaitingListItemParamDto { ProductCode = tea, UnitCode = setup.Unit, Qty = 1, SumPrice = 30, Discount = 0, Tax = 0, Toll = 0 }]
         });
 
+        Assert.Equal(second.Data + 1, (await _program.SendAsync(new GetWaitingListMaxCodeQuery())).Data);
         var held = await _program.SendAsync(new GetAllWaitingListQuery { SaleSystemCode = 3, CorrespondentTitle = "" });
         Assert.Equal(new[] { (first.Data, 150m), (second.Data, 30m) }, held.Data.Result.OrderBy(x => x.Code).Select(x => (x.Code, x.NetPrice)));
         var byTitle = await _program.SendAsync(new GetAllWaitingListQuery { SaleSystemCode = 3, CorrespondentTitle = "9" });
         Assert.Equal(new[] { second.Data }, byTitle.Data.Result.Select(x => x.Code));
+
+        var one = (await _program.SendAsync(new GetWaitingListQuery { Code = first.Data })).Data;
+        Assert.Equal(new[] { (tea, 2m), (rice, 1m) }, one.Items.Select(x => (x.ProductCode!.Value, x.Qty!.Value)).OrderBy(x => x.Item1));
+        // The held sale is opened at the shop as an invoice to finish.
+        var reserved = (await _program.SendAsync(new GetReserveShopInvoceQuery { Serial = first.Data, SaleSystemCode = 3 })).Data;
+        Assert.Equal((150m, 2), (reserved.SumNetPrice, reserved.Items.Count()));
+        Assert.Null((await _program.SendAsync(new GetReserveShopInvoceQuery { Serial = first.Data, SaleSystemCode = 4 })).Data);
 
         await _program.SendAsync(new DeleteWaitingListCommand { Code = first.Data });
         var left = await _program.SendAsync(new GetAllWaitingListQuery { SaleSystemCode = 3, CorrespondentTitle = "" });
@@ -332,6 +381,8 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
 
         // Only a direct connection is tested; for the others nothing is tried.
         Assert.False((await _program.SendAsync(new TestConnectionTaxPayersCommand { SendType = TaxSendType.Taxa })).Data);
+        // The invoices' own connection test goes to the provider, which can't be reached here.
+        await Assert.ThrowsAsync<HttpRequestException>(() => _program.SendAsync(new TestConnectionInvoiceCommand { SendType = TaxSendType.Taxa, MemoryId = "A1B2C3", PrivateKey = "MIIEkey" }));
         // The direct connection runs the tax office's own console program, which this machine doesn't have.
         await Assert.ThrowsAsync<System.ComponentModel.Win32Exception>(() =>
             _program.SendAsync(new TestConnectionTaxPayersCommand { SendType = TaxSendType.Direct, MemoryId = "A1B2C3", PrivateKey = "MIIEkey" }));
@@ -345,7 +396,7 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
     private record SaleSetup(DocumentTypeDto DocumentType, long Store, long Unit, SaleProduct Tea, SaleProduct Rice, long Customer);
 
     /// <summary>A sale document type, a store, two products and a customer, made the way the program makes them.</summary>
-    private async Task<SaleSetup> SaleSetupAsync()
+    private async Task<SaleSetup> SaleSetupAsync(bool inventoryEffectable = false, long? correspondentAccount = null)
     {
         var key = Guid.NewGuid().ToString("N")[..6];
         var unit = (await _program.SendAsync(new CreateUnitCommand { Name = "Piece " + key, DecimalCount = 0 })).Data;
@@ -354,7 +405,7 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
         foreach (var name in new[] { "Tea", "Rice" })
             products.Add(new((await _program.SendAsync(new CreateProductCommand { Name = name, Id = name + key, UnitCode = unit, GroupCode = group, TaxTypeCode = 1, CanSale = true, SalePrice = 1000 })).Data, name + key));
         var store = (await _program.SendAsync(new CreateStoreCommand { Name = "Sales " + key, StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true })).Data;
-        var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale " + key, ParentCode = 1, StateInOut = StateInOut.Out, IsActive = true })).Data;
+        var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale " + key, ParentCode = 1, StateInOut = StateInOut.Out, IsInventoryEffectable = inventoryEffectable, CorrespondentSubsidiaryAccountCode = correspondentAccount, IsActive = true })).Data;
         var documentType = (await _program.SendAsync(new GetDocumentTypeQuery { Code = (int)sale })).Data;
         var customer = (await _program.SendAsync(new CreateAudienceCommand { FirstName = "Ali", LastName = "Karimi", Type = 1, NationalCode = "0012345678", IsActive = true })).Data;
         return new SaleSetup(documentType, store, unit, products[0], products[1], customer);
@@ -464,11 +515,9 @@ INSERT INTO SADR_Detail (TotalID, PluNo, Weight, QTY) VALUES (1, @Cheese, 0.75, 
     }
 
     [Fact]
-    public async Task Installments_are_the_dated_debit_rows_of_an_invoices_accounting_document_and_are_replaced()
+    public async Task Installments_are_the_dated_debit_rows_of_an_invoices_accounting_document_replaced_settled_and_taken_back()
     {
         await SignInAsync();
-        var setup = await SaleSetupAsync();
-        var invoice = (await _program.SendAsync(Factor(setup, (setup.Tea, 5, 6000)))).Data;
         // The chart's code lengths, as the login reads them from the coding settings.
         (_program.LoginInfo!.GroupAccountLength, _program.LoginInfo.LedgerAccountLength, _program.LoginInfo.SubsidiaryAccountLength) = (1, 2, 4);
         await _program.SendAsync(new CreateGroupAccountCommand { Code = 1, Name = "Assets" });
@@ -477,6 +526,9 @@ INSERT INTO SADR_Detail (TotalID, PluNo, Weight, QTY) VALUES (1, @Cheese, 0.75, 
         await _program.SendAsync(new CreateGroupAccountCommand { Code = 4, Name = "Income" });
         await _program.SendAsync(new CreateLedgerAccountCommand { Code = 41, GroupAccountCode = 4, Name = "Sales" });
         await _program.SendAsync(new CreateSubsidiaryAccountCommand { Code = 4101, LedgerAccountCode = 41, Name = "Sales", DetailAccountGroupCodes = [] });
+        // The sale type keeps its customers on the receivables.
+        var setup = await SaleSetupAsync(correspondentAccount: 1103);
+        var invoice = (await _program.SendAsync(Factor(setup, (setup.Tea, 5, 6000)))).Data;
         // The sale's accounting document, as the base factor writes it for a sale type that makes one: the customer owes
         // the sale in two dated instalments; the invoice is given the document's number.
         static DocumentItemParamDto Row(int index, decimal debit, decimal credit, long account, string? date) => new()
@@ -503,6 +555,37 @@ INSERT INTO SADR_Detail (TotalID, PluNo, Weight, QTY) VALUES (1, @Cheese, 0.75, 
         Assert.Equal(new[] { ("1403/03/01", 1000m), ("1403/04/01", 2000m), ("1403/05/01", 3000m) }, after.OrderBy(x => x.TrackingDateLocal).Select(x => (x.TrackingDateLocal, x.Amount)));
         var credit = await _program.QueryAsync<decimal>("SELECT SUM(Bastankar) FROM TblDetail WHERE Sanad_No = 1 AND SalMali = @Year", new { Year });
         Assert.Equal(6000m, credit.Single());
+
+        // The customer pays the first two at a cash desk: a treasury receipt whose accounting rows settle them.
+        (_program.LoginInfo.DetailAccountGroupLength, _program.LoginInfo.DetailAccountLength) = (3, 8);
+        await _program.SendAsync(new CreateSubsidiaryAccountCommand { Code = 1101, LedgerAccountCode = 11, Name = "Cash", DetailAccountGroupCodes = [] });
+        await _program.SendAsync(new CreateSubsidiaryAccountCommand { Code = 1102, LedgerAccountCode = 11, Name = "Cheques in hand", DetailAccountGroupCodes = [] });
+        var desks = (await _program.SendAsync(new CreateDetailAccountGroupCommand { Id = "107", Name = "Desks", Level = DetailAccountLevel.D })).Data;
+        var desk = await _program.OkAsync(new CreateCashDeskCommand { Name = "Instalment desk", DetailAccountGroupCode = desks.Code, CurrencyTypeCode = 1, CashSubsidiaryAccountCode = 1101,
+            ChequeSubsidiaryAccountCode = 1102, IsAllUserCredit = true, Users = [], IsActive = true });
+        var due = after.OrderBy(x => x.TrackingDateLocal).Take(2).Select(x => x.AccArticleCode).ToList();
+        var receipt = await _program.SendAsync(new SettleInstallmentCommand { DebitAccArticleCodes = due, Date = _program.LoginInfo.StartSalMali!.Value.AddDays(50),
+            Items = [new SettleInstallmentItemParamDto { Amount = 3000, Cash = new SettleInstallmentItemCashParamDto { CashDeskCode = desk } }] });
+        Assert.False(receipt.Error, receipt.Message);
+        var left = (await _program.SendAsync(new GetAllInstallmentQuery { InvoiceSerial = invoice, PageNo = 0 })).Data.Result.OrderBy(x => x.TrackingDateLocal);
+        Assert.Equal(new[] { 0m, 0m, 3000m }, left.Select(x => x.RemainedAmount));
+        Assert.Equal(new[] { receipt.Data }, (await _program.SendAsync(new GetInstallmentTrsQuery { DebitAccArticleCodes = due })).Data.Select(x => x.TrsDocumentSerial).Distinct());
+
+        // The settlement is taken back: the receipt goes and the instalments are owed again; once only.
+        Assert.True((await _program.SendAsync(new ReturnSettleInstallmentCommand { DebitAccArticleCodes = due })).Data);
+        Assert.Equal(new[] { 1000m, 2000m, 3000m }, (await _program.SendAsync(new GetAllInstallmentQuery { InvoiceSerial = invoice, PageNo = 0 })).Data.Result.OrderBy(x => x.TrackingDateLocal).Select(x => x.RemainedAmount));
+        Assert.Empty((await _program.SendAsync(new GetInstallmentTrsQuery { DebitAccArticleCodes = due })).Data);
+        Assert.Single((await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new ReturnSettleInstallmentCommand { DebitAccArticleCodes = due }))).Errors);
+
+        // Paid once more, the footer of the invoice's instalments sums what was paid; the receipt itself is then taken back.
+        var again = await _program.OkAsync(new SettleInstallmentCommand { DebitAccArticleCodes = due, Date = _program.LoginInfo.StartSalMali!.Value.AddDays(51),
+            Items = [new SettleInstallmentItemParamDto { Amount = 3000, Cash = new SettleInstallmentItemCashParamDto { CashDeskCode = desk } }] });
+        var footer = (await _program.SendAsync(new GetInstallmentActionQuery { InvoiceSerial = invoice, ActionFooter = "Amount=SUM,SettledAmount=SUM,RemainedAmount=SUM" })).Data;
+        Assert.Equal((6000m, 3000m, 3000m), (footer.Amount, footer.SettledAmount, footer.RemainedAmount));
+        Assert.True((await _program.SendAsync(new ReturnSettleInstallmentByTrsCommand { TrsDocumentSerials = [again] })).Data);
+        Assert.Equal(6000m, (await _program.SendAsync(new GetInstallmentActionQuery { InvoiceSerial = invoice, ActionFooter = "RemainedAmount=SUM" })).Data.RemainedAmount);
+        var none = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new SettleInstallmentCommand { DebitAccArticleCodes = [], Items = [] }));
+        Assert.Equal(2, none.Errors.Count());
     }
 
     [Fact]
@@ -619,5 +702,248 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
         var header = Assert.Single((await _program.SendAsync(new GetTaxPayersInvoiceQuery { InvoiceSerials = [returned] })).Data);
         Assert.Equal((4, 1300m), (header.ins, header.tprdis));
         Assert.Equal(new[] { ("Tea", 1m, 1200m), ("Salt", 1m, 100m) }, header.Details.Select(x => (x.sstt, x.am, x.prdis)));
+    }
+
+    [Fact]
+    public async Task Invoices_are_deleted_through_the_base_factor_unless_certain_or_made_at_a_desk()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var open = (await _program.SendAsync(Factor(setup, (setup.Tea, 1, 1200), (setup.Rice, 1, 900)))).Data;
+        var certain = (await _program.SendAsync(Factor(setup, (setup.Rice, 2, 1800)))).Data;
+        await _program.SendAsync(new ChangeFactorCertainedStateCommand { Serials = [certain], IsCertained = true });
+
+        // Both are refused while one of them is certain; an empty choice is refused too.
+        var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteFactorCommand { Serials = [open, certain], FiscalYear = Year }));
+        Assert.Contains(certain.ToString(), Assert.Single(refused.Errors).ErrorMessage);
+        Assert.Single((await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteFactorCommand { Serials = [], FiscalYear = Year }))).Errors);
+
+        Assert.True((await _program.SendAsync(new DeleteFactorCommand { Serials = [open], FiscalYear = Year })).Data);
+        Assert.Empty((await _program.SendAsync(new GetRizFactorQuery { Serial = open, FiscalYear = Year })).Data);
+        Assert.Single((await _program.SendAsync(new GetRizFactorQuery { Serial = certain, FiscalYear = Year })).Data);
+        var again = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteFactorCommand { Serials = [open], FiscalYear = Year }));
+        Assert.Single(again.Errors);
+    }
+
+    [Fact]
+    public async Task Shop_invoices_are_edited_with_their_settlements_read_back_and_listed()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var day = _program.LoginInfo!.StartSalMali!.Value.AddDays(41);
+        ShopInvoiceItemParamDto Line(int index, SaleProduct product, decimal qty, decimal sum) =>
+            new() { Index = index, ProductCode = product.Code, ProductId = product.Id, UnitCode = setup.Unit, Qty = qty, SumPrice = sum };
+        async Task<long> Create(params ShopInvoiceItemParamDto[] lines) => (await _program.SendAsync(new CreateShopInvoiceCommand
+        {
+            DocumentTypeParentCode = SaleDocumentTypeParent.Sale, ShopSystemCode = ShopSystemType.POS, Date = day, Time = "09:00:00",
+            StoreCode = setup.Store, CorrespondentCode = setup.Customer, Summary = "", Items = lines
+        })).Data;
+        var first = await Create(Line(1, setup.Tea, 1, 1200), Line(2, setup.Rice, 1, 900));
+        var second = await Create(Line(1, setup.Rice, 2, 1800));
+
+        // The first becomes three teas and no rice, paid in cash.
+        var tea = (await _program.SendAsync(new GetShopInvoiceQuery { Serial = first, FiscalYear = Year })).Data.Items.Single(x => x.ProductCode == setup.Tea.Code);
+        var line = Line(1, setup.Tea, 3, 3600);
+        line.Code = tea.Code;
+        UpdateShopInvoiceCommand Edit(short year) => new()
+        {
+            Serial = first, FiscalYear = year, Date = day, Time = "09:30:00", StoreCode = setup.Store, CorrespondentCode = setup.Customer, Summary = "",
+            Items = [line], Settlements = [new ShopInvoiceSettlementItemParamDto { Amount = 3600 }]
+        };
+        var edited = await _program.SendAsync(Edit(Year));
+        Assert.False(edited.Error, edited.Message);
+        var read = (await _program.SendAsync(new GetShopInvoiceQuery { Serial = first, FiscalYear = Year })).Data;
+        Assert.Equal(new[] { (setup.Tea.Code, 3m, 3600m) }, read.Items.Select(x => (x.ProductCode, Math.Abs(x.Qty), x.SumPrice)));
+        Assert.Equal(new[] { 3600m }, read.SettleItems!.Select(x => x.Amount));
+
+        var listed = (await _program.SendAsync(new GetAllShopInvoiceQuery { SaleSystem = ShopSystemType.POS, FromDate = day, ToDate = day, PageNo = 0 })).Data.Result;
+        Assert.Equal(new[] { (first, 3600m), (second, 1800m) }, listed.Where(x => x.CorrespondentCode == setup.Customer).OrderBy(x => x.Serial).Select(x => (x.Serial, x.SumNetPrice)));
+        // An edit names the invoice's fiscal year.
+        var noYear = await Assert.ThrowsAsync<ApplicationException>(() => _program.SendAsync(Edit(0)));
+        Assert.Equal("سال مالی فاکتور وارد نشده", noYear.Message);
+    }
+
+    [Fact]
+    public async Task Certain_invoices_sent_to_the_unreachable_tax_office_stay_unsent()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        // Sold on the year's second day: every invoice up to the send date must be certain, and these are.
+        var day = _program.LoginInfo!.StartSalMali!.Value.AddDays(1);
+        async Task<long> Sale(SaleProduct product, decimal qty, decimal sum)
+        {
+            var command = Factor(setup, (product, qty, sum));
+            command.Date = day;
+            return (await _program.SendAsync(command)).Data;
+        }
+        var first = await Sale(setup.Tea, 1, 1200);
+        var second = await Sale(setup.Rice, 2, 1800);
+        await _program.SendAsync(new ChangeFactorCertainedStateCommand { Serials = [first, second], IsCertained = true });
+        var settings = await _program.SendAsync(new RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands.SetTaxPayersKeyValueCommand
+            { Type = ((int)TaxSendType.Taxa).ToString(), MemoryId = "A1B2C3", PrivateKey = "key", Api = "http://tax-office.invalid", User = "user", Token = "token" });
+        Assert.False(settings.Error, settings.Message);
+
+        // The provider's sign-in can't be reached: the send stops before any invoice is marked.
+        await Assert.ThrowsAsync<HttpRequestException>(() => _program.SendAsync(new SendInvoiceCommand { Serials = [first, second], ToDate = day }));
+        Assert.Equal(new string?[] { null, null }, await _program.QueryAsync<string?>("SELECT TaxReferenceNumber FROM Factor WHERE SalMali = @Year AND Code IN @Codes", new { Year, Codes = new[] { first, second } }));
+    }
+
+    [Fact]
+    public async Task Tax_control_records_what_each_invoice_lacks_and_a_registered_invoice_stays_controlled()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var first = (await _program.SendAsync(Factor(setup, (setup.Tea, 1, 1200)))).Data;
+        var second = (await _program.SendAsync(Factor(setup, (setup.Rice, 2, 1800)))).Data;
+        await _program.SendAsync(new UpdateTaxTypeAndTemplateCommand { InvoiceSerials = [second], TaxType = 1, TaxTemplate = 1 });
+
+        Assert.True((await _program.SendAsync(new ChangeTaxPayersControlInvoiceCommand { InvoiceSerials = [first, second], TaxPayersIsControled = true })).Data);
+        var errors = (await _program.QueryAsync<(long, string)>("SELECT FactorSerial, ErrorMessage FROM TaxError WHERE SalMali = @Year AND FactorSerial IN @Codes", new { Year, Codes = new[] { first, second } })).ToList();
+        // Both are older than twelve days; only the first lacks its tax template.
+        Assert.Contains((first, "تاریخ صورتحساب بیش از 12 روز از تاریخ روز گذشته است"), errors);
+        Assert.Contains((second, "تاریخ صورتحساب بیش از 12 روز از تاریخ روز گذشته است"), errors);
+        Assert.Contains((first, "الگوی سامانه مودیان ثبت نشده"), errors);
+        Assert.DoesNotContain((second, "الگوی سامانه مودیان ثبت نشده"), errors);
+        Assert.Equal(new[] { false, false }, await _program.QueryAsync<bool>("SELECT ISNULL(TaxPayersIsControled, 0) FROM Factor WHERE SalMali = @Year AND Code IN @Codes", new { Year, Codes = new[] { first, second } }));
+
+        // An invoice the tax office registered (its tax id is the office's) is not taken out of control.
+        await _program.SendAsync(new UpdateTaxIdCommand { InvoiceSerial = second, TaxId = "A1B2C3D4E5F6G7" });
+        var registered = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new ChangeTaxPayersControlInvoiceCommand { InvoiceSerials = [first, second], TaxPayersIsControled = false }));
+        Assert.Contains(second.ToString(), Assert.Single(registered.Errors).ErrorMessage);
+        Assert.Single((await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new ChangeTaxPayersControlInvoiceCommand { InvoiceSerials = [] }))).Errors);
+    }
+
+    [Fact]
+    public async Task Invoice_lines_are_flagged_as_cancelled_bases_and_repeated_tracked_lines_are_named()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var sale = (await _program.SendAsync(Factor(setup, (setup.Tea, 2, 2400), (setup.Rice, 1, 900)))).Data;
+        var lines = (await _program.SendAsync(new GetRizFactorQuery { Serial = sale, FiscalYear = Year })).Data.Select(x => x.Code).OrderBy(x => x).ToArray();
+        Task<IEnumerable<bool>> CanBeBase() => _program.QueryAsync<bool>("SELECT ISNULL(CanBeMabna, 1) FROM RizFactor WHERE Code IN @Codes ORDER BY Code", new { Codes = lines });
+
+        await _program.SendAsync(new ChangeFactorItemCancelledBaseStateCommand { ItemCodes = [lines[0]], IsCancelled = true });
+        Assert.Equal(new[] { false, true }, await CanBeBase());
+        await _program.SendAsync(new ChangeFactorItemCancelledBaseStateCommand { ItemCodes = lines, IsCancelled = false });
+        Assert.Equal(new[] { true, true }, await CanBeBase());
+
+        // Lines repeat only when the product and all its tracking match; the repeated products are named.
+        static FactorItemProductTrackingParamDto T(string id, string serial) => new() { Id = id, SerialNumber = serial };
+        var repeated = await _program.SendAsync(new IsDuplicateFactorItemQuery { Items = [T(setup.Tea.Id, "S1"), T(setup.Rice.Id, "S1"), T(setup.Tea.Id, "S1")] });
+        Assert.Equal((true, "Tea"), (repeated.Data, repeated.Message));
+        var distinct = await _program.SendAsync(new IsDuplicateFactorItemQuery { Items = [T(setup.Tea.Id, "S1"), T(setup.Tea.Id, "S2")] });
+        Assert.Equal((false, (string?)null), (distinct.Data, distinct.Message));
+    }
+
+    [Fact]
+    public async Task Certain_invoices_of_customers_with_a_mobile_are_offered_to_the_club_with_their_lines()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var member = (await _program.SendAsync(new CreateAudienceCommand { FirstName = "Sara", LastName = "Member", Type = 1, NationalCode = "0023456789", MobileNo = "09120000000", IsActive = true })).Data;
+        var club = setup with { Customer = member };
+        var first = (await _program.SendAsync(Factor(club, (setup.Tea, 2, 2400), (setup.Rice, 1, 900)))).Data;
+        var second = (await _program.SendAsync(Factor(club, (setup.Rice, 3, 2700)))).Data;
+        await _program.SendAsync(Factor(club, (setup.Tea, 1, 1200)));
+        await _program.SendAsync(new ChangeFactorCertainedStateCommand { Serials = [first, second], IsCertained = true });
+
+        // Only the certain ones are offered, with their lines' quantities as sold.
+        var offered = (await _program.SendAsync(new GetAllSendableIForZennenexClubnvoicesQuery())).Data.InvoiceSyncDtos.Where(x => x.AccountId == member).OrderBy(x => x.Id).ToList();
+        Assert.Equal(new[] { (first, 3300L, "09120000000"), (second, 2700L, "09120000000") }, offered.Select(x => (x.Id, x.TotalPrice!.Value, x.MemberPhone!)));
+        Assert.Equal(new[] { 2.0, 1.0 }, offered[0].InvoiceDetailDtos.OrderBy(x => x.ProductId).Select(x => x.Quantity!.Value));
+    }
+
+    [Fact]
+    public async Task Price_lists_are_saved_over_their_route_and_read_back_by_product()
+    {
+        using var client = await SignedIn.CreateClientAsync(_program);
+        var setup = await SaleSetupAsync();
+        Task<HttpResponseMessage> Update(params object[] rows) => client.PostAsync("/Api/v2/Sale/PriceList/Update",
+            new StringContent(System.Text.Json.JsonSerializer.Serialize(new { PriceList = rows }), System.Text.Encoding.UTF8, "application/json"));
+        using (var saved = await Update(new { ProductCode = setup.Tea.Code, UnitCode = setup.Unit, Price0 = 1200m, Price1 = 1100m },
+                                        new { ProductCode = setup.Rice.Code, UnitCode = setup.Unit, Price0 = 900m }))
+            Assert.True(saved.IsSuccessStatusCode, await saved.Content.ReadAsStringAsync());
+        using (var again = await Update(new { ProductCode = setup.Rice.Code, UnitCode = setup.Unit, Price0 = 950m, Price2 = 800m }))
+            Assert.True(again.IsSuccessStatusCode);
+
+        async Task<(decimal, decimal, decimal)> Prices(long product)
+        {
+            var row = Assert.Single((await _program.SendAsync(new GetListPriceQuery { ProductCode = product })).Data.Result);
+            return (row.Price0, row.Price1, row.Price2);
+        }
+        Assert.Equal((1200m, 1100m, 0m), await Prices(setup.Tea.Code));
+        Assert.Equal((950m, 0m, 800m), await Prices(setup.Rice.Code));
+
+        using var empty = await Update();
+        Assert.False(empty.IsSuccessStatusCode);
+        Assert.Contains("لیست قیمت را وارد کنید", await empty.Content.ReadAsStringAsync());
+    }
+
+    [Fact]
+    public async Task Pos_invoices_are_sales_of_the_users_open_desk_and_need_a_settlement()
+    {
+        // A desk sells under the company's first sale type, which must affect stock: a company of its own, whose only sale type does.
+        await using var company = new StandInProgram();
+        await new SaleModuleTests(company).PosInvoicesAsync();
+    }
+
+    private async Task PosInvoicesAsync()
+    {
+        await SignInForTodayAsync();
+        var setup = await SaleSetupAsync(inventoryEffectable: true);
+        // The desk sells from stock, brought in first by a purchase.
+        var purchase = Factor(setup, (setup.Tea, 10, 10000), (setup.Rice, 10, 8000));
+        purchase.DocumentType = (await _program.SendAsync(new GetDocumentTypeQuery { Code = (int)(await _program.SendAsync(new CreateDocumentTypeCommand
+            { Name = "Purchase", ParentCode = 2, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data })).Data;
+        Assert.False((await _program.SendAsync(purchase)).Error);
+        var desk = (await _program.SendAsync(new OpenPosCashDeskCommand { StoreCode = setup.Store, InitialBalance = 0, Summary = "" })).Data;
+        CreatePosInvoiceCommand Pos(params (SaleProduct Product, decimal Qty, decimal Sum)[] lines) =>
+            new() { CorrespondentCode = setup.Customer, Items = Factor(setup, lines).Items, Settlements = [new FactorTrsItemParamDto()] };
+        try
+        {
+            var first = await _program.SendAsync(Pos((setup.Tea, 2, 2400), (setup.Rice, 1, 900)));
+            var second = await _program.SendAsync(Pos((setup.Rice, 3, 2700)));
+            Assert.False(first.Error, first.Message);
+            Assert.NotEqual(first.Data, second.Data);
+
+            // The date, store and desk are the open desk's; the sale system is the POS.
+            var header = (await _program.SendAsync(new GetFactorHeaderQuery { Serial = first.Data, FiscalYear = Year })).Data;
+            Assert.Equal((setup.Store, (long?)desk, (long?)4, 1, setup.Customer),
+                (header.StoreCode, header.PosCashDeskCode, header.SaleSystemCode, header.DocumentTypeParentCode, header.CorrespondentCode));
+            Assert.Equal(DateTime.Today, header.Date.Date);
+            Assert.Equal(new[] { -2m, -1m }, (await _program.SendAsync(new GetRizFactorQuery { Serial = first.Data, FiscalYear = Year })).Data.OrderBy(x => x.Code).Select(x => x.Qty));
+            Assert.Equal(-3m, (await _program.SendAsync(new GetRizFactorQuery { Serial = second.Data, FiscalYear = Year })).Data.Single().Qty);
+
+            var unpaid = Pos((setup.Tea, 1, 1200));
+            unpaid.Settlements = [];
+            var error = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(unpaid));
+            Assert.Single(error.Errors);
+
+            // The shop's desk invoice is made the same way and settled by what it names: cash and a card reader.
+            CreateShopInvoicePosCommand Shop(long customer) => new()
+            {
+                CorrespondentCode = customer, Type = PosInvoiceType.Sale,
+                Items = [new ShopInvoiceItemParamDto { Index = 1, ProductCode = setup.Tea.Code, ProductId = setup.Tea.Id, UnitCode = setup.Unit, Qty = 1, SumPrice = 1200 },
+                         new ShopInvoiceItemParamDto { Index = 2, ProductCode = setup.Rice.Code, ProductId = setup.Rice.Id, UnitCode = setup.Unit, Qty = 2, SumPrice = 1800 }],
+                Settlements = [new ShopInvoiceSettlementItemParamDto { Amount = 1000 },
+                               new ShopInvoiceSettlementItemParamDto { Amount = 2000, Type = RENNOTIA.Valtelix.Domain.Enums.Sale.PosInvoiceSettlementType.Pos, TrackingCode = "T9" }]
+            };
+            var shop = await _program.SendAsync(Shop(setup.Customer));
+            Assert.Equal((long?)desk, (await _program.SendAsync(new GetFactorHeaderQuery { Serial = shop.Data, FiscalYear = Year })).Data.PosCashDeskCode);
+            Assert.Equal(new[] { -1m, -2m }, (await _program.SendAsync(new GetRizFactorQuery { Serial = shop.Data, FiscalYear = Year })).Data.OrderBy(x => x.Code).Select(x => x.Qty));
+            var settled = (await _program.SendAsync(new GetShopInvoiceSettlementQuery { Serial = shop.Data, FiscalYear = Year })).Data;
+            Assert.Equal(new[] { 1000m, 2000m }, settled.Select(x => x.Amount).OrderBy(x => x));
+            var unknown = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(Shop(999999)));
+            Assert.Contains("طرف حساب تعریف نشده است", unknown.Message);
+            // A desk's invoice is not deleted as an invoice.
+            await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteFactorCommand { Serials = [second.Data], FiscalYear = Year }));
+        }
+        finally
+        {
+            // The desk is closed again (its user given an account side, as the user form gives one), so that other tests open their own.
+            await _program.ExecuteAsync("UPDATE LUsers SET CodeTarafH = 7 WHERE UserCode = 1");
+            await _program.SendAsync(new ClosePosCashDeskCommand { PosCashDeskCode = desk, CashDeskCode = 1, CloseDatetime = DateTime.Now.AddMinutes(1) });
+            await _program.ExecuteAsync("UPDATE LUsers SET CodeTarafH = NULL WHERE UserCode = 1");
+        }
     }
 }
