@@ -630,6 +630,8 @@ INSERT INTO SADR_Detail (TotalID, PluNo, Weight, QTY) VALUES (1, @Cheese, 0.75, 
         // A person buying (tob 1) on credit (setm 2), an original invoice (ins 1) of the invoice's own number.
         Assert.Equal((invoice, number.ToString(), 1, "0012345678", 1, 2), (header.InvoiceSerial, header.inno, header.tob, header.bid, header.ins, header.setm));
         Assert.Equal((3400m, 0m, 3400m, 3400m), (header.tprdis, header.tdis, header.tadis, header.tbill));
+        // The issue date goes out as seconds since 1970.
+        Assert.Equal((long)(header.DateM!.Value - DateTime.UnixEpoch).TotalSeconds, header.indatim);
         Assert.Equal(new[] { ("Tea", 2m, 1200m, 2400m), ("Rice", 4m, 250m, 1000m) },
             header.Details.Select(x => (x.sstt, x.am, x.fee, x.tsstam)));
         Assert.Empty(header.Payments);

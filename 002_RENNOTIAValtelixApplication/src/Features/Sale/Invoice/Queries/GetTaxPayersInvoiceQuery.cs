@@ -46,8 +46,8 @@ internal sealed class GetTaxPayersInvoiceQueryHandler : IRequestHandler<GetTaxPa
             item.insp = Math.Round(item.insp, 0, MidpointRounding.ToZero);
             item.cap = item.tbill - item.tvam - item.insp;
             item.tvop = item.tvam;
-            item.indatim = (Math.Round(((item.DateM.Value.Ticks - 25569) * 86400).ToDecimal(-1)).ToLong(-1));
-            item.indati2m = (Math.Round(((item.RegDateM.Value.Ticks - 25569) * 86400).ToDecimal(-1)).ToLong(-1));
+            item.indatim = (Math.Round(((item.DateM.Value.ToOADate() - 25569) * 86400).ToDecimal(-1)).ToLong(-1));
+            item.indati2m = (Math.Round(((item.RegDateM.Value.ToOADate() - 25569) * 86400).ToDecimal(-1)).ToLong(-1));
 
             if (item.cdcdstr.IsNotEmpty())
             {
