@@ -61,23 +61,7 @@ CREATE FUNCTION dbo.FarsiDate (@Date DATETIME)
 RETURNS NVARCHAR(10)
 AS
 BEGIN
-   DECLARE @gy INT = YEAR(@Date), @gm INT = MONTH(@Date), @gd INT = DAY(@Date)
-   DECLARE @gy2 INT = CASE WHEN @gm > 2 THEN @gy + 1 ELSE @gy END
-   DECLARE @days INT = 355666 + 365 * @gy + (@gy2 + 3) / 4 - (@gy2 + 99) / 100 + (@gy2 + 399) / 400 + @gd
-      + CASE @gm WHEN 1 THEN 0 WHEN 2 THEN 31 WHEN 3 THEN 59 WHEN 4 THEN 90 WHEN 5 THEN 120 WHEN 6 THEN 151
-                 WHEN 7 THEN 181 WHEN 8 THEN 212 WHEN 9 THEN 243 WHEN 10 THEN 273 WHEN 11 THEN 304 ELSE 334 END
-   DECLARE @jy INT = -1595 + 33 * (@days / 12053)
-   SET @days = @days % 12053
-   SET @jy = @jy + 4 * (@days / 1461)
-   SET @days = @days % 1461
-   IF @days > 365
-   BEGIN
-      SET @jy = @jy + (@days - 1) / 365
-      SET @days = (@days - 1) % 365
-   END
-   DECLARE @jm INT = CASE WHEN @days < 186 THEN 1 + @days / 31 ELSE 7 + (@days - 186) / 30 END
-   DECLARE @jd INT = 1 + CASE WHEN @days < 186 THEN @days % 31 ELSE (@days - 186) % 30 END
-   RETURN CAST(@jy AS NVARCHAR(4)) + N'/' + RIGHT(N'0' + CAST(@jm AS NVARCHAR(2)), 2) + N'/' + RIGHT(N'0' + CAST(@jd AS NVARCHAR(2)), 2)
+   RETURN dbo.Fn_Gn_GetDate10(@Date)
 END
 GO
 -- The ext database's changes this database has run (Common/Database's pending changes): DoneState 1 done, 3 failed
