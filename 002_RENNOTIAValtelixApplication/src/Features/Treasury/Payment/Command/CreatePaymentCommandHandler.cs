@@ -34,17 +34,7 @@ internal sealed class CreatePaymentCommandHandler : IRequestHandler<CreatePaymen
         var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
         var trsItems = new List<TreasuryDocumentItemCommandDto>();
 
-        // ساخت لیست حسابهای تفصیلی طرف‌حساب
-        var correspondentDetailAccountGroup = 0L;
-
-        // The correspondent detail-account group is looked up only when a cheque line is present;
-        // otherwise it stays 0 and is never used.
-        if (request.Items.Any(x => x.ChequeOut != null))
-        {
-            var groupCode = await unitOfWork.KeyValueRepository.GetValueAsync("LinkHesab", "Person_Group", "");
-            // A missing or non-numeric setting becomes -1.
-            correspondentDetailAccountGroup = groupCode.ToLong(-1);
-        }
+        var correspondentDetailAccountGroup = await UpdatePaymentCommandHandler.GetCorrespondentDetailAccountGroupAsync(unitOfWork, request.Items);
 
         // Item kinds are checked in order, and a later block overwrites from and to, so an item
         // carrying more than one kind ends up described by the last one set.

@@ -40,17 +40,7 @@ internal sealed class UpdatePaymentCommandHandler : IRequestHandler<UpdatePaymen
         var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
         var trsItems = new List<TreasuryDocumentItemCommandDto>();
 
-        // ساخت لیست حسابهای تفصیلی طرف‌حساب
-        var correspondentDetailAccountGroup = 0L;
-
-        // The correspondent detail-account group is looked up only when a cheque line is present;
-        // otherwise it stays 0 and is never used.
-        if (request.Items.Any(x => x.ChequeOut != null))
-        {
-            var groupCode = await unitOfWork.KeyValueRepository.GetValueAsync("LinkHesab", "Person_Group", "");
-            // A missing or non-numeric setting becomes -1.
-            correspondentDetailAccountGroup = groupCode.ToLong(-1);
-        }
+        var correspondentDetailAccountGroup = await GetCorrespondentDetailAccountGroupAsync(unitOfWork, request.Items);
 
         // Existing lines are loaded so that cheque lines can keep the cheque code they already
         // have.
@@ -73,6 +63,26 @@ internal sealed class UpdatePaymentCommandHandler : IRequestHandler<UpdatePaymen
             Number = request.Number,
         };
         return await _mediator.Send(command, cancellationToken);
+    }
+
+    /// <summary>
+    /// The correspondent detail-account group of the payment lines.
+    /// </summary>
+    internal static async Task<long> GetCorrespondentDetailAccountGroupAsync(IUnitOfWork unitOfWork, IEnumerable<PaymentItemCommandDto> items)
+    {
+        // ساخت لیست حسابهای تفصیلی طرف‌حساب
+        var correspondentDetailAccountGroup = 0L;
+
+        // The correspondent detail-account group is looked up only when a cheque line is present;
+        // otherwise it stays 0 and is never used.
+        if (items.Any(x => x.ChequeOut != null))
+        {
+            var groupCode = await unitOfWork.KeyValueRepository.GetValueAsync("LinkHesab", "Person_Group", "");
+            // A missing or non-numeric setting becomes -1.
+            correspondentDetailAccountGroup = groupCode.ToLong(-1);
+        }
+
+        return correspondentDetailAccountGroup;
     }
 
     /// <summary>

@@ -39,15 +39,7 @@ internal sealed class CreateReceiptCommandHandler(
 
         var trsItems = new List<TreasuryDocumentItemCommandDto>();
 
-        var linkHesabPersonGrouCode = (long)0;
-
-        // The group code is read only when some item is a cheque, because only the cheque branch
-        // uses it. Otherwise it stays 0.
-        if (request.Items.Any(x => x.ChequeIn != null))
-        {
-            linkHesabPersonGrouCode = (await unitOfWork.KeyValueRepository
-                 .GetValueAsync("LinkHesab", "Person_Group", "")).ToLong();
-        }
+        var linkHesabPersonGrouCode = await GetLinkHesabPersonGroupCodeAsync(unitOfWork, request.Items);
 
         foreach (var item in request.Items)
             trsItems.Add(await BuildItemAsync(unitOfWork, item, linkHesabPersonGrouCode));
@@ -73,6 +65,24 @@ internal sealed class CreateReceiptCommandHandler(
         //--------------------------------------------------------
 
         return trsCmdResp;
+    }
+
+    /// <summary>
+    /// The person detail-account group the cheque lines are checked against.
+    /// </summary>
+    internal static async Task<long> GetLinkHesabPersonGroupCodeAsync(IUnitOfWork unitOfWork, IEnumerable<ReceiptItemCommandDto> items)
+    {
+        var linkHesabPersonGrouCode = (long)0;
+
+        // The group code is read only when some item is a cheque, because only the cheque branch
+        // uses it. Otherwise it stays 0.
+        if (items.Any(x => x.ChequeIn != null))
+        {
+            linkHesabPersonGrouCode = (await unitOfWork.KeyValueRepository
+                 .GetValueAsync("LinkHesab", "Person_Group", "")).ToLong();
+        }
+
+        return linkHesabPersonGrouCode;
     }
 
     /// <summary>

@@ -32,15 +32,7 @@ internal sealed class UpdateReceiptCommandHandler(
 
         var trsItems = new List<TreasuryDocumentItemCommandDto>();
 
-        var linkHesabPersonGrouCode = (long)0;
-
-        // The group code is read only when some item is a cheque, because only the cheque branch
-        // uses it. Otherwise it stays 0.
-        if (request.Items.Any(x => x.ChequeIn != null))
-        {
-            linkHesabPersonGrouCode = (await unitOfWork.KeyValueRepository
-                 .GetValueAsync("LinkHesab", "Person_Group", "")).ToLong();
-        }
+        var linkHesabPersonGrouCode = await CreateReceiptCommandHandler.GetLinkHesabPersonGroupCodeAsync(unitOfWork, request.Items);
 
         // Existing lines are loaded so that cheque lines keep the cheque code they already have.
         var currentItems = (await unitOfWork.TreasuryDocumentRepository.GetAllItemsAsync(request.Serial)).Result;
