@@ -101,18 +101,8 @@ internal sealed class CreateOrderingCommandHandler(
         if (request.IsStoreAutoPrint)
             await mediator.Send(new PrintOrderingCommand { Type = AutoPrintType.Store, InvoiceSerial = invoiceSerial }, cancellationToken);
 
-        if (request.Settlement?.Items != null && request.Settlement.Items.Any())
-        {
-            await mediator.Send(new SettleOrderingCommand
-            {
-                InvoiceSerial = invoiceSerial,
-                FiscalYear = fiscalYear,
-                Details = request.Settlement.Items,
-                TipAmount = request.Settlement.TipAmount,
-                IsCashDeskAutoPrint = request.IsCashDeskAutoPrint
-            }, cancellationToken);
-        }
-        else if (request.IsCashDeskAutoPrint)
+        if (!await OrderingInvoiceItems.SettleAsync(mediator, request, invoiceSerial, fiscalYear, cancellationToken)
+            && request.IsCashDeskAutoPrint)
         {
             await mediator.Send(new PrintOrderingCommand { Type = AutoPrintType.CashDesk, InvoiceSerial = invoiceSerial }, cancellationToken);
         }
@@ -166,6 +156,26 @@ internal static class OrderingInvoiceItems
             pay += item.SumPrice - item.Discount + item.Tax + item.Toll + (itemModifiers?.Sum(x => x.Price) ?? 0);
         }
         return (items, pay < 0 ? 0 : pay);
+    }
+
+    /// <summary>
+    /// Settles the order's invoice when the request carries settlement items; false when it
+    /// carries none, so nothing was sent.
+    /// </summary>
+    public static async Task<bool> SettleAsync(IMediator mediator, OrderingParamDto request, long invoiceSerial, short fiscalYear, CancellationToken cancellationToken)
+    {
+        if (request.Settlement?.Items == null || !request.Settlement.Items.Any())
+            return false;
+
+        await mediator.Send(new SettleOrderingCommand
+        {
+            InvoiceSerial = invoiceSerial,
+            FiscalYear = fiscalYear,
+            Details = request.Settlement.Items,
+            TipAmount = request.Settlement.TipAmount,
+            IsCashDeskAutoPrint = request.IsCashDeskAutoPrint
+        }, cancellationToken);
+        return true;
     }
 
     /// <summary>

@@ -98,17 +98,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands
             if (request.IsStoreAutoPrint)
                 await mediator.Send(new PrintOrderingCommand { Type = Enums.AutoPrintType.Store, InvoiceSerial = invoiceSerial }, cancellationToken);
 
-            if (request.Settlement?.Items != null && request.Settlement.Items.Any())
-            {
-                await mediator.Send(new SettleOrderingCommand
-                {
-                    InvoiceSerial = invoiceSerial,
-                    FiscalYear = fiscalYear,
-                    Details = request.Settlement.Items,
-                    TipAmount = request.Settlement.TipAmount,
-                    IsCashDeskAutoPrint = request.IsCashDeskAutoPrint
-                }, cancellationToken);
-            }
+            await Commands.OrderingInvoiceItems.SettleAsync(mediator, request, invoiceSerial, fiscalYear, cancellationToken);
 
             return new BaseCommandResponse<bool> { Data = true, Message = translate.GetValue("ویرایش سفارش با موفقیت انجام شد") };
         }
