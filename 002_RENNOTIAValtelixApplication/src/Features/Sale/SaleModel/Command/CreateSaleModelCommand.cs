@@ -98,31 +98,7 @@ internal sealed class CreateSaleModelCommandHandler
                                     request.IsAllPos,
                                     request.IsAllUser);
 
-        // Null lists are skipped. Duplicate codes reach AddUser, AddPos and AddWallet as given,
-        // because nothing here filters them.
-        if (request.Users != null)
-        {
-            foreach (var userCode in request.Users)
-            {
-                entity.AddUser(userCode);
-            }
-        }
-
-        if (request.Poses != null)
-        {
-            foreach (var poseCode in request.Poses)
-            {
-                entity.AddPos(poseCode);
-            }
-        }
-
-        if (request.Wallets != null)
-        {
-            foreach (var walletCode in request.Wallets)
-            {
-                entity.AddWallet(walletCode);
-            }
-        }
+        AddLinks(entity, request.Users, request.Poses, request.Wallets);
 
         await unitOfWork.SaleModelRepository.InsertAsync(entity);
 
@@ -133,5 +109,37 @@ internal sealed class CreateSaleModelCommandHandler
             Data = entity.Code,
             Message = _translate.GetValue("مدل فروش با موفقیت ثبت شد")
         };
+    }
+
+    /// <summary>
+    /// Attaches the user, POS and wallet links of a sale model. Null lists are skipped. Duplicate
+    /// codes reach AddUser, AddPos and AddWallet as given, because nothing here filters them.
+    /// </summary>
+    internal static void AddLinks(Domain.Entities.Sale.SaleModelAggregate.SaleModel entity,
+                                  IEnumerable<int> users, IEnumerable<long> poses, IEnumerable<long> wallets)
+    {
+        if (users != null)
+        {
+            foreach (var userCode in users)
+            {
+                entity.AddUser(userCode);
+            }
+        }
+
+        if (poses != null)
+        {
+            foreach (var poseCode in poses)
+            {
+                entity.AddPos(poseCode);
+            }
+        }
+
+        if (wallets != null)
+        {
+            foreach (var walletCode in wallets)
+            {
+                entity.AddWallet(walletCode);
+            }
+        }
     }
 }

@@ -122,14 +122,7 @@ internal sealed class UpdateSaleModelCommandHandler
                                     request.IsAllUser,
                                     request.Code);
 
-        foreach (var userCode in request.Users ?? [])
-            entity.AddUser(userCode);
-
-        foreach (var posCode in request.Poses ?? [])
-            entity.AddPos(posCode);
-
-        foreach (var walletCode in request.Wallets ?? [])
-            entity.AddWallet(walletCode);
+        CreateSaleModelCommandHandler.AddLinks(entity, request.Users, request.Poses, request.Wallets);
 
         await unitOfWork.SaleModelRepository.UpdateAsync(entity);
 
