@@ -23,29 +23,7 @@ internal sealed class SaveBankStatementItemsCommandHandler(IUnitOfWorkContext un
             ? request.StartDateLocal.GetSystemDate()
             : (await unitOfWork.BankStatementRepository.GetAsync(request.BankStatementCode)).StartDate;
 
-        var items = (await unitOfWork.BankStatementRepository.GetAllItemAsync(bankStatementCode: request.BankStatementCode)).Result;
-        var removedCodes = items.Where(x => x.TrackingDate >= fromDate && !request.Items.Any(y => y.Code == x.Code))
-            .Select(x => x.Code)
-            .ToList();
-        if (removedCodes.Any())
-        {
-            await unitOfWork.BankStatementRepository.DeleteItemAsync(removedCodes);
-        }
-
-        foreach (var model in request.Items)
-        {
-            var item = new Domain.Entities.Accounting.BankStatementItem(request.BankStatementCode, model.Index, model.TrackingDateLocal.GetSystemDate()!.Value, model.TrackingCode, model.Summary, model.Balance.ToLong(),
-                model.Debit.ToLong(), model.Credit.ToLong(), model.Description, model.Code);
-
-            if (model.Code is > 0)
-            {
-                await unitOfWork.BankStatementRepository.UpdateItemAsync(item);
-            }
-            else
-            {
-                await unitOfWork.BankStatementRepository.InsertItemAsync(item);
-            }
-        }
+        await AddBankStatementItemCommandHandler.SaveItemsAsync(unitOfWork, request.BankStatementCode, request.Items, fromDate);
 
         return new BaseCommandResponse<bool>
         {

@@ -48,37 +48,46 @@ internal sealed class AutoLoginCommandHandler : IRequestHandler<AutoLoginCommand
         }
         else
         {
-            var fiscalYears = (await mediator.Send(new GetAllFiscalYearQuery(), cancellationToken)).Data.Result;
-            var lastFiscalYear = fiscalYears
-               .Where(x => x.IsActive)
-               .OrderByDescending(x => x.FromDate)
-               .First();
-            var currencyTypes = (await mediator.Send(new GetAllCurrencyTypeQuery(), cancellationToken)).Data.Result;
-            var baseCurrency = currencyTypes.Where(x => x.IsBase).First();
-            var companyInfo = (await mediator.Send(new GetCompanyInfoQuery
-            {
-                LoadPicThumb = false
-            }, cancellationToken)).Data;
-            var sessionId = Guid.NewGuid().ToString().Replace("-", "").ToUpper();
-            loginInfo = new TGn_LoginInfo
-            {
-                SessionId = sessionId,
-                UserCode = systemAdmin.Code,
-                UserName = systemAdmin.Name,
-                IsAdminUser = true,
-                CurrentYear = lastFiscalYear.Code,
-                CurrentYearName = lastFiscalYear.Name,
-                StartSalMali = lastFiscalYear.FromDate,
-                EndSalMali = lastFiscalYear.ToDate,
-                BaseCurrencyCode = baseCurrency.Code,
-                BaseCurrencyName = baseCurrency.Name,
-                BaseCurrencyDecimalCount = baseCurrency.DecimalCount,
-                CompanyName = companyInfo.Name.IsEmpty() ? companyInfo.OwnerName : companyInfo.Name
-            };
+            loginInfo = await BuildLoginInfoAsync(mediator, systemAdmin.Code, systemAdmin.Name, true, cancellationToken);
             var loginInfoJson = JsonSerializer.Serialize(loginInfo).CodeStringDotNet();
-            var webSession = new WebSession(sessionId, loginInfoJson, loginInfo.UserCode.ToInt(-1), loginInfo.UserName, databaseName, loginInfo.CompanyName, loginInfo.IsAdminUser, null, null, request.LockSerial);
+            var webSession = new WebSession(loginInfo.SessionId, loginInfoJson, loginInfo.UserCode.ToInt(-1), loginInfo.UserName, databaseName, loginInfo.CompanyName, loginInfo.IsAdminUser, null, null, request.LockSerial);
             await valtelixUow.WebSessionRepository.InsertAsync(webSession);
             return new BaseCommandResponse<TGn_LoginInfo> { Data = loginInfo };
         }
+    }
+
+    /// <summary>
+    /// Shared with GenerateLoginInfoQueryHandler: the login info of a user for the last active
+    /// fiscal year, the base currency and the company, under a new session id.
+    /// </summary>
+    internal static async Task<TGn_LoginInfo> BuildLoginInfoAsync(IMediator mediator, int userCode, string userName, bool isAdminUser, CancellationToken cancellationToken)
+    {
+        var fiscalYears = (await mediator.Send(new GetAllFiscalYearQuery(), cancellationToken)).Data.Result;
+        var lastFiscalYear = fiscalYears
+           .Where(x => x.IsActive)
+           .OrderByDescending(x => x.FromDate)
+           .First();
+        var currencyTypes = (await mediator.Send(new GetAllCurrencyTypeQuery(), cancellationToken)).Data.Result;
+        var baseCurrency = currencyTypes.Where(x => x.IsBase).First();
+        var companyInfo = (await mediator.Send(new GetCompanyInfoQuery
+        {
+            LoadPicThumb = false
+        }, cancellationToken)).Data;
+        var sessionId = Guid.NewGuid().ToString().Replace("-", "").ToUpper();
+        return new TGn_LoginInfo
+        {
+            SessionId = sessionId,
+            UserCode = userCode,
+            UserName = userName,
+            IsAdminUser = isAdminUser,
+            CurrentYear = lastFiscalYear.Code,
+            CurrentYearName = lastFiscalYear.Name,
+            StartSalMali = lastFiscalYear.FromDate,
+            EndSalMali = lastFiscalYear.ToDate,
+            BaseCurrencyCode = baseCurrency.Code,
+            BaseCurrencyName = baseCurrency.Name,
+            BaseCurrencyDecimalCount = baseCurrency.DecimalCount,
+            CompanyName = companyInfo.Name.IsEmpty() ? companyInfo.OwnerName : companyInfo.Name
+        };
     }
 }

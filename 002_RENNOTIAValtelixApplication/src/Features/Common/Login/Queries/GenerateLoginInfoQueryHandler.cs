@@ -2,9 +2,7 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.General.User;
-using RENNOTIA.Valtelix.Application.Features.General.CompanyInfo.Queries;
-using RENNOTIA.Valtelix.Application.Features.General.CurrencyType.Queries;
-using RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Queries;
+using RENNOTIA.Valtelix.Application.Features.Common.Login.Commands;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Extended;
@@ -43,30 +41,9 @@ internal sealed class GenerateLoginInfoQueryHandler : IRequestHandler<GenerateLo
         if (user == null)
             return new BaseCommandResponse<TGn_LoginInfo> { Error = true, Message = _translate.PasswordIncorrect };
 
-        var lastFiscalYear = (await _mediator.Send(new GetAllFiscalYearQuery(), cancellationToken)).Data.Result
-            .Where(x => x.IsActive)
-            .OrderByDescending(x => x.FromDate)
-            .First();
-        var baseCurrency = (await _mediator.Send(new GetAllCurrencyTypeQuery(), cancellationToken)).Data.Result.First(x => x.IsBase);
-        var companyInfo = (await _mediator.Send(new GetCompanyInfoQuery { LoadPicThumb = false }, cancellationToken)).Data;
-        var sessionId = Guid.NewGuid().ToString().Replace("-", "").ToUpper();
-        var loginInfo = new TGn_LoginInfo
-        {
-            SessionId = sessionId,
-            UserCode = user.Code,
-            UserName = user.Name,
-            IsAdminUser = user.IsAdmin,
-            CurrentYear = lastFiscalYear.Code,
-            CurrentYearName = lastFiscalYear.Name,
-            StartSalMali = lastFiscalYear.FromDate,
-            EndSalMali = lastFiscalYear.ToDate,
-            BaseCurrencyCode = baseCurrency.Code,
-            BaseCurrencyName = baseCurrency.Name,
-            BaseCurrencyDecimalCount = baseCurrency.DecimalCount,
-            CompanyName = companyInfo.Name.IsEmpty() ? companyInfo.OwnerName : companyInfo.Name
-        };
+        var loginInfo = await AutoLoginCommandHandler.BuildLoginInfoAsync(_mediator, user.Code, user.Name, user.IsAdmin, cancellationToken);
         var loginInfoJson = JsonSerializer.Serialize(loginInfo).CodeStringDotNet();
-        var webSession = new WebSession(sessionId, loginInfoJson, user.Code, user.Name, databaseName, loginInfo.CompanyName, user.IsAdmin, null, request.Device?.DeviceName, null);
+        var webSession = new WebSession(loginInfo.SessionId, loginInfoJson, user.Code, user.Name, databaseName, loginInfo.CompanyName, user.IsAdmin, null, request.Device?.DeviceName, null);
         await unitOfWork.WebSessionRepository.InsertAsync(webSession);
         return new BaseCommandResponse<TGn_LoginInfo> { Data = loginInfo };
     }
