@@ -11,6 +11,7 @@ using RENNOTIA.Valtelix.Application.Features.Common.DocumentLock.Commands;
 using RENNOTIA.Valtelix.Application.Features.Common.DocumentLock.Queries;
 using RENNOTIA.Valtelix.Application.Features.Common;
 using RENNOTIA.Valtelix.Application.Features.Common.Poll.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.User.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -25,8 +26,7 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
     public async Task A_user_signs_in_with_name_and_password_and_gets_a_web_session()
     {
         using var client = await SignedIn.CreateClientAsync(_program);
-        // A user row as CreateUserCommand writes it (that command also needs a correspondent of the General module).
-        await _program.ExecuteAsync("INSERT INTO LUsers (UserCode, UserName, PassWord, IsAdminUser, IsActiveUser) VALUES (2, N'sara', N'p4ss', 0, 1)");
+        await _program.SendAsync(new CreateUserCommand { Name = "sara", Password = "p4ss", CorrespondentCode = 1, IsActive = true });
 
         var login = await _program.SendAsync(new GenerateLoginInfoQuery { CheckByUserName = true, UserName = "sara", Password = "p4ss" });
         Assert.False(login.Error, login.Message);
@@ -42,11 +42,11 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
     public async Task A_web_session_names_its_user_and_database_and_ends_when_its_token_is_deleted()
     {
         await SignedIn.CreateClientAsync(_program);
-        await _program.ExecuteAsync("INSERT INTO LUsers (UserCode, UserName, PassWord, IsAdminUser, IsActiveUser) VALUES (3, N'omid', N'pw3', 0, 1)");
+        var omid = (await _program.SendAsync(new CreateUserCommand { Name = "omid", Password = "pw3", CorrespondentCode = 1, IsActive = true })).Data;
         var sessionId = (await _program.SendAsync(new GenerateLoginInfoQuery { CheckByUserName = true, UserName = "omid", Password = "pw3" })).Data.SessionId;
 
         var owner = (await _program.SendAsync(new GetUserCodeAndDbNameBySessionQuery { SessionId = sessionId })).Data;
-        Assert.Equal((3L, "ValtelixPlus"), (owner.UserCode, owner.DbName));
+        Assert.Equal(((long)omid, "ValtelixPlus"), (owner.UserCode, owner.DbName));
         Assert.Equal(1, (await _program.SendAsync(new GetCountSessionQuery { SessionId = sessionId })).Data);
 
         Assert.True((await _program.SendAsync(new DeleteTokenCommand { SessionId = sessionId })).Data);

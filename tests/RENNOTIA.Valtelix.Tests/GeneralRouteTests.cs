@@ -3,6 +3,7 @@ using System.Text;
 using System.Text.Json;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.DependencyInjection;
+using RENNOTIA.Valtelix.Application.Features.General.User.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -84,7 +85,7 @@ public class GeneralRouteTests : IClassFixture<StandInProgram>
     public async Task Users_are_listed_as_items()
     {
         using var client = await SignedIn.CreateClientAsync(_program);
-        await _program.ExecuteAsync("INSERT INTO LUsers (UserCode, UserName, IsAdminUser, State) VALUES (@Code, @Name, 0, 1)", new { Code = 7, Name = "sara" });
+        await _program.SendAsync(new CreateUserCommand { Name = "sara", Password = "1", CorrespondentCode = 1, IsActive = true });
         var result = await PostAsync(client, "/Api/v2/General/User/GetItems", new { Search = "sar", PageNo = 1 });
         Assert.Contains("sara", result.ToString());
         Assert.DoesNotContain("admin", result.ToString());
