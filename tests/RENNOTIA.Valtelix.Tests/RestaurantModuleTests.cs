@@ -26,6 +26,8 @@ using RENNOTIA.Valtelix.Application.Features.WareHouse.ProductGroup.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Unit.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
 using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
+using RENNOTIA.Valtelix.Application.Features.General.Audience.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.Zone.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -153,9 +155,10 @@ public class RestaurantModuleTests : IClassFixture<StandInProgram>
     public async Task Couriers_are_made_read_updated_and_not_made_twice()
     {
         await SignInAsync();
-        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil) VALUES (501, N'Ali', N'Rad'), (502, N'Sara', N'Nik')");
-        var first = (await _program.SendAsync(new CreateCourierCommand { CorrespondentCode = 501, VehicleType = 0, PlateNumber = "11A111", IsActive = true, Share = 10, ShareIsPercent = true })).Data;
-        var second = (await _program.SendAsync(new CreateCourierCommand { CorrespondentCode = 502, VehicleType = 1, IsActive = true, Share = 20000 })).Data;
+        var ali = (await _program.SendAsync(new CreateAudienceCommand { FirstName = "Ali", LastName = "Rad", IsActive = true })).Data;
+        var sara = (await _program.SendAsync(new CreateAudienceCommand { FirstName = "Sara", LastName = "Nik", IsActive = true })).Data;
+        var first = (await _program.SendAsync(new CreateCourierCommand { CorrespondentCode = ali, VehicleType = 0, PlateNumber = "11A111", IsActive = true, Share = 10, ShareIsPercent = true })).Data;
+        var second = (await _program.SendAsync(new CreateCourierCommand { CorrespondentCode = sara, VehicleType = 1, IsActive = true, Share = 20000 })).Data;
         Assert.NotEqual(first, second);
 
         var all = (await _program.SendAsync(new GetAllCourierQuery { PageNo = -1 })).Data.Result.ToList();
@@ -164,14 +167,14 @@ public class RestaurantModuleTests : IClassFixture<StandInProgram>
         await _program.SendAsync(new UpdateCourierCommand { Code = second, VehicleType = 0, PlateNumber = "22B222", IsActive = true, Share = 15 });
         var updated = (await _program.SendAsync(new GetCourierQuery { Code = second })).Data;
         Assert.Equal("22B222", updated.PlateNumber);
-        Assert.Equal(502, updated.CorrespondentCode);
+        Assert.Equal(sara, updated.CorrespondentCode);
 
         // The couriers' list for the day: none has delivered or owes anything yet.
         var items = (await _program.SendAsync(new GetCourierItemsQuery())).Data.Result.ToList();
-        Assert.Equal(new long[] { 501, 502 }, items.Select(x => x.Code).OrderBy(x => x));
+        Assert.Equal(new[] { ali, sara }, items.Select(x => x.Code).OrderBy(x => x));
         Assert.All(items, x => Assert.Equal(0m, x.RemainedAmount));
 
-        var twice = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCourierCommand { CorrespondentCode = 501, IsActive = true }));
+        var twice = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCourierCommand { CorrespondentCode = ali, IsActive = true }));
         Assert.Contains("قبلا به عنوان پیک ثبت شده", twice.Message);
     }
 
@@ -252,21 +255,22 @@ public class RestaurantModuleTests : IClassFixture<StandInProgram>
     public async Task Customers_are_found_by_phone_and_code_with_their_order_summary()
     {
         await SignInAsync();
-        await _program.ExecuteAsync(@"INSERT INTO [Zone] (Code, Name, ShippingCost) VALUES (3, N'North', 40000);
-INSERT INTO TarafH (Code, Name, Famil, MobileNo, TelPhone, ZoneCode, IsHaghighi) VALUES (601, N'Reza', N'Amini', '09120000001', '0211111', 3, 1), (602, N'Mina', N'Kazemi', '09120000002', NULL, NULL, 0)");
+        var north = (await _program.SendAsync(new CreateZoneCommand { Name = "North", ShippingCost = 40000, IsActive = true })).Data;
+        var reza = (await _program.SendAsync(new CreateAudienceCommand { FirstName = "Reza", LastName = "Amini", MobileNo = "09120000001", Tel = "0211111", ZoneCode = north, Type = 1, IsActive = true })).Data;
+        var mina = (await _program.SendAsync(new CreateAudienceCommand { FirstName = "Mina", LastName = "Kazemi", MobileNo = "09120000002", IsActive = true })).Data;
 
         var byMobile = (await _program.SendAsync(new GetCustomerByPhoneQuery { Phone = "09120000002" })).Data;
-        Assert.Equal(602, byMobile.Code);
+        Assert.Equal(mina, byMobile.Code);
         var byTel = (await _program.SendAsync(new GetCustomerByPhoneQuery { Phone = "0211111" })).Data;
         Assert.Equal("Reza Amini", byTel.Name);
         Assert.Equal(40000m, byTel.ShippingCost);
         Assert.Null((await _program.SendAsync(new GetCustomerByPhoneQuery { Phone = "000" })).Data);
 
-        var byCode = (await _program.SendAsync(new GetCustomerQuery { Code = 602 })).Data;
+        var byCode = (await _program.SendAsync(new GetCustomerQuery { Code = mina })).Data;
         Assert.Equal("Kazemi", byCode.LastName);
 
         // A customer with no orders this year: none counted, and no last order.
-        var summary = (await _program.SendAsync(new GetCustomerOrderSummaryQuery { Code = 601 })).Data;
+        var summary = (await _program.SendAsync(new GetCustomerOrderSummaryQuery { Code = reza })).Data;
         Assert.Equal(0, summary.TotalOrders);
         Assert.Equal(-1, summary.DaysSinceLastOrder);
     }
