@@ -13,6 +13,7 @@ using RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.ProductGroup.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Store.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.Unit.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.Audience.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -42,9 +43,7 @@ public class InvoiceCommandTests : IClassFixture<StandInProgram>
         var rice = await Product("Rice");
         var store = (await _program.SendAsync(new CreateStoreCommand { Name = "Sales " + key, StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true })).Data;
         var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale " + key, ParentCode = 1, StateInOut = StateInOut.Out, IsActive = true })).Data;
-        // The correspondents' form belongs to the General part; its row is written as that form writes it.
-        var customer = 700 + (await _program.QueryAsync<long>("SELECT COUNT(*) FROM TarafH")).Single();
-        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil, IsHaghighi, CodeMelli) VALUES (@Code, N'Ali', N'Karimi', 1, '0012345678')", new { Code = customer });
+        var customer = (await _program.SendAsync(new CreateAudienceCommand { FirstName = "Ali", LastName = "Karimi", Type = 1, NationalCode = "0012345678", IsActive = true })).Data;
         return ((int)sale, store, unit, tea, rice, customer);
     }
 

@@ -48,6 +48,7 @@ using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Comman
 using RENNOTIA.Valtelix.Application.Features.Accounting.Document.Queries;
 using ClosedXML.Excel;
 using Microsoft.Extensions.DependencyInjection;
+using RENNOTIA.Valtelix.Application.Features.General.Audience.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -162,14 +163,9 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
 
     private static long _nextCorrespondent = 100;
 
-    /// <summary>A correspondent (TarafH), which the General module makes; personnel and workshop managers are correspondents.</summary>
-    private async Task<long> CorrespondentAsync(string name, string family)
-    {
-        var code = Interlocked.Increment(ref _nextCorrespondent);
-        await _program.ExecuteAsync("INSERT INTO TarafH (Code, Name, Famil, CodeMelli, BirthDate) VALUES (@Code, @Name, @Famil, @CodeMelli, '1370/01/01')",
-            new { Code = code, Name = name, Famil = family, CodeMelli = "00" + code });
-        return code;
-    }
+    /// <summary>A correspondent (TarafH), made by the General module's command; personnel and workshop managers are correspondents.</summary>
+    private Task<long> CorrespondentAsync(string name, string family) => Ok(new CreateAudienceCommand
+        { FirstName = name, LastName = family, NationalCode = "00" + Interlocked.Increment(ref _nextCorrespondent), BirthDate = "1370/01/01", IsActive = true });
 
     private sealed record Payroll(long Workshop, int ServiceLocation, int Contract, long Personnel, long Ruling);
 
