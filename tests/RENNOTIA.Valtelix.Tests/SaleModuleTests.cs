@@ -81,14 +81,14 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
     public async Task Sale_models_are_made_listed_and_updated()
     {
         await SignInAsync();
-        await _program.ExecuteAsync("INSERT INTO FactorTypes (Code, Name, CodeMoadel, NoeeGardesh) VALUES (401, N'Shop sale', 1, -1)");
+        var type = (int)(await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Shop sale", ParentCode = 1, StateInOut = StateInOut.Out, IsActive = true })).Data;
 
-        var first = await _program.SendAsync(new CreateSaleModelCommand { Name = "Shop", DocumentTypeCode = 401, CanPayByCash = true, Users = [1] });
-        var second = await _program.SendAsync(new CreateSaleModelCommand { Name = "Online", DocumentTypeCode = 401, IsAllUser = true });
+        var first = await _program.SendAsync(new CreateSaleModelCommand { Name = "Shop", DocumentTypeCode = type, CanPayByCash = true, Users = [1] });
+        var second = await _program.SendAsync(new CreateSaleModelCommand { Name = "Online", DocumentTypeCode = type, IsAllUser = true });
         Assert.Equal(100, first.Data);
         Assert.Equal(101, second.Data);
 
-        await _program.SendAsync(new UpdateSaleModelCommand { Code = first.Data, Name = "Shop floor", DocumentTypeCode = 401, HasPriceList1 = true, Users = [] });
+        await _program.SendAsync(new UpdateSaleModelCommand { Code = first.Data, Name = "Shop floor", DocumentTypeCode = type, HasPriceList1 = true, Users = [] });
 
         var list = (await _program.SendAsync(new GetAllSaleModelQuery { PageNo = 0 })).Data.Result.ToList();
         Assert.Equal(new[] { "Shop floor", "Online" }, list.OrderBy(x => x.Code).Select(x => x.Name));
@@ -337,9 +337,9 @@ INSERT INTO Sl_DefaultElements (CodeAmel, Qty) VALUES (1, '1%'), (2, '9%')");
         await SignInAsync();
         var year = (short)_program.LoginInfo!.CurrentYear;
         // What the tax office answered for two invoices, as the send job records it.
-        await _program.ExecuteAsync(@"INSERT INTO FactorTypes (Code, Name, CodeMoadel) SELECT 402, N'Sale', 1 WHERE NOT EXISTS (SELECT 1 FROM FactorTypes WHERE Code = 402);
-INSERT INTO Factor (Code, SalMali, State, TaxId, TaxReferenceNumber) VALUES (31, @Year, 402, 'failed', 'R31'), (32, @Year, 402, 'A1B2C3D4E5F6', 'R32');
-INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'bad buyer id')", new { Year = year });
+        var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale sent to the tax office", ParentCode = 1, StateInOut = StateInOut.Out, IsActive = true })).Data;
+        await _program.ExecuteAsync(@"INSERT INTO Factor (Code, SalMali, State, TaxId, TaxReferenceNumber) VALUES (31, @Year, @Sale, 'failed', 'R31'), (32, @Year, @Sale, 'A1B2C3D4E5F6', 'R32');
+INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'bad buyer id')", new { Year = year, Sale = sale });
 
         var cleared = await _program.SendAsync(new ClearErrorsInvoiceCommand());
         Assert.True(cleared.Data);

@@ -1,6 +1,10 @@
 using System.Net;
 using System.Text;
 using System.Text.Json;
+using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
+using RENNOTIA.Valtelix.Application.Enums.Sale.ShoppingCenter;
+using RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -91,8 +95,8 @@ public class SaleRouteTests : IClassFixture<StandInProgram>
     [Fact]
     public async Task Sale_api_v1_lists_and_tax_office_calls()
     {
-        await _program.ExecuteAsync("INSERT INTO Sl_Centers (Code, Name, State) VALUES (@Code, @Name, @State)", new { Code = 5, Name = "North mall", State = 2 });
         using var client = await SignedIn.CreateClientAsync(_program);
+        await _program.SendAsync(new CreateShoppingCenterCommand { Name = "North mall", Type = (short)ShoppingCenterType.Sale, DetailAccountCode = 12 });
 
         var centers = await PostAsync(client, "/SaleApi/GetShoppingCenterList", new { PageNo = 1 });
         Assert.Contains("North mall", centers.ToString());
@@ -122,8 +126,8 @@ public class SaleRouteTests : IClassFixture<StandInProgram>
         var settings = await _program.SendAsync(new RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands.SetTaxPayersKeyValueCommand
             { Type = "1", MemoryId = "A1B2C3", PrivateKey = "key", Api = "api", User = "user", Token = "token" });
         Assert.False(settings.Error, settings.Message);
-        await _program.ExecuteAsync(@"INSERT INTO FactorTypes (Code, Name, CodeMoadel) VALUES (9001, N'Sale', 1);
-INSERT INTO Factor (Code, SalMali, State, DateM, TaxReferenceNumber) VALUES (7, @Year, 9001, '2024-05-01', 'REF7')", new { Year = _program.LoginInfo!.CurrentYear });
+        var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale", ParentCode = 1, StateInOut = StateInOut.Out, IsActive = true })).Data;
+        await _program.ExecuteAsync("INSERT INTO Factor (Code, SalMali, State, DateM, TaxReferenceNumber) VALUES (7, @Year, @Sale, '2024-05-01', 'REF7')", new { Year = _program.LoginInfo!.CurrentYear, Sale = sale });
         (inquiryStatus, inquiryText) = await SendAsync(client, "/SaleApi/InqueryTaxFactor", new { ToDateLocal = "1403/12/29" });
         Assert.True(inquiryStatus != HttpStatusCode.OK, inquiryStatus + " " + inquiryText);
         Assert.Contains("taxpayers.provider.example", inquiryText);
