@@ -29,6 +29,8 @@ builder.Services.AddScoped<BaseApiConfig>();
 builder.Services.AddQuartz(q => q.ScheduleJob<ZennenexClubInvoiceSender>(trigger => trigger.StartNow()
     .WithSimpleSchedule(s => s.WithInterval(TimeSpan.FromMinutes(builder.Configuration.GetValue("ZennenexClub:SendIntervalMinutes", 5))).RepeatForever())));
 builder.Services.AddQuartzHostedService();
+// Sessions, as the first commit's start-up has them: SessionService keeps a survey's progress there.
+builder.Services.AddSession(options => options.IdleTimeout = TimeSpan.FromMinutes(60));
 
 var app = builder.Build();
 
@@ -41,6 +43,7 @@ ContextManager.ContentRootPath = app.Environment.ContentRootPath;
 app.UseMiddleware<RequestTimingMiddleware>();
 app.UseStaticFiles();
 app.UseRouting();
+app.UseSession();
 // After routing: TokenMiddleware reads the endpoint's NoAuthorized attribute.
 app.UseMiddleware<TokenMiddleware>();
 app.MapControllers();
