@@ -1,6 +1,7 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Extended;
+using RENNOTIA.Valtelix.Application.Features.Accounting.CodeingSetting.Queries;
 using RENNOTIA.Valtelix.Application.Features.Extended.Token.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.CompanyInfo.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.CurrencyType.Queries;
@@ -58,7 +59,7 @@ internal sealed class AutoLoginCommandHandler : IRequestHandler<AutoLoginCommand
 
     /// <summary>
     /// Shared with GenerateLoginInfoQueryHandler: the login info of a user for the last active
-    /// fiscal year, the base currency and the company, under a new session id.
+    /// fiscal year, the base currency, the company and its account coding, under a new session id.
     /// </summary>
     internal static async Task<TGn_LoginInfo> BuildLoginInfoAsync(IMediator mediator, int userCode, string userName, bool isAdminUser, CancellationToken cancellationToken)
     {
@@ -73,6 +74,7 @@ internal sealed class AutoLoginCommandHandler : IRequestHandler<AutoLoginCommand
         {
             LoadPicThumb = false
         }, cancellationToken)).Data;
+        var coding = (await mediator.Send(new GetCodeingSettingQuery(), cancellationToken)).Data;
         var sessionId = Guid.NewGuid().ToString().Replace("-", "").ToUpper();
         return new TGn_LoginInfo
         {
@@ -87,7 +89,12 @@ internal sealed class AutoLoginCommandHandler : IRequestHandler<AutoLoginCommand
             BaseCurrencyCode = baseCurrency.Code,
             BaseCurrencyName = baseCurrency.Name,
             BaseCurrencyDecimalCount = baseCurrency.DecimalCount,
-            CompanyName = companyInfo.Name.IsEmpty() ? companyInfo.OwnerName : companyInfo.Name
+            CompanyName = companyInfo.Name.IsEmpty() ? companyInfo.OwnerName : companyInfo.Name,
+            GroupAccountLength = coding?.GroupAccountLength ?? 0,
+            LedgerAccountLength = coding?.LedgerAccountLength ?? 0,
+            SubsidiaryAccountLength = coding?.SubsidiaryAccountLength ?? 0,
+            DetailAccountGroupLength = coding?.DetailAccountGroupLength ?? 0,
+            DetailAccountLength = coding?.DetailAccountLength ?? 0
         };
     }
 }
