@@ -88,6 +88,9 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         var refused = await Assert.ThrowsAsync<ValidationException>(() =>
             _program.SendAsync(new CreateLedgerAccountCommand { Code = 41, GroupAccountCode = 3, Name = "Wrong" }));
         Assert.Contains("کد حساب کل باید با کد گروه مرتبط با آن شروع شود", refused.Message);
+        // The code lengths come from the login, which reads the company's coding: a group takes one digit.
+        var wrongLength = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateGroupAccountCommand { Code = 12, Name = "Long" }));
+        Assert.Contains("کد حساب گروه باید به طول 1 کاراکتر باشد", wrongLength.Message);
     }
 
     [Fact]

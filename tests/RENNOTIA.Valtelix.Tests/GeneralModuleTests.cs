@@ -418,10 +418,7 @@ INSERT INTO Gn_AutoPrintUsers (GnAutoPrintCode, UserCode) SELECT Code, 1 FROM Gn
     [Fact]
     public async Task Correspondents_are_made_with_their_detail_accounts_updated_listed_and_deleted()
     {
-        using var _ = await SignedIn.CreateClientAsync(_program);
-        // The chart's code lengths, as the login reads them from the accounting settings.
-        _program.LoginInfo!.DetailAccountGroupLength = 3;
-        _program.LoginInfo.DetailAccountLength = 8;
+        await SignedIn.SignInWithChartCodingAsync(_program);
         var group = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Customers", Users = Array.Empty<int>() })).Data;
         var accounts = (await _program.SendAsync(new CreateDetailAccountGroupCommand { Id = "131", Name = "Customers", Level = DetailAccountLevel.D })).Data;
         CreateCorrespondentCommand New(string first, string last, string mobile) => new()
@@ -481,13 +478,7 @@ INSERT INTO Gn_AutoPrintUsers (GnAutoPrintCode, UserCode) SELECT Code, 1 FROM Gn
     [Fact]
     public async Task Dashboard_shows_the_bank_and_cash_desk_balances_of_the_year()
     {
-        using var _ = await SignedIn.CreateClientAsync(_program);
-        // The chart's code lengths, as the login reads them from the accounting settings.
-        _program.LoginInfo!.GroupAccountLength = 1;
-        _program.LoginInfo.LedgerAccountLength = 2;
-        _program.LoginInfo.SubsidiaryAccountLength = 4;
-        _program.LoginInfo.DetailAccountGroupLength = 3;
-        _program.LoginInfo.DetailAccountLength = 8;
+        await SignedIn.SignInWithChartCodingAsync(_program);
         async Task<T> Ok<T>(MediatR.IRequest<RENNOTIA.Valtelix.Application.Responses.BaseCommandResponse<T>> request)
         {
             var response = await _program.SendAsync(request);
@@ -599,13 +590,7 @@ INSERT INTO Gn_AutoPrintUsers (GnAutoPrintCode, UserCode) SELECT Code, 1 FROM Gn
     [Fact]
     public async Task Correspondent_turnover_and_balance_follow_the_articles_on_its_detail_account()
     {
-        using var _ = await SignedIn.CreateClientAsync(_program);
-        // The chart's code lengths, as the login reads them from the accounting settings.
-        _program.LoginInfo!.GroupAccountLength = 1;
-        _program.LoginInfo.LedgerAccountLength = 2;
-        _program.LoginInfo.SubsidiaryAccountLength = 4;
-        _program.LoginInfo.DetailAccountGroupLength = 3;
-        _program.LoginInfo.DetailAccountLength = 8;
+        await SignedIn.SignInWithChartCodingAsync(_program);
         var people = (await _program.SendAsync(new CreateDetailAccountGroupCommand { Id = "151", Name = "Debtors", Level = DetailAccountLevel.D })).Data;
         await _program.SendAsync(new CreateGroupAccountCommand { Code = 6, Name = "Trade" });
         await _program.SendAsync(new CreateLedgerAccountCommand { Code = 61, GroupAccountCode = 6, Name = "Receivables" });
@@ -633,9 +618,7 @@ INSERT INTO Gn_AutoPrintUsers (GnAutoPrintCode, UserCode) SELECT Code, 1 FROM Gn
     [Fact]
     public async Task A_list_of_correspondents_is_imported_and_a_wrong_row_is_named_by_its_index()
     {
-        using var _ = await SignedIn.CreateClientAsync(_program);
-        _program.LoginInfo!.DetailAccountGroupLength = 3;
-        _program.LoginInfo.DetailAccountLength = 8;
+        await SignedIn.SignInWithChartCodingAsync(_program);
         var group = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Imported", Users = Array.Empty<int>() })).Data;
         var accounts = (await _program.SendAsync(new CreateDetailAccountGroupCommand { Id = "161", Name = "Imported", Level = DetailAccountLevel.D })).Data;
         CorrespondentByListParamDto Row(int index, string first, long detailGroup) =>

@@ -143,8 +143,7 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
     /// </summary>
     private async Task SubsidiaryAsync(long code, string name)
     {
-        var login = _program.LoginInfo!;
-        (login.GroupAccountLength, login.LedgerAccountLength, login.SubsidiaryAccountLength) = (1, 2, 4);
+        await SignedIn.SignInWithChartCodingAsync(_program);
         if ((await _program.QueryAsync<long>("SELECT Code FROM Tblmoain WHERE Code = @Code", new { Code = code })).Any()) return;
         if (!(await _program.QueryAsync<long>("SELECT Code FROM Hesab_Groups WHERE Code = @Code", new { Code = code / 1000 })).Any())
             await Ok(new CreateGroupAccountCommand { Code = code / 1000, Name = "Group " + code / 1000 });

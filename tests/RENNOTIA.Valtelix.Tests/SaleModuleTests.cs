@@ -517,9 +517,7 @@ INSERT INTO SADR_Detail (TotalID, PluNo, Weight, QTY) VALUES (1, @Cheese, 0.75, 
     [Fact]
     public async Task Installments_are_the_dated_debit_rows_of_an_invoices_accounting_document_replaced_settled_and_taken_back()
     {
-        await SignInAsync();
-        // The chart's code lengths, as the login reads them from the coding settings.
-        (_program.LoginInfo!.GroupAccountLength, _program.LoginInfo.LedgerAccountLength, _program.LoginInfo.SubsidiaryAccountLength) = (1, 2, 4);
+        await SignedIn.SignInWithChartCodingAsync(_program);
         await _program.SendAsync(new CreateGroupAccountCommand { Code = 1, Name = "Assets" });
         await _program.SendAsync(new CreateLedgerAccountCommand { Code = 11, GroupAccountCode = 1, Name = "Current assets" });
         await _program.SendAsync(new CreateSubsidiaryAccountCommand { Code = 1103, LedgerAccountCode = 11, Name = "Receivables", DetailAccountGroupCodes = [] });
@@ -557,7 +555,6 @@ INSERT INTO SADR_Detail (TotalID, PluNo, Weight, QTY) VALUES (1, @Cheese, 0.75, 
         Assert.Equal(6000m, credit.Single());
 
         // The customer pays the first two at a cash desk: a treasury receipt whose accounting rows settle them.
-        (_program.LoginInfo.DetailAccountGroupLength, _program.LoginInfo.DetailAccountLength) = (3, 8);
         await _program.SendAsync(new CreateSubsidiaryAccountCommand { Code = 1101, LedgerAccountCode = 11, Name = "Cash", DetailAccountGroupCodes = [] });
         await _program.SendAsync(new CreateSubsidiaryAccountCommand { Code = 1102, LedgerAccountCode = 11, Name = "Cheques in hand", DetailAccountGroupCodes = [] });
         var desks = (await _program.SendAsync(new CreateDetailAccountGroupCommand { Id = "107", Name = "Desks", Level = DetailAccountLevel.D })).Data;

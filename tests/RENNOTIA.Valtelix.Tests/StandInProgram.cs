@@ -6,7 +6,9 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Features.Accounting.CodeingSetting.Commands;
 using RENNOTIA.Valtelix.Application.Features.Common.Login.Commands;
+using RENNOTIA.Valtelix.Application.Features.Extended.Token.Command;
 using RENNOTIA.Valtelix.Application.Models;
 using Stubs.SqlServer;
 
@@ -106,17 +108,16 @@ INSERT INTO Gn_CompanyInfo (Name) VALUES (N'Test company');");
     }
 
     /// <summary>
-    /// Signs in; the login carries the coding lengths of the company's chart of accounts
-    /// (group 1 digit, ledger 2, subsidiary 4, detail group 3, detail 8).
+    /// Signs in with the company's chart coding set (group 1 digit, ledger 2, subsidiary 4, detail
+    /// group 3, detail 8): the first time, SetCodeingSettingCommand sets it, and the user signs out
+    /// and in again, so that the login reads it.
     /// </summary>
     public static async Task SignInWithChartCodingAsync(StandInProgram program)
     {
         (await CreateClientAsync(program)).Dispose();
-        var login = program.LoginInfo!;
-        login.GroupAccountLength = 1;
-        login.LedgerAccountLength = 2;
-        login.SubsidiaryAccountLength = 4;
-        login.DetailAccountGroupLength = 3;
-        login.DetailAccountLength = 8;
+        if (program.LoginInfo!.DetailAccountLength > 0) return;
+        await program.OkAsync(new SetCodeingSettingCommand { GroupAccountLength = 1, LedgerAccountLength = 2, SubsidiaryAccountLength = 4, DetailAccountGroupLength = 3, DetailAccountLength = 8 });
+        await program.OkAsync(new DeleteTokenCommand { SessionId = program.LoginInfo.SessionId });
+        (await CreateClientAsync(program)).Dispose();
     }
 }
