@@ -1,5 +1,6 @@
 using RENNOTIA.Valtelix.Application;
 using RENNOTIA.Valtelix.Application.Middleware;
+using Microsoft.AspNetCore.Diagnostics;
 using Quartz;
 using RENNOTIA.Valtelix.Application.Contracts.IApplicationService.Restaurant.AutoPrint.Dispatch;
 using RENNOTIA.Valtelix.Infrastructure;
@@ -8,6 +9,8 @@ using RENNOTIA.Valtelix.UI.Mapper;
 using RENNOTIA.Valtelix.UI.Services.Base;
 using Stubs.AutoPrint;
 using Stubs.SqlServer;
+using System.Net;
+using System.Text.Json;
 
 var builder = WebApplication.CreateBuilder(args);
 // No SQL Server runs here: the setting Configuration:DbProvider names the stand-in (stubs/SqlServer).
@@ -40,6 +43,26 @@ ContextManager.HttpContextAccessor = app.Services.GetRequiredService<IHttpContex
 ContextManager.WebRootPath = app.Environment.WebRootPath;
 ContextManager.ContentRootPath = app.Environment.ContentRootPath;
 
+// A refused or failed request answers with its message, as the first commit's start-up (007_Utils Shared.cs) does:
+// an API request gets JSON { Message, Description } (403 when refused access, else 400), another a plain page (400).
+app.UseExceptionHandler(options => options.Run(async context =>
+{
+    var feature = context.Features.Get<IExceptionHandlerPathFeature>()!;
+    var message = feature.Error.Message.ConvertArabicToPersian();
+    var path = feature.Path.ToLower().Split("/");
+    if ((path.Length > 1 && path[1].EndsWith("api")) || context.Request.Headers["X-Web-Api"] == "true" || context.Request.Headers.XRequestedWith == "XMLHttpRequest")
+    {
+        context.Response.ContentType = "application/json";
+        context.Response.StatusCode = feature.Error is UnauthorizedAccessException ? 403 : 400;
+        await context.Response.WriteAsync(JsonSerializer.Serialize(new { Message = message, Description = context.Items["Body"].ToStringEmpty() }));
+    }
+    else
+    {
+        context.Response.ContentType = "text/html; charset=utf-8";
+        context.Response.StatusCode = 400;
+        await context.Response.WriteAsync("<h2>عدم امکان اجرای عملیات</h2>\n<p style=\"direction: rtl;\">" + WebUtility.HtmlEncode(message) + "</p>\n");
+    }
+}));
 app.UseMiddleware<RequestTimingMiddleware>();
 app.UseStaticFiles();
 app.UseRouting();

@@ -1,5 +1,6 @@
 using System.Net;
 using System.Text;
+using System.Text.Json;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Xunit;
 
@@ -17,7 +18,8 @@ public class ControllerRouteTests : IClassFixture<StandInProgram>
         using var client = _factory.CreateClient();
         using var body = new StringContent("{}", Encoding.UTF8, "application/json");
         using var response = await client.PostAsync("/Api/v2/Sale/PriceListType/GetItems", body);
-        Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
-        Assert.Contains("System.UnauthorizedAccessException", await response.Content.ReadAsStringAsync());
+        Assert.Equal(HttpStatusCode.Forbidden, response.StatusCode);
+        var answer = JsonDocument.Parse(await response.Content.ReadAsStringAsync()).RootElement;
+        Assert.Contains("بایستی مجددا وارد سیستم شوید", answer.GetProperty("Message").GetString());
     }
 }

@@ -57,7 +57,7 @@ public class SaleRouteTests : IClassFixture<StandInProgram>
 
         var (status, text) = await SendAsync(client, route + "Create", new { Name = "", TaxEquivalentCode = 1 });
         Assert.NotEqual(HttpStatusCode.OK, status == HttpStatusCode.OK && text.Contains("\"data\":0") ? HttpStatusCode.OK : status);
-        Assert.Contains("نام نوع تسویه وارد نشده است", text);
+        Assert.Contains("نام نوع تسویه وارد نشده است", JsonDocument.Parse(text).RootElement.GetProperty("Message").GetString());
     }
 
     [Fact]
@@ -118,7 +118,7 @@ public class SaleRouteTests : IClassFixture<StandInProgram>
         var (inquiryStatus, inquiryText) = await SendAsync(client, "/SaleApi/InqueryTaxFactor", new { ToDateLocal = "1403/12/29" });
         Assert.True(inquiryStatus != HttpStatusCode.OK, inquiryStatus + " " + inquiryText);
         // No invoice has been sent to the tax office, so the program stops before calling it.
-        Assert.Contains("صورتحساب ارسال شده ای پیدا نشد", inquiryText);
+        Assert.Contains("صورتحساب ارسال شده ای پیدا نشد", JsonDocument.Parse(inquiryText).RootElement.GetProperty("Message").GetString());
 
         // With the tax office's settings and an invoice it was sent earlier (its reference number is the
         // office's answer), the inquiry goes to the tax office, which can't be reached here: the program

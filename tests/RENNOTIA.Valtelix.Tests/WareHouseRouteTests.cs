@@ -65,7 +65,7 @@ public class WareHouseRouteTests : IClassFixture<StandInProgram>
         using var content = new StringContent(JsonSerializer.Serialize(new { Name = "Ali Reza" }), Encoding.UTF8, "application/json");
         using var response = await client.PostAsync(route + "Create", content);
         Assert.NotEqual(HttpStatusCode.OK, response.StatusCode);
-        Assert.Contains("نام تکراری است", await response.Content.ReadAsStringAsync());
+        Assert.Contains("نام تکراری است", JsonDocument.Parse(await response.Content.ReadAsStringAsync()).RootElement.GetProperty("Message").GetString());
         Assert.Single((await PostOkAsync(client, route + "GetList", new { PageNo = -1 })).GetProperty("data").GetProperty("result").EnumerateArray());
     }
 
