@@ -1,8 +1,6 @@
 using System.Net;
 using System.Text;
 using System.Text.Json;
-using Microsoft.AspNetCore.Hosting;
-using Microsoft.Extensions.DependencyInjection;
 using RENNOTIA.Valtelix.Application.Features.General.User.Commands;
 using Xunit;
 
@@ -58,20 +56,23 @@ public class GeneralRouteTests : IClassFixture<StandInProgram>
         var (status, text) = await PostRawAsync(client, route + "Create", new { Code = 1406, Name = "Overlap", FromDateLocal = "1404/02/01", ToDateLocal = "1404/03/01", IsActive = true });
         Assert.NotEqual(HttpStatusCode.OK, status);
         Assert.Empty(await _program.QueryAsync<int>("SELECT Code FROM HS_SalMali WHERE Code = 1406"));
+    }
 
-        var export = await PostRawAsync(client, route + "ExportExcelList", new { Columns = "Code,Name" });
-        Assert.True(export.Status == HttpStatusCode.OK, export.Text);
-        Assert.Contains("temp_attachment/", export.Text);
+    [Fact]
+    public async Task An_exported_list_downloads_from_the_link_it_answers_with()
+    {
+        using var client = await SignedIn.CreateClientAsync(_program);
+        var link = (await PostAsync(client, "/Api/v2/General/FiscalYear/ExportExcelList", new { Columns = "Code,Name" })).GetProperty("data").GetString()!;
+        Assert.StartsWith("/temp_attachment/", link);
+        using var file = await client.GetAsync(link);
+        Assert.Equal(HttpStatusCode.OK, file.StatusCode);
+        Assert.Equal("PK"u8.ToArray(), (await file.Content.ReadAsByteArrayAsync())[..2]);
     }
 
     [Fact]
     public async Task Profile_sign_and_picture_are_stored_and_cleared()
     {
         using var client = await SignedIn.CreateClientAsync(_program);
-        // The image folders a deployed site has; the files are written beside the database rows.
-        var webRoot = _program.Services.GetRequiredService<IWebHostEnvironment>().WebRootPath ?? string.Empty;
-        Directory.CreateDirectory(Path.Combine(webRoot, "Images", "UserSign"));
-        Directory.CreateDirectory(Path.Combine(webRoot, "Images", "User"));
         await PostAsync(client, "/Api/v2/General/Profile/UpdateSign", new { Sign = new byte[] { 1, 2, 3 } });
         await PostAsync(client, "/Api/v2/General/Profile/UpdatePicThumb", new { PicThumb = new byte[] { 4, 5 } });
         var stored = (await _program.QueryAsync<int>("SELECT DATALENGTH(UserSign) + DATALENGTH(PicThumb) FROM LUsers WHERE UserCode = 1")).Single();

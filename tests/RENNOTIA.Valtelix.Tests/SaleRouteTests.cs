@@ -104,8 +104,6 @@ public class SaleRouteTests : IClassFixture<StandInProgram>
         var stores = await PostAsync(client, "/SaleApi/GetStoreList", new { PageNo = 1 });
         Assert.Equal(JsonValueKind.Array, stores.ValueKind);
 
-        // The program keeps its web root in ContextManager; the test host has no wwwroot, so one is given.
-        Utils.ContextManager.WebRootPath = Directory.CreateDirectory(Path.Combine(_program.DataFolder, "wwwroot")).FullName;
         var key = "-----BEGIN PRIVATE KEY-----\nABC\nDEF\n-----END PRIVATE KEY-----\n";
         var (keyStatus, keyText) = await SendAsync(client, "/SaleApi/ReadPrivateKey", new { File = Encoding.UTF8.GetBytes(key) });
         Assert.True(keyStatus == HttpStatusCode.OK, keyStatus + " " + keyText);
