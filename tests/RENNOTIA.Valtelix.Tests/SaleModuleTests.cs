@@ -878,7 +878,7 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
 
         using var empty = await Update();
         Assert.False(empty.IsSuccessStatusCode);
-        Assert.Contains("لیست قیمت را وارد کنید", await empty.Content.ReadAsStringAsync());
+        Assert.Contains("لیست قیمت را وارد کنید", System.Text.Json.JsonDocument.Parse(await empty.Content.ReadAsStringAsync()).RootElement.GetProperty("Message").GetString());
     }
 
     [Fact]
