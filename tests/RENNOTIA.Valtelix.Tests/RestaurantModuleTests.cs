@@ -28,6 +28,17 @@ using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
 using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
 using RENNOTIA.Valtelix.Application.Features.General.Audience.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.Zone.Commands;
+using RENNOTIA.Valtelix.Application.DTOs.General.UserTask;
+using RENNOTIA.Valtelix.Application.DTOs.Sale.Invoice;
+using RENNOTIA.Valtelix.Application.Enums.General.Sms;
+using RENNOTIA.Valtelix.Application.Enums;
+using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.Sms.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Commands;
+using RENNOTIA.Valtelix.Application.Features.SmsCenter.SmsTemplate.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Store.Commands;
+using RENNOTIA.Valtelix.Domain.Enums.General;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -249,6 +260,37 @@ public class RestaurantModuleTests : IClassFixture<StandInProgram>
         var update = await Assert.ThrowsAsync<ArgumentNullException>(() => _program.SendAsync(new UpdateOrderingCommand { Type = OrderingType.Hall, Items = [item] }));
         Assert.Contains("GetLockDetailsQuery", update.StackTrace);
         Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Factor"));
+    }
+
+    [Fact]
+    public async Task Orders_confirmed_with_store_auto_print_run_the_offer_price_request_tasks_for_each()
+    {
+        await SignInAsync();
+        // Orders can't be made here (the licence lock check above), so the two confirmed are sale invoices, made as the Sale module makes them.
+        var year = (short)_program.LoginInfo!.CurrentYear;
+        var unit = (await _program.SendAsync(new CreateUnitCommand { Name = "Cup", DecimalCount = 0 })).Data;
+        var group = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Drinks" })).Data;
+        await _program.SendAsync(new CreateProductCommand { Name = "Tea", Id = "D201", UnitCode = unit, GroupCode = group, TaxTypeCode = 1, CanSale = true, SalePrice = 1000 });
+        var store = (await _program.SendAsync(new CreateStoreCommand { Name = "Bar store", StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true })).Data;
+        var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Bar sale", ParentCode = 1, StateInOut = StateInOut.Out, IsActive = true })).Data;
+        var guest = (await _program.SendAsync(new CreateAudienceCommand { FirstName = "Nima", LastName = "Rad", MobileNo = "09120000009", Type = 1, IsActive = true })).Data;
+        async Task<long> Order() => (await _program.SendAsync(new CreateInvoiceCommand { DocumentTypeCode = (int)sale, Date = _program.LoginInfo.StartSalMali!.Value.AddDays(40), Time = "12:00:00", StoreCode = store, CorrespondentCode = guest,
+            CurrencyTypeCode = 1, CurrencyRate = 1, Summary = "", Items = [new InvoiceItemParamDto { Index = 1, ProductId = "D201", UnitCode = unit, Qty = 1, SumPrice = 1000 }] })).Data;
+        var (first, second) = (await Order(), await Order());
+
+        // A user task on the offer price request trigger: a message to the guest named in its template.
+        var template = (await _program.SendAsync(new CreateSmsTemplateCommand { Title = "Confirmed", Message = "Order @@Serial of @@FiscalYear", EventCode = 1 })).Data;
+        await _program.SendAsync(new CreateUserTaskCommand { Name = "Order confirmed", IsActive = true, DestinationCorrespondentCode = guest, FromDateLocal = "1400/01/01", FromTime = "08:00",
+            Trigger = new UserTaskTriggerParamDto { Type = UserTaskTriggerType.OnGeneratingOfferPriceRequest }, Message = new UserTaskMessageParamDto { SmsTemplateCode = (int)template, SendType = 1 } });
+
+        await _program.OkAsync(new ConfirmOrderingCommand { InvoiceSerials = [first, second], IsConfirmed = true, IsStoreAutoPrint = true });
+        async Task<bool> Certained(long serial) => (await _program.SendAsync(new GetFactorHeaderQuery { Serial = serial, FiscalYear = year })).Data.IsCertained;
+        Assert.True(await Certained(first) && await Certained(second));
+        await _program.OkAsync(new ConfirmOrderingWithFiscalYearCommand { InvoiceSerialsData = [new InvoiceSerialDataDto { InvoiceSerial = second, FiscalYear = year }], IsConfirmed = false, IsStoreAutoPrint = true });
+        Assert.False(await Certained(second));
+
+        var messages = (await _program.SendAsync(new GetAllSmsQuery { State = SmsState.Pending_Registration })).Data.Result.Where(x => x.MobileNo == "09120000009").Select(x => x.Message);
+        Assert.Equal(new[] { $"Order {first} of {year}", $"Order {second} of {year}", $"Order {second} of {year}" }.Order(), messages.Order());
     }
 
     [Fact]

@@ -16,6 +16,7 @@ using RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.TaxPayers.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.TaxPayers.Queries;
+using RENNOTIA.Valtelix.Application.DTOs.Sale.TaxPayers;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.WaitingList;
 using RENNOTIA.Valtelix.Application.Features.Sale.ValueAdded.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.WaitingList.Commands;
@@ -383,12 +384,26 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
         Assert.False((await _program.SendAsync(new TestConnectionTaxPayersCommand { SendType = TaxSendType.Taxa })).Data);
         // The invoices' own connection test goes to the provider, which can't be reached here.
         await Assert.ThrowsAsync<HttpRequestException>(() => _program.SendAsync(new TestConnectionInvoiceCommand { SendType = TaxSendType.Taxa, MemoryId = "A1B2C3", PrivateKey = "MIIEkey" }));
-        // The direct connection runs the tax office's own console program, which this machine doesn't have.
-        await Assert.ThrowsAsync<System.ComponentModel.Win32Exception>(() =>
-            _program.SendAsync(new TestConnectionTaxPayersCommand { SendType = TaxSendType.Direct, MemoryId = "A1B2C3", PrivateKey = "MIIEkey" }));
         // The other providers are web services: an address that resolves nowhere fails at their sign-in.
         await Assert.ThrowsAsync<HttpRequestException>(() => _program.SendAsync(new InquiryTaxPayersCommand
             { SendType = TaxSendType.Taxa, ReferenceNumbers = ["A1:1"], TaxApi = "http://tax-office.invalid", UserName = "user", Password = "pass" }));
+    }
+
+    [Fact]
+    public async Task The_direct_route_runs_the_tax_console_and_refuses_with_the_unreachable_office()
+    {
+        await SignInAsync();
+        // The console (stubs/TaxConsole) tries the office at the address it is given, else at Configuration:TaxApiAddress.
+        void Refused(bool error, string message, string office) { Assert.True(error, message); Assert.Contains($"the tax office at {office} can't be reached", message); }
+        var test = await _program.SendAsync(new TestConnectionTaxPayersCommand { SendType = TaxSendType.Direct, MemoryId = "A1B2C3", PrivateKey = "MIIEkey" });
+        Refused(test.Error, test.Message, "https://tax-office.provider.example");
+        Assert.False(test.Data);
+        var send = await _program.SendAsync(new SendTaxPayersCommand { SendType = TaxSendType.Direct, MemoryId = "A1B2C3", PrivateKey = "MIIEkey", TaxApi = "", Invoices = [new TaxHeader { inno = "0000000001", tins = "14000" }] });
+        Refused(send.Error, send.Message, "https://tax-office.provider.example");
+        var inquiry = await _program.SendAsync(new InquiryTaxPayersCommand { SendType = TaxSendType.Direct, MemoryId = "A1B2C3", PrivateKey = "MIIEkey", ReferenceNumbers = ["A1:1"], TaxApi = "http://tax-office.invalid" });
+        Refused(inquiry.Error, inquiry.Message, "http://tax-office.invalid");
+        var info = await _program.SendAsync(new TaxPayersGetEconomicCodeInfoQuery { EconomicCode = "14000", MemoryId = "A1B2C3", PrivateKey = "MIIEkey" });
+        Refused(info.Error, info.Message, "https://tax-office.provider.example");
     }
 
     private record SaleProduct(long Code, string Id);

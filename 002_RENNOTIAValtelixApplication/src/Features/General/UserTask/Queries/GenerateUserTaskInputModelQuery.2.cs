@@ -51,6 +51,9 @@ internal sealed class GenerateUserTaskInputModelQueryHandler : IRequestHandler<G
                         InvoiceSerial = invoiceSerial
                     }
                 };
+            case UserTaskTriggerType.OnGeneratingOfferPriceRequest:
+                // The confirmed order's robot step sends Serial, FiscalYear and IsForForeignLang, and builds the robot's model itself.
+                return new BaseCommandResponse<object>() { Data = request.Parameters };
             default:
                 throw new NotSupportedException();
         }
