@@ -174,7 +174,9 @@ public sealed class StandInTransaction : DbTransaction
 
 public sealed class StandInParameter : DbParameter
 {
-    public override DbType DbType { get; set; } = DbType.String;
+    private DbType? _dbType;
+    // A type never set is taken from the value, as SqlParameter takes it (Dapper leaves a DateTime's unset).
+    public override DbType DbType { get => _dbType ?? (Value is DateTime ? DbType.DateTime : DbType.String); set => _dbType = value; }
     public override ParameterDirection Direction { get; set; } = ParameterDirection.Input;
     public override bool IsNullable { get; set; }
     [AllowNull] public override string ParameterName { get; set; } = "";
@@ -182,7 +184,7 @@ public sealed class StandInParameter : DbParameter
     [AllowNull] public override string SourceColumn { get; set; } = "";
     public override bool SourceColumnNullMapping { get; set; }
     public override object? Value { get; set; }
-    public override void ResetDbType() => DbType = DbType.String;
+    public override void ResetDbType() => _dbType = null;
 }
 
 public sealed class StandInParameterCollection : DbParameterCollection
