@@ -137,6 +137,17 @@ SELECT Tf.Code, Moain_No = Sh.CodeMoain
 FROM TblTafzili Tf
 INNER JOIN TblMoainShenavar Sh ON Sh.CodeShenavar = Tf.CodeMoain
 GO
+-- The floating groups a subsidiary account can be linked to (TblMoainShenavar), one view a level: detail (21), cost
+-- center (20) and project (22) groups.
+CREATE VIEW VtblMoain_Shenavar AS
+SELECT Code, Name FROM VTblMoain WHERE Ko_State = 21
+GO
+CREATE VIEW VTblMoain_MHazineh AS
+SELECT Code, Name FROM VTblMoain WHERE Ko_State = 20
+GO
+CREATE VIEW VTblMoain_Project AS
+SELECT Code, Name FROM VTblMoain WHERE Ko_State = 22
+GO
 -- The ledger accounts the detail levels' groups stand under (DetailAccountGroupDefaultAccounts), State being the level
 -- (DetailAccountLevel: Detail 21, CostCenter 20, Project 22).
 INSERT INTO Tblkol (Code, Name, State) VALUES (990, N'DetailBalance', 21), (991, N'SubsidiaryBalance', 20), (992, N'Clearing', 22)
@@ -214,6 +225,19 @@ CREATE TABLE Gn_Attachs (
    FileName NVARCHAR(260) NULL,
 
    AttachData VARBINARY(MAX) NULL)
+GO
+-- The recycle bin: a deleted document kept as JSON (ImageL1) under its module (GroupName) and "number;fiscal year" key
+-- (KeyValues), so it can be recovered; RecycleRepository writes Code (MAX + 1) and the time of deletion itself.
+CREATE TABLE Gn_Recycle_Bin (
+   Code BIGINT NOT NULL PRIMARY KEY,
+   GroupName NVARCHAR(50) NULL,
+   RecycleDateM DATETIME NULL,
+   KeyValues NVARCHAR(100) NULL,
+   UserName NVARCHAR(100) NULL,
+   DocumentDate DATETIME NULL,
+   Codeshobeh BIGINT NULL,
+   ImageL1 VARBINARY(MAX) NULL
+)
 GO
 CREATE TABLE Hs_CommercialBook (
    Code INT IDENTITY(1,1) NOT NULL PRIMARY KEY,

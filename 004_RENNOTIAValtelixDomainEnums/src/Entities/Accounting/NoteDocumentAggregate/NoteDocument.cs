@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using RENNOTIA.Valtelix.Domain.Enums;
 using Utils;
@@ -13,6 +14,9 @@ namespace RENNOTIA.Valtelix.Domain.Entities.Accounting.NoteDocumentAggregate
     public class NoteDocument
     {
         private readonly List<NoteDocumentItem> _items = new();
+
+        /// <summary>For reading a stored note (the log's before-image of a delete or an edit).</summary>
+        private NoteDocument() { }
 
         /// <summary>
         /// currentNumber is given on an edit; a new note is stored under its own number. type is an
@@ -33,24 +37,38 @@ namespace RENNOTIA.Valtelix.Domain.Entities.Accounting.NoteDocumentAggregate
             Type = type;
         }
 
+        [Key, Column("Code")]
         public long Number { get; set; }
+        [NotMapped]
         public long CurrentNumber { get; set; }
+        [Key, Column("SalMali")]
         public short FiscalYear { get; set; }
         public long DailyCode { get; set; }
+        [Column("AtfCode")]
         public long ReferenceCode { get; set; }
+        [Column("FariiCode")]
         public string? SecondaryCode { get; set; }
+        [Column("Doc_name")]
         public string? Summary { get; set; }
+        [Column("Doc_DateM")]
         public DateTime Date { get; set; }
+        [Column("Reg_DateM")]
         public DateTime RegDate { get; set; }
         /// <summary>
         /// The date as the user's calendar shows it, stored in Doc_Date.
         /// </summary>
+        [Column("Doc_Date")]
         public string DateLocal => Date.GetSystemDate();
+        [Column("CodeSanadType")]
         public int Type { get; set; }
+        [Column("SaderKonandeh")]
         public string? IssuerUsername { get; set; }
+        [Column("SystemSanad")]
         public SystemModule IssuerSystem { get; set; } = SystemModule.Accounting;
+        [Column("CodeOwnerShobeh")]
         public long? BranchCode { get; set; }
 
+        [NotMapped]
         public IReadOnlyList<NoteDocumentItem> Items => _items;
 
         /// <summary>
