@@ -128,3 +128,37 @@ CREATE TABLE Gn_VersionChanges (
    PlatFormType INT NULL
 )
 GO
+-- The polls the cloud service sends (Common/Poll, SyncPollCommand): a poll and its dates, its questions with up to six
+-- options, and its order for a lock (Sh1Id) over a period; a poll is offered while today falls within AzDate..TaDate.
+CREATE TABLE Nz_PollTypes (
+   Code TINYINT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(200) NULL,
+   Az_Date DATETIME NULL,
+   Ta_Date DATETIME NULL,
+   IsActive BIT NOT NULL DEFAULT 1,
+   Description NVARCHAR(MAX) NULL
+)
+GO
+CREATE TABLE Nz_PollQuestions (
+   Code INT NOT NULL PRIMARY KEY,
+   Name NVARCHAR(MAX) NULL,
+   Radif TINYINT NULL,
+   CodeType TINYINT NOT NULL,
+   Descr NVARCHAR(MAX) NULL,
+   Options1 NVARCHAR(500) NULL,
+   Options2 NVARCHAR(500) NULL,
+   Options3 NVARCHAR(500) NULL,
+   Options4 NVARCHAR(500) NULL,
+   Options5 NVARCHAR(500) NULL,
+   Options6 NVARCHAR(500) NULL
+)
+GO
+CREATE TABLE Nz_PollOrder (
+   Code INT NOT NULL PRIMARY KEY,
+   Sh1Id NVARCHAR(100) NOT NULL,
+   CodeType TINYINT NOT NULL,
+   AzDate DATETIME NULL,
+   TaDate DATETIME NULL,
+   IsActive BIT NOT NULL DEFAULT 1
+)
+GO
