@@ -44,7 +44,7 @@ public class MainMenuRepository : GenericRepository, IMainMenuRepository
         Dictionary<string, string>? aliasMap = null)
     {
         // The predicate becomes a SQL WHERE clause with its own parameters; aliasMap maps DTO
-        // member names to column names such as TblMenuItems.ID.
+        // type name (and member paths under it) to table names, so x.ID reads TblMenuItems.ID.
         var (whereClause, parameters) = ExpressionToSqlConverter.Convert<MenuItemsDto>(predicate, aliasMap);
         // The RIGHT OUTER JOIN keeps every matching menu item, even one with no add button; button
         // columns then come back NULL.

@@ -33,7 +33,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Common.MainMenu.Queries
 
             // Only the item table is named, unlike the list query.
             var include = new Dictionary<string, string>() {
-                       { "ID", "TblMenuItems" }
+                       { nameof(MenuItemsDto), "TblMenuItems" }
                 };
 
             // SingleOrDefault yields null when no item has this ID, and the Success response then
