@@ -183,6 +183,31 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         Assert.Contains("کد گروه وارد شده نامعتبر است", unknown.Message);
     }
 
+    [Fact]
+    public async Task A_subsidiarys_floating_groups_are_listed_a_level_each_with_their_detail_accounts_counted()
+    {
+        await SignInAsync();
+        await EnsureChartAsync();
+        long[] groups =
+        [
+            (await OkAsync(new CreateDetailAccountGroupCommand { Id = "121", Name = "Members", Level = DetailAccountLevel.D })).Code,
+            (await OkAsync(new CreateDetailAccountGroupCommand { Id = "122", Name = "Branches", Level = DetailAccountLevel.S })).Code,
+            (await OkAsync(new CreateDetailAccountGroupCommand { Id = "123", Name = "Sites", Level = DetailAccountLevel.A })).Code
+        ];
+        await OkAsync(new CreateDetailAccountCommand { GroupCode = groups[0], Name = "Reza", CurrencyTypeCode = 1 });
+        await OkAsync(new CreateSubsidiaryAccountCommand { Code = 1105, LedgerAccountCode = 11, Name = "Deposits", DetailAccountGroupCodes = [.. groups] });
+
+        var lists = new[]
+        {
+            (await OkAsync(new GetSubsidiaryAccountListRelevantToDetailFloatingGroupQuery { SubsidiaryCode = 1105 })).ToList(),
+            (await OkAsync(new GetSubsidiaryAccountListRelevantToCostCenterGroupQuery { SubsidiaryCode = 1105 })).ToList(),
+            (await OkAsync(new GetSubsidiaryAccountListRelevantToProjectGroupQuery { SubsidiaryCode = 1105 })).ToList()
+        };
+        for (var i = 0; i < 3; i++)
+            Assert.Equal([groups[i]], lists[i].Select(x => x.Code).Intersect(groups));
+        Assert.Equal(1, lists[0].Single(x => x.Code == groups[0]).ChildCount);
+    }
+
     /// <summary>A document of the fiscal year 1403: cash (or the account given) debited, suppliers credited.</summary>
     private static CreateDocumentCommand Document(long number, decimal amount, DateTime date, DocumentState state = DocumentState.Temp, long debitAccount = 1101) => new()
     {
@@ -237,6 +262,25 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         // The validator: a number already taken.
         var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(Document(2, 10, new DateTime(2024, 6, 1))));
         Assert.Contains("شماره سند تکراری است", refused.Message);
+    }
+
+    [Fact]
+    public async Task Deleted_documents_and_notes_are_kept_in_the_recycle_bin()
+    {
+        await SignInAsync();
+        await EnsureDocumentsAsync();
+        await OkAsync(Document(41, 70, new DateTime(2024, 9, 1)));
+        await OkAsync(Document(42, 80, new DateTime(2024, 9, 2)));
+        var note = Document(43, 90, new DateTime(2024, 9, 3));
+        await OkAsync(new CreateNoteDocumentCommand { FiscalYear = 1403, Number = 43, DailyCode = 43, ReferenceCode = 43, Date = note.Date, Summary = "Note 43", Items = note.Items });
+
+        await OkAsync(new DeleteDocumentCommand { Numbers = [41, 42], RequesterSystem = Domain.Enums.SystemModule.Hesab, Recycle = true, FiscalYear = 1403 });
+        await OkAsync(new DeleteNoteDocumentCommand { Numbers = [43], Recycle = true, FiscalYear = 1403 });
+
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM TblSanad WHERE Code IN (41, 42) UNION SELECT Code FROM NoteSanad WHERE Code = 43"));
+        var bin = (await _program.QueryAsync<(string Key, string Group, byte[] Image)>("SELECT KeyValues, GroupName, ImageL1 FROM Gn_Recycle_Bin ORDER BY Code")).ToList();
+        Assert.Equal([("41;1403", "Accounting"), ("42;1403", "Accounting"), ("43;1403", "AccountingNote")], bin.Select(x => (x.Key, x.Group)));
+        Assert.Contains("Note 43", System.Text.Encoding.UTF8.GetString(bin[2].Image));
     }
 
     [Fact]

@@ -12,6 +12,12 @@ using RENNOTIA.Valtelix.Application.Features.Common.DocumentLock.Queries;
 using RENNOTIA.Valtelix.Application.Features.Common;
 using RENNOTIA.Valtelix.Application.Features.Common.Poll.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.User.Commands;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Features.Common.Poll.Queries;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Dtos.MainMenu;
+using RENNOTIA.Valtelix.Domain.Entities.Extended.PollAggregate;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -63,7 +69,7 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
-    public async Task Main_menu_items_are_made_and_deleted()
+    public async Task Main_menu_items_are_made_read_by_id_and_deleted()
     {
         await SignedIn.CreateClientAsync(_program);
         foreach (var (id, caption) in new[] { (1, "zz Sale"), (2, "zz Buy") })
@@ -74,6 +80,10 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
         var all = await _program.SendAsync(new GetAllMainMenuQuery { menuAppId = 1 });
         Assert.False(all.Error, all.Message + all.Description);
         Assert.Equal(["zz Buy", "zz Sale"], all.Data.Select(x => x.Caption).Order());
+        // GetMainMenuQuery is internal to the Application part: it is sent as the sweep sends a request, from its JSON.
+        var byId = typeof(GetAllMainMenuQuery).Assembly.GetType("RENNOTIA.Valtelix.Application.Features.Common.MainMenu.Queries.GetMainMenuQuery")!;
+        var one = await _program.SendAsync((MediatR.IRequest<BaseCommandResponse<MenuItemsDto>>)System.Text.Json.JsonSerializer.Deserialize("{\"ID\":1}", byId)!);
+        Assert.Equal("zz Sale", one.Data.Caption);
 
         Assert.False((await _program.SendAsync(new DeleteMainMenuCommand { Id = 2 })).Error);
         Assert.Equal(["zz Sale"], await _program.QueryAsync<string>("SELECT Caption FROM TblMenuItems"));
@@ -221,6 +231,29 @@ INSERT INTO Gn_DbChanges (CodeChange, DoneState, ErrorMessage) VALUES (2, 1, NUL
         Assert.Equal([(1, "good"), (2, "fine")], (await _program.QueryAsync<(int, string)>("SELECT Code, Tozihat FROM NZ_Answer WHERE IsSent = 0 ORDER BY Code")).ToArray());
         Assert.Equal(4, (await _program.QueryAsync<int>("SELECT COUNT(*) FROM NZ_AnswerDetail")).Single());
         Assert.Single((await _program.QueryAsync<string>("SELECT DISTINCT NameUser FROM NZ_Answer")));
+    }
+
+    [Fact]
+    public async Task A_poll_ordered_for_the_login_lock_is_offered_with_its_questions_in_order()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        _program.LoginInfo!.LockSerial = "L-39";
+        // A poll comes from the cloud service (SyncPollCommand), which can't be reached here: it is stored as that command
+        // stores it, through ExtendedRepository.UpdatePollAsync.
+        var poll = new PollHeader(7, "Service", "2026-01-01", "2026-12-31", true, "");
+        poll.AddPollLock(1, "L-39", DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd"), DateTime.Today.AddDays(30).ToString("yyyy-MM-dd"), true);
+        poll.AddQuestion(21, "Speed?", 2, "", "slow", "fast", "", "", "", "");
+        poll.AddQuestion(20, "Staff?", 1, "", "bad", "good", "", "", "", "");
+        using (var scope = _program.Services.CreateScope())
+        using (var unitOfWork = scope.ServiceProvider.GetRequiredService<IUnitOfWorkContext>().GetUnitOfWork())
+        {
+            await unitOfWork.ExtendedRepository.UpdatePollAsync(poll);
+            unitOfWork.SaveChanges();
+        }
+
+        Assert.Equal(["Staff?", "Speed?"], (await _program.SendAsync(new GetAllPollQuestionQuery { HeaderCode = 7 })).Data.Select(x => x.Name));
+        var active = (await _program.SendAsync(new GetActivePollQuery())).Data;
+        Assert.Equal((7L, "Service"), (active.Code, active.Name));
     }
 
     [Fact]
