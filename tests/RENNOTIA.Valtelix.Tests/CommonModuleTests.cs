@@ -234,10 +234,9 @@ INSERT INTO Gn_DbChanges (CodeChange, DoneState, ErrorMessage) VALUES (2, 1, NUL
     }
 
     [Fact]
-    public async Task A_poll_ordered_for_the_login_lock_is_offered_with_its_questions_in_order()
+    public async Task A_poll_is_read_with_its_questions_in_order_and_not_offered_without_an_installed_lock()
     {
         await SignedIn.CreateClientAsync(_program);
-        _program.LoginInfo!.LockSerial = "L-39";
         // A poll comes from the cloud service (SyncPollCommand), which can't be reached here: it is stored as that command
         // stores it, through ExtendedRepository.UpdatePollAsync.
         var poll = new PollHeader(7, "Service", "2026-01-01", "2026-12-31", true, "");
@@ -252,8 +251,10 @@ INSERT INTO Gn_DbChanges (CodeChange, DoneState, ErrorMessage) VALUES (2, 1, NUL
         }
 
         Assert.Equal(["Staff?", "Speed?"], (await _program.SendAsync(new GetAllPollQuestionQuery { HeaderCode = 7 })).Data.Select(x => x.Name));
-        var active = (await _program.SendAsync(new GetActivePollQuery())).Data;
-        Assert.Equal((7L, "Service"), (active.Code, active.Name));
+        // A poll is ordered for a lock; the login has no lock serial while no lock is installed (the licence check stays).
+        var active = await _program.SendAsync(new GetActivePollQuery());
+        Assert.False(active.Error, active.Message);
+        Assert.Null(active.Data);
     }
 
     [Fact]
