@@ -311,6 +311,14 @@ internal sealed class TSqlTranslator
                         var right = TableRef(u.SecondTableReference, applies, sources, extraWhere);
                         return left + (u.UnqualifiedJoinType == UnqualifiedJoinType.OuterApply ? " LEFT JOIN " + right + " ON 1=1" : " CROSS JOIN " + right);
                     }
+                    if (u.SecondTableReference is QueryDerivedTable cd && cd.QueryExpression is QuerySpecification cspec && Correlated(cspec) is { } corr)
+                    {
+                        // An apply tied to the row by equalities alone (inner = outer in its WHERE), as SQL Server runs it:
+                        // a join on the derived table, each tie's inner side a column of it and its outer side lifted into ON.
+                        sources.Add(cd);
+                        var on = string.Join(" AND ", corr.Ties.Select((t, i) => Quote(cd.Alias.Value) + "." + Quote("__tie" + i) + " = " + Expr(t.Outer)));
+                        return left + (u.UnqualifiedJoinType == UnqualifiedJoinType.OuterApply ? " LEFT JOIN " : " JOIN ") + "(" + Spec(corr.Inner) + ") AS " + Quote(cd.Alias.Value) + " ON " + on;
+                    }
                     if (u.SecondTableReference is SchemaObjectFunctionTableReference || u.SecondTableReference is GlobalFunctionTableReference)
                     {
                         // A function applied to each row: the same as a join when its arguments don't read the row.
@@ -360,15 +368,72 @@ internal sealed class TSqlTranslator
         s.GroupByClause == null && s.SelectElements.Count > 0 && s.SelectElements.All(e => e is SelectScalarExpression se && ContainsAggregate(se.Expression));
 
     /// <summary>Whether a query names a column it doesn't hold itself: one of another table's, or one none of its tables has.</summary>
-    private bool ReadsOuterRow(QueryExpression q)
+    private bool ReadsOuterRow(QueryExpression q) => OuterColumns(q, q).Any(outer => outer);
+
+    /// <summary>For each column that a part of query q names: whether it is the outer row's rather than q's own.</summary>
+    private IEnumerable<bool> OuterColumns(QueryExpression q, TSqlFragment part)
     {
         var v = new InnerNames();
         q.Accept(v);
         var columns = v.Tables.SelectMany(t => _db.Columns(_session, t.SchemaObject.BaseIdentifier.Value, t.SchemaObject.DatabaseIdentifier?.Value))
             .ToHashSet(StringComparer.OrdinalIgnoreCase);
-        return v.Columns.Any(c => c.MultiPartIdentifier is { } id &&
-            (id.Identifiers.Count >= 2 ? !v.Names.Contains(id.Identifiers[^2].Value) : !columns.Contains(id.Identifiers[0].Value)));
+        var read = new InnerNames();
+        part.Accept(read);
+        return read.Columns.Where(c => c.MultiPartIdentifier != null).Select(c => c.MultiPartIdentifier.Identifiers.Count >= 2
+            ? !v.Names.Contains(c.MultiPartIdentifier.Identifiers[^2].Value) : !columns.Contains(c.MultiPartIdentifier.Identifiers[0].Value));
     }
+
+    /// <summary>
+    /// An apply's query whose WHERE ties it to the outer row by equalities (inner = outer) alone, and reads the row
+    /// nowhere else: the query without those ties, giving each tie's inner side as a column __tie0, __tie1 ...
+    /// Null for any other query (one that groups, counts, takes TOP rows or numbers rows over a window).
+    /// </summary>
+    private (QuerySpecification Inner, List<(ScalarExpression Inner, ScalarExpression Outer)> Ties)? Correlated(QuerySpecification s)
+    {
+        if (s.FromClause == null || s.WhereClause == null || s.GroupByClause != null || s.HavingClause != null || s.TopRowFilter != null ||
+            s.OffsetClause != null || s.ForClause != null || s.SelectElements.Any(e => e is SelectScalarExpression se && (ContainsAggregate(se.Expression) || Windowed(se))))
+            return null;
+        var ties = new List<(ScalarExpression Inner, ScalarExpression Outer)>();
+        BooleanExpression? rest = null;
+        foreach (var c in Conjuncts(s.WhereClause.SearchCondition))
+        {
+            if (c is BooleanComparisonExpression { ComparisonType: BooleanComparisonType.Equals } eq)
+            {
+                var first = OuterColumns(s, eq.FirstExpression).ToList();
+                var second = OuterColumns(s, eq.SecondExpression).ToList();
+                if (first.Count > 0 && first.All(o => o) && !second.Any(o => o)) { ties.Add((eq.SecondExpression, eq.FirstExpression)); continue; }
+                if (second.Count > 0 && second.All(o => o) && !first.Any(o => o)) { ties.Add((eq.FirstExpression, eq.SecondExpression)); continue; }
+            }
+            rest = rest == null ? c : new BooleanBinaryExpression { BinaryExpressionType = BooleanBinaryExpressionType.And, FirstExpression = rest, SecondExpression = c };
+        }
+        if (ties.Count == 0) return null;
+        var inner = new QuerySpecification { UniqueRowFilter = s.UniqueRowFilter, FromClause = s.FromClause, WhereClause = rest == null ? null : new WhereClause { SearchCondition = rest } };
+        foreach (var e in s.SelectElements) inner.SelectElements.Add(e);
+        if (ReadsOuterRow(inner)) return null;
+        for (var i = 0; i < ties.Count; i++)
+            inner.SelectElements.Add(new SelectScalarExpression { Expression = ties[i].Inner, ColumnName = new IdentifierOrValueExpression { Identifier = new Identifier { Value = "__tie" + i } } });
+        return (inner, ties);
+    }
+
+    private static bool Windowed(TSqlFragment f)
+    {
+        var v = new WindowFinder();
+        f.Accept(v);
+        return v.Found;
+    }
+
+    private sealed class WindowFinder : TSqlFragmentVisitor
+    {
+        public bool Found;
+        public override void Visit(OverClause node) => Found = true;
+    }
+
+    private static IEnumerable<BooleanExpression> Conjuncts(BooleanExpression b) => b switch
+    {
+        BooleanBinaryExpression { BinaryExpressionType: BooleanBinaryExpressionType.And } and => Conjuncts(and.FirstExpression).Concat(Conjuncts(and.SecondExpression)),
+        BooleanParenthesisExpression p => Conjuncts(p.Expression),
+        _ => new[] { b }
+    };
 
     private sealed class InnerNames : TSqlFragmentVisitor
     {
