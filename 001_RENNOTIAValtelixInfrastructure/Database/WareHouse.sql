@@ -61,7 +61,9 @@ CREATE TABLE Kala (
    PropertyName2 NVARCHAR(100) NULL,
    PropertyName3 NVARCHAR(100) NULL,
    PropertyName4 NVARCHAR(100) NULL,
-   PropertyName5 NVARCHAR(100) NULL
+   PropertyName5 NVARCHAR(100) NULL,
+   IsServiceCharge BIT NULL,
+   IsShippingCost BIT NULL
 )
 GO
 CREATE TABLE LinkKala_Unit (

@@ -144,6 +144,16 @@ public class RestaurantModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(service, all.Last().Code);
         Assert.Equal(new[] { soup, salad }, all.SkipLast(1).Select(x => x.Code).OrderBy(x => x));
 
+        // The menus' priced products, and with no menu named, the service charge's and the shipping cost's products
+        // after them: those are marked at the server, as no command marks them.
+        var delivery = (await _program.SendAsync(new CreateProductCommand { Name = "Delivery", Id = "K901", UnitCode = plate, GroupCode = dishes, TaxTypeCode = 1, CanSale = true })).Data;
+        await _program.ExecuteAsync("UPDATE Kala SET IsServiceCharge = 1 WHERE Code = @Service; UPDATE Kala SET IsShippingCost = 1 WHERE Code = @Delivery", new { Service = service, Delivery = delivery });
+        Assert.Equal(new[] { service, delivery }, (await _program.SendAsync(new GetServiceChargeProductQuery())).Data!.Select(x => x.Code));
+        var data = (await _program.SendAsync(new GetMenuProductsDataQuery())).Data.ToList();
+        Assert.Equal(new[] { soup, salad, service, delivery }, data.Take(2).Select(x => x.Code).OrderBy(x => x).Concat(data.Skip(2).Select(x => x.Code)));
+        Assert.Equal(new[] { 50000m, 70000m }, data.Take(2).OrderBy(x => x.Code).Select(x => x.Price));
+        Assert.Equal(new[] { soup, salad }, (await _program.SendAsync(new GetMenuProductsDataQuery { Code = (short)lunch })).Data.Select(x => x.Code).OrderBy(x => x));
+
         // A category with products, and a menu with categories, stay.
         var full = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteMenuCategoryCommand { Code = starters }));
         Assert.Contains("محصول وجود دارد", full.Message);

@@ -37,6 +37,8 @@ using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Audience.Commands;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocument;
+using RENNOTIA.Valtelix.Application.DTOs.Sale.Price;
+using RENNOTIA.Valtelix.Application.Features.Sale.Price.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -75,9 +77,14 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
     public async Task Product_groups_are_made_under_a_parent_and_listed()
     {
         await SignInAsync();
-        var food = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Food" })).Data;
-        var fruit = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Fruit", ParentCode = food })).Data;
+        var food = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Food", Id = "1" })).Data;
+        var fruit = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Fruit", ParentCode = food, Id = "07" })).Data;
+        var apple = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Apple", ParentCode = fruit, Id = "003" })).Data;
+        var pear = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Pear", ParentCode = fruit, Id = "004" })).Data;
         Assert.NotEqual(food, fruit);
+        // The tree's items are its leaves, each with its parents' ids before its own.
+        var items = (await _program.SendAsync(new GetProductGroupItemsQuery())).Data.Result.Where(x => new[] { food, fruit, apple, pear }.Contains(x.Code));
+        Assert.Equal(new[] { (apple, "107003"), (pear, "107004") }, items.Select(x => (x.Code, x.Id)).OrderBy(x => x.Code));
 
         var read = (await _program.SendAsync(new GetProductGroupQuery { Code = fruit })).Data;
         Assert.Equal("Fruit", read.Name);
@@ -121,6 +128,12 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(unit, read.UnitCode);
         var all = (await _program.SendAsync(new GetAllProductQuery { GroupCode = group })).Data.Result.Select(x => x.Name).ToList();
         Assert.Equal(new[] { "Rice", "Tea" }, all.OrderBy(x => x));
+
+        // Read by its barcode in a store, at its price list's price.
+        var store = (await _program.SendAsync(new CreateStoreCommand { Name = "Counter", StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true })).Data;
+        await _program.SendAsync(new UpdatePriceListCommand { PriceList = [new PriceListCommandDto { ProductCode = tea, UnitCode = unit, Price0 = 1500 }] });
+        var price = (await _program.SendAsync(new GetProductPriceByBarcodeQuery { StoreCode = store, Barcode = "6260001" })).Data;
+        Assert.Equal((tea, "Tea", 1500m), (price.Code, price.Name, price.Price));
 
         // A product id already taken is refused.
         var error = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateProductCommand { Name = "Tea 2", Id = "PTEA", UnitCode = unit, GroupCode = group, TaxTypeCode = 1 }));

@@ -535,7 +535,7 @@ FROM Kala Ka
 INNER JOIN An_BarCodeKala Br ON Br.CodeKala = Ka.Code
 INNER JOIN Anbar An ON An.Code = @StoreCode
 LEFT JOIN An_linkKalaAnbar Li ON Li.CodeKala = Ka.Code AND Li.CodeAnbar = An.Code
-OUTER APPLY (SELECT TOP 1 Price = P.Price FROM Sl_PriceList P WHERE P.CodeKala = Ka.Code AND P.CodeUnit = Ka.Unit) Pl
+OUTER APPLY (SELECT TOP 1 Price = P.Price0 FROM Sl_PriceList P WHERE P.CodeKala = Ka.Code AND P.CodeUnit = Ka.Unit) Pl
 WHERE Br.BarCode = @Barcode
   AND (Li.CodeKala IS NOT NULL OR ISNULL(An.IsAllKalacredit,0) = 1)";
 
