@@ -203,11 +203,11 @@ internal sealed class CampaignRepository(IConnectionContext connectionContext) :
         var sql = $"""
              SELECT 
                  Id,
-                 CampaignName,
+                 Name,
                  Description,
                  StartDate,
                  EndDate
-             FROM Club_Campaigns
+             FROM Club_Campaign
              {whereClause}
              ORDER BY Id
              """;

@@ -2,6 +2,7 @@ using Mapster;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Campaign;
+using RENNOTIA.Valtelix.Application.Extensions;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.CustomerClub.CampaignAggregate;
 using System.Linq.Expressions;
@@ -29,9 +30,9 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.SalesCampaign.Quer
         public async Task<BaseCommandResponse<IEnumerable<CampaignDto>>> Handle(GetCampaignQuery request, CancellationToken cancellationToken)
         {
             var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-            // Mapster converts the DTO predicate into a Campaign predicate so the repository can
-            // filter entities, not DTOs.
-            Expression<Func<Campaign, bool>> predicate = TypeAdapter.Adapt<Expression<Func<Campaign, bool>>>(request.predicate);
+            // The DTO predicate is read as a Campaign predicate (its members by name) so the
+            // repository can filter entities, not DTOs.
+            Expression<Func<Campaign, bool>> predicate = request.predicate.OnType<CampaignDto, Campaign>();
             IEnumerable<Campaign> result = await unitOfWork.CampaignRepository.GetAsync(predicate, request.aliasMap);
 
             // Entities are mapped back to DTOs only after the query has run.
