@@ -272,6 +272,17 @@ CREATE TABLE Club_SurveyResponse (
    FiscalYear SMALLINT NULL
 )
 GO
+-- A survey link handed to one customer: the link text (lock serial, survey, database index and customer) is read
+-- back by the row's Id, the key the link carries.
+CREATE TABLE Club_SurveyLinkStore (
+   Id INT IDENTITY(1,1) PRIMARY KEY,
+   Link NVARCHAR(1000) NULL,
+   SurveyId INT NOT NULL,
+   CustomerCode BIGINT NOT NULL,
+   LockSerial NVARCHAR(100) NULL,
+   DatabaseIndex INT NOT NULL
+)
+GO
 USE ValtelixPlusExtDbApp
 GO
 CREATE TABLE Gn_DicTokens (

@@ -5,6 +5,8 @@ using RENNOTIA.Valtelix.Application.Features.General.UserTask.Queries;
 using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Commands;
 using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Queries;
 using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyUserResponse.Commands;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyUserResponse.Queries;
+using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyLink.Queries;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
 using RENNOTIA.Valtelix.Application.DTOs.Translate;
 using RENNOTIA.Valtelix.Application.Enums;
@@ -574,6 +576,10 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
         Assert.NotEqual(spring.Data, summer.Data);
         var all = (await _program.SendAsync(new GetAllCampaignQuery { PageNo = -1 })).Data.Result;
         Assert.Equal(new[] { "Spring", "Summer" }, all.Select(x => x.Name).OrderBy(x => x).ToArray());
+        // Found by a predicate on its fields.
+        var may = new DateTime(2024, 5, 1);
+        var found = (await _program.SendAsync(new GetCampaignQuery { predicate = x => x.StartDate >= may, aliasMap = new() { ["Campaign"] = "Club_Campaign" } })).Data;
+        Assert.Equal((summer.Data, "Summer"), (Assert.Single(found).Id, found.Single().Name));
 
         var read = (await _program.SendAsync(new GetCampaignByIdentityQuery { Id = spring.Data })).Data;
         var discount = Assert.Single(read.Discounts!);
@@ -630,5 +636,42 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
         var result = (await _program.SendAsync(new GetSurveyResultByQuestionIdQuery { SurveyInfoId = withTemplate.Data, QuestionId = first.Data })).Data;
         Assert.Equal(new[] { "3", "5" }, result.OptionText.ToArray());
         Assert.Equal(new[] { 33.33m, 66.67m }, result.OptionPercent.ToArray());
+    }
+
+    [Fact]
+    public async Task A_customer_takes_a_survey_from_its_link_step_by_step_in_the_session()
+    {
+        await SignInWithProductsAsync();
+        var customer = await CustomerAsync("Nima", "09120000077");
+        var food = await _program.OkAsync(new CreateQuestionCommand { Data = new QuestionDto { QuestionTitle = "Taste", QuestionText = "Taste?", Rating = RatingType.stars_5 } });
+        var staff = await _program.OkAsync(new CreateQuestionCommand { Data = new QuestionDto { QuestionTitle = "Waiter", QuestionText = "Waiter?", Rating = RatingType.stars_5 } });
+        var survey = await _program.OkAsync(new CreateSurveyInfoCommand
+        {
+            Data = new SurveyInfoDto { SurveyName = "Lunch", StartDate = new DateTime(2024, 4, 1), EndDate = new DateTime(2024, 6, 1), Description = "", Questions = [new SurveyQuestionDto { QuestionId = food }, new SurveyQuestionDto { QuestionId = staff }] }
+        });
+
+        // A survey's link is stored and read back by the key it carries.
+        // The program's login names the database section the user came in on, as GeneralApi does.
+        _program.LoginInfo!.ConnectionSection = Utils.ConnectionManager.GetConnectionSection(0, _program.LoginInfo.LockSerial);
+        var link = await _program.OkAsync(new GetSampleSurveyLinkQuery { SurveyId = survey });
+        Assert.Contains($"surveyId = {survey} & fiscalYear = 0", await _program.OkAsync(new GetSurveyLinkQuery { Key = link.Split("data=")[1] }));
+
+        // Its start and each answer are kept in the customer's session (one cookie) between the steps.
+        var start = (await _program.SendAsync(new GetUserSurveyStartPageDataQuery { SurveyId = survey, CustomerCode = customer, SessionId = "s1" }, "cookie-1")).Data;
+        Assert.Equal(2, start.TotalQuestion);
+        foreach (var (question, stars) in new[] { (food, 4), (staff, 5) })
+            await _program.SendAsync(new UserSurveyProgressCommand { SessionId = "s1", Data = new UserSurveyModelDto { CurrentQuestionNumber = 1, CurrentUserAnswer = new UserSurveyAnswersDto { QuestionId = question, Answer = [stars] } } }, "cookie-1");
+        var end = (await _program.SendAsync(new UserSurveyProgressCommand { SessionId = "s1", Data = new UserSurveyModelDto { CurrentQuestionNumber = 2 } }, "cookie-1")).Data;
+        Assert.Equal(new[] { (food, 4), (staff, 5) }, end.UserAnswers.Select(x => (x.QuestionId, x.Answer.Single())));
+        await Assert.ThrowsAsync<InvalidOperationException>(() => _program.SendAsync(new UserSurveyProgressCommand { SessionId = "s1", Data = new UserSurveyModelDto() }, "cookie-2"));
+
+        // At its end the answers are stored as the customer's response.
+        await _program.OkAsync(new CreateSurveyResponseCommand
+        {
+            Data = new SurveyResponseDto { Code_Tarafh = end.UserCode, SurveyInfoId = end.SurveyId, AnswerDateStart = end.StartTime!.Value, AnswerDateEnd = DateTime.Now, Response_Detail = end.UserAnswers.Select(x => new SurveyResponseDetailDto { QuestionId = x.QuestionId, RatingValue = (byte)x.Answer.Single() }).ToList() }
+        });
+        Assert.Equal(new[] { "5" }, (await _program.OkAsync(new GetSurveyResultByQuestionIdQuery { SurveyInfoId = survey, QuestionId = staff })).OptionText.ToArray());
+        // Having answered, the customer may not take it again.
+        Assert.Equal(-2, (await _program.SendAsync(new GetUserSurveyStartPageDataQuery { SurveyId = survey, CustomerCode = customer, SessionId = "s2" }, "cookie-1")).Data.CurrentQuestionNumber);
     }
 }

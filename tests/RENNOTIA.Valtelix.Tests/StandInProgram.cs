@@ -3,6 +3,8 @@ using MediatR;
 using System.Text.Json;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Http.Features;
+using Microsoft.AspNetCore.Session;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
@@ -49,19 +51,24 @@ public class StandInProgram : WebApplicationFactory<Program>
     /// <summary>
     /// A request with no route, sent through the started program's IMediator in a scope of its
     /// own, signed in as TokenMiddleware signs a request in (the login info on the request), and
-    /// its unit of work ended as the middleware ends it.
+    /// its unit of work ended as the middleware ends it. With a session key, the request carries the
+    /// session that UseSession gives a request whose session cookie holds that key: loaded before, committed after.
     /// </summary>
-    public async Task<TResponse> SendAsync<TResponse>(IRequest<TResponse> request)
+    public async Task<TResponse> SendAsync<TResponse>(IRequest<TResponse> request, string? sessionKey = null)
     {
         using var scope = Services.CreateScope();
         var accessor = scope.ServiceProvider.GetRequiredService<IHttpContextAccessor>();
         var context = new DefaultHttpContext { RequestServices = scope.ServiceProvider };
         if (LoginInfo != null) context.Request.Headers["X-User-Token"] = JsonSerializer.Serialize(LoginInfo);
+        var session = sessionKey == null ? null : scope.ServiceProvider.GetRequiredService<ISessionStore>().Create(sessionKey, TimeSpan.FromMinutes(60), TimeSpan.FromMinutes(1), () => true, false);
+        if (session != null) context.Features.Set<ISessionFeature>(new SessionFeature { Session = session });
         var previous = accessor.HttpContext;
         accessor.HttpContext = context;
         try
         {
+            if (session != null) await session.LoadAsync();
             var response = await scope.ServiceProvider.GetRequiredService<IMediator>().Send(request);
+            if (session != null) await session.CommitAsync();
             (context.Items["_unitOfWork"] as IUnitOfWork)?.SaveChanges();
             return response;
         }

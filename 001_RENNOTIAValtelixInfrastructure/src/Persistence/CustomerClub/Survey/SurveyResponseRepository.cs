@@ -133,7 +133,8 @@ ORDER BY {alias}.Id";
         }
 
         /// <summary>
-        /// True when the customer has answered the survey at least once.
+        /// True while the customer has not answered the survey yet: its one caller, the survey's start page
+        /// (GetUserSurveyStartPageDataQuery through GetUserParticipationStatusQuery), reads it as "may take it".
         /// </summary>
         public async Task<bool> HasUserParticipatedInSurvey(int surveyId, long customerCode)
         {
@@ -142,7 +143,7 @@ FROM Club_SurveyResponse
 WHERE SurveyInfoId = @SurveyId 
    AND Code_Tarafh = @CustomerCode";
 
-            return await _connectionContext.ExecuteScalarAsync<int>(sqlCommand, new { SurveyId = surveyId, CustomerCode = customerCode }) > 0;
+            return await _connectionContext.ExecuteScalarAsync<int>(sqlCommand, new { SurveyId = surveyId, CustomerCode = customerCode }) == 0;
         }
 
         private async Task InsertDetailsAsync(SurveyResponse entity)

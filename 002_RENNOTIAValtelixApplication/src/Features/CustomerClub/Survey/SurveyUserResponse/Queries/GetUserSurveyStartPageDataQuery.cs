@@ -1,6 +1,7 @@
 using AutoMapper;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IApplicationService.CustomerClub.UserSurveyResponse;
+using RENNOTIA.Valtelix.Application.Contracts.IApplicationService.Session;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
 using RENNOTIA.Valtelix.Application.DTOs.SmsCenter.SmsTemplate;
@@ -25,10 +26,23 @@ public class GetUserSurveyStartPageDataQuery : IRequest<BaseCommandResponse<User
 
 internal sealed class GetUserSurveyStartPageDataQueryHandler(
     IMediator mediator,
-    IMessageBuilder _messageBuilder) :
+    IMessageBuilder _messageBuilder,
+    ISessionService session) :
     IRequestHandler<GetUserSurveyStartPageDataQuery, BaseCommandResponse<UserSurveyModelDto>>
 {
+    /// <summary>
+    /// The start state (or the -2/-3 state) is kept in the session under "survey_" plus the session id, where
+    /// UserSurveyProgressCommand takes each step from.
+    /// </summary>
     public async Task<BaseCommandResponse<UserSurveyModelDto>> Handle(GetUserSurveyStartPageDataQuery request,
+        CancellationToken cancellationToken)
+    {
+        var start = await StartAsync(request, cancellationToken);
+        session.Set($"survey_{request.SessionId}", start.Data);
+        return start;
+    }
+
+    private async Task<BaseCommandResponse<UserSurveyModelDto>> StartAsync(GetUserSurveyStartPageDataQuery request,
         CancellationToken cancellationToken)
     {
         var survey = await GetSurveyAsync(request.SurveyId, request.DatabaseName, cancellationToken);
