@@ -1,6 +1,7 @@
 using Dapper;
 using MediatR;
 using System.Text.Json;
+using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Features;
@@ -13,6 +14,7 @@ using RENNOTIA.Valtelix.Application.Features.Common.Login.Commands;
 using RENNOTIA.Valtelix.Application.Features.Extended.Token.Command;
 using RENNOTIA.Valtelix.Application.Models;
 using Stubs.SqlServer;
+using Stubs.WebServices;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -26,10 +28,30 @@ public class StandInProgram : WebApplicationFactory<Program>
 {
     public string DataFolder { get; } = Path.Combine(Path.GetTempPath(), "valtelix-tests", Guid.NewGuid().ToString("N"));
 
+    /// <summary>The outside web services' stand-in (stubs/WebServices), on a free port of this machine.</summary>
+    public WebApplication WebServices { get; private set; }
+
+    /// <summary>Its address, which the program's settings point at.</summary>
+    public string WebServicesAddress { get; private set; }
+
+    /// <summary>Settings of the stand-in itself, given before the program starts.</summary>
+    public List<string> WebServicesArgs { get; } = ["--urls", "http://127.0.0.1:0"];
+
     protected override void ConfigureWebHost(IWebHostBuilder builder)
     {
         builder.UseSetting("Configuration:DbProvider", SqlServerStandIn.ProviderName);
         builder.UseSetting("SqlServerStandIn:DataFolder", DataFolder);
+        WebServices = WebServicesStandIn.Build([.. WebServicesArgs]);
+        WebServices.StartAsync().GetAwaiter().GetResult();
+        WebServicesAddress = WebServices.Urls.First();
+        foreach (var setting in new[] { "ApiAddress", "TaxPayersAddress", "TaxApiAddress", "PcPosAddress", "PcPosIdentityAddress" })
+            builder.UseSetting("Configuration:" + setting, WebServicesAddress);
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        base.Dispose(disposing);
+        if (disposing) (WebServices as IDisposable)?.Dispose();
     }
 
     /// <summary>SQL on the program's database, as someone at the server would run it.</summary>

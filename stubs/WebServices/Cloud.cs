@@ -1,0 +1,8 @@
+namespace Stubs.WebServices;
+
+public static class CloudService
+{
+    public static void Map(WebApplication app)
+    {
+    }
+}
