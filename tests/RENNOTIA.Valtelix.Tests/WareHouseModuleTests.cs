@@ -39,6 +39,7 @@ using RENNOTIA.Valtelix.Application.Features.General.Audience.Commands;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocument;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.Price;
 using RENNOTIA.Valtelix.Application.Features.Sale.Price.Commands;
+using Microsoft.AspNetCore.Hosting;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -138,6 +139,36 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         // A product id already taken is refused.
         var error = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateProductCommand { Name = "Tea 2", Id = "PTEA", UnitCode = unit, GroupCode = group, TaxTypeCode = 1 }));
         Assert.Contains("شناسه کالا تکراری است", error.Message);
+    }
+
+    /// <summary>The program with its web root in its own data folder, holding the product pictures' folder as the shipped web root does.</summary>
+    private sealed class SiteInDataFolder : StandInProgram
+    {
+        protected override void ConfigureWebHost(IWebHostBuilder builder)
+        {
+            base.ConfigureWebHost(builder);
+            builder.UseWebRoot(Directory.CreateDirectory(Path.Combine(DataFolder, "wwwroot", "Images", "Product")).Parent!.Parent!.FullName);
+        }
+    }
+
+    [Fact]
+    public async Task A_products_picture_is_written_where_the_site_shows_it_replaced_and_cleared()
+    {
+        using var site = new SiteInDataFolder();
+        using var client = await SignedIn.CreateClientAsync(site);
+        var unit = (await site.SendAsync(new CreateUnitCommand { Name = "Piece", DecimalCount = 0 })).Data;
+        var group = (await site.SendAsync(new CreateProductGroupCommand { Name = "Pictured" })).Data;
+        var folder = Path.Combine(site.DataFolder, "wwwroot", "Images", "Product");
+        var code = await site.OkAsync(new CreateProductCommand { Name = "Cake", Id = "PCAKE", UnitCode = unit, GroupCode = group, TaxTypeCode = 1, PicThumb = [0xFF, 0xD8, 1] });
+        await site.OkAsync(new CreateProductCommand { Name = "Bread", Id = "PBREAD", UnitCode = unit, GroupCode = group, TaxTypeCode = 1 });
+        Assert.Equal(new[] { Path.Combine(folder, "PCAKE.jpg") }, Directory.GetFiles(folder));
+        Assert.Equal(new byte[] { 0xFF, 0xD8, 1 }, await client.GetByteArrayAsync("/Images/Product/PCAKE.jpg"));
+
+        await site.OkAsync(new UpdateProductCommand { Code = code, Name = "Cake", Id = "PCAKE", UnitCode = unit, GroupCode = group, TaxTypeCode = 1, PicThumb = [0xFF, 0xD8, 2] });
+        Assert.Equal(new byte[] { 0xFF, 0xD8, 2 }, await client.GetByteArrayAsync("/Images/Product/PCAKE.jpg"));
+
+        await site.OkAsync(new UpdateProductCommand { Code = code, Name = "Cake", Id = "PCAKE", UnitCode = unit, GroupCode = group, TaxTypeCode = 1 });
+        Assert.Empty(Directory.GetFiles(folder));
     }
 
     [Fact]

@@ -59,7 +59,8 @@ internal sealed class AutoLoginCommandHandler : IRequestHandler<AutoLoginCommand
 
     /// <summary>
     /// Shared with GenerateLoginInfoQueryHandler: the login info of a user for the last active
-    /// fiscal year, the base currency, the company and its account coding, under a new session id.
+    /// fiscal year, the base currency, the company and its account coding, and the folder of the
+    /// product pictures, under a new session id.
     /// </summary>
     internal static async Task<TGn_LoginInfo> BuildLoginInfoAsync(IMediator mediator, int userCode, string userName, bool isAdminUser, CancellationToken cancellationToken)
     {
@@ -94,7 +95,8 @@ internal sealed class AutoLoginCommandHandler : IRequestHandler<AutoLoginCommand
             LedgerAccountLength = coding?.LedgerAccountLength ?? 0,
             SubsidiaryAccountLength = coding?.SubsidiaryAccountLength ?? 0,
             DetailAccountGroupLength = coding?.DetailAccountGroupLength ?? 0,
-            DetailAccountLength = coding?.DetailAccountLength ?? 0
+            DetailAccountLength = coding?.DetailAccountLength ?? 0,
+            ProductImageFolderPath = "Images/Product" // the web root's folder the UI shows them from (ConstManager.ProductImageFolderPath)
         };
     }
 }
