@@ -1,11 +1,30 @@
 using System.Net;
 using System.Text;
 using System.Text.Json;
+using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using RENNOTIA.Valtelix.Application.DesignPattern.ZennenexClub;
+using RENNOTIA.Valtelix.Application.DTOs.Base.Factor;
+using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
+using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
+using RENNOTIA.Valtelix.Application.Enums;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
+using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
+using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 using RENNOTIA.Valtelix.Application.Features.Common.Menu.Queries;
+using RENNOTIA.Valtelix.Application.Features.Extended.Token.Command;
+using RENNOTIA.Valtelix.Application.Features.General.Audience.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
+using RENNOTIA.Valtelix.Application.Features.Restaurant.MenuCategory.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.ProductGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Store.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Unit.Commands;
 using RENNOTIA.Valtelix.UI;
 using Xunit;
 
@@ -17,7 +36,7 @@ public class WareHouseRouteTests : IClassFixture<StandInProgram>
 
     public WareHouseRouteTests(StandInProgram program) => _program = program;
 
-    private static async Task<(HttpStatusCode Status, JsonElement Body)> PostAsync(HttpClient client, string url, object body)
+    internal static async Task<(HttpStatusCode Status, JsonElement Body)> PostAsync(HttpClient client, string url, object body)
     {
         using var content = new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json");
         using var response = await client.PostAsync(url, content);
@@ -95,49 +114,16 @@ public class WareHouseRouteTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
-    public async Task Club_routes_and_invoice_sender_handle_an_unreachable_club()
+    public async Task A_program_that_names_no_club_account_is_refused_and_its_sales_stay_unsent()
     {
+        // The test program's club credentials are appsettings.json's, empty; the club's stand-in holds no account.
         using var client = await SignedIn.CreateClientAsync(_program);
-
-        // The club's address does not resolve: the controller answers 500 with the failure's message.
-        var (status, discount) = await PostAsync(client, "/Api/v2/Restaurant/ZennenexClub/GetZennenexDiscountV2",
-            new { TotalPrice = 1000, DiscountCode = "X1", Phone = "0912" });
-        Assert.Equal(HttpStatusCode.InternalServerError, status);
-        Assert.False(discount.GetProperty("isSuccessfull").GetBoolean());
-        Assert.False(string.IsNullOrEmpty(discount.GetProperty("errorMessage").GetString()));
-
-        var (categoriesStatus, categories) = await PostAsync(client, "/Api/v2/Restaurant/ZennenexClub/UpdateProductCategories", new { });
-        Assert.Equal(HttpStatusCode.InternalServerError, categoriesStatus);
-        Assert.False(categories.GetProperty("isSuccessfull").GetBoolean());
-
-        // The job, club off then on: it never throws; with the club on, its failure to reach the
-        // club is what it logs, after its own reads of the database went through.
-        var logFile = Path.Combine(_program.Services.GetRequiredService<Microsoft.AspNetCore.Hosting.IWebHostEnvironment>().ContentRootPath,
-            "error_log", $"error-{DateTime.Now:yyyy-MM-dd}.log");
-        string ReadLog() => File.Exists(logFile) ? File.ReadAllText(logFile) : "";
-        foreach (var enabled in new[] { false, true })
-        {
-            using var scope = _program.Services.CreateScope();
-            var config = new ConfigurationBuilder()
-                .AddConfiguration(scope.ServiceProvider.GetRequiredService<IConfiguration>())
-                .AddInMemoryCollection(new Dictionary<string, string?> { ["ZennenexClub:IsEnable"] = enabled.ToString() })
-                .Build();
-            var job = new ZennenexClubInvoiceSender(scope.ServiceProvider.GetRequiredService<ZennenexClubFacade>(), config);
-            var before = ReadLog().Length;
-            await job.Execute(null!, CancellationToken.None);
-            var logged = ReadLog()[before..];
-            if (enabled)
-            {
-                // The club's address (Configuration:ApiAddress) does not resolve.
-                Assert.Contains("api.provider.example", logged);
-                Assert.Contains("ZennenexClubService.UpdateProductCategories", logged);
-                Assert.DoesNotContain("خطایی هنگام دریافت دسته بندی ها رخ داد", logged);
-            }
-            else
-            {
-                Assert.Equal("", logged);
-            }
-        }
+        var sale = await (await ClubRouteTests.SalesAsync(_program))((1, 5000), (2, 8000));
+        var (status, invoices) = await PostAsync(client, ClubRouteTests.Route + "UpdateInvoices", new { });
+        Assert.Equal(HttpStatusCode.OK, status);
+        Assert.False(invoices.GetProperty("isSuccessfull").GetBoolean());
+        Assert.Equal("خطایی در دریافت توکن رخ داد", invoices.GetProperty("errorMessage").GetString());
+        Assert.Equal(new[] { false }, await _program.QueryAsync<bool>("SELECT IsSent FROM Factor WHERE SalMali = @Year AND Code = @Sale", new { Year = _program.LoginInfo!.CurrentYear, Sale = sale }));
     }
 
     [Fact]
@@ -148,5 +134,145 @@ public class WareHouseRouteTests : IClassFixture<StandInProgram>
         var menu = await _program.SendAsync(new GetValtelixMenuQuery());
         Assert.False(menu.Error, menu.Message);
         Assert.NotEmpty(menu.Data);
+    }
+}
+
+/// <summary>
+/// The loyalty club's routes and its invoice sender, run through the club's stand-in, in a program of their own:
+/// its login moves to today's fiscal year.
+/// </summary>
+public class ClubRouteTests : IClassFixture<ClubProgram>
+{
+    internal const string Route = "/Api/v2/Restaurant/ZennenexClub/";
+
+    private readonly ClubProgram _club;
+
+    public ClubRouteTests(ClubProgram club) => _club = club;
+
+    [Fact]
+    public async Task Club_routes_and_invoice_sender_run_through_the_club()
+    {
+        using var client = await SignInForTodayAsync(_club);
+        await _club.SendAsync(new CreateMenuCategoryCommand { Name = "Starters", IsActive = true });
+        await _club.SendAsync(new CreateMenuCategoryCommand { Name = "Drinks", IsActive = true });
+        var (categoriesStatus, categories) = await WareHouseRouteTests.PostAsync(client, Route + "UpdateProductCategories", new { });
+        Assert.Equal(HttpStatusCode.OK, categoriesStatus);
+        Assert.True(categories.GetProperty("isSuccessfull").GetBoolean(), categories.ToString());
+
+        // Two certain sales of a member: the job (club on) sends them, and the program marks them sent.
+        var sell = await SalesAsync(_club);
+        var first = await sell((2, 24000), (1, 9000));
+        var second = await sell((3, 27000));
+        Task<IEnumerable<bool>> Sent(params long[] serials) => _club.QueryAsync<bool>("SELECT IsSent FROM Factor WHERE SalMali = @Year AND Code IN @Serials ORDER BY Code", new { Year = _club.LoginInfo!.CurrentYear, Serials = serials });
+        Assert.Equal(new[] { false, false }, await Sent(first, second));
+        using (var scope = _club.Services.CreateScope())
+        {
+            var config = new ConfigurationBuilder()
+                .AddConfiguration(scope.ServiceProvider.GetRequiredService<IConfiguration>())
+                .AddInMemoryCollection(new Dictionary<string, string?> { ["ZennenexClub:IsEnable"] = "true" })
+                .Build();
+            await new ZennenexClubInvoiceSender(scope.ServiceProvider.GetRequiredService<ZennenexClubFacade>(), config).Execute(null!, CancellationToken.None);
+        }
+        Assert.Equal(new[] { true, true }, await Sent(first, second));
+
+        // The member's credit is a tenth of what the club holds of his (3300 + 2700), up to the order's total.
+        async Task<(int Total, int Used, int Remain)> Discount(int orderTotal)
+        {
+            var (status, body) = await WareHouseRouteTests.PostAsync(client, Route + "GetZennenexDiscountV2", new
+            {
+                TotalPrice = orderTotal, Phone = Member,
+                Order = new { TotalPrice = orderTotal, OrderDetails = new[] { new { WareCategoryId = "1", WareName = "Soup", WarePrice = orderTotal, WareQuantity = 1 } } }
+            });
+            Assert.True(status == HttpStatusCode.OK && body.GetProperty("isSuccessfull").GetBoolean(), body.ToString());
+            var result = Assert.Single(body.GetProperty("results").EnumerateArray());
+            return (result.GetProperty("totalDiscount").GetInt32(), result.GetProperty("usedDiscount").GetInt32(), result.GetProperty("remainDiscount").GetInt32());
+        }
+        Assert.Equal((6000, 0, 6000), await Discount(50000));
+        Assert.Equal((6000, 0, 5000), await Discount(5000));
+
+        // A used discount is taken off; more than is left is refused, with the club's reason.
+        var (usedStatus, used) = await WareHouseRouteTests.PostAsync(client, Route + "SetZennenexDiscountUsed", new { InvoiceId = (int)second, Phone = Member, UsedCredit = 4000 });
+        Assert.True(usedStatus == HttpStatusCode.OK && used.GetProperty("isSuccessfull").GetBoolean(), used.ToString());
+        Assert.Equal((6000, 4000, 2000), await Discount(50000));
+        var (_, over) = await WareHouseRouteTests.PostAsync(client, Route + "SetZennenexDiscountUsed", new { InvoiceId = (int)second, Phone = Member, UsedCredit = 2500 });
+        Assert.False(over.GetProperty("isSuccessfull").GetBoolean());
+        Assert.Contains("2000", over.GetProperty("errorMessage").GetString());
+        Assert.Equal((6000, 4000, 2000), await Discount(50000));
+
+        // A later sale goes over the route; its credit is added.
+        var third = await sell((1, 10000), (2, 20000));
+        var (invoicesStatus, invoices) = await WareHouseRouteTests.PostAsync(client, Route + "UpdateInvoices", new { });
+        Assert.True(invoicesStatus == HttpStatusCode.OK && invoices.GetProperty("isSuccessfull").GetBoolean(), invoices.ToString());
+        Assert.Equal(new[] { true, true, true }, await Sent(first, second, third));
+        Assert.Equal((9000, 4000, 5000), await Discount(50000));
+    }
+
+    internal const string Member = "09121112233";
+
+    internal delegate Task<long> Sale(params (decimal Qty, decimal Sum)[] lines);
+
+    /// <summary>
+    /// Signs in and moves the login to a fiscal year that holds today: the invoice sender runs with no login,
+    /// and sends the invoices of today's year.
+    /// </summary>
+    private static async Task<HttpClient> SignInForTodayAsync(StandInProgram program)
+    {
+        (await SignedIn.CreateClientAsync(program)).Dispose();
+        var year = (short)new System.Globalization.PersianCalendar().GetYear(DateTime.Now);
+        for (var y = (short)1404; y <= year; y++)
+            await program.OkAsync(new CreateFiscalYearCommand { Code = y, Name = y.ToString(), FromDateLocal = y + "/01/01", ToDateLocal = y + "/12/29", IsActive = true });
+        var (from, to) = (await program.QueryAsync<(DateTime, DateTime)>("SELECT Start_DateM, End_DateM FROM HS_SalMali WHERE Code = @Code", new { Code = year })).Single();
+        var login = program.LoginInfo!;
+        (login.CurrentYear, login.StartSalMali, login.EndSalMali) = (year, from, to);
+        await program.SendAsync(new UpdateWebSessionCommand { LoginInfo = login });
+        return await SignedIn.CreateClientAsync(program);
+    }
+
+    /// <summary>
+    /// A sale document type, a store, a product and a club member (a customer with a mobile), made the way the
+    /// program makes them; the function it answers makes a sale of the lines given to the member, on the first
+    /// day of the login's year, and makes it certain (only certain sales go to the club).
+    /// </summary>
+    internal static async Task<Sale> SalesAsync(StandInProgram program)
+    {
+        var unit = (await program.SendAsync(new CreateUnitCommand { Name = "Plate", DecimalCount = 0 })).Data;
+        var group = (await program.SendAsync(new CreateProductGroupCommand { Name = "Food" })).Data;
+        var soup = (await program.SendAsync(new CreateProductCommand { Name = "Soup", Id = "SOUP", UnitCode = unit, GroupCode = group, TaxTypeCode = 1, CanSale = true, SalePrice = 10000 })).Data;
+        var store = (await program.SendAsync(new CreateStoreCommand { Name = "Kitchen", StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true })).Data;
+        var sale = (await program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale", ParentCode = 1, StateInOut = StateInOut.Out, IsActive = true })).Data;
+        var documentType = (await program.SendAsync(new GetDocumentTypeQuery { Code = (int)sale })).Data;
+        var member = (await program.SendAsync(new CreateAudienceCommand { FirstName = "Sara", LastName = "Member", Type = 1, NationalCode = "0023456789", MobileNo = Member, IsActive = true })).Data;
+        return async lines =>
+        {
+            var serial = (await program.SendAsync(new CreateFactorCommand
+            {
+                FiscalYear = (short)program.LoginInfo!.CurrentYear, Date = program.LoginInfo.StartSalMali!.Value, Time = "12:00:00", DocumentType = documentType,
+                Store = new StoreDto { Code = store }, Correspondent = new CorrespondentDto { Code = member },
+                CurrencyType = new CurrencyTypeDto { Code = 1 }, CurrencyRate = 1, SaleSystemCode = (long)ShopSystemType.POS, Summary = "", IsExecuteValtelixRobot = false,
+                Items = lines.Select((x, i) => new FactorItemParamDto
+                {
+                    Index = i + 1, UnitCode = unit, Qty = x.Qty, SumPrice = x.Sum,
+                    Product = new FactorItemProductParamDto { Code = soup, Id = "SOUP", Name = "Soup", CanSale = true, UnitCode = unit }
+                }).ToList()
+            })).Data;
+            await program.OkAsync(new ChangeFactorCertainedStateCommand { Serials = [serial], IsCertained = true });
+            return serial;
+        };
+    }
+}
+
+/// <summary>
+/// The program with the loyalty club's stand-in holding one club account, and the program's settings naming it.
+/// </summary>
+public sealed class ClubProgram : StandInProgram
+{
+    public ClubProgram() => WebServicesArgs.AddRange(["--ZennenexClub:CustomerId=1001", "--ZennenexClub:UserName=valtelix", "--ZennenexClub:Password=club-pass"]);
+
+    protected override void ConfigureWebHost(IWebHostBuilder builder)
+    {
+        base.ConfigureWebHost(builder);
+        builder.UseSetting("ZennenexClub:CustomerId", "1001");
+        builder.UseSetting("ZennenexClub:UserName", "valtelix");
+        builder.UseSetting("ZennenexClub:Password", "club-pass");
     }
 }
