@@ -17,6 +17,10 @@ using RENNOTIA.Valtelix.Application.Features.Common.Poll.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Dtos.MainMenu;
 using RENNOTIA.Valtelix.Domain.Entities.Extended.PollAggregate;
+using RENNOTIA.Valtelix.Application.Features.Translation.Dictionary.Commands;
+using RENNOTIA.Valtelix.Application.Features.Translation.Dictionary.Queries;
+using RENNOTIA.Valtelix.Application.Features.Common.VersionChange.Queries;
+using RENNOTIA.Valtelix.Application.Enums;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
@@ -90,14 +94,27 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
-    public async Task No_lock_is_active_here_and_the_licence_server_is_not_reached()
+    public async Task No_lock_is_active_here_and_the_licence_service_refuses_every_call()
     {
         await SignedIn.CreateClientAsync(_program);
         Assert.Equal("", (await _program.SendAsync(new GetActiveLockSerialQuery { LockSerial = "1001" })).Data);
 
-        // The usage is gathered from this server, then the licensing service, outside, refuses.
-        var refused = await Record.ExceptionAsync(() => _program.SendAsync(new LogLockCommand { LockSerial = "1001", Version = "5.2", DatabaseName = "ValtelixPlus", CpuId = "C1" }));
-        Assert.IsType<HttpRequestException>(refused);
+        // The usage is gathered from this server, the lock's details asked for, the licence renamed and
+        // the lock released: the licensing service (the maker's cloud, its stand-in) refuses each, and the
+        // program passes its message on; nothing is kept here.
+        foreach (var call in new Func<Task>[]
+        {
+            () => _program.SendAsync(new LogLockCommand { LockSerial = "1001", Version = "5.2", DatabaseName = "ValtelixPlus", CpuId = "C1" }),
+            () => _program.SendAsync(new UpdateLockCommand { LockSerial = "1001" }),
+            () => _program.SendAsync(new UpdateLockCompanyNameCommand { CompanyName = "Test company" }),
+            () => _program.SendAsync(new DeactiveLockCommand()),
+        })
+        {
+            var refused = await Assert.ThrowsAsync<HttpRequestException>(call);
+            Assert.Equal(System.Net.HttpStatusCode.Forbidden, refused.StatusCode);
+            Assert.Contains("the licence service refuses", refused.Message);
+        }
+        Assert.Equal("", (await _program.SendAsync(new GetActiveLockSerialQuery { LockSerial = "1001" })).Data);
 
         // The server's CPU id for the lock comes from a CLR function of the ext database, which is not deployed here.
         var noCpuId = await Assert.ThrowsAsync<ApplicationException>(() => _program.SendAsync(new GetServerCpuIdQuery()));
@@ -105,17 +122,27 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
-    public async Task The_cloud_service_lists_come_back_as_errors_while_the_service_cant_be_reached()
+    public async Task The_cloud_reports_and_tax_lists_are_empty_while_nothing_was_sent_to_the_cloud()
     {
         await SignedIn.CreateClientAsync(_program);
         var from = DateTime.Today.AddDays(-7);
-        Assert.True((await _program.SendAsync(new GetCloudRequestQuery { FromDate = from })).Error);
-        Assert.True((await _program.SendAsync(new GetCloudRequestDetailQuery { DatabaseName = "ValtelixPlus" })).Error);
-        Assert.True((await _program.SendAsync(new GetCloudErrorQuery { FromDate = from, ErrorType = 1 })).Error);
-        Assert.True((await _program.SendAsync(new GetCloudWebErrorQuery { FromDate = from })).Error);
-        Assert.True((await _program.SendAsync(new GetCloudInvoiceCountQuery { FromDateLocal = "1403/01/01" })).Error);
-        Assert.True((await _program.SendAsync(new GetWebRequestQuery { FromDate = from })).Error);
-        Assert.True((await _program.SendAsync(new GetValtelixTicketQuery { FromDate = from })).Error);
+        async Task EmptyAsync<T>(MediatR.IRequest<BaseCommandResponse<IEnumerable<T>>> request)
+        {
+            var response = await _program.SendAsync(request);
+            Assert.False(response.Error, response.Message);
+            Assert.Empty(response.Data);
+        }
+        await EmptyAsync(new GetCloudRequestQuery { FromDate = from });
+        await EmptyAsync(new GetCloudRequestDetailQuery { DatabaseName = "ValtelixPlus" });
+        await EmptyAsync(new GetCloudErrorQuery { FromDate = from, ErrorType = 1 });
+        await EmptyAsync(new GetCloudWebErrorQuery { FromDate = from });
+        await EmptyAsync(new GetCloudInvoiceCountQuery { FromDateLocal = "1403/01/01" });
+        await EmptyAsync(new GetWebRequestQuery { FromDate = from });
+        await EmptyAsync(new GetValtelixTicketQuery { FromDate = from });
+        // The tax office's product rates and units, listed by the cloud (units only when this machine
+        // reaches the internet, else the list is empty without asking).
+        Assert.Empty(await _program.SendAsync(new RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Queries.GetProductTaxRateListQuery()));
+        Assert.Empty(await _program.SendAsync(new RENNOTIA.Valtelix.Application.Features.WareHouse.Unit.Queries.GetTaxEquivalentListQuery()));
     }
 
     [Fact]
@@ -222,7 +249,7 @@ INSERT INTO Gn_DbChanges (CodeChange, DoneState, ErrorMessage) VALUES (2, 1, NUL
     }
 
     [Fact]
-    public async Task Poll_answers_are_filed_under_the_signed_in_user_with_their_options()
+    public async Task Poll_answers_are_filed_under_the_signed_in_user_with_their_options_and_marked_sent_once_synced()
     {
         await SignedIn.CreateClientAsync(_program);
         foreach (var summary in new[] { "good", "fine" })
@@ -231,14 +258,20 @@ INSERT INTO Gn_DbChanges (CodeChange, DoneState, ErrorMessage) VALUES (2, 1, NUL
         Assert.Equal([(1, "good"), (2, "fine")], (await _program.QueryAsync<(int, string)>("SELECT Code, Tozihat FROM NZ_Answer WHERE IsSent = 0 ORDER BY Code")).ToArray());
         Assert.Equal(4, (await _program.QueryAsync<int>("SELECT COUNT(*) FROM NZ_AnswerDetail")).Single());
         Assert.Single((await _program.QueryAsync<string>("SELECT DISTINCT NameUser FROM NZ_Answer")));
+
+        // Synced, the user's answer goes to the maker's cloud (its stand-in takes it), and the user's
+        // answers to that poll are marked sent.
+        Assert.True((await _program.SendAsync(new SyncPollAnswerCommand())).Data);
+        Assert.Equal([1, 2], await _program.QueryAsync<int>("SELECT Code FROM NZ_Answer WHERE IsSent = 1 ORDER BY Code"));
     }
 
     [Fact]
     public async Task A_poll_is_read_with_its_questions_in_order_and_not_offered_without_an_installed_lock()
     {
         await SignedIn.CreateClientAsync(_program);
-        // A poll comes from the cloud service (SyncPollCommand), which can't be reached here: it is stored as that command
-        // stores it, through ExtendedRepository.UpdatePollAsync.
+        // A poll comes from the maker's cloud (SyncPollCommand) for the login's lock serial; the login has none while no
+        // lock is installed, and the cloud's stand-in holds no poll: it is stored as that command stores it, through
+        // ExtendedRepository.UpdatePollAsync.
         var poll = new PollHeader(7, "Service", "2026-01-01", "2026-12-31", true, "");
         poll.AddPollLock(1, "L-39", DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd"), DateTime.Today.AddDays(30).ToString("yyyy-MM-dd"), true);
         poll.AddQuestion(21, "Speed?", 2, "", "slow", "fast", "", "", "", "");
@@ -272,5 +305,60 @@ INSERT INTO Gn_DbChanges (CodeChange, DoneState, ErrorMessage) VALUES (2, 1, NUL
         Assert.Equal(["Bakery", "Pharmacy"], (await _program.SendAsync(new GetGuildItemsQuery())).Data.Result.Select(g => g.Name).Order());
         await _program.ExecuteAsync("INSERT INTO ValtelixPlusExtDbApp..TaxCountry (Code, Name) VALUES (1, N'Iran'), (2, N'Iraq'), (3, N'Oman')");
         Assert.Equal(["Iran", "Iraq"], (await _program.SendAsync(new GetCountryItemsQuery { Search = "ir" })).Data.Result.Select(c => c.Name).Order());
+    }
+}
+
+/// <summary>
+/// The program in cloud mode (Configuration:IsCloud), where the dictionary, the versions and a lock's
+/// details are the maker's cloud's (its stand-in's, which refuses every licence call).
+/// </summary>
+public class CloudModeProgram : StandInProgram
+{
+    protected override void ConfigureWebHost(Microsoft.AspNetCore.Hosting.IWebHostBuilder builder)
+    {
+        base.ConfigureWebHost(builder);
+        builder.UseSetting("Configuration:IsCloud", "true");
+    }
+}
+
+public class CloudModeTests : IClassFixture<CloudModeProgram>
+{
+    private readonly CloudModeProgram _program;
+
+    public CloudModeTests(CloudModeProgram program) => _program = program;
+
+    [Fact]
+    public async Task A_dictionary_created_in_the_cloud_is_read_back_by_its_language()
+    {
+        var created = await _program.SendAsync(new CreateDictionaryCommand
+        {
+            Language = "en",
+            DictionaryItems = [new() { TokenCode = 12, Value = "Save" }, new() { TokenCode = 11, Value = "Open" }]
+        });
+        Assert.False(created.Error, created.Message);
+
+        var english = await _program.SendAsync(new GetDictionaryListQuery { LanguageName = "en" });
+        Assert.Equal([(11L, "Open", "en"), (12L, "Save", "en")], english.Data.Select(x => (x.TokenCode, x.Value, x.Lang)));
+        Assert.Empty((await _program.SendAsync(new GetDictionaryListQuery { LanguageName = "fr" })).Data);
+    }
+
+    [Fact]
+    public async Task In_cloud_mode_the_versions_are_the_clouds_and_a_locks_details_are_refused()
+    {
+        // The cloud has been sent no version: the list is empty and a module has no last version.
+        var versions = await _program.SendAsync(new RENNOTIA.Valtelix.Application.Features.Common.VersionChange.Queries.GetAllVersionChangeQuery());
+        Assert.Empty(versions.Data.Result);
+        Assert.Null((await _program.SendAsync(new GetLastVersionNameQuery { Module = ValtelixModule.SCAccounting })).Data);
+
+        // The licence is the cloud's to check here, and it refuses: no module or menu of a lock is given.
+        foreach (var call in new Func<Task>[]
+        {
+            () => _program.SendAsync(new GetLockDetailsQuery { LockSerial = "1001", UseCacheOnly = false }),
+            () => _program.SendAsync(new GetMenuIdByTechnicalCodeQuery { TechnicalCodes = [1, 2] }),
+        })
+        {
+            var refused = await Assert.ThrowsAsync<HttpRequestException>(call);
+            Assert.Equal(System.Net.HttpStatusCode.Forbidden, refused.StatusCode);
+        }
     }
 }

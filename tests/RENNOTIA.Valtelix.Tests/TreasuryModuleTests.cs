@@ -372,7 +372,7 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
-    public async Task Card_terminals_and_wallets_of_a_bank_account_and_their_unreachable_servers()
+    public async Task Card_terminals_and_wallets_of_a_bank_account_a_payment_logged_and_a_wallet_with_no_balance()
     {
         await EnsureAccountsAsync();
         var bank = await BankAsync("Terminal bank");
@@ -390,10 +390,20 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         Assert.Equal("881", logged.ReferenceNo);
         Assert.Contains("51", logged.ErrorDescription);
 
-        // The PC-POS server (Configuration:PcPosIdentityAddress) can't be reached: the request
-        // fails before a payment starts, and nothing is logged for the terminal.
-        await Assert.ThrowsAsync<System.Net.Http.HttpRequestException>(() => _program.SendAsync(new SendPosCommand { PosCode = (short)front, Price = 5000 }));
-        Assert.Empty((await OkAsync(new GetAllPosLogQuery { Code = front, PageNo = -1 })).Result);
+        // A payment sent to the PC-POS service (its stand-in) is answered for the amount asked, and
+        // logged under the terminal with the card and trace number; an amount the service refuses is
+        // logged as not approved, with the reason the program gives for the service's code.
+        var paid = await _program.SendAsync(new SendPosCommand { PosCode = (short)front, Price = 5000 });
+        Assert.False(paid.Error, paid.Message);
+        Assert.Equal(("00", "T-100"), (paid.Data.ResponseCode, paid.Data.TerminalID));
+        Assert.Matches("^[0-9]{12}$", paid.Data.RRN);
+        Assert.Matches(@"^[0-9]{6}\*{6}[0-9]{4}$", paid.Data.CardMaskNumber);
+        var zero = await _program.SendAsync(new SendPosCommand { PosCode = (short)front, Price = 0 });
+        Assert.True(zero.Error);
+        var log = (await OkAsync(new GetAllPosLogQuery { Code = front, PageNo = -1 })).Result.OrderBy(x => x.Code).ToList();
+        Assert.Equal([("OK", 5000L, paid.Data.CardMaskNumber, paid.Data.TraceNumber, "T-100"), ("No", 0L, null, null, "T-100")],
+            log.Select(x => (x.Approve, x.Amount, x.PAN, x.ReferenceNo, x.TerminalId)));
+        Assert.Equal("عملیات ناموفق : مبلغ نامعتبر", log[1].ErrorDescription);
 
         // A wallet's bank account keeps its money in a wallet currency (a code from 9999 up, which
         // no command of the program gives out, so the row goes in by SQL).
@@ -408,8 +418,15 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         var choices = (await OkAsync(new GetPosItemsQuery())).Result.Select(x => x.Code).ToList();
         Assert.Contains(front, choices);
         Assert.DoesNotContain(wallet, choices);
-        // The wallet provider (Configuration:ApiAddress) can't be reached either.
-        await Assert.ThrowsAsync<System.Net.Http.HttpRequestException>(() => _program.SendAsync(new GetWalletBalanceQuery { WalletKey = "key|1" }));
+        // The wallet provider (the maker's cloud at Configuration:ApiAddress, its stand-in) answers
+        // unpaid: no balance. Disconnecting the wallet clears its key, and the portal no longer knows
+        // its session.
+        Assert.Equal(0, await OkAsync(new GetWalletBalanceQuery { WalletKey = "portal-7|1" }));
+        Assert.True(await OkAsync(new UpdateWalletKeyCommand { Code = wallet, Key = "portal-7:shop" }));
+        Assert.True(await OkAsync(new DisconnectWalletCommand { Code = wallet }));
+        Assert.Null((await OkAsync(new GetWalletQuery { Code = wallet })).Key);
+        var gone = await Assert.ThrowsAsync<System.Net.Http.HttpRequestException>(() => _program.SendAsync(new GetWalletBalanceQuery { WalletKey = "portal-7|1" }));
+        Assert.Contains("portal-7", gone.Message);
 
         var noBank = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateWalletCommand { Name = "Loose wallet", Type = 101 }));
         Assert.Contains("کد حساب بانکی کیف پول وارد نشده است", noBank.Message);
