@@ -370,7 +370,7 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
     }
 
     [Fact]
-    public async Task Tax_office_calls_check_their_settings_and_fail_as_the_unreachable_office_fails()
+    public async Task Keysan_and_Taxa_take_invoices_after_their_sign_in_and_Taxa_answers_their_state()
     {
         await SignInAsync();
         var noSettings = await Assert.ThrowsAsync<ValidationException>(() =>
@@ -379,31 +379,98 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
         var noInvoices = await Assert.ThrowsAsync<ValidationException>(() =>
             _program.SendAsync(new SendTaxPayersCommand { Invoices = [], SendType = TaxSendType.Direct }));
         Assert.Equal(3, noInvoices.Errors.Count());
-
         // Only a direct connection is tested; for the others nothing is tried.
         Assert.False((await _program.SendAsync(new TestConnectionTaxPayersCommand { SendType = TaxSendType.Taxa })).Data);
-        // The invoices' own connection test goes to the provider, which can't be reached here.
-        await Assert.ThrowsAsync<HttpRequestException>(() => _program.SendAsync(new TestConnectionInvoiceCommand { SendType = TaxSendType.Taxa, MemoryId = "A1B2C3", PrivateKey = "MIIEkey" }));
-        // The other providers are web services: an address that resolves nowhere fails at their sign-in.
-        await Assert.ThrowsAsync<HttpRequestException>(() => _program.SendAsync(new InquiryTaxPayersCommand
-            { SendType = TaxSendType.Taxa, ReferenceNumbers = ["A1:1"], TaxApi = "http://tax-office.invalid", UserName = "user", Password = "pass" }));
+
+        // Two invoices of goods the office knows; the second has no pattern (template) set.
+        var setup = await SaleSetupAsync();
+        var tea = await ProductWithTaxIdAsync(setup, "Tea", "2720000000011");
+        var first = (await _program.SendAsync(Factor(setup, (tea, 2, 2400)))).Data;
+        var second = (await _program.SendAsync(Factor(setup, (tea, 1, 1200)))).Data;
+        await _program.SendAsync(new UpdateTaxTypeAndTemplateCommand { InvoiceSerials = [first], TaxType = 1, TaxTemplate = 1 });
+        var headers = (await _program.SendAsync(new GetTaxPayersInvoiceQuery { InvoiceSerials = [first, second] })).Data.OrderBy(x => x.InvoiceSerial).ToList();
+        var numbers = headers.Select(x => long.Parse(x.inno)).ToList();
+        // The providers are reached at the address the request gives: the stand-in's.
+        var office = _program.WebServicesAddress;
+
+        var keysan = await _program.SendAsync(new SendTaxPayersCommand
+            { SendType = TaxSendType.Keysan, TaxApi = office, UserName = "keysan-user", Password = "secret", Invoices = headers });
+        Assert.False(keysan.Error, keysan.Message);
+        Assert.Equal(numbers, keysan.Data.Select(x => x.FactorSerial));
+        // Each is given its own tax serial number (the reference number the program reads).
+        Assert.Equal(2, keysan.Data.Select(x => x.ReferenceNumber).Where(x => x.Length > 10).Distinct().Count());
+
+        var taxa = await _program.SendAsync(new SendTaxPayersCommand
+            { SendType = TaxSendType.Taxa, MemoryId = "T1A2X3", TaxApi = office, UserName = "taxa-user", Password = "secret", Invoices = headers });
+        Assert.False(taxa.Error, taxa.Message);
+        Assert.Equal(numbers, taxa.Data.Select(x => x.FactorSerial));
+        // Taxa's reference number is the tax id it gave and its own serial of the invoice.
+        Assert.Equal(2, taxa.Data.Select(x => x.TaxId).Distinct().Count());
+        Assert.All(taxa.Data, x => Assert.StartsWith(x.TaxId + ":", x.ReferenceNumber));
+
+        // Taxa answers what the office made of each: the first registered, the second failed for its pattern.
+        var inquiry = await _program.SendAsync(new InquiryTaxPayersCommand
+            { SendType = TaxSendType.Taxa, TaxApi = office, UserName = "taxa-user", Password = "secret", ReferenceNumbers = taxa.Data.Select(x => x.ReferenceNumber).ToList() });
+        Assert.False(inquiry.Error, inquiry.Message);
+        Assert.Equal(new[] { "SUCCESS", "FAILED" }, inquiry.Data.Select(x => x.Status));
+        Assert.Equal(taxa.Data.Select(x => x.ReferenceNumber), inquiry.Data.Select(x => x.ReferenceNumber));
+        Assert.Contains("has no pattern", Assert.Single(inquiry.Data[1].Result.error).msg);
+
+        // Without its password the sign-in gives no token, and nothing is sent.
+        var refused = await _program.SendAsync(new SendTaxPayersCommand
+            { SendType = TaxSendType.Taxa, MemoryId = "T1A2X3", TaxApi = office, UserName = "taxa-user", Invoices = headers });
+        Assert.True(refused.Error);
+        Assert.Empty(refused.Data);
     }
 
     [Fact]
-    public async Task The_direct_route_runs_the_tax_console_and_refuses_with_the_unreachable_office()
+    public async Task The_direct_route_runs_the_tax_console_against_the_office()
     {
         await SignInAsync();
-        // The console (stubs/TaxConsole) tries the office at the address it is given, else at Configuration:TaxApiAddress.
-        void Refused(bool error, string message, string office) { Assert.True(error, message); Assert.Contains($"the tax office at {office} can't be reached", message); }
-        var test = await _program.SendAsync(new TestConnectionTaxPayersCommand { SendType = TaxSendType.Direct, MemoryId = "A1B2C3", PrivateKey = "MIIEkey" });
-        Refused(test.Error, test.Message, "https://tax-office.provider.example");
-        Assert.False(test.Data);
-        var send = await _program.SendAsync(new SendTaxPayersCommand { SendType = TaxSendType.Direct, MemoryId = "A1B2C3", PrivateKey = "MIIEkey", TaxApi = "", Invoices = [new TaxHeader { inno = "0000000001", tins = "14000" }] });
-        Refused(send.Error, send.Message, "https://tax-office.provider.example");
-        var inquiry = await _program.SendAsync(new InquiryTaxPayersCommand { SendType = TaxSendType.Direct, MemoryId = "A1B2C3", PrivateKey = "MIIEkey", ReferenceNumbers = ["A1:1"], TaxApi = "http://tax-office.invalid" });
-        Refused(inquiry.Error, inquiry.Message, "http://tax-office.invalid");
-        var info = await _program.SendAsync(new TaxPayersGetEconomicCodeInfoQuery { EconomicCode = "14000", MemoryId = "A1B2C3", PrivateKey = "MIIEkey" });
-        Refused(info.Error, info.Message, "https://tax-office.provider.example");
+        // The console (stubs/TaxConsole) tries the office at the address it is given, else at the
+        // Configuration__TaxApiAddress it inherits from the program's environment: here the stand-in's.
+        var previous = Environment.GetEnvironmentVariable("Configuration__TaxApiAddress");
+        Environment.SetEnvironmentVariable("Configuration__TaxApiAddress", _program.WebServicesAddress);
+        try
+        {
+            var test = await _program.SendAsync(new TestConnectionTaxPayersCommand { SendType = TaxSendType.Direct, MemoryId = "A1B2C3", PrivateKey = "MIIEkey" });
+            Assert.True(test.Data, test.Message);
+
+            // Two invoices of type 1: to a buyer with an economic code, and to one who gave neither it nor a national id.
+            var setup = await SaleSetupAsync();
+            var buyer = (await _program.SendAsync(new CreateAudienceCommand { FirstName = "Sara", LastName = "Ahmadi", Type = 1, EconomicCode = "411122223333", PostalCode = "1234567890", IsActive = true })).Data;
+            var walkIn = (await _program.SendAsync(new CreateAudienceCommand { FirstName = "Walk", LastName = "In", Type = 1, IsActive = true })).Data;
+            var rice = await ProductWithTaxIdAsync(setup, "Rice", "2720000000028");
+            var first = (await _program.SendAsync(Factor(setup with { Customer = buyer }, (rice, 2, 1800)))).Data;
+            var second = (await _program.SendAsync(Factor(setup with { Customer = walkIn }, (rice, 1, 900)))).Data;
+            await _program.SendAsync(new UpdateTaxTypeAndTemplateCommand { InvoiceSerials = [first, second], TaxType = 1, TaxTemplate = 1 });
+            var headers = (await _program.SendAsync(new GetTaxPayersInvoiceQuery { InvoiceSerials = [first, second] })).Data.OrderBy(x => x.InvoiceSerial).ToList();
+
+            var send = await _program.SendAsync(new SendTaxPayersCommand { SendType = TaxSendType.Direct, MemoryId = "A1B2C3", PrivateKey = "MIIEkey", TaxApi = "", Invoices = headers });
+            Assert.False(send.Error, send.Message);
+            Assert.Equal(headers.Select(x => long.Parse(x.inno)), send.Data.Select(x => x.FactorSerial));
+            Assert.Equal(2, send.Data.Select(x => x.TaxId).Where(x => x.Length > 10).Distinct().Count());
+
+            // An inquiry answers each state, and a reference number the office never gave as failed.
+            var inquiry = await _program.SendAsync(new InquiryTaxPayersCommand
+                { SendType = TaxSendType.Direct, MemoryId = "A1B2C3", PrivateKey = "MIIEkey", ReferenceNumbers = [.. send.Data.Select(x => x.ReferenceNumber), "R-unknown"], TaxApi = "" });
+            Assert.False(inquiry.Error, inquiry.Message);
+            Assert.Equal(new[] { "SUCCESS", "FAILED", "FAILED" }, inquiry.Data.Select(x => x.Status));
+            Assert.NotNull(inquiry.Data[0].Result.confirmationReferenceId);
+            Assert.Equal(("bid", "referenceNumber"), (Assert.Single(inquiry.Data[1].Result.error).code, Assert.Single(inquiry.Data[2].Result.error).code));
+
+            // The office knows the buyer from the invoices it was sent, and no one else.
+            var info = await _program.SendAsync(new TaxPayersGetEconomicCodeInfoQuery { EconomicCode = "411122223333", MemoryId = "A1B2C3", PrivateKey = "MIIEkey" });
+            Assert.False(info.Error, info.Message);
+            Assert.Equal(("حقیقی", "1234567890"), (info.Data.TaxpayerType, info.Data.PostalcodeTaxpayer));
+            var unknown = await _program.SendAsync(new TaxPayersGetEconomicCodeInfoQuery { EconomicCode = "499999999999", MemoryId = "A1B2C3", PrivateKey = "MIIEkey" });
+            Assert.True(unknown.Error);
+            Assert.Contains("no taxpayer with economic code 499999999999", unknown.Message);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("Configuration__TaxApiAddress", previous);
+        }
     }
 
     private record SaleProduct(long Code, string Id);
@@ -440,6 +507,15 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
     };
 
     private short Year => (short)_program.LoginInfo!.CurrentYear;
+
+    /// <summary>A product of the setup's unit that carries its goods or service id (TaxId), the sstid its invoice lines send.</summary>
+    private async Task<SaleProduct> ProductWithTaxIdAsync(SaleSetup setup, string name, string taxId)
+    {
+        var id = name + Guid.NewGuid().ToString("N")[..6];
+        var group = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Taxed " + id })).Data;
+        return new((await _program.SendAsync(new CreateProductCommand { Name = name, Id = id, UnitCode = setup.Unit, GroupCode = group, TaxTypeCode = 1, CanSale = true, SalePrice = 1000, TaxId = taxId })).Data, id);
+    }
+
 
     [Fact]
     public async Task Invoices_are_made_through_the_base_factor_and_settled_at_the_shop()
@@ -778,10 +854,11 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
     }
 
     [Fact]
-    public async Task Certain_invoices_sent_to_the_unreachable_tax_office_stay_unsent()
+    public async Task Certain_invoices_sent_through_the_relay_keep_their_reference_numbers_and_tax_ids()
     {
         await SignInAsync();
         var setup = await SaleSetupAsync();
+        var tea = await ProductWithTaxIdAsync(setup, "Tea", "2720000000035");
         // Sold on the year's second day: every invoice up to the send date must be certain, and these are.
         var day = _program.LoginInfo!.StartSalMali!.Value.AddDays(1);
         async Task<long> Sale(SaleProduct product, decimal qty, decimal sum)
@@ -790,16 +867,33 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
             command.Date = day;
             return (await _program.SendAsync(command)).Data;
         }
-        var first = await Sale(setup.Tea, 1, 1200);
-        var second = await Sale(setup.Rice, 2, 1800);
-        await _program.SendAsync(new ChangeFactorCertainedStateCommand { Serials = [first, second], IsCertained = true });
+        var first = await Sale(tea, 1, 1200);
+        var second = await Sale(tea, 2, 2400);
+        // Rice has no goods or service id: the office refuses its invoice.
+        var third = await Sale(setup.Rice, 2, 1800);
+        await _program.SendAsync(new ChangeFactorCertainedStateCommand { Serials = [first, second, third], IsCertained = true });
         var settings = await _program.SendAsync(new RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands.SetTaxPayersKeyValueCommand
-            { Type = ((int)TaxSendType.Taxa).ToString(), MemoryId = "A1B2C3", PrivateKey = "key", Api = "http://tax-office.invalid", User = "user", Token = "token" });
+            { Type = ((int)TaxSendType.Direct).ToString(), MemoryId = "R1E2L3", PrivateKey = "MIIEkey" });
         Assert.False(settings.Error, settings.Message);
+        Assert.True((await _program.OkAsync(new TestConnectionInvoiceCommand { SendType = TaxSendType.Direct, MemoryId = "R1E2L3", PrivateKey = "MIIEkey" })));
 
-        // The provider's sign-in can't be reached: the send stops before any invoice is marked.
-        await Assert.ThrowsAsync<HttpRequestException>(() => _program.SendAsync(new SendInvoiceCommand { Serials = [first, second], ToDate = day }));
-        Assert.Equal(new string?[] { null, null }, await _program.QueryAsync<string?>("SELECT TaxReferenceNumber FROM Factor WHERE SalMali = @Year AND Code IN @Codes", new { Year, Codes = new[] { first, second } }));
+        var sent = await _program.OkAsync(new SendInvoiceCommand { Serials = [first, second, third], ToDate = day });
+        Assert.Equal(3, sent.Count);
+        var kept = (await _program.QueryAsync<(long, long, string?, string?)>("SELECT Code, Id, TaxReferenceNumber, TmpTaxId FROM Factor WHERE SalMali = @Year AND Code IN @Codes ORDER BY Code",
+            new { Year, Codes = new[] { first, second, third } })).ToList();
+        // The two taken keep the office's reference number and tax id (until the inquiry registers it); the refused one keeps why.
+        foreach (var (code, number, reference, taxId) in kept.Take(2))
+        {
+            var answer = sent.Single(x => x.FactorSerial == number);
+            Assert.Equal((answer.ReferenceNumber, answer.TaxId), (reference, taxId));
+        }
+        Assert.Equal(2, kept.Take(2).Select(x => x.Item3).Distinct().Count());
+        Assert.Equal(2, kept.Take(2).Select(x => x.Item4).Where(x => x?.Length > 10).Distinct().Count());
+        Assert.Null(kept[2].Item3);
+        Assert.Null(kept[2].Item4);
+        // The relay's FactorSerial is the invoice's number (inno), which the error row keeps.
+        var why = (await _program.QueryAsync<string>("SELECT ErrorMessage FROM TaxError WHERE SalMali = @Year AND FactorSerial = @Number", new { Year, Number = kept[2].Item2 })).Single();
+        Assert.Contains("has no goods or service id", why);
     }
 
     [Fact]

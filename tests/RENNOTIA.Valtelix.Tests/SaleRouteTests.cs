@@ -1,10 +1,24 @@
 using System.Net;
 using System.Text;
 using System.Text.Json;
+using RENNOTIA.Valtelix.Application.DTOs.Base.Factor;
+using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
+using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
+using RENNOTIA.Valtelix.Application.Enums;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
 using RENNOTIA.Valtelix.Application.Enums.Sale.ShoppingCenter;
+using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.Audience.Commands;
+using RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Commands;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.ProductGroup.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Store.Commands;
+using RENNOTIA.Valtelix.Application.Features.WareHouse.Unit.Commands;
 using Xunit;
 
 namespace RENNOTIA.Valtelix.Tests;
@@ -93,7 +107,7 @@ public class SaleRouteTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
-    public async Task Sale_api_v1_lists_and_tax_office_calls()
+    public async Task Sale_api_v1_lists_and_the_tax_inquiry_writes_what_the_office_answers()
     {
         using var client = await SignedIn.CreateClientAsync(_program);
         await _program.SendAsync(new CreateShoppingCenterCommand { Name = "North mall", Type = (short)ShoppingCenterType.Sale, DetailAccountCode = 12 });
@@ -118,17 +132,61 @@ public class SaleRouteTests : IClassFixture<StandInProgram>
         // No invoice has been sent to the tax office, so the program stops before calling it.
         Assert.Contains("صورتحساب ارسال شده ای پیدا نشد", JsonDocument.Parse(inquiryText).RootElement.GetProperty("Message").GetString());
 
-        // With the tax office's settings and an invoice it was sent earlier (its reference number is the
-        // office's answer), the inquiry goes to the tax office, which can't be reached here: the program
-        // passes that failure on.
+        // Two certain sales of goods the office knows, sent through the relay; only the first has its pattern (template) set.
         var settings = await _program.SendAsync(new RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands.SetTaxPayersKeyValueCommand
-            { Type = "1", MemoryId = "A1B2C3", PrivateKey = "key", Api = "api", User = "user", Token = "token" });
+            { Type = ((int)TaxSendType.Direct).ToString(), MemoryId = "A1B2C3", PrivateKey = "MIIEkey" });
         Assert.False(settings.Error, settings.Message);
-        var sale = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale", ParentCode = 1, StateInOut = StateInOut.Out, IsActive = true })).Data;
-        await _program.ExecuteAsync("INSERT INTO Factor (Code, SalMali, State, DateM, TaxReferenceNumber) VALUES (7, @Year, @Sale, '2024-05-01', 'REF7')", new { Year = _program.LoginInfo!.CurrentYear, Sale = sale });
-        (inquiryStatus, inquiryText) = await SendAsync(client, "/SaleApi/InqueryTaxFactor", new { ToDateLocal = "1403/12/29" });
-        Assert.True(inquiryStatus != HttpStatusCode.OK, inquiryStatus + " " + inquiryText);
-        Assert.Contains("taxpayers.provider.example", inquiryText);
+        var day = _program.LoginInfo!.StartSalMali!.Value.AddDays(1);
+        var sales = await SalesAsync(day, (2, 2400), (1, 1200));
+        var (first, second) = (sales[0], sales[1]);
+        await _program.OkAsync(new ChangeFactorCertainedStateCommand { Serials = [first, second], IsCertained = true });
+        await _program.OkAsync(new UpdateTaxTypeAndTemplateCommand { InvoiceSerials = [first], TaxType = 1, TaxTemplate = 1 });
+        await _program.OkAsync(new SendInvoiceCommand { Serials = [first, second], ToDate = day });
 
+        // The tax list that this route reads and writes (Gn_TaxFactor): no command of the build fills it (InsertTaxFactor
+        // is out of the build), so the two invoices' rows go in as the server would hold them, with what the send kept.
+        var codes = new { Year = _program.LoginInfo.CurrentYear, Codes = new[] { first, second } };
+        await _program.ExecuteAsync(@"INSERT INTO Gn_TaxFactor (IdFactor, SalMali, DateFactor, TaxReferenceNumber, TmpTaxId)
+SELECT Code, SalMali, DateF + InsertTime, TaxReferenceNumber, TmpTaxId FROM Factor WHERE SalMali = @Year AND Code IN @Codes", codes);
+        var sent = (await _program.QueryAsync<(long, string, string)>("SELECT IdFactor, TaxReferenceNumber, TmpTaxId FROM Gn_TaxFactor WHERE IdFactor IN @Codes ORDER BY IdFactor", codes)).ToList();
+        Assert.Equal(2, sent.Count);
+
+        // The office registered the first (its tax id becomes the invoice's, the confirmation id is kept) and failed the second.
+        var answers = Field(await PostAsync(client, "/SaleApi/InqueryTaxFactor", new { ToDateLocal = "1403/12/29" }), "Data").EnumerateArray()
+            .ToDictionary(x => Field(x, "ReferenceNumber").GetString()!, x => (Status: Field(x, "Status").GetString(), Confirmation: Field(Field(x, "Result"), "confirmationReferenceId").GetString()));
+        Assert.Equal(("SUCCESS", "FAILED"), (answers[sent[0].Item2].Status, answers[sent[1].Item2].Status));
+        var written = (await _program.QueryAsync<(string?, string?)>("SELECT TaxId, TmpTaxId FROM Gn_TaxFactor WHERE IdFactor IN @Codes ORDER BY IdFactor", codes)).ToList();
+        Assert.Equal((sent[0].Item3, answers[sent[0].Item2].Confirmation), written[0]);
+        Assert.Null(written[1].Item1);
+        var error = Assert.Single(await _program.QueryAsync<(string, string, string)>("SELECT ReferenceNumber, ErrorCode, ErrorMessage FROM TaxError WHERE FactorSerial = @Code", new { Code = second }));
+        Assert.Equal((sent[1].Item2, "inp"), (error.Item1, error.Item2));
+        Assert.Contains("has no pattern", error.Item3);
+    }
+
+    private static JsonElement Field(JsonElement element, string name) =>
+        element.EnumerateObject().First(x => x.Name.Equals(name, StringComparison.OrdinalIgnoreCase)).Value;
+
+    /// <summary>Sales of one type, each of one product that carries its goods or service id, made by the program's own commands.</summary>
+    private async Task<List<long>> SalesAsync(DateTime day, params (decimal Qty, decimal Sum)[] lines)
+    {
+        var key = Guid.NewGuid().ToString("N")[..6];
+        var unit = (await _program.SendAsync(new CreateUnitCommand { Name = "Piece " + key, DecimalCount = 0 })).Data;
+        var group = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Goods " + key })).Data;
+        var tea = (await _program.SendAsync(new CreateProductCommand { Name = "Tea", Id = "Tea" + key, UnitCode = unit, GroupCode = group, TaxTypeCode = 1, CanSale = true, TaxId = "2720000000011" })).Data;
+        var store = (await _program.SendAsync(new CreateStoreCommand { Name = "Sales " + key, StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = true, IsAllUserCredit = true })).Data;
+        var type = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Sale " + key, ParentCode = 1, StateInOut = StateInOut.Out, IsActive = true })).Data;
+        var documentType = (await _program.SendAsync(new GetDocumentTypeQuery { Code = (int)type })).Data;
+        var customer = (await _program.SendAsync(new CreateAudienceCommand { FirstName = "Ali", LastName = "Karimi", Type = 1, NationalCode = "0012345678", IsActive = true })).Data;
+        var serials = new List<long>();
+        foreach (var (qty, sum) in lines)
+            serials.Add(await _program.OkAsync(new CreateFactorCommand
+            {
+                FiscalYear = (short)_program.LoginInfo!.CurrentYear, Date = day, Time = "10:30:00", DocumentType = documentType,
+                Store = new StoreDto { Code = store }, Correspondent = new CorrespondentDto { Code = customer }, CurrencyType = new CurrencyTypeDto { Code = 1 }, CurrencyRate = 1,
+                SaleSystemCode = (long)ShopSystemType.POS, Summary = "", IsExecuteValtelixRobot = false,
+                Items = [new FactorItemParamDto { Index = 1, UnitCode = unit, Qty = qty, SumPrice = sum,
+                    Product = new FactorItemProductParamDto { Code = tea, Id = "Tea" + key, Name = "Tea", CanSale = true, UnitCode = unit } }]
+            }));
+        return serials;
     }
 }
