@@ -95,6 +95,7 @@ internal static class TSqlFunctions
     {
         c.CreateCollation("TSQL", (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), StringComparison.OrdinalIgnoreCase));
         c.CreateFunction<object?, object?, object?>("tsql_add", (object? a, object? b) => Add(a, b));
+        c.CreateFunction<object?, object?, object?>("tsql_add_date", (object? a, object? b) => AddDate(a, b));
         c.CreateFunction<object?, object?, object?>("tsql_sub", (object? a, object? b) => Sub(a, b));
         c.CreateFunction<object?, object?, object?>("tsql_div", (object? a, object? b) => Div(a, b), isDeterministic: true); // a computed column may divide
         c.CreateFunction<object?, string, object?, long, object>("tsql_cast", (object? v, string t, object? style, long isTry) => ToSqlite(v is null or DBNull ? null : Cast(v, t, style is null or DBNull ? null : Convert.ToInt32(style, Inv), isTry == 1)));
@@ -205,6 +206,22 @@ internal static class TSqlFunctions
         if (LooksLikeDate(a, out var da) && IsNumber(b)) return da.AddDays(Convert.ToDouble(b, Inv)).ToString(DateFormat, Inv);
         if (LooksLikeDate(b, out var db) && IsNumber(a)) return db.AddDays(Convert.ToDouble(a, Inv)).ToString(DateFormat, Inv);
         return Arith(a, b, (x, y) => x + y, (x, y) => x + y);
+    }
+
+    /// <summary>
+    /// A datetime plus a datetime, text or number: text is read as a datetime (empty is 1900-01-01, a time alone is
+    /// that time of 1900-01-01) and added as its distance from 1900-01-01; a number adds days.
+    /// </summary>
+    private static object? AddDate(object? a, object? b)
+    {
+        if (a is null or DBNull || b is null or DBNull) return null;
+        var zero = new DateTime(1900, 1, 1);
+        TimeSpan Span(object v) => IsNumber(v) ? TimeSpan.FromDays(Convert.ToDouble(v, Inv))
+            : Str(v).Trim() is var t && t.Length == 0 ? TimeSpan.Zero
+            : TimeSpan.TryParse(t, Inv, out var time) ? time
+            : DateTime.TryParse(t, Inv, DateTimeStyles.None, out var d) ? d - zero
+            : throw new StandInSqlException($"Conversion failed when converting date and/or time from character string '{t}'.", 241);
+        return (zero + Span(a) + Span(b)).ToString(DateFormat, Inv);
     }
 
     private static object? Sub(object? a, object? b)

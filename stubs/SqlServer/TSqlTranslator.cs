@@ -676,6 +676,15 @@ internal sealed class TSqlTranslator
         _ => false
     };
 
+    /// <summary>An expression whose type is a datetime: a function of the schema that returns one, or a sum with such.</summary>
+    private bool IsDate(ScalarExpression e) => e switch
+    {
+        ParenthesisExpression p => IsDate(p.Expression),
+        BinaryExpression b when b.BinaryExpressionType == BinaryExpressionType.Add => IsDate(b.FirstExpression) || IsDate(b.SecondExpression),
+        FunctionCall f => _db.GetRoutine(f.FunctionName.Value)?.Function?.ReturnType is ScalarFunctionReturnType r && TypeName(r.DataType).Contains("DATE"),
+        _ => false
+    };
+
     private static bool IsTextType(DataTypeReference t) => TypeName(t).Contains("CHAR") || TypeName(t).Contains("TEXT");
 
     private string Binary(BinaryExpression b)
@@ -685,6 +694,8 @@ internal sealed class TSqlTranslator
         switch (b.BinaryExpressionType)
         {
             case BinaryExpressionType.Add:
+                // A datetime outranks text, as SQL Server's type precedence has it: the text is read as a datetime and added.
+                if (IsDate(b.FirstExpression) || IsDate(b.SecondExpression)) return "tsql_add_date(" + l + ", " + r + ")";
                 return IsText(b.FirstExpression) || IsText(b.SecondExpression) ? "(" + l + " || " + r + ")" : "tsql_add(" + l + ", " + r + ")";
             case BinaryExpressionType.Subtract: return "tsql_sub(" + l + ", " + r + ")";
             case BinaryExpressionType.Multiply: return "(" + l + " * " + r + ")";

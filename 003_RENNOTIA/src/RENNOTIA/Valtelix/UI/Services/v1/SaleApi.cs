@@ -80,7 +80,7 @@ namespace RENNOTIA.Valtelix.UI.Services.v1
 
             var referenceNumbers = serials.Select(x => x.TaxReferenceNumber).ToList();
 
-            var response = await  _mediator!.Send(new InquiryInvoiceCommand() { ToDate = model.ToDateLocal.GetSystemDate() });
+            var response = await  _mediator!.Send(new InquiryInvoiceCommand() { ToDate = model.ToDateLocal.GetSystemDate(), IsFromXls = true });
             var strBuilder = new StringBuilder();
 
             if (response.Data != null)
