@@ -14,9 +14,6 @@ namespace Stubs.WebServices;
 
 public static class CloudService
 {
-    // Names are written as the callers read them; the program reads them without regard to case.
-    private static readonly JsonSerializerOptions Json = new() { PropertyNamingPolicy = null };
-
     public static void Map(WebApplication app)
     {
         var cloud = new CloudStore();
@@ -39,7 +36,7 @@ public static class CloudService
                 return Refuse(400, "no wallet session (userSessionId) sent", "wallet stand-in");
             if (cloud.DisconnectedSessions.ContainsKey(session))
                 return Refuse(404, $"the wallet session {session} was disconnected from the portal", "wallet stand-in");
-            return Results.Json(0, Json);
+            return Results.Json(0);
         });
         app.MapPost("/DisconnectPortal", async (HttpRequest request) =>
         {
@@ -47,12 +44,12 @@ public static class CloudService
             if (string.IsNullOrEmpty(session))
                 return Refuse(400, "no wallet session (userSessionId) sent", "wallet stand-in");
             cloud.DisconnectedSessions[session] = DateTime.Now;
-            return Results.Json(true, Json);
+            return Results.Json(true);
         });
 
         // Polls are written at the maker's; nothing sends one here, so no lock has a poll. Answers are kept,
         // one a user and poll under the lock serial sent (empty when none).
-        app.MapPost("/GetPollData", () => Results.Json<object>(null, Json));
+        app.MapPost("/GetPollData", () => Results.Json<object>(null));
         app.MapPost("/InsertPollAnswer", async (HttpRequest request) =>
         {
             var body = await BodyAsync(request);
@@ -61,7 +58,7 @@ public static class CloudService
                 return Refuse(400, "no poll answer (PollAnswer) sent", "poll stand-in");
             var key = (Text(body, "lockSerial") ?? "", Text(answer.Value, "CodeType"), Text(answer.Value, "NameUser"));
             cloud.PollAnswers[key] = body.Clone();
-            return Results.Json(true, Json);
+            return Results.Json(true);
         });
 
         // The dictionary: the translations sent for a language, by token code.
@@ -70,7 +67,7 @@ public static class CloudService
             var body = await BodyAsync(request);
             var lang = Text(body, "lang");
             if (string.IsNullOrEmpty(lang))
-                return Results.Json(Response(false, true, "no language (lang) sent"), Json);
+                return Results.Json(Response(false, true, "no language (lang) sent"));
             var translations = cloud.Dictionaries.GetOrAdd(lang, _ => new ConcurrentDictionary<long, string>());
             if (Field(body, "translates") is { ValueKind: JsonValueKind.Array } items)
             {
@@ -80,7 +77,7 @@ public static class CloudService
                         translations[tokenCode] = Text(item, "Translate");
                 }
             }
-            return Results.Json(Response(true, false, "saved"), Json);
+            return Results.Json(Response(true, false, "saved"));
         });
         app.MapPost("/GetAllDictionary", async (HttpRequest request) =>
         {
@@ -88,18 +85,18 @@ public static class CloudService
             var items = cloud.Dictionaries.TryGetValue(lang, out var translations)
                 ? translations.OrderBy(x => x.Key).Select(x => new { TokenCode = x.Key, Name = (string)null, Value = x.Value, Lang = lang }).ToArray()
                 : [];
-            return Results.Json(Response(items), Json);
+            return Results.Json(Response(items));
         });
 
         // Versions, the tax office's rate and unit lists and the cloud's reports are kept at the maker's from
         // what other programs send there; the program sends none of them here, so each list is empty and
         // a module has no last version.
-        app.MapPost("/GetAllVersionChange", () => Results.Json(Response(Array.Empty<object>()), Json));
-        app.MapPost("/GetLastVersionName", () => Results.Json(Response<string>(null), Json));
-        app.MapPost("/GetProductTaxList", () => Results.Json(Array.Empty<object>(), Json));
-        app.MapPost("/GetUnitTaxList", () => Results.Json(Array.Empty<object>(), Json));
+        app.MapPost("/GetAllVersionChange", () => Results.Json(Response(Array.Empty<object>())));
+        app.MapPost("/GetLastVersionName", () => Results.Json(Response<string>(null)));
+        app.MapPost("/GetProductTaxList", () => Results.Json(Array.Empty<object>()));
+        app.MapPost("/GetUnitTaxList", () => Results.Json(Array.Empty<object>()));
         foreach (var name in new[] { "GetCloudError", "GetCloudWebError", "GetCloudInvoiceCount", "GetCloudRequest", "GetCloudRequestDetail", "GetValtelixTicket", "GetWebRequest" })
-            app.MapPost("/" + name, () => Results.Json(Response(Array.Empty<object>()), Json));
+            app.MapPost("/" + name, () => Results.Json(Response(Array.Empty<object>())));
     }
 
     /// <summary>The program's BaseCommandResponse, as the callers that read one read it.</summary>
@@ -108,7 +105,7 @@ public static class CloudService
 
     /// <summary>An error status with the Message and Description that the program reads from a refusal.</summary>
     private static IResult Refuse(int status, string message, string description) =>
-        Results.Json(new { Message = message, Description = description }, Json, statusCode: status);
+        Results.Json(new { Message = message, Description = description }, statusCode: status);
 
     private static async Task<JsonElement> BodyAsync(HttpRequest request)
     {

@@ -12,9 +12,6 @@ namespace Stubs.WebServices;
 
 public static class PcPosService
 {
-    // Names are written as the callers read them (PosService reads without regard to case).
-    private static readonly JsonSerializerOptions Json = new() { PropertyNamingPolicy = null };
-
     public static void Map(WebApplication app)
     {
         var terminal = new PcPosTerminal();
@@ -24,46 +21,46 @@ public static class PcPosService
         {
             var clientCredentials = Credentials(request, "Basic");
             if (clientCredentials == null)
-                return Results.Json(new { error = "invalid_client", error_description = "client credentials (Basic) are required" }, Json, statusCode: 401);
+                return Results.Json(new { error = "invalid_client", error_description = "client credentials (Basic) are required" }, statusCode: 401);
             if (!request.HasFormContentType)
-                return Results.Json(new { error = "invalid_request", error_description = "a form-encoded body is required" }, Json, statusCode: 400);
+                return Results.Json(new { error = "invalid_request", error_description = "a form-encoded body is required" }, statusCode: 400);
             var form = await request.ReadFormAsync();
             if (form["grant_type"] != "password")
-                return Results.Json(new { error = "unsupported_grant_type" }, Json, statusCode: 400);
+                return Results.Json(new { error = "unsupported_grant_type" }, statusCode: 400);
             string userName = form["username"];
             if (string.IsNullOrEmpty(userName) || string.IsNullOrEmpty(form["password"]))
-                return Results.Json(new { error = "invalid_grant", error_description = "user name and password are required" }, Json, statusCode: 400);
+                return Results.Json(new { error = "invalid_grant", error_description = "user name and password are required" }, statusCode: 400);
 
             var token = terminal.IssueToken(clientCredentials, userName);
-            return Results.Json(new { access_token = token, token_type = "Bearer", scope = (string)form["scope"] }, Json);
+            return Results.Json(new { access_token = token, token_type = "Bearer", scope = (string)form["scope"] });
         });
 
         app.MapPost("/v1/PcPosTransaction/ReciveIdentifier", (HttpRequest request) =>
         {
             var token = Credentials(request, "Bearer");
             if (!terminal.HasToken(token))
-                return Results.Json(Failure(7, "unknown or missing token"), Json, statusCode: 401);
-            return Results.Json(Success(new { Identifier = terminal.IssueIdentifier(token) }), Json);
+                return Results.Json(Failure(7, "unknown or missing token"), statusCode: 401);
+            return Results.Json(Success(new { Identifier = terminal.IssueIdentifier(token) }));
         });
 
         app.MapPost("/v1/PcPosTransaction/StartPayment", async (HttpRequest request) =>
         {
             var token = Credentials(request, "Bearer");
             if (!terminal.HasToken(token))
-                return Results.Json(Failure(7, "unknown or missing token"), Json, statusCode: 401);
+                return Results.Json(Failure(7, "unknown or missing token"), statusCode: 401);
             var payment = await JsonSerializer.DeserializeAsync<PaymentRequest>(request.Body, new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
             // The codes are those the caller (PosService.GetErrorDescription) knows: 12 invalid transaction,
             // 9 invalid terminal, 92 different amounts, 13 invalid amount.
             if (payment == null || !terminal.TakeIdentifier(token, payment.Identifier))
-                return Results.Json(Failure(12, "the identifier was not issued to this token, or was used"), Json);
+                return Results.Json(Failure(12, "the identifier was not issued to this token, or was used"));
             if (string.IsNullOrWhiteSpace(payment.TerminalId))
-                return Results.Json(Failure(9, "no terminal id"), Json);
+                return Results.Json(Failure(9, "no terminal id"));
             if (payment.Price != null && payment.Amount != null && payment.Price != payment.Amount)
-                return Results.Json(Failure(92, "Price and Amount differ"), Json);
+                return Results.Json(Failure(92, "Price and Amount differ"));
             if (!long.TryParse(payment.Amount ?? payment.Price, out var amount) || amount <= 0)
-                return Results.Json(Failure(13, "the amount is not a positive whole number"), Json);
+                return Results.Json(Failure(13, "the amount is not a positive whole number"));
 
-            return Results.Json(Success(terminal.Pay(payment.TerminalId, payment.Identifier, amount)), Json);
+            return Results.Json(Success(terminal.Pay(payment.TerminalId, payment.Identifier, amount)));
         });
     }
 

@@ -26,20 +26,20 @@ internal static class TaxDirectOffice
             if (string.IsNullOrWhiteSpace(memoryId)) return NoMemoryId();
             if (invoices == null || invoices.Count == 0) return Refused("no invoices were sent");
             // FactorType 1: the direct send (TaxSendType.Direct).
-            return Results.Json(invoices.Select(x => TaxOffice.Answer(office.Take(x.ToInvoice(), memoryId), 1)).ToList(), TaxOffice.Json);
+            return Results.Json(invoices.Select(x => TaxOffice.Answer(office.Take(x.ToInvoice(), memoryId), 1)).ToList());
         });
 
         app.MapPost("/inquiry", ([FromHeader] string? memoryId, [FromBody] List<string>? referenceNumbers) =>
         {
             if (string.IsNullOrWhiteSpace(memoryId)) return NoMemoryId();
             if (referenceNumbers == null || referenceNumbers.Count == 0) return Refused("no reference numbers were sent");
-            return Results.Json(referenceNumbers.Select(office.Inquiry).ToList(), TaxOffice.Json);
+            return Results.Json(referenceNumbers.Select(office.Inquiry).ToList());
         });
 
         app.MapPost("/testconnection", ([FromHeader] string? memoryId) =>
             string.IsNullOrWhiteSpace(memoryId)
                 ? NoMemoryId()
-                : Results.Json(new { MemoryId = memoryId, Invoices = office.CountOf(memoryId) }, TaxOffice.Json));
+                : Results.Json(new { MemoryId = memoryId, Invoices = office.CountOf(memoryId) }));
 
         app.MapPost("/economiccode", ([FromHeader] string? memoryId, [FromBody] EconomicCodeRequest request) =>
         {
@@ -57,7 +57,7 @@ internal static class TaxDirectOffice
                 TaxpayerType = !found.IsBuyer ? null : invoice.BuyerType switch { 1 => "حقیقی", 2 => "حقوقی", _ => null },
                 PostalcodeTaxpayer = found.IsBuyer ? invoice.BuyerPostalCode : null,
                 AddressTaxpayer = (string?)null
-            }, TaxOffice.Json);
+            });
         });
     }
 

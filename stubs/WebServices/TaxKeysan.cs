@@ -46,18 +46,18 @@ internal static class TaxKeysan
         app.MapPost("/identity/api/ServiceToken", (TokenRequest request) =>
         {
             if (string.IsNullOrWhiteSpace(request.UserName) || string.IsNullOrWhiteSpace(request.Password))
-                return Refused("the user name and password are required");
+                return TaxRelay.Refused("the user name and password are required");
             return Results.Json(new
             {
                 Data = new { Token = office.IssueToken("keysan", request.UserName), RefreshToken = office.IssueToken("keysan-refresh", request.UserName) },
                 Message = "", Error = false
-            }, TaxOffice.Json);
+            });
         });
 
         app.MapPost("/taxpayer/api/InvoiceExternalService_v6", (HttpRequest http, List<KeysanInvoice>? invoices) =>
         {
-            if (office.UserOf("keysan", http) is not { } user) return Refused("the token is missing or was not issued by the sign-in");
-            if (invoices == null || invoices.Count == 0) return Refused("no invoices were sent");
+            if (office.UserOf("keysan", http) is not { } user) return TaxRelay.Refused("the token is missing or was not issued by the sign-in");
+            if (invoices == null || invoices.Count == 0) return TaxRelay.Refused("no invoices were sent");
 
             var data = invoices.Select(x =>
             {
@@ -74,9 +74,7 @@ internal static class TaxKeysan
                     Description = taken.Refusal, CommodityCode = taken.RefusedCommodityCode
                 };
             }).ToList();
-            return Results.Json(new { Data = data, Message = "", Error = false }, TaxOffice.Json);
+            return Results.Json(new { Data = data, Message = "", Error = false });
         });
     }
-
-    private static IResult Refused(string message) => Results.Json(new { Data = (object?)null, Message = message, Error = true }, TaxOffice.Json);
 }

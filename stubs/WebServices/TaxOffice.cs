@@ -12,7 +12,6 @@
 // - an inquiry answers the state of what was sent; an unknown reference is answered FAILED, with an error;
 // - an economic code is answered from the taxpayers (buyers and sellers) named in the invoices sent.
 using System.Globalization;
-using System.Text.Json;
 
 namespace Stubs.WebServices;
 
@@ -94,9 +93,6 @@ internal sealed class SendAnswer
 /// <summary>The one store of the tax services, made once a stand-in.</summary>
 internal sealed class TaxOffice
 {
-    /// <summary>Answers as the callers read them: member names as declared (the console's reader is case-sensitive).</summary>
-    public static readonly JsonSerializerOptions Json = new() { PropertyNamingPolicy = null };
-
     private readonly object _gate = new();
     private readonly List<TaxInvoice> _invoices = [];
     private readonly Dictionary<string, string> _tokens = [];

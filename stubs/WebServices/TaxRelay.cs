@@ -8,19 +8,10 @@ namespace Stubs.WebServices;
 
 internal static class TaxRelay
 {
-    private sealed class SendRequest
+    /// <summary>What the relay's callers send: the invoices (send) or reference numbers (inquiry), and the credentials.</summary>
+    private sealed class RelayRequest
     {
         public List<TaxHeaderIn>? invoices { get; set; }
-        public string? memoryId { get; set; }
-        public string? privateKey { get; set; }
-        public string? taxApi { get; set; }
-        public string? userName { get; set; }
-        public string? password { get; set; }
-        public int sendType { get; set; }
-    }
-
-    private sealed class InquiryRequest
-    {
         public List<string>? referenceNumbers { get; set; }
         public string? memoryId { get; set; }
         public string? privateKey { get; set; }
@@ -30,16 +21,9 @@ internal static class TaxRelay
         public int sendType { get; set; }
     }
 
-    private sealed class TestRequest
-    {
-        public string? memoryId { get; set; }
-        public string? privateKey { get; set; }
-        public int sendType { get; set; }
-    }
-
     public static void Map(WebApplication app, TaxOffice office)
     {
-        app.MapPost("/api/v2/sale/taxpayers/send", (SendRequest request) =>
+        app.MapPost("/api/v2/sale/taxpayers/send", (RelayRequest request) =>
         {
             var missing = Missing(request.sendType, request.memoryId, request.privateKey, request.userName, request.password);
             if (missing != null) return Refused(missing);
@@ -50,7 +34,7 @@ internal static class TaxRelay
             return Answered(answers, $"{answers.Count(x => x.ReferenceNumber != null)} of {answers.Count} invoices were taken");
         });
 
-        app.MapPost("/api/v2/sale/taxpayers/inquiry", (InquiryRequest request) =>
+        app.MapPost("/api/v2/sale/taxpayers/inquiry", (RelayRequest request) =>
         {
             var missing = Missing(request.sendType, request.memoryId, request.privateKey, request.userName, request.password);
             if (missing != null) return Refused(missing);
@@ -59,11 +43,11 @@ internal static class TaxRelay
             return Answered(request.referenceNumbers.Select(office.Inquiry).ToList(), "");
         });
 
-        app.MapPost("/api/v2/sale/taxpayers/testconnection", (TestRequest request) =>
+        app.MapPost("/api/v2/sale/taxpayers/testconnection", (RelayRequest request) =>
         {
             if (string.IsNullOrWhiteSpace(request.memoryId) || string.IsNullOrWhiteSpace(request.privateKey))
-                return Results.Json(new { Data = false, Message = "the memory id and the private key are required", Error = true }, TaxOffice.Json);
-            return Results.Json(new { Data = true, Message = $"connected: the office holds {office.CountOf(request.memoryId)} invoices of memory id {request.memoryId}", Error = false }, TaxOffice.Json);
+                return Results.Json(new { Data = false, Message = "the memory id and the private key are required", Error = true });
+            return Results.Json(new { Data = true, Message = $"connected: the office holds {office.CountOf(request.memoryId)} invoices of memory id {request.memoryId}", Error = false });
         });
     }
 
@@ -84,7 +68,7 @@ internal static class TaxRelay
     /// <summary>Whose invoices these are: the memory id, else (Keysan) the user.</summary>
     private static string Taxpayer(string? memoryId, string? userName) => string.IsNullOrWhiteSpace(memoryId) ? userName! : memoryId;
 
-    private static IResult Refused(string message) => Results.Json(new { Data = (object?)null, Message = message, Error = true }, TaxOffice.Json);
+    internal static IResult Refused(string message) => Results.Json(new { Data = (object?)null, Message = message, Error = true });
 
-    private static IResult Answered<T>(List<T> data, string message) => Results.Json(new { Data = data, Message = message, Error = false }, TaxOffice.Json);
+    private static IResult Answered<T>(List<T> data, string message) => Results.Json(new { Data = data, Message = message, Error = false });
 }

@@ -54,17 +54,17 @@ internal static class TaxTaxa
     {
         app.MapPost("/api/authenticate", (TokenRequest request) =>
             string.IsNullOrWhiteSpace(request.username) || string.IsNullOrWhiteSpace(request.password)
-                ? Results.Json(new { id_token = (string?)null, message = "the user name and password are required" }, TaxOffice.Json)
-                : Results.Json(new { id_token = office.IssueToken("taxa", request.username) }, TaxOffice.Json));
+                ? Results.Json(new { id_token = (string?)null, message = "the user name and password are required" })
+                : Results.Json(new { id_token = office.IssueToken("taxa", request.username) }));
 
         app.MapPost("/api/third_party/tax_id", (HttpRequest http, string? uniqueId, string? invoiceDateTime) =>
         {
             if (office.UserOf("taxa", http) == null) return NoToken();
             var date = TaxOffice.ParseDate(invoiceDateTime);
             if (string.IsNullOrWhiteSpace(uniqueId) || date == null)
-                return Results.Json(new { taxId = (string?)null, serialNumber = 0L, dateTime = invoiceDateTime }, TaxOffice.Json);
+                return Results.Json(new { taxId = (string?)null, serialNumber = 0L, dateTime = invoiceDateTime });
             var (taxId, serial) = office.NewTaxId(uniqueId, date.Value);
-            return Results.Json(new { taxId, serialNumber = serial, dateTime = invoiceDateTime }, TaxOffice.Json);
+            return Results.Json(new { taxId, serialNumber = serial, dateTime = invoiceDateTime });
         });
 
         app.MapPost("/api/third_party/send_invoice", (HttpRequest http, TaxaInvoice invoice) =>
@@ -96,7 +96,7 @@ internal static class TaxTaxa
     }
 
     private static IResult Kept(string? taxId, long serial, int status, string? errors) =>
-        Results.Json(new { id = taxId, invoiceSerial = serial, status, errors, warnings = (string?)null }, TaxOffice.Json);
+        Results.Json(new { id = taxId, invoiceSerial = serial, status, errors, warnings = (string?)null });
 
-    private static IResult NoToken() => Results.Json(new { Message = "the token is missing or was not issued by the sign-in" }, TaxOffice.Json, statusCode: StatusCodes.Status401Unauthorized);
+    private static IResult NoToken() => Results.Json(new { Message = "the token is missing or was not issued by the sign-in" }, statusCode: StatusCodes.Status401Unauthorized);
 }

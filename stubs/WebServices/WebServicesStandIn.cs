@@ -14,6 +14,8 @@ public static class WebServicesStandIn
     public static WebApplication Build(string[] args)
     {
         var builder = WebApplication.CreateBuilder(args);
+        // Names are written as declared, as the program's callers read them (the tax console's reader and the club's Message.errorMessage reader are case-sensitive).
+        builder.Services.ConfigureHttpJsonOptions(options => options.SerializerOptions.PropertyNamingPolicy = null);
         var app = builder.Build();
         ClubService.Map(app);
         TaxServices.Map(app);

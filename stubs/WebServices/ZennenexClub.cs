@@ -20,8 +20,6 @@
 // A reply is the club's result (IsSuccessfull, ErrorMessage, Results). A refusal has an error status and the body
 // {"Message":{"errorMessage":...}} that the client reads; the login's refusal is a result with IsSuccessfull false,
 // since the client reads the login's body as a result whatever the status.
-using System.Text.Encodings.Web;
-using System.Text.Json;
 
 namespace Stubs.WebServices;
 
@@ -29,9 +27,6 @@ public static class ClubService
 {
     private const string Route = "/api/RNS/CCB/Zennenex/";
     private const int CreditPercent = 10;
-
-    // Refusals are written with the names as they are: the client reads Message.errorMessage case by case.
-    private static readonly JsonSerializerOptions AsWritten = new() { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
     public static void Map(WebApplication app)
     {
@@ -92,7 +87,7 @@ public static class ClubService
     private static IResult Unauthorized() => Refused(401, "توکن باشگاه مشتریان معتبر نیست");
 
     private static IResult Refused(int status, string message) =>
-        Results.Json(new { Message = new { errorMessage = message } }, AsWritten, statusCode: status);
+        Results.Json(new { Message = new { errorMessage = message } }, statusCode: status);
 
     /// <summary>What the club holds, for one run of the stand-in.</summary>
     private sealed class ClubStore
