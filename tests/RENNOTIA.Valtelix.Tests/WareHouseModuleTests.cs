@@ -152,7 +152,7 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
-    public async Task A_products_picture_is_written_where_the_site_shows_it_replaced_and_cleared()
+    public async Task A_products_picture_is_written_where_the_site_shows_it_replaced_cleared_and_deleted_with_it()
     {
         using var site = new SiteInDataFolder();
         using var client = await SignedIn.CreateClientAsync(site);
@@ -169,6 +169,15 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
 
         await site.OkAsync(new UpdateProductCommand { Code = code, Name = "Cake", Id = "PCAKE", UnitCode = unit, GroupCode = group, TaxTypeCode = 1 });
         Assert.Empty(Directory.GetFiles(folder));
+
+        // Deleted with a picture, the product takes its picture with it.
+        await site.OkAsync(new UpdateProductCommand { Code = code, Name = "Cake", Id = "PCAKE", UnitCode = unit, GroupCode = group, TaxTypeCode = 1, PicThumb = [0xFF, 0xD8, 3] });
+        Assert.Equal(new byte[] { 0xFF, 0xD8, 3 }, await client.GetByteArrayAsync("/Images/Product/PCAKE.jpg"));
+        Assert.True(await site.OkAsync(new DeleteProductCommand { Ids = ["PCAKE"] }));
+        Assert.Empty(Directory.GetFiles(folder));
+        // The site's not-found answer: TokenMiddleware sends a GET that ends in 404 on to /Error404.
+        var gone = await client.GetAsync("/Images/Product/PCAKE.jpg");
+        Assert.Equal((System.Net.HttpStatusCode.Found, true), (gone.StatusCode, gone.Headers.Location?.OriginalString.EndsWith("/Error404")));
     }
 
     [Fact]

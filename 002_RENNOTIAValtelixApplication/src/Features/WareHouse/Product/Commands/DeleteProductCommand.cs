@@ -44,9 +44,9 @@ internal sealed class DeleteProductCommandHandler : IRequestHandler<DeleteProduc
             {
                 try
                 {
-                    // The picture is named after the numeric product code, not the string id; any
+                    // The picture is named after the product id, as the writers name it; any
                     // failure to delete it is swallowed so the record deletion continues.
-                    System.IO.File.Delete(System.IO.Path.Combine(_webHostEnvironment.WebRootPath, _tokenHelper.LoginInfo.ProductImageFolderPath, productCode.ToString() + ".jpg"));
+                    System.IO.File.Delete(System.IO.Path.Combine(_webHostEnvironment.WebRootPath, _tokenHelper.LoginInfo.ProductImageFolderPath, productId + ".jpg"));
                 }
                 catch { }
             }
