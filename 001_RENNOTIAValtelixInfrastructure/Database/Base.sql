@@ -244,7 +244,6 @@ SELECT
    CodeTaxType = F.CodeTaxType,
    CodeTaxTmpl = F.CodeTaxTmpl,
    TaxPayersIsControled = F.TaxPayersIsControled,
-   Rz_SumMablagh = (SELECT SUM(ISNULL(R.SumMablagh, 0)) FROM RizFactor R WHERE R.Factor_No = F.Code AND R.SalMali = F.SalMali),
    Rz_Takhfif = (SELECT SUM(ISNULL(R.Takhfif_Riz, 0)) FROM RizFactor R WHERE R.Factor_No = F.Code AND R.SalMali = F.SalMali),
    Rz_MablaghMaliyat = (SELECT SUM(ISNULL(R.MablaghMaliyat, 0)) FROM RizFactor R WHERE R.Factor_No = F.Code AND R.SalMali = F.SalMali),
    Rz_MablaghAvarez = (SELECT SUM(ISNULL(R.MablaghAvarez, 0)) FROM RizFactor R WHERE R.Factor_No = F.Code AND R.SalMali = F.SalMali),

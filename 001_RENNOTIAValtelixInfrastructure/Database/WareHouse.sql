@@ -390,10 +390,19 @@ SELECT
    Rz_GeymatTamamShodeh = R.GeymatTamamShodeh,
    SerialNo = R.SerialNo,
    CodeRizMabna = R.CodeRizMabna,
-   Ka_Shenaseh = K.Shenaseh
+   Ka_Shenaseh = K.Shenaseh,
+   Ka_IsServices = ISNULL(K.Isservices, 0),
+   Rz_Takhfif_Riz = R.Takhfif_Riz,
+   Rz_maliyat = R.MablaghMaliyat,
+   Rz_Avarez = R.MablaghAvarez,
+   -- The line's amount on the side of its document type's direction: an input type's is in, any other's out.
+   Rz_Qty_Fi_In = CASE WHEN T.NoeeGardesh > 0 THEN ISNULL(R.SumMablagh, 0) ELSE 0 END,
+   Rz_Qty_Fi_Out = CASE WHEN T.NoeeGardesh > 0 THEN 0 ELSE ISNULL(R.SumMablagh, 0) END
 FROM RizFactor R
 LEFT JOIN Kala K ON K.Code = R.Code_kala
 LEFT JOIN Kala_Unit U ON U.Code = R.Code_Unit
+LEFT JOIN Factor F ON F.Code = R.Factor_No AND F.SalMali = R.SalMali
+LEFT JOIN FactorTypes T ON T.Code = F.State
 GO
 -- Each product, and each of its variants (CodePartProperty), with the name the costing lists show.
 CREATE VIEW V_An_KalaPartProperty

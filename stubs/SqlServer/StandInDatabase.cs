@@ -81,6 +81,9 @@ internal sealed class StandInDatabase
         var session = new Session { Db = this };
         session.Conn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = FilePath, Pooling = false }.ToString());
         session.Conn.Open();
+        // A name SQL Server doesn't know is an error there, never a string, as SQLite's double-quoted names would read it.
+        SQLitePCL.raw.sqlite3_db_config(session.Conn.Handle, SQLitePCL.raw.SQLITE_DBCONFIG_DQS_DML, 0, out int _);
+        SQLitePCL.raw.sqlite3_db_config(session.Conn.Handle, SQLitePCL.raw.SQLITE_DBCONFIG_DQS_DDL, 0, out int _);
         Exec(session, "PRAGMA journal_mode=WAL; PRAGMA busy_timeout=30000; PRAGMA foreign_keys=OFF;");
         TSqlFunctions.Register(session.Conn, session);
         if (attach)

@@ -256,7 +256,7 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
         await _program.SendAsync(new SetProductionKeyValueCommand { ForecastSupplyDocumentTypeCode = supplyType, ForecastProductionDocumentTypeCode = productionType });
         await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
         formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Pie 2", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Version = "2", Summary = "", RegDate = new DateTime(2024, 5, 1) });
-        await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = Flour, UnitCode = Kg, Qty = 1.5m, StoreCode = Main, Summary = "", Price = "10" } } });
+        await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = Flour, UnitCode = Kg, Qty = 1.5m, StoreCode = Main, Summary = "", Price = "@Default_Sale" } } });
         forecast.FormulaSerial = formula.Data;
         forecast.Qty = 2;
         var made = await _program.SendAsync(forecast);
@@ -267,7 +267,9 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
             "SELECT F.State, R.Code_kala, R.Qty FROM Factor F INNER JOIN RizFactor R ON R.Factor_No = F.Code AND R.SalMali = F.SalMali WHERE F.State IN (@supplyType, @productionType) ORDER BY F.State",
             new { supplyType, productionType })).ToList();
         Assert.Equal(new[] { (supplyType, Flour, -3m), (productionType, Cake, 2m) }.OrderBy(x => x.Item1), lines.Select(x => (x.Type, x.Product, x.Qty)));
-        Assert.Single((await _program.SendAsync(new GetAllForecastQuery { PageNo = -1 })).Data.Result);
+        var listed = Assert.Single((await _program.SendAsync(new GetAllForecastQuery { PageNo = -1 })).Data.Result);
+        // The list prices the forecast by its supplies' document: 3 kg of flour at its default sale price of 1000.
+        Assert.Equal((3000m, 1500m), (listed.SupplySumPrice, listed.ProductionPrice));
     }
 
     [Fact]
