@@ -45,8 +45,35 @@ namespace RENNOTIA.Valtelix.Infrastructure.Helper
                 default: throw new NotSupportedException($"Unsupported node type: {node.NodeType}");
             }
 
+            // Comparisons use the bare column of a boolean member rather than its condition form.
+            if (op != "AND" && op != "OR")
+            {
+                left = AsValue(node.Left, left);
+                right = AsValue(node.Right, right);
+            }
+
+            // Equality with a null value becomes IS NULL / IS NOT NULL.
+            if ((op == "=" || op == "<>") && (IsNullParameter(right) || IsNullParameter(left)))
+            {
+                var operand = IsNullParameter(right) ? left : right;
+                _stack.Push($"({operand} IS {(op == "=" ? "NULL" : "NOT NULL")})");
+                return node;
+            }
+
             _stack.Push($"({left} {op} {right})");
             return node;
+        }
+
+        protected override Expression VisitUnary(UnaryExpression node)
+        {
+            if (node.NodeType == ExpressionType.Not && node.Type == typeof(bool))
+            {
+                Visit(node.Operand);
+                _stack.Push($"(NOT {_stack.Pop()})");
+                return node;
+            }
+
+            return base.VisitUnary(node);
         }
 
         protected override Expression VisitMember(MemberExpression node)
@@ -57,7 +84,8 @@ namespace RENNOTIA.Valtelix.Infrastructure.Helper
             {
                 // نام جدول یا پراپرتی
                 var alias = ResolveAlias(node.Expression.Type.Name);
-                _stack.Push($"{alias}.{node.Member.Name}");
+                // A boolean column is pushed in condition form so it can stand alone.
+                _stack.Push(node.Type == typeof(bool) ? $"({alias}.{node.Member.Name} = 1)" : $"{alias}.{node.Member.Name}");
                 return node;
             }
 
@@ -119,12 +147,12 @@ namespace RENNOTIA.Valtelix.Infrastructure.Helper
                 }
 
                 // Case 2: list.Contains(x.Id) → IN
-                if (node.Object is ConstantExpression constExpr)
+                if (node.Object is ConstantExpression or MemberExpression { Expression: not ParameterExpression })
                 {
                     Visit(node.Arguments[0]);
                     var column = _stack.Pop();
 
-                    var value = GetValue(constExpr) as System.Collections.IEnumerable; // لیست مقدار
+                    var value = GetValue(node.Object!) as System.Collections.IEnumerable; // لیست مقدار
                     var listItems = new List<string>();
 
                     foreach (var item in value)
@@ -173,6 +201,18 @@ namespace RENNOTIA.Valtelix.Infrastructure.Helper
             }
 
             throw new NotSupportedException($"Unsupported method call: {node.Method.Name}");
+        }
+
+        private string AsValue(Expression expr, string sql)
+        {
+            return expr is MemberExpression m && m.Type == typeof(bool) && m.Expression?.NodeType == ExpressionType.Parameter
+                ? $"{ResolveAlias(m.Expression.Type.Name)}.{m.Member.Name}"
+                : sql;
+        }
+
+        private bool IsNullParameter(string sql)
+        {
+            return _parameters.TryGetValue(sql, out var value) && value == null;
         }
 
         private string ResolveAlias(string typeOrProp)
