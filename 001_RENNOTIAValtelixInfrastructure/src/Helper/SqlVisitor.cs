@@ -25,6 +25,19 @@ namespace RENNOTIA.Valtelix.Infrastructure.Helper
 
         public string ToSql() => _stack.Count > 0 ? _stack.Pop() : string.Empty;
 
+        private static bool IsBoolConstant(Expression expr, out bool value)
+        {
+            while (expr is UnaryExpression { NodeType: ExpressionType.Convert } u)
+                expr = u.Operand;
+            if (expr is ConstantExpression { Value: bool b })
+            {
+                value = b;
+                return true;
+            }
+            value = false;
+            return false;
+        }
+
         protected override Expression VisitBinary(BinaryExpression node)
         {
             Visit(node.Left);
@@ -32,9 +45,13 @@ namespace RENNOTIA.Valtelix.Infrastructure.Helper
 
             Visit(node.Right);
             var right = _stack.Pop();
+
             // A bool constant compared with a column stands as its bit value, not as the predicate 1=1/1=0.
-            if (node.NodeType is ExpressionType.Equal or ExpressionType.NotEqual && node.Right is ConstantExpression { Value: bool rb }) right = rb ? "1" : "0";
-            if (node.NodeType is ExpressionType.Equal or ExpressionType.NotEqual && node.Left is ConstantExpression { Value: bool lb }) left = lb ? "1" : "0";
+            if (node.NodeType == ExpressionType.Equal || node.NodeType == ExpressionType.NotEqual)
+            {
+                if (IsBoolConstant(node.Left, out var lb)) left = lb ? "1" : "0";
+                if (IsBoolConstant(node.Right, out var rb)) right = rb ? "1" : "0";
+            }
 
             // Comparing with a null constant must become IS NULL or IS NOT NULL, since = NULL is
             // never true in SQL. The null still got a parameter slot in the visit above; that
@@ -103,7 +120,8 @@ namespace RENNOTIA.Valtelix.Infrastructure.Helper
             }
 
             // پشتیبانی از تاریخ و زمان
-            if (node.Member.Name == "Date" || node.Member.Name == "TimeOfDay")
+            if ((node.Member.Name == "Date" || node.Member.Name == "TimeOfDay")
+                && (node.Member.DeclaringType == typeof(DateTime) || node.Member.DeclaringType == typeof(DateTimeOffset)))
             {
                 Visit(node.Expression);
                 var colName = _stack.Pop();
@@ -116,9 +134,9 @@ namespace RENNOTIA.Valtelix.Infrastructure.Helper
             if (node.Expression is ParameterExpression paramExpr)
             {
                 bool resolved = false;
-                // The alias is looked up by the member's declaring type, which may differ from the
-                // parameter type when the member is inherited.
-                var alias = ResolveAlias(node.Member.DeclaringType?.Name ?? paramExpr.Type.Name, out resolved);
+                // The alias is looked up by the parameter type, also when the member is
+                // inherited.
+                var alias = ResolveAlias(paramExpr.Type.Name, out resolved);
                 _stack.Push($"{alias}.{node.Member.Name}");
                 return node;
             }
@@ -194,11 +212,16 @@ namespace RENNOTIA.Valtelix.Infrastructure.Helper
                 }
 
                 // list.Contains(x.Id) → IN
-                var value = GetValue(node.Object) as System.Collections.IEnumerable;
+                // An array's Contains binds to the span extension, so its list comes wrapped in a
+                // span conversion.
+                var source = node.Object ?? node.Arguments[0];
+                if (source is MethodCallExpression { Method.Name: "op_Implicit" } conversion)
+                    source = conversion.Arguments[0];
+                var value = GetValue(source) as System.Collections.IEnumerable;
 
                 // Each list element becomes its own parameter; a list of 3 gives col IN (@p1, @p2,
                 // @p3) when the column took @p0.
-                Visit(node.Arguments[0]);
+                Visit(node.Object != null ? node.Arguments[0] : node.Arguments[1]);
                 var column = _stack.Pop();
 
                 var listItems = new List<string>();
@@ -259,6 +282,11 @@ namespace RENNOTIA.Valtelix.Infrastructure.Helper
                     "Round" => "ROUND",
                     _ => throw new NotSupportedException($"Unsupported math function: {node.Method.Name}")
                 };
+                if (func == "ROUND" && node.Arguments.Count > 1 && node.Arguments[1].Type == typeof(int))
+                {
+                    Visit(node.Arguments[1]);
+                    arg = $"{arg}, {_stack.Pop()}";
+                }
                 _stack.Push($"{func}({arg})");
                 return node;
             }
@@ -323,7 +351,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Helper
             {
                 // A null parent expression, as with a static member, evaluates to null and is
                 // passed on to the reflection call.
-                var obj = GetValue(me.Expression); // خودِ شیء والد
+                var obj = me.Expression != null ? GetValue(me.Expression) : null; // خودِ شیء والد
                 if (me.Member is PropertyInfo pi)
                     return pi.GetValue(obj);
                 if (me.Member is FieldInfo fi)
