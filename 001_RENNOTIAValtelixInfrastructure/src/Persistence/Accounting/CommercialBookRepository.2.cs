@@ -32,12 +32,12 @@ VALUES(
    @Description,
    @GroupedBy,
    @XlsData) Select SCOPE_IDENTITY()";
-      // The Output mapping writes the identity returned by SCOPE_IDENTITY back into entity.Code.
+      // The identity returned by SCOPE_IDENTITY is written back into entity.Code.
       // The caller reads the new key from the entity, not from the return value.
       var param = new DynamicParameters(entity)
           .Output(entity, x => x.Code);
 
-      await _connectionContext.ExecuteScalarAsync<int>(sql, param);
+      entity.Code = await _connectionContext.ExecuteScalarAsync<int>(sql, param);
    }
 
    public async Task UpdateAsync(CommercialBookInfo entity)
