@@ -30,7 +30,7 @@ VALUES(
    @Description,
    @GroupedBy,
    @XlsData) Select SCOPE_IDENTITY()";
-      await _connectionContext.ExecuteScalarAsync<int>(sql, new DynamicParameters(entity)
+      entity.Code = await _connectionContext.ExecuteScalarAsync<int>(sql, new DynamicParameters(entity)
          .Output(entity, x => x.Code));
    }
 
