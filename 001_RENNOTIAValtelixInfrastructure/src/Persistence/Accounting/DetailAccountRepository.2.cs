@@ -128,11 +128,11 @@ WHERE (1=1)
 
             // ISNULL(..., -1) keeps NULLs out of the subqueries. A single NULL would make NOT IN
             // unknown for every row and return nothing. isFree true keeps accounts unused by
-            // parties, cash boxes and banks, and false keeps accounts used by all three.
+            // parties, cash boxes and banks, and false keeps accounts used by any of the three.
             if (isFree.HasValue)
-                sql += $@"AND Tf.Code {(isFree.Value ? "NOT" : "")} IN (SELECT ISNULL(Hesab_No, -1) FROM TarafH ) 
-AND Tf.Code {(isFree.Value ? "NOT" : "")} IN (SELECT ISNULL(HesabNo, -1) FROM khz_sandogh ) 
-AND Tf.Code {(isFree.Value ? "NOT" : "")} IN (SELECT ISNULL(HesabNaghdi, -1) FROM Bank )";
+                sql += $@"AND (Tf.Code {(isFree.Value ? "NOT" : "")} IN (SELECT ISNULL(Hesab_No, -1) FROM TarafH ) 
+{(isFree.Value ? "AND" : "OR")} Tf.Code {(isFree.Value ? "NOT" : "")} IN (SELECT ISNULL(HesabNo, -1) FROM khz_sandogh ) 
+{(isFree.Value ? "AND" : "OR")} Tf.Code {(isFree.Value ? "NOT" : "")} IN (SELECT ISNULL(HesabNaghdi, -1) FROM Bank ))";
 
             if (isFreeCorrespondent.HasValue)
                 sql += $"AND Tf.Code {(isFreeCorrespondent.Value ? "NOT" : "")} IN (SELECT ISNULL(Hesab_No, -1) FROM TarafH )";

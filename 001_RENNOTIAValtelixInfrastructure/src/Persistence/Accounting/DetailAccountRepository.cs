@@ -146,9 +146,9 @@ WHERE (1=1)
         {
             // ISNULL(..., -1) keeps NULLs out of the subqueries, because NOT IN against a list
             // holding NULL matches no row at all.
-            sql += $@"AND Tf.Code {(isFree.Value ? "NOT" : "")} IN (SELECT ISNULL(Hesab_No, -1) FROM TarafH ) 
-AND Tf.Code {(isFree.Value ? "NOT" : "")} IN (SELECT ISNULL(HesabNo, -1) FROM khz_sandogh ) 
-AND Tf.Code {(isFree.Value ? "NOT" : "")} IN (SELECT ISNULL(HesabNaghdi, -1) FROM Bank )";
+            sql += $@"AND (Tf.Code {(isFree.Value ? "NOT" : "")} IN (SELECT ISNULL(Hesab_No, -1) FROM TarafH ) 
+{(isFree.Value ? "AND" : "OR")} Tf.Code {(isFree.Value ? "NOT" : "")} IN (SELECT ISNULL(HesabNo, -1) FROM khz_sandogh ) 
+{(isFree.Value ? "AND" : "OR")} Tf.Code {(isFree.Value ? "NOT" : "")} IN (SELECT ISNULL(HesabNaghdi, -1) FROM Bank ))";
         }
 
         if (isFreeCorrespondent != null)
