@@ -601,7 +601,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
                 var previousBalanceCommand = GetPreviousBalanceSql(fromFiscalYear, toFiscalYear, fromDate,
                                                                    types, subsidiaryAccountCodes, subSystem, fromNumber, toNumber, groupAccountCode,
                                                                    ledgerAccountCode, null, detailAccountCode, costCenterAccountCode, projectAccountCode,
-                                                                   referenceDocumentCode, currencyTypeCode, hasReferenceDocument, isFinalized, hasBankDiscrepancyLink, null, null, null);
+                                                                   referenceDocumentCode, currencyTypeCode, hasReferenceDocument, isFinalized, hasBankDiscrepancyLink, null, null, null, states);
 
                 sqlCommand = $"SELECT *{Environment.NewLine}" +
                              $"FROM ({Environment.NewLine}" +
@@ -849,7 +849,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
                              $"VALUES({Environment.NewLine}" +
                              $"   {debitArticleCode},{Environment.NewLine}" +
                              $"   {creditArticleCode},{Environment.NewLine}" +
-                             $"   {settlementAmount})";
+                             $"   {settlementAmount.ToString(CultureInfo.InvariantCulture)})";
             await _connectionContext.ExecuteAsync(sqlCommand);
         }
 
@@ -1074,9 +1074,9 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
                              $"FROM TblSanad WITH(NOLOCK){Environment.NewLine}" +
                              $"WHERE SystemSanad = '{GetSystemName(SystemModule.TRS)}'{Environment.NewLine}" +
                              $"   AND SalMali = {_fiscalYear}{Environment.NewLine}" +
-                             $"   AND Code NOT IN (SELECT Codehs_sanad FROM Trs_SanadS WHERE SalMali ={_fiscalYear}){Environment.NewLine}" +
-                             $"   AND Code NOT IN (SELECT Codehs_sanad FROM KHZ_SanadTankhah WHERE SalMali ={_fiscalYear}){Environment.NewLine}" +
-                             $"   AND Code NOT IN (SELECT CodeHsSanad FROM Trs_TasviePos WHERE SalMali ={_fiscalYear})";
+                             $"   AND Code NOT IN (SELECT Codehs_sanad FROM Trs_SanadS WHERE SalMali ={_fiscalYear} AND Codehs_sanad IS NOT NULL){Environment.NewLine}" +
+                             $"   AND Code NOT IN (SELECT Codehs_sanad FROM KHZ_SanadTankhah WHERE SalMali ={_fiscalYear} AND Codehs_sanad IS NOT NULL){Environment.NewLine}" +
+                             $"   AND Code NOT IN (SELECT CodeHsSanad FROM Trs_TasviePos WHERE SalMali ={_fiscalYear} AND CodeHsSanad IS NOT NULL)";
             return await _connectionContext.ExecuteScalarAsync<long>(sqlCommand) == 0;
         }
 
@@ -1469,7 +1469,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
                              $"       {(costCenterAccountCode.HasValue ? $"AND Mhazineh_NO = {costCenterAccountCode}" : "")}{Environment.NewLine}" +
                              $"       {(projectAccountCode.HasValue ? $"AND project_no = {projectAccountCode}" : "")}{Environment.NewLine}" +
                              $"       {(referenceDocumentCode.HasValue ? $"AND Sn.CodeSanadMarja = {referenceDocumentCode}" : "")}{Environment.NewLine}" +
-                             $"       {(hasReferenceDocument.ToBool() ? "AND Sn.CodeSanadMarja IS NOT NULL" : "")}{Environment.NewLine}" +
+                             $"       {(hasReferenceDocument.HasValue ? (hasReferenceDocument.Value ? "AND Sn.CodeSanadMarja IS NOT NULL" : "AND Sn.CodeSanadMarja IS NULL") : "")}{Environment.NewLine}" +
                              $"       {(currencyTypeCode.HasValue ? $"AND Dt.CodeArz={currencyTypeCode}" : "")}{Environment.NewLine}" +
                              $"       {(isFinalized.HasValue ? $"AND Sn.IsSanadUpdated = {isFinalized.ToInt()}" : "")}{Environment.NewLine}" +
                              $"       {(hasBankDiscrepancyLink.HasValue && hasBankDiscrepancyLink.Value ? "AND Li.CodeLink IS NOT NULL" : "")}{Environment.NewLine}" +
@@ -1609,7 +1609,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
                              $"   {(costCenterAccountCode.HasValue ? $"AND Mhazineh_NO = {costCenterAccountCode}" : "")}" + Environment.NewLine +
                              $"   {(projectAccountCode.HasValue ? $"AND project_no = {projectAccountCode}" : "")}" + Environment.NewLine +
                              $"   {(referenceDocumentCode.HasValue ? $"AND Sn.CodeSanadMarja = {referenceDocumentCode}" : "")}" + Environment.NewLine +
-                             $"   {(hasReferenceDocument.ToBool() ? "AND Sn.CodeSanadMarja IS NOT NULL" : "")}" + Environment.NewLine +
+                             $"   {(hasReferenceDocument.HasValue ? (hasReferenceDocument.Value ? "AND Sn.CodeSanadMarja IS NOT NULL" : "AND Sn.CodeSanadMarja IS NULL") : "")}" + Environment.NewLine +
                              $"   {(currencyTypeCode.HasValue ? $"AND Dt.CodeArz={currencyTypeCode}" : "")}" + Environment.NewLine +
                              $"   {(isFinalized.HasValue ? $"AND Sn.IsSanadUpdated = {isFinalized.ToInt()}" : "")}" + Environment.NewLine +
                              $"   {(hasBankDiscrepancyLink.HasValue && hasBankDiscrepancyLink.Value ? "AND Li.CodeLink IS NOT NULL" : "")}" + Environment.NewLine +
