@@ -444,7 +444,7 @@ WHERE (T2.Balance > ISNULL(EtebarBD,0) AND ISNULL(EtebarBD,0) > 0) OR (T2.Balanc
            Bastankar = SUM(Bastankar)
        FROM V_Hs_Artikl 
        WHERE (1 = 1)  
-           AND CodeSanadType IN ({(types.Any() is false ? "-1" : types.Select(x => (int)x).Join(","))})
+           {(types != null ? $"AND CodeSanadType IN ({(types.Any() is false ? "-1" : types.Select(x => (int)x).Join(","))})" : "")}
            {(issuerSystems!=null? $"AND SystemSanad IN ({(issuerSystems.Any()? issuerSystems.Select(x=>"'"+GetSystemName(x) +"'").Join(","): "'-1'")})":"")}
            {(states != null && states.Contains(DocumentStateTurnover.Temp).Not() && states.Contains(DocumentStateTurnover.Certain) ? "AND Gatee = 1" : "")}
            {(states != null && states.Contains(DocumentStateTurnover.Certain).Not() && states.Contains(DocumentStateTurnover.Temp) ? "AND Gatee = 0" : "")}

@@ -122,7 +122,7 @@ internal sealed partial class GroupAccountRepository :
         // is 60. With equal sides both are 0. The voucher state filter applies only when exactly
         // one of Temporary and Confirmed is requested; with both or neither, every state is
         // counted. Empty types or issuer systems become IN (-1) or IN ('-1') rather than an empty
-        // IN list, while null issuer systems skip that filter. Equal fiscal years give an equality
+        // IN list, while null types or issuer systems skip that filter. Equal fiscal years give an equality
         // test; otherwise each bound that is set applies on its own. Only active groups that reach
         // at least one subsidiary account through a ledger account are listed. The hasTurnover and
         // hasBalance filters run on the outer query, after the zero defaults, so they also drop
@@ -142,7 +142,7 @@ internal sealed partial class GroupAccountRepository :
            Gr_Bestankar = SUM(Bastankar) 
        FROM V_Hs_Artikl 
        WHERE (1 = 1) 
-           AND CodeSanadType IN ({(types.Any() ? types.Select(x => (int)x).Join(",") : "-1")})
+           {(types != null ? $"AND CodeSanadType IN ({(types.Any() ? types.Select(x => (int)x).Join(",") : "-1")})" : "")}
            {(issuerSystems != null ? $"AND SystemSanad IN ({(issuerSystems.Any() ? issuerSystems.Select(x => "'" + GetSystemName(x) + "'").Join(",") : "'-1'")})" : "")}
            {(states != null && states.Contains(DocumentStateTurnover.Temp).Not() && states.Contains(DocumentStateTurnover.Certain) ? "AND Gatee = 1" : "")}
            {(states != null && states.Contains(DocumentStateTurnover.Certain).Not() && states.Contains(DocumentStateTurnover.Temp) ? "AND Gatee = 0" : "")}
