@@ -71,7 +71,7 @@ SELECT @Code   ";
       bool hasTurnover, bool hasBalance, string? filter = null)
       => await GetTurnoverActionAsync(actionFooter, groupAccountCode, subsidiaryAccountCode, detailAccountCode, costCenterAccountCode, projectAccountCode,
          fromDate, toDate, fromNumber, toNumber, isFinalized, fromFiscalYear, toFiscalYear,
-         types ?? [], null, null, hasTurnover, hasBalance, filter);
+         types, null, null, hasTurnover, hasBalance, filter);
 
    private string GetTurnoverSql(
          long? groupAccountCode, long? subsidiaryAccountCode, long? detailAccountCode, long? costCenterAccountCode, long? projectAccountCode,
@@ -100,7 +100,7 @@ SELECT @Code   ";
            Gr_Bestankar = SUM(Bastankar) 
        FROM V_Hs_Artikl 
        WHERE (1 = 1) 
-           AND CodeSanadType IN ({(!types.Any() ? "-1" : types.Select(x => (int)x).Join(","))})
+           {(types != null ? $"AND CodeSanadType IN ({(!types.Any() ? "-1" : types.Select(x => (int)x).Join(","))})" : "")}
            {(issuerSystems != null ? $"AND SystemSanad IN ({(!issuerSystems.Any() ? "'-1'" : issuerSystems.Select(x => $"'{GetSystemName(x)}'").Join(","))})" : "")}
            {(states != null && !states.Contains(DocumentStateTurnover.Temp) && states.Contains(DocumentStateTurnover.Certain) ? "AND Gatee = 1" : "")}
            {(states != null && !states.Contains(DocumentStateTurnover.Certain) && states.Contains(DocumentStateTurnover.Temp) ? "AND Gatee = 0" : "")}

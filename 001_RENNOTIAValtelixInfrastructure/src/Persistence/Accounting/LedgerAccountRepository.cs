@@ -232,7 +232,7 @@ WHERE Replace(Name,' ','') = @Name
            Gr_Bestankar = SUM(Bastankar) 
        FROM V_Hs_Artikl 
        WHERE (1 = 1) 
-           AND CodeSanadType IN ({(!types.Any() ? "-1" : types.Select(x => (int)x).Join(","))})
+           {(types != null ? $"AND CodeSanadType IN ({(!types.Any() ? "-1" : types.Select(x => (int)x).Join(","))})" : "")}
            {(issuerSystems != null ? "AND SystemSanad IN (" +
                 (!issuerSystems.Any() ? "'-1'" : issuerSystems.Select(x => "'" + GetSystemName(x) + "'").Join(",")) + ")" : "")}
            {(states != null && !states.Contains(DocumentStateTurnover.Temp) && states.Contains(DocumentStateTurnover.Certain) ? "AND Gatee = 1" : "")}
