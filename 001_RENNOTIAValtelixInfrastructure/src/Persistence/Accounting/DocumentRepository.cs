@@ -84,6 +84,9 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
         public async Task UpdateAsync(Document entity, bool isNote = false)
         {
             await UpdateHeaderAsync(entity);
+            if (entity.Number != entity.CurrentNumber)
+                await _connectionContext.ExecuteAsync("UPDATE TblDetail SET Sanad_No = @Number WHERE Sanad_No = @CurrentNumber AND SalMali = @FiscalYear",
+                                                      new { entity.Number, entity.CurrentNumber, entity.FiscalYear });
 
             var sqlCommand2 = $"SELECT {Environment.NewLine}" +
                               $"   Code,{Environment.NewLine}" +
@@ -114,9 +117,11 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
 
             foreach (var item in changedItems)
             {
-                // A changed item whose Code is not among the stored lines makes currentItem null,
-                // and the comparison below then throws.
+                // A changed item whose Code is not among the stored lines makes currentItem null
+                // and is skipped.
                 var currentItem = allItems.FirstOrDefault(x => x.Code == item.Code);
+                if (currentItem == null)
+                    continue;
 
                 // Rewriting only lines that actually changed keeps untouched lines out of the
                 // update log that UpdateItemAsync writes.
@@ -1152,7 +1157,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
 
         /// <summary>
         /// Code is set from CurrentNumber to Number, which lets the document be renumbered. Lines
-        /// are not renumbered here.
+        /// are renumbered by UpdateAsync.
         /// </summary>
         private async Task UpdateHeaderAsync(Document entity)
         {

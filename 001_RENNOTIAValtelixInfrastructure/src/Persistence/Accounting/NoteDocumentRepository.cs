@@ -65,6 +65,16 @@ internal sealed class NoteDocumentRepository : GenericRepository, INoteDocumentR
         // Number. The lines below are then read and written under entity.Number, so they are
         // matched against the voucher's number after the update.
         await UpdateHeaderAsync(entity);
+        if (entity.Number != entity.CurrentNumber)
+        {
+            var renumberQuery = /*lang=sql*/
+            """
+            UPDATE NoteDetail
+            SET Sanad_No = @Number
+            WHERE Sanad_No = @CurrentNumber AND SalMali = @FiscalYear
+            """;
+            await _connectionContext.ExecuteScalarAsync<long>(renumberQuery, new { entity.Number, entity.CurrentNumber, entity.FiscalYear });
+        }
         var query = /*lang=sql*/
         $"""
         SELECT 
@@ -98,6 +108,10 @@ internal sealed class NoteDocumentRepository : GenericRepository, INoteDocumentR
         foreach (var item in updatedItems)
         {
             var item2 = allItems.FirstOrDefault(x => x.Code == item.Code);
+            if (item2 == null)
+            {
+                continue;
+            }
 
             // Each stored line is compared field by field with the incoming one, so lines whose
             // fields all match are skipped and never rewritten. A code that is no longer in the
