@@ -50,7 +50,7 @@ internal sealed class ReferenceDocumentRepository : GenericRepository, IReferenc
         // an empty year starts at 1.
         var sql = $@"{(entity.Code <= 0 ? " SET @Code = (SELECT ISNULL(MAX(Code),0)+1 FROM Hs_sanadMarja ) " : "")}
 {(entity.Number <= 0 ? " SET @Number = (SELECT ISNULL(MAX(CodeSanad),0)+1 FROM Hs_sanadMarja WHERE SalMali = @FiscalYear) " : "")}
-{(entity.DailyCode <= 0 ? " SET @DailyCode = (SELECT ISNULL(MAX(Dailycode),0)+1 FROM Hs_sanadMarja WHERE SalMali = @FiscalYear AND CAST(Doc_DateM as date) = @Date) " : "")}
+{(entity.DailyCode <= 0 ? " SET @DailyCode = (SELECT ISNULL(MAX(Dailycode),0)+1 FROM Hs_sanadMarja WHERE SalMali = @FiscalYear AND CAST(Doc_DateM as date) = CAST(@Date as date)) " : "")}
 INSERT INTO Hs_sanadMarja(
    Code,
    CodeSanad,
