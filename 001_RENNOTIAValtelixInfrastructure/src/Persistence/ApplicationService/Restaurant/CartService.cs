@@ -55,10 +55,10 @@ public class CartService : ICartService
         if (existingItem == null) return;
 
         cart.Items.Remove(existingItem);
-        // The replacement is built without rowNo, so it takes the default row number and goes to
+        // The replacement keeps the stored row number, discount and auto-open flag, and goes to
         // the end of the list. A quantity of zero or less just drops the row.
         if (item.Qty > 0)
-            cart.Items.Add(new CartItem { ProductCode = item.ProductCode, FactorDetailCode = item.FactorDetailCode, Price = item.Price, Qty = item.Qty, Modifiers = item.Modifiers, Description = item.Description });
+            cart.Items.Add(new CartItem { ProductCode = item.ProductCode, FactorDetailCode = item.FactorDetailCode, Price = item.Price, Qty = item.Qty, Modifiers = item.Modifiers, Description = item.Description, rowNo = existingItem.rowNo, Discount = existingItem.Discount, AutoOpenModifierModal = existingItem.AutoOpenModifierModal });
         _provider.SaveCart(cart);
     }
 
