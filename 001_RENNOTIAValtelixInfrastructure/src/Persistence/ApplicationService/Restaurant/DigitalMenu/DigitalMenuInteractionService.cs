@@ -373,9 +373,9 @@ public class DigitalMenuInteractionService : IDigitalMenuInteractionService
                     ShortUrl = code
                 }, ct);
 
-                // First() throws when the link query returns no rows; the -1 check only catches a
-                // link that exists but has no menu code.
-                if (digitalMenuData.Data.First().MenuCode.GetValueOrDefault(-1) == -1)
+                // An empty link list, or a link that exists but has no menu code, means the menu
+                // was not found.
+                if (!digitalMenuData.Data.Any() || digitalMenuData.Data.First().MenuCode.GetValueOrDefault(-1) == -1)
                 {
                     return BaseCommandResponse<DigitalMenuCartDto>.Failure("منو یافت نشد", "");
                 }
