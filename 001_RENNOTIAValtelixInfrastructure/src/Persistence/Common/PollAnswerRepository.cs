@@ -16,7 +16,8 @@ internal sealed class PollAnswerRepository : GenericRepository, IPollAnswerRepos
     {
         // The next code is the current maximum plus one, starting at 1 on an empty table; the
         // value comes back through the output parameter.
-        var sql = @"SET @Code = (SELECT ISNULL(MAX(Code),0)+1 FROM NZ_Answer )
+        var sql = @"BEGIN TRAN
+SET @Code = (SELECT ISNULL(MAX(Code),0)+1 FROM NZ_Answer WITH (UPDLOCK, HOLDLOCK))
 INSERT INTO NZ_Answer(
    Code,
    NameUser,
@@ -30,7 +31,8 @@ VALUES(
    @Summary,
    @RegDateTimeFa,
    @PollHeaderCode,
-   @IsSent)";
+   @IsSent)
+COMMIT TRAN";
 
         // Output copies the generated code onto the entity after the call, and the detail rows
         // below depend on it.
