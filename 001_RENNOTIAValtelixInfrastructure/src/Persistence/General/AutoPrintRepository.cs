@@ -26,7 +26,8 @@ internal sealed class AutoPrintRepository(IConnectionContext connectionContext) 
                                                         @PrintCount, 
                                                         @HallCode,
                                                         @SaleModelCode,
-                                                        @Tozihat )";
+                                                        @Tozihat );
+                                                        SET @Code = SCOPE_IDENTITY();";
 
         // Writes the generated Code back into entity.Code once the statement has run.
         await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity).Output(entity, x => x.Code));
