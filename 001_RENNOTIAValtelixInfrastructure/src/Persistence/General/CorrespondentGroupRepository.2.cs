@@ -73,10 +73,10 @@ WHERE Code = {entity.Code}
 
    public async Task DeleteAsync(long code)
    {
-      // Only the group row is removed here; its user links in Th_LinkTarafHGroupsUser are not
-      // deleted by this method.
+      // The group row is removed here together with its user links in Th_LinkTarafHGroupsUser.
       var sql = $" DELETE FROM Th_TarafHGroups WHERE Code = {code} ";     
 
+      await DeleteUserAsync(code);
       await _connectionContext.ExecuteAsync(sql);
    }
 

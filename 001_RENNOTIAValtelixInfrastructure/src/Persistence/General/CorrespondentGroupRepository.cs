@@ -45,9 +45,9 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.General
         }
         public async Task DeleteAsync(long code)
         {
-            // Only the group row is deleted. This statement does not touch
-            // Th_LinkTarafHGroupsUser.
+            // The group row is deleted together with its user links in Th_LinkTarafHGroupsUser.
             var sql = $" DELETE FROM Th_TarafHGroups WHERE Code = {code} ";
+            await DeleteUserAsync(code);
             await _connectionContext.ExecuteAsync(sql);
         }
         public async Task<CorrespondentGroupDetailDto> GetAsync(long code)
