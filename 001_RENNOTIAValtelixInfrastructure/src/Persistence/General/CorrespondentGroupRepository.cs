@@ -54,6 +54,10 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.General
         {
             var sql = GetSql(code);
             var result = await _connectionContext.QueryFirstOrDefaultAsync<CorrespondentGroupDetailDto>(sql);
+            if (result == null)
+            {
+                return null;
+            }
             result.Users = await GetUsersAsync(code);
             return result;
         }

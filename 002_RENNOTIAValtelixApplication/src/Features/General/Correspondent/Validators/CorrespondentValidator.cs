@@ -118,8 +118,8 @@ public class CorrespondentValidator : AbstractValidator<CorrespondentParamDto>
            .CustomAsync(async (command, context, token) =>
            {
                var group = await unitOfWork.CorrespondentGroupRepository.GetAsync(command.GroupCode);
-               // A code of 0 on the returned group means no group was found.
-               if (group.Code == 0)
+               // No group, or a code of 0 on the returned group, means no group was found.
+               if ((group?.Code ?? 0) == 0)
                {
                    context.AddFailure(translate.EnteredCustomerCodeNotExistInCustomerGroupList);
                }
