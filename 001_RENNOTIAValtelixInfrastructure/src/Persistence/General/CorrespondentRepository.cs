@@ -605,9 +605,9 @@ WHERE 1=1
   LEFT JOIN HS_Arzha Az ON Az.Code=Tf.CodeArz 
  INNER JOIN Tblmoain Mo ON Mo.Code=Ms.CodeMoain 
  WHERE Mo.IsActive=1 
-   AND ISNULL(DeActiveSalMali,999999)>1402
+   AND ISNULL(DeActiveSalMali,999999)>@CurrentYear
    AND LEFT(CodeShenavar,3)=992";         
-      var result = await base.GetAllAsync<CorrespondentWithAccountDto>(sql, filter, pageNo, sort);
+      var result = await base.GetAllAsync<CorrespondentWithAccountDto>(sql, filter, pageNo, sort, param: new { CurrentYear = this._tokenHelper.LoginInfo.CurrentYear.ToShort() });
       return result; 
    }
    public async Task<string> GetName(long code) {
@@ -794,7 +794,7 @@ WHERE Replace(FullNameFamil,' ','') = @FullName
    public async Task<long> GetDuplicatedCodeByMobileNoAsync(string mobileNo, string mobileNo2, long? code = null) {
       string sql = $@"SELECT Code FROM TarafhV
 WHERE 1=1 AND (
-{(mobileNo.IsNotEmpty() ? "MobileNo = @MobileNo OR MobileNo2 = @MobileNo" : "1=1")}
+{(mobileNo.IsNotEmpty() ? "MobileNo = @MobileNo OR MobileNo2 = @MobileNo" : "1=0")}
 {(mobileNo2.IsNotEmpty() ? "OR MobileNo = @MobileNo2 OR MobileNo2 = @MobileNo2" : "")}
 )
 {(code.HasValue ? $"AND Code !={code}" : "")}";
