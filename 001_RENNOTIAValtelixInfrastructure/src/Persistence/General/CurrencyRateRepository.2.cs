@@ -39,10 +39,11 @@ internal sealed class CurrencyRateRepository : GenericRepository, ICurrencyRateR
                @CurrencyTypeCode,
                @Rate,
                @FromDateTime,
-               @Summary)
+               @Summary);
+            SET @Code = SCOPE_IDENTITY();
             """;
 
-        // The key is not set in this statement; Code is bound as an output parameter and copied
+        // The new identity is assigned to @Code; Code is bound as an output parameter and copied
         // back into entity.Code after the call.
         await _connectionContext.ExecuteAsync(sql,
             new DynamicParameters(entity).Output(entity, x => x.Code));

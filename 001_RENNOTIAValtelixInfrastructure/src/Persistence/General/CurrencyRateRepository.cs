@@ -41,7 +41,8 @@ VALUES(
    @CurrencyTypeCode,
    @Rate,
    @FromDateTime,
-   @Summary)";
+   @Summary);
+SET @Code = SCOPE_IDENTITY();";
 
         await _connectionContext.ExecuteAsync(sql, 
                                               new DynamicParameters(entity)
