@@ -52,6 +52,9 @@ internal sealed class CurrencyTypeRepository : GenericRepository, ICurrencyTypeR
         // The generated @Code is bound as an output parameter and copied back into entity.Code.
         await _connectionContext.ExecuteAsync(sql,
             new DynamicParameters(entity).Output(entity, x => x.Code));
+
+        if (entity.IsBase)
+            await ResetBaseCurrencyAsync(entity.Code);
     }
 
     public async Task UpdateAsync(CurrencyType entity)
@@ -69,7 +72,7 @@ internal sealed class CurrencyTypeRepository : GenericRepository, ICurrencyTypeR
         await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity));
 
         // After saving a row as base, every other row is cleared so only this one stays base.
-        // Insert does not do this clearing, so inserting a base currency can leave two base rows.
+        // Insert does the same clearing when it adds a base currency.
         if (entity.IsBase)
             await ResetBaseCurrencyAsync(entity.Code);
     }
