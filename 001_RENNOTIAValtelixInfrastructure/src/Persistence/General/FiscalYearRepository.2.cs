@@ -150,14 +150,14 @@ internal sealed class FiscalYearRepository(IConnectionContext connectionContext,
     /// </summary>
     public async Task<bool> IsRangeExistsAsync(short code, DateTime fromDate, DateTime toDate)
     {
-        // Three cases are tested: the range falls inside an existing year, its start falls inside
+        // Three cases are tested: the range covers an existing year, its start falls inside
         // one, or its end falls inside one.
         string sql = $"""
             SELECT COUNT(*) 
             FROM HS_SalMali WITH(NOLOCK) 
             WHERE Code <> {code}
                AND (
-                   (@FromDate >= Start_DateM AND @ToDate <= end_dateM) 
+                   (@FromDate <= Start_DateM AND @ToDate >= end_dateM) 
                    OR (@fromDate >= Start_DateM AND @fromDate <= end_DateM) 
                    OR (@toDate >= Start_DateM AND @toDate <= end_DateM) 
                )
