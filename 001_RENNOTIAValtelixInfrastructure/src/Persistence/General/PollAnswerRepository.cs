@@ -18,7 +18,8 @@ internal sealed class PollAnswerRepository : GenericRepository, IPollAnswerRepos
         // The next Code is read from MAX(Code)+1 inside the same batch and handed back through the
         // @Code output parameter, so the caller's entity carries the new key after the call. On an
         // empty table the first Code is 1.
-        string sql = @"SET @Code = (SELECT ISNULL(MAX(Code),0)+1 FROM NZ_Answer )
+        string sql = @"BEGIN TRAN
+SET @Code = (SELECT ISNULL(MAX(Code),0)+1 FROM NZ_Answer WITH (UPDLOCK, HOLDLOCK) )
 INSERT INTO NZ_Answer(
    Code,
    NameUser,
@@ -32,7 +33,8 @@ VALUES(
    @Summary,
    @RegDateTimeFa,
    @PollHeaderCode,
-   @IsSent)";
+   @IsSent)
+COMMIT TRAN";
 
         // The output parameter is bound before the details loop because each detail row is keyed
         // by entity.Code.
