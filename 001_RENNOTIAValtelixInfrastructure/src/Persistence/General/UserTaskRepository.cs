@@ -153,6 +153,7 @@ SET Name = @Name,
    SendAfterBefor = @BeforeAfterType,
    CodeType = @SendType,
    UserNotify = @DestinationCorrespondentCode,
+   ActionType = @ActionType,
    ReportCode = @ReportCode,
    ReportParameters = @ReportParameters
 WHERE Code = @Code";
@@ -245,8 +246,8 @@ WHERE Code = @Code";
         {
             // A task is due only when all of these hold: its alarm is not dismissed, RunOn is 1,
             // it is active, its start date is today or earlier, and its end date is empty or not
-            // yet passed. TaTime is compared with the current clock time on its own, regardless of
-            // date. The inner join to GN_SmsDefaults drops tasks whose template row is missing,
+            // yet passed. TaTime is compared with the current clock time only when the end date is
+            // today or empty. The inner join to GN_SmsDefaults drops tasks whose template row is missing,
             // whereas GetSql keeps them through a left join.
             string sql = $@"SELECT SendType = CodeType
       ,SmsTemplateCode = TextTemplate
@@ -287,7 +288,8 @@ WHERE Code = @Code";
    AND RunOn=1 
    AND T.IsActive=1
    AND (TaDate IS NULL OR LEN(TaDate) = 0 OR dbo.Fn_Gn_GetDate10(TaDate) >= '{DateExtensions.GetSystemDate(DateTime.Now)}')
-   AND (TaTime IS NULL OR LEN(TaTime) = 0 OR TaTime >= '{DateExtensions.GetFullTime(DateTime.Now)}')
+   AND (TaTime IS NULL OR LEN(TaTime) = 0 OR TaTime >= '{DateExtensions.GetFullTime(DateTime.Now)}'
+        OR (LEN(TaDate) > 0 AND dbo.Fn_Gn_GetDate10(TaDate) > '{DateExtensions.GetSystemDate(DateTime.Now)}'))
    AND dbo.Fn_Gn_GetDate10(AzDate) <= '{DateExtensions.GetSystemDate(DateTime.Now)}'";
 
             var resultset = await GetAllAsync<ScheduledUserTaskDto>(sql, null, 0);

@@ -73,6 +73,11 @@ namespace RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands
                 entity.AddMessage(request.Message.SmsTemplateCode, request.Message.SendType, request.Message.Type, request.Message.TimeType, request.Message.ValueType, request.Message.BeforeAfterType);
             }
 
+            if (request.Trigger.Type == Domain.Enums.General.UserTaskTriggerType.OnAccountDocRegister && request.Message == null)
+            {
+                entity.AddAutoPrint();
+            }
+
             await unitOfWork.UserTaskRepository.UpdateAsync(entity);
 
             if (userTask != null &&
