@@ -28,7 +28,7 @@ internal sealed class ForecastRepository : GenericRepository, IForecastRepositor
         // existing Code plus one (highest 41 gives 42; an empty table gives 1). A positive Code is
         // inserted as given. New cards always start with IsUpdated = 0, meaning not certified.
         var query = $$"""
-                      {{(entity.Code <= 0 ? " SET @Code = (SELECT ISNULL(MAX(Code),0)+1 FROM Tl_KartStd ) " : "")}}
+                      {{(entity.Code <= 0 ? " BEGIN TRAN SET @Code = (SELECT ISNULL(MAX(Code),0)+1 FROM Tl_KartStd WITH (UPDLOCK, HOLDLOCK) ) " : "")}}
                       INSERT INTO Tl_KartStd(
                          Code,
                          SalMali,
@@ -64,7 +64,7 @@ internal sealed class ForecastRepository : GenericRepository, IForecastRepositor
                          @TrackingDateFa,
                          @TrackingDate,
                          @Summary,
-                         0)   
+                         0)   {{(entity.Code <= 0 ? " COMMIT " : "")}}
                       """;
 
         // Code is bound as an output parameter, so the code the SQL batch chose is written back to

@@ -35,7 +35,7 @@ internal sealed class ForecastRepository: GenericRepository,IForecastRepository
         // A Code of zero or less makes the batch pick the next code itself: with a highest code of
         // 41 the card gets 42, and on an empty table it gets 1. A positive Code is inserted as
         // given.
-        var whereRemain = entity.Code <= 0 ? " SET @Code = (SELECT ISNULL(MAX(Code),0)+1 FROM Tl_KartStd ) " : "";
+        var whereRemain = entity.Code <= 0 ? " BEGIN TRAN SET @Code = (SELECT ISNULL(MAX(Code),0)+1 FROM Tl_KartStd WITH (UPDLOCK, HOLDLOCK) ) " : "";
         var sql = $@"{whereRemain}
 INSERT INTO Tl_KartStd(
    Code,
@@ -72,7 +72,7 @@ VALUES(
    @TrackingDateFa,
    @TrackingDate,
    @Summary,
-   0)   ";
+   0)   {(entity.Code <= 0 ? " COMMIT " : "")}";
 
         // The Output binding copies the code chosen in SQL back into entity.Code. Without it the
         // caller keeps the zero or negative value it passed in.
