@@ -22,8 +22,8 @@ internal sealed class OrderRepository:GenericRepository, IOrderRepository
     public async Task InsertAsync(Order entity)
     {
         var sql = $"""
-                   {(entity.Serial <= 0 ? " SET @Serial=(SELECT ISNULL(MAX(Code),0)+1 FROM Tl_SefareshTolid WITH(NOLOCK))" : "")}
-                   {(entity.Number <= 0 ? " SET @Number=(SELECT ISNULL(MAX(CodeCard),0)+1 FROM Tl_SefareshTolid WITH(NOLOCK))" : "")}
+                   BEGIN TRAN{(entity.Serial <= 0 ? " SET @Serial=(SELECT ISNULL(MAX(Code),0)+1 FROM Tl_SefareshTolid WITH(UPDLOCK, HOLDLOCK))" : "")}
+                   {(entity.Number <= 0 ? " SET @Number=(SELECT ISNULL(MAX(CodeCard),0)+1 FROM Tl_SefareshTolid WITH(UPDLOCK, HOLDLOCK))" : "")}
                    INSERT INTO Tl_SefareshTolid(
                       Code,
                       CodeCard,
@@ -62,6 +62,7 @@ internal sealed class OrderRepository:GenericRepository, IOrderRepository
                       @TrackingDate,
                       @Summary,
                       @IsCertained)
+                   COMMIT
                    """;
         
         // The Output mappings copy @Serial and @Number back into the entity after the statement

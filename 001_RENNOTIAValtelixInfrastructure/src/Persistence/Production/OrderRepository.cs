@@ -22,8 +22,8 @@ internal sealed class OrderRepository(
         // the given values are stored as they are. Each is MAX+1 over the whole table, so an empty
         // table yields 1 and a highest Code of 41 yields Serial 42.
         var sql =
-           $@"{(entity.Serial > 0 ? string.Empty : " SET @Serial=(SELECT ISNULL(MAX(Code),0)+1 FROM Tl_SefareshTolid WITH(NOLOCK))")}
-{(entity.Number > 0 ? string.Empty : " SET @Number=(SELECT ISNULL(MAX(CodeCard),0)+1 FROM Tl_SefareshTolid WITH(NOLOCK))")}
+           $@"BEGIN TRAN{(entity.Serial > 0 ? string.Empty : " SET @Serial=(SELECT ISNULL(MAX(Code),0)+1 FROM Tl_SefareshTolid WITH(UPDLOCK, HOLDLOCK))")}
+{(entity.Number > 0 ? string.Empty : " SET @Number=(SELECT ISNULL(MAX(CodeCard),0)+1 FROM Tl_SefareshTolid WITH(UPDLOCK, HOLDLOCK))")}
 INSERT INTO Tl_SefareshTolid(
    Code,
    CodeCard,
@@ -61,7 +61,8 @@ VALUES(
    @RegDate,
    @TrackingDate,
    @Summary,
-   @IsCertained)";
+   @IsCertained)
+COMMIT";
 
         // Only Serial is mapped back as an output, so after the call entity.Serial holds the
         // stored key. A Number computed in SQL is not copied back into the entity.
