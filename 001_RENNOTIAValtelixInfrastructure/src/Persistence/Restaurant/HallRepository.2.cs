@@ -50,13 +50,15 @@ VALUES(
    @Summary)";
         await _connectionContext.ExecuteAsync(sql: sql, param: new DynamicParameters(entity).Output(entity, x => x.Code));
 
-        // Users are only inserted when Menus is not null, and Users is then enumerated without a
-        // null check.
+        // Menus and users are each inserted only when their list is not null.
         if (entity.Menus != null)
         {
             foreach (var x in entity.Menus)
                 await InsertMenuAsync(entity.Code, x.MenuCode);
+        }
 
+        if (entity.Users != null)
+        {
             foreach (var x in entity.Users)
                 await InsertUserAsync(entity.Code, x.UserCode);
         }
@@ -99,15 +101,18 @@ WHERE Code = @Code   ";
         await _connectionContext.ExecuteAsync(sql: sql, param: new DynamicParameters(entity));
 
         // Links are replaced as a whole: all menu and user rows of the hall are deleted first,
-        // then the given lists are inserted again, so a null Menus leaves the hall with no links
-        // at all.
+        // then the given lists are inserted again, so a null list leaves the hall with no links
+        // of that kind.
         await DeleteMenuAsync(entity.Code);
         await DeleteUserAsync(entity.Code);
         if (entity.Menus != null)
         {
             foreach (var x in entity.Menus)
                 await InsertMenuAsync(entity.Code, x.MenuCode);
+        }
 
+        if (entity.Users != null)
+        {
             foreach (var x in entity.Users)
                 await InsertUserAsync(entity.Code, x.UserCode);
         }
