@@ -419,6 +419,6 @@ ORDER BY Mn.OrderNo";
       }
 
       // The conditions are joined with AND.
-      return (where.Any() ? " " + string.Join(" AND ", where) : string.Empty, parameters);
+      return (where.Any() ? " " + string.Join(" AND ", where) : " 1=1", parameters);
    }
 }
