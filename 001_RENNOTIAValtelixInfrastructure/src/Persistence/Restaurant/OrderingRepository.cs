@@ -214,7 +214,7 @@ WHERE Tozihat = @Section ";
                        ELSE '' 
                    END,
                CorrespondentCode=F.Code_TarafH,    
-               SumPrice = Fc.SumMablagh - H.NetPrice,
+               SumPrice = Fc.SumMablagh - ISNULL(H.NetPrice,0),
                Discount = Fc.SumTakhfifRiz,
                Tax = Fc.SumMaliyatRiz,
                Toll = Fc.SumAvarezRiz,
@@ -313,7 +313,7 @@ WHERE Tozihat = @Section ";
             ) C
             WHERE 1=1
                AND Od.Type = 1
-               {(isServing is not null ? $"AND Od.EndDate is null" : "")}
+               {(isServing is not null ? (isServing.Value ? "AND Od.EndDate is null" : "AND Od.EndDate is not null") : "")}
                {(hallCode is not null ? $"AND Hl.Code={hallCode}" : "")}
                {(!string.IsNullOrEmpty(fromDateTime) ? "AND F.DateM >= '" + fromDateTime.Replace("'", "''") + "'" : "")}
                {(!string.IsNullOrEmpty(toDateTime) ? "AND F.DateM <= '" + toDateTime.Replace("'", "''") + "'" : "")}
@@ -1079,7 +1079,7 @@ WHERE Tozihat = @Section ";
         /// <summary>
         /// Returns one row for each of the twelve months, with 0 minutes where there is no data.
         /// The month code comes from characters 6 and 7 of DateF when isPersianDate is true, and
-        /// from the month of DateM otherwise. Only rows of Type 3 with an EndDate are averaged.
+        /// from the month of DateM otherwise. Only rows of Type 1 with an EndDate are averaged.
         /// </summary>
         public async Task<IEnumerable<OrderingTimeDto>> GetAverageTableTimeByMonthAsync(short fiscalYear, bool isPersianDate = true)
         {
@@ -1089,15 +1089,15 @@ WHERE Tozihat = @Section ";
             	,AvgMinutes = ISNULL(T1.AvgMinutes, 0)
             FROM dbo.Fn_ParseText2Table('01,02,03,04,05,06,07,08,09,10,11,12', ',') M
             LEFT JOIN (
-            	SELECT MonthCode = {(isPersianDate ? "SUBSTRING(F.DateF, 6, 2)" : "'0' + CAST(DATEPART(m, F.DateM) AS varchar) ")}
+            	SELECT MonthCode = {(isPersianDate ? "SUBSTRING(F.DateF, 6, 2)" : "RIGHT('0' + CAST(DATEPART(m, F.DateM) AS varchar), 2) ")}
             		,AvgMinutes = SUM(DATEDIFF(MINUTE, Rs.StartDate, Rs.EndDate)) / COUNT(*)
             	FROM Res_Ordering Rs
             	INNER JOIN Factor F ON F.Code = Rs.InvoiceSerial
             		AND F.SalMali = Rs.InvoiceFiscalYear
-            	WHERE Type = 3
+            	WHERE Type = 1
             		AND Rs.EndDate IS NOT NULL
                    AND F.SalMali = {fiscalYear}
-            	GROUP BY {(isPersianDate ? "SUBSTRING(F.DateF, 6, 2)" : " '0' + CAST(DATEPART(m ,F.DateM) AS varchar) ")}
+            	GROUP BY {(isPersianDate ? "SUBSTRING(F.DateF, 6, 2)" : " RIGHT('0' + CAST(DATEPART(m ,F.DateM) AS varchar), 2) ")}
             	) T1 ON T1.MonthCode = M.txt_value
             """;
             return await _connectionContext.QueryAsync<OrderingTimeDto>(businessQuery);
@@ -1105,7 +1105,7 @@ WHERE Tozihat = @Section ";
         /// <summary>
         /// Returns one row per weekday code from 1 to 7, taken from DATEPART(WEEKDAY). Which day is
         /// code 1 depends on the server's DATEFIRST setting. This method averages Type 1 rows,
-        /// while the monthly one averages Type 3.
+        /// as does the monthly one.
         /// </summary>
         public async Task<IEnumerable<OrderingTimeDto>> GetAverageTableTimeByWeekAsync(short fiscalYear)
         {
@@ -1141,7 +1141,7 @@ WHERE Tozihat = @Section ";
             	,AvgMinutes = ISNULL(T1.AvgMinutes,0)
             FROM dbo.Fn_ParseText2Table('01,02,03,04,05,06,07,08,09,10,11,12', ',') M
             LEFT JOIN (
-            	SELECT MonthCode = {(isPersianDate ? $"SUBSTRING(F.DateF, 6, 2)" : $"'0' + CAST(DATEPART(m, F.DateM) AS varchar) ")}
+            	SELECT MonthCode = {(isPersianDate ? $"SUBSTRING(F.DateF, 6, 2)" : $"RIGHT('0' + CAST(DATEPART(m, F.DateM) AS varchar), 2) ")}
             		,AvgMinutes = SUM(DATEDIFF(MINUTE, Rs.RegDate, C.RegDate)) / COUNT(*)
             	FROM Res_Ordering Rs with(nolock)
             	INNER JOIN Factor F  with(nolock) ON F.Code = Rs.InvoiceSerial
@@ -1158,7 +1158,7 @@ WHERE Tozihat = @Section ";
             		AND c.FiscalYear = Rs.InvoiceFiscalYear
             	WHERE Type = 3
                    AND F.SalMali = {fiscalYear}
-            	GROUP BY {(isPersianDate ? $"SUBSTRING(F.DateF, 6, 2)" : $"'0' + CAST(DATEPART(m, F.DateM) AS varchar) ")}
+            	GROUP BY {(isPersianDate ? $"SUBSTRING(F.DateF, 6, 2)" : $"RIGHT('0' + CAST(DATEPART(m, F.DateM) AS varchar), 2) ")}
             	) T1 ON T1.MonthCode = M.txt_value
             """;
             return await _connectionContext.QueryAsync<OrderingTimeDto>(businessQuery);
@@ -1295,14 +1295,13 @@ WHERE Tozihat = @Section ";
                 dateTimeQuery = " AND Fa.DateM<=CONVERT(DATETIME,'" + purchaseDate.ToString() + "')";
             }
             // CU takes the customer's open group membership (EndDate IS NULL) with the latest
-            // StartDate. The join to RizFactor matches on Factor_No only, so invoice lines are
-            // counted across every fiscal year that reuses the same number.
+            // StartDate. The join to RizFactor matches on both Factor_No and SalMali.
             sql = @"SELECT 
     COUNT(DISTINCT Fa.Code) AS PurchaseCount,   
     SUM(ISNULL(Riz.SumMablagh,0) + ISNULL(Riz.MablaghMaliyat,0) + ISNULL(Riz.MablaghAvarez,0)) AS TotalAmount,
     ISNULL(CU.ClubGroupId, 0) AS ClubGroupId
 FROM Factor Fa
-INNER JOIN RizFactor Riz ON Fa.Code = Riz.Factor_No
+INNER JOIN RizFactor Riz ON Fa.Code = Riz.Factor_No AND Fa.SalMali = Riz.SalMali
 OUTER APPLY (
     SELECT TOP 1 ClubGroupId
     FROM Club_CustomerGroupHistory
@@ -1412,7 +1411,7 @@ From Factor Where Code_Tarafh=@CustomerCode AND AddressTahvilKala IS NOT NULL AN
        ISNULL(AvgYesterday, 0) AS AvgYesterdayMinutes,
        CASE 
            WHEN AvgYesterday IS NULL OR AvgYesterday = 0 THEN NULL
-           ELSE ((AvgToday - AvgYesterday) / AvgYesterday) * 100
+           ELSE ((CAST(AvgToday AS FLOAT) - AvgYesterday) / AvgYesterday) * 100
        END AS GrowthPercent
    FROM TodayData, YesterdayData; ";
 
