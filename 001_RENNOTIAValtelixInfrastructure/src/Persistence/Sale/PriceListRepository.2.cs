@@ -108,7 +108,7 @@ internal sealed class PriceListRepository(IConnectionContext connectionContext) 
 
    /// <summary>
    /// Returns 0 when no row matches, because ExecuteScalar gives null and it converts to the
-   /// default decimal. The property filter compares against Sl_PriceList.Code.
+   /// default decimal. The property filter compares against Sl_PriceList.CodePartProperty.
    /// </summary>
    public async Task<decimal> GetDefaultPriceAsync(long productCode, long? productPropertyCode, long unitCode)
    {
@@ -118,7 +118,7 @@ internal sealed class PriceListRepository(IConnectionContext connectionContext) 
       FROM Sl_PriceList 
       WHERE CodeKala = {productCode}
          AND CodeUnit = {unitCode}
-         {(productPropertyCode.HasValue ? $"AND Code={productPropertyCode}" : "")}
+         {(productPropertyCode.HasValue ? $"AND CodePartProperty={productPropertyCode}" : "")}
       """;
 
       return await _connectionContext.ExecuteScalarAsync<decimal>(sql);
