@@ -119,7 +119,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Sale
 FROM Sl_PriceList 
 WHERE CodeKala = @ProductCode
    AND CodeUnit = @UnitCode
-   {(productPropertyCode.HasValue ? "AND Code=@ProductPropertyCode" : "")}";
+   {(productPropertyCode.HasValue ? "AND CodePartProperty=@ProductPropertyCode" : "")}";
          return await _connectionContext.ExecuteScalarAsync<decimal>(sql, new { ProductCode = productCode, UnitCode = unitCode, ProductPropertyCode = productPropertyCode });
       }
    }
