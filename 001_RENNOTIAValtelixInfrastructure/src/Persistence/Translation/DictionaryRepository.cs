@@ -70,8 +70,20 @@ public class DictionaryRepository(IConnectionContext connectionContext) : Generi
                 parameters.Add(translateName, item.Translate.Replace("'", "`"));
                 script.Append("INSERT INTO ValtelixPlusExtDbApp..Gn_Dic(Lang,TokenCode,Translate) \r\n" +
                               $"VALUES(\r\n   @Language,\r\n   {tokenName},\r\n   {translateName})\r\n");
+                // A command may carry at most 2100 parameters, so the script is sent every 1000
+                // items (2001 parameters with @Language).
+                if (index % 1000 == 0)
+                {
+                    await _connectionContext.ExecuteAsync(script.ToString(), parameters);
+                    script.Clear();
+                    parameters = new DynamicParameters();
+                    parameters.Add("@Language", language);
+                }
             }
         }
-        await _connectionContext.ExecuteAsync(script.ToString(), parameters);
+        if (script.Length > 0)
+        {
+            await _connectionContext.ExecuteAsync(script.ToString(), parameters);
+        }
     }
 }
