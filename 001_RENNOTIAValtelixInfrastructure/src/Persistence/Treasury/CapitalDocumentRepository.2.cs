@@ -130,9 +130,13 @@ WHERE Code = {item.Code}";
 
             var result = await _connectionContext.QueryFirstOrDefaultAsync<CapitalDocumentDto>(sql);
 
-            // This throws when no document with this serial exists in the current fiscal year,
-            // because result is null at this point. Items are always ordered by their Index
+            // When no document with this serial exists in the current fiscal year, result is null
+            // and is returned as is. Items are always ordered by their Index
             // column.
+            if (result == null)
+            {
+                return result;
+            }
             result.Items = (await GetAllItemAsync(serial, sort: "[Index]")).Result;
 
             return result;
