@@ -98,6 +98,11 @@ WHERE Code=@Code";
         var sql = GetSql(code: code);
         var result = await _connectionContext.QueryFirstOrDefaultAsync<CashDeskDetailDto>(sql);
 
+        if (result is null)
+        {
+            return null!;
+        }
+
         result.Users = await GetUsersAsync(code);
 
         return result;
