@@ -182,14 +182,14 @@ internal sealed class FundTransferRequestRepository : GenericRepository,IFundTra
 
     /// <summary>
     /// Each filter is added only when its list has items. With neither list given, the Id_SanadTrs
-    /// of every row is returned, across all fiscal years and states.
+    /// of every row that has one is returned, across all fiscal years and states.
     /// </summary>
     public async Task<IEnumerable<long>> GetTrsDocumentSerialsAsync(IEnumerable<long>? trsDocumentSerials = null, IEnumerable<long>? codes = null)
     {
         var sql = $"""
                    SELECT Id_SanadTrs 
                      FROM Trs_DarkhastEnteghal WITH(NOLOCK) 
-                    WHERE 1=1
+                    WHERE Id_SanadTrs IS NOT NULL
                     {(trsDocumentSerials != null && trsDocumentSerials.Any() ? ("AND Id_SanadTrs IN (" + trsDocumentSerials.Join() + ")") : "")} 
                     {(codes != null && codes.Any() ? ("AND Code IN (" + codes.Join() + ")") : "")} 
                    """;
