@@ -604,6 +604,10 @@ internal class UnitOfWork : IUnitOfWork
     {
         if (_transaction == null)
         {
+            if (disposing)
+            {
+                _sqlConnection.Dispose();
+            }
             return;
         }
         // With disposing false nothing is released. Only managed objects are held, and there is no
