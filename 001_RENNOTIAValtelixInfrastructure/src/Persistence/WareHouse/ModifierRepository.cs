@@ -68,7 +68,8 @@ WHERE
 
         var result = await _connectionContext.QueryFirstOrDefaultAsync<Application.DTOs.WareHouse.Modifier.ModifierDto>(sql);
 
-        result.Details = await GetDetailsByHeaderAsync(code);
+        if (result != null)
+            result.Details = await GetDetailsByHeaderAsync(code);
 
         return result;
     }
