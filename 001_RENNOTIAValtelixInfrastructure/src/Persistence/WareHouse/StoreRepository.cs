@@ -219,6 +219,7 @@ LEFT JOIN GN_Shobeh Sh ON An.CodeShobeh = Sh.Code
 {(loginInfo.IsAdminUser.Not() ? $"LEFT JOIN An_linkUserAnbar Li ON Li.CodeAnbar = An.code AND Li.UserCode = {loginInfo.UserCode}" : "")}               
 WHERE 1=1
    {(loginInfo.BranchCode > 0 ? $" AND An.CodeShobeh = {loginInfo.BranchCode}" : "")}
+   {(loginInfo.IsAdminUser.Not() ? " AND (Li.CodeAnbar IS NOT NULL OR ISNULL(An.IsAllUsercredit,0) = 1) " : "")}
    {(isAllProductCredit != null ? $"AND ISNULL(IsAllKalacredit,0) = {isAllProductCredit.ToInt(-1)}" : "")}
    {(storeType != null ? $"AND ISNULL(AnbarType,1) = {storeType.ToInt(-1)}" : "")}
    {(code != null ? $"AND An.Code = {code}" : "")}";
