@@ -193,7 +193,7 @@ WHERE Rz.DateM <= @ToDate
         /// <summary>
         /// Lists purchase items that are not based on another row and have at least one dependent
         /// row, which the INNER JOIN to T2 enforces. PrimeCost here is the sum over the dependents
-        /// of SumMablagh minus Takhfif_Riz/qty.
+        /// of SumMablagh minus Takhfif_Riz.
         /// </summary>
         public async Task<ResultSet<DocumentItemRialDto>> GetInListBaseOnPurchaseAsync()
         {
@@ -219,7 +219,7 @@ INNER JOIN V_An_KalaPartProperty Ka ON Ka.Code = Rz.RZ_Code_kala
                                    AND ISNULL(Ka.CodePartProperty,0) = ISNULL(Rz.Rz_CodePartProperty,0)  
 INNER JOIN (
 	SELECT 
-		Price = sum(SumMablagh - Takhfif_Riz/qty),
+		Price = sum(SumMablagh - Takhfif_Riz),
 		ItemBaseCode = CodeRizMabna
 	FROM RizFactor
 	GROUP BY CodeRizMabna
