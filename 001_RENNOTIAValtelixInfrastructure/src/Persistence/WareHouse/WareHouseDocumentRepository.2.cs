@@ -76,9 +76,9 @@ WHERE SalMali = {_fiscalYear}
 
         public async Task UpdatePrimeCostAsync(long itemCode, decimal primeCost)
         {
-            string sql = $"UPDATE RizFactor SET GeymatTamamShodeh = {primeCost} WHERE Code = {itemCode}";
+            string sql = $"UPDATE RizFactor SET GeymatTamamShodeh = @PrimeCost WHERE Code = {itemCode}";
 
-            await _connectionContext.ExecuteAsync(sql);
+            await _connectionContext.ExecuteAsync(sql, new { PrimeCost = primeCost });
         }
 
 

@@ -23,11 +23,11 @@ internal sealed partial class WareHouseDocumentRepository : BaseFactorRepository
     /// </summary>
     public async Task UpdatePrimeCostAsync(long itemCode, decimal primeCost, bool isUpdateSumPrice)
     {
-        string sql = $@"UPDATE RizFactor SET GeymatTamamShodeh = {primeCost} 
-{(isUpdateSumPrice ? $",SumMablagh = {primeCost}" : "")}
+        string sql = $@"UPDATE RizFactor SET GeymatTamamShodeh = @PrimeCost 
+{(isUpdateSumPrice ? ",SumMablagh = @PrimeCost" : "")}
 WHERE Code = {itemCode}";
 
-        await _connectionContext.ExecuteAsync(sql);
+        await _connectionContext.ExecuteAsync(sql, new { PrimeCost = primeCost });
     }
 
     /// <summary>
@@ -85,7 +85,7 @@ INNER JOIN Factor Fc WITH(NOLOCK) ON Fc.Code = Rf.Factor_No
                                  AND Rf.SalMali = Fc.SalMali
 INNER JOIN FactorTypes Ft WITH(NOLOCK) ON Ft.Code = Fc.State   
 INNER JOIN (
-   SELECT 
+   SELECT DISTINCT 
        CodeKala = Code_Kala 
    FROM RizFactor WITH(NOLOCK)    
    WHERE Factor_No = {serial}
