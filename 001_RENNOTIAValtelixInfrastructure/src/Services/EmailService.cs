@@ -7,9 +7,20 @@ namespace RENNOTIA.Valtelix.Infrastructure.Services;
 
 internal sealed class EmailService : IEmailService
 {
-    public IReadOnlyCollection<WaitingEmailDto> WaitingEmails => waitingEmails;
+    public IReadOnlyCollection<WaitingEmailDto> WaitingEmails
+    {
+        get
+        {
+            lock (waitingEmailsLock)
+            {
+                return new List<WaitingEmailDto>(waitingEmails);
+            }
+        }
+    }
 
     private static readonly List<WaitingEmailDto> waitingEmails = new List<WaitingEmailDto>();
+
+    private static readonly object waitingEmailsLock = new object();
 
     public async Task<BaseCommandResponse<bool>> Send(MailMessage sender, string password, IEnumerable<string> receivers, string smtpServer, int port)
     {
@@ -33,19 +44,25 @@ internal sealed class EmailService : IEmailService
 
     public void AddToWaitingList(IEnumerable<WaitingEmailDto> emails)
     {
-        foreach (var item in emails)
+        lock (waitingEmailsLock)
         {
-            var alreadyExists = waitingEmails.Exists(x => x.Code == item.Code && x.DatabaseName == item.DatabaseName);
-            if (alreadyExists == false)
+            foreach (var item in emails)
             {
-                waitingEmails.Add(item);
+                var alreadyExists = waitingEmails.Exists(x => x.Code == item.Code && x.DatabaseName == item.DatabaseName);
+                if (alreadyExists == false)
+                {
+                    waitingEmails.Add(item);
+                }
             }
         }
     }
 
     public void RemoveFromWaitingList(string database, long code)
     {
-        var email = waitingEmails.Find(x => x.DatabaseName == database && x.Code == code);
-        waitingEmails.Remove(email);
+        lock (waitingEmailsLock)
+        {
+            var email = waitingEmails.Find(x => x.DatabaseName == database && x.Code == code);
+            waitingEmails.Remove(email);
+        }
     }
 }
