@@ -72,7 +72,7 @@ public class PosService : IPosService
         var res = await ExecuteWebApiAsync<AccessTokenModel>(GetTokenUrl, data, authType: "Basic", authData: "<base64-client-credentials>", contentType: "application/x-www-form-urlencoded");
 
         // Returns null when no access token came back. Send treats that as a failure.
-        if (res.access_token.IsNotEmpty())
+        if ((res?.access_token).IsNotEmpty())
         {
             return res.access_token;
         }
@@ -88,9 +88,9 @@ public class PosService : IPosService
         // application/json. What is actually sent is two quote characters.
         var res = await ExecuteWebApiAsync<ResultModel<IdentifierDataModel>>(GetIdentifierUrl, string.Empty, authType: "bearer", authData: token);
 
-        if (res.IsSuccess)
+        if (res?.IsSuccess == true)
         {
-            return res.Data.Identifier;
+            return res.Data?.Identifier;
         }
         else
         {
@@ -132,7 +132,7 @@ public class PosService : IPosService
 
         var res = await ExecuteWebApiAsync<ResultModel<PosResultDto>>(StartPaymentUrl, data, authType: "bearer", authData: token);
 
-        if (res.IsSuccess)
+        if (res?.IsSuccess == true)
         {
             result.Data = res.Data;
             result.Message = _translate.GetValue("عملیات موفق");
@@ -141,7 +141,7 @@ public class PosService : IPosService
         {
             // The failure text is the translated failure word, " : ", and then the description for
             // the service's ErrorCode.
-            result.Message = _translate.GetValue("عملیات ناموفق") + " : " + GetErrorDescription(res.ErrorCode);
+            result.Message = _translate.GetValue("عملیات ناموفق") + " : " + GetErrorDescription(res?.ErrorCode ?? 0);
             result.Error = true;
         }
 
