@@ -62,9 +62,9 @@ internal sealed class ReportService : IReportService
     {
         var fileName = Guid.NewGuid() + "." + format;
 
-        // Path is joined with a backslash here but with Path.Combine in the return, so on
-        // non-Windows hosts the written file and the returned path can differ.
-        File.WriteAllBytes(path + @"\" + fileName, base64.FromBase64());
+        // Path is joined with Path.Combine here and in the return, so the written file and
+        // the returned path are the same on every host.
+        File.WriteAllBytes(Path.Combine(path, fileName), base64.FromBase64());
 
         return Path.Combine(path, fileName);
     }
