@@ -161,7 +161,7 @@ internal class TaxaService : ITaxTaxaService
                     inquiry.Result = new InquiryResultDetailDto()
                     {
                         confirmationReferenceId = sresult.id + ":" + (sresult.invoiceSerial).ToString(),
-                        success = true,
+                        success = false,
                         error = new List<InquiryResultErrorDto>()
                         {
                             new InquiryResultErrorDto()
