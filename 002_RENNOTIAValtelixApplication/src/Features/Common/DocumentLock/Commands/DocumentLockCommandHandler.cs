@@ -15,6 +15,7 @@ internal sealed class DocumentLockCommandHandler : IRequestHandler<DocumentLockC
     private ITokenHelper _tokenHelper;
     private IMediator _mediator;
     private ITranslate _translate;
+    private static readonly SemaphoreSlim DocumentLockGate = new(1, 1);
 
     public DocumentLockCommandHandler(ITokenHelper tokenHelper, IMediator mediator, ITranslate translate)
     {
@@ -51,6 +52,9 @@ internal sealed class DocumentLockCommandHandler : IRequestHandler<DocumentLockC
             objectName = request.SystemName?.ToString();
         }
 
+        await DocumentLockGate.WaitAsync(cancellationToken);
+        try
+        {
         var lockedDocument = StaticManager.DocumentLock.FirstOrDefault(d =>
             d.ObjectName == objectName && d.SanadCode == request.DocumentIdentity.ToString() &&
             d.LockSerial == lockSerial);
@@ -74,6 +78,11 @@ internal sealed class DocumentLockCommandHandler : IRequestHandler<DocumentLockC
             LockSerial = lockSerial
         };
         StaticManager.DocumentLock.Add(lockIfEligible);
+        }
+        finally
+        {
+            DocumentLockGate.Release();
+        }
 
         return new BaseCommandResponse<bool> { Data = true };
 

@@ -13,6 +13,7 @@ internal sealed class DocumentLockCommandHandler : IRequestHandler<DocumentLockC
     private readonly ITokenHelper _tokenHelper;
     private readonly IMediator _mediator;
     private readonly ITranslate _translate;
+    private static readonly SemaphoreSlim DocumentLockGate = new(1, 1);
 
 
     public DocumentLockCommandHandler(ITokenHelper tokenHelper, IMediator mediator, ITranslate translate)
@@ -57,6 +58,9 @@ internal sealed class DocumentLockCommandHandler : IRequestHandler<DocumentLockC
         }
 
 
+        await DocumentLockGate.WaitAsync(cancellationToken);
+        try
+        {
         var lockedDocument = StaticManager.DocumentLock.FirstOrDefault(d =>
             d.ObjectName == objectName
             && d.SanadCode == request.DocumentIdentity.ToString()
@@ -89,6 +93,11 @@ internal sealed class DocumentLockCommandHandler : IRequestHandler<DocumentLockC
 
         if (documentLock != null)
             StaticManager.DocumentLock.Add(documentLock);
+        }
+        finally
+        {
+            DocumentLockGate.Release();
+        }
 
         return new BaseCommandResponse<bool>
         {
