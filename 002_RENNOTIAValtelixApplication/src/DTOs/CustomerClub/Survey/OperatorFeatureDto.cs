@@ -28,7 +28,7 @@ namespace RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey
                     return 0;
                 case ConditionOperator.Equal:
                 case ConditionOperator.NotEqual:
-                    return 2;
+                    return 1;
                 case ConditionOperator.Like:
                 case ConditionOperator.In:
                     return short.MaxValue;
