@@ -34,11 +34,11 @@ public sealed class UserTaskDto
     /// <summary>
     /// <see cref="UserTaskTriggerType"/>
     /// </summary>
-    public short TriggerType { get; }
-    public int? EventUserCode { get; }
-    public long AlarmCode { get; }
+    public short TriggerType { get; set; }
+    public int? EventUserCode { get; set; }
+    public long AlarmCode { get; set; }
 
-    public string Summary { get; }
+    public string Summary { get; set; }
 
     // execution Every
     public short ValueType { get; set; }
