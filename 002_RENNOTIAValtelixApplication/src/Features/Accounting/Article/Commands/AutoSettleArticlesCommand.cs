@@ -78,9 +78,9 @@ internal sealed class AutoSettleArticlesCommandHandler(
         {
             if (request.IsSettleByAmount)
             {
-                // Compares the credit's remaining amount with the debit line's Debit value, and
+                // Compares the credit's remaining amount with the debit line's remaining amount, and
                 // settles only the first credit that matches.
-                var foundArticle = creditArticles.FirstOrDefault(x => x.RemainedAmount == item.Debit);
+                var foundArticle = creditArticles.FirstOrDefault(x => x.RemainedAmount == item.RemainedAmount);
 
                 if (foundArticle is not null)
                     await SettleAsync([foundArticle], item);
