@@ -42,10 +42,10 @@ internal sealed class SettleArticlesCommandHandler(
                                                fiscalYear: request.FiscalYear,
                                                selectionCriteria: request.CreditArticleCodes.Join(","));
 
-        // OrderBy on a bool puts false first. Credits whose remaining amount differs from every
-        // debit remainder come before those that match one. The query is deferred, so the order is
+        // OrderByDescending on a bool puts true first. Credits whose remaining amount matches a
+        // debit remainder come before those that match none. The query is deferred, so the order is
         // recomputed from current balances on each outer pass.
-        var creditArticles = creditResult.Result.OrderBy(d => debitArticles.Select(x => x.RemainedAmount).Contains(d.RemainedAmount));
+        var creditArticles = creditResult.Result.OrderByDescending(d => debitArticles.Select(x => x.RemainedAmount).Contains(d.RemainedAmount));
 
         // تسویه بر اساس آرتیکل، مبلغ و ترازمانده
         foreach (var debitItem in debitArticles)
