@@ -75,7 +75,7 @@ public sealed class CreateDocumentCoreCommandValidator : AbstractValidator<Creat
         RuleFor(c => c.Items).CustomAsync(async (items, context, token) =>
         {
             var            model        = context.InstanceToValidate;
-            List<DocumentItemParamDto> list = items.ToList();
+            List<DocumentItemParamDto> list = items?.ToList() ?? [];
             for (var i = 0; i < list.Count; i++)
             {
                 var article = list[i];
@@ -188,7 +188,7 @@ public sealed class CreateDocumentCoreCommandValidator : AbstractValidator<Creat
             {
                 // Totals are compared exactly; a voucher with debits of 300 and credits of 299.99
                 // is not balanced.
-                if (c.Items.Sum(x => x.Debit) != c.Items.Sum(x => x.Credit))
+                if (c.Items?.Sum(x => x.Debit) != c.Items?.Sum(x => x.Credit))
                 {
                     context.AddFailure(string.Format(translate.GetValue("سند حسابداری شماره {0}: سند تراز نمی باشد"), c.Number));
                 }

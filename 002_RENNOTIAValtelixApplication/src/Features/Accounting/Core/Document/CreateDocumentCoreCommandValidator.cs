@@ -87,7 +87,7 @@ public sealed class CreateDocumentCoreCommandValidator : AbstractValidator<Creat
             {
                 var model = context.InstanceToValidate;
 
-                List<DocumentItemParamDto> documentItems = items.ToList();
+                List<DocumentItemParamDto> documentItems = items?.ToList() ?? [];
                 for (var i = 0; i < documentItems.Count; i++)
                 {
                     DocumentItemParamDto article = documentItems[i];
@@ -255,8 +255,8 @@ public sealed class CreateDocumentCoreCommandValidator : AbstractValidator<Creat
                 {
                     // Summing nullable amounts skips nulls, so a missing debit counts as zero. For
                     // example, debits 100+50 against credits 150 balance.
-                    decimal? totalDebit = c.Items.Sum(x => x.Debit);
-                    decimal? totalCredit = c.Items.Sum(x => x.Credit);
+                    decimal? totalDebit = c.Items?.Sum(x => x.Debit);
+                    decimal? totalCredit = c.Items?.Sum(x => x.Credit);
 
                     if (totalDebit != totalCredit)
                     {
