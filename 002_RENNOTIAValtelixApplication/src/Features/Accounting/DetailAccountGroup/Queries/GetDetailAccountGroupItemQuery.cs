@@ -46,7 +46,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Q
                     request.PageNo
                 );
 
-            // This value is read from the login info but not used in the rest of the method.
+            // This value is read from the login info and sets how many characters of the code form the Id.
             var detailAccountGroupLength = _tokenHelper.LoginInfo.DetailAccountGroupLength;
 
             // An empty or null result skips the loop and is returned as the repository gave it.
@@ -54,9 +54,9 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Q
             {
                 foreach (var item in result.Result)
                 {
-                    // Id is overwritten with the last three characters of the code, e.g. a code of
-                    // 991004 gives "004".
-                    item.Id = item.Code.ToString().Right(3);
+                    // Id is overwritten with the last detailAccountGroupLength characters of the code, e.g. a code of
+                    // 991004 with a length of three gives "004".
+                    item.Id = item.Code.ToString().Right(detailAccountGroupLength);
                 }
             }
 
