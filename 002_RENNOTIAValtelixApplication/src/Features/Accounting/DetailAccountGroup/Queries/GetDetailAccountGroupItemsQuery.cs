@@ -40,9 +40,9 @@ internal sealed class GetDetailAccountGroupItemsQueryHandler : IRequestHandler<G
         {
             foreach (var dto in result.Result)
             {
-                // Id is overwritten with Right(3) of the code text. If Right keeps the trailing
-                // three characters, code 992005 gives Id "005".
-                dto.Id = dto.Code.ToString().Right(3);
+                // Id is overwritten with Right(level2Length) of the code text. If Right keeps the trailing
+                // characters, a length of three gives code 992005 the Id "005".
+                dto.Id = dto.Code.ToString().Right(level2Length);
             }
         }
 
