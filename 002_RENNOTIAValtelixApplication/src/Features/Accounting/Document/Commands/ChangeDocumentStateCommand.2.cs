@@ -27,6 +27,7 @@ internal sealed class ChangeDocumentStateCommandHandler : IRequestHandler<Change
     private readonly ITranslate _translate;
     private readonly ITokenHelper _tokenHelper;
     private readonly IMediator _mediator;
+    private bool _updateFailed;
     public ChangeDocumentStateCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, ITokenHelper tokenHelper, IMediator mediator)
     {
         _unitOfWorkContext = unitOfWorkContext;
@@ -44,6 +45,7 @@ internal sealed class ChangeDocumentStateCommandHandler : IRequestHandler<Change
         IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
         BaseCommandResponse<bool> response = new();
+        _updateFailed = false;
 
         // Temp and Certain differ only by the certain flag, so these two moves update the flag in
         // bulk.
@@ -67,7 +69,8 @@ internal sealed class ChangeDocumentStateCommandHandler : IRequestHandler<Change
             {
                 await UpdateDocumentAsync(number, true);
             }
-            response.Message = _translate.GetValue("عملیات تبدیل سند یادداشت به موقت با موفقیت انجام شد");
+            if (!_updateFailed)
+                response.Message = _translate.GetValue("عملیات تبدیل سند یادداشت به موقت با موفقیت انجام شد");
         }
 
         if (request.FromState is DocumentState.Temp && request.ToState is DocumentState.Note)
@@ -76,10 +79,11 @@ internal sealed class ChangeDocumentStateCommandHandler : IRequestHandler<Change
             {
                 await UpdateDocumentAsync(number, false);
             }
-            response.Message = _translate.GetValue("عملیات تبدیل سند موقت به یادداشت با موفقیت انجام شد");
+            if (!_updateFailed)
+                response.Message = _translate.GetValue("عملیات تبدیل سند موقت به یادداشت با موفقیت انجام شد");
         }
 
-        response.Data = true;
+        response.Data = !_updateFailed;
         return response;
     }
 
@@ -135,8 +139,9 @@ internal sealed class ChangeDocumentStateCommandHandler : IRequestHandler<Change
             Summary = document.Summary,
             RequesterSystem = Domain.Enums.SystemModule.AccountingInputSystem
         };
-        // The update's response is not checked, so a failure inside it does not stop the remaining
-        // numbers.
-        await _mediator.Send(command);
+        // A failed update is recorded, but it does not stop the remaining numbers.
+        var updateResponse = await _mediator.Send(command);
+        if (updateResponse.Error)
+            _updateFailed = true;
     }
 }
