@@ -79,7 +79,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands
 					if (tokenHelper.LoginInfo.ActiveModule != ValtelixModule.Meldevik && header.Type is AccDocumentType.End)
 					{
 						var fiscalYears = (await unitOfWork.FiscalYearRepository.GetAllAsync()).Result;
-						var curFiscalYear = fiscalYears.Where(x => x.FromDate >= tokenHelper.LoginInfo.EndSalMali).OrderByDescending(x => x.FromDate).FirstOrDefault();
+						var curFiscalYear = fiscalYears.Where(x => x.FromDate >= tokenHelper.LoginInfo.EndSalMali).OrderBy(x => x.FromDate).FirstOrDefault();
 						if (curFiscalYear?.Code > 0)
 						{
 							if (await unitOfWork.DocumentRepository.IsExistOpeningDocumentAsync(curFiscalYear.Code))
