@@ -48,7 +48,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands
                         Data = attachment.Data,
                         FileName = attachment.FileName,
                         IsNote = request.IsNote,
-                        IssuerSystem = SystemModule.Sale,
+                        IssuerSystem = SystemModule.Accounting,
                         Key = request.Key
                     });
                 }
@@ -67,7 +67,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands
                     await mediator.Send(new UpdateAttachmentCommand
                     {
                         IsNote = request.IsNote,
-                        IssuerSystem = SystemModule.Sale,
+                        IssuerSystem = SystemModule.Accounting,
                         Key = request.Key,
                         Code = attachment.Code!.Value
                     });
