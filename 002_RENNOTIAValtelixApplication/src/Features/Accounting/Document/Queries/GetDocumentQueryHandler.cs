@@ -29,7 +29,7 @@ internal sealed class GetDocumentQueryHandler : IRequestHandler<GetDocumentQuery
 		DocumentDto documentDto = result;
 		// Attachments are keyed by "number;fiscalYear", e.g. document 42 of year 1403 uses
 		// "42;1403". The note flag comes from the loaded document's state, not from the request.
-		documentDto.Attachments = await unitOfWork.AttachmentRepository.GetByKeyAsync(SystemModule.Document, result.Number + ";" + result.FiscalYear, result.State == DocumentState.Note);
+		documentDto.Attachments = await unitOfWork.AttachmentRepository.GetByKeyAsync(SystemModule.Accounting, result.Number + ";" + result.FiscalYear, result.State == DocumentState.Note);
 		return new BaseCommandResponse<DocumentDto>
 		{
 			Data = result
