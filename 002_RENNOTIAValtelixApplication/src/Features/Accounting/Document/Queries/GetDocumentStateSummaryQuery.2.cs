@@ -49,9 +49,9 @@ internal sealed class GetDocumentStateSummaryQueryHandler : IRequestHandler<GetD
 		// certained total.
 		int tempCount = notFinalized.Count(x => (DateTime?)x.Date <= toDate && x.IsCertained.Not());
 		int certainedCount = notFinalized.Count(x => (DateTime?)x.Date <= toDate && x.IsCertained);
-		// Min on an empty sequence of non-nullable DateTime throws, so this needs at least one
-		// not-finalized document.
-		DateTime minDate = notFinalized.Min(x => x.Date);
+		// Min on an empty sequence of non-nullable DateTime throws, so the cut-off date is used
+		// when there is no not-finalized document.
+		DateTime minDate = (notFinalized.Any().Not() ? (toDate ?? DateTime.Today) : notFinalized.Min(x => x.Date));
 		long noteCount = await unitOfWork.DocumentRepository.GetNoteCountAsync(minDate, toDate);
 		long allCountByDate = await unitOfWork.DocumentRepository.GetCountAsync(minDate, toDate, fiscalYear);
 		return new BaseCommandResponse<DocumentStateSummaryDto>
