@@ -42,9 +42,9 @@ internal sealed class GetDocumentStateSummaryQueryHandler : IRequestHandler<GetD
         // finalized, 3 after toDate, 4 certained gives temp 3, certained 4, NotFinalizedCount 10.
         var tempCount = notFinalized.Count(x => x.Date <= toDate && x.IsCertained.Not());
         var certainedCount = notFinalized.Count(x => x.Date <= toDate && x.IsCertained);
-        // The earliest not-finalized date is the lower bound for both the note count and the dated
-        // count.
-        var minDate = notFinalized.Min(x => x.Date);
+        // The earliest not-finalized date, or toDate when there is none, is the lower bound for both
+        // the note count and the dated count.
+        var minDate = notFinalized.Any() ? notFinalized.Min(x => x.Date) : toDate;
         var noteCount = await unitOfWork.DocumentRepository.GetNoteCountAsync(minDate, toDate);
         var allCountByDate = await unitOfWork.DocumentRepository.GetCountAsync(minDate,toDate, fiscalYear);
         // The finalized number range is 0 to 0 when nothing is finalized, because Min and Max
@@ -59,7 +59,7 @@ internal sealed class GetDocumentStateSummaryQueryHandler : IRequestHandler<GetD
                 CertainedCount = certainedCount,
                 NoteCount = noteCount,
                 AllCountByDate = allCountByDate,
-                MinNotFinalizedDateLocal = minDate.GetSystemDate(),
+                MinNotFinalizedDateLocal = minDate?.GetSystemDate(),
                 FinalizedCount = finalized.Count(),
                 FinalizedFromNumber = finalized.Any().Not() ? 0 : finalized.Min(x => x.Number),
                 FinalizedToNumber = finalized.Any().Not() ? 0 : finalized.Max(x => x.Number),
