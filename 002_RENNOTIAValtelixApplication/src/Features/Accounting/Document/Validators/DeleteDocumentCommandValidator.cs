@@ -91,14 +91,14 @@ public sealed class DeleteDocumentCommandValidator : AbstractValidator<DeleteDoc
 
                 if (tokenHelper.LoginInfo.ActiveModule != Enums.ValtelixModule.Meldevik)
                 {
-                    // A closing voucher is blocked once the latest fiscal year starting on or
+                    // A closing voucher is blocked once the earliest fiscal year starting on or
                     // after the login's EndSalMali has an opening voucher. A missing year, or one
                     // whose Code is not positive, allows the delete.
                     if (existingDoc.Type == Enums.Accounting.AccDocumentType.End)
                     {
                         var fiscalYear = (await unitOfWork.FiscalYearRepository.GetAllAsync()).Result
                             .Where(x => x.FromDate >= tokenHelper.LoginInfo.EndSalMali)
-                            .OrderByDescending(x => x.FromDate)
+                            .OrderBy(x => x.FromDate)
                             .FirstOrDefault();
                         if (fiscalYear?.Code > 0)
                         {
