@@ -22,7 +22,7 @@ public sealed class CreateLedgerAccountCommandValidator : AbstractValidator<Crea
             .Cascade(CascadeMode.Stop)
             .GreaterThan(0)
             .WithMessage(translate.GetValue("کد حساب کل نامعتبر است"))
-            .Must(a => a.ToString().Length == 3)
+            .Must((cmd, a) => a.ToString().Length == 3 && a.ToString().StartsWith(cmd.GroupCode.ToString(), StringComparison.Ordinal))
             .WithMessage(translate.GetValue("کد حساب کل باید یک عدد سه رقمی باشد و با کد گروه خود شروع شود"))
             .MustAsync(async (code, token) =>
             {
