@@ -919,8 +919,8 @@ internal sealed class CreateFactorCommandHandler : IRequestHandler<CreateFactorC
                 ProjectCode = account.Data.ProjectCode,
                 CostCenterCode = account.Data.CostCenterCode
             },
-            Credit = 0,
-            Debit = request.RoundValue,
+            Credit = request.DocumentType.StateInOut == DocumentType.StateInOut.In ? request.RoundValue : 0,
+            Debit = request.DocumentType.StateInOut == DocumentType.StateInOut.In ? 0 : request.RoundValue,
             Summary = _translate.GetValue("بابت رند") + " " + GetSummary(request),
             CurrencyTypeCode = request.CurrencyType.Code,
             ReferenceTable = "RizFactor"
