@@ -65,7 +65,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Common.Menu.Queries
             result.Add(new SystemMenuDto() { ID = 41, Caption = translate.GetValue("نظر سنجی"), ParentID = 4, IsHeader = true });
 
             result.Add(new SystemMenuDto() { ID = 411, Caption = translate.GetValue("نظر سنجی ها"), ParentID = 41, OpenInTabPage = true, GhId = "N_Web_CustomerClub_Survey", Href = "CustomerClub/SurveyList" });
-            result.Add(new SystemMenuDto() { ID = 413, Caption = translate.GetValue("نتایج نظر سنجی"), ParentID = 41, OpenInTabPage = true, GhId = "N_Web_CustomerClub_Survey_Result", Href = "CustomerClub/SurveyResult" });
+            result.Add(new SystemMenuDto() { ID = 412, Caption = translate.GetValue("نتایج نظر سنجی"), ParentID = 41, OpenInTabPage = true, GhId = "N_Web_CustomerClub_Survey_Result", Href = "CustomerClub/SurveyResult" });
             result.Add(new SystemMenuDto() { ID = 413, Caption = translate.GetValue("سوالات نظر سنجی"), ParentID = 41, OpenInTabPage = true, GhId = "N_Web_CustomerClub_Survey_Question", Href = "CustomerClub/SurveyQuestionList" });
             #endregion
 
