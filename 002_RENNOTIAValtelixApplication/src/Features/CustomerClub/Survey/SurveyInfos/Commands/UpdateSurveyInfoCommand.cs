@@ -54,7 +54,7 @@ internal sealed class UpdateSurveyInfoCommandHandler(
 				{
 					BeforeAfterType = Domain.Enums.General.UserTaskBeforeAfterType.After,
 					Type = Domain.Enums.General.UserTaskActionTypeMessage.CustomerClubSurvey,
-					SmsTemplateCode = Convert.ToInt32(request.Data.Settings.TemplateCode.Value),
+					SmsTemplateCode = Convert.ToInt32(request.Data.Settings.TemplateCode),
 					SendType = request.Data.Settings.NotificationTypeId,
 					ValueType = request.Data.Settings.NotificationDelay,
 					TimeType = (Domain.Enums.General.UserTaskTimeType)request.Data.Settings.PeriodId
