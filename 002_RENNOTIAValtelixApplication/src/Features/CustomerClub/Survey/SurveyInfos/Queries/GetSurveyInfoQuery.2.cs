@@ -2,6 +2,7 @@ using MediatR;
 using Microsoft.Extensions.Configuration;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
+using RENNOTIA.Valtelix.Application.Extensions;
 using System.Linq.Expressions;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.CustomerClub.SurveyAggregate;
@@ -50,9 +51,9 @@ internal sealed class GetSurveyInfoQueryHandler : IRequestHandler<GetSurveyInfoQ
     public async Task<BaseCommandResponse<IEnumerable<SurveyInfoDto>>> Handle(GetSurveyInfoQuery request, CancellationToken cancellationToken)
     {
         var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-        // Mapster converts the DTO predicate into an entity predicate so the repository can filter
-        // SurveyInfo rows directly.
-        Expression<Func<SurveyInfo, bool>> _predicate = request.predicate.Adapt<Expression<Func<SurveyInfo, bool>>>();
+        // The DTO predicate is rewritten into an entity predicate, matching members by name, so the
+        // repository can filter SurveyInfo rows directly.
+        Expression<Func<SurveyInfo, bool>> _predicate = request.predicate.OnType<SurveyInfoDto, SurveyInfo>();
 
         var repoModel = await unitOfWork.SurveyInfoRepository.GetAsync(_predicate, request.aliasMap);
         return BaseCommandResponse<IEnumerable<SurveyInfoDto>>.Success(repoModel.Adapt<IEnumerable<SurveyInfoDto>>());
