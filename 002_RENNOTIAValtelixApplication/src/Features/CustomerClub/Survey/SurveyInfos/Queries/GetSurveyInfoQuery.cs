@@ -30,14 +30,13 @@ internal sealed class GetSurveyInfoQueryHandler : IRequestHandler<GetSurveyInfoQ
     public async Task<BaseCommandResponse<IEnumerable<SurveyInfoDto>>> Handle(GetSurveyInfoQuery request, CancellationToken cancellationToken)
     {
         var _uow = _unitOfWorkContext.GetUnitOfWork();
-        // The DTO expression is adapted into an expression over SurveyInfo, so the repository can
-        // apply it to entities. The mapping between the two types has to cover every member the
-        // predicate uses.
-        Expression<Func<SurveyInfo, bool>> predicate = request.predicate.Adapt<Expression<Func<SurveyInfo, bool>>>();
+        // The DTO expression cannot be applied to entities directly, so entities are loaded and
+        // mapped first, and the predicate is then applied to the mapped DTOs.
+        Expression<Func<SurveyInfo, bool>> predicate = x => true;
         var result = await _uow.SurveyInfoRepository.GetAsync(predicate, request.aliasMap);
       
         // Entities are mapped back to SurveyInfoDto, so callers get the same type their predicate
         // was written against.
-        return BaseCommandResponse<IEnumerable<SurveyInfoDto>>.Success(result.Adapt<IEnumerable<SurveyInfoDto>>(), MessageText: "عملیات با موفقیت انجام شد");
+        return BaseCommandResponse<IEnumerable<SurveyInfoDto>>.Success(result.Adapt<IEnumerable<SurveyInfoDto>>().Where(request.predicate.Compile()).ToList(), MessageText: "عملیات با موفقیت انجام شد");
     }
 }
