@@ -134,7 +134,7 @@ ORDER BY {alias}.Id";
 
         /// <summary>
         /// True while the customer has not answered the survey yet: its one caller, the survey's start page
-        /// (GetUserSurveyStartPageDataQuery through GetUserParticipationStatusQuery), reads it as "may take it".
+        /// (GetUserSurveyStartPageDataQuery through GetUserParticipationStatusByDatabaseQuery), reads it as "may take it".
         /// </summary>
         public async Task<bool> HasUserParticipatedInSurvey(int surveyId, long customerCode)
         {

@@ -36,13 +36,13 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos
         }
 
         /// <summary>
-        /// DataBaseName is never read here; the current unit of work is always used.
+        /// A null or empty DataBaseName uses the current unit of work; any other reads that database.
         /// </summary>
         public async Task<BaseCommandResponse<SurveyModifyDto>> Handle(GetAllSurveyDataQuery request, CancellationToken cancellationToken)
         {
 
             return BaseCommandResponse<SurveyModifyDto>.Success(
-                await _unitOfWorkContext.GetUnitOfWork().SurveyInfoRepository.GetAllSurveyData(request.Id)
+                await (string.IsNullOrEmpty(request.DataBaseName) ? _unitOfWorkContext.GetUnitOfWork() : _unitOfWorkContext.Create(request.DataBaseName, true)).SurveyInfoRepository.GetAllSurveyData(request.Id)
                 );
 
         }

@@ -55,7 +55,7 @@ internal sealed class GetUserSurveyStartPageDataQueryHandler(
 
         var allow = BaseCommandResponse<bool>.Success(false);
         if (request.CustomerCode != 0 && request.CustomerCode != null)
-            allow = await CheckAllowAsync(request.SurveyId, request.CustomerCode.Value, "", cancellationToken);
+            allow = await CheckAllowAsync(request.SurveyId, request.CustomerCode.Value, request.DatabaseName, cancellationToken);
         if (allow != null && !allow.Data)
         {
             return BaseCommandResponse<UserSurveyModelDto>.Success(
@@ -102,10 +102,11 @@ internal sealed class GetUserSurveyStartPageDataQueryHandler(
         long? factorCode, short fiscalYear, string dataBasename, CancellationToken ct)
     {
         if (factorCode is null) return null;
-        return (await mediator.Send(new GetOrderingInvoiceQuery
+        return (await mediator.Send(new GetOrderingInvoiceByDatabaseQuery
         {
             Serial = factorCode.Value,
             FiscalYear = fiscalYear,
+            DatabaseName = dataBasename,
         }, ct)).Data;
     }
 
@@ -115,13 +116,14 @@ internal sealed class GetUserSurveyStartPageDataQueryHandler(
             : (await mediator.Send(new GetSmsTemplateQuery { Code = code.Value, Database = database }, ct)).Data;
 
     private async Task<List<QuestionDto>> GetSurveyQuestionsAsync(int id, string databaseName, CancellationToken ct) =>
-        (await mediator.Send(new GetSurveyQuestionsQuery { SurveyId = id }, ct)).Data.ToList();
+        (await mediator.Send(new GetSurveyQuestionsByDatabaseQuery { SurveyId = id, DatabaseName = databaseName }, ct)).Data.ToList();
 
     private async Task<BaseCommandResponse<bool>> CheckAllowAsync(
         int id, long customerCode, string dataBaseName, CancellationToken ct) =>
-        await mediator.Send(new GetUserParticipationStatusQuery()
+        await mediator.Send(new GetUserParticipationStatusByDatabaseQuery()
         {
             CustomerCode = customerCode,
-            SurveyId = id
+            SurveyId = id,
+            DatabaseName = dataBaseName
         }, ct);
 }
