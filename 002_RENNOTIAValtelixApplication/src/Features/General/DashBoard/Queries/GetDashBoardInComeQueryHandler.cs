@@ -88,8 +88,8 @@ namespace RENNOTIA.Valtelix.Application.Features.General.DashBoard.Queries
 
 
             // A null last transaction falls back to DateTime.MinValue, an empty local date and a
-            // zero amount. The percentage is zero when this month's sale is zero, avoiding
-            // division by zero; otherwise last*100/this, e.g. 50 and 200 give 25, rounded to a
+            // zero amount. The percentage is zero when last month's sale is zero, avoiding
+            // division by zero; otherwise this*100/last, e.g. 200 this month and 50 last give 400, rounded to a
             // whole number with midpoints to even.
             var dto = new DashBoardDto()
             {
@@ -108,7 +108,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.DashBoard.Queries
                     LastTransactionAmount = cashLastTransaction?.Amount ?? 0
                 },
                 ThisMonthSale = thisMonthSale,
-                SaleGrowPercentage = thisMonthSale == 0 ? 0 : decimal.Round((lastMonthSale * 100) / thisMonthSale),
+                SaleGrowPercentage = lastMonthSale == 0 ? 0 : decimal.Round((thisMonthSale * 100) / lastMonthSale),
             };
 
             var response = new BaseCommandResponse<DashBoardDto>()

@@ -85,7 +85,7 @@ internal sealed class GetDashBoardQueryHandler : IRequestHandler<GetDashBoardQue
         var lastMonthSumAmount = await uow.InvoiceRepository.GetSumAmountAsync(fromDateStart, toDateEnd);
 
         // Null last transactions fall back to DateTime.MinValue, an empty local date and zero. The
-        // growth figure is zero when this month's sum is zero, which avoids dividing by zero.
+        // growth figure is zero when last month's sum is zero, which avoids dividing by zero.
         var data = new DashBoardDto
         {
             BankAccounts = new DashBoardItem
@@ -99,7 +99,7 @@ internal sealed class GetDashBoardQueryHandler : IRequestHandler<GetDashBoardQue
                 LastTrasactionDateLocal = lastTransactionCash?.Date.GetSystemDate() ?? "", LastTransactionAmount = lastTransactionCash?.Amount ?? decimal.Zero
             },
             ThisMonthSale = thisMonthSumAmount,
-            SaleGrowPercentage = thisMonthSumAmount == decimal.Zero ? decimal.Zero : Math.Round((lastMonthSumAmount * 100M) / thisMonthSumAmount)
+            SaleGrowPercentage = lastMonthSumAmount == decimal.Zero ? decimal.Zero : Math.Round((thisMonthSumAmount * 100M) / lastMonthSumAmount)
         };
         return new BaseCommandResponse<DashBoardDto>
         {
