@@ -30,10 +30,13 @@ namespace RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Validators
             // the dates are converted with GetSystemDate before the repository sees them.
             RuleFor(c => c).CustomAsync(async (c, context, token) =>
             {
-                // Value is read unguarded, so a date that GetSystemDate cannot convert throws here
-                // rather than adding a failure.
+                // An empty date has its own failure above; without both dates no range is checked.
+                var fromDate = c.FromDateLocal.GetSystemDate();
+                var toDate = c.ToDateLocal.GetSystemDate();
+                if (fromDate == null || toDate == null)
+                    return;
                 var check = await unitOfWorkContext.GetUnitOfWork().FiscalYearRepository.IsRangeExistsAsync(c.Code,
-                    c.FromDateLocal.GetSystemDate().Value, c.ToDateLocal.GetSystemDate().Value);
+                    fromDate.Value, toDate.Value);
 
                 if (check)
                 {

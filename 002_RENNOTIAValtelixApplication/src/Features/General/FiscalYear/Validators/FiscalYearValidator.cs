@@ -16,7 +16,11 @@ public class FiscalYearValidator : AbstractValidator<FiscalYearParamDto>
         RuleFor(c => c.ToDateLocal).NotEmpty().WithMessage(translate.GetValue("تاریخ پایان سال مالی وارد نشده است"));
         RuleFor(c => c).CustomAsync(async (c, context, token) =>
         {
-            var exists = await unitOfWorkContext.GetUnitOfWork().FiscalYearRepository.IsRangeExistsAsync(c.Code, c.FromDateLocal!.GetSystemDate()!.Value, c.ToDateLocal!.GetSystemDate()!.Value);
+            var fromDate = c.FromDateLocal?.GetSystemDate();
+            var toDate = c.ToDateLocal?.GetSystemDate();
+            if (fromDate == null || toDate == null)
+                return;
+            var exists = await unitOfWorkContext.GetUnitOfWork().FiscalYearRepository.IsRangeExistsAsync(c.Code, fromDate.Value, toDate.Value);
             if (exists) 
                 context.AddFailure($"{string.Format(translate.Format_InRangeOf_To_FiscalYearAlreadyDefined, c.FromDateLocal, c.ToDateLocal)}");
         });
