@@ -26,7 +26,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
 
             var customerClubConfigFieldValue = await _unitOfWork.KeyValueRepository.GetValueAsync("CustomerClubConfigField", "ClubConfig", "");
 
-            if (customerClubConfigFieldValue == null)
+            if (string.IsNullOrEmpty(customerClubConfigFieldValue))
             {
                 return BaseCommandResponse<AllowFilterFieldDto>.Success(new AllowFilterFieldDto(), "عملیات با موفقیت انجام شد", "");
             }
