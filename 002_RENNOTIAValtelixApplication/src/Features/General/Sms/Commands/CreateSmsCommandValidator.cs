@@ -15,9 +15,9 @@ public sealed class CreateSmsCommandValidator : AbstractValidator<CreateSmsComma
     {
         var work = unitOfWorkContext.GetUnitOfWork();
 
-        // RuleForEach checks each mobile number on its own, so an empty entry fails; an empty or
-        // missing MobileNo collection gets no failure from this rule.
-        RuleForEach(c => c.MobileNo).NotEmpty()
+        // MobileNo is checked as a whole, so an empty or
+        // missing mobile number fails this rule.
+        RuleFor(c => c.MobileNo).NotEmpty()
             .WithMessage(translate.GetValue("شماره موبایل مخاطبین وارد نشده"));
 
         // Message must be non-empty; whitespace-only text also fails NotEmpty.
