@@ -295,6 +295,7 @@ internal sealed class ExecuteOnEventUserTaskCommandHandler : IRequestHandler<Exe
             return true;
 
         bool check = false;
+        bool seeded = false;
 
         for (int i = 0; i < conditions.Count; i++)
         {
@@ -385,13 +386,31 @@ internal sealed class ExecuteOnEventUserTaskCommandHandler : IRequestHandler<Exe
                         result = propertyValue.ToDecimal(0) <= condition.OperandValue1.ToDecimal(0);
 
                     break;
+
+                case ConditionOperator.Between:
+                    if (condition.FieldType == UserTaskFieldType.TarikhShamsi)
+                    {
+                        var factorValue = propertyValue.ToDateTime();
+                        var operand1 = condition.OperandValue1.ToDateTime();
+                        var operand2 = condition.OperandValue2.ToDateTime();
+
+                        result = factorValue.HasValue && operand1.HasValue && operand2.HasValue && factorValue.Value >= operand1.Value && factorValue.Value <= operand2.Value;
+                    }
+                    else if (condition.FieldType == UserTaskFieldType.Mablagh)
+                    {
+                        var amount = propertyValue.ToDecimal(0);
+                        result = amount >= condition.OperandValue1.ToDecimal(0) && amount <= condition.OperandValue2.ToDecimal(0);
+                    }
+
+                    break;
             }
 
             // Here the operator stored on the previous condition joins the current result. For
             // example, with A, then B whose predecessor A holds And, the result is A && B.
-            if (i == 0)
+            if (!seeded)
             {
                 check = result;
+                seeded = true;
             }
             else if (conditions.Count > i)
             {
