@@ -58,7 +58,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands
                     var weekDays = ConvertWeek(userTask);
                     if (weekDays.FindIndex(x => x == executionDate.DayOfWeek) == weekDays.Count - 1)
                     {
-                        nextExecution = executionDate.AddDays(((int)weekDays.First() - (int)executionDate.DayOfWeek + 7) % 7);
+                        nextExecution = executionDate.AddDays(((int)weekDays.First() - (int)executionDate.DayOfWeek + 6) % 7 + 1);
                     }
                     else
                     {
