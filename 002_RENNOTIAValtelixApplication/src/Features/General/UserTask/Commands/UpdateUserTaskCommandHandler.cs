@@ -81,7 +81,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands
             await unitOfWork.UserTaskRepository.UpdateAsync(entity);
 
             if (userTask != null &&
-                (request.Trigger.Schedule!.Cycle != userTask.CycleType || request.FromDateLocal + " " + request.FromTime != userTask.StartDateTimeLocal))
+                (request.Trigger.Schedule?.Cycle != userTask.CycleType || request.FromDateLocal + " " + request.FromTime != userTask.StartDateTimeLocal))
             {
                 await unitOfWork.UserTaskRepository.UpdateNextExecutionAsync(null, null, null, entity.Code);
             }
