@@ -19,7 +19,7 @@ public class DeleteForecastValidator : AbstractValidator<DeleteForecastCommand>
             foreach (var forecastCode in command.Codes)
             {
                 var forecast = await unitOfWork.ForecastRepository.GetAsync(forecastCode);
-                if (forecast.IsCertained)
+                if (forecast != null && forecast.IsCertained)
                 {
                     context.AddFailure(string.Format(translate.GetValue("کارت پیش بینی تولید کد {0} قطعی شده امکان حذف وجود ندارد"), forecastCode));
                 }
