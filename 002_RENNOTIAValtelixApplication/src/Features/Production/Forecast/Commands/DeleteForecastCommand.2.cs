@@ -66,6 +66,8 @@ internal sealed class DeleteForecastCommandHandler : IRequestHandler<DeleteForec
             // The card is loaded before DeleteAsync because its three serials and its fiscal year
             // are needed after the row is gone.
             var forecast = await unitOfWork.ForecastRepository.GetAsync(code);
+            if (forecast == null)
+                continue;
 
             #endregion
 

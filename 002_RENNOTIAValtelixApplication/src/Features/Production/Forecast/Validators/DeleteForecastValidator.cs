@@ -23,7 +23,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Forecast.Validators
                 foreach (var code in command.Codes)
                 {
                     var forecast = await unitOfWork.ForecastRepository.GetAsync(code);
-                    if (forecast.IsCertained)
+                    if (forecast?.IsCertained == true)
                     {
                         context.AddFailure(string.Format(translate.GetValue("کارت پیش بینی تولید کد {0} قطعی شده امکان حذف وجود ندارد"), code));
                     }
