@@ -22,7 +22,7 @@ public class CreateFormulaSupplyCommand : IRequest<BaseCommandResponse<long>> {
 /// <summary>
 /// Handles CreateFormulaSupplyCommand. Material lines are stored as FormulaDetail entities.
 /// </summary>
-internal sealed class CreateFormulaDetailCommandHandler
+internal sealed class CreateFormulaSupplyCommandHandler
     : IRequestHandler<CreateFormulaSupplyCommand, BaseCommandResponse<long>> {
     #region Fields
 
@@ -33,7 +33,7 @@ internal sealed class CreateFormulaDetailCommandHandler
 
     #region Constructors
 
-    public CreateFormulaDetailCommandHandler(IUnitOfWorkContext unitOfWorkContext,
+    public CreateFormulaSupplyCommandHandler(IUnitOfWorkContext unitOfWorkContext,
                                              ITranslate translate) {
         _unitOfWorkContext = unitOfWorkContext;
         _translate = translate;
