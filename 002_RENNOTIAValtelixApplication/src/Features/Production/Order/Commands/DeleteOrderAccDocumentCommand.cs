@@ -36,12 +36,14 @@ internal sealed class DeleteOrderAccDocumentCommandHandler : IRequestHandler<Del
         IEnumerable<OrderLiteDto> orders = await uof.OrderRepository.GetLitesAsync(request.Serials, true);
         foreach (var order in orders)
         {
-            // The order's link is cleared and logged before the accounting delete is sent. Each
-            // order's step is awaited in turn.
-            await uof.OrderRepository.UpdateAccDocumentNumberAsync(order.Serial, null);
-            await uof.OrderRepository.InsertLogAsync(_translate.GetValue("حذف سند حسابداری کارت تولید"), "Edit", order.Serial.ToString());
-
+            // The accounting delete is sent first; the order's link is cleared and logged only when it
+            // succeeds. Each order's step is awaited in turn.
             var response = await _mediator.Send(new DeleteDocumentCommand() { FiscalYear = order.FiscalYear, Numbers = [order.AccDocumentNumber!.Value], RequesterSystem = SystemModule.Production }, cancellationToken);
+            if (!response.Error)
+            {
+                await uof.OrderRepository.UpdateAccDocumentNumberAsync(order.Serial, null);
+                await uof.OrderRepository.InsertLogAsync(_translate.GetValue("حذف سند حسابداری کارت تولید"), "Edit", order.Serial.ToString());
+            }
             // Each accounting delete's message is collected, whatever its outcome, and joined with
             // "<br />" for HTML display.
             messages.Add(response.Message);
