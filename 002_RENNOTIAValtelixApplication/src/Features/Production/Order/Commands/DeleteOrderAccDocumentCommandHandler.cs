@@ -36,18 +36,22 @@ internal sealed class DeleteOrderAccDocumentCommandHandler : IRequestHandler<Del
         var orders= await unitOfWork.OrderRepository.GetLitesAsync(request.Serials);
         foreach (var order in orders)
         {
-            // The number is cleared on the card before the deletion request, but the local order
-            // object still holds it for the call below. AccDocumentNumber.Value throws for a card
-            // that has no accounting document.
-            await unitOfWork.OrderRepository.UpdateAccDocumentNumberAsync(order.Serial, null);
-            await unitOfWork.OrderRepository.InsertLogAsync(_translate.GetValue("حذف سند حسابداری کارت تولید"), "Edit", order.Serial.ToString());
+            if (!order.AccDocumentNumber.HasValue)
+                continue;
 
+            // The deletion request is sent first; the number is cleared on the card and logged
+            // only when it succeeds. A card that has no accounting document is skipped above.
             var response = await _mediator.Send(new DeleteDocumentCommand
             {
                 FiscalYear = order.FiscalYear,
                 Numbers = [order.AccDocumentNumber.Value],
                 RequesterSystem = SystemModule.Production
             }, cancellationToken);
+            if (!response.Error)
+            {
+                await unitOfWork.OrderRepository.UpdateAccDocumentNumberAsync(order.Serial, null);
+                await unitOfWork.OrderRepository.InsertLogAsync(_translate.GetValue("حذف سند حسابداری کارت تولید"), "Edit", order.Serial.ToString());
+            }
             // Messages from each deletion are joined with HTML line breaks. Data is true whatever
             // the individual responses say.
             messages.Add(response.Message);
