@@ -26,9 +26,9 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.DigitalMenuLink.Quer
 
         public async Task<BaseCommandResponse<bool>> Handle(ConfigDigitalMenuDBRefrenceQuery request, CancellationToken cancellationToken)
         {
-            if (request.DatabaseName.IsNotEmpty())
+            if (!request.DatabaseName.IsNotEmpty())
             {
-                BaseCommandResponse<bool>.Fail(false, string.Empty, string.Empty);
+                return BaseCommandResponse<bool>.Fail(false, string.Empty, string.Empty);
             }
 
             _unitOfWorkContext.Create(request.DatabaseName, true);
