@@ -26,7 +26,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Hall.Commands
         {
             var users = (await _mediator.Send(new GetUserItemsQuery { PageNo = -1 })).Data!.Result;
             var adminCodes = users.Where(x => x.IsAdmin).Select(x => x.Code);
-            request.Users = request.Users.Concat(adminCodes).Distinct();
+            request.Users = (request.Users ?? adminCodes).Concat(adminCodes).Distinct();
 
             var uow = _unitOfWorkContext.GetUnitOfWork();
             var entity = new global::RENNOTIA.Valtelix.Domain.Entities.Restaurant.HallAggregate.Hall(request.Name, request.IsActive, request.Summary);
