@@ -28,7 +28,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Hall.Commands
             var users = (await _mediator.Send(new GetUserItemsQuery { PageNo = -1 })).Data!.Result;
             var entity = new global::RENNOTIA.Valtelix.Domain.Entities.Restaurant.HallAggregate.Hall(request.Name, request.IsActive, request.Summary, request.Code);
             var adminCodes = users.Where(x => x.IsAdmin).Select(x => x.Code);
-            request.Users = request.Users.Concat(adminCodes).Distinct();
+            request.Users = request.Users?.Concat(adminCodes).Distinct() ?? adminCodes.Distinct();
             if (request.Menus != null)
             {
                 foreach (var menu in request.Menus)
