@@ -143,10 +143,11 @@ internal sealed class GetMenuProductsDataQueryHandler : IRequestHandler<GetMenuP
                         }
                     })).Data;
 
-                // Price is not copied here, only discount, tax and toll, and First throws if the
-                // price result is empty.
+                // Price, discount, tax and toll are copied, and First throws if the price result
+                // is empty.
                 result.Add(new MenuProductPriceDto
                 {
+                    Price = temp.First().Price,
                     Code = serviceChargeProduct.Code,
                     Name = serviceChargeProduct.Name,
                     UnitCode = serviceChargeProduct.UnitCode,
@@ -177,10 +178,10 @@ internal sealed class GetMenuProductsDataQueryHandler : IRequestHandler<GetMenuP
                     }
                 })).Data;
 
-                // As with the service charge, Price is left unset and an empty price result
-                // throws.
+                // As with the service charge, an empty price result throws.
                 result.Add(new MenuProductPriceDto
                 {
+                    Price = temp.First().Price,
                     Code = shippingCostProduct.Code,
                     Name = shippingCostProduct.Name,
                     UnitCode = shippingCostProduct.UnitCode,

@@ -97,10 +97,10 @@ internal sealed class GetMenuProductsQueryHandler : IRequestHandler<GetMenuProdu
 					Products = [new ProductPriceParamDto { Code = serviceCostProduct.Code, UnitCode = serviceCostProduct.UnitCode }]
 				})).Data;
 
-				// Price is not copied onto this item. Only discount, tax and toll are taken from
-				// the first price row.
+				// Price, discount, tax and toll are taken from the first price row.
 				result.Add(new MenuProductPriceDto()
 				{
+					Price = sp.First().Price,
 					Code = serviceCostProduct.Code,
 					Name = serviceCostProduct.Name,
 					UnitCode = serviceCostProduct.UnitCode,
@@ -129,6 +129,7 @@ internal sealed class GetMenuProductsQueryHandler : IRequestHandler<GetMenuProdu
 
 				result.Add(new MenuProductPriceDto()
 				{
+					Price = sp.First().Price,
 					Code = serviceCostProduct.Code,
 					Name = serviceCostProduct.Name,
 					UnitCode = serviceCostProduct.UnitCode,
