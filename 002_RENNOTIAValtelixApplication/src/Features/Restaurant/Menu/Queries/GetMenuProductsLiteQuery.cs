@@ -72,9 +72,8 @@ internal sealed class GetMenuProductsLiteQueryHandler : IRequestHandler<GetMenuP
 
         foreach (var item in allProducts)
         {
-            // Matches on product code alone; when a product appears with more than one unit, every
-            // row takes the first matching price.
-            var foundItem = prices.First(x => x.Code == item.ProductCode);
+            // Matches on product code and unit, so each unit row takes its own price.
+            var foundItem = prices.First(x => x.Code == item.ProductCode && x.UnitCode == item.ProductUnitCode);
 
             result.Add(new MenuProductPriceLiteDto
             {
