@@ -38,7 +38,7 @@ internal sealed class GetAllDeliveryOrderingHandler : IRequestHandler<GetAllDeli
                                                          request.FromDate, request.FromHour,
                                                          request.ToDate, request.ToHour,
                                                          request.IsSettle, request.IsCanceled,
-                                                         request.IsReserve,
+                                                         request.IsReserve, request.ZoneCode,
                                                          request.Filter, request.Sort, request.PageNo);
 
 
