@@ -320,9 +320,10 @@ internal sealed class GetBuildBasketOrderQueryHandler : IRequestHandler<GetBuild
         BaseCommandResponse<IEnumerable<DTOs.WareHouse.Modifier.ModifierDetailDto>> modifier)
     {
         long minRow = orderData.BasketData.Products.Where(x => x.Id != 0).DefaultIfEmpty(new BasketProduct { Id = 100000 }).Min(x => x.Id);
+        decimal percentDiscountInLines = 0;
         foreach (var basket in orderData.BasketData.Products.Where(x => x.IsPrimary).ToList())
         {
-            var modifierBasket = modifier.Data?.Where(x => basket.ModifierCode.Contains(x.Code)) ?? Enumerable.Empty<DTOs.WareHouse.Modifier.ModifierDetailDto>();
+            var modifierBasket = modifier.Data?.Where(x => basket.ModifierCode != null && basket.ModifierCode.Contains(x.Code)) ?? Enumerable.Empty<DTOs.WareHouse.Modifier.ModifierDetailDto>();
             var price = new MenuProductPriceDto();
             var prices = priceList.Where(p => p.Code == basket.ProductCode);
             if (prices.Count() == 1)
@@ -331,7 +332,7 @@ internal sealed class GetBuildBasketOrderQueryHandler : IRequestHandler<GetBuild
             }
             else if (basketOrder.ReserveCode != 0 || basketOrder.FactorCode != 0)
             {
-                var createdProducKey = basket.ProductCode.ToString() + "_" + string.Join('_', basket.ModifierCode.OrderBy(x => x));
+                var createdProducKey = basket.ProductCode.ToString() + "_" + string.Join('_', (basket.ModifierCode ?? Enumerable.Empty<short>()).OrderBy(x => x));
                 price = prices.FirstOrDefault(x => x.ProductKey == createdProducKey);
                 if (price is null)
                 {
@@ -355,6 +356,8 @@ internal sealed class GetBuildBasketOrderQueryHandler : IRequestHandler<GetBuild
                     price.TaxInPrice
                 ) + basketModifier;
 
+                var priceDiscount = price.Discount;
+                var priceDiscountIsPercent = price.DiscountIsPercent;
                 if (basket.Discount != 0)
                 {
                     price.Discount = Math.Floor(basket.Discount);
@@ -393,25 +396,28 @@ internal sealed class GetBuildBasketOrderQueryHandler : IRequestHandler<GetBuild
                     price.Discount > 0 && !price.DiscountIsPercent ? basket.Qty : 1m
                 );
 
+                price.Discount = priceDiscount;
+                price.DiscountIsPercent = priceDiscountIsPercent;
                 basket.Units = price.Units;
 
 
 
+                var lineDiscount = basket.Discount <= 100 ? Math.Floor(basePrice * basket.Qty) * basket.Discount / 100 : basket.Discount;
                 var newRow = new OrderDetail
                 {
                     Code = basket.Code,
                     Price = basePrice,
                     ProductCode = price.Code,
                     Description = basket.Description,
-                    Discount = basket.Discount <= 100 ? Math.Floor(basePrice * basket.Qty) * basket.Discount / 100 : basket.Discount,
+                    Discount = lineDiscount,
                     NetPrice = price.Fi
                         + price.CalTax
                         + price.CalToll,
                     Qty = basket.Qty,
                     ProductName = price.Name,
-                    TotalDiscountInLine = basket.Discount,
-                    TotalTaxInLine = _calculator.CalculateLineTax(basePrice * basket.Qty, basket.Discount, price.Tax),
-                    TotalTollInLine = _calculator.CalculateLineToll(basePrice * basket.Qty, basket.Discount, price.Toll),
+                    TotalDiscountInLine = lineDiscount,
+                    TotalTaxInLine = _calculator.CalculateLineTax(basePrice * basket.Qty, lineDiscount, price.Tax),
+                    TotalTollInLine = _calculator.CalculateLineToll(basePrice * basket.Qty, lineDiscount, price.Toll),
                     SumPrice = Math.Floor(basePrice * basket.Qty),
                     ValueAdded = Math.Floor((price.CalTax + price.CalToll) * basket.Qty),
                     Summary = basket.Description,
@@ -426,6 +432,8 @@ internal sealed class GetBuildBasketOrderQueryHandler : IRequestHandler<GetBuild
                     StoreName = basket.StoreName,
                 };
                 minRow -= 50;
+                if (basket.Discount <= 100)
+                    percentDiscountInLines += newRow.Discount;
                 foreach (var item in modifierBasket)
                 {
                     newRow.Modifiers.Add(new Models.Modifier
@@ -447,7 +455,7 @@ internal sealed class GetBuildBasketOrderQueryHandler : IRequestHandler<GetBuild
         catch { }
         try
         {
-            discountOrder = orderData.BasketData.Products.Sum(x => x.Discount);
+            discountOrder = orderData.BasketData.Products.Sum(x => x.Discount > 100 ? x.Discount : 0) + percentDiscountInLines;
         }
         catch { }
         if (discountOrderDetail != 0 && discountOrder != 0 && discountOrderDetail != discountOrder)
