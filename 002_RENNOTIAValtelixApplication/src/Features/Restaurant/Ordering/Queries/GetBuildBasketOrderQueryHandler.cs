@@ -49,7 +49,7 @@ internal sealed class GetBuildBasketOrderQueryHandler : IRequestHandler<GetBuild
                     .Where(x => x.TableCode == request.OrderData.TableCode)
                     .Select(x => x.InvoiceSerial.ToLong())
                     .ToList());
-                basketOrder.TableInfo.FactorDetails.AddRange(resultHall.Data.Result);
+                basketOrder.TableInfo.FactorDetails.AddRange(resultHall.Data.Result.Where(x => x.TableCode == request.OrderData.TableCode));
             }
         }
 

@@ -119,7 +119,7 @@ internal sealed class GetBuildFactorOrderQueryHandler : IRequestHandler<GetBuild
                         resHallOrdering.Data.Result.Where(x => x.TableCode == request.OrderData.TableCode).Select(x => x.InvoiceSerial.ToLong())
                             .ToList());
 
-                    orderInfo.TableInfo.FactorDetails.AddRange(resHallOrdering.Data.Result);
+                    orderInfo.TableInfo.FactorDetails.AddRange(resHallOrdering.Data.Result.Where(x => x.TableCode == request.OrderData.TableCode));
                 }
 
                 orderInfo.TableInfo.TableName = fetched.TableName;

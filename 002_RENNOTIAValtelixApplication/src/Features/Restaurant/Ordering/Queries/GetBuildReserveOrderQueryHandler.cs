@@ -110,7 +110,7 @@ internal sealed class GetBuildReserveOrderQueryHandler : IRequestHandler<GetBuil
  order.TableInfo.FactorCodes.AddRange((from x in result.Data.Result
  where x.TableCode == request.OrderData.TableCode
  select x.InvoiceSerial.ToLong(0)).ToList());
- order.TableInfo.FactorDetails.AddRange(result.Data.Result);
+ order.TableInfo.FactorDetails.AddRange(result.Data.Result.Where(x => x.TableCode == request.OrderData.TableCode));
  }
  }
 
