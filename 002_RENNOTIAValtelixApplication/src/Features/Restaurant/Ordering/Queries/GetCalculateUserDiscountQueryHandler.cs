@@ -60,7 +60,10 @@ internal sealed class GetCalculateUserDiscountQueryHandler(IUnitOfWorkContext un
             var rounded = _priceCalculator.SmartRound(price, roundSetting.Data.RoundAmountBase);
             result.PayAmount = rounded.roundedPrice;
             result.RoundAmount = rounded.roundedAmount;
-            return result;
+            return new BaseCommandResponse<FactorAndDetailItemsParamDto>
+            {
+                Data = result
+            };
         }
 
         List<OrderingItemParamDto> items = [];
