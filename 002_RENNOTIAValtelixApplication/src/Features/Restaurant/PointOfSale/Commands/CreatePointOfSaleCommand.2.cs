@@ -37,7 +37,7 @@ internal sealed class CreatePointOfSaleCommandHandler : IRequestHandler<CreatePo
         IUnitOfWork unitOfWork=_unitOfWorkContext.GetUnitOfWork();
         // The last argument is null because the code is not known yet; entity.Code is read only
         // after InsertAsync.
-        PointOfSale entity = new(request.Name, request.LocationCode, request.CashDeskCode, request.StoreCode,request.IsCash,request.IsPos,request.IsCheque,request.IsWallet,request.IsPaymentGateway,request.IsDebit,request.MaxCash,request.MaxCheque,request.Summary,null);
+        global::RENNOTIA.Valtelix.Domain.Entities.Restaurant.PointOfSaleAggregate.PointOfSale entity = new(request.Name, request.LocationCode, request.CashDeskCode, request.StoreCode,request.IsCash,request.IsPos,request.IsCheque,request.IsWallet,request.IsPaymentGateway,request.IsDebit,request.MaxCash,request.MaxCheque,request.Summary,null);
         // Null lists are skipped, so a point can be created with no users, terminals or wallets.
         // Duplicates are handed to the entity unchanged.
         if (request.Users != null)
