@@ -42,7 +42,7 @@ internal sealed class UpdatePointOfSaleCommandHandler : IRequestHandler<UpdatePo
 
         // Passing request.Code as the last argument marks this as an existing point, unlike
         // creation, which passes null.
-        PointOfSale entity = new(request.Name, request.LocationCode, request.CashDeskCode, request.StoreCode,request.IsCash,request.IsPos,request.IsCheque,request.IsWallet,request.IsPaymentGateway,request.IsDebit,request.MaxCash,request.MaxCheque,request.Summary,request.Code);
+        global::RENNOTIA.Valtelix.Domain.Entities.Restaurant.PointOfSaleAggregate.PointOfSale entity = new(request.Name, request.LocationCode, request.CashDeskCode, request.StoreCode,request.IsCash,request.IsPos,request.IsCheque,request.IsWallet,request.IsPaymentGateway,request.IsDebit,request.MaxCash,request.MaxCheque,request.Summary,request.Code);
         // A null list adds nothing, so the point is stored with no entries of that kind; callers
         // must resend every user, terminal and wallet they want to keep.
         if (request.Users != null)
