@@ -30,16 +30,18 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.ContractTypeDetail.Valid
                        context.AddFailure(translate.InsurRateEndYearMonthNotEnteredCorrectly);
                        return;
                    }
-                   // A month part of 13 through 99 fails; 00 is not caught here, and ToInt falls
-                   // back to -1, which also passes this test.
-                   if (c.StartYearMonth.ToStringEmpty().Right(2).ToInt(-1) > 12)
+                   // A month part of 00 or 13 through 99 fails; ToInt falls back to -1, which
+                   // also fails this test.
+                   var startMonth = c.StartYearMonth.ToStringEmpty().Right(2).ToInt(-1);
+                   if (startMonth < 1 || startMonth > 12)
                    {
                        context.AddFailure(translate.InsurRateStartMonthNotEnteredCorrectly);
 
                    }
                    // The start and end month checks are independent, so both can be reported
                    // together, and no rule requires the end to follow the start.
-                   if (c.EndYearMonth.ToStringEmpty().Right(2).ToInt(-1) > 12)
+                   var endMonth = c.EndYearMonth.ToStringEmpty().Right(2).ToInt(-1);
+                   if (endMonth < 1 || endMonth > 12)
                    {
                        context.AddFailure(translate.InsurRateEndMonthNotEnteredCorrectly);
 

@@ -31,11 +31,12 @@ public class TaxRateValidator : AbstractValidator<TaxRateParamDto>
                 context.AddFailure(translate.InsurRateEndYearMonthNotEnteredCorrectly);
                 return;
             }
-            // The last two digits are the month. 140213 fails. Month 00, as in 140200, still
-            // passes because only the upper bound is checked.
-            if (c.StartYearMonth.ToStringEmpty().Right(2).ToInt(-1) > 12)         
+            // The last two digits are the month. 140213 and 140200 fail.
+            var startMonth = c.StartYearMonth.ToStringEmpty().Right(2).ToInt(-1);
+            if (startMonth < 1 || startMonth > 12)
                 context.AddFailure(translate.InsurRateStartMonthNotEnteredCorrectly);
-            if (c.EndYearMonth.ToStringEmpty().Right(2).ToInt(-1) > 12)           
+            var endMonth = c.EndYearMonth.ToStringEmpty().Right(2).ToInt(-1);
+            if (endMonth < 1 || endMonth > 12)
                 context.AddFailure(translate.InsurRateEndMonthNotEnteredCorrectly);
         });
         // Summary is optional but limited to 500 characters.

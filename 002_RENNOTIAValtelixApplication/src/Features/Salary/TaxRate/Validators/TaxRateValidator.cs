@@ -38,12 +38,14 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.TaxRate.Validators
 
 
                 // The last two digits are read as the month, so 140213 gives 13 and fails.
-                if (c.StartYearMonth.ToStringEmpty().Right(2).ToInt(-1) > 12)
+                var startMonth = c.StartYearMonth.ToStringEmpty().Right(2).ToInt(-1);
+                if (startMonth < 1 || startMonth > 12)
                 {
                     context.AddFailure(translate.InsurRateStartMonthNotEnteredCorrectly);
                 }
 
-                if (c.EndYearMonth.ToStringEmpty().Right(2).ToInt(-1) > 12)
+                var endMonth = c.EndYearMonth.ToStringEmpty().Right(2).ToInt(-1);
+                if (endMonth < 1 || endMonth > 12)
                 {
                     context.AddFailure(translate.InsurRateEndMonthNotEnteredCorrectly);
                 }
