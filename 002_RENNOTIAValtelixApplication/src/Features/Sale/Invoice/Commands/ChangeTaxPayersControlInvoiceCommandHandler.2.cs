@@ -90,9 +90,8 @@ internal sealed class ChangeTaxPayersControlInvoiceCommandHandler : IRequestHand
                     if (invoiceHeader.DocumentTypeParentCode == DocumentTypeParent.ReturnSale.ToInt() && invoiceHeader.TaxPayersReferenceId.IsNotEmpty())
                     {
                         var referenceInvoiceDatetime = await unitOfWork.BaseFactorRepository.GetReferenceFactorDateByTaxIdAsync(invoiceHeader.TaxPayersReferenceId);
-                        // The reference invoice must be strictly later than this one; an equal
-                        // timestamp also fails.
-                        if (referenceInvoiceDatetime <= invoiceDatetime)
+                        // The reference invoice may not be later than this one.
+                        if (referenceInvoiceDatetime > invoiceDatetime)
                         {
                             errors.Add("تاریخ صورتحساب مرجع نیمتواند کمتر مساوی تاریخ صورتحساب باشد");
                         }

@@ -91,7 +91,7 @@ internal sealed class ChangeTaxPayersControlInvoiceCommandHandler(
                             await unitOfWork.BaseFactorRepository.GetReferenceFactorDateByTaxIdAsync(invoiceHeader
                                 .TaxPayersReferenceId);
 
-                        if (referenceFactorDate <= invoiceDatetime)
+                        if (referenceFactorDate > invoiceDatetime)
                         {
                             errors.Add("تاریخ صورتحساب مرجع نیمتواند کمتر مساوی تاریخ صورتحساب باشد");
                         }
