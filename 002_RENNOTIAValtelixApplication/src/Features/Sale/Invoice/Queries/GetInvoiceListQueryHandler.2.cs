@@ -57,7 +57,7 @@ internal sealed class GetInvoiceListQueryHandler : IRequestHandler<GetInvoiceLis
         {
             Key = "TaxSendOnlyControled",
 
-        })).ToBool();
+        })).Data.ToBool();
 
         var data = await unitOfWork.InvoiceRepository.GetAll(fiscalYear, request.TaxPayersSendStatus,request.TaxPayersErrorStatus, TaxSendOnlyControled, request.Filter, request.Sort, request.PageNo, request.Fields);
         return new BaseCommandResponse<IEnumerable<InvoiceDetailedDto>>
