@@ -54,7 +54,7 @@ internal sealed class GetUnSentInvoiceInfoQueryHandler : IRequestHandler<GetUnSe
         {
             Key = "TaxSendOnlyControled",
 
-        })).ToBool();
+        })).Data.ToBool();
 
         var data = await unitOfWork.InvoiceRepository.GetTaxPayersUnRegisteredInfoAsync(InvoiceSendState.UnSent, (request.ToDate ?? lastDate.GetSystemDate()), TaxSendOnlyControled);
         data.MinDateError = minDateError;
