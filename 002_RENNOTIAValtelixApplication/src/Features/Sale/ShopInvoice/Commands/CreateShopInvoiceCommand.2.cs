@@ -53,10 +53,9 @@ public class CreateShopInvoiceCommandValidator : AbstractValidator<CreateShopInv
                       => await unitOfWorkContext.GetUnitOfWork().DocumentTypeRepository
                               .IsExiteAsync(x => x.ParentCode == (short)r.DocumentTypeParentCode, cancellationToken))
               .WithMessage(translate.GetValue("نوع سند تعریف نشده است"))
-              .MustAsync(async (r, DocumentTypeParentCode, cancellationToken)
-                      => await unitOfWorkContext.GetUnitOfWork().DocumentTypeRepository
-                              .IsExiteAsync(x => x.ParentCode == (long)DocumentTypeParent.OutputProductFactor, cancellationToken))
-              .WithMessage(translate.GetValue("کالا خواری فقط مخصوص فاکتور فروش می باشد")).When(x => tokenHelper.GetRelatedUserCodes().Count == 1);
+              .Must((r, DocumentTypeParentCode)
+                      => (DocumentTypeParent)r.DocumentTypeParentCode == DocumentTypeParent.OutputProductFactor)
+              .WithMessage(translate.GetValue("کالا خواری فقط مخصوص فاکتور فروش می باشد")).When(x => tokenHelper.GetRelatedUserCodes().Count == 1, ApplyConditionTo.CurrentValidator);
 
         _ = RuleFor(x => x.CorrespondentCode)
               .Cascade(CascadeMode.Stop)
@@ -68,7 +67,7 @@ public class CreateShopInvoiceCommandValidator : AbstractValidator<CreateShopInv
         // The number check runs only for a positive number, so a zero or negative number skips it.
         _ = RuleFor(x => x.Number)
               .MustAsync(async (r, Number, cancellationToken)
-                      => await unitOfWorkContext.GetUnitOfWork().BaseFactorRepository.IsExiteAsync(r.FiscalYear, r.Number, r.DocumentTypeParentCode, r.ShopSystemCode, cancellationToken))
+                      => !await unitOfWorkContext.GetUnitOfWork().BaseFactorRepository.IsExiteAsync(r.FiscalYear, r.Number, r.DocumentTypeParentCode, r.ShopSystemCode, cancellationToken))
               .WithMessage(translate.GetValue("شماره تکراری می باشد"))
               .When(x => x.Number > 0);
 
