@@ -62,12 +62,15 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Commands
             // SaleModelCode is REQUIRED on request body for Meldevik terminal.
             // If 0 → reject, UNLESS user can access exactly one sale model (then use it).
             // If > 0 → must be in the user's allowed list (to prevent client-side value replacement).
+            CodeNameModel documentType = await _unitOfWorkContext.GetUnitOfWork().DocumentTypeRepository
+                .GetTopByParentAsync((DocumentTypeParent)request.DocumentTypeParentCode);
+
             short? shoppingCenterCode = null;
             // All three conditions must hold. Otherwise shoppingCenterCode stays null and the
             // request's SaleModelCode is passed on unchecked.
             if (_tokenHelper.LoginInfo.ActiveModule == ValtelixModule.Meldevik
                 && request.ShopSystemCode == ShopSystemType.Meldevik
-                && MeldevikSaleModelDocumentTypeCodes.Contains(request.DocumentTypeCode))
+                && MeldevikSaleModelDocumentTypeCodes.Contains(documentType.Code.ToInt(-1)))
             {
                 // This must run before createCommand is built. When the request has no sale model
                 // and the user can use exactly one, this call writes that model's code into
@@ -86,9 +89,6 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Commands
             // This can switch the user's current fiscal year as a side effect (see
             // SetFiscalYearAsync).
             short fiscalYear = await SetFiscalYearAsync(request.Date);
-
-            CodeNameModel documentType = await _unitOfWorkContext.GetUnitOfWork().DocumentTypeRepository
-                .GetTopByParentAsync((DocumentTypeParent)request.DocumentTypeParentCode);
 
             List<FactorItemParamDto> factorItems = new();
             // Read once per invoice and passed as RoundAmountBase. The request's own RoundAmount
