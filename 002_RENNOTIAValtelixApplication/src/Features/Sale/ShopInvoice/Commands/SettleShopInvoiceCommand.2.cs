@@ -40,7 +40,7 @@ internal sealed class SettleShopInvoiceCommandHandler(IUnitOfWorkContext unitOfW
         // same details does not duplicate them.
         await unitOfWork.ShopSettlementRepository.DeleteAsync(request.Serial, fiscalYear);
 
-        foreach (var item in request.Details)
+        foreach (var item in request.Details ?? Enumerable.Empty<ShopInvoiceSettlementItemParamDto>())
         {
             // A missing, zero or negative type falls back to cash; any card-reader code then
             // forces the card-reader type, matching the rule in the validation loop.
