@@ -62,7 +62,7 @@ internal sealed class SettleShopInvoiceCommandHandler : IRequestHandler<SettleSh
 
         await unitOfWork.ShopSettlementRepository.DeleteAsync(request.Serial,fiscalYear);
 
-        foreach (var x in request.Details)
+        foreach (var x in request.Details ?? Enumerable.Empty<ShopInvoiceSettlementItemParamDto>())
         {
             // A missing or non-positive Type counts as cash. A positive PosCode overrides Type to
             // card reader, so Type Cash with PosCode 3 is stored as Pos.
