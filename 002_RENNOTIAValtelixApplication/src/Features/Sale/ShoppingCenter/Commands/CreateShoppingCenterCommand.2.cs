@@ -95,9 +95,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.ShoppingCenter.Commands
             RuleFor(c => c.Summary)
                 .MaximumLength(500).WithMessage(translate.GetValue("تعداد کاراکترهای وارد شده برای توضیحات مرکز خرید و فروش بیشتر از حد مجاز است"));
 
-            // A null code compares as not greater than zero here, which is what makes the
-            // handlers' Value read hold.
+            // A null code fails NotNull here (GreaterThan lets null pass), which is what makes
+            // the handlers' Value read hold.
             RuleFor(c => c.DetailAccountCode)
+                .NotNull().WithMessage(translate.GetValue("حساب تفصیل وارد نشده است"))
                 .GreaterThan(0L).WithMessage(translate.GetValue("حساب تفصیل وارد نشده است"));
 
      
