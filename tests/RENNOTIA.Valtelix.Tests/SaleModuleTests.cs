@@ -326,7 +326,7 @@ INSERT INTO Sl_DefaultElements (CodeAmel, Qty) VALUES (1, '1%'), (2, '9%')");
         await SignInAsync();
 
         var items = await _program.SendAsync(new GetValueAddedItemsQuery { Search = "Stand" });
-        Assert.Equal(new[] { "Standard" }, items.Data.Result.Select(x => x.Name));
+        Assert.Equal(new[] { "فاقد ارزش افزوده", "Standard" }, items.Data.Result.Select(x => x.Name));
 
         var none = await _program.SendAsync(new GetValueAddedByProductCodeQuery { ProductCode = 404, DocumentTypeCode = 401, FactorDate = DateTime.Today });
         Assert.Empty(none.Data);

@@ -34,7 +34,8 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.ValueAdded.Queries
 
         /// <summary>
         /// Returns the repository's combo result set for value-added-tax items, filtered by the
-        /// search text. The selected code is passed along as well.
+        /// search text, with the "no value added tax" option (code 1) first. The selected code is
+        /// passed along as well.
         /// </summary>
         public async Task<BaseCommandResponse<ResultSet<CodeNameModel>>> Handle(GetValueAddedItemsQuery request, CancellationToken cancellationToken)
         {
@@ -42,11 +43,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.ValueAdded.Queries
             // SelectedCode is passed next to Search, so the repository gets both the text filter
             // and the currently chosen code.
             var data = await unitOfWork.ValueAddedTaxRepository.GetItemsAsync(request.Search, request.SelectedCode);
-            data.Result.Prepend(new CodeNameModel()
+            data.Result = data.Result.Prepend(new CodeNameModel()
             {
                 Code = 1,
                 Name = _translate.GetValue("فاقد ارزش افزوده")
-            });
+            }).ToList();
             return new BaseCommandResponse<ResultSet<CodeNameModel>>()
             {
                 Data = data,
