@@ -44,7 +44,7 @@ internal sealed class UpdateCashDeskCommandHandler
 
         // The detail account is renamed only when the name actually changes, keeping its Id and
         // currency.
-        if (request.Name != cashDesk.Name)
+        if (request.Name != cashDesk.Name && cashDesk.DetailAccountCode.HasValue)
             await _mediator.Send(new UpdateDetailAccountCommand
             {
                 Code = cashDesk.DetailAccountCode.Value,

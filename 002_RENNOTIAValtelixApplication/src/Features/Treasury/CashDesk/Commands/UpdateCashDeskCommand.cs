@@ -36,9 +36,9 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.CashDesk.Commands
             await unitOfWork.CashDeskRepository.UpdateAsync(entity);
 
             // The linked detail account is renamed only when the desk name changed. Its currency
-            // comes from the stored desk, not the request. Because of .Value, this path requires
-            // the stored desk to have a detail account.
-            if (request.Name != cashDesk.Name)
+            // comes from the stored desk, not the request. A desk with no detail account has none
+            // to rename.
+            if (request.Name != cashDesk.Name && cashDesk.DetailAccountCode.HasValue)
             {
                 await _mediator.Send(new UpdateDetailAccountCommand()
                 {
