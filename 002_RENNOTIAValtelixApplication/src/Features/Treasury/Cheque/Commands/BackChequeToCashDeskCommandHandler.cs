@@ -82,7 +82,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands
                 {
                     Summary = request.Summary,
                     Date = request.Date,
-                    Items = new(item),
+                    Items = new[] { item },
                     IssuerSystem = SystemModule.ValtelixHesabdari
                 };
 
