@@ -80,7 +80,7 @@ internal sealed class BackExpendedChequeToCashDeskCommandHandler : IRequestHandl
             {
                 Summary = request.Summary,
                 Date = request.Date,
-                Items = new(item),
+                Items = new[] { item },
                 IssuerSystem = SystemModule.ValtelixHesabdari
             };
             
