@@ -19,9 +19,9 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands
             RuleFor(c => c)
                 .CustomAsync(async (command, context, token) =>
                 {
-                    // IsReceiptCheque selects whether the received or the paid side is searched.
+                    // IsChequeIn selects whether the received or the paid side is searched.
                     var serial = await unitOfWork.TreasuryDocumentRepository.
-                        GetLastChequeOperationDocumentSerialAsync(command.ChequeCode, command.IsReceiptCheque);
+                        GetLastChequeOperationDocumentSerialAsync(command.ChequeCode, command.IsChequeIn);
 
                     // A serial of 0 means no operation document exists for this cheque, so there
                     // is nothing to delete.
