@@ -42,10 +42,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Queries
                 // have exactly one assignor row pointing at its Code.
                 var assignor = mainTrs.Items.First(x => x.LinkCode == item.Code);
 
-                // A ChequeInSuspend item is placed in ChequesOut and every other type in
-                // ChequesIn; the swap is deliberate in the mapping, so keep the two branches
+                // A ChequeInSuspend item is placed in ChequesIn and every other type in
+                // ChequesOut; keep the two branches
                 // paired with their DTO shapes.
-                if (isChequeIn)
+                if (!isChequeIn)
                 {
                     chequeOut.Add(new ChequeOpeningDocumentItemOutDto()
                     {
