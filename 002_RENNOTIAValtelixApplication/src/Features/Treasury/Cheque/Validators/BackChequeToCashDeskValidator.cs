@@ -38,7 +38,7 @@ public class BackChequeToCashDeskValidator : AbstractValidator<BackChequeToCashD
                     
                     // The turnover with the highest TrsArticleCode counts as the latest. If the
                     // list is empty this yields null and the checks below add their failures too.
-                    var inCheque = incomeCheque.OrderByDescending(x => x.TrsArticleCode).FirstOrDefault();
+                    var inCheque = incomeCheque?.OrderByDescending(x => x.TrsArticleCode).FirstOrDefault();
 
                     if (inCheque is null || inCheque.ToBankAccountCode == null)
                         context.AddFailure(string.Format(translate.GetValue("چک با کد {0} نزد بانک وجود ندارد"),

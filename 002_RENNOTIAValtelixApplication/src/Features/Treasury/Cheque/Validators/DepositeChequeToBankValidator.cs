@@ -47,7 +47,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Validators
 
                         // The turnover with the highest article code is treated as the cheque's
                         // current state.
-                        var chequeSummery = chequeTurnovers
+                        var chequeSummery = chequeTurnovers?
                            .OrderByDescending(x => x.TrsArticleCode)
                            .FirstOrDefault();
 
