@@ -53,7 +53,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Validators
 
                         // The current position is taken from the turnover with the largest article
                         // code.
-                        var chequeSummery = chequeTurnovers
+                        var chequeSummery = chequeTurnovers?
                            .OrderByDescending(x => x.TrsArticleCode)
                            .FirstOrDefault();
 
