@@ -32,6 +32,7 @@ public class RefundChequeValidator : AbstractValidator<RefundChequeCommand>
                 if (cheques == null || cheques.Any() == false)
                 {
                     context.AddFailure(string.Format(translate.GetValue("کد چک دریافتی {0} اشتباه است"), chequeCode));
+                    continue;
                 }
 
                 // The record with the highest article code is taken as the cheque's current state.
