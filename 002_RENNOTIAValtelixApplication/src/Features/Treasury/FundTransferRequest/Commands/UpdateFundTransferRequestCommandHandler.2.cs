@@ -33,8 +33,8 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.FundTransferRequest.Co
         public async Task<BaseCommandResponse<bool>> Handle(UpdateFundTransferRequestCommand request, CancellationToken cancellationToken)
         {
             var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-            // An empty local date falls back to the current system date, but the treasury document
-            // built later converts request.DateLocal directly, not this fallback.
+            // An empty local date falls back to the current system date, and the treasury document
+            // built later applies the same fallback.
             var dateLocal = request.DateLocal.IsEmpty() ? DateExtensions.GetSystemDate(DateTime.Now) : request.DateLocal;
             // Read before the update so the previously linked document serial and number survive;
             // the rebuilt entity below does not carry them.
@@ -182,7 +182,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.FundTransferRequest.Co
             var command = new CreateTrsDocumentCommand()
             {
                 Summary = request.Summary,
-                Date = DateExtensions.GetSystemDate(request.DateLocal).Value,
+                Date = DateExtensions.GetSystemDate(request.DateLocal.IsEmpty() ? DateExtensions.GetSystemDate(DateTime.Now) : request.DateLocal).Value,
                 Items = [items],
                 Number = trsDocumentNumber,
                 IssuerSystem = SystemModule.Treasury
