@@ -158,7 +158,7 @@ internal sealed class UpdateFundTransferRequestCommandHandler : IRequestHandler<
         var document = new CreateTrsDocumentCommand()
         {
             Summary = request.Summary,
-            Date = request.DateLocal.GetSystemDate().Value,
+            Date = (request.DateLocal.IsEmpty() ? DateExtensions.GetSystemDate(DateTime.Now) : request.DateLocal).GetSystemDate().Value,
             Items = new ArrayList<Application.DTOs.Treasury.Document.TreasuryDocumentItemCommandDto>(item),
             Number = trsDocumentNumber,
             IssuerSystem = SystemModule.Treasury,
