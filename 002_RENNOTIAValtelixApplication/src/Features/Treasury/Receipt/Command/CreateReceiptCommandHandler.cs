@@ -334,9 +334,11 @@ internal sealed class CreateReceiptCommandHandler(
 
         foreach (var item in trsItems)
         {
-            // The mobile number is looked up by `From.Code`. For income items that is the income
-            // type code, not a correspondent.
-            var correspondentMobileNo = await unitOfWork.CorrespondentRepository.GetMobileNo(item.From.Code);
+            // The mobile number is looked up by `From.Code` only when the source is a
+            // correspondent. For income items that code is the income type code, so none is set.
+            var correspondentMobileNo = item.From.Type == AssignorType.Correspondent
+                ? await unitOfWork.CorrespondentRepository.GetMobileNo(item.From.Code)
+                : null;
 
             var baseCurrencyCode = tokenHelper.LoginInfo.BaseCurrencyCode;
             var baseCurrencyDecimalCount = tokenHelper.LoginInfo.BaseCurrencyDecimalCount;
