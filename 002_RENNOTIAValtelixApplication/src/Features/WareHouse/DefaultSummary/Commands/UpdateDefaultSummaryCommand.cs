@@ -30,7 +30,7 @@ internal sealed class UpdateDefaultSummaryCommandHandler : IRequestHandler<Updat
 
             // The entity is built from the request rather than loaded, so only the fields this
             // constructor sets reach UpdateAsync.
-            DefaultSummary entity = new(request.Name, request.Code);
+            RENNOTIA.Valtelix.Domain.Entities.Store.DefaultSummary entity = new(request.Name, request.Code);
 
             await unitOfWork.DefaultSummaryRepository.UpdateAsync(entity);
 
