@@ -35,6 +35,8 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DefaultSummary.Querie
         {
             // A null ShortUrl is sent as an empty string to the link lookup.
             string database = await GetDataBaseName(request.ShortUrl??"");
+            if (string.IsNullOrEmpty(database))
+                return new BaseCommandResponse<IEnumerable<ShortCodeNameDto>>() { Data = Enumerable.Empty<ShortCodeNameDto>() };
             // Creates a unit of work on the resolved database instead of the current context's
             // database.
             var data = await _unitOfWorkContext.Create(database, true).DefaultSummaryRepository.GetByProductAsync(request.ProductCode);
@@ -56,9 +58,8 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DefaultSummary.Querie
 
             }
 
-            // An empty list gives null from FirstOrDefault, so this line then throws
-            // NullReferenceException.
-            return dbInfo.FirstOrDefault()!.DatabaseName!;
+            // With no link found the name is empty.
+            return dbInfo?.FirstOrDefault()?.DatabaseName ?? "";
         }
     }
 

@@ -31,6 +31,8 @@ internal sealed class GetDefaultSummaryByProductDigitalMenuQueryHandler : IReque
     {
             // A null ShortUrl is sent to the link lookup as an empty string.
             string database = await GetDataBaseName(request.ShortUrl ?? "");
+            if (string.IsNullOrEmpty(database))
+                return new BaseCommandResponse<IEnumerable<ShortCodeNameDto>>() { Data = Enumerable.Empty<ShortCodeNameDto>() };
             // The unit of work is created on the resolved database name for this single read.
             var data = await _unitOfWorkContext.Create(database, true).DefaultSummaryRepository.GetByProductAsync(request.ProductCode);
 
@@ -54,6 +56,6 @@ internal sealed class GetDefaultSummaryByProductDigitalMenuQueryHandler : IReque
         catch
         {
         }
-        return dbInfo.FirstOrDefault()!.DatabaseName;
+        return dbInfo?.FirstOrDefault()?.DatabaseName ?? "";
     }
 }
