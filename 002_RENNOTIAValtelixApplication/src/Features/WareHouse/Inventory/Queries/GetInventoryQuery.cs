@@ -51,8 +51,13 @@ internal sealed class GetInventoryQueryHandler : IRequestHandler<GetInventoryQue
                 var id = ids[0];
 
                 var product = products.FirstOrDefault(x => x.Id == id);
-                productList.Add(product.Code);
+                if (product != null)
+                    productList.Add(product.Code);
             }
+
+            // No listed id names a product, so there is no stock to read.
+            if (productList.Count == 0)
+                return new BaseCommandResponse<IEnumerable<ProductInventoryAllDto>> { Data = [] };
         }
 
         var resultSet = await unitOfWork.WareHouseDocumentRepository.GetProductInventoryAsync(
