@@ -34,6 +34,8 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Modifier.Queries
             // A null short URL is passed on as an empty string so the link lookup always gets a
             // value.
             string dbName = await GetDataBaseName(request.ShortUrl ?? "");
+            if (string.IsNullOrEmpty(dbName))
+                return new BaseCommandResponse<IEnumerable<ModifierDto>> { Data = Enumerable.Empty<ModifierDto>() };
 
             // Opens a unit of work for the database that belongs to the menu link, so products
             // from other tenants are not read.
@@ -58,7 +60,7 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Modifier.Queries
                 dbInfo = response.Data;
             }
             catch { }
-            return dbInfo.FirstOrDefault().DatabaseName;
+            return dbInfo?.FirstOrDefault()?.DatabaseName ?? string.Empty;
         }
     }
 }
