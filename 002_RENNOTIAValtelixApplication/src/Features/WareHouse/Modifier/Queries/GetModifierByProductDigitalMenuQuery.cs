@@ -38,6 +38,11 @@ internal sealed class
     {
         // A null ShortUrl is sent as an empty string, so the link query always gets a value.
         var databaseName = await GetDataBaseName(request.ShortUrl ?? "");
+        if (string.IsNullOrEmpty(databaseName))
+            return new BaseCommandResponse<IEnumerable<ModifierDto>>
+            {
+                Data = Enumerable.Empty<ModifierDto>()
+            };
         // Create opens a unit of work on the named database rather than the current one returned
         // by GetUnitOfWork.
         var data = await _unitOfWorkContext.Create(databaseName, true).ModifierRepository.GetByProductAsync(
@@ -70,6 +75,6 @@ internal sealed class
             // ignored
         }
 
-        return dbInfo.FirstOrDefault().DatabaseName;
+        return dbInfo?.FirstOrDefault()?.DatabaseName ?? string.Empty;
     }
 }
