@@ -23,7 +23,7 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Modifier.Validators
 				// Names are compared exactly as stored, so "Cheese" and "cheese" count as
 				// different. One failure is added however many names repeat, e.g. two pairs of
 				// duplicates still give a single message.
-				if (command.Details.GroupBy(n => n.Name).Where(n => n.Count() > 1).Select(g => g.Key).ToList().Any())
+				if (command.Details != null && command.Details.GroupBy(n => n.Name).Where(n => n.Count() > 1).Select(g => g.Key).ToList().Any())
 				{
 					context.AddFailure(translate.GetValue("نام تکراری در سفارشی ساز ها مجاز نمی باشد."));
 				}

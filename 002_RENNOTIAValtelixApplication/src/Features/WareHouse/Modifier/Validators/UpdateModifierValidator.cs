@@ -27,7 +27,7 @@ public class UpdateModifierValidator : AbstractValidator<UpdateModifierCommand>
                     // Names are grouped with the default string comparison, which is exact and
                     // case-sensitive. Two "Cheese" rows fail, but "Cheese" and "cheese" pass. Any
                     // number of repeats gives a single failure.
-                    if (command.Details.GroupBy(n => n.Name)
+                    if (command.Details != null && command.Details.GroupBy(n => n.Name)
                         .Where(n => n.Count() > 1)
                         .Select(g => g.Key)
                         .ToList().Any())
