@@ -32,7 +32,7 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.Product.Commands
             // Property values present on the stored product but absent from the request count as
             // removed. A stored value with a null Code would throw at the Value access.
             var removedPropertiesCode = product.PropertyValues?
-                .Where(x => !request.PropertyValues.Select(y => y.Code).Contains(x.Code))
+                .Where(x => !(request.PropertyValues?.Select(y => y.Code).Contains(x.Code) ?? false))
                 .Select(x => x.Code!.Value);
 
             // Price rows for removed properties are deleted before the update. Otherwise they
