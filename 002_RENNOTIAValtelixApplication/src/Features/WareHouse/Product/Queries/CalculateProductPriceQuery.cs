@@ -70,11 +70,11 @@ internal sealed class CalculateProductPriceQueryHandler : IRequestHandler<Calcul
             }
             if (priceDictionary.TryGetValue(key, out var prices))
             {
-                // The price row must exist for the requested unit; a null row throws on GetType.
+                // With no price row for the requested unit, the price stays zero.
                 var result1 = prices.FirstOrDefault(x => x.UnitCode == entity.UnitCode);
-                // Reads the column named Price plus the list type, e.g. type 3 reads Price3, so
-                // the code must name an existing property.
-                entity.Price = result1.GetType().GetProperty($"Price{request.PriceListTypeCode}").GetValue(result1, null).ToDecimal();
+                // Reads the column named Price plus the list type, e.g. type 3 reads Price3; if
+                // no such property exists, the price stays zero.
+                entity.Price = result1?.GetType().GetProperty($"Price{request.PriceListTypeCode}")?.GetValue(result1, null).ToDecimal() ?? 0;
                 entity.Fee = entity.Price;
             }
             if (entity.TaxInPrice)
