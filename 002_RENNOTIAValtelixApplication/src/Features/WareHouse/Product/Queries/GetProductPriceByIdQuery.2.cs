@@ -41,6 +41,8 @@ internal sealed class GetProductPriceByIdQueryHandler : IRequestHandler<GetProdu
             // A match needs both the product ID and the unit code; if several match, the first row
             // wins.
             var item = productInventoryList.Result.FirstOrDefault(x => x.ProductId == prd.Id && x.UnitCode == prd.UnitCode);
+            if (item == null)
+                continue;
             // Codes 0 to 6 pick Price0 to Price6; any other code falls back to Price0, so for
             // example 9 gives Price0.
             prd.Price = request.PriceListTypeCode switch
