@@ -37,6 +37,8 @@ internal sealed class GetProductPriceByIdQueryHandler : IRequestHandler<GetProdu
             // A price row matches on both product id and unit code, and the first matching row
             // wins.
             var price = prices.FirstOrDefault(x => x.ProductId == item.Id && x.UnitCode == item.UnitCode);
+            if (price == null)
+                continue;
 
 
             // Codes 0 to 6 pick Price0 to Price6 and any other code falls back to Price0. For
