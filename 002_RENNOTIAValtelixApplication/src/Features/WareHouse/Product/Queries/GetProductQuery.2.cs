@@ -41,8 +41,10 @@ internal class GetProductQueryHandler : IRequestHandler<GetProductQuery, BaseCom
         var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
         // Code.Value throws if Code is null, so callers must send Code.
         var result = await unitOfWork.ProductRepository.GetProductByCode(request.Code.Value);
+        if (result == null)
+            return new BaseCommandResponse<ProductDetailDto> { Data = null };
         // The flat group, unit, tax and barcode-type fields are wrapped into nested objects for
-        // the client. If the product is not found, result is null and these lines throw.
+        // the client. If the product is not found, an empty response is returned above.
         result.Group = new ProductGroupDto { Code = result.GroupCode, Name = result.GroupName };
         result.MainUnit = new UnitDto { Code = result.UnitCode, Name = result.UnitName };
         result.Tax = new CodeNameModel { Code = result.TaxTypeCode, Name = result.TaxTypeName };

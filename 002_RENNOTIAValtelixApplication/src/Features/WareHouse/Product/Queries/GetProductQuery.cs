@@ -36,6 +36,8 @@ internal class GetProductQueryHandler : IRequestHandler<GetProductQuery, BaseCom
 
         // The lookup goes by Code alone, so Code must be set before this request is sent.
         var result = await unitOfWork.ProductRepository.GetProductByCode(request.Code.Value);
+        if (result == null)
+            return new BaseCommandResponse<ProductDetailDto> { Data = null };
 
         // The repository returns flat code and name columns, and these blocks fold them into the
         // nested objects the detail view reads.
