@@ -76,11 +76,12 @@ public sealed class CreateProductGroupCommandValidator : AbstractValidator<Creat
                .WithMessage(translate.GetValue("نام گروه کالا درست وارد نشده است"));
 
             // The name check is scoped by ParentCode, so the same name may occur under different
-            // parents. Name is turned into a string with ToStringEmpty before the call.
+            // parents. Name is turned into a string with ToStringEmpty before the call, and a
+            // ParentCode of 0 is looked up as no parent, as the handler stores it.
             RuleFor(p => p)
               .MustAsync(async (request, token) =>
               {
-                  return await unitOfWork.ProductGroupRepository.CheckDuplicateNameAsync(request.Name.ToStringEmpty(), request.ParentCode);
+                  return await unitOfWork.ProductGroupRepository.CheckDuplicateNameAsync(request.Name.ToStringEmpty(), request.ParentCode == 0 ? null : request.ParentCode);
               })
               .WithMessage(translate.GetValue("نام گروه کالا تکراری است قبلا در سیستم ثبت شده است"));
 
@@ -97,12 +98,12 @@ public sealed class CreateProductGroupCommandValidator : AbstractValidator<Creat
               })
               .WithMessage(translate.GetValue("کد گروه کالا تکراری است"));
 
-            // A given ParentCode must refer to an existing group. A null ParentCode skips this
-            // check.
+            // A given ParentCode must refer to an existing group. A null or 0 ParentCode skips
+            // this check.
             RuleFor(p => p.ParentCode)
               .MustAsync(async (parentCode, token) =>
               {
-                  if (parentCode == null)
+                  if (parentCode == null || parentCode == 0)
                   {
                       return true;
                   }

@@ -44,10 +44,9 @@ public sealed class CreateProductGroupCommandValidator: AbstractValidator<Create
         RuleFor(p => p.ParentCode)
             .MustAsync(async (parentCode, token) =>
             {
-                // A null parent means a top-level group, so no parent checks apply; a parent code
-                // of zero is still checked here, since it is only cleared to null later in the
-                // handler.
-                if(!parentCode.HasValue)
+                // A null parent, or a parent code of zero (cleared to null later in the handler),
+                // means a top-level group, so no parent checks apply.
+                if(!parentCode.HasValue || parentCode == 0)
                     return true;
 
                 var result = await unitOfWork.ProductGroupRepository.CheckParentExistsAsync(parentCode.Value);
