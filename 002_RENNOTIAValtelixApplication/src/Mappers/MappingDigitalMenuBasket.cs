@@ -48,9 +48,11 @@ namespace RENNOTIA.Valtelix.Application.Mappers
 
                         NewModifier = new ChangedModifier {
                             Description = item.Description,
-                            NewModifierCode = string.Join(",", item.Modifiers.Values),
+                            NewModifierCode = item.Modifiers != null
+                                ? string.Join(",", item.Modifiers.Values)
+                                : "",
                             ProductCode = item.ProductCode,
-                            Qty = item.Modifiers.Count,
+                            Qty = item.Modifiers != null ? item.Modifiers.Count : 0,
                             RowNo = (long)item.rowNo
                         },
 
