@@ -69,12 +69,12 @@ public class MappsterConfig : IRegister
         config
             .NewConfig<Domain.Entities.Translate.Gn_Dic, CreateDictionaryCommand>()
             .TwoWays();
-        // Map is declared before TwoWays. It sets DictionaryDto.Value from Gn_Dic.Translate, and
+        // TwoWays is declared before Map. It sets DictionaryDto.Value from Gn_Dic.Translate, and
         // the reverse map is derived from it.
         config
             .NewConfig<Domain.Entities.Translate.Gn_Dic, DictionaryDto>()
-            .Map(dest => dest.Value, src => src.Translate)
-            .TwoWays();
+            .TwoWays()
+            .Map(dest => dest.Value, src => src.Translate);
 
         #endregion
         #region Product
