@@ -7,7 +7,8 @@ namespace RENNOTIA.Valtelix.Application.Utils
 {
     /// <summary>
     /// Process-wide registries shared by every request; apart from the two ConcurrentDictionary
-    /// fields, these collections have no locking of their own.
+    /// fields, these collections have no locking of their own. The methods below change the
+    /// scheduled tasks and the document locks under a lock.
     /// </summary>
     public class StaticManager
     {
@@ -15,6 +16,8 @@ namespace RENNOTIA.Valtelix.Application.Utils
         /// Keyed by database name, so each database keeps its own list of scheduled tasks.
         /// </summary>
         private static Dictionary<string, List<ScheduledUserTaskDto>> _userTask = [];
+        private static readonly object _userTaskSync = new();
+        private static readonly object _documentLockSync = new();
         public static string ServerCpuId;
         public static string ServerMacAddres;
         public static string LastLogDate;
@@ -39,6 +42,7 @@ namespace RENNOTIA.Valtelix.Application.Utils
             {
                 // ToList snapshots the matches first, because removing from DocumentLock while
                 // enumerating it would throw.
+                lock (_documentLockSync)
                 DocumentLock
                     .Where(d => d.SessionId == sessionId)
                     .ToList()
@@ -51,18 +55,27 @@ namespace RENNOTIA.Valtelix.Application.Utils
                 return true;
             }
 
+            public static void AddLock(DocumentLockModel documentLock)
+            {
+                lock (_documentLockSync)
+                    DocumentLock.Add(documentLock);
+            }
+
             public static void ClearLocks()
             {
-                DocumentLock.Clear();
+                lock (_documentLockSync)
+                    DocumentLock.Clear();
             }
             public static void ClearLocks(string sessionId)
             {
-                DocumentLock.RemoveAll(d => d.SessionId == sessionId);
+                lock (_documentLockSync)
+                    DocumentLock.RemoveAll(d => d.SessionId == sessionId);
             }
             public static List<DocumentLockModel> GetAllLockedDocument(string LockSerial)
             {
                 if (LockSerial.IsNotEmpty())
-                    return DocumentLock.Where(x => x.LockSerial == LockSerial).ToList();
+                    lock (_documentLockSync)
+                        return DocumentLock.Where(x => x.LockSerial == LockSerial).ToList();
 
                 // An empty serial returns the live list itself, so changes made by the caller
                 // reach the registry.
@@ -73,6 +86,7 @@ namespace RENNOTIA.Valtelix.Application.Utils
             {
                 // The Any check only skips the query; the snapshot below handles an empty list
                 // just as well.
+                lock (_documentLockSync)
                 if (DocumentLock.Any())
                     DocumentLock
                             .Where(d => (d.SessionId == sessionId) && (d.ObjectName == objectName) && (d.SanadCode == sanadCode) && (d.LockSerial == lockSerial))
@@ -90,28 +104,34 @@ namespace RENNOTIA.Valtelix.Application.Utils
         {
             // FirstOrDefault on a dictionary yields a default pair with a null Key when nothing
             // matches, which is why the Key is tested below.
-            var userTaskList = _userTask.FirstOrDefault(x => x.Key == databaseName);
-            if (userTaskList.Key.IsEmpty())
+            lock (_userTaskSync)
             {
-                // The caller's list is stored as given, so later additions for this database go
-                // into that same list instance.
-                _userTask.Add(databaseName, userTasks);
-            }
-            else
-            {
-                userTaskList.Value.AddRange(userTasks);
+                var userTaskList = _userTask.FirstOrDefault(x => x.Key == databaseName);
+                if (userTaskList.Key.IsEmpty())
+                {
+                    // The caller's list is stored as given, so later additions for this database go
+                    // into that same list instance.
+                    _userTask.Add(databaseName, userTasks);
+                }
+                else
+                {
+                    userTaskList.Value.AddRange(userTasks);
+                }
             }
         }
 
         public static void DeleteFromUserTask(int code, string databaseName)
         {
-            var userTaskList = _userTask.FirstOrDefault(x => x.Key == databaseName);
-            if (userTaskList.Key.IsEmpty())
-                return;
-            var userTask = userTaskList.Value.FirstOrDefault(x => x.Code == code);
-            if (userTask == null)
-                return;
-            userTaskList.Value.Remove(userTask);
+            lock (_userTaskSync)
+            {
+                var userTaskList = _userTask.FirstOrDefault(x => x.Key == databaseName);
+                if (userTaskList.Key.IsEmpty())
+                    return;
+                var userTask = userTaskList.Value.FirstOrDefault(x => x.Code == code);
+                if (userTask == null)
+                    return;
+                userTaskList.Value.Remove(userTask);
+            }
         }
 
         /// <summary>
@@ -120,30 +140,37 @@ namespace RENNOTIA.Valtelix.Application.Utils
         /// </summary>
         public static void SetNextExecutionUserTask(int code, string databaseName, string lastExecutionDateTimeLocal, int nextExecutionMinutesCount)
         {
-            var userTask = FindUserTask(code, databaseName);
-            userTask.LastExecutionDateTimeLocal = lastExecutionDateTimeLocal;
-            userTask.NextExecutionMinutesCount = nextExecutionMinutesCount;
+            lock (_userTaskSync)
+            {
+                var userTask = FindUserTask(code, databaseName);
+                userTask.LastExecutionDateTimeLocal = lastExecutionDateTimeLocal;
+                userTask.NextExecutionMinutesCount = nextExecutionMinutesCount;
+            }
         }
 
         public static ScheduledUserTaskDto FindUserTask(int code, string databaseName)
         {
             // First throws when the database has no entry; Find returns null for an unknown code.
-            return _userTask.First(x => x.Key == databaseName).Value.Find(x => x.Code == code);
+            lock (_userTaskSync)
+                return _userTask.First(x => x.Key == databaseName).Value.Find(x => x.Code == code);
         }
 
         public static void UpdateUserTask(ScheduledUserTaskDto userTask, string databaseName)
         {
             // Removing first means an existing task with the same Code is replaced rather than
             // duplicated.
-            DeleteFromUserTask(userTask.Code, databaseName);
-            var userTaskList = _userTask.FirstOrDefault(x => x.Key == databaseName);
-            if (userTaskList.Key.IsEmpty())
+            lock (_userTaskSync)
             {
-                AddToUserTask([userTask], databaseName);
-            }
-            else
-            {
-                userTaskList.Value.Add(userTask);
+                DeleteFromUserTask(userTask.Code, databaseName);
+                var userTaskList = _userTask.FirstOrDefault(x => x.Key == databaseName);
+                if (userTaskList.Key.IsEmpty())
+                {
+                    AddToUserTask([userTask], databaseName);
+                }
+                else
+                {
+                    userTaskList.Value.Add(userTask);
+                }
             }
         }
 

@@ -77,7 +77,7 @@ internal sealed class DocumentLockCommandHandler : IRequestHandler<DocumentLockC
             EnteranceTime = DateTime.Now,
             LockSerial = lockSerial
         };
-        StaticManager.DocumentLock.Add(lockIfEligible);
+        StaticManager.DocumentManager.AddLock(lockIfEligible);
         }
         finally
         {
