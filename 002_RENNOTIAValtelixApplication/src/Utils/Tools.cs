@@ -193,10 +193,10 @@ namespace RENNOTIA.Valtelix.Application.Utils
                 if (item.FieldType == UserTaskFieldType.Date)
                 {
                     fieldName = "CAST([" + EscapeSqlIdentifier(item.FieldName) + "] as date)";
-                    // A date that cannot be parsed gives null, which adds nothing after the
-                    // operator.
-                    opr1 = opr1.GetSystemDate()?.GetSystemDateToSql();
-                    opr2 = opr2.GetSystemDate()?.GetSystemDateToSql();
+                    // A date that cannot be parsed becomes NULL, so the comparison matches no
+                    // rows.
+                    opr1 = opr1.GetSystemDate()?.GetSystemDateToSql() ?? "NULL";
+                    opr2 = opr2.GetSystemDate()?.GetSystemDateToSql() ?? "NULL";
                 }
 
                 if (item.Operator == ConditionOperator.Equal)
