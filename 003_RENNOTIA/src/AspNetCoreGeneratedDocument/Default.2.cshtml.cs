@@ -61,7 +61,7 @@ namespace AspNetCoreGeneratedDocument
                     Modifiers = item.Modifiers?.Select(mod => new { Code = mod.Code, Name = mod.Name, Price = mod.Price }).ToArray() ?? new object[] { },
                     HasAutoModifiers = item.HasAutoOpenModifier,
                     RouteCenterCode = 99
-                }))));
+                }), new JsonSerializerSettings { StringEscapeHandling = StringEscapeHandling.EscapeHtml })));
 
 #line default
 #line hidden
@@ -181,7 +181,7 @@ namespace AspNetCoreGeneratedDocument
             WriteLiteral(",editMode,true,true,false,desc,saleType,buttons,");
 #nullable restore
 #line 76 "/Views/Shared/Components/Basket/Default.cshtml"
-                                                                                              Write(Model.Order?.Summaries?.ServiceFee);
+                                                                                              Write(Html.Raw(System.Text.Json.JsonSerializer.Serialize(Model.Order?.Summaries?.ServiceFee)));
 
 #line default
 #line hidden
@@ -189,7 +189,7 @@ namespace AspNetCoreGeneratedDocument
             WriteLiteral(",");
 #nullable restore
 #line 76 "/Views/Shared/Components/Basket/Default.cshtml"
-                                                                                                                                 Write(Model.Order?.Summaries?.DeliveryFee);
+                                                                                                                                 Write(Html.Raw(System.Text.Json.JsonSerializer.Serialize(Model.Order?.Summaries?.DeliveryFee)));
 
 #line default
 #line hidden
@@ -197,7 +197,7 @@ namespace AspNetCoreGeneratedDocument
             WriteLiteral(",");
 #nullable restore
 #line 76 "/Views/Shared/Components/Basket/Default.cshtml"
-                                                                                                                                                             Write(Model.Order?.Summaries?.Tip);
+                                                                                                                                                             Write(Html.Raw(System.Text.Json.JsonSerializer.Serialize(Model.Order?.Summaries?.Tip)));
 
 #line default
 #line hidden
