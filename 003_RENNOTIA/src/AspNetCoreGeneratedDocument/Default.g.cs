@@ -166,11 +166,11 @@ const initialBasket = ");
                     saleType,
                     buttons,
                     ");
-            Write(Model.Order?.Summaries?.ServiceFee);
+            Write(Model.Order?.Summaries?.ServiceFee ?? 0);
             WriteLiteral(",\r\n                    ");
-            Write(Model.Order?.Summaries?.DeliveryFee);
+            Write(Model.Order?.Summaries?.DeliveryFee ?? 0);
             WriteLiteral(",\r\n                    ");
-            Write(Model.Order?.Summaries?.Tip);
+            Write(Model.Order?.Summaries?.Tip ?? 0);
             WriteLiteral(@",
                     null,
                     !isServiceCostApplied
