@@ -404,7 +404,7 @@ WriteAttributeValue("", 1576, translate.GetValue("افزودن شخص"), 1576, 3
         }
         function openCustomerModal() {
             const customerName = $("".row-filter td:nth-child(4) input"").val() || """";
-            openInModal("""", `General/AccountSave?name=${customerName}&shop=1}`, window.top.people, 900);
+            openInModal("""", `General/AccountSave?name=${encodeURIComponent(customerName)}&shop=1`, window.top.people, 900);
         }
         function refreshCustomer(customerCode) {
             closeTopModal();
