@@ -52,7 +52,7 @@ namespace AspNetCoreGeneratedDocument
             Write(string.Format(translate.Format_UploadSize, AppConfigurationManager.AppSettings.UploadSize / 1024));
             WriteLiteral(@""";
             var isEnDate = ");
-            Write(loginInfo.DateTimeType != default(global::Utils.DateTimeType) ? "1" : "0");
+            Write(loginInfo != null && loginInfo.DateTimeType != default(global::Utils.DateTimeType) ? "1" : "0");
             WriteLiteral(";\r\n        ");
         }
 
@@ -206,12 +206,12 @@ namespace AspNetCoreGeneratedDocument
                         data.forEach(function (item) {
                             $("".items.alert"").append("" <div class='item' > "" +
                                 ""   <div class='item-header' > "" +
-                                ""   <div class='title' >"" + item.MessageSummary + ""</div>"" +
+                                ""   <div class='title' >"" + $('<div>').text(item.MessageSummary).html() + ""</div>"" +
                                 ""   <img src = 'img/delete2.svg' onclick='deleteAlarm("" + item.AlarmCode + "");' /> "" +
                                 ""   </div> "" +
                                 "" <div class='under-header' > "" +
-                                "" <div class='text' > "" + item.Summary + "" </div> "" +
-                                "" <div class='date' > "" + item.DateLocal + "" </div> "" +
+                                "" <div class='text' > "" + $('<div>').text(item.Summary).html() + "" </div> "" +
+                                "" <div class='date' > "" + $('<div>').text(item.DateLocal).html() + "" </div> "" +
                                 "" </div> "" +
                                 "" </div> "");
                         });
