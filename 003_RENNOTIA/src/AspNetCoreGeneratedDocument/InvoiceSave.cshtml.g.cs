@@ -168,7 +168,7 @@ else
             WriteAttributeValue("", 3346, "card_section", 3346, 12, true);
 #nullable restore
 #line 80 "/Views/Accounting/InvoiceSave.cshtml"
-WriteAttributeValue("", 3358, displayPaymentForm ? "d-block" : "d-none", 3359, 39, false);
+WriteAttributeValue(" ", 3358, displayPaymentForm ? "d-block" : "d-none", 3359, 39, false);
 
 #line default
 #line hidden
