@@ -144,7 +144,7 @@ WriteAttributeValue("", 1479, DateExtensions.GetSystemDate(DateTime.Now), 1479, 
             BeginWriteAttribute("value", " value=\"", 1561, "\"", 1588, 1);
 #nullable restore
 #line 22 "D:\builder\New7\Version7\RENNOTIA.Shared.UI\Views\Accounting\InvoiceSave.cshtml"
-WriteAttributeValue("", 1569, loginInfo.UserName, 1569, 19, false);
+WriteAttributeValue("", 1569, loginInfo?.UserName, 1569, 19, false);
 
 #line default
 #line hidden
@@ -643,7 +643,7 @@ WriteAttributeValue("", 8126, item.JsFunction, 8126, 9, false);
             WriteLiteral(":\r\n                                        <label id=\"lblOwner\" data-id=\"IssuerUsername\">");
 #nullable restore
 #line 144 "D:\builder\New7\Version7\RENNOTIA.Shared.UI\Views\Accounting\InvoiceSave.cshtml"
-                                                                                   Write(loginInfo.UserName);
+                                                                                   Write(loginInfo?.UserName);
 
 #line default
 #line hidden
