@@ -333,7 +333,7 @@ RENNOTIA.Valtelix.Application.Models.TGn_LoginInfo LoginInfo = null;
             BeginWriteAttribute("value", " value=\"", 5967, "\"", 5994, 1);
 #nullable restore
 #line (361,44)-(361,71) "/Views/Define/PortalLogin.cshtml"
-WriteAttributeValue("", 5975, ((RENNOTIA.Valtelix.Application.Models.LoginInfoModel)LoginInfo).MobileNo, 5975, 19, false);
+WriteAttributeValue("", 5975, LoginInfo == null ? null : (object)((RENNOTIA.Valtelix.Application.Models.LoginInfoModel)LoginInfo).MobileNo, 5975, 19, false);
 
 #line default
 #line hidden
@@ -343,7 +343,7 @@ WriteAttributeValue("", 5975, ((RENNOTIA.Valtelix.Application.Models.LoginInfoMo
             BeginWriteAttribute("value", " value=\"", 6041, "\"", 6072, 1);
 #nullable restore
 #line (362,50)-(362,81) "/Views/Define/PortalLogin.cshtml"
-WriteAttributeValue("", 6049, ((RENNOTIA.Valtelix.Application.Models.LoginInfoModel)LoginInfo).EmailAddress, 6049, 23, false);
+WriteAttributeValue("", 6049, LoginInfo == null ? null : (object)((RENNOTIA.Valtelix.Application.Models.LoginInfoModel)LoginInfo).EmailAddress, 6049, 23, false);
 
 #line default
 #line hidden
