@@ -224,7 +224,7 @@ WriteLiteral(@"
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("</div>\r\n    </div>\r\n    <div class=\"position-relative no-padding div-content\">\r\n        <div no-padding level\" data-level=\"1\">\r\n            <div style=\"height: calc(100vh - 108px);position:relative\">\r\n                ");
+            WriteLiteral("</div>\r\n    </div>\r\n    <div class=\"position-relative no-padding div-content\">\r\n        <div class=\"no-padding level\" data-level=\"1\">\r\n            <div style=\"height: calc(100vh - 108px);position:relative\">\r\n                ");
             __tagHelperExecutionContext = __tagHelperScopeManager.Begin("gridView", global::Microsoft.AspNetCore.Razor.TagHelpers.TagMode.StartTagAndEndTag, "185a9df2757929f07ec37fdc72219ddd58d58ffe3bb3e847e8e90ff9a48cddf828557", async() => {
                 WriteLiteral("\r\n                    ");
                 __tagHelperExecutionContext = __tagHelperScopeManager.Begin("columns", global::Microsoft.AspNetCore.Razor.TagHelpers.TagMode.StartTagAndEndTag, "185a9df2757929f07ec37fdc72219ddd58d58ffe3bb3e847e8e90ff9a48cddf828864", async() => {
