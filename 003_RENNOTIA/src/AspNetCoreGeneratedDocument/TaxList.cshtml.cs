@@ -28,7 +28,7 @@ namespace AspNetCoreGeneratedDocument
             ViewData["Title"] = "اتصال به سامانه مودیان";
             // LoginInfo stays null unless the request carries a user token header that looks like
             // a JSON object. The summary modals below read LoginInfo.BaseCurrencyDecimalCount, so
-            // rendering them needs this header to be present and valid.
+            // without this header their decimal-count attributes are left empty.
             TGn_LoginInfo LoginInfo = null;
             var userToken = ContextManager.HttpContext.Request.Headers["X-User-Token"].ToStringEmpty();
             // Only a value starting with "{" is handed to System.Text.Json. That skips empty or
@@ -1450,14 +1450,14 @@ __Utils_GridView.OfflinePagingSortable = true;
                                                                                       // The decimal count from LoginInfo tells the price
                                                                                       // mask how many fraction digits to show for each
                                                                                       // total.
-                                                                                      Write(LoginInfo.BaseCurrencyDecimalCount);
+                                                                                      Write(LoginInfo?.BaseCurrencyDecimalCount);
             WriteLiteral("\" data-mask=\"price\"></label>\r\n                                                <span>");
                                                  Write(translate.GetValue("جمع مبلغ"));
             WriteLiteral(@"</span>
                                             </div>
                                             <div class=""col-sm-4 has-float-label"">
                                                 <label class=""label-value-readonly"" data-id=""SumNetPrice"" data-decimal-count=""");
-                                                                                      Write(LoginInfo.BaseCurrencyDecimalCount);
+                                                                                      Write(LoginInfo?.BaseCurrencyDecimalCount);
             WriteLiteral("\" data-mask=\"price\"></label>\r\n                                                <span>");
                                                  Write(translate.GetValue("خالص پرداختی"));
             WriteLiteral(@"</span>
@@ -1468,14 +1468,14 @@ __Utils_GridView.OfflinePagingSortable = true;
                                         <div class=""row no-margin"">
                                             <div class=""col-sm-6 has-float-label"">
                                                 <label class=""label-value-readonly"" data-id=""SumValueAdded"" data-decimal-count=""");
-                                                                                      Write(LoginInfo.BaseCurrencyDecimalCount);
+                                                                                      Write(LoginInfo?.BaseCurrencyDecimalCount);
             WriteLiteral("\" data-mask=\"price\"></label>\r\n                                                <span>");
                                                  Write(translate.GetValue("مجموع مالیات"));
             WriteLiteral(@"</span>
                                             </div>
                                             <div class=""col-sm-6 has-float-label"">
                                                 <label class=""label-value-readonly"" data-id=""SumDiscount"" data-decimal-count=""");
-                                                                                      Write(LoginInfo.BaseCurrencyDecimalCount);
+                                                                                      Write(LoginInfo?.BaseCurrencyDecimalCount);
             WriteLiteral("\" data-mask=\"price\"></label>\r\n                                                <span>");
                                                  Write(translate.GetValue("مجموع تخفیف"));
             WriteLiteral(@"</span>
@@ -1551,14 +1551,14 @@ __Utils_GridView.OfflinePagingSortable = true;
                                                 <span>");
                                                  Write(translate.GetValue("تعداد صورتحساب ها"));
             WriteLiteral("</span>\r\n                                            </div>\r\n                                            <div class=\"col-sm-4 has-float-label\">\r\n                                                <label class=\"label-value-readonly\" data-id=\"SumPrice\" data-decimal-count=\"");
-                                                                                      Write(LoginInfo.BaseCurrencyDecimalCount);
+                                                                                      Write(LoginInfo?.BaseCurrencyDecimalCount);
             WriteLiteral("\" data-mask=\"price\"></label>\r\n                                                <span>");
                                                  Write(translate.GetValue("جمع مبلغ"));
             WriteLiteral(@"</span>
                                             </div>
                                             <div class=""col-sm-4 has-float-label"">
                                                 <label class=""label-value-readonly"" data-id=""SumNetPrice"" data-decimal-count=""");
-                                                                                      Write(LoginInfo.BaseCurrencyDecimalCount);
+                                                                                      Write(LoginInfo?.BaseCurrencyDecimalCount);
             WriteLiteral("\" data-mask=\"price\"></label>\r\n                                                <span>");
                                                  Write(translate.GetValue("خالص پرداختی"));
             WriteLiteral(@"</span>
@@ -1569,14 +1569,14 @@ __Utils_GridView.OfflinePagingSortable = true;
                                         <div class=""row no-margin"">
                                             <div class=""col-sm-6 has-float-label"">
                                                 <label class=""label-value-readonly"" data-id=""SumValueAdded"" data-decimal-count=""");
-                                                                                      Write(LoginInfo.BaseCurrencyDecimalCount);
+                                                                                      Write(LoginInfo?.BaseCurrencyDecimalCount);
             WriteLiteral("\" data-mask=\"price\"></label>\r\n                                                <span>");
                                                  Write(translate.GetValue("مجموع مالیات"));
             WriteLiteral(@"</span>
                                             </div>
                                             <div class=""col-sm-6 has-float-label"">
                                                 <label class=""label-value-readonly"" data-id=""SumDiscount"" data-decimal-count=""");
-                                                                                      Write(LoginInfo.BaseCurrencyDecimalCount);
+                                                                                      Write(LoginInfo?.BaseCurrencyDecimalCount);
             WriteLiteral("\" data-mask=\"price\"></label>\r\n                                                <span>");
                                                  Write(translate.GetValue("مجموع تخفیف"));
             WriteLiteral(@"</span>
