@@ -359,7 +359,7 @@ WriteLiteral(translate.GetValue("نام حساب بانکی"));
         }
         async function getEventLookupCombo($combo, search, code = """") {
             code = (code ?? """").toString();
-            const data = await getBankAccountItems(search);
+            const data = await getBankAccountItems(search, code);
             data.forEach(function (item) {
                 item.Code += ""|"" + item.CurrencyTypeName;
             });
