@@ -37,12 +37,13 @@ public class BasketCustomerChooseDeliveryViewComponent : ViewComponent
 		if (code != null)
 		{
 			GetAudienceQuery request = new GetAudienceQuery { Code = code.Value };
-			// result.Data is read without a check, so an unknown code fails here instead of
-			// rendering an empty picker.
+			// result.Data is checked, so an unknown code falls through to rendering an empty
+			// picker.
 			BaseCommandResponse<AudienceDto> result = await _mediator.Send(request);
 
 			// Only code, name and mobile number reach the view; the rest of AudienceDto is
 			// dropped.
+			if (result?.Data != null)
 			return View(new AudienceWithSettingsDto
 			{
 				AudienceItem = new AudienceItemDto
