@@ -934,7 +934,7 @@ public class SaleController(ISender mediator, IConfiguration configuration) : Co
             cmd.Connection = sqlConnection1;
 
 
-            cmd.CommandText = "select * from InventoryAudit "
+            cmd.CommandText = "select * from Sale_InventoryAudit "
             + " where FiscalYear = @FiscalYear";
             cmd.Parameters.AddWithValue("@FiscalYear", currentFiscalYear);
 
@@ -990,12 +990,12 @@ public class SaleController(ISender mediator, IConfiguration configuration) : Co
         command.UpdateState = inventoryAudit.UpdateState;
         command.CurrentProduct = inventoryAudit.CurrentProduct;
         command.LastUpdateDateTimeFCE = inventoryAudit.LastUpdateDateTimeFCE;
-        command.FinalState = inventoryAudit.FinalState == null ? false : true;
+        command.FinalState = inventoryAudit.FinalState == true;
         command.ExpertID = inventoryAudit.ExpertID;
         command.BranchID = inventoryAudit.BranchID;
         command.CompanyID = inventoryAudit.CompanyID;
-        command.FistTime = inventoryAudit.FistTime == null ? false : true;
-        command.UpdateProduct = inventoryAudit.UpdateProduct == null ? false : true;
+        command.FistTime = inventoryAudit.FistTime == true;
+        command.UpdateProduct = inventoryAudit.UpdateProduct == true;
 
         var results = await mediator.Send(command);
 
@@ -1375,7 +1375,7 @@ public class SaleController(ISender mediator, IConfiguration configuration) : Co
 
 
 
-            cmd.CommandText = "UPDATE Sale_InventoryAudit "
+            cmd.CommandText = "UPDATE Inventory_Audit_View "
             + " SET FinalState=1,"
             + " DateTimeUpdate=getdate(),"
             + " LastUpdateDateTimeFCE=null,"
