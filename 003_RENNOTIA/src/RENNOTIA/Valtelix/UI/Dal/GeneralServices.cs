@@ -226,7 +226,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
             var sqlCommand = _generalQuery.GetCustomerSql();
             var result = (await RepositoryServices.RunGetTempDataSetAsync<CustomerParamModel>(GetConnection(), sqlCommand, new { Code = customerCode })).FirstOrDefault()!;
 
-            if (result.PicThumb != null)
+            if (result?.PicThumb != null)
             {
                 if (result.PicThumb.Length > 0)
                     result.FileImage = Convert.ToBase64String(result.PicThumb);
