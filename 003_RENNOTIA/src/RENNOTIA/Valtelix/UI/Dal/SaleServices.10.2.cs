@@ -105,9 +105,8 @@ public partial class SaleServices : BaseService
                 Artikl.Unit.Code = DataAccess.GetFieldValue(dataset, "UnitCode", i).ToLong(-1);
                 Artikl.ZaribTabdil = DataAccess.GetFieldValue(dataset, "ZaribTabdil", i).ToDecimal(-1M);
                 Artikl.SumPrice = DataAccess.GetFieldValue(dataset, "SumMablagh", i).ToDecimal(-1M);
-                // The row quantity is read from QtyOut, which the query always returns as 0; the
-                // returned quantity is in QtyIn.
-                Artikl.Qty = DataAccess.GetFieldValue(dataset, "QtyOut", i).ToDecimal(-1M);
+                // The row quantity is read from QtyIn, which holds the returned quantity.
+                Artikl.Qty = DataAccess.GetFieldValue(dataset, "QtyIn", i).ToDecimal(-1M);
                 Artikl.Takhfif = DataAccess.GetFieldValue(dataset, "Takhfif_Riz", i).ToDecimal(-1M);
                 Artikl.Tax = DataAccess.GetFieldValue(dataset, "Avarez", i).ToDecimal(-1M);
                 Artikl.Toll = DataAccess.GetFieldValue(dataset, "Maliyat", i).ToDecimal(-1M);

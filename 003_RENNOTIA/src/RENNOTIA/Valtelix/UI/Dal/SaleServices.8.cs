@@ -190,7 +190,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                         Artikl.Unit.Code = unitCode;
                         Artikl.ZaribTabdil = GetFieldValue(dataset, "ZaribTabdil", i).ToDecimal();
                         Artikl.SumPrice = GetFieldValue(dataset, "SumMablagh", i).ToDecimal();
-                        Artikl.Qty = GetFieldValue(dataset, "QtyOut", i).ToDecimal();
+                        Artikl.Qty = GetFieldValue(dataset, "QtyIn", i).ToDecimal();
                         Artikl.Takhfif = GetFieldValue(dataset, "Takhfif_Riz", i).ToDecimal();
                         Artikl.Tax = GetFieldValue(dataset, "Avarez", i).ToDecimal();
                         Artikl.Toll = GetFieldValue(dataset, "Maliyat", i).ToDecimal();
