@@ -415,6 +415,7 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
         Assert.Equal(new[] { "SUCCESS", "FAILED" }, inquiry.Data.Select(x => x.Status));
         Assert.Equal(taxa.Data.Select(x => x.ReferenceNumber), inquiry.Data.Select(x => x.ReferenceNumber));
         Assert.Contains("has no pattern", Assert.Single(inquiry.Data[1].Result.error).msg);
+        Assert.False(inquiry.Data[1].Result.success);
 
         // Without its password the sign-in gives no token, and nothing is sent.
         var refused = await _program.SendAsync(new SendTaxPayersCommand
