@@ -265,6 +265,11 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         // The validator: a number already taken.
         var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(Document(2, 10, new DateTime(2024, 6, 1))));
         Assert.Contains("شماره سند تکراری است", refused.Message);
+        // A temp document sent without its article list is refused with the validator's message.
+        var noItems = Document(5, 10, new DateTime(2024, 6, 1));
+        noItems.Items = null;
+        var empty = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(noItems));
+        Assert.Contains("سند باید حداقل شامل دو آرتیکل باشد", empty.Message);
     }
 
     [Fact]
