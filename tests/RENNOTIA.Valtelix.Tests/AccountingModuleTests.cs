@@ -12,6 +12,7 @@ using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
 using RENNOTIA.Valtelix.Application.Enums.Accounting;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Core.Document;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Account.Command;
+using RENNOTIA.Valtelix.Application.Features.Accounting.Article.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Article.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.BandStatement.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.BankDiscrepancy.Commands;
@@ -333,6 +334,35 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new TransferAccountCommand
             { FromAccount = new AccountParamDto { SubsidiaryCode = 2101 }, ToAccount = new AccountParamDto { SubsidiaryCode = 1103 } }));
         Assert.Contains("قطعی و یا نهایی شده است امکان انتقال وجود ندارد", refused.Message);
+    }
+
+    [Fact]
+    public async Task Articles_are_settled_an_equal_credit_first_and_by_amount_on_what_a_debit_has_left()
+    {
+        await SignInAsync();
+        await EnsureDocumentsAsync();
+        await OkAsync(new CreateSubsidiaryAccountCommand { Code = 1106, LedgerAccountCode = 11, Name = "Advances", DetailAccountGroupCodes = [] });
+        var date = new DateTime(2024, 12, 1);
+        async Task<long> ArticleAsync(long number, decimal amount, bool debit)
+        {
+            var document = Document(number, amount, date, debitAccount: debit ? 1106 : 1101);
+            if (!debit) document.Items!.Last().Account!.SubsidiaryCode = 1106;
+            await OkAsync(document);
+            return (await OkAsync(new GetDocumentQuery { Number = number, FiscalYear = 1403 })).Items!.Single(x => x.SubsidiaryAccountCode == 1106).Code;
+        }
+        var debit = await ArticleAsync(80, 500, true);
+        var small = await ArticleAsync(81, 300, false);
+        var equal = await ArticleAsync(82, 500, false);
+
+        // Debit 500 against credits 300 and 500: the credit of its own amount settles it whole.
+        await OkAsync(new SettleArticlesCommand { DebitArticleCodes = [debit], CreditArticleCodes = [small, equal], FiscalYear = 1403 });
+        Assert.Equal([equal], await _program.QueryAsync<long>("SELECT ArtiklBes FROM Hs_ArtiklPassed WHERE ArtiklBed = @Debit", new { Debit = debit }));
+
+        // A debit of 400 with 100 settled has 300 left, which the credit of 300 matches.
+        var partly = await ArticleAsync(83, 400, true);
+        await OkAsync(new SettleArticlesCommand { DebitArticleCodes = [partly], CreditArticleCodes = [await ArticleAsync(84, 100, false)], FiscalYear = 1403 });
+        await OkAsync(new AutoSettleArticlesCommand { SubsidiaryAccountCode = 1106, IsSettleByAmount = true });
+        Assert.Equal([300m], await _program.QueryAsync<decimal>("SELECT MablaghPass FROM Hs_ArtiklPassed WHERE ArtiklBed = @Debit AND ArtiklBes = @Credit", new { Debit = partly, Credit = small }));
     }
 
     [Fact]
