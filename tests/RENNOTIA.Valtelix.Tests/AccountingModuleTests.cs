@@ -418,6 +418,24 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
+    public async Task A_years_end_document_stays_once_the_year_after_it_has_an_opening_document()
+    {
+        await SignInAsync();
+        await EnsureDocumentsAsync();
+        // Two years follow 1403; only the next one, 1404, has its opening document.
+        await _program.ExecuteAsync(@"INSERT INTO HS_SalMali (Code, Tozihat, Start_DateM, End_DateM, Start_Date, End_Date, IsActive) VALUES
+ (1404, N'1404', '2025-03-21', '2026-03-20', '1404/01/01', '1404/12/29', 0),
+ (1405, N'1405', '2026-03-21', '2027-03-20', '1405/01/01', '1405/12/29', 0);
+INSERT INTO TblSanad (Code, SalMali, CodeSanadType, Doc_DateM) VALUES (1, 1404, 2, '2025-03-21');");
+        var end = Document(22, 100, new DateTime(2025, 3, 19));
+        end.Type = AccDocumentType.End;
+        await OkAsync(end);
+
+        var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteDocumentCommand { Numbers = [22], RequesterSystem = Domain.Enums.SystemModule.Hesab, FiscalYear = 1403 }));
+        Assert.Contains("امکان حذف یا ویرایش سند اختتامیه شماره 22 وجود ندارد", refused.Message);
+    }
+
+    [Fact]
     public async Task A_documents_articles_are_replaced_by_its_installments()
     {
         await SignInAsync();
