@@ -158,6 +158,10 @@ public class RuleTests
         ]);
 
         Assert.Equal("WHERE 1 = 1  AND CAST([Mablagh] as decimal(25,4)) between 1500 AND NULL AND CAST([Name]]x] as nvarchar(max)) like N'%O''Neil%'", sql);
+        // A date left empty compares with NULL.
+        Assert.Equal("WHERE 1 = 1  AND CAST([Tarikh] as date) = NULL", Tools.ConvertConditionToSql([
+            new UserTaskConditionNewDto { FieldName = "Tarikh", FieldType = UserTaskFieldType.Date, Operator = ConditionOperator.Equal, OperandValue1 = "" }
+        ]));
     }
 
     [Fact]

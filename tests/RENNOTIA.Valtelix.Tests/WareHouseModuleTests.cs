@@ -38,6 +38,7 @@ using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Audience.Commands;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocument;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.Price;
+using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Product;
 using RENNOTIA.Valtelix.Application.Features.Sale.Price.Commands;
 using Microsoft.AspNetCore.Hosting;
 using Xunit;
@@ -92,6 +93,10 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         var all = (await _program.SendAsync(new GetAllProductGroupQuery())).Data.Select(x => x.Name).ToList();
         Assert.Contains("Food", all);
         Assert.Contains("Fruit", all);
+
+        // Parent code 0 means no parent.
+        var drinks = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Drinks", ParentCode = 0 })).Data;
+        Assert.Null((await _program.SendAsync(new GetProductGroupQuery { Code = drinks })).Data.ParentCode);
     }
 
     [Fact]
@@ -135,6 +140,9 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         await _program.SendAsync(new UpdatePriceListCommand { PriceList = [new PriceListCommandDto { ProductCode = tea, UnitCode = unit, Price0 = 1500 }] });
         var price = (await _program.SendAsync(new GetProductPriceByBarcodeQuery { StoreCode = store, Barcode = "6260001" })).Data;
         Assert.Equal((tea, "Tea", 1500m), (price.Code, price.Name, price.Price));
+        // A product the price list doesn't hold is left unpriced; the others are still priced.
+        var priced = (await _program.SendAsync(new GetProductPriceByIdQuery { Products = [new ProductPriceOnlyDto { Id = "PNONE", UnitCode = unit }, new ProductPriceOnlyDto { Id = "PTEA", UnitCode = unit }] })).Data;
+        Assert.Equal(new[] { 0m, 1500m }, priced.Select(x => x.Price));
 
         // A product id already taken is refused.
         var error = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateProductCommand { Name = "Tea 2", Id = "PTEA", UnitCode = unit, GroupCode = group, TaxTypeCode = 1 }));
@@ -321,7 +329,7 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         var spare = (await _program.SendAsync(new CreateUnitCommand { Name = "Spare unit" })).Data;
         var store = (await _program.SendAsync(new CreateStoreCommand { Name = "Linked", StoreType = StoreType.Normal, IsActive = true, IsAllProductCredit = false, IsAllUserCredit = true })).Data;
         var honey = (await _program.SendAsync(new CreateProductCommand { Name = "Honey", Id = "PHONEY", UnitCode = unit, GroupCode = group, TaxTypeCode = 1, Stores = new List<long> { store } })).Data;
-        await _program.SendAsync(new CreateProductCommand { Name = "Jam", Id = "PJAM", UnitCode = unit, GroupCode = group, TaxTypeCode = 1 });
+        var jam = (await _program.SendAsync(new CreateProductCommand { Name = "Jam", Id = "PJAM", UnitCode = unit, GroupCode = group, TaxTypeCode = 1 })).Data;
 
         var unitInUse = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteUnitCommand { Code = unit }));
         Assert.Contains("امکان حذف وجود ندارد", unitInUse.Message);
@@ -336,6 +344,7 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         await _program.SendAsync(new DeleteUnitCommand { Code = spare });
         Assert.Equal(new[] { "Honey" }, (await _program.SendAsync(new GetAllProductQuery { GroupCode = group })).Data.Result.Select(x => x.Name));
         Assert.Null((await _program.SendAsync(new GetUnitQuery { Code = spare })).Data);
+        Assert.Null((await _program.SendAsync(new GetProductQuery { Code = jam })).Data);
     }
 
     [Fact]
