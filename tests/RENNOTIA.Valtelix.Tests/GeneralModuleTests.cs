@@ -296,6 +296,10 @@ INSERT INTO Gn_RolLimits (CodeRol, FormName, ItemName, TypeCode) VALUES (21, N'N
         Assert.Equal("0101000", one.WeekDaysStr);
         Assert.Equal("Birthday", one.SmsTemplateName);
 
+        // Saved with a report in place of its message, the task now sends the report.
+        await _program.SendAsync(new UpdateUserTaskCommand { Code = (int)greet, Name = "Greet", IsActive = true, Trigger = NewTask("").Trigger, Report = new UserTaskReportParamDto { ReportCode = "12", ReportParameters = "" }, FromDateLocal = "1400/01/01", FromTime = "08:00" });
+        Assert.Equal(UserTaskActionType.Report, (await _program.SendAsync(new GetUserTaskQuery { Code = (int)greet })).Data.ActionType);
+
         await _program.SendAsync(new ChangeStateUserTaskCommand { Code = (int)remind, IsActive = false });
         Assert.False((await _program.SendAsync(new GetUserTaskQuery { Code = (int)remind })).Data.IsActive);
 

@@ -226,6 +226,19 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
+    public async Task Forecast_supplies_at_the_default_sale_price_take_their_variants_price()
+    {
+        await SignInWithProductsAsync();
+        // Sugar's variant 9001 sells for 1500, the product itself for 1000.
+        await _program.ExecuteAsync("INSERT INTO Sl_PriceList (CodeKala, CodeUnit, CodePartProperty, Price0) VALUES (@Sugar, @Kg, 9001, 1500)", new { Sugar, Kg });
+        var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Syrup", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
+        await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = Sugar, ProductPropertyCode = 9001, UnitCode = Kg, Qty = 1, StoreCode = Main, Summary = "", Price = "@Default_Sale" } } });
+
+        var supply = Assert.Single((await _program.SendAsync(new CalculateForecastSupplyQuery { FormulaSerial = formula.Data, Qty = 2 })).Data.Result);
+        Assert.Equal(1500m, supply.Price);
+    }
+
+    [Fact]
     public async Task A_forecast_is_refused_while_no_supply_document_type_is_set_then_makes_its_documents()
     {
         await SignInWithProductsAsync();

@@ -539,6 +539,7 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
 
         await OkAsync(new DeleteCapitalDocumentCommand { Serials = new[] { second } });
         Assert.Equal(new[] { first }, (await OkAsync(new GetAllCapitalDocumentQuery { FromSerial = first, ToSerial = second, PageNo = -1 })).Result.Select(x => x.Serial));
+        Assert.Null((await _program.SendAsync(new GetCapitalDocumentQuery { Serial = second })).Data);
 
         var noSummary = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCapitalDocumentCommand { CapitalistCode = capitalist, Summary = "", Date = day,
             Items = new[] { new CapitalDocumentItemParamDto { Summary = "x", Amount = 1, TrackingDate = day } } }));
