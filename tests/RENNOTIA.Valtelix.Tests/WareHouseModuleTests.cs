@@ -143,6 +143,10 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         // A product the price list doesn't hold is left unpriced; the others are still priced.
         var priced = (await _program.SendAsync(new GetProductPriceByIdQuery { Products = [new ProductPriceOnlyDto { Id = "PNONE", UnitCode = unit }, new ProductPriceOnlyDto { Id = "PTEA", UnitCode = unit }] })).Data;
         Assert.Equal(new[] { 0m, 1500m }, priced.Select(x => x.Price));
+        // Priced in a unit it has no price row for, it costs nothing, and the rest of the batch is priced.
+        var (box, _) = await UnitAndGroupAsync();
+        var pricedByUnit = (await _program.SendAsync(new CalculateProductPriceQuery { Date = new DateTime(2025, 3, 1), Products = [new() { Code = tea, UnitCode = box }, new() { Code = tea, UnitCode = unit }] })).Data;
+        Assert.Equal(new[] { 0m, 1500m }, pricedByUnit.Select(x => x.Price));
 
         // A product id already taken is refused.
         var error = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateProductCommand { Name = "Tea 2", Id = "PTEA", UnitCode = unit, GroupCode = group, TaxTypeCode = 1 }));
