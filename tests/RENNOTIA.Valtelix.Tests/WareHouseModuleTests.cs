@@ -303,6 +303,9 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(new[] { salt, sugar }, stock.Select(x => x.ProductCode).OrderBy(x => x));
         Assert.All(stock, x => Assert.Equal(unit, x.MainUnitCode));
         Assert.All(stock, x => Assert.Null(x.Inventory));
+        // An id that names no product is passed over.
+        var known = (await _program.SendAsync(new GetInventoryQuery { StoreCode = store, ToDate = new DateTime(2025, 3, 1), ProductIds = new[] { "PNOSUCH", "PSALT" } })).Data;
+        Assert.Equal(salt, Assert.Single(known).ProductCode);
     }
 
     [Fact]
