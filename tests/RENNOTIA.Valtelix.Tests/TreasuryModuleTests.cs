@@ -279,6 +279,10 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         var items = await OkAsync(new GetCashDeskItemsQuery { Search = "Main" });
         Assert.Equal(new[] { main }, items.Result.Select(x => x.Code));
         Assert.True(await OkAsync(new IsValidCashDeskExistsQuery { UserCode = 1, IsAdmin = true }));
+        // A desk kept without a detail account of its own is renamed all the same.
+        await _program.ExecuteAsync("UPDATE Khz_Sandogh SET HesabNo = NULL WHERE Code = @Code", new { Code = shop });
+        await OkAsync(new UpdateCashDeskCommand { Code = shop, Name = "Shop desk 2", CashSubsidiaryAccountCode = 1101, ChequeSubsidiaryAccountCode = 1102, Users = new[] { 1 }, IsActive = true });
+        Assert.Equal("Shop desk 2", (await OkAsync(new GetCashDeskQuery { Code = shop })).Name);
 
         await OkAsync(new DeleteCashDeskCommand { Code = main });
         var all = (await OkAsync(new GetAllCashDeskQuery { PageNo = -1 })).Result.Select(x => x.Code).ToList();
