@@ -923,6 +923,24 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
     }
 
     [Fact]
+    public async Task Tax_control_takes_a_return_dated_after_the_invoice_it_refers_to()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var sale = (await _program.SendAsync(Factor(setup, (setup.Tea, 1, 1200)))).Data;
+        await _program.SendAsync(new UpdateTaxIdCommand { InvoiceSerial = sale, TaxId = "A1B2C3D4E5F6G7" });
+        var returnType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Return " + sale, ParentCode = 10, StateInOut = StateInOut.In, IsActive = true })).Data;
+        var command = Factor(setup with { DocumentType = (await _program.SendAsync(new GetDocumentTypeQuery { Code = (int)returnType })).Data }, (setup.Tea, 1, 1200));
+        command.Date = command.Date.AddDays(1);
+        var returned = (await _program.SendAsync(command)).Data;
+        await _program.SendAsync(new UpdateTaxIdCommand { InvoiceSerial = returned, TaxId = "B1B2C3D4E5F6G7", ReferencedTaxId = "A1B2C3D4E5F6G7" });
+
+        await _program.SendAsync(new ChangeTaxPayersControlInvoiceCommand { InvoiceSerials = [returned], TaxPayersIsControled = true });
+        var errors = await _program.QueryAsync<string>("SELECT ErrorMessage FROM TaxError WHERE SalMali = @Year AND FactorSerial = @Code", new { Year, Code = returned });
+        Assert.DoesNotContain("تاریخ صورتحساب مرجع نیمتواند کمتر مساوی تاریخ صورتحساب باشد", errors);
+    }
+
+    [Fact]
     public async Task Invoice_lines_are_flagged_as_cancelled_bases_and_repeated_tracked_lines_are_named()
     {
         await SignInAsync();
