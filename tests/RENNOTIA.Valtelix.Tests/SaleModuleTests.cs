@@ -545,6 +545,10 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
 
         await _program.SendAsync(new DeleteShopInvoiceSettlementCommand { InvoiceSerial = first.Data, FiscalYear = Year });
         Assert.Empty((await _program.SendAsync(new GetShopInvoiceSettlementQuery { Serial = first.Data, FiscalYear = Year })).Data);
+        // A settle request with no details list takes away what settled the invoice.
+        await _program.SendAsync(new SettleShopInvoiceCommand { Serial = second.Data, Details = [new ShopInvoiceSettlementItemParamDto { Amount = 2700 }] });
+        Assert.True((await _program.SendAsync(new SettleShopInvoiceCommand { Serial = second.Data })).Data);
+        Assert.Empty((await _program.SendAsync(new GetShopInvoiceSettlementQuery { Serial = second.Data, FiscalYear = Year })).Data);
 
         // Instalments are the rows of the invoice's accounting document; this sale type makes none.
         var noDocument = await _program.SendAsync(new UpdateInstallmentCommand { FactorSerial = second.Data, FiscalYear = Year, Installments = [] });
