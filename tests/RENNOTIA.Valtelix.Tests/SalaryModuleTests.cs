@@ -253,6 +253,9 @@ public class SalaryModuleTests : IClassFixture<StandInProgram>
 
         var error = await Assert.ThrowsAnyAsync<Exception>(() => _program.SendAsync(new CreateContractTypeDetailCommand { ContractTypeCode = payroll.Contract, StartYearMonth = 140305, EndYearMonth = 140308 }));
         Assert.Contains("تکراری", error.ToString());
+        // Month 00 is no month.
+        var monthZero = await Assert.ThrowsAnyAsync<Exception>(() => _program.SendAsync(new CreateContractTypeDetailCommand { ContractTypeCode = payroll.Contract, StartYearMonth = 140400, EndYearMonth = 140406 }));
+        Assert.Contains("ماه شروع بیمه درست وارد نشده است", monthZero.ToString());
     }
 
     [Fact]
