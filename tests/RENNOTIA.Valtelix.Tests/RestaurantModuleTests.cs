@@ -157,12 +157,15 @@ public class RestaurantModuleTests : IClassFixture<StandInProgram>
 
         // The menus' priced products, and with no menu named, the service charge's and the shipping cost's products
         // after them: those are marked at the server, as no command marks them.
-        var delivery = (await _program.SendAsync(new CreateProductCommand { Name = "Delivery", Id = "K901", UnitCode = plate, GroupCode = dishes, TaxTypeCode = 1, CanSale = true })).Data;
+        var delivery = (await _program.SendAsync(new CreateProductCommand { Name = "Delivery", Id = "K901", UnitCode = plate, GroupCode = dishes, TaxTypeCode = 1, CanSale = true, SalePrice = 20000 })).Data;
         await _program.ExecuteAsync("UPDATE Kala SET IsServiceCharge = 1 WHERE Code = @Service; UPDATE Kala SET IsShippingCost = 1 WHERE Code = @Delivery", new { Service = service, Delivery = delivery });
         Assert.Equal(new[] { service, delivery }, (await _program.SendAsync(new GetServiceChargeProductQuery())).Data!.Select(x => x.Code));
         var data = (await _program.SendAsync(new GetMenuProductsDataQuery())).Data.ToList();
         Assert.Equal(new[] { soup, salad, service, delivery }, data.Take(2).Select(x => x.Code).OrderBy(x => x).Concat(data.Skip(2).Select(x => x.Code)));
         Assert.Equal(new[] { 50000m, 70000m }, data.Take(2).OrderBy(x => x.Code).Select(x => x.Price));
+        // The shipping cost's product comes with its price.
+        Assert.Equal(20000m, data.Last().Price);
+        Assert.Equal(20000m, (await _program.SendAsync(new GetServiceChargeProductQuery())).Data!.Last().Price);
         Assert.Equal(new[] { soup, salad }, (await _program.SendAsync(new GetMenuProductsDataQuery { Code = (short)lunch })).Data.Select(x => x.Code).OrderBy(x => x));
 
         // A category with products, and a menu with categories, stay.
