@@ -168,6 +168,17 @@ public class RestaurantModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(20000m, (await _program.SendAsync(new GetServiceChargeProductQuery())).Data!.Last().Price);
         Assert.Equal(new[] { soup, salad }, (await _program.SendAsync(new GetMenuProductsDataQuery { Code = (short)lunch })).Data.Select(x => x.Code).OrderBy(x => x));
 
+        // A basket from the menu: the soup twice, once at ten percent off and once plain, and two salads at 30000 off.
+        var order = new RENNOTIA.Valtelix.Application.Models.Order { MenuCode = (short)lunch };
+        order.BasketData.Products.AddRange([
+            new() { ProductCode = soup, Qty = 1, Discount = 10 },
+            new() { ProductCode = soup, Qty = 1 },
+            new() { ProductCode = salad, Qty = 2, Discount = 30000 }]);
+        var basket = await _program.OkAsync(new GetBuildBasketOrderQuery { OrderData = order });
+        var soupLines = basket.OrderDetails.Where(x => x.ProductCode == soup).OrderByDescending(x => x.TotalDiscountInLine);
+        Assert.Equal(new[] { (5000m, 45000m), (0m, 50000m) }, soupLines.Select(x => (x.TotalDiscountInLine, x.NetPrice)));
+        Assert.Equal(35000m, basket.Summaries.SumDiscount);
+
         // A category with products, and a menu with categories, stay.
         var full = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteMenuCategoryCommand { Code = starters }));
         Assert.Contains("محصول وجود دارد", full.Message);
