@@ -293,6 +293,21 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
+    public async Task A_note_given_a_new_number_keeps_its_lines()
+    {
+        await SignInAsync();
+        await EnsureDocumentsAsync();
+        var note = Document(44, 60, new DateTime(2024, 9, 4));
+        await OkAsync(new CreateNoteDocumentCommand { FiscalYear = 1403, Number = 44, DailyCode = 44, ReferenceCode = 44, Date = note.Date, Summary = "Note 44", Items = note.Items });
+        var stored = (await OkAsync(new GetDocumentQuery { Number = 44, FiscalYear = 1403, IsNote = true })).Items.ToList();
+        foreach (var item in note.Items) item.Code = stored.Single(x => x.Index == item.Index).Code;
+
+        await OkAsync(new UpdateNoteDocumentCommand { CurrentNumber = 44, CurrentState = DocumentState.Note, FiscalYear = 1403, Number = 45, DailyCode = 44, ReferenceCode = 44, Date = note.Date, Summary = "Note 45", Items = note.Items });
+        var moved = await OkAsync(new GetDocumentQuery { Number = 45, FiscalYear = 1403, IsNote = true });
+        Assert.Equal(stored.Select(x => x.Code).Order(), moved.Items.Select(x => x.Code).Order());
+    }
+
+    [Fact]
     public async Task Articles_are_listed_totalled_and_counted_and_turnover_sums_them_by_group()
     {
         await SignInAsync();
@@ -315,6 +330,9 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         var certain = (await OkAsync(new GetGroupAccountTurnoverQuery { Types = [AccDocumentType.Normal], States = [DocumentStateTurnover.Certain], FromNumber = 1, ToNumber = 2, PageNo = -1 })).Result.ToDictionary(x => x.Code);
         Assert.Equal(250m, certain[1].DebitTurnover);
         Assert.Equal(0m, certain[1].CreditTurnover);
+        // Without a type list every type counts, in the turnover and in the ledger footer.
+        Assert.Equal(1250m, (await OkAsync(new GetGroupAccountTurnoverQuery { FromNumber = 1, ToNumber = 2, PageNo = -1 })).Result.Single(x => x.Code == 1).DebitBalance);
+        Assert.Equal(1250m, (await OkAsync(new GetActionOfLedgerAccountTurnoverQuery { ActionFooter = "DebitTurnover=SUM", FromNumber = 1, ToNumber = 2, GroupAccountCode = 1 })).DebitTurnover);
     }
 
     [Fact]
@@ -370,11 +388,12 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
     {
         await SignInAsync();
         await EnsureDocumentsAsync();
-        await OkAsync(new CreateCommercialBookCommand { FromDate = "1403/01/01", ToDate = "1403/03/31", TrackingNo = "T-1", Description = "spring", GroupedBy = 1 });
+        var made = await OkAsync(new CreateCommercialBookCommand { FromDate = "1403/01/01", ToDate = "1403/03/31", TrackingNo = "T-1", Description = "spring", GroupedBy = 1 });
         await OkAsync(new CreateCommercialBookCommand { FromDate = "1403/04/01", ToDate = "1403/06/31", TrackingNo = "T-2", Description = "summer", GroupedBy = 1 });
         var books = (await OkAsync(new GetAllCommercialBookQuery { PageNo = -1 })).Result.ToDictionary(x => x.TrackingNo);
         var spring = books["T-1"];
         var summer = books["T-2"];
+        Assert.Equal(spring.Code, made);
 
         await OkAsync(new UpdateCommercialBookCommand { CommercialBookIn = new() { Code = summer.Code, FromDate = "1403/04/01", ToDate = "1403/06/31", TrackingNo = "T-2b", Description = "summer", GroupedBy = 1 } });
         await OkAsync(new ConfirmCommercialBookCommand { Code = spring.Code });
