@@ -231,6 +231,12 @@ INSERT INTO Gn_RolLimits (CodeRol, FormName, ItemName, TypeCode) VALUES (21, N'N
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteCorrespondentGroupCommand { Code = sellers }));
         await _program.SendAsync(new DeleteCorrespondentGroupCommand { Code = buyers });
         Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM Th_TarafHGroups WHERE Code = @Code", new { Code = buyers }));
+        // A deleted group takes its user links along, so a group made next under its code has none.
+        var guests = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Guests", Users = new[] { 1 } })).Data;
+        await _program.SendAsync(new DeleteCorrespondentGroupCommand { Code = guests });
+        var hosts = (await _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Hosts", Users = Array.Empty<int>() })).Data;
+        Assert.Equal(guests, hosts);
+        Assert.Empty((await _program.SendAsync(new GetCorrespondentGroupQuery { Code = hosts })).Data.Users);
 
         // A name already taken is refused.
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateCorrespondentGroupCommand { Name = "Sellers", Users = Array.Empty<int>() }));
@@ -450,6 +456,10 @@ INSERT INTO Gn_AutoPrintUsers (GnAutoPrintCode, UserCode) SELECT Code, 1 FROM Gn
         Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM TblTafzili WHERE Code = @Code", new { Code = saraAccount }));
 
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(New("", "Nobody", "09121110003")));
+        // A second mobile number alone is checked against the others, and being new it is taken.
+        var only2 = New("Reza", "Pak", null);
+        only2.MobileNo2 = "09121110004";
+        Assert.True((await _program.SendAsync(only2)).Data > 0);
     }
 
     [Fact]
