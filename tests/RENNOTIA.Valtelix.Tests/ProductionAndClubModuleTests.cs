@@ -595,6 +595,9 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
         var may = new DateTime(2024, 5, 1);
         var found = (await _program.SendAsync(new GetCampaignQuery { predicate = x => x.StartDate >= may, aliasMap = new() { ["Campaign"] = "Club_Campaign" } })).Data;
         Assert.Equal((summer.Data, "Summer"), (Assert.Single(found).Id, found.Single().Name));
+        var picked = new[] { spring.Data };
+        var byCode = (await _program.SendAsync(new GetCampaignQuery { predicate = x => picked.Contains(x.Id), aliasMap = new() { ["Campaign"] = "Club_Campaign" } })).Data;
+        Assert.Equal("Spring", Assert.Single(byCode).Name);
 
         var read = (await _program.SendAsync(new GetCampaignByIdentityQuery { Id = spring.Data })).Data;
         var discount = Assert.Single(read.Discounts!);
