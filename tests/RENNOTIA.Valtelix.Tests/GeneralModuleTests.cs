@@ -39,6 +39,7 @@ using RENNOTIA.Valtelix.Application.Features.General.CurrencyType.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.CurrencyType.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.EmailCenter.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.EmailCenter.Queries;
+using RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.Report.Queries;
@@ -321,6 +322,33 @@ INSERT INTO Gn_RolLimits (CodeRol, FormName, ItemName, TypeCode) VALUES (21, N'N
     }
 
     [Fact]
+    public async Task An_event_task_messages_only_the_records_whose_amount_lies_between_its_two_values()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        var template = (await _program.SendAsync(new CreateSmsTemplateCommand { Title = "Receipt", Message = "Received", EventCode = 3 })).Data;
+        // The first condition names a field the records don't carry, so it is left out.
+        await _program.SendAsync(new CreateUserTaskCommand { Name = "Mid receipts", IsActive = true, FromDateLocal = "1400/01/01", FromTime = "08:00",
+            Trigger = new UserTaskTriggerParamDto { Type = UserTaskTriggerType.AfterTreasuryReceipt }, Message = new UserTaskMessageParamDto { SmsTemplateCode = (int)template, SendType = 1 },
+            ConditionsNew = [new() { FieldName = "Discount", FieldType = UserTaskFieldType.Mablagh, Operator = ConditionOperator.Equal, OperandValue1 = "0" },
+                new() { FieldName = "Amount", FieldType = UserTaskFieldType.Mablagh, Operator = ConditionOperator.Between, OperandValue1 = "1000", OperandValue2 = "5000" }] });
+
+        Dictionary<string, object> Receipt(decimal amount, string mobile) => new() { ["Amount"] = amount, ["CorrespondentMobileNo"] = mobile };
+        await _program.SendAsync(new ExecuteOnEventUserTaskCommand { TriggerType = UserTaskTriggerType.AfterTreasuryReceipt, RobotModel = [Receipt(3000, "09120000031"), Receipt(9000, "09120000032")] });
+
+        var messaged = (await _program.SendAsync(new GetAllSmsQuery { State = SmsState.Pending_Registration })).Data.Result.Where(x => x.MobileNo.StartsWith("0912000003")).ToList();
+        Assert.Equal("09120000031", Assert.Single(messaged).MobileNo);
+        await _program.SendAsync(new DeleteSmsCommand { Codes = messaged.Select(x => x.Code) });
+    }
+
+    [Fact]
+    public async Task A_fiscal_year_without_its_start_date_is_refused_with_a_message()
+    {
+        using var _ = await SignedIn.CreateClientAsync(_program);
+        var refused = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateFiscalYearCommand { Code = 1450, Name = "1450", FromDateLocal = "", ToDateLocal = "1450/12/29", IsActive = true }));
+        Assert.Contains("تاریخ شروع سال مالی وارد نشده است", refused.Errors.Select(x => x.ErrorMessage));
+    }
+
+    [Fact]
     public async Task Company_info_is_updated_and_keeps_its_owner_when_none_is_given()
     {
         using var _ = await SignedIn.CreateClientAsync(_program);
@@ -368,6 +396,7 @@ INSERT INTO Gn_RolLimits (CodeRol, FormName, ItemName, TypeCode) VALUES (21, N'N
         Assert.Single((await _program.SendAsync(new GetAllSmsQuery { State = SmsState.Pending_Registration })).Data.Result);
 
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateSmsCommand { MobileNo = "09120000001", Message = "" }));
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateSmsCommand { MobileNo = "", Message = "Welcome" }));
     }
 
     [Fact]

@@ -654,6 +654,17 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
         var result = (await _program.SendAsync(new GetSurveyResultByQuestionIdQuery { SurveyInfoId = withTemplate.Data, QuestionId = first.Data })).Data;
         Assert.Equal(new[] { "3", "5" }, result.OptionText.ToArray());
         Assert.Equal(new[] { 33.33m, 66.67m }, result.OptionPercent.ToArray());
+
+        // Its reminder's template may be taken away again; the survey is still saved.
+        await _program.OkAsync(new UpdateSurveyInfoCommand
+        {
+            Data = new SurveyInfoDto
+            {
+                Id = withTemplate.Data, SurveyName = "After supper", StartDate = new DateTime(2024, 4, 1), EndDate = new DateTime(2024, 6, 1), Description = "",
+                Questions = [new SurveyQuestionDto { QuestionId = first.Data }], Settings = new SurveySettingDto { UserTaskCode = read.SurveySetting.UserTaskCode, NotificationTypeId = 1, PeriodId = 3 }
+            }
+        });
+        Assert.Equal("After supper", (await _program.SendAsync(new GetAllSurveyDataQuery { Id = withTemplate.Data })).Data.Survey.SurveyName);
     }
 
     [Fact]
