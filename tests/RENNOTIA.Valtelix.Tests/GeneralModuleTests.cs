@@ -485,6 +485,10 @@ INSERT INTO Gn_AutoPrintUsers (GnAutoPrintCode, UserCode) SELECT Code, 1 FROM Gn
         Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM TblTafzili WHERE Code = @Code", new { Code = saraAccount }));
 
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(New("", "Nobody", "09121110003")));
+        // A group that doesn't exist is refused.
+        var groupless = New("Omid", "Far", "09121110005");
+        groupless.GroupCode = 999999;
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(groupless));
         // A second mobile number alone is checked against the others, and being new it is taken.
         var only2 = New("Reza", "Pak", null);
         only2.MobileNo2 = "09121110004";

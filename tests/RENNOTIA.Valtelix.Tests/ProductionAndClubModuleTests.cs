@@ -437,6 +437,8 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
         await _program.OkAsync(new DeleteForecastCommand { Codes = new[] { forecast } });
         Assert.Equal(0, await DocumentsAsync());
         Assert.Null((await _program.SendAsync(new GetForecastQuery { Code = forecast })).Data);
+        // A forecast already gone is passed over.
+        await _program.OkAsync(new DeleteForecastCommand { Codes = new[] { forecast } });
     }
 
     [Fact]
