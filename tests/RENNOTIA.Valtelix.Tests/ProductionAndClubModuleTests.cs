@@ -635,6 +635,8 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
             Data = new SurveyInfoDto { SurveyName = "Walk-in", StartDate = new DateTime(2024, 4, 1), EndDate = new DateTime(2024, 6, 1), Description = "", Questions = [new SurveyQuestionDto { QuestionId = second.Data }] }
         });
         Assert.NotEqual(withTemplate.Data, plain.Data);
+        // Listed by a filter written on the survey's DTO.
+        Assert.Equal(new[] { "Walk-in" }, (await _program.SendAsync(new GetSurveyInfoQuery { predicate = s => s.Id == plain.Data })).Data.Select(s => s.SurveyName));
 
         var read = (await _program.SendAsync(new GetAllSurveyDataQuery { Id = withTemplate.Data })).Data;
         Assert.Equal("After dinner", read.Survey.SurveyName);
