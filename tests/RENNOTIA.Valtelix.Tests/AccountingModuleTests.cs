@@ -36,6 +36,7 @@ using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Comman
 using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Queries;
 using RENNOTIA.Valtelix.Application.Enums.Dashboard;
 using RENNOTIA.Valtelix.Application.Features.Dashboard;
+using RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Commands;
 using RENNOTIA.Valtelix.Domain.Enums.Accounting;
 using Xunit;
 
@@ -442,10 +443,10 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         await SignInAsync();
         await EnsureDocumentsAsync();
         // Two years follow 1403; only the next one, 1404, has its opening document.
-        await _program.ExecuteAsync(@"INSERT INTO HS_SalMali (Code, Tozihat, Start_DateM, End_DateM, Start_Date, End_Date, IsActive) VALUES
- (1404, N'1404', '2025-03-21', '2026-03-20', '1404/01/01', '1404/12/29', 0),
- (1405, N'1405', '2026-03-21', '2027-03-20', '1405/01/01', '1405/12/29', 0);
-INSERT INTO TblSanad (Code, SalMali, CodeSanadType, Doc_DateM) VALUES (1, 1404, 2, '2025-03-21');");
+        foreach (short year in new short[] { 1404, 1405 })
+            await OkAsync(new CreateFiscalYearCommand { Code = year, Name = year.ToString(), FromDateLocal = year + "/01/01", ToDateLocal = year + "/12/29" });
+        // The program makes a year's documents only while signed in to it, so 1404's opening document is written as stored.
+        await _program.ExecuteAsync("INSERT INTO TblSanad (Code, SalMali, CodeSanadType, Doc_DateM) VALUES (1, 1404, 2, '2025-03-21')");
         var end = Document(22, 100, new DateTime(2025, 3, 19));
         end.Type = AccDocumentType.End;
         await OkAsync(end);

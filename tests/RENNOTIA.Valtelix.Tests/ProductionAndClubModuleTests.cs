@@ -1,5 +1,7 @@
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Campaign;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Group;
+using RENNOTIA.Valtelix.Application.DTOs.Sale.Price;
+using RENNOTIA.Valtelix.Application.Features.Sale.Price.Commands;
 using RENNOTIA.Valtelix.Domain.Enums.General;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Queries;
 using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Commands;
@@ -230,7 +232,7 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
     {
         await SignInWithProductsAsync();
         // Sugar's variant 9001 sells for 1500, the product itself for 1000.
-        await _program.ExecuteAsync("INSERT INTO Sl_PriceList (CodeKala, CodeUnit, CodePartProperty, Price0) VALUES (@Sugar, @Kg, 9001, 1500)", new { Sugar, Kg });
+        await _program.SendAsync(new UpdatePriceListCommand { PriceList = [new PriceListCommandDto { ProductCode = Sugar, PropertyCode = 9001, UnitCode = Kg, Price0 = 1500 }] });
         var formula = await _program.SendAsync(new CreateFormulaCommand { Name = "Syrup", ProductCode = Cake, UnitCode = Kg, StoreCode = Main, Version = "1", Summary = "", RegDate = new DateTime(2024, 5, 1) });
         await _program.SendAsync(new SaveFormulaSupplyListCommand { Serial = formula.Data, List = new[] { new FormulaSupplyParamDto { ProductCode = Sugar, ProductPropertyCode = 9001, UnitCode = Kg, Qty = 1, StoreCode = Main, Summary = "", Price = "@Default_Sale" } } });
 

@@ -3,6 +3,7 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.Common;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Survey;
+using RENNOTIA.Valtelix.Application.Extensions;
 using RENNOTIA.Valtelix.Application.Features.CustomerClub.Club.Clubs.Queries;
 using RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos.Commands;
 using RENNOTIA.Valtelix.Application.Responses;
@@ -30,13 +31,13 @@ internal sealed class GetSurveyInfoQueryHandler : IRequestHandler<GetSurveyInfoQ
     public async Task<BaseCommandResponse<IEnumerable<SurveyInfoDto>>> Handle(GetSurveyInfoQuery request, CancellationToken cancellationToken)
     {
         var _uow = _unitOfWorkContext.GetUnitOfWork();
-        // The DTO expression cannot be applied to entities directly, so entities are loaded and
-        // mapped first, and the predicate is then applied to the mapped DTOs.
-        Expression<Func<SurveyInfo, bool>> predicate = x => true;
+        // The DTO expression is rewritten into an expression over SurveyInfo, matching members by
+        // name, so the repository can apply it to entities.
+        Expression<Func<SurveyInfo, bool>> predicate = request.predicate.OnType<SurveyInfoDto, SurveyInfo>();
         var result = await _uow.SurveyInfoRepository.GetAsync(predicate, request.aliasMap);
       
         // Entities are mapped back to SurveyInfoDto, so callers get the same type their predicate
         // was written against.
-        return BaseCommandResponse<IEnumerable<SurveyInfoDto>>.Success(result.Adapt<IEnumerable<SurveyInfoDto>>().Where(request.predicate.Compile()).ToList(), MessageText: "عملیات با موفقیت انجام شد");
+        return BaseCommandResponse<IEnumerable<SurveyInfoDto>>.Success(result.Adapt<IEnumerable<SurveyInfoDto>>(), MessageText: "عملیات با موفقیت انجام شد");
     }
 }
