@@ -143,10 +143,10 @@ namespace RENNOTIA.Valtelix.UI.Dal
                     {
                         DateTime? datem = dataSet.GetFieldValue("DateM", 0).ToDateTime()?.Date;
                         // InsertTime is expected as "HH:mm:ss". Fewer than three parts would throw
-                        // here and in the document time below.
+                        // here and in a non-blank document time below. A blank document time counts as midnight.
                         var time = dataSet.GetFieldValue("InsertTime", 0).ToString().Split(":");
                         DateTime? baseDocumentDate = datem?.AddHours(time[0].ToLong()).AddMinutes(time[1].ToLong()).AddSeconds(time[2].ToLong());
-                        DateTime sanadDate = AnSanad.Date.AddHours(AnSanad.InsertTime.Split(":")[0].ToLong()).AddMinutes(AnSanad.InsertTime.Split(":")[1].ToLong()).AddSeconds(AnSanad.InsertTime.Split(":")[2].ToLong());
+                        DateTime sanadDate = AnSanad.InsertTime.IsNotEmpty() ? AnSanad.Date.AddHours(AnSanad.InsertTime.Split(":")[0].ToLong()).AddMinutes(AnSanad.InsertTime.Split(":")[1].ToLong()).AddSeconds(AnSanad.InsertTime.Split(":")[2].ToLong()) : AnSanad.Date;
                         if (baseDocumentDate > sanadDate)
                         {
                             returnValue.ErrorMessage.Add(string.Format(_translate.Format_Row_BaseDocumentDateCouldNotLargerThanDocumentDate, (i + 1)));
