@@ -252,6 +252,13 @@ namespace RENNOTIA.Valtelix.UI.Dal
                     item.ExpireDate = serialStateList.Contains("3") ? item.ExpireDate : "";
                     item.ProductSerialNumber = (serialStateList.Contains("1") || serialStateList.Contains("2")) ? item.ProductSerialNumber : null;
                     var calculatedPrice = item.SumPrice * item.CurrenctRate;
+                    bool saleMablagh = false;
+                    if (AnSanad.SanadType.ParentCode == (long)DocumentTypeParent.SalesInvoice
+                        || AnSanad.SanadType.ParentCode == (long)DocumentTypeParent.SalesReturn
+                        || AnSanad.SanadType.ParentCode == (long)DocumentTypeParent.Exchange
+                        || AnSanad.SanadType.ParentCode == (long)DocumentTypeParent.SubstituteOutput
+                        || AnSanad.SanadType.ParentCode == (long)DocumentTypeParent.SaleWithoutPrice)
+                        saleMablagh = true;
                     if (item.Code <= 0)
                         sqlCommand = $@" 
                         Exec Sp_An_InsertRizSanad 
@@ -270,7 +277,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                             ,{item.Takhfif}
                             ,{item.Tax}
                             ,{item.Toll}
-                            ,{(AnSanad.SanadType.StateInOut == 1 ? calculatedPrice : 0)}
+                            ,{((AnSanad.SanadType.StateInOut == 1 && saleMablagh.Not()) ? calculatedPrice : 0)}
                             ,{AnSanad.Salmali}
                             ,{(Iff(item.CodeMabnaDetail, 0, -1).NullIf("null"))}
                             ,NULL
@@ -307,7 +314,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
       ,Takhfif_Riz = {item.Takhfif}
       ,MablaghMaliyat = {item.Tax}
       ,MablaghAvarez = {item.Toll}
-      ,GeymatTamamShodeh = {(AnSanad.SanadType.StateInOut == 1 ? calculatedPrice : 0)}
+      ,GeymatTamamShodeh = {((AnSanad.SanadType.StateInOut == 1 && saleMablagh.Not()) ? calculatedPrice : 0)}
       ,CodeArz = {((item.Currency.Code <= 0) ? baseCurrencyCode : item.Currency.Code)}
       ,Zarib_Arz = {((item.Currency.Code == baseCurrencyCode) ? 1 : ((item.CurrenctRate <= 0) ? 1 : item.CurrenctRate))}
       ,SerialNo = @ProductSerialNumber
