@@ -178,10 +178,11 @@ namespace RENNOTIA.Valtelix.UI.Dal
             {
                 var sqlParam = new
                 {
-                    AnSanad.Summery,
+                    Summary = AnSanad.Summery,
                     CustomerDesc = AnSanad.CustomerDesc,
                     Date = AnSanad.Date,
                     AnSanad.EtcTel,
+                    AddressTahvilFactor = AnSanad.AddressTahvilKala,
                     ProductDeliveryAddress = AnSanad.AddressTahvilKala,
                     InsertTime = AnSanad.InsertTime,
                     SaveCase = AnSanad.SaveTedadi ? _translate.RegisterNumeral : _translate.RegisterWithSettlement,
@@ -345,7 +346,7 @@ Update RizFactor Set QtyReMain=Abs(Qty)-IsNull(@QtyMandehMabna,0) Where Code={it
                         TrackingDate = item.TrackingDate?.Trim().IsEmpty() ?? true ? null : item.TrackingDate,
                         TrackingCode = item.TrackingCode?.Trim().IsEmpty() ?? true ? null : item.TrackingCode,
                         ProductSerialNumber = item.ProductSerialNumber?.Trim().IsEmpty() ?? true ? null : item.ProductSerialNumber,
-                        item.Summery,
+                        Summary = item.Summery,
                         ExpireDate = item.ExpireDate.IsEmpty() ? null : item.ExpireDate,
                     };
 
