@@ -258,16 +258,16 @@ public class SaleServices : BaseService
                 // articles join AnHsdocument and lets its code be written back by the update
                 // below.
                 TrsSanad.TrsDetail = await trsServices.MappingTrsArtikles(payReceiveArticleList, connection);
-                await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
+                returnValue = await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
                 if (!returnValue.Result) return returnValue;
                 returnValue = await trsServices.InsertTrsSanadServices2Async(connection, TrsSanad, HsTrsdocument, "Sale");
                 if (!returnValue.Result) return returnValue;
                 returnValue.FinalMessage.Add(string.Format(_translate.Format_TreasuryDocumentNumber_RegisterSuccessfully, TrsSanad.CodeAtfSanad));
                 AnHsdocument.Artikle.AddRange(HsTrsdocument.Artikle);
             }
-            // When a pass has neither sales articles nor treasury articles, this throws and the
-            // remaining customers are not processed. Articles also build up in AnHsdocument across
-            // passes, since only its Code is reset.
+            // When the first pass has neither sales articles nor treasury articles, this throws; an
+            // empty later pass is skipped. Articles are cleared after each insert, so they do not
+            // build up in AnHsdocument across passes.
             if (AnHsdocument.Artikle.Count > 0)
             {
                 // Articles are sorted by Bastankar and then by Moain code, so sales and treasury
@@ -298,16 +298,17 @@ public class SaleServices : BaseService
                         WHERE Code = @TrsDocumentCode  and Code In (Select CodeSanads From Trs_Rizsanad Where 1=1 {(!defaultCustomerCodeflag ? " AND CodeTarafHesab=" + currentCustomerCode.ToString() : " AND CodeTarafHesab not in(" + (DataAccess.GetAllDataOfColumn(datasetCustomerCode, "Code", true) == "" ? "0" : DataAccess.GetAllDataOfColumn(datasetCustomerCode, "Code", true)) + ")")} )
                         Update factor Set CodeHsSanad=@AccDocumentCode,Gatee=1
                         Where date_regm between @FromDate and @ToDate and IsEbtal=0 {(!defaultCustomerCodeflag ? " AND Code_Tarafh=" + currentCustomerCode.ToString() : " AND Code_Tarafh not in(" + (DataAccess.GetAllDataOfColumn(datasetCustomerCode, "Code", true) == "" ? "0" : DataAccess.GetAllDataOfColumn(datasetCustomerCode, "Code", true)) + ")")}
-                        and State in (Select Code From FactorTypes Where CodeMoadel in (1,20))
+                        and (State in (Select Code From FactorTypes Where CodeMoadel=1) or (State in (Select Code From FactorTypes Where CodeMoadel=20) and Code In (Select CodeSanad From Sl_payinfo Where CodeSanad=factor.Code and SalMali=factor.SalMali)))
                         and CodeHsSanad is null and SaleSystemCode=5 and CodeUserInsert={(global::Utils.TextExtensions.NullIf(UserCode, "null"))}";
                     await RepositoryServices.RunExecuteCommandAsync(connection, sqlCommand, new { AccDocumentCode = AnHsdocument.Code, TrsDocumentCode = TrsSanad.Code, param.FromDate, param.ToDate });
                     // Resetting the code makes the next pass insert a fresh accounting document
                     // instead of reusing this one, because the same AnHsdocument object is carried
                     // across all passes.
                     AnHsdocument.Code = -1;
+                    AnHsdocument.Artikle.Clear();
                 }
             }
-            else
+            else if (j == 0)
                 throw new Exception("هیچ سندی جهت صدور سند حسابداری وجود ندارد");
         }
         return returnValue;
