@@ -333,7 +333,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                     var trsServices = new TrsServices(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
                     HsDocument HsTrsdocument = new HsDocument();
                     TrsSanad.TrsDetail = await trsServices.MappingTrsArtikles(payReceiveArticleList, connection, false);
-                    await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
+                    returnValue = await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
                     if (!returnValue.Result) return returnValue;
                     returnValue = await trsServices.InsertTrsSanadServices2Async(connection, TrsSanad, HsTrsdocument, DocumentSubType.Sale.ToString());
                     if (!returnValue.Result) return returnValue;
@@ -343,8 +343,8 @@ namespace RENNOTIA.Valtelix.UI.Dal
                     AnHsdocument.Artikle.AddRange(HsTrsdocument.Artikle);
                 }
 
-                // Throws when the voucher has no lines at all, that is, when there were neither
-                // goods nor receipts to post.
+                // Throws when the first pass's voucher has no lines at all, that is, when there
+                // were neither goods nor receipts to post.
                 if (AnHsdocument.Artikle.Count > 0)
                 {
 
@@ -376,15 +376,16 @@ namespace RENNOTIA.Valtelix.UI.Dal
                         WHERE Code = @TrsDocumentCode  and Code In (Select CodeSanads From Trs_Rizsanad Where 1=1 {(defaultCustomerCodeflag == false ? " AND CodeTarafHesab=" + currentCustomerCode.ToString() : " AND CodeTarafHesab not in(" + (DataAccess.GetAllDataOfColumn(datasetCustomerCode, "Code", true) == "" ? "0" : DataAccess.GetAllDataOfColumn(datasetCustomerCode, "Code", true)) + ")")} )
                         Update factor Set CodeHsSanad=@AccDocumentCode,Gatee=1
                         Where date_regm between @FromDate and @ToDate and IsEbtal=0 {(defaultCustomerCodeflag==false?" AND Code_Tarafh=" + currentCustomerCode.ToString() : " AND Code_Tarafh not in(" + (DataAccess.GetAllDataOfColumn(datasetCustomerCode, "Code", true) == "" ? "0" : DataAccess.GetAllDataOfColumn(datasetCustomerCode, "Code", true)) + ")")}
-                        and State in (Select Code From FactorTypes Where CodeMoadel in (1,20))
+                        and (State in (Select Code From FactorTypes Where CodeMoadel=1) or (State in (Select Code From FactorTypes Where CodeMoadel=20) and Code In (Select CodeSanad From Sl_payinfo Where CodeSanad=factor.Code and SalMali=factor.SalMali)))
                         and CodeHsSanad is null and SaleSystemCode=5 and CodeUserInsert={UserCode.NullIf("null")}";
                         await RunExecuteCommandAsync(connection, sqlCommand, new { AccDocumentCode = AnHsdocument.Code, TrsDocumentCode = TrsSanad.Code, FromDate = param.FromDate, ToDate = param.ToDate });
                         // Cleared so that the next customer's pass does not carry this voucher's
-                        // code.
+                        // code or lines.
                         AnHsdocument.Code = -1;
+                        AnHsdocument.Artikle.Clear();
                     }
                 }
-                else
+                else if (j == 0)
                     throw new Exception("هیچ سندی جهت صدور سند حسابداری وجود ندارد");
             }
 
