@@ -295,8 +295,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                 HsDocument HsTrsdocument = new HsDocument();
 
                 TrsSanad.TrsDetail = await _trsServices.MappingTrsArtikles(payReceiveArticleList, connection);
-                await _trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
-                // This check is on the result of the sale step, not on the validation call above.
+                returnValue = await _trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
                 if (!returnValue.Result)
                     return returnValue;
 
@@ -346,7 +345,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                            SET CodeHs_Sanad = @AccDocumentCode 
                          WHERE Code = @TrsDocumentCode 
                         Update factor Set CodeHsSanad=@AccDocumentCode,Gatee=1
-                        Where cast(date_regm as date) between @FromDate and @ToDate and IsEbtal=0 and State in (Select Code From FactorTypes Where CodeMoadel in (1,20))
+                        Where date_regm between @FromDate and @ToDate and IsEbtal=0 and (State in (Select Code From FactorTypes Where CodeMoadel=1) or (State in (Select Code From FactorTypes Where CodeMoadel=20) and Code In (Select CodeSanad From Sl_payinfo Where CodeSanad=factor.Code and SalMali=factor.SalMali)))
                           and Code_TarafH {(costumercode == defaultCustomerSl ? " in (Select Code From TarafH Where Hesab_No Is Null or Hesab_No="+defaultCustomerSl : " in (Select Code From TarafH Where Hesab_No=" + costumercode)})
                           and CodeHsSanad is null and SaleSystemCode=5 and CodeUserInsert=" + UserCode.NullIf("null");
                     await RepositoryServices.RunExecuteCommandAsync(connection, sqlCommand, new
