@@ -310,7 +310,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                 // TrsSanad gets articles only when some payment exists. Otherwise no treasury
                 // document is created.
                 TrsSanad.TrsDetail = await trsServices.MappingTrsArtikles(payReceiveArticleList, connection, false);
-               await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
+               returnValue = await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
 
                 if (returnValue.Result.Not()) return returnValue;
 
@@ -361,7 +361,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                               $"    SET CodeHs_Sanad = @AccDocumentCode " +
                               $"  WHERE Code = @TrsDocumentCode " +
                               $" Update factor Set CodeHsSanad=@AccDocumentCode,Gatee=1" +
-                              $" Where cast(datem as date) between @FromDate and @ToDate and IsEbtal=0 and State in (Select Code From FactorTypes Where CodeMoadel in (13))" +
+                              $" Where datem between @FromDate and @ToDate and IsEbtal=0 and State in (Select Code From FactorTypes Where CodeMoadel in (13))" +
                               $"   {(costumercode == defaultCustomerSl ? " and Code_TarafH in (Select Code From TarafH Where Hesab_No Is Null or Hesab_No=" + defaultCustomerSl.ToString() : " and Code_TarafH in (Select Code From TarafH Where Hesab_No=" + costumercode.ToString())})" +
                               $"   and CodeHsSanad is null and SaleSystemCode in (5,6) and CodeUserInsert=" + UserCode.NullIf("null");
 
