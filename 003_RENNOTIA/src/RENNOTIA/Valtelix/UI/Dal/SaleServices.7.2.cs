@@ -214,9 +214,8 @@ namespace RENNOTIA.Valtelix.UI.Dal
                 var trsServices = new TrsServices(_mediator, _httpContextAccessor, _talrozaService, _gheyasService, _tokenHelper, _translate, _keysunService, _taxService);
                 HsDocument HsTrsdocument = new HsDocument();
                 TrsSanad.TrsDetail = await trsServices.MappingTrsArtikles(payReceiveArticleList, connection, false);
-                await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
-                // This checks returnValue from the sales step, not from the validation call on the
-                // line above.
+                returnValue = await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
+                // This checks returnValue from the validation call on the line above.
                 if (returnValue.Result.Not()) return returnValue;
                 // The treasury insert fills HsTrsdocument with its accounting lines. Those lines
                 // are then merged into the single sales accounting document.
@@ -252,14 +251,13 @@ namespace RENNOTIA.Valtelix.UI.Dal
                     // One batch links the treasury document to the accounting document and marks
                     // the invoices as posted and final, with Gatee=1. When no treasury document
                     // was inserted, TrsSanad.Code matches no row.
-                    var cond = $" \r\n                        UPDATE Trs_SanadS \r\n                           SET CodeHs_Sanad = @AccDocumentCode \r\n                         WHERE Code = @TrsDocumentCode \r\n                        Update factor Set CodeHsSanad=@AccDocumentCode,Gatee=1\r\n                        Where cast(datem as date) between @FromDate and @ToDate and IsEbtal=0 and State in (Select Code From FactorTypes Where CodeMoadel in (1,20) and sabtsanad = 1)\r\n                          ";
+                    var cond = $" \r\n                        UPDATE Trs_SanadS \r\n                           SET CodeHs_Sanad = @AccDocumentCode \r\n                         WHERE Code = @TrsDocumentCode \r\n                        Update factor Set CodeHsSanad=@AccDocumentCode,Gatee=1\r\n                        Where datem between @FromDate and @ToDate and IsEbtal=0 and State in (Select Code From FactorTypes Where CodeMoadel in (1,20) and sabtsanad = 1)\r\n                          ";
                     // The default customer also covers parties that have no account number, which
                     // mirrors the IsNull filter in the queries above. The parenthesis opened here
                     // is closed on the next line.
                     var date = (costumercode == defaultCustomerSl) ? $" and Code_TarafH in (Select Code From TarafH Where Hesab_No Is Null or Hesab_No={defaultCustomerSl}" : $" and Code_TarafH in (Select Code From TarafH Where Hesab_No={costumercode}";
                     // CodeHsSanad is null keeps invoices that were already posted from being
-                    // relinked. The date range casts datem to a date here, unlike the selects
-                    // above.
+                    // relinked. The date range compares datem as the selects above do.
                     sqlCommand = $"{cond}{date})\r\n                          and CodeHsSanad is null and SaleSystemCode in (5,6) and CodeUserInsert=" + UserCode.NullIf("null");
                     await RepositoryServices.RunExecuteCommandAsync(connection, sqlCommand, new { AccDocumentCode = accDocumentSale.Code, TrsDocumentCode = TrsSanad.Code, FromDate = param.FromDate, ToDate = param.ToDate });
                 }
