@@ -319,7 +319,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                 TrsServices trsServices = new TrsServices(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
                 HsDocument HsTrsdocument = new HsDocument();
                 TrsSanad.TrsDetail = await trsServices.MappingTrsArtikles(payReceiveArticleList, connection, false);
-                await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
+                returnValue = await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
                 if (returnValue.Result.Not()) return returnValue;
                 // Inserting the treasury document fills HsTrsdocument with its accounting
                 // articles. These are merged into the combined voucher below.
@@ -357,7 +357,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                            SET CodeHs_Sanad = @AccDocumentCode 
                          WHERE Code = @TrsDocumentCode 
                         Update factor Set CodeHsSanad=@AccDocumentCode,Gatee=1
-                        Where cast(datem as date) between @FromDate and @ToDate and IsEbtal=0 and State in (Select Code From FactorTypes Where CodeMoadel in (1,20) and sabtsanad = 1)
+                        Where datem between @FromDate and @ToDate and IsEbtal=0 and State in (Select Code From FactorTypes Where CodeMoadel in (1,20) and sabtsanad = 1)
                           {(costumercode == issuerTafsilCode ? $" and Code_TarafH in (Select Code From TarafH Where Hesab_No Is Null or Hesab_No={issuerTafsilCode})" : $" and Code_TarafH in (Select Code From TarafH Where Hesab_No={costumercode})")}
                           and CodeHsSanad is null and SaleSystemCode in (5,6) and CodeUserInsert=" + UserCode.NullIf("null");
                     await connection.RunExecuteCommandAsync(sqlCommand, new { AccDocumentCode = accDocumentSale.Code, TrsDocumentCode = TrsSanad.Code, param.FromDate, param.ToDate });
