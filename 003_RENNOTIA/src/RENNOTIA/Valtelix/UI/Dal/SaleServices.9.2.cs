@@ -242,7 +242,7 @@ public partial class SaleServices : BaseService
 
             var HsTrsdocument = new HsDocument();
             TrsSanad.TrsDetail = await trsServices.MappingTrsArtikles(payReceiveArticleList, connection, false);
-            await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
+            returnValue = await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
             if(!returnValue.Result)
                 return returnValue;
             // The treasury insert fills HsTrsdocument with its accounting articles instead of
