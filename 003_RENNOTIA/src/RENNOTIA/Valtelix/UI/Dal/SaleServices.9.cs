@@ -225,7 +225,7 @@ public partial class SaleServices :BaseService
             var trsServices = new TrsServices(_mediator, _httpContextAccessor, _talrozaService, _valtelixService, _tokenHelper, _translate, _keysunService, _taxService);
             var HsTrsdocument = new HsDocument();
             TrsSanad.TrsDetail = await trsServices.MappingTrsArtikles(payReceiveArticleList, connection, false);
-            await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
+            returnValue = await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
             if (!returnValue.Result) return returnValue;
             returnValue = await trsServices.InsertTrsSanadServices2Async(connection, TrsSanad, HsTrsdocument,"Sale");
             if (!returnValue.Result) return returnValue;
