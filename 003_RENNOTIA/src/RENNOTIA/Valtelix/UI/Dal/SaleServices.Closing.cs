@@ -183,7 +183,7 @@ public partial class SaleServices
 			HsDocument HsTrsdocument = new HsDocument();
 			// Cheque status is left unchanged while the treasury articles are mapped.
 			TrsSanad.TrsDetail = await trsServices.MappingTrsArtikles(payReceiveArticleList, connection, UpdateCherequeStatus: false);
-			await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
+			returnValue = await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
 			if (returnValue.Result.Not())
 			{
 				return returnValue;
@@ -227,7 +227,7 @@ public partial class SaleServices
 				// and the invoices are set Gatee=1. For the default customer, parties with a null
 				// account number are included, matching the IsNull filters in the selects.
 				// CodeHsSanad is null keeps invoices posted earlier out.
-				sqlCommand = " \r\n                        UPDATE Trs_SanadS \r\n                           SET CodeHs_Sanad = @AccDocumentCode \r\n                         WHERE Code = @TrsDocumentCode \r\n                        Update factor Set CodeHsSanad=@AccDocumentCode,Gatee=1\r\n                        Where cast(datem as date) between @FromDate and @ToDate and IsEbtal=0 and State in (Select Code From FactorTypes Where CodeMoadel in (13))\r\n                          " + ((costumercode == defaultCustomerSl) ? (" and Code_TarafH in (Select Code From TarafH Where Hesab_No Is Null or Hesab_No=" + $"{defaultCustomerSl}") : (" and Code_TarafH in (Select Code From TarafH Where Hesab_No=" + $"{costumercode}")) + ")\r\n                          and CodeHsSanad is null and SaleSystemCode in (5,6) and CodeUserInsert=" + UserCode.NullIf<long>("null");
+				sqlCommand = " \r\n                        UPDATE Trs_SanadS \r\n                           SET CodeHs_Sanad = @AccDocumentCode \r\n                         WHERE Code = @TrsDocumentCode \r\n                        Update factor Set CodeHsSanad=@AccDocumentCode,Gatee=1\r\n                        Where datem between @FromDate and @ToDate and IsEbtal=0 and State in (Select Code From FactorTypes Where CodeMoadel in (13))\r\n                          " + ((costumercode == defaultCustomerSl) ? (" and Code_TarafH in (Select Code From TarafH Where Hesab_No Is Null or Hesab_No=" + $"{defaultCustomerSl}") : (" and Code_TarafH in (Select Code From TarafH Where Hesab_No=" + $"{costumercode}")) + ")\r\n                          and CodeHsSanad is null and SaleSystemCode in (5,6) and CodeUserInsert=" + UserCode.NullIf<long>("null");
 				await RepositoryServices.RunExecuteCommandAsync(connection, sqlCommand, new
 				{
 					AccDocumentCode = accDocumentSale.Code,
