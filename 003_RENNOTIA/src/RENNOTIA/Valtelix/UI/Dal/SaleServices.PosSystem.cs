@@ -141,7 +141,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                         Artikl.Unit.Code = unitCode;
                         Artikl.ZaribTabdil = dataset.GetFieldValue("ZaribTabdil", i).ToDecimal(-1);
                         Artikl.SumPrice = dataset.GetFieldValue("SumMablagh", i).ToDecimal(-1);
-                        Artikl.Qty = dataset.GetFieldValue("QtyOut", i).ToDecimal(-1);
+                        Artikl.Qty = dataset.GetFieldValue("QtyIn", i).ToDecimal(-1);
                         Artikl.Takhfif = dataset.GetFieldValue("Takhfif_Riz", i).ToDecimal(-1);
                         Artikl.Tax = dataset.GetFieldValue("Avarez", i).ToDecimal(-1);
                         Artikl.Toll = dataset.GetFieldValue("Maliyat", i).ToDecimal(-1);
@@ -296,7 +296,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                                                         _taxService);
                 var HsTrsdocument = new HsDocument();
                 TrsSanad.TrsDetail = await trsServices.MappingTrsArtikles(payReceiveArticleList, connection);
-                await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
+                returnValue = await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
                 if (!returnValue.Result)
                     return returnValue;
 
@@ -342,8 +342,8 @@ namespace RENNOTIA.Valtelix.UI.Dal
                 {
                     // One batch links the treasury document and the invoices to the voucher, and
                     // sets Gatee=1 on the invoices. Only invoices with CodeHsSanad still null are
-                    // touched, so ones already closed stay as they are. datem is cast to date
-                    // here, so the whole of the last day matches. The customer filter mirrors the
+                    // touched, so ones already closed stay as they are. datem is compared with
+                    // the same dates as the queries above. The customer filter mirrors the
                     // IsNull rule: for the default customer it matches Hesab_No null or equal to
                     // defaultCustomerSl; for any other customer, only that exact Hesab_No.
                     sqlCommand = $@" 
@@ -351,7 +351,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                            SET CodeHs_Sanad = {accDocumentReturnSale.Code} 
                          WHERE Code = @TrsDocumentCode 
                         Update factor Set CodeHsSanad={accDocumentReturnSale.Code} ,Gatee=1
-                        Where cast(datem as date) between @FromDate and @ToDate and IsEbtal=0 and State in (Select Code From FactorTypes Where CodeMoadel in (2))
+                        Where datem between @FromDate and @ToDate and IsEbtal=0 and State in (Select Code From FactorTypes Where CodeMoadel in (2))
                           {(costumercode != defaultCustomerSl ? " and Code_TarafH in (Select Code From TarafH Where Hesab_No=" + costumercode : " and Code_TarafH in (Select Code From TarafH Where Hesab_No Is Null or Hesab_No=" + defaultCustomerSl) + ")"}
                           and CodeHsSanad is null and SaleSystemCode in (5,6) and CodeUserInsert={UserCode.NullIf("null")}";
                     // TrsDocumentCode is the code of the treasury document recorded above.
