@@ -669,7 +669,7 @@ namespace RENNOTIA.Valtelix.UI.Services.v1
                     // Only ASC or DESC is kept, and any other text becomes ASC. The column is
                     // bracketed, so the output is built only from mapped names, for example
                     // "[Code] DESC".
-                    var direction = x.Split(" ")[1];
+                    var direction = x.Split(" ").ElementAtOrDefault(1);
                     if (!string.Equals(direction, "ASC", StringComparison.OrdinalIgnoreCase) &&
                         !string.Equals(direction, "DESC", StringComparison.OrdinalIgnoreCase))
                         direction = "ASC";
