@@ -688,9 +688,9 @@ public partial class GeneralApi : BaseApi
 
             if (columnName.IsNotEmpty())
             {
-                // Each mapped entry must hold a space after the name. A bare name has no second
-                // part and throws here.
-                var direction = t.Split(" ")[1];
+                // Each mapped entry may hold a space after the name. A bare name has no second
+                // part and gets an empty direction.
+                var direction = t.Split(" ").ElementAtOrDefault(1) ?? "";
                 if (!direction.Equals("asc", StringComparison.OrdinalIgnoreCase) &&
                     !direction.Equals("desc", StringComparison.OrdinalIgnoreCase))
                     direction = "";
