@@ -138,7 +138,7 @@ namespace RENNOTIA.Valtelix.UI.Services.v1
                     ProductDiscountModel? productDiscount = null;
                     if (model.IsShopMode.Not())
                     {
-                        productDiscount = discountList.FirstOrDefault(x => x.ToDate >= DateTime.Now.Date && x.FromDate <= DateTime.Now.Date);
+                        productDiscount = discountList.FirstOrDefault(x => x.ToDate >= date.Value.Date && x.FromDate <= date.Value.Date);
                     }
                     else
                         productDiscount = discountList.OrderBy(x => x.FromDate).OrderByDescending(x => x.ToDate)
