@@ -82,8 +82,20 @@ public partial class SaleApi(
 
     public async Task<List<StoreModel>> GetAllStores(StoreFilterParamModel model)
     {
-        // Unlike shopping centres, no screen field names are mapped here before sorting and
+        // As with shopping centres, screen field names are mapped here before sorting and
         // filtering.
+        if (model.Filter.IsNotEmpty())
+        {
+            model.Filter = model.Filter.Replace("Summery", "Summary");
+            model.Filter = model.Filter.Replace("TafsilCode", "DetailAccountCode");
+            model.Filter = model.Filter.Replace("TafsilName", "DetailAccountName");
+        }
+        if (model.Sort.IsNotEmpty())
+        {
+            model.Sort = model.Sort.Replace("Summery", "Summary");
+            model.Sort = model.Sort.Replace("TafsilCode", "DetailAccountCode");
+            model.Sort = model.Sort.Replace("TafsilName", "DetailAccountName");
+        }
         model.Sort = AppTools.GetGridSort(model.Sort, "Code", model.SelectedCode);
         model.Filter = AppTools.GetCriteriaFromGrid(model.Filter, model.Search, criteriaField: "Code");
         var response = await _mediator.Send(new GetAllStoreQuery
