@@ -153,11 +153,15 @@ DELETE From TaxError
    SET TaxReferenceNumber = NULL
       ,TaxId = NULL 
   FROM Gn_TaxFactor F 
- WHERE (TaxId='error' OR TaxId='failed' OR TaxId like '%found%' OR IdFactor IN (SELECT FactorSerial FROM TaxError)) 
+ WHERE SalMali=@SalMali 
+   AND Left(DateFactor,10)<=@ToDate
+   AND (TaxId='error' OR TaxId='failed' OR TaxId like '%found%' OR IdFactor IN (SELECT FactorSerial FROM TaxError WHERE SalMali=@SalMali)) 
 DELETE FROM TaxError 
- WHERE FactorSerial IN (SELECT IdFactor FROM Gn_TaxFactor F WHERE TaxId IS NULL) ";
+ WHERE SalMali=@SalMali 
+   AND FactorSerial IN (SELECT IdFactor FROM Gn_TaxFactor F WHERE TaxId IS NULL AND SalMali=@SalMali AND Left(DateFactor,10)<=@ToDate) ";
                     
-            await RepositoryServices.RunExecuteCommandWithTranAsync(ConnectionManager.GetConnection()!, sqlCommand);
+            await RepositoryServices.RunExecuteCommandWithTranAsync(ConnectionManager.GetConnection()!, sqlCommand,
+                new { SalMali = LoginInfo!.CurrentYear, ToDate = model.ToDateLocal });
         }
         
     }
