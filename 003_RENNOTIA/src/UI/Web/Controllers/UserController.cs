@@ -14,7 +14,6 @@ namespace UI.Web.Controllers
         [HttpGet]
         public async Task<ActionResult> SaveLoginLog()
         {
-            Notify("مطلب نمونه بسیار چالش برانگیز 3", "sdf", NotifyType.Error);
             var query=new GetLoginLogUserQuery();
             var response = await Dispatcher.SendAsync(query);
             return ApplicationResult(response);
