@@ -34,7 +34,7 @@ namespace RENNOTIA.Shared.Common.Models
         /// <summary>
         /// زمان فعلی سیستم
         /// </summary>
-        public string SystemTime => DateExtensions.GetSystemDate(DateTime.Now);
+        public string SystemTime => DateExtensions.GetFullTime(DateTime.Now);
 
         public string Database { get; set; }
     }
