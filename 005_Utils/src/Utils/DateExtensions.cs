@@ -222,7 +222,7 @@ namespace Utils
                 }
             }
 
-            return date.ToString("yyyy/MM/dd", new CultureInfo("en-US"));
+            return date.ToString("yyyy/MM/dd HH:mm:ss", new CultureInfo("en-US"));
         }
 
         public static string ToStringDate(this DateTime date, bool? isTime = null)
