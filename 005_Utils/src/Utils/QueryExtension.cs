@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
+using System.Globalization;
 using Microsoft.OpenApi.Extensions;
 
 namespace Utils;
@@ -446,31 +447,35 @@ public static class QueryExtension
 
 	public static string AsDate(this DateTime? value)
 	{
-		return "CONVERT(date, " + value + ")";
+		return "CONVERT(date, " + FormatDateLiteral(value) + ")";
 	}
 	public static string AsDateTime(this DateTime? value)
 	{
-		return "CONVERT(datetime, FORMAT(CONVERT(datetime, " + value + "), 'yyyy-MM-dd HH:mm'))";
+		return "CONVERT(datetime, FORMAT(CONVERT(datetime, " + FormatDateLiteral(value) + "), 'yyyy-MM-dd HH:mm'))";
 	}
 	public static string AsDateTime2(this DateTime? value)
 	{
-		return "CONVERT(datetime2, FORMAT(CONVERT(datetime2, " + value + "), 'yyyy-MM-dd HH:mm'))";
+		return "CONVERT(datetime2, FORMAT(CONVERT(datetime2, " + FormatDateLiteral(value) + "), 'yyyy-MM-dd HH:mm'))";
 	}
 	public static string AsFullDateTime(this DateTime? value)
 	{
-		return "CONVERT(datetime, FORMAT(CONVERT(datetime, " + value + "), 'yyyy-MM-dd HH:mm:ss'))";
+		return "CONVERT(datetime, FORMAT(CONVERT(datetime, " + FormatDateLiteral(value) + "), 'yyyy-MM-dd HH:mm:ss'))";
 	}
 	public static string AsFullDateTime2(this DateTime? value)
 	{
-		return "CONVERT(datetime2, FORMAT(CONVERT(datetime2, " + value + "), 'yyyy-MM-dd HH:mm:ss'))";
+		return "CONVERT(datetime2, FORMAT(CONVERT(datetime2, " + FormatDateLiteral(value) + "), 'yyyy-MM-dd HH:mm:ss'))";
 	}
 	public static string AsTime(this DateTime? value)
 	{
-		return "CONVERT(datetime, FORMAT(CONVERT(datetime, " + value + "), 'HH:mm'))";
+		return "CONVERT(datetime, FORMAT(CONVERT(datetime, " + FormatDateLiteral(value) + "), 'HH:mm'))";
 	}
 	public static string AsFullTime(this DateTime? value)
 	{
-		return "CONVERT(datetime, FORMAT(CONVERT(datetime, " + value + "), 'HH:mm:ss'))";
+		return "CONVERT(datetime, FORMAT(CONVERT(datetime, " + FormatDateLiteral(value) + "), 'HH:mm:ss'))";
+	}
+	private static string FormatDateLiteral(DateTime? value)
+	{
+		return value.HasValue ? "'" + value.Value.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture) + "'" : "NULL";
 	}
 	//* operator ========================================>
 	public static string AsPlus(this string value, string newValue)
@@ -2051,7 +2056,7 @@ public static class QueryExtension
 	}
 	static QueryBuilderComparisonModel ComparisonFilter(this QueryBuilderFilterModel builder, ComparisonOperatorEnum comparisonOperator, QueryBuilderCommandModel query)
 	{
-		var value = query.End(); value = (value != null ? " " + value : "");
+		var value = query.End(); value = (value != null ? " (" + value + ")" : "");
 		if (comparisonOperator == ComparisonOperatorEnum.StartsWith)
 		{
 			value = value + " + '%'";
@@ -2069,7 +2074,7 @@ public static class QueryExtension
 	}
 	static QueryBuilderComparisonModel ComparisonFilter(this QueryBuilderFilterModel builder, ComparisonOperatorEnum comparisonOperator, QueryBuilderComparisonModel query)
 	{
-		var value = query.End(); value = (value != null ? " " + value : "");
+		var value = query.End(); value = (value != null ? " (" + value + ")" : "");
 		if (comparisonOperator == ComparisonOperatorEnum.StartsWith)
 		{
 			value = value + " + '%'";
