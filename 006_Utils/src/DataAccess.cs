@@ -237,7 +237,7 @@ public static class DataAccess
         string? sort, string? filter, string fields, int pageRecordCount, object? param,
         bool persianToArabic)
     {
-        if (pageNo > 0 && pageRecordCount > 0 && filter.IsNotEmpty() && sqlCommand.Trim().ToLower().StartsWith("select"))
+        if (pageNo > 0 && pageRecordCount > 0 && sqlCommand.Trim().ToLower().StartsWith("select"))
             sqlCommand = " ;With Cte as ( Select *, __RowNo_=row_number() OVER (Order By " +
                          sort.ToStringEmpty().Replace(';', ',').PureNullIf("GetDate()") +
                          ")               From (Select * From (" +
@@ -332,7 +332,7 @@ public static class DataAccess
         string? sort, string? filter, string fields, int pageRecordCount, object? param,
         bool persianToArabic)
     {
-        if (pageNo > 0 && pageRecordCount > 0 && filter.IsNotEmpty() && sqlCommand.Trim().ToLower().StartsWith("select"))
+        if (pageNo > 0 && pageRecordCount > 0 && sqlCommand.Trim().ToLower().StartsWith("select"))
             sqlCommand = " ;With Cte as ( Select *, __RowNo_=row_number() OVER (Order By " +
                          sort.ToStringEmpty().Replace(';', ',').PureNullIf("GetDate()") +
                          ")               From (Select * From (" +
@@ -343,8 +343,9 @@ public static class DataAccess
                          (pageNo * pageRecordCount) + " Order By __RowNo_ ";
         else if (pageNo < -10)
             sqlCommand = " ;With Cte as (Select * from (" + sqlCommand + " )T " + filter + ") Select Top " +
-                         -pageNo + " *, __Rc =(Select Count(*) From Cte ) from Cte";
-        else if (filter.IsNotEmpty() &&
+                         -pageNo + " *, __Rc =(Select Count(*) From Cte ) from Cte " +
+                         (sort.IsNotEmpty() ? " Order By " + sort.Replace(';', ',') : "");
+        else if ((filter.ToStringEmpty() + sort.ToStringEmpty()).IsNotEmpty() &&
                  sqlCommand.Trim().ToLower().StartsWith("select"))
             sqlCommand = " Select Top 99999999999999 * from (Select Top 99999999999999 " + (fields.IsEmpty() ? "*" : fields) + " From (" +
                          sqlCommand + ")T " +
@@ -728,7 +729,7 @@ public static class DataAccess
 
     private static object? GetObjectValueToArabic(object? param)
     {
-        if (param == null) return null;
+        if (param == null || param is SqlMapper.IDynamicParameters) return param;
         var dic = new Dictionary<string, object?>();
         var paramDic = param as IDictionary<string, object?>;
         if (paramDic != null)
