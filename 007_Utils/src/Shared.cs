@@ -675,10 +675,10 @@ namespace Utils
                         var urlBuilder = new StringBuilder();
                         var expectedUrl = httpsRedirect
                             ? urlBuilder.Append("https://").Append(request.Host.Host.Replace("www.", "")).Append(request.PathBase).Append(request.Path).Append(request.QueryString).ToString()
-                            : UriHelper.GetDisplayUrl(request);
+                            : UriHelper.GetEncodedUrl(request);
 
-                        // decode url
-                        expectedUrl = WebUtility.UrlDecode(expectedUrl);
+                        // decode url for case checks
+                        var decodedUrl = WebUtility.UrlDecode(expectedUrl);
 
                         // redirect /home to /
                         if (request.Path.Value.Equals("/home", StringComparison.InvariantCultureIgnoreCase) ||
@@ -691,9 +691,10 @@ namespace Utils
                         }
 
                         // redirect to lowercase url
-                        if (!expectedUrl.Contains("/img/") && expectedUrl.Split("?")[0].Any(char.IsUpper))
+                        if (!expectedUrl.Contains("/img/") && decodedUrl.Split("?")[0].Any(char.IsUpper))
                         {
-                            var lowerLrl = expectedUrl.ToLower();
+                            var queryIndex = expectedUrl.IndexOf('?');
+                            var lowerLrl = queryIndex < 0 ? expectedUrl.ToLower() : expectedUrl.Substring(0, queryIndex).ToLower() + expectedUrl.Substring(queryIndex);
 
                             // کد 301 برای هدایت دائمی به URL نرمال شده
                             context.HttpContext.Response.StatusCode = 301;
@@ -703,9 +704,9 @@ namespace Utils
                         }
                     }
                 }
-                else if (httpsRedirect && request.Scheme == "http")
+                if (httpsRedirect && request.Scheme == "http")
                 {
-                    var newUrl = WebUtility.UrlDecode(UriHelper.GetDisplayUrl(request).Replace("http://", "https://"));
+                    var newUrl = UriHelper.GetEncodedUrl(request).Replace("http://", "https://");
                     context.HttpContext.Response.Redirect(newUrl);
                     context.Result = RuleResult.EndResponse;
                 }
