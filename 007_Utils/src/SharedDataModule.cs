@@ -608,7 +608,7 @@ namespace Utils
              INNER JOIN {referenceDataBaseName}.sys.sql_expression_dependencies AS sed 
                 ON so.object_id = sed.referencing_id 
              outer apply {referenceDataBaseName}.dbo.Fn_Gn_GetDependency(so.object_id)x1 
-			 outer apply {referenceDataBaseName}.dbo.Fn_Gn_GetDependency(so.object_id)x2
+			 outer apply (SELECT name, type FROM {referenceDataBaseName}.dbo.Fn_Gn_GetDependency(Object_id(@ReferenceDataBaseName + '..' + x1.name)) UNION SELECT x1.name, x1.type)x2
              WHERE sed.referenced_id IN (
 								                SELECT Object_id('{referenceDataBaseName}..' + ClassName)
                                                 FROM Talroza_SRCS..Gn_ObjClasses 
@@ -633,7 +633,8 @@ namespace Utils
             var resultSet = await DataAccess.GetTempDataSetAsync<ScriptModel>(sqlConnection, query,
                 new
                 {
-                    @SystemId = systemId
+                    @SystemId = systemId,
+                    @ReferenceDataBaseName = referenceDataBaseName
                 });
 
             return resultSet;
