@@ -72,7 +72,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                                     AND Fc.SalMali = @Year
                  WHERE NoeeGardesh <> 0 
                    AND StateMojodi <> 0 
-                   AND IsSanadUpdated = 0
+                   AND ISNULL(Fc.IsSanadUpdated,0) = 0
                    AND T.Code IS NULL
                    AND Fc.SalMali = @Year
                    AND ISNULL(Fc.IsEbtal,0) = 0 
