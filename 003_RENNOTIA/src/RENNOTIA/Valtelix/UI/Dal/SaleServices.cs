@@ -156,7 +156,7 @@ public class SaleServices: BaseService
                     date = DataAccess.GetFieldValue(dataSet, "DateM", 0).ToDateTime()?.Date;
 
                     // InsertTime must have three colon-separated parts, for example "08:30:15".
-                    // Fewer parts throw an exception.
+                    // Fewer parts throw an exception. A blank document time counts as midnight.
                     string[] time = DataAccess.GetFieldValue(dataSet, "InsertTime", 0).ToString().Split(":");
 
                     date = date?
@@ -164,7 +164,7 @@ public class SaleServices: BaseService
                     .AddMinutes(time[1].ToLong(-1))
                     .AddSeconds(time[2].ToLong(-1));
 
-                    DateTime sanadDate = AnSanad.Date
+                    DateTime sanadDate = AnSanad.InsertTime.IsEmpty() ? AnSanad.Date : AnSanad.Date
                         .AddHours(AnSanad.InsertTime.Split(":")[0].ToLong(-1))
                         .AddMinutes(AnSanad.InsertTime.Split(":")[1].ToLong(-1))
                         .AddSeconds(AnSanad.InsertTime.Split(":")[2].ToLong(-1));
