@@ -271,7 +271,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                 HsDocument HsTrsdocument = new HsDocument();
                 TrsSanad.TrsDetail = await trsServices.MappingTrsArtikles(payReceiveArticleList, connection);
 
-                await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
+                returnValue = await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
                 if (returnValue.Result.Not())
                     return returnValue;
 
@@ -318,7 +318,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                            SET CodeHs_Sanad = @AccDocumentCode 
                          WHERE Code = @TrsDocumentCode 
                         Update factor Set CodeHsSanad=@AccDocumentCode,Gatee=1
-                        Where cast(date_regm as date) between @FromDate and @ToDate and IsEbtal=0 and State in (Select Code From FactorTypes Where CodeMoadel in (1,20))
+                        Where date_regm between @FromDate and @ToDate and IsEbtal=0 and (State in (Select Code From FactorTypes Where CodeMoadel=1) or (State in (Select Code From FactorTypes Where CodeMoadel=20) and Code In (Select CodeSanad From Sl_payinfo Where CodeSanad=factor.Code and SalMali=factor.SalMali)))
                           " + (costumercode == defaultCustomerSl ? " and Code_TarafH in (Select Code From TarafH Where Hesab_No Is Null or Hesab_No=" + defaultCustomerSl.ToString() : " and Code_TarafH in (Select Code From TarafH Where Hesab_No=" + costumercode.ToString()) + @")
                           and CodeHsSanad is null and SaleSystemCode=5 and CodeUserInsert=" + UserCode.NullIf("null");
                     await RepositoryServices.RunExecuteCommandAsync(connection, sqlCommand, new
