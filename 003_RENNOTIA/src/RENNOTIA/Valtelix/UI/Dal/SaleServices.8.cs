@@ -339,7 +339,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                 HsDocument HsTrsdocument = new HsDocument();
 
                 TrsSanad.TrsDetail = await trsServices.MappingTrsArtikles(payReceiveArticleList, connection, false);
-                await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
+                returnValue = await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
 
                 if (returnValue.Result.Not())
                     return returnValue;
@@ -395,7 +395,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                            SET CodeHs_Sanad = {accDocumentReturnSale.Code} 
                          WHERE Code = @TrsDocumentCode 
                         Update factor Set CodeHsSanad={accDocumentReturnSale.Code} ,Gatee=1
-                        Where cast(datem as date) between @FromDate and @ToDate and IsEbtal=0 and State in (Select Code From FactorTypes Where CodeMoadel in (10))
+                        Where datem between @FromDate and @ToDate and IsEbtal=0 and State in (Select Code From FactorTypes Where CodeMoadel in (10))
                           {(costumercode==issuerTafsilCode ? " and Code_TarafH in (Select Code From TarafH Where Hesab_No Is Null or Hesab_No=" + issuerTafsilCode + ")" : " and Code_TarafH in (Select Code From TarafH Where Hesab_No=" + costumercode + ")")}
                           and CodeHsSanad is null and SaleSystemCode in (5,6) and CodeUserInsert={UserCode.NullIf("null")}";
 
