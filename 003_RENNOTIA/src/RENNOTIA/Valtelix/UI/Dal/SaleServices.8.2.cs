@@ -125,8 +125,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                         Artikl.Unit.Code = unitCode;
                         Artikl.ZaribTabdil = DataAccess.GetFieldValue(dataset, "ZaribTabdil", i).ToDecimal(-1m);
                         Artikl.SumPrice = DataAccess.GetFieldValue(dataset, "SumMablagh", i).ToDecimal(-1m);
-                        // The query always returns QtyOut = 0, so this quantity is always 0 here.
-                        Artikl.Qty = DataAccess.GetFieldValue(dataset, "QtyOut", i).ToDecimal(-1m);
+                        Artikl.Qty = DataAccess.GetFieldValue(dataset, "QtyIn", i).ToDecimal(-1m);
                         Artikl.Takhfif = DataAccess.GetFieldValue(dataset, "Takhfif_Riz", i).ToDecimal(-1m);
                         Artikl.Tax = DataAccess.GetFieldValue(dataset, "Avarez", i).ToDecimal(-1m);
                         Artikl.Toll = DataAccess.GetFieldValue(dataset, "Maliyat", i).ToDecimal(-1m);
@@ -290,9 +289,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                 var HsTrsdocument = new HsDocument();
 
                 TrsSanad.TrsDetail = await trsServices.MappingTrsArtikles(payReceiveArticleList, connection, false);
-                // This checks returnValue from the purchase section, not a result of the
-                // validation call.
-                await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
+                returnValue = await trsServices.CheckValidDataTrsDocumentAsync(connection, TrsSanad);
                 if (!returnValue.Result) return returnValue;
 
                 // Posting the treasury document fills HsTrsdocument with its accounting lines,
@@ -346,7 +343,7 @@ namespace RENNOTIA.Valtelix.UI.Dal
                            SET CodeHs_Sanad = {accDocumentReturnSale.Code} 
                          WHERE Code = @TrsDocumentCode 
                         Update factor Set CodeHsSanad={accDocumentReturnSale.Code} ,Gatee=1
-                        Where cast(datem as date) between @FromDate and @ToDate and IsEbtal=0 and State in (Select Code From FactorTypes Where CodeMoadel in (2))
+                        Where datem between @FromDate and @ToDate and IsEbtal=0 and State in (Select Code From FactorTypes Where CodeMoadel in (2))
                           "
                         + (costumercode == defaultCustomerSl ? " and Code_TarafH in (Select Code From TarafH Where Hesab_No Is Null or Hesab_No=" + defaultCustomerSl.ToLong(-1) : " and Code_TarafH in (Select Code From TarafH Where Hesab_No=" + costumercode) + @")
                           and CodeHsSanad is null and SaleSystemCode in (5,6) and CodeUserInsert=" + Convert.ToString(UserCode.NullIf("null"));
