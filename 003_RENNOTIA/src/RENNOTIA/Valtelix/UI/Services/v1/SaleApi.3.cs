@@ -85,6 +85,20 @@ public partial class SaleApi(BaseApiConfig config, IMediator mediator, IHttpCont
     
     public async Task<List<StoreModel>> GetStoreList(StoreFilterParamModel model)
     {
+        // As for shopping centres, the grid's column names become the query's property names.
+        if (model.Filter.IsNotEmpty())
+        {
+            model.Filter = model.Filter.Replace("Summery", "Summary");
+            model.Filter = model.Filter.Replace("TafsilCode", "DetailAccountCode");
+            model.Filter = model.Filter.Replace("TafsilName", "DetailAccountName");
+        }
+        if (model.Sort.IsNotEmpty())
+        {
+            model.Sort = model.Sort.Replace("Summery", "Summary");
+            model.Sort = model.Sort.Replace("TafsilCode", "DetailAccountCode");
+            model.Sort = model.Sort.Replace("TafsilName", "DetailAccountName");
+        }
+
         model.Sort = AppTools.GetGridSort(model.Sort, "Code", model.SelectedCode);
         model.Filter = AppTools.GetCriteriaFromGrid(model.Filter, model.Search, null, null, "Code");
         // CreditType All sends no credit filter, NotAllProduct (partial) sends true, and any other
