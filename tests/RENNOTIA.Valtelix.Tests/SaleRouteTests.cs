@@ -123,9 +123,12 @@ public class SaleRouteTests : IClassFixture<StandInProgram>
         Assert.True(keyStatus == HttpStatusCode.OK, keyStatus + " " + keyText);
         Assert.Contains("ABCDEF", keyText);
         await _program.ExecuteAsync("INSERT INTO Gn_TaxFactor (IdFactor, SalMali, DateFactor, TaxReferenceNumber, TaxId) VALUES (@Id, 1403, '1403/02/01', 'R1', 'failed')", new { Id = 11 });
+        await _program.ExecuteAsync("INSERT INTO Gn_TaxFactor (IdFactor, SalMali, DateFactor, TaxReferenceNumber, TaxId) VALUES (@Id, 1402, '1402/02/01', NULL, 'failed')", new { Id = 911 });
         await PostAsync(client, "/SaleApi/RemoveFailTaxFactor", new { ToDateLocal = "1403/12/29" });
         var reference = await _program.QueryAsync<string?>("SELECT TaxReferenceNumber FROM Gn_TaxFactor WHERE IdFactor = @Id", new { Id = 11 });
         Assert.Null(reference.Single());
+        // Only the fiscal year signed into is reset: the failed invoice of the year before stays failed.
+        Assert.Equal("failed", (await _program.QueryAsync<string?>("SELECT TaxId FROM Gn_TaxFactor WHERE IdFactor = @Id", new { Id = 911 })).Single());
 
         var (inquiryStatus, inquiryText) = await SendAsync(client, "/SaleApi/InqueryTaxFactor", new { ToDateLocal = "1403/12/29" });
         Assert.True(inquiryStatus != HttpStatusCode.OK, inquiryStatus + " " + inquiryText);
