@@ -172,6 +172,15 @@ public class UtilsTests
     }
 
     [Fact]
+    public void Query_builder_likes_a_sub_query_with_a_wildcard()
+    {
+        var prefix = new QueryBuilderModel().Select("TOP 1 Name").From("Groups");
+        var query = new QueryBuilderModel().Select("Code").From("Products").Where("Name").IsStartsWith(prefix);
+
+        Assert.Equal("SELECT Code FROM Products WHERE Name LIKE ( (SELECT TOP 1 Name FROM Groups ) + '%')", Sql(query.End()));
+    }
+
+    [Fact]
     public void Query_builder_sends_insert_and_update_values_as_parameters()
     {
         var insertText = new QueryBuilderModel { IsDebug = true }.Insert("Units").Set("Code", 5).Set("Name", "kg").SelectIdentity().End();
