@@ -25,6 +25,21 @@ public class UtilsTests
         Assert.Equal("14:30:05", new DateTime(2024, 8, 2, 14, 30, 5).GetFullTime());
     }
 
+    [Fact]
+    public void English_date_with_time_keeps_the_time()
+    {
+        var culture = System.Globalization.CultureInfo.CurrentUICulture;
+        System.Globalization.CultureInfo.CurrentUICulture = new System.Globalization.CultureInfo("en");
+        try
+        {
+            Assert.Equal("2024/08/02 14:30:05", new DateTime(2024, 8, 2, 14, 30, 5).GetSystemDateTime());
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentUICulture = culture;
+        }
+    }
+
     [Theory]
     [InlineData("1402/12/10", "1402/12/01", "1402/12/29")]
     [InlineData("1403/12/05", "1403/12/01", "1403/12/30")]
