@@ -3,7 +3,7 @@
 // program sends, parses it with ScriptDom and runs it on SQLite (Microsoft.Data.Sqlite): one SQLite
 // file a database, named by the connection string's initial catalog, in the folder that the setting
 // SqlServerStandIn:DataFolder gives. A database with no file yet is made from the program's schema
-// (001_RENNOTIAValtelixInfrastructure/Database/*.sql, copied beside the program). Program.cs
+// (RENNOTIA.Valtelix.Infrastructure/Database/*.sql, copied beside the program). Program.cs
 // registers it under the name "Stubs.SqlServer", which the setting Configuration:DbProvider names.
 using System.Collections;
 using System.Collections.Concurrent;

@@ -3,7 +3,7 @@
 // reached here. This small web program plays them on this machine, one file a service; it keeps what the
 // program sends it, in memory, and answers from that. Start it with
 //   dotnet run --project stubs/WebServices -- --urls http://127.0.0.1:5090
-// (the address 003_RENNOTIA/appsettings.json points the program at).
+// (the address RENNOTIA.Valtelix.UI/appsettings.json points the program at).
 namespace Stubs.WebServices;
 
 public static class WebServicesStandIn

@@ -43,7 +43,7 @@ ContextManager.HttpContextAccessor = app.Services.GetRequiredService<IHttpContex
 ContextManager.WebRootPath = app.Environment.WebRootPath;
 ContextManager.ContentRootPath = app.Environment.ContentRootPath;
 
-// A refused or failed request answers with its message, as the first commit's start-up (007_Utils Shared.cs) does:
+// A refused or failed request answers with its message, as the start-up of Utils.Shared/src/Shared.cs does:
 // an API request gets JSON { Message, Description } (403 when refused access, else 400), another a plain page (400).
 app.UseExceptionHandler(options => options.Run(async context =>
 {
