@@ -6,9 +6,6 @@ using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 using Utils;
-using float64 = System.Double;
-using short16 = System.Int16;
-using uint64 = System.UInt64;
 
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Queries

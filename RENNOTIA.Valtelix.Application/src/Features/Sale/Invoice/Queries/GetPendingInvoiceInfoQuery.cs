@@ -8,9 +8,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using Utils;
-using float64 = System.Double;
-using short16 = System.Int16;
-using uint64 = System.UInt64;
 
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Queries

@@ -7,7 +7,6 @@ using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using Utils;
-using short16 = System.Int16;
 
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Queries

@@ -9,7 +9,6 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using System;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using Utils;
-using short16 = System.Int16;
 
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Queries
