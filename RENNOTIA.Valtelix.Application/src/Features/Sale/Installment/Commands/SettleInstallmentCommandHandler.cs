@@ -153,18 +153,18 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.Installment.Commands
         private async Task InsertSettlementAsync(long trsDocumentSerial, SettleInstallmentCommand request)
         {
             var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-            var t = (await unitOfWork
+            var trsDocument = (await unitOfWork
                     .TreasuryDocumentRepository
                     .GetAllHeaderAsync([trsDocumentSerial]))
                 .FirstOrDefault();
 
-            if (t != null)
+            if (trsDocument != null)
             {
                 // The articles of the receipt's accounting document, found by number and fiscal
                 // year, form the credit side.
                 var articles = await unitOfWork
                     .DocumentRepository
-                    .GetArticlesLiteAsync(null, t.AccDocumentNumber, t.FiscalYear);
+                    .GetArticlesLiteAsync(null, trsDocument.AccDocumentNumber, trsDocument.FiscalYear);
 
                 await _mediator.Send(new SettleArticlesCommand
                 {

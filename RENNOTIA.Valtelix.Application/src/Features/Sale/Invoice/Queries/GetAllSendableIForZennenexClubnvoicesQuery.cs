@@ -21,8 +21,8 @@ internal sealed class GetAllSendableIForZennenexClubnvoicesHandler(
   ) : IRequestHandler<GetAllSendableIForZennenexClubnvoicesQuery,
     BaseCommandResponse<InvoiceSyncWrapper>>
 {
-  private readonly IUnitOfWorkContext dcd = unitOfWorkContext;
-  private readonly ITokenHelper dce = tokenHelper;
+  private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
+  private readonly ITokenHelper _tokenHelper = tokenHelper;
 
   public async Task<BaseCommandResponse<InvoiceSyncWrapper>> Handle(
       GetAllSendableIForZennenexClubnvoicesQuery request,
@@ -30,11 +30,11 @@ internal sealed class GetAllSendableIForZennenexClubnvoicesHandler(
   {
     // Without login info the fiscal year falls back to the current Shamsi year, taken from the
     // part before the first slash.
-    short fiscalYear = dce?.LoginInfo?.CurrentYear.ToShort() ??
+    short fiscalYear = _tokenHelper?.LoginInfo?.CurrentYear.ToShort() ??
                        Tools.GetShamsiDate(DateTime.Now).Split("/").First().ToShort();
 
 
-    var uow = dcd.GetUnitOfWork();
+    var uow = _unitOfWorkContext.GetUnitOfWork();
     var invoiceDtos = await uow
       .InvoiceRepository.GetAllSendableInvoices(fiscalYear);
     var categoriesWithProduct = await uow

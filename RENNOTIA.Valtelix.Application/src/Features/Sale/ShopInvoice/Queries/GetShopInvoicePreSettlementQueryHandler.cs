@@ -6,11 +6,11 @@ using MediatR;
 namespace RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Queries
 {
 
-    internal sealed class GetShopInvoicePreSettlementQueryHander : IRequestHandler<GetShopInvoicePreSettlementQuery, BaseCommandResponse<decimal>>
+    internal sealed class GetShopInvoicePreSettlementQueryHandler : IRequestHandler<GetShopInvoicePreSettlementQuery, BaseCommandResponse<decimal>>
     {
         private IUnitOfWorkContext _unitOfWorkContext;
 
-        public GetShopInvoicePreSettlementQueryHander(IUnitOfWorkContext unitOfWorkContext)
+        public GetShopInvoicePreSettlementQueryHandler(IUnitOfWorkContext unitOfWorkContext)
         {
             _unitOfWorkContext = unitOfWorkContext;
         }

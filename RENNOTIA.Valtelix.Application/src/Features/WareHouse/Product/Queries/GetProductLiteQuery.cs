@@ -19,7 +19,7 @@ internal sealed class GetProductLiteQueryHandler(
   IUnitOfWorkContext unitOfWorkContext
   ) : IRequestHandler<GetProductLiteQuery, BaseCommandResponse<ProductLiteDto>>
 {
-  private readonly IUnitOfWorkContext cmx = unitOfWorkContext;
+  private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
 
   public async Task<BaseCommandResponse<ProductLiteDto>> Handle(
       GetProductLiteQuery request,
@@ -27,7 +27,7 @@ internal sealed class GetProductLiteQueryHandler(
   {
     // The repository result is wrapped as is, so a missing product comes back as null Data rather
     // than an error.
-    var result = await cmx.GetUnitOfWork()
+    var result = await _unitOfWorkContext.GetUnitOfWork()
       .ProductRepository.GetLiteAsync(
         request.Code,
         request.PropertyCode);
