@@ -33,12 +33,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.SaleModel.Queries
             // the handler adds no filtering.
             var model = await uow.SaleModelRepository.GetValidSaleModelByUserAsync(request.UserCode);
 
-            var result = new BaseCommandResponse<IEnumerable<SaleModelHeaderDto>>
+            return new BaseCommandResponse<IEnumerable<SaleModelHeaderDto>>
             {
                 Data = model
             };
-
-            return result;
         }
     }
 }

@@ -158,12 +158,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Commands
                 }, cancellationToken);
             }
 
-            BaseCommandResponse<long> result = new BaseCommandResponse<long>
+            return new BaseCommandResponse<long>
             {
                 Data = response.Data,
                 Message = response.Message
             };
-            return result;
         }
 
         /// <summary>

@@ -105,12 +105,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Commands
                     Details = request.Settlements
                 }, cancellationToken);
             }
-            var returnItem = new BaseCommandResponse<long>
+            return new BaseCommandResponse<long>
             {
                 Data = response.Data,
                 Message = response.Message
             };
-            return returnItem;
         }
     }
 }

@@ -31,11 +31,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Queries
                 // leaves TrackingDateLocal null.
                 item.TrackingDateLocal = item.TrackingDate?.GetSystemDate();
             }
-            var response = new BaseCommandResponse<IEnumerable<ShopInvoiceSettlementDto>>
+            return new BaseCommandResponse<IEnumerable<ShopInvoiceSettlementDto>>
             {
                 Data = data
             };
-            return response;
         }
     }
 }

@@ -30,11 +30,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Queries
             ShopInvoiceSettlementSummaryDto data = await _unitOfWorkContext.GetUnitOfWork().BaseFactorRepository
                 .GetShopInvoiceSettlementSummaryAsync(request.SaleSystem ?? ShopSystemType.None,
                 request.IssuerUserCode, request.FromDate, request.ToDate, request.HasAccDocument);
-            var response = new BaseCommandResponse<ShopInvoiceSettlementSummaryDto>
+            return new BaseCommandResponse<ShopInvoiceSettlementSummaryDto>
             {
                 Data = data
             };
-            return response;
         }
     }
 }

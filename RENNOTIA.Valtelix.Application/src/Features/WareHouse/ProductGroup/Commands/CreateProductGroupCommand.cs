@@ -49,12 +49,11 @@ internal sealed class CreateProductGroupCommandHandler : IRequestHandler<CreateP
         // The long from InsertAsync is returned unchanged as Data.
         var result = await unitOfWork.ProductGroupRepository.InsertAsync(param);
 
-        var response = new BaseCommandResponse<long>
+        return new BaseCommandResponse<long>
         {
             Data = result,
             Message = _translate.GetValue("گروه کالا با موفقیت ایجاد شد")
         };
-        return response;
     }
 }
 /// <summary>

@@ -35,12 +35,11 @@ internal sealed class DeleteProductGroupCommandHandler : IRequestHandler<DeleteP
         // Deletes unconditionally. All guarding is done by DeleteProductGroupCommandValidator.
         await unitOfWork.ProductGroupRepository.DeleteAsync(request.Code);
 
-        var response = new BaseCommandResponse<bool>
+        return new BaseCommandResponse<bool>
         {
             Data = true,
             Message = _translate.GetValue("گروه کالا با موفقیت حذف شد")
         };
-        return response;
     }
 }
 /// <summary>

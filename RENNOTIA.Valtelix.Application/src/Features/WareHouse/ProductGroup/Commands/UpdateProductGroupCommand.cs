@@ -42,12 +42,11 @@ internal sealed class UpdateProductGroupCommandHandler : IRequestHandler<UpdateP
 
         await unitOfWork.ProductGroupRepository.UpdateAsync(param);
 
-        var response = new BaseCommandResponse<bool>
+        return new BaseCommandResponse<bool>
         {
             Data = true,
             Message = _translate.GetValue("گروه کالا با موفقیت ویرایش شد")
         };
-        return response;
     }
 }
 public sealed class UpdateProductGroupCommandValidator : AbstractValidator<UpdateProductGroupCommand>

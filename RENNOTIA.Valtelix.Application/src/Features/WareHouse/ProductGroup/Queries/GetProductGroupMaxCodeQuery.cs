@@ -26,10 +26,9 @@ internal sealed class GetProductGroupMaxCodeQueryHandler : IRequestHandler<GetPr
         // the CheckCodeExistsAsync rule in CreateProductGroupCommandValidator.
         var data = await unitOfWork.ProductGroupRepository.GetMaxCodeAsync();
 
-        var response = new BaseCommandResponse<long>
+        return new BaseCommandResponse<long>
         {
             Data = data
         };
-        return response;
     }
 }

@@ -26,11 +26,10 @@ internal sealed class DeleteProductLabelPrintTemplateCommandHandler : IRequestHa
         // exception.
         await unitOfWork.ProductLabelPrintTemplateRepository.DeleteAsync(request.Code);
 
-        var response = new BaseCommandResponse<bool>
+        return new BaseCommandResponse<bool>
         {
             Data = true,
             Message = _translate.GetValue("الگوی چاپ با موفقیت حذف شد")
         };
-        return response;
     }
 }

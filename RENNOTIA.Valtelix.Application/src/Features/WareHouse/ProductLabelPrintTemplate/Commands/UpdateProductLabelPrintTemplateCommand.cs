@@ -54,11 +54,10 @@ internal sealed class UpdateProductLabelPrintTemplateCommandHandler : IRequestHa
         // inspected.
         await unitOfWork.ProductLabelPrintTemplateRepository.UpdateAsync(param);
 
-        var response = new BaseCommandResponse<bool>
+        return new BaseCommandResponse<bool>
         {
             Data = true,
             Message = _translate.GetValue("الگوی چاپ با موفقیت ویرایش شد")
         };
-        return response;
     }
 }

@@ -37,11 +37,10 @@ internal sealed class UpdateStoreCommandHandler : IRequestHandler<UpdateStoreCom
         // text.
         await unitOfWork.StoreRepository.InsertLogAsync(_translate.GetValue("ویرایش انبار"), "Edit", entity.Code.ToString());
 
-        var response = new BaseCommandResponse<bool>()
+        return new BaseCommandResponse<bool>()
         {
             Data = true,
             Message = _translate.GetValue("انبار با موفقیت ویرایش شد")
         };
-        return response;
     }
 }

@@ -44,12 +44,11 @@ internal sealed class CreateUnitCommandHandler : IRequestHandler<CreateUnitComma
 
         await unitOfWork.UnitRepository.InsertAsync(entity);
 
-        var response = new BaseCommandResponse<long>
+        return new BaseCommandResponse<long>
         {
             Data = entity.Code,
             Message = _translate.GetValue("واحد سنجش با موفقیت ایجاد شد"),
         };
-        return response;
     }
 }
 

@@ -86,11 +86,10 @@ internal sealed class CreateWareHouseDocumentCommandHandler : IRequestHandler<Cr
         };
 
         var savedResult = await _mediator.Send(await command.CompleteAsync(_unitOfWorkContext.GetUnitOfWork()), cancellationToken);
-        var response = new BaseCommandResponse<long>
+        return new BaseCommandResponse<long>
         {
             Data = savedResult.Data,
             Message = savedResult.Message,
         };
-        return response;
     }
 }
