@@ -57,7 +57,7 @@ internal sealed class CreatePosInvoiceCommandHandler : IRequestHandler<CreatePos
             ShoppingCenterCode = currentPosCashDesk.ShoppingCenterCode,
             Store = new DTOs.WareHouse.Store.StoreDto { Code = currentPosCashDesk.StoreCode },
             PosCashDeskCode = currentPosCashDesk.Code,
-            SaleSystemCode = 4,
+            SaleSystemCode = (long)Enums.Sale.SaleSystemType.POS,
             IsQtyRegistration = false,
             RegistrationType = _translate.GetValue("ثبت با تسویه"),
 

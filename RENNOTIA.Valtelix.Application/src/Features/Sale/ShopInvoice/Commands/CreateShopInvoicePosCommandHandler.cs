@@ -47,8 +47,8 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Commands
             // Sale uses the lowest-coded document type under parent 1, and every other type uses
             // parent 10.
             var documentType = request.Type == Application.Enums.Sale.PosInvoiceType.Sale
-                ? documentTypes.Result.Where(x => x.ParentCode == 1).OrderBy(x => x.Code).FirstOrDefault()
-                : documentTypes.Result.Where(x => x.ParentCode == 10).OrderBy(x => x.Code).FirstOrDefault();
+                ? documentTypes.Result.Where(x => x.ParentCode == (int)Enums.WareHouse.DocumentTypeParent.Sale).OrderBy(x => x.Code).FirstOrDefault()
+                : documentTypes.Result.Where(x => x.ParentCode == (int)Enums.WareHouse.DocumentTypeParent.ReturnSale).OrderBy(x => x.Code).FirstOrDefault();
             List<FactorItemParamDto> factorItems = new();
             foreach (var item in request.Items)
             {
@@ -89,7 +89,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Commands
                 DocumentType = documentType,
                 ShoppingCenterCode = currentPosCashDesk.ShoppingCenterCode,
                 PosCashDeskCode = currentPosCashDesk.Code,
-                SaleSystemCode = 4,
+                SaleSystemCode = (long)Enums.Sale.SaleSystemType.POS,
                 IsQtyRegistration = false,
                 RegistrationType = _translate.GetValue("ثبت با تسویه"),
                 Items = factorItems,

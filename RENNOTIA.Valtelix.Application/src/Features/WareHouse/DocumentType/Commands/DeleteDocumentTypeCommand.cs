@@ -64,7 +64,7 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Commands
                 }
                 // Types whose parent code is 15 are refused outright; the other checks still run
                 // and may add further messages.
-                if (documentType.ParentCode == 15)
+                if (documentType.ParentCode == (int)Enums.WareHouse.DocumentTypeParent.WareHouseTransferIn)
                 {
                     context.AddFailure(translate.DocumentType_EditImpossible);
                 }

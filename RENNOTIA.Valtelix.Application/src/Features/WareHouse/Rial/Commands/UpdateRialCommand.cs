@@ -47,7 +47,7 @@ internal sealed class UpdateRialCommandHandler : IRequestHandler<UpdateRialComma
 
         // A null factor would throw here; the validator rejects that case before the handler runs.
         var factor = await unitOfWork.BaseFactorRepository.GetHeaderByItemCode(request.ItemCode);
-        if (factor.DocumentTypeParentCode == 11)
+        if (factor.DocumentTypeParentCode == (int)Enums.WareHouse.DocumentTypeParent.Production)
         {
             await unitOfWork.WareHouseDocumentRepository.UpdatePrimeCostProductionAsync(request.ItemCode);
         }

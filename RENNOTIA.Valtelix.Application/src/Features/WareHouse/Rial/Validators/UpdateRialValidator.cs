@@ -27,7 +27,7 @@ public class UpdateRialValidator : AbstractValidator<UpdateRialCommand>
             }
             // Parent type 11 is the branch the handler values by production, so only that branch
             // needs a linked production document.
-            if (factor.DocumentTypeParentCode == 11)
+            if (factor.DocumentTypeParentCode == (int)Enums.WareHouse.DocumentTypeParent.Production)
             {
                 if ((await unitOfWork.OrderRepository.HasLinkWareHouseDocumentAsync(factor.Serial, factor.FiscalYear)).Not())
                     context.AddFailure(string.Format(translate.GetValue("اسناد انبار تا قبل از سریال فاکتور {0} با موفقیت ریالی شد. سریال فاکتور {0} با خطا مواجه گردید. کد متناظر با اعلامیه تولید وجود ندارد"), factor.Serial));

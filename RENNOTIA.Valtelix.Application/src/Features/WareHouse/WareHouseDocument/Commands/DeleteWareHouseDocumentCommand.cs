@@ -97,7 +97,7 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocument.Com
             {
               // A parent code of 15 looks up the transfer-out partner, and 14 looks up the
               // transfer-in partner.
-              if (doc.DocumentTypeParentCode == 15)
+              if (doc.DocumentTypeParentCode == (int)Enums.WareHouse.DocumentTypeParent.WareHouseTransferIn)
               {
                 var transferOutSerial = await unitOfWork.WareHouseDocumentRepository.GetWareHouseTransferOutAsync(doc.Serial);
                 // A document with no partner (0), or a partner already in the selection, adds none.
@@ -105,7 +105,7 @@ namespace RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocument.Com
                     transferDocument.Add((await unitOfWork.WareHouseDocumentRepository.GetHeaderLiteAsync(new List<long> { transferOutSerial })).FirstOrDefault());
 
               }
-              if (doc.DocumentTypeParentCode == 14)
+              if (doc.DocumentTypeParentCode == (int)Enums.WareHouse.DocumentTypeParent.WareHouseTransferOut)
               {
 
                 var transferInSerial = await unitOfWork.WareHouseDocumentRepository.GetWareHouseTransferInAsync(doc.Serial);
