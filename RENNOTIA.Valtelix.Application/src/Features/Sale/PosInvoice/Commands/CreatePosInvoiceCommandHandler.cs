@@ -38,7 +38,7 @@ internal sealed class CreatePosInvoiceCommandHandler : IRequestHandler<CreatePos
         // docType stays null and is passed on as is.
         var docType = (await unitOfWork.DocumentTypeRepository.GetAllAsync())
             .Result
-            .Where(x => x.ParentCode == 1)
+            .Where(x => x.ParentCode == (int)Enums.WareHouse.DocumentTypeParent.Sale)
             .OrderBy(x => x.Code)
             .FirstOrDefault();
         // One timestamp feeds both Date and Time so the two fields cannot disagree across a clock
