@@ -83,13 +83,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Com
 
 
 
-            var result = new BaseCommandResponse<bool>
+            return new BaseCommandResponse<bool>
             {
                 Data = true,
                 Message = _translate.GetValue("کارکرد کارمندان با موفقیت ثبت شد"),
             };
-
-            return result;
         }
     }
 

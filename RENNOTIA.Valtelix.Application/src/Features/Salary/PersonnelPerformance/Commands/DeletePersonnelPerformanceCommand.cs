@@ -48,13 +48,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Com
                 await unitOfWork.PersonnelPerformanceRepository.DeleteAsync(code);
             }
 
-            var result = new BaseCommandResponse<bool>
+            return new BaseCommandResponse<bool>
             {
                 Data = true,
                 Message = _translate.GetValue("کارکرد کارمند با موفقیت حذف شد"),
             };
-
-            return result;
         }
     }
 

@@ -62,13 +62,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Com
             await unitOfWork.PersonnelPerformanceRepository.UpdateAsync(item);
 
 
-            var result = new BaseCommandResponse<bool>
+            return new BaseCommandResponse<bool>
             {
                 Data = true,
                 Message = _translate.GetValue("کارکرد کارمند با موفقیت ویرایش شد"),
             };
-
-            return result;
         }
     }
 }
