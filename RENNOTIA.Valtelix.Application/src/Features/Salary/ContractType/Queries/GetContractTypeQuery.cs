@@ -24,7 +24,7 @@ internal sealed class GetContractTypeQueryHandler : IRequestHandler<GetContractT
     }
     public async Task<BaseCommandResponse<ContractTypeDto>> Handle(GetContractTypeQuery request, CancellationToken cancellationToken)
     {
-        // No validator is shown for this query, so an unknown code simply yields whatever the
+        // No validator runs for this query, so an unknown code simply yields whatever the
         // repository returns as Data.
         var result = await _unitOfWorkContext.GetUnitOfWork().ContractTypeRepository.GetAsync(request.Code);
         return new()

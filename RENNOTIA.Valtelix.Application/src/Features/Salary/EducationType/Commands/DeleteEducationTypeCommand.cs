@@ -15,7 +15,7 @@ public class DeleteEducationTypeCommand : IRequest<BaseCommandResponse<bool>>
 
 /// <summary>
 /// Deletes an education type by code and always reports true once the repository call returns; the
-/// repository call throwing is the only failure path shown here.
+/// repository call throwing is the only failure path.
 /// </summary>
 internal sealed class DeleteEducationTypeCommandHandler : IRequestHandler<DeleteEducationTypeCommand, BaseCommandResponse<bool>>
 {

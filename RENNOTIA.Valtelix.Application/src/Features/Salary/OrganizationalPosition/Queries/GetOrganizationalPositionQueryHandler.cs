@@ -23,7 +23,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.OrganizationalPosition.Q
         public async Task<BaseCommandResponse<CodeNameModel>> Handle(GetOrganizationalPositionQuery request,
             CancellationToken cancellationToken)
         {
-            // Code is used as given. No validator is shown for this query.
+            // Code is used as given. No validator runs for this query.
             var result = await _unitOfWorkContext.GetUnitOfWork().OrganizationalPositionRepository.GetAsync(request.Code);
 
             return new BaseCommandResponse<CodeNameModel>()

@@ -57,8 +57,6 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Com
                 request.Code);
 
 
-            // No validator is shown for this command, so the codes and year-month checks used by
-            // create do not apply here.
             await unitOfWork.PersonnelPerformanceRepository.UpdateAsync(item);
 
 
