@@ -42,11 +42,11 @@ internal sealed class CreateInsuranceJobCommandHandler : IRequestHandler<CreateI
 
     public async Task<BaseCommandResponse<long>> Handle(CreateInsuranceJobCommand request, CancellationToken cancellationToken)
     {
-        var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
         // A null Code is passed through to the entity, which is expected to assign one.
         var insuranceJob = new Domain.Entities.Salary.InsuranceJob(request.Name, request.InsuranceCode, request.Code);
 
-        await _unitOfWork.InsuranceJobRepository.InsertAsync(insuranceJob);
+        await unitOfWork.InsuranceJobRepository.InsertAsync(insuranceJob);
 
         return new BaseCommandResponse<long>()
         {

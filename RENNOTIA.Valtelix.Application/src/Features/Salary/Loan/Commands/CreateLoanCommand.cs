@@ -37,13 +37,13 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.Loan.Commands
         public async Task<BaseCommandResponse<long>> Handle(CreateLoanCommand request, CancellationToken cancellationToken)
         {
              
-                var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+                var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             LoanParamDto loanParamDto = _mapper.Map<LoanParamDto>(request);
             // The entity is built from the mapped LoanParamDto, so any rule the Loan constructor
             // enforces applies before anything is written.
             var entity = new Domain.Entities.Salary.Loan( loanParamDto);
 
-            await _unitOfWork.LoanRepository.InsertAsync(entity);
+            await unitOfWork.LoanRepository.InsertAsync(entity);
 
             // entity.Code is read after InsertAsync, so the reply reflects any value the insert
             // sets on the entity.

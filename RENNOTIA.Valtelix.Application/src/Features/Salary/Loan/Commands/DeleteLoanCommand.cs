@@ -32,8 +32,8 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.Loan.Commands
         public async Task<BaseCommandResponse<bool>> Handle(DeleteLoanCommand request, CancellationToken cancellationToken)
         {
              
-            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-            await _unitOfWork.LoanRepository.DeleteAsync(request.Code);
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            await unitOfWork.LoanRepository.DeleteAsync(request.Code);
 
             return new BaseCommandResponse<bool>() { Data = true , Message=_translate.GetValue("وام با موفقیت حذف شد")};
         }

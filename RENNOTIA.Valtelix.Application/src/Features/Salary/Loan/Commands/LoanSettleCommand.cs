@@ -31,10 +31,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.Loan.Commands
         public async Task<BaseCommandResponse<bool>> Handle(LoanSettleCommand request, CancellationToken cancellationToken)
         {
              
-            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             // The argument order is IsSettled, InstallmentCode, Code. Swapping the two long codes
             // would still compile, so keep it matched to the repository signature.
-            await _unitOfWork.LoanRepository.UpdateManualSettlementStateAsync(request.IsSettled, request.InstallmentCode, request.Code);
+            await unitOfWork.LoanRepository.UpdateManualSettlementStateAsync(request.IsSettled, request.InstallmentCode, request.Code);
             // The success message follows IsSettled, with one key for settling and another for
             // reverting a settlement.
             return new BaseCommandResponse<bool>() { Data = true, Message = request.IsSettled ? _translate.GetValue("تسویه قسط با موفقیت انجام شد") : _translate.GetValue("برگشت از تسویه قسط با موفقیت انجام شد") };

@@ -33,11 +33,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.Loan.Commands
         public async Task<BaseCommandResponse<bool>> Handle(UpdateLoanCommand request, CancellationToken cancellationToken)
         {
              
-                var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+                var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             // A fresh Loan is built from the mapped request, and nothing stored is read first.
             // Only values present in the request reach UpdateAsync.
             var entity = new Domain.Entities.Salary.Loan(_mapper.Map<LoanParamDto>(request));
-            await _unitOfWork.LoanRepository.UpdateAsync(entity);
+            await unitOfWork.LoanRepository.UpdateAsync(entity);
 
             // Data is always true on return. Failures come through as exceptions.
             return new BaseCommandResponse<bool>() { Data = true, Message = _translate.GetValue("وام با موفقیت ویرایش شد") };

@@ -32,10 +32,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.LoanType.Commands
         public async Task<BaseCommandResponse<long>> Handle(CreateLoanTypeCommand request, CancellationToken cancellationToken)
         {
              
-                var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+                var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             var entity = new Domain.Entities.Salary.LoanType(request.Code , request.Name);
            
-           await _unitOfWork.LoanTypeRepository.InsertAsync(entity);
+           await unitOfWork.LoanTypeRepository.InsertAsync(entity);
 
             // Data comes from entity.Code after InsertAsync, so it reflects the code the entity
             // holds once inserted, whether or not the request supplied one.

@@ -29,10 +29,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.LoanType.Commands
         public async Task<BaseCommandResponse<bool>> Handle(DeleteLoanTypeCommand request, CancellationToken cancellationToken)
         {
              
-            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             // The handler repeats no usage check itself. That rule lives only in
             // DeleteLoanTypeValidator.
-            await _unitOfWork.LoanTypeRepository.DeleteAsync(request.Code);
+            await unitOfWork.LoanTypeRepository.DeleteAsync(request.Code);
 
             return new BaseCommandResponse<bool>() { Data = true , Message=_translate.GetValue("نوع وام با موفقیت حذف شد")};
         }

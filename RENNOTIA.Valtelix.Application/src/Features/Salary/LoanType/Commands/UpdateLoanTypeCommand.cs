@@ -30,11 +30,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.LoanType.Commands
         public async Task<BaseCommandResponse<bool>> Handle(UpdateLoanTypeCommand request, CancellationToken cancellationToken)
         {
              
-                var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+                var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             // A new entity is built from Code and Name alone instead of loading the stored type,
             // so only these two values reach UpdateAsync.
             var entity = new Domain.Entities.Salary.LoanType(request.Code,  request.Name);
-            await _unitOfWork.LoanTypeRepository.UpdateAsync(entity);
+            await unitOfWork.LoanTypeRepository.UpdateAsync(entity);
 
             return new BaseCommandResponse<bool>() { Data = true, Message = _translate.GetValue("نوع وام با موفقیت ویرایش شد") };
         }

@@ -60,7 +60,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Com
     {
         public DeletePersonnelPerformanceCommandValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
         {
-            var _unitOfWork = unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
             // An empty or missing code list is rejected before the handler runs.
             RuleFor(c => c.Codes).NotEmpty().WithMessage(translate.GetValue("کد کارکرد وارد نشده است"));

@@ -26,14 +26,14 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.TreatyRow.Commands
         }
         public async Task<BaseCommandResponse<long>> Handle(CreateTreatyRowCommand request, CancellationToken cancellationToken)
         {
-            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
             // The request carries the detail account id, but the row stores that account's Code
             // instead. With no id, the stored code stays null.
             long? insuranceAccountDetailCode = null;
             if (request.InsuranceDetailAccountId != null)
             {
-                var detailAccount = await _unitOfWork.DetailAccountRepository.GetByIdAsync(request.InsuranceDetailAccountId.Value);
+                var detailAccount = await unitOfWork.DetailAccountRepository.GetByIdAsync(request.InsuranceDetailAccountId.Value);
                 insuranceAccountDetailCode = detailAccount.Code;
             }
 
@@ -41,7 +41,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.TreatyRow.Commands
             // The caller supplies Code; it is not generated in this handler.
             var entity = new Domain.Entities.Salary.TreatyRow(request.Name, insuranceAccountDetailCode, request.Code);
 
-            await _unitOfWork.TreatyRowRepository.InsertAsync(entity);
+            await unitOfWork.TreatyRowRepository.InsertAsync(entity);
 
             // Data is read from the entity after InsertAsync has run.
             return new BaseCommandResponse<long>

@@ -27,14 +27,14 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.TreatyRow.Commands
 
         public async Task<BaseCommandResponse<bool>> Handle(UpdateTreatyRowCommand request, CancellationToken cancellationToken)
         {
-            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
             // Same mapping as create: the detail account's Code is stored, not its id. A null id
             // gives a null code on the updated row.
             long? insuranceAccountDetailCode = null;
             if (request.InsuranceDetailAccountId != null)
             {
-                var detailAccount = await _unitOfWork.DetailAccountRepository.GetByIdAsync(request.InsuranceDetailAccountId.Value);
+                var detailAccount = await unitOfWork.DetailAccountRepository.GetByIdAsync(request.InsuranceDetailAccountId.Value);
                 insuranceAccountDetailCode = detailAccount.Code;
             }
 
@@ -42,7 +42,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.TreatyRow.Commands
             // A fresh entity is built from the request without loading the stored row, so every
             // field comes from the request.
             var dto = new Domain.Entities.Salary.TreatyRow(request.Name, insuranceAccountDetailCode, request.Code);
-            await _unitOfWork.TreatyRowRepository.UpdateAsync(dto);
+            await unitOfWork.TreatyRowRepository.UpdateAsync(dto);
 
             return new BaseCommandResponse<bool>
             {

@@ -20,10 +20,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.TreatyRow.Queries
         {            
             // Filter, Sort and PageNo are passed to the repository exactly as received. This
             // handler does no paging or sorting of its own.
-            var _data = await unitOfWorkContext.GetUnitOfWork().TreatyRowRepository.GetAllAsync(request.Filter, request.Sort, request.PageNo);
+            var data = await unitOfWorkContext.GetUnitOfWork().TreatyRowRepository.GetAllAsync(request.Filter, request.Sort, request.PageNo);
             return new BaseCommandResponse<ResultSet<TreatyRowDto>>
             {
-                Data = _data
+                Data = data
             };
         }
     }

@@ -20,11 +20,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.TreatyRow.Queries
         {
             // Both values are passed through unchanged, and the handler does no filtering of its
             // own.
-            var _data = await unitOfWorkContext.GetUnitOfWork().TreatyRowRepository.GetItemsAsync(request.Search, request.SelectedCode);
+            var data = await unitOfWorkContext.GetUnitOfWork().TreatyRowRepository.GetItemsAsync(request.Search, request.SelectedCode);
 
             return new BaseCommandResponse<ResultSet<CodeNameModel>>
             {
-                Data = _data
+                Data = data
             };
         }
     }

@@ -19,11 +19,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.TreatyRow.Queries
         {
             // Data carries whatever GetAsync returns. The handler sets no message and adds no
             // check of its own.
-            var _data = await unitOfWorkContext.GetUnitOfWork().TreatyRowRepository.GetAsync(request.Code);
+            var data = await unitOfWorkContext.GetUnitOfWork().TreatyRowRepository.GetAsync(request.Code);
 
             return new BaseCommandResponse<TreatyRowDto>
             {
-                Data = _data
+                Data = data
             };
         }
     }

@@ -50,17 +50,17 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.WageFactor.Commands
 
         public async Task<BaseCommandResponse<bool>> Handle(UpdateWageFactorCommand request, CancellationToken cancellationToken)
         {
-            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
             var isReceiptPrint = request.IsReceiptPrint;
 
             // The stored row must be read before the entity is built, because three of its fields
             // and the receipt flag rule below depend on it.
-            var _data = await _unitOfWork.WageFactorRepository.GetAsync(request.Code);
+            var wageFactor = await unitOfWork.WageFactorRepository.GetAsync(request.Code);
 
             // These three factors always print on the receipt. Whatever IsReceiptPrint the request
             // sends is overridden to true for them.
-            if(_data.LatinName == "TotalAmount" || _data.LatinName == "InsureAmountWork" || _data.LatinName == "UnemploymentInsureAmount")
+            if(wageFactor.LatinName == "TotalAmount" || wageFactor.LatinName == "InsureAmountWork" || wageFactor.LatinName == "UnemploymentInsureAmount")
             {
                 isReceiptPrint = true;
             }
@@ -71,15 +71,15 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.WageFactor.Commands
             var dto = new Domain.Entities.Salary.WageFactor(
                         request.Code,
                         request.Name,
-                        _data.LatinName,
-                        (byte)_data.Type,
+                        wageFactor.LatinName,
+                        (byte)wageFactor.Type,
                         request.Priority,
                         request.HasExtWork,
                         request.HasTax,
                         request.HasMonthRate,
                         request.HasWorkingDaysEffect,
                         request.HasNewYearRewardEffect,
-                        _data.IsAmount,
+                        wageFactor.IsAmount,
                         request.IsDec,
                         request.IsActive,
                         request.IsMinute,
@@ -94,7 +94,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.WageFactor.Commands
                         request.SubsidiaryAccountCode);
 
 
-            await _unitOfWork.WageFactorRepository.UpdateAsync(dto);
+            await unitOfWork.WageFactorRepository.UpdateAsync(dto);
 
             return new BaseCommandResponse<bool>
             {

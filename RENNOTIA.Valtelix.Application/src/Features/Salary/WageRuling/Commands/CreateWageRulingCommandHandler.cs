@@ -20,12 +20,12 @@ internal sealed class CreateWageRulingCommandHandler : IRequestHandler<CreateWag
 
     public async Task<BaseCommandResponse<long>> Handle(CreateWageRulingCommand request, CancellationToken cancellationToken)
     {
-        var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
         var projectAccount = new DetailAccountDto();
 
         if (request.ProjectAccountId is not null)
-            projectAccount = await _unitOfWork.DetailAccountRepository.GetByIdAsync((long)request.ProjectAccountId);
+            projectAccount = await unitOfWork.DetailAccountRepository.GetByIdAsync((long)request.ProjectAccountId);
 
         var LastEditDateLocal = DateExtensions.GetSystemDate(DateTime.Now);
 
@@ -80,7 +80,7 @@ internal sealed class CreateWageRulingCommandHandler : IRequestHandler<CreateWag
             request.PersonnelCode
         );
 
-        await _unitOfWork.WageRulingRepository.InsertAsync(wageRuling);
+        await unitOfWork.WageRulingRepository.InsertAsync(wageRuling);
 
         return new BaseCommandResponse<long>
         {

@@ -26,7 +26,7 @@ internal sealed class GetNoneReceiptWageRulingQueryHandler : IRequestHandler<Get
 
     public async Task<BaseCommandResponse<ResultSet<WageRulingDto>>> Handle(GetNoneReceiptWageRulingQuery request, CancellationToken cancellationToken)
     {
-        var _unit = _unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
 
         // Replace date fields in Sort and Filter
@@ -37,7 +37,7 @@ internal sealed class GetNoneReceiptWageRulingQueryHandler : IRequestHandler<Get
                                        .Replace("dbo.FarsiDate([FromDate])", "FromDateLocal")
                                        .Replace("dbo.FarsiDate([ToDate])", "ToDateLocal");
 
-        var data = await _unit.WageRulingRepository
+        var data = await unitOfWork.WageRulingRepository
                               .GetAllNoneWageReceiptAsync(request.Year, request.Month, request.WorkshopCode,
                                                           request.ServiceLocationCode, request.SelectionCriteria,
                                                           request.Filter, request.Sort, request.PageNo, request.Fields);

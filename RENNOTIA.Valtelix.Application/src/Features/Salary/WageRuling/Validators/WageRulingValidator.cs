@@ -7,7 +7,7 @@ public class WageRulingValidator : AbstractValidator<DTOs.Salary.WageRuling.Wage
 {
     public WageRulingValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
     {
-        var _unitOfWork = unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
         //شماره حکم
         RuleFor(c => c.RulingNumber)
