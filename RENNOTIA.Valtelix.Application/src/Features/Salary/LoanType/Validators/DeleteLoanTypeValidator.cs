@@ -19,8 +19,8 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.LoanType.Validators
                 {
                     // A type still referenced by any loan fails validation, which blocks the
                     // delete.
-                    var check = await unitOfWorkContext.GetUnitOfWork().LoanRepository.HasLinkLoanTypeAsync(code);
-                    if (check)
+                    var hasLinkedLoan = await unitOfWorkContext.GetUnitOfWork().LoanRepository.HasLinkLoanTypeAsync(code);
+                    if (hasLinkedLoan)
                     {
                         context.AddFailure(translate.GetValue("نوع وام در تعریف وام استفاده شده امکان حذف وجود ندارد"));
                     }
