@@ -3,6 +3,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.InsuranceDisk;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.WageReceipt;
+using RENNOTIA.Valtelix.Application.Enums.Salary;
 using RENNOTIA.Valtelix.Application.Enums.Salary.WageFactor;
 using RENNOTIA.Valtelix.Application.Responses;
 using Utils;
@@ -67,7 +68,7 @@ internal sealed class GetInsuranceDiskSummaryFormQueryHandler(
         foreach (var workshopPersonnel in personnelData.Result)
             dskWorList.Add(new DSKWORDto
             {
-                DSW_SEX = workshopPersonnel.PersonnelGender == 1 ? translate.Female : translate.Male,
+                DSW_SEX = workshopPersonnel.PersonnelGender == (int)Gender.Female ? translate.Female : translate.Male,
                 DSW_FNAME = workshopPersonnel.FirstName,
                 DSW_LNAME = workshopPersonnel.LastName,
                 DSW_DNAME = workshopPersonnel.FatherName,
