@@ -8,7 +8,7 @@ public sealed class DeleteInsuranceJobCommandValidator  : AbstractValidator<Dele
 {
     public DeleteInsuranceJobCommandValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
     {
-        var unitofWork = unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
         // With Cascade Stop and DependentRules, a zero code fails with the missing-code message
         // and the wage-ruling lookup never runs.
@@ -22,7 +22,7 @@ public sealed class DeleteInsuranceJobCommandValidator  : AbstractValidator<Dele
                     {
 
                         // A job referenced by any wage ruling cannot be deleted.
-                        if (await unitofWork.WageRulingRepository.HasLinkInsuranceJobAsync(code))
+                        if (await unitOfWork.WageRulingRepository.HasLinkInsuranceJobAsync(code))
                         {
                             context.AddFailure(translate.GetValue("برای شغل بیمه حکم حقوقی ثبت شده امکان حذف وجود ندارد"));;
                         }

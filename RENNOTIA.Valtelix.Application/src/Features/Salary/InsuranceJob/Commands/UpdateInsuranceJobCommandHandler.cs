@@ -21,12 +21,12 @@ internal sealed class UpdateInsuranceJobCommandHandler : IRequestHandler<UpdateI
     public async Task<BaseCommandResponse<bool>> Handle(UpdateInsuranceJobCommand request, CancellationToken cancellationToken)
     {
 
-        var unitofWork = _unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
         // Builds a new entity from the request rather than loading the stored one, so it carries
         // only the name, insurance code and code in the command.
         var entity = new Domain.Entities.Salary.InsuranceJob(request.Name, request.InsuranceCode,request.Code);
-        await unitofWork.InsuranceJobRepository.UpdateAsync(entity);
+        await unitOfWork.InsuranceJobRepository.UpdateAsync(entity);
 
 
         return new BaseCommandResponse<bool>

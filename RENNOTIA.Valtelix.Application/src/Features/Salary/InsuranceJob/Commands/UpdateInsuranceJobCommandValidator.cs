@@ -8,7 +8,7 @@ public sealed class UpdateInsuranceJobCommandValidator : AbstractValidator<Updat
 {
     public UpdateInsuranceJobCommandValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
     {
-        var unitofWork = unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
 
         // Existence is checked only for a positive code, while the shared name and insurance-code
@@ -18,7 +18,7 @@ public sealed class UpdateInsuranceJobCommandValidator : AbstractValidator<Updat
             RuleFor(c => c.Code)
                 .CustomAsync(async (code, context, _) =>
                 {
-                    var exists = await unitofWork.InsuranceJobRepository.IsEntityExistsAsync(code);
+                    var exists = await unitOfWork.InsuranceJobRepository.IsEntityExistsAsync(code);
 
                     if (!exists)
                     {

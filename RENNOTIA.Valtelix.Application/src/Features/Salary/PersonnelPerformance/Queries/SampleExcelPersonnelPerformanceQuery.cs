@@ -66,13 +66,13 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Que
             wageFactors = wageFactors.Where(x => request.WageFactors.Contains(x.Code)).ToList();
 
 
-            var PersonnelRepository = unitOfWork.PersonnelRepository;
+            var personnelRepository = unitOfWork.PersonnelRepository;
 
             // The round trip through JSON turns the anonymous rows into dictionaries so they can
             // become a DataTable; the first two columns are assumed to be EquivalentCode and Name
             // in that order.
             DataTable excel = JsonSerializer.Deserialize<List<IDictionary<string, object>>>(
-                  JsonSerializer.Serialize((await PersonnelRepository.GetItemsWithWageRulingAsync(yearMonth: request.YearMonth, workshopCode: request.WorkshopCode, serviceLocationCode: request.ServiceLocationCode, treatyRowCode: request.TreatyRowCode)).Result
+                  JsonSerializer.Serialize((await personnelRepository.GetItemsWithWageRulingAsync(yearMonth: request.YearMonth, workshopCode: request.WorkshopCode, serviceLocationCode: request.ServiceLocationCode, treatyRowCode: request.TreatyRowCode)).Result
                   .Select(x => new
                   {
                       x.EquivalentCode,

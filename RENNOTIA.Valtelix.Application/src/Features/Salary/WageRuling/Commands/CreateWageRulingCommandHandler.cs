@@ -27,11 +27,11 @@ internal sealed class CreateWageRulingCommandHandler : IRequestHandler<CreateWag
         if (request.ProjectAccountId is not null)
             projectAccount = await unitOfWork.DetailAccountRepository.GetByIdAsync((long)request.ProjectAccountId);
 
-        var LastEditDateLocal = DateExtensions.GetSystemDate(DateTime.Now);
+        var lastEditDateLocal = DateExtensions.GetSystemDate(DateTime.Now);
 
         
         var wageRuling = new RENNOTIA.Valtelix.Domain.Entities.Salary.WageRuling(
-            LastEditDateLocal,
+            lastEditDateLocal,
             request.RulingNumber,
             request.FromDateLocal,
             request.ToDateLocal,
