@@ -1,16 +1,13 @@
-using AutoMapper;
 using MediatR;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.InsuranceJob;
 using RENNOTIA.Valtelix.Application.Responses;
 
-namespace RENNOTIA.Valtelix.Application.Features.Salary.InsuranceJob.Queries
+namespace RENNOTIA.Valtelix.Application.Features.Salary.InsuranceJob.Queries;
+
+public class GetInsuranceJobQuery : IRequest<BaseCommandResponse<InsuranceJobDto>>
 {
     /// <summary>
-    /// Requests one insurance job by its int Code and returns an InsuranceJobDto.
+    /// Key that GetAsync looks up, passed through unchanged.
     /// </summary>
-    public class GetInsuranceJobQuery : IRequest<BaseCommandResponse<InsuranceJobDto>>
-    {
-        public int Code { get; set; }
-    }
+    public int Code { get; set; }
 }

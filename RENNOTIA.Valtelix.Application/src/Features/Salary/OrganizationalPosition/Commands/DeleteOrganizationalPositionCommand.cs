@@ -1,45 +1,45 @@
-using FluentValidation;
 using MediatR;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Entities.Salary;
-using System;
-using System.Linq;
-using System.Threading;
-using System.Threading.Tasks;
 
-namespace RENNOTIA.Valtelix.Application.Features.Salary.OrganizationalPosition.Commands;
-
-/// <summary>
-/// Command for deleting an organizational position in the Valtelix system.
-/// The code field specifies the unique identifier of the organizational position to be deleted.
-/// </summary>
-public class DeleteOrganizationalPositionCommand : IRequest<BaseCommandResponse<bool>>
+namespace RENNOTIA.Valtelix.Application.Features.Salary.OrganizationalPosition.Commands
 {
-    public int Code { get; set; }
-}
-#region Validation
-#region Handler
-/// <summary>
-/// Handler for the <see cref="DeleteOrganizationalPositionCommand"/>.
-/// Processes the command to delete an organizational position from the database.
-/// </summary>
-internal sealed class DeleteOrganizationalPositionCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
-    : IRequestHandler<DeleteOrganizationalPositionCommand, BaseCommandResponse<bool>>
-{
-    public async Task<BaseCommandResponse<bool>> Handle(DeleteOrganizationalPositionCommand request, CancellationToken cancellationToken)
+    /// <summary>
+    /// Delete by code. The validator requires the code to be greater than zero.
+    /// </summary>
+    public class DeleteOrganizationalPositionCommand : IRequest<BaseCommandResponse<bool>>
     {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+        public int Code { get; set; }
+    }
 
-        // Deletes by code alone without loading the position first, so the repository decides what
-        // happens for a code with no row.
-        await unitOfWork.OrganizationalPositionRepository.DeleteAsync(request.Code);
+    /// <summary>
+    /// Deletes through the repository and reports success once the call completes without throwing.
+    /// </summary>
+    internal sealed class DeleteOrganizationalPositionCommandHandler : IRequestHandler<DeleteOrganizationalPositionCommand, BaseCommandResponse<bool>>
+    {
+        private readonly IUnitOfWorkContext _unitOfWorkContext;
+        private readonly ITranslate _translate;
 
-        // Data is always true once DeleteAsync completes. A failure reaches the caller only as an
-        // exception from the call above.
-        return new BaseCommandResponse<bool> { Data = true, Message = translate.GetValue("پست سازمانی با موفقیت حذف شد") };
+        public DeleteOrganizationalPositionCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+        {
+            _unitOfWorkContext = unitOfWorkContext;
+            _translate = translate;
+        }
+
+        public async Task<BaseCommandResponse<bool>> Handle(DeleteOrganizationalPositionCommand request, CancellationToken cancellationToken)
+        {
+
+            // Data is true whenever this call completes. Any failure surfaces as an exception, not
+            // as false.
+            await _unitOfWorkContext.GetUnitOfWork().OrganizationalPositionRepository
+                .DeleteAsync(request.Code);
+
+            return new BaseCommandResponse<bool>()
+            {
+                Data = true,
+                Message = _translate.GetValue("پست سازمانی با موفقیت حذف شد")
+            };
+        }
     }
 }
-#endregion
-#endregion

@@ -1,38 +1,39 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
-using System;
-using System.Linq;
-using System.Threading;
-using System.Threading.Tasks;
 
-namespace RENNOTIA.Valtelix.Application.Features.Salary.OrganizationalPosition.Queries;
-
-/// <summary>
-/// Query for retrieving the maximum organizational position code.
-/// Used to request and retrieve the maximum organizational position code.
-/// </summary>
-public class GetOrganizationalPositionMaxCodeQuery : IRequest<BaseCommandResponse<int>>
+namespace RENNOTIA.Valtelix.Application.Features.Salary.OrganizationalPosition.Queries
 {
-}
-/// <summary>
-/// Handler for the <see cref="GetOrganizationalPositionMaxCodeQuery"/>.
-/// Processes the query to retrieve the maximum organizational position code from the data source.
-/// </summary>
-internal sealed class GetOrganizationalPositionMaxCodeQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetOrganizationalPositionMaxCodeQuery, BaseCommandResponse<int>>
-{
-    private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
+    /// <summary>
+    /// Returns the highest position code. It takes no parameters.
+    /// </summary>
+    public class GetOrganizationalPositionMaxCodeQuery : IRequest<BaseCommandResponse<int>>
+    {
+    }
 
     /// <summary>
-    /// The query has no parameters, and the result is a plain int wrapped in the standard response.
+    /// Passes the repository's max code through unchanged. Any next-code arithmetic happens in the
+    /// caller.
     /// </summary>
-    public async Task<BaseCommandResponse<int>> Handle(GetOrganizationalPositionMaxCodeQuery request, CancellationToken cancellationToken)
+    internal sealed class GetOrganizationalPositionMaxCodeQueryHandler : IRequestHandler<GetOrganizationalPositionMaxCodeQuery,
+        BaseCommandResponse<int>>
     {
-        // The value is returned as the repository gives it. Nothing is added to it or reserved
-        // here, so any next-code arithmetic is left to the caller.
-        var result = await _unitOfWorkContext.GetUnitOfWork().OrganizationalPositionRepository.GetMaxCodeAsync();
+        private readonly IUnitOfWorkContext _unitOfWorkContext;
 
-        return new BaseCommandResponse<int> { Data = result };
+        public GetOrganizationalPositionMaxCodeQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+        {
+            _unitOfWorkContext = unitOfWorkContext;
+        }
+
+        public async Task<BaseCommandResponse<int>> Handle(GetOrganizationalPositionMaxCodeQuery request,
+            CancellationToken cancellationToken)
+        {
+            var result = await _unitOfWorkContext.GetUnitOfWork().OrganizationalPositionRepository.GetMaxCodeAsync();
+
+            return new BaseCommandResponse<int>()
+            {
+                Data = result
+            };
+        }
     }
 }

@@ -3,46 +3,52 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using Utils;
 
-namespace RENNOTIA.Valtelix.Application.Features.Salary.Personnel.Commands
+namespace RENNOTIA.Valtelix.Application.Features.Salary.Personnel.Commands;
+
+public sealed class UpdatePersonnelCommandValidator : AbstractValidator<UpdatePersonnelCommand>
 {
-    public sealed class UpdatePersonnelCommandValidator : AbstractValidator<UpdatePersonnelCommand>
+    public UpdatePersonnelCommandValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
     {
-        public UpdatePersonnelCommandValidator(IUnitOfWorkContext unitOfWorkContext,
-            ITranslate translate)
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+
+        Include(new PersonnelCommandValidator(unitOfWorkContext, translate));
+
+        When(c => c.InsuranceNumber.IsNotEmpty(), () =>
         {
-            var UnitOfWork = unitOfWorkContext.GetUnitOfWork();
-
-            Include(new PersonnelCommandValidator(unitOfWorkContext, translate));
-
-            When(c => c.InsuranceNumber.IsNotEmpty(), () =>
-            {
-                RuleFor(c => c)
-                    .CustomAsync(async (command, context, token) =>
+            RuleFor(c => c)
+                .CustomAsync(async (command, context, token) =>
+                {
+                    if (await unitOfWork.PersonnelRepository.IsInsuranceNumberExistsAsync(command.InsuranceNumber, command.CorrespondentCode))
                     {
-                        var isExists = await UnitOfWork.PersonnelRepository.IsInsuranceNumberExistsAsync(command.InsuranceNumber, command.CorrespondentCode);
-                        if (isExists) context.AddFailure(translate.GetValue("شماره بیمه تکراری است"));
-                    });
-            });
+                        context.AddFailure(translate.GetValue("شماره بیمه تکراری است"));
+                        return;
+                    }
+                });
+        });
 
-            When(c => c.EquivalentCode.IsNotEmpty(), () =>
-            {
-                RuleFor(c => c)
-                    .CustomAsync(async (command, context, token) =>
+        When(c => c.EquivalentCode.IsNotEmpty(), () =>
+        {
+            RuleFor(c => c)
+                .CustomAsync(async (command, context, token) =>
+                {
+                    if (await unitOfWork.PersonnelRepository.IsEquivalentCodeExistsAsync(command.EquivalentCode, command.CorrespondentCode))
                     {
-                        var isExists = await UnitOfWork.PersonnelRepository.IsEquivalentCodeExistsAsync(command.EquivalentCode, command.CorrespondentCode);
-                        if (isExists) context.AddFailure(translate.GetValue("کد معادل تکراری است"));
-                    });
-            });
-
-            When(c => c.PersonnelNumber.IsNotEmpty(), () =>
-            {
-                RuleFor(c => c)
-                    .CustomAsync(async (command, context, token) =>
+                        context.AddFailure(translate.GetValue("کد معادل تکراری است"));
+                        return;
+                    }
+                });
+        });
+        When(c => c.PersonnelNumber.IsNotEmpty(), () =>
+        {
+            RuleFor(c => c)
+                .CustomAsync(async (command, context, token) =>
+                {
+                    if (await unitOfWork.PersonnelRepository.IsPersonnelNumberExistsAsync(command.PersonnelNumber, command.CorrespondentCode))
                     {
-                        var isExists = await UnitOfWork.PersonnelRepository.IsPersonnelNumberExistsAsync(command.PersonnelNumber, command.CorrespondentCode);
-                        if (isExists) context.AddFailure(translate.GetValue("شماره کارمندی تکراری است"));
-                    });
-            });
-        }
+                        context.AddFailure(translate.GetValue("شماره کارمندی تکراری است"));
+                        return;
+                    }
+                });
+        });
     }
 }

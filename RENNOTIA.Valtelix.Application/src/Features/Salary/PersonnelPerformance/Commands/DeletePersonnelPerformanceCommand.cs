@@ -48,13 +48,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Com
                 await unitOfWork.PersonnelPerformanceRepository.DeleteAsync(code);
             }
 
-            var result = new BaseCommandResponse<bool>
+            return new BaseCommandResponse<bool>
             {
                 Data = true,
                 Message = _translate.GetValue("کارکرد کارمند با موفقیت حذف شد"),
             };
-
-            return result;
         }
     }
 
@@ -62,7 +60,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Com
     {
         public DeletePersonnelPerformanceCommandValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
         {
-            var _unitOfWork = unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
             // An empty or missing code list is rejected before the handler runs.
             RuleFor(c => c.Codes).NotEmpty().WithMessage(translate.GetValue("کد کارکرد وارد نشده است"));

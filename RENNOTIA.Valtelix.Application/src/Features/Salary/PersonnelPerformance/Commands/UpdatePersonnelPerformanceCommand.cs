@@ -1,54 +1,70 @@
 using FluentValidation;
+using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Salary.PersonnelPerformance;
 using RENNOTIA.Valtelix.Application.Responses;
-using System;
+using RENNOTIA.Valtelix.Domain.Entities.Salary;
+using System.Threading;
+using System.Threading.Tasks;
 
-namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Commands;
-#region Validation
-/// <summary>
-/// Validator for the <see cref="UpdatePersonnelPerformanceCommand"/>.
-/// Ensures that all required fields are present, valid, and conform to business rules before updating.
-/// </summary>
-public sealed class UpdatePersonnelPerformanceCommandValidator : AbstractValidator<UpdatePersonnelPerformanceCommand>
+namespace RENNOTIA.Valtelix.Application.Features.Salary.PersonnelPerformance.Commands
 {
+
+
     /// <summary>
-    /// Initializes a new instance of the <see cref="UpdatePersonnelPerformanceCommandValidator"/> class.
-    /// Defines validation rules for updating an existing personnel performance in the Valtelix application,
-    /// including required fields, uniqueness checks, and format validation.
+    /// Takes all editable fields from the parameter DTO, plus the code of the record to change.
     /// </summary>
-    /// <param name="unitOfWorkContext">
-    /// The unit of work context used to access the underlying repository and database operations.
-    /// </param>
-    /// <param name="translate">
-    /// The translation service used to localize validation error messages.
-    /// </param>
-    public UpdatePersonnelPerformanceCommandValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    public class UpdatePersonnelPerformanceCommand : PersonnelPerformanceParamDto, IRequest<BaseCommandResponse<bool>>
     {
-        // Fetched once when the validator is built and captured by the async rule, so every run of
-        // this validator instance uses the same unit of work.
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+        public long Code { get; set; }
 
-        // A code of zero or less fails, so an update always carries a positive code.
-        RuleFor(c => c.Code)
-            .GreaterThan(0)
-            .WithMessage(translate.GetValue("کد کارکرد وارد نشده است"));
+    }
 
-        // With CascadeMode.Stop, the duplicate lookup runs only after the shared rules pass, so
-        // invalid input never reaches the database.
-        RuleFor(c => c)
-            .Cascade(CascadeMode.Stop)
-            .SetValidator(new PersonnelPerformanceCommandValidator(translate))
-            .CustomAsync(async (command, context, token) =>
+
+    internal sealed class UpdatePersonnelPerformanceCommandHandler : IRequestHandler<UpdatePersonnelPerformanceCommand, BaseCommandResponse<bool>>
+    {
+        private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+        private readonly ITokenHelper _tokenHelper;
+
+        private readonly ITranslate _translate;
+
+        public UpdatePersonnelPerformanceCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITokenHelper tokenHelper, ITranslate translate)
         {
+            _unitOfWorkContext = unitOfWorkContext;
+            _tokenHelper = tokenHelper;
+            _translate = translate;
+        }
 
-            // The duplicate key is personnel, workshop, year-month, type and treaty row, and the
-            // record's own Code is passed along with them.
-            if (await unitOfWork.PersonnelPerformanceRepository.IsPerformanceExists(command.PersonnelCode, command.WorkshopCode, command.YearMonth, command.Type, command.Code, command.TreatyRowCode))
+        public async Task<BaseCommandResponse<bool>> Handle(UpdatePersonnelPerformanceCommand request, CancellationToken cancellationToken)
+        {
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+
+
+            // The entity is rebuilt from every field of the request, so fields the caller leaves
+            // out are passed as their default values, not kept from the stored record.
+            var item = new Domain.Entities.Salary.PersonnelPerformance(
+                request.PersonnelCode,
+                request.WorkshopCode,
+                request.YearMonth,
+                request.Type,
+                request.Minute,
+                request.Hour,
+                request.Day,
+                request.Amount,
+                request.TreatyRowCode,
+                request.Code);
+
+
+            await unitOfWork.PersonnelPerformanceRepository.UpdateAsync(item);
+
+
+            return new BaseCommandResponse<bool>
             {
-                context.AddFailure(translate.GetValue("این کارکرد قبلا ثبت شده است"));
-            }
-        });
+                Data = true,
+                Message = _translate.GetValue("کارکرد کارمند با موفقیت ویرایش شد"),
+            };
+        }
     }
 }
-#endregion

@@ -1,13 +1,12 @@
 using MediatR;
-using RENNOTIA.Valtelix.Application.DTOs.Salary.SummaryForm;
-using RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Validators;
 using RENNOTIA.Valtelix.Application.Responses;
-
+using RENNOTIA.Valtelix.Application.DTOs.Salary.SummaryForm;
 namespace RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Commands;
 
 /// <summary>
-/// Code is not in the request, since the new sheet's code is returned.
+/// Carries its data through SummaryFormParamDto and adds no members of its own.
 /// </summary>
 public class CreateSummaryFormCommand : SummaryFormParamDto, IRequest<BaseCommandResponse<long>>
 {
+    
 }

@@ -1,25 +1,21 @@
 using MediatR;
+using Microsoft.AspNetCore.Http;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Commands;
+using RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Validators;
 using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Entities.Salary;
 
-namespace RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Commands
+namespace RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Commands;
+
+/// <summary>
+/// Deletion is refused when Code is zero or less, or when the sheet has a voucher.
+/// </summary>
+public class DeleteSummaryFormCommand : IRequest<BaseCommandResponse<bool>>
 {
-
-    internal sealed partial class DeleteSummaryFormCommandHandler : IRequestHandler<DeleteSummaryFormCommand, BaseCommandResponse<bool>>
+    public long Code
     {
-        #region [نهیه کننده ها]
-
-        //---------------------------------------------------------------------- unitOfWorkContext
-        private IUnitOfWorkContext unitOfWorkContext;
-        private ITranslate translate;
-
-        public DeleteSummaryFormCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
-        {
-            this.unitOfWorkContext = unitOfWorkContext;
-            this.translate = translate;
-        }
-        #endregion
+        get;
+        set;
     }
 }

@@ -1,35 +1,42 @@
 using MediatR;
+using Microsoft.AspNetCore.Http;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.SummaryForm;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Shared.Kernel.Extensions;
+using RENNOTIA.Valtelix.Domain.Entities.Salary;
 
-namespace RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Queries
+namespace RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Queries;
+
+public class GetAllSummaryFormQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<SummaryFormDto>>>
 {
-    public class GetAllSummaryFormQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<SummaryFormDto>>>
-    {
-    }
+}
+/// <summary>
+/// Lists summary sheets limited to the logged-in user's fiscal year.
+/// </summary>
+internal sealed class GetAllSummaryFormQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITokenHelper tokenHelper) :
+    IRequestHandler<GetAllSummaryFormQuery, BaseCommandResponse<ResultSet<SummaryFormDto>>>
+{
+    readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
+    readonly ITokenHelper _tokenHelper = tokenHelper;
 
-    /// <summary>
-    /// Lists summary forms within the fiscal-year range taken from the caller's login info.
-    /// </summary>
-    internal sealed class GetAllSummaryFormQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITokenHelper tokenHelper) : IRequestHandler<GetAllSummaryFormQuery, BaseCommandResponse<ResultSet<SummaryFormDto>>>
+    public async Task<BaseCommandResponse<ResultSet<SummaryFormDto>>> Handle(GetAllSummaryFormQuery request,
+        CancellationToken cancellationToken)
     {
-        public async Task<BaseCommandResponse<ResultSet<SummaryFormDto>>> Handle(GetAllSummaryFormQuery request, CancellationToken cancellationToken)
+        IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+
+        // A missing fiscal year start or end falls back to DateTime.MinValue, so with both missing
+        // the range collapses to a single instant.
+        DateTime dateFrom = _tokenHelper.LoginInfo.StartSalMali ?? DateTime.MinValue;
+        DateTime dateTo = _tokenHelper.LoginInfo.EndSalMali ?? DateTime.MinValue;
+
+        ResultSet<SummaryFormDto> summaryForms = await unitOfWork.SummaryFormRepository.GetAllAsync(dateFrom, dateTo,
+            request.Filter, request.Sort, request.PageNo);
+
+        return new BaseCommandResponse<ResultSet<SummaryFormDto>>
         {
-            var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-
-            DateTime startSalMali, endSalMali;
-            // A missing start or end date becomes DateTime.MinValue. If both are missing, the
-            // range passed on is MinValue to MinValue.
-            startSalMali = tokenHelper.LoginInfo.StartSalMali ?? DateTime.MinValue;
-            endSalMali = tokenHelper.LoginInfo.EndSalMali ?? DateTime.MinValue;
-            // The fiscal-year bounds are applied before the request's own filter, sort and page.
-            var queryResult = await unitOfWork.SummaryFormRepository.GetAllAsync(startSalMali, endSalMali, request.Filter, request.Sort, request.PageNo);
-
-            return new BaseCommandResponse<ResultSet<SummaryFormDto>>() { Data = queryResult };
-        }
+            Data = summaryForms
+        };
     }
 }

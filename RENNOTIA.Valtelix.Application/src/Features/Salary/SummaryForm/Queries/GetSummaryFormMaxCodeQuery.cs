@@ -1,27 +1,38 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.DTOs.Salary.SummaryForm;
-using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 
-namespace RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Queries
+namespace RENNOTIA.Valtelix.Application.Features.Salary.SummaryForm.Queries;
+
+/// <summary>
+/// Query to get the maximum SummaryForm code.
+/// </summary>
+public class GetSummaryFormMaxCodeQuery : IRequest<BaseCommandResponse<long>>
+{
+}
+
+/// <summary>
+/// Handler for GetSummaryFormMaxCodeQuery.
+/// </summary>
+internal sealed class GetSummaryFormMaxCodeQueryHandler(
+    IUnitOfWorkContext unitOfWorkContext)
+    : IRequestHandler<GetSummaryFormMaxCodeQuery, BaseCommandResponse<long>>
 {
     /// <summary>
-    /// Asks for the largest existing summary form code.
+    /// The cancellation token is accepted but never passed on, so a cancelled request still runs
+    /// the repository call to completion.
     /// </summary>
-    public class GetSummaryFormMaxCodeQuery : IRequest<BaseCommandResponse<long>>
+    public async Task<BaseCommandResponse<long>> Handle(
+        GetSummaryFormMaxCodeQuery request,
+        CancellationToken cancellationToken)
     {
-    }
+        // The response carries the repository value as-is, with no check here for an empty table;
+        // the caller decides how to use it.
+        var maxCode = await unitOfWorkContext.GetUnitOfWork().SummaryFormRepository.GetMaxCodeAsync();
 
-    internal sealed class GetSummaryFormMaxCodeQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetSummaryFormMaxCodeQuery, BaseCommandResponse<long>>
-    {
-        public async Task<BaseCommandResponse<long>> Handle(GetSummaryFormMaxCodeQuery request, CancellationToken cancellationToken)
+        return new BaseCommandResponse<long>
         {
-            var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-            var queryResult = await unitOfWork.SummaryFormRepository.GetMaxCodeAsync();
-
-            // The repository value is returned as-is. No increment or default is applied here.
-            return new BaseCommandResponse<long>() { Data = queryResult };
-        }
+            Data = maxCode
+        };
     }
 }

@@ -3,41 +3,43 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.TaxRate;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Entities.Salary;
 
-namespace RENNOTIA.Valtelix.Application.Features.Salary.TaxRate.Commands
+namespace RENNOTIA.Valtelix.Application.Features.Salary.TaxRate.Commands;
+
+public class CreateTaxRateCommand : TaxRateParamDto, IRequest<BaseCommandResponse<long>>
 {
-    /// <summary>
-    /// Carries the table header and its list of brackets. Details must not be null, because the
-    /// handler iterates it directly.
-    /// </summary>
-    public class CreateTaxRateCommand : TaxRateParamDto, IRequest<BaseCommandResponse<long>>
-    {
-    }
+}
+/// <summary>
+/// Creates a tax rate table with its brackets and returns the new code.
+/// </summary>
+internal sealed class CreateTaxRateCommandHandler(IUnitOfWorkContext unitOfWorkContext,
+    ITranslate translate) : IRequestHandler<CreateTaxRateCommand, BaseCommandResponse<long>>
+{
+    readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
 
-    internal sealed class CreateTaxRateCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate) : IRequestHandler<CreateTaxRateCommand, BaseCommandResponse<long>>
+    readonly ITranslate _translate = translate;
+
+    public async Task<BaseCommandResponse<long>> Handle(CreateTaxRateCommand request,
+        CancellationToken cancellationToken)
     {
-        public async Task<BaseCommandResponse<long>> Handle(CreateTaxRateCommand request, CancellationToken cancellationToken)
+        IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+
+        // The constructor takes no code here, unlike the update path.
+        Domain.Entities.Salary.TaxRate entity = new(request.Summary, request.EndYearMonth, request.StartYearMonth);
+
+        foreach (TaxRateDetailParamDto item in request.Details)
         {
-            var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-
-            var taxTable = new Domain.Entities.Salary.TaxRate(request.Summary, request.EndYearMonth, request.StartYearMonth);
-            // Brackets are added in the order the request lists them. The handler applies no range
-            // or overlap check of its own.
-            foreach (var item in request.Details)
-            {
-                taxTable.AddDetails(item.FromAmount, item.ToAmount, item.Rate);
-            }
-
-            await unitOfWork.TaxRateRepository.InsertAsync(taxTable);
-
-            // Code is read after InsertAsync, so the insert is expected to have assigned it to the
-            // entity.
-            return new BaseCommandResponse<long>()
-            {
-                Data = taxTable.Code,
-                Message = translate.GetValue("ضرایب مالیات با موفقیت ثبت شد")
-            };
+            entity.AddDetails(item.FromAmount, item.ToAmount, item.Rate);
         }
+
+        // entity.Code is read after the insert, so the key assigned by InsertAsync must be on the
+        // entity before the response is built.
+        await unitOfWork.TaxRateRepository.InsertAsync(entity);
+
+        return new BaseCommandResponse<long>
+        {
+            Data = entity.Code,
+            Message = _translate.GetValue("ضرایب مالیات با موفقیت ثبت شد")
+        };
     }
 }

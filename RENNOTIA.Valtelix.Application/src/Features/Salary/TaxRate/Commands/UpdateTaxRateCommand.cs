@@ -5,31 +5,48 @@ using RENNOTIA.Valtelix.Application.DTOs.Salary.TaxRate;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Salary;
 
-namespace RENNOTIA.Valtelix.Application.Features.Salary.TaxRate.Commands
+namespace RENNOTIA.Valtelix.Application.Features.Salary.TaxRate.Commands;
+
+public class UpdateTaxRateCommand : TaxRateParamDto, IRequest<BaseCommandResponse<bool>>
 {
-    public class UpdateTaxRateCommand : TaxRateParamDto, IRequest<BaseCommandResponse<bool>>
+    public int Code
     {
-        public int Code { get; set; }
+        get;
+        set;
     }
+}
+/// <summary>
+/// Replaces the stored tax rate table identified by Code with the header and brackets sent in the
+/// request. Code must be greater than zero, as checked by UpdateTaxRateValidator.
+/// </summary>
+internal sealed class UpdateTaxRateCommandHandler(IUnitOfWorkContext unitOfWorkContext,
+    ITranslate translate) : IRequestHandler<UpdateTaxRateCommand, BaseCommandResponse<bool>>
+{
+    readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
+    readonly ITranslate _translate = translate;
 
-    internal sealed class UpdateTaxRateCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate) : IRequestHandler<UpdateTaxRateCommand, BaseCommandResponse<bool>>
+    public async Task<BaseCommandResponse<bool>> Handle(UpdateTaxRateCommand request,
+        CancellationToken cancellationToken)
     {
-        public async Task<BaseCommandResponse<bool>> Handle(UpdateTaxRateCommand request, CancellationToken cancellationToken)
+        IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+
+        // The entity is built fresh from the request, so the brackets sent here are the full set
+        // passed to UpdateAsync.
+        Domain.Entities.Salary.TaxRate entity = new(request.Summary, request.EndYearMonth, request.StartYearMonth, request.Code);
+
+        // Brackets are added in the order the request lists them. An empty Details list yields a
+        // table with no brackets.
+        foreach (TaxRateDetailParamDto item in request.Details)
         {
-            var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-
-            // The entity is rebuilt from the request with the existing Code. The brackets sent
-            // here are the full new list.
-            var taxTable = new Domain.Entities.Salary.TaxRate(request.Summary, request.EndYearMonth, request.StartYearMonth, request.Code);
-            foreach (var item in request.Details)
-            {
-                taxTable.AddDetails(item.FromAmount, item.ToAmount, item.Rate);
-            }
-
-            // Details must not be null, for the same reason as on create.
-            await unitOfWork.TaxRateRepository.UpdateAsync(taxTable);
-
-            return new BaseCommandResponse<bool>() { Data = true, Message = translate.GetValue("ضرایب مالیات با موفقیت ویرایش شد") };
+            entity.AddDetails(item.FromAmount, item.ToAmount, item.Rate);
         }
+
+        await unitOfWork.TaxRateRepository.UpdateAsync(entity);
+
+        return new BaseCommandResponse<bool>
+        {
+            Data = true,
+            Message = _translate.GetValue("ضرایب مالیات با موفقیت ویرایش شد")
+        };
     }
 }

@@ -1,26 +1,40 @@
-using FluentValidation;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.TaxRate;
 using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Entities.Salary;
 
-namespace RENNOTIA.Valtelix.Application.Features.Salary.TaxRate.Queries
+namespace RENNOTIA.Valtelix.Application.Features.Salary.TaxRate.Queries;
+
+public class GetTaxRateQuery : IRequest<BaseCommandResponse<TaxRateDto>>
 {
-    /// <summary>
-    /// Request for one tax rate table, with its brackets, selected by Code.
-    /// </summary>
-    public class GetTaxRateQuery : IRequest<BaseCommandResponse<TaxRateDto>>
+    public int Code
     {
-        public int Code { get; set; }
+        get;
+        set;
     }
-    internal sealed class GetTaxRateQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetTaxRateQuery, BaseCommandResponse<TaxRateDto>>
+}
+/// <summary>
+/// Loads one tax rate table by its code and returns it in the response Data as the repository
+/// returns it.
+/// </summary>
+internal sealed class GetTaxRateQueryHandler(IUnitOfWorkContext unitOfWorkContext) :
+    IRequestHandler<GetTaxRateQuery, BaseCommandResponse<TaxRateDto>>
+{
+    readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
+
+    public async Task<BaseCommandResponse<TaxRateDto>> Handle(GetTaxRateQuery request,
+        CancellationToken cancellationToken)
     {
-        public async Task<BaseCommandResponse<TaxRateDto>> Handle(GetTaxRateQuery request, CancellationToken cancellationToken)
+        IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+
+        // The handler does no existence check, so whatever GetAsync returns for an unknown code
+        // goes out unchanged.
+        TaxRateDto taxRate = await unitOfWork.TaxRateRepository.GetAsync(request.Code);
+
+        return new BaseCommandResponse<TaxRateDto>
         {
-            var taxRateDto = await unitOfWorkContext.GetUnitOfWork().TaxRateRepository.GetAsync(request.Code);
-            // Data carries the repository result unchanged. No message is added here, whether or
-            // not a table was found.
-            return new BaseCommandResponse<TaxRateDto>() { Data = taxRateDto };
-        }
+            Data = taxRate
+        };
     }
 }

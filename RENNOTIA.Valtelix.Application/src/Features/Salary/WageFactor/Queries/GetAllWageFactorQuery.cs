@@ -7,20 +7,32 @@ using RENNOTIA.Valtelix.Application.Responses;
 namespace RENNOTIA.Valtelix.Application.Features.Salary.WageFactor.Queries;
 
 /// <summary>
-/// Paged wage factor list. Only Filter, Sort and PageNo from FilterModel are used.
+/// Lists wage factors using only the filter, sort and paging from FilterModel.
 /// </summary>
-public class GetAllWageFactorQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<WageFactorDto>>>;
-
-internal sealed class GetAllWageFactorQueryHandler(IUnitOfWorkContext unitOfWorkContext) :
-    IRequestHandler<GetAllWageFactorQuery, BaseCommandResponse<ResultSet<WageFactorDto>>>
+public class GetAllWageFactorQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<WageFactorDto>?>>
 {
-    public async Task<BaseCommandResponse<ResultSet<WageFactorDto>>> Handle(GetAllWageFactorQuery request, CancellationToken cancellationToken)
+}
+
+internal sealed class GetAllWageFactorQueryHandler : IRequestHandler<GetAllWageFactorQuery, BaseCommandResponse<ResultSet<WageFactorDto>?>>
+{
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+    public GetAllWageFactorQueryHandler(IUnitOfWorkContext unitOfWorkContext)
     {
-        var data = await unitOfWorkContext.GetUnitOfWork().WageFactorRepository.GetAllAsync(filter: request.Filter,
-            sort: request.Sort, pageNo: request.PageNo);
+        _unitOfWorkContext = unitOfWorkContext;
+    }
 
-            
+    public async Task<BaseCommandResponse<ResultSet<WageFactorDto>?>> Handle(GetAllWageFactorQuery request, CancellationToken cancellationToken)
+    {
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
-        return new BaseCommandResponse<ResultSet<WageFactorDto>> { Data = data };
+        // The first argument is always null from this query. The rest are the FilterModel
+        // settings.
+        var result = await unitOfWork.WageFactorRepository.GetAllAsync(null, request.Filter, request.Sort, request.PageNo);
+        
+        return new BaseCommandResponse<ResultSet<WageFactorDto>?>
+        {
+            Data = result
+        };
     }
 }

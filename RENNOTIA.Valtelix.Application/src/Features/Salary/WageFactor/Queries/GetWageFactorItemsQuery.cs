@@ -1,5 +1,4 @@
 using MediatR;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.WageFactor;
 using RENNOTIA.Valtelix.Application.Enums.Salary.WageFactor;
@@ -8,25 +7,11 @@ using RENNOTIA.Valtelix.Application.Responses;
 namespace RENNOTIA.Valtelix.Application.Features.Salary.WageFactor.Queries;
 
 /// <summary>
-/// Lookup for selection lists. Search and SelectedCode come from ComboItemParamDto. A null IsDec,
-/// IsAmount or Type is passed through unchanged.
+/// Every extra filter is nullable, so a null value can leave that criterion unset.
 /// </summary>
-public class GetWageFactorItemsQuery : ComboItemParamDto, IRequest<BaseCommandResponse<ResultSet<WageFactorItemDto>>>
+public class GetWageFactorItemsQuery : ComboItemParamDto, IRequest<BaseCommandResponse<ResultSet<WageFactorItemDto>?>>
 {
     public bool? IsDec { get; set; }
     public bool? IsAmount { get; set; }
     public WageFactorType? Type { get; set; }
-}
-
-internal sealed class GetWageFactorItemsQueryHandler(IUnitOfWorkContext unitOfWorkContext) :
-    IRequestHandler<GetWageFactorItemsQuery, BaseCommandResponse<ResultSet<WageFactorItemDto>>>
-{
-    public async Task<BaseCommandResponse<ResultSet<WageFactorItemDto>>> Handle(GetWageFactorItemsQuery request, CancellationToken cancellationToken)
-    {
-        var data = await unitOfWorkContext.GetUnitOfWork().WageFactorRepository.GetItemsAsync(request.IsDec,request.IsAmount,request.Type,
-            request.Search, request.SelectedCode);
-            
-
-        return new BaseCommandResponse<ResultSet<WageFactorItemDto>> { Data = data };
-    }
 }

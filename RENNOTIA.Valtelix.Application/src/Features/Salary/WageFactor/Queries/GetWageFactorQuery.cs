@@ -1,18 +1,13 @@
 using MediatR;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.WageFactor;
 using RENNOTIA.Valtelix.Application.Responses;
 
-namespace RENNOTIA.Valtelix.Application.Features.Salary.WageFactor.Queries
+namespace RENNOTIA.Valtelix.Application.Features.Salary.WageFactor.Queries;
+
+/// <summary>
+/// Looks up a single wage factor by its short code.
+/// </summary>
+public class GetWageFactorQuery : IRequest<BaseCommandResponse<WageFactorDto>>
 {
-
-    internal sealed partial class GetWageFactorQueryHandler : IRequestHandler<GetWageFactorQuery, BaseCommandResponse<WageFactorDto>>
-    {
-        private readonly IUnitOfWorkContext unitOfWorkContext;
-
-        public GetWageFactorQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-        {
-            this.unitOfWorkContext = unitOfWorkContext;
-        }
-    }
+    public short Code { get; set; }
 }

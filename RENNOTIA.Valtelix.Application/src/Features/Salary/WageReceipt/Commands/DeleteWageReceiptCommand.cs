@@ -10,16 +10,31 @@ public class DeleteWageReceiptCommand : IRequest<BaseCommandResponse<bool>>
     public long Code { get; set; }
 }
 
-internal sealed class DeleteWageReceiptCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate) : IRequestHandler<DeleteWageReceiptCommand,BaseCommandResponse<bool>>
+internal sealed class DeleteWageReceiptCommandHandler : IRequestHandler<DeleteWageReceiptCommand, BaseCommandResponse<bool>>
 {
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+    private readonly ITranslate _translate;
+
+    public DeleteWageReceiptCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+        _translate = translate;
+    }
+
     public async Task<BaseCommandResponse<bool>> Handle(DeleteWageReceiptCommand request, CancellationToken cancellationToken)
     {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-        // The paid installments are returned before the delete, while the receipt code still
-        // refers to an existing receipt.
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+
+        // Paid installments tied to the payslip are returned before the payslip is deleted. If the
+        // order were reversed, the installments would lose their link to the payslip.
         await unitOfWork.LoanRepository.ReturnPaidInstallmentAsync(request.Code);
-       
+
         await unitOfWork.WageReceiptRepository.DeleteAsync(request.Code);
-        return new BaseCommandResponse<bool> { Data = true, Message = translate.GetValue("فیش با موفقیت حذف شد") };
+
+        return new BaseCommandResponse<bool>
+        {
+            Data = true,
+            Message = _translate.GetValue("فیش با موفقیت حذف شد"),
+        };
     }
 }

@@ -3,33 +3,51 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.WageReceipt;
 using RENNOTIA.Valtelix.Application.Responses;
+using WageReceiptEntity = RENNOTIA.Valtelix.Domain.Entities.Salary.WageReceipt;
 
 namespace RENNOTIA.Valtelix.Application.Features.Salary.WageReceipt.Commands;
 
 /// <summary>
-/// A batch of receipt codes with their system-calculated tax. All of them are saved in a single
-/// repository call.
+/// Writes system-calculated tax onto existing payslips in a single batch.
 /// </summary>
 public class UpdateWageReceiptCalculatedTaxCommand : IRequest<BaseCommandResponse<bool>>
 {
+    /// <summary>
+    /// This is enumerated without a null check, so a null list throws. An empty list still reaches
+    /// the repository, with nothing to update.
+    /// </summary>
     public IEnumerable<WageReceiptCalculatedTaxParamDto> WageReceipts { get; set; }
 }
 
-internal sealed class UpdateWageReceiptCalculatedTaxCommandHandler(IUnitOfWorkContext unitOfWorkContext,
-    ITranslate translate) : IRequestHandler<UpdateWageReceiptCalculatedTaxCommand,BaseCommandResponse<bool>>
+internal sealed class UpdateWageReceiptCalculatedTaxCommandHandler : IRequestHandler<UpdateWageReceiptCalculatedTaxCommand, BaseCommandResponse<bool>>
 {
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+    private readonly ITranslate _translate;
+
+    public UpdateWageReceiptCalculatedTaxCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+        _translate = translate;
+    }
+
     public async Task<BaseCommandResponse<bool>> Handle(UpdateWageReceiptCalculatedTaxCommand request, CancellationToken cancellationToken)
     {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-        var wageReceiptsDomain = new List<Domain.Entities.Salary.WageReceipt>();
-        foreach (var wageReceiptDto in request.WageReceipts)
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+
+        var wageReceipts = new List<WageReceiptEntity>();
+        foreach (var wageReceiptParam in request.WageReceipts)
         {
-            // Each entity is built only from the code and the tax amount. An empty batch still
-            // reaches the repository, and the response reports success.
-            wageReceiptsDomain.Add(new Domain.Entities.Salary.WageReceipt(wageReceiptDto.Code,(decimal)wageReceiptDto.CalculatedTaxAmount));
+            // Only Code and the tax amount are set on each entity. The amount is converted to
+            // decimal before storing.
+            wageReceipts.Add(new WageReceiptEntity(wageReceiptParam.Code, (decimal)wageReceiptParam.CalculatedTaxAmount));
         }
-        
-        await unitOfWork.WageReceiptRepository.UpdateCalculatedTaxAsync(wageReceiptsDomain);
-        return new BaseCommandResponse<bool> { Data=true, Message = translate.GetValue("ثبت مالیات محاسبه شده توسط سیستم با موفقیت انجام شد")};
+
+        await unitOfWork.WageReceiptRepository.UpdateCalculatedTaxAsync(wageReceipts);
+
+        return new BaseCommandResponse<bool>
+        {
+            Data = true,
+            Message = _translate.GetValue("ثبت مالیات محاسبه شده توسط سیستم با موفقیت انجام شد"),
+        };
     }
 }

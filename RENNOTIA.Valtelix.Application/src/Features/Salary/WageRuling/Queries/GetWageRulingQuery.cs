@@ -1,23 +1,35 @@
 using MediatR;
+using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.WageRuling;
-using RENNOTIA.Valtelix.Application.Responses;
+namespace RENNOTIA.Valtelix.Application.Features.Salary.WageRuling.Queries;
 
-namespace RENNOTIA.Valtelix.Application.Features.Salary.WageRuling.Queries
+public class GetWageRulingQuery : IRequest<BaseCommandResponse<WageRulingDto>>
 {
-    public class GetWageRulingQuery : IRequest<BaseCommandResponse<WageRulingDto>>
-    {
-        public long Code { get; set; }
-    }
-    internal sealed class GetWageRulingQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate) : IRequestHandler<GetWageRulingQuery, BaseCommandResponse<WageRulingDto>>
-    {
-        public async Task<BaseCommandResponse<WageRulingDto>> Handle(GetWageRulingQuery request, CancellationToken cancellationToken)
-        {
-            WageRulingDto wageRuling = await unitOfWorkContext.GetUnitOfWork().WageRulingRepository.GetAsync(request.Code);
-            wageRuling.GenderName = translate.GetValue(wageRuling.GenderName);
+    public long Code { get; set; }
+}
 
-            return new BaseCommandResponse<WageRulingDto>() { Data = wageRuling };
-        }
+
+internal sealed class GetWageRulingQueryHandler : IRequestHandler<GetWageRulingQuery, BaseCommandResponse<WageRulingDto>>
+{
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+    private readonly ITranslate _translate;
+    public GetWageRulingQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+        _translate = translate;
+    }
+
+    public async Task<BaseCommandResponse<WageRulingDto>> Handle(GetWageRulingQuery request, CancellationToken cancellationToken)
+    {
+        var data = await _unitOfWorkContext.GetUnitOfWork().WageRulingRepository.GetAsync(request.Code);
+
+        data.GenderName = _translate.GetValue(data.GenderName);
+
+        return new BaseCommandResponse<WageRulingDto>()
+        {
+            Data = data
+        };
     }
 }

@@ -3,15 +3,19 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.Salary.WageRuling.Commands;
 
-namespace RENNOTIA.Valtelix.Application.Features.Salary.WageRuling.Validators;
-
-public class UpdateWageRulingValidator : AbstractValidator<UpdateWageRulingCommand>
+namespace RENNOTIA.Valtelix.Application.Features.Salary.WageRuling.Validators
 {
-    public UpdateWageRulingValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    /// <summary>
+    /// Validates an edited wage ruling with the same shared rules used on create.
+    /// </summary>
+    public class UpdateWageRulingValidator : AbstractValidator<UpdateWageRulingCommand>
     {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+        public UpdateWageRulingValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+        {
+            IUnitOfWork unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
-        // All update rules come from the shared WageRulingValidator, the same set used on create.
-        Include(new WageRulingValidator(unitOfWorkContext, translate));
+            // Any rule added to WageRulingValidator also applies to updates through this Include.
+            this.Include(new WageRulingValidator(unitOfWorkContext, translate));
+        }
     }
 }

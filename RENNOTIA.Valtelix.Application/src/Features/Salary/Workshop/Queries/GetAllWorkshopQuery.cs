@@ -1,25 +1,14 @@
 using MediatR;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.Workshop;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 
-namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Queries;
-
-internal sealed partial class GetAllWorkshopQueryHandler : IRequestHandler<GetAllWorkshopQuery,
-    BaseCommandResponse<ResultSet<WorkshopDto>>>
+namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Queries
 {
-
-    public async Task<BaseCommandResponse<ResultSet<WorkshopDto>>> Handle(GetAllWorkshopQuery request,
-        CancellationToken cancellationToken)
+    /// <summary>
+    /// Paged, filtered and sorted list request; its fields come from FilterModel.
+    /// </summary>
+    public class GetAllWorkshopQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<WorkshopDto>>>
     {
-        // Filter, sort and page number go to the repository unchanged; this handler adds no checks
-        // or message of its own.
-        var result = await unitOfWorkContext
-            .GetUnitOfWork()
-            .WorkshopRepository
-            .GetAllAsync(request.Filter, request.Sort, request.PageNo);
-
-        return new BaseCommandResponse<ResultSet<WorkshopDto>> { Data = result };
     }
 }

@@ -1,11 +1,14 @@
 using MediatR;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.Workshop;
 using RENNOTIA.Valtelix.Application.Responses;
 
-namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Queries;
-
-internal sealed partial class GetWorkshopQueryHandler : IRequestHandler<GetWorkshopQuery, BaseCommandResponse<WorkshopDto>>
+namespace RENNOTIA.Valtelix.Application.Features.Salary.Workshop.Queries
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
+    /// <summary>
+    /// Requests a single workshop by its code.
+    /// </summary>
+    public class GetWorkshopQuery : IRequest<BaseCommandResponse<WorkshopDto>>
+    {
+        public long Code { get; set; }
+    }
 }
