@@ -198,9 +198,6 @@ namespace RENNOTIA.Valtelix.UI.Utils
                 sbMenu.Add(new MenuModel { ID = 221, Caption = _translate.Pre_Invoice, IconId = 221, ParentID = 22, GhId = "N_Web_PishFactor", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.PreInvoice), SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Trade), SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Trade) });
             for (int i = 0; i < list.Count; i++)
             {
-                // The variable m receives each entry as it is added but is not read afterwards.
-                MenuModel m;
-
                 // Each type's name and code are read once and shared by the list entry and its add
                 // button.
                 string caption = list[i].Name;
@@ -210,7 +207,7 @@ namespace RENNOTIA.Valtelix.UI.Utils
                 // translated value of that name.
                 caption = _translate.GetValue(caption);
 
-                sbMenu.Add(m = new MenuModel
+                sbMenu.Add(new MenuModel
                 {
                     ID = (221.ToString() + (i + 1).ToString()).ToInt(),
                     Caption = caption,
@@ -244,13 +241,12 @@ namespace RENNOTIA.Valtelix.UI.Utils
                 sbMenu.Add(new MenuModel { ID = 222, Caption = _translate.SaleGoods, IconId = 222, ParentID = 22, GhId = "N_Web_Forosh", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.Sale), SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Trade), SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Trade) });
             for (int i = 0; i < list.Count; i++)
             {
-                MenuModel m;
                 string caption = list[i].Name;
                 long documentTypeCode = list[i].Code;
 
                 caption = _translate.GetValue(caption);
 
-                sbMenu.Add(m = new MenuModel
+                sbMenu.Add(new MenuModel
                 {
                     ID = (222.ToString() + (i + 1).ToString()).ToInt(),
                     Caption = caption,
@@ -283,12 +279,11 @@ namespace RENNOTIA.Valtelix.UI.Utils
                 sbMenu.Add(new MenuModel { ID = 223, Caption = _translate.BuyGoods, IconId = 223, ParentID = 22, GhId = "N_Web_Kharid", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.Purchase), SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Trade), SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Trade) });
             for (int i = 0; i < list.Count; i++)
             {
-                MenuModel m;
                 string caption = list[i].Name;
                 long documentTypeCode = list[i].Code;
                 caption = _translate.GetValue(caption);
 
-                sbMenu.Add(m = new MenuModel
+                sbMenu.Add(new MenuModel
                 {
                     ID = (223.ToString() + (i + 1).ToString()).ToInt(),
                     Caption = caption,
@@ -321,12 +316,11 @@ namespace RENNOTIA.Valtelix.UI.Utils
                 sbMenu.Add(new MenuModel { ID = 224, Caption = _translate.ReturnSale, IconId = 224, ParentID = 22, GhId = "N_Web_Marji_Frosh", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.ReturnSale), SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Trade), SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Trade) });
             for (int i = 0; i < list.Count; i++)
             {
-                MenuModel m;
                 string caption = list[i].Name;
                 long documentTypeCode = list[i].Code;
                 caption = _translate.GetValue(caption);
 
-                sbMenu.Add(m = new MenuModel
+                sbMenu.Add(new MenuModel
                 {
                     ID = (224.ToString() + (i + 1).ToString()).ToInt(),
                     Caption = caption,
@@ -359,7 +353,6 @@ namespace RENNOTIA.Valtelix.UI.Utils
                 sbMenu.Add(new MenuModel { ID = 225, Caption = _translate.ReturnBuy, IconId = 225, ParentID = 22, GhId = "N_Web_Marjo_Kharid", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.ReturnPurchase), SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Trade), SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Trade) });
             for (int i = 0; i < list.Count; i++)
             {
-                MenuModel m;
                 // The caption starts empty and is replaced by the type name and then its
                 // translation below.
                 string caption = string.Empty;
@@ -368,7 +361,7 @@ namespace RENNOTIA.Valtelix.UI.Utils
                 caption = list[i].Name;
                 caption = _translate.GetValue(caption);
 
-                sbMenu.Add(m = new MenuModel
+                sbMenu.Add(new MenuModel
                 {
                     ID = (225.ToString() + (i + 1).ToString()).ToInt(),
                     Caption = caption,
@@ -405,12 +398,11 @@ namespace RENNOTIA.Valtelix.UI.Utils
                 sbMenu.Add(new MenuModel { ID = 250, Caption = _translate.Pre_Invoice, IconId = 221, ParentID = 25, GhId = "N_Web_PishInvoicing", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.PreInvoice), SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Shop), SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Shop) });
             for (int i = 0; i < list.Count; i++)
             {
-                MenuModel m;
                 string caption = list[i].Name;
                 long documentTypeCode = list[i].Code;
                 caption = _translate.GetValue(caption);
 
-                sbMenu.Add(m = new MenuModel
+                sbMenu.Add(new MenuModel
                 {
                     ID = (250.ToString() + (i + 1).ToString()).ToInt(),
                     Caption = caption,
@@ -444,13 +436,12 @@ namespace RENNOTIA.Valtelix.UI.Utils
                 sbMenu.Add(new MenuModel { ID = 251, Caption = _translate.SaleGoods, IconId = 222, ParentID = 25, GhId = "N_Web_Invoicing", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.Sale), SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Shop), SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Shop) });
             for (int i = 0; i < list.Count; i++)
             {
-                MenuModel m;
                 string caption = list[i].Name;
                 long documentTypeCode = list[i].Code;
 
                 caption = _translate.GetValue(caption);
 
-                sbMenu.Add(m = new MenuModel
+                sbMenu.Add(new MenuModel
                 {
                     ID = (251.ToString() + (i + 1).ToString()).ToInt(),
                     Caption = caption,
@@ -483,13 +474,12 @@ namespace RENNOTIA.Valtelix.UI.Utils
                 sbMenu.Add(new MenuModel { ID = 252, Caption = _translate.BuyGoods, IconId = 223, ParentID = 25, GhId = "N_Web_invoicingkh", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.Purchase), SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Shop), SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Shop) });
             for (int i = 0; i < list.Count; i++)
             {
-                MenuModel m;
                 string caption = list[i].Name;
                 long documentTypeCode = list[i].Code;
 
                 caption = _translate.GetValue(caption);
 
-                sbMenu.Add(m = new MenuModel
+                sbMenu.Add(new MenuModel
                 {
                     ID = (252.ToString() + (i + 1).ToString()).ToInt(),
                     Caption = caption,
@@ -522,13 +512,12 @@ namespace RENNOTIA.Valtelix.UI.Utils
                 sbMenu.Add(new MenuModel { ID = 253, Caption = _translate.ReturnSale, IconId = 224, ParentID = 25, GhId = "N_Web_marjoFo", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.ReturnSale), SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Shop), SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Shop) });
             for (int i = 0; i < list.Count; i++)
             {
-                MenuModel m;
                 string caption = list[i].Name;
                 long documentTypeCode = list[i].Code;
 
                 caption = _translate.GetValue(caption);
 
-                sbMenu.Add(m = new MenuModel
+                sbMenu.Add(new MenuModel
                 {
                     ID = (253.ToString() + (i + 1).ToString()).ToInt(),
                     Caption = caption,
@@ -562,12 +551,11 @@ namespace RENNOTIA.Valtelix.UI.Utils
                 sbMenu.Add(new MenuModel { ID = 254, Caption = _translate.ReturnBuy, IconId = 225, ParentID = 25, GhId = "N_Web_marjoKh", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.ReturnPurchase), SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Shop), SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Shop) });
             for (int i = 0; i < list.Count; i++)
             {
-                MenuModel m;
                 string caption = list[i].Name;
                 long documentTypeCode = list[i].Code;
                 caption = _translate.GetValue(caption);
 
-                sbMenu.Add(m = new MenuModel
+                sbMenu.Add(new MenuModel
                 {
                     ID = (254.ToString() + (i + 1).ToString()).ToInt(),
                     Caption = caption,
