@@ -1,4 +1,3 @@
-using _ = Utils.TextExtensions;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.DocumentType.Queries;
 using RENNOTIA.Valtelix.UI.Models;
@@ -190,12 +189,12 @@ namespace RENNOTIA.Valtelix.UI.Utils
             //--------------------------------
             sbMenu.Add(new MenuModel { ID = 22, Caption = _translate.GetValue("خرید و فروش بازرگانی"), ParentID = 20, IsHeader = true });
 
-            var list = documentTypes.Where(c => c.ParentCode == _.ToInt(EnumManager.DocumentTypeParentCode.PreInvoice)).ToList();
+            var list = documentTypes.Where(c => c.ParentCode == TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.PreInvoice)).ToList();
             // A collapsible group entry is added only when two or more types share this parent
             // code. With exactly one type, the single entry sits straight under header 22, as
             // ParentID below shows. With none, this group adds nothing.
             if (list.Count > 1)
-                sbMenu.Add(new MenuModel { ID = 221, Caption = _translate.Pre_Invoice, IconId = 221, ParentID = 22, GhId = "N_Web_PishFactor", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.PreInvoice), SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Trade), SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Trade) });
+                sbMenu.Add(new MenuModel { ID = 221, Caption = _translate.Pre_Invoice, IconId = 221, ParentID = 22, GhId = "N_Web_PishFactor", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.PreInvoice), SaleSystemCode = TextExtensions.ToInt(EnumManager.SaleSystem.Trade), SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.Trade) });
             for (int i = 0; i < list.Count; i++)
             {
                 // Each type's name and code are read once and shared by the list entry and its add
@@ -217,7 +216,7 @@ namespace RENNOTIA.Valtelix.UI.Utils
                     GhIdByCode = "N_Web_PishFactor_" + documentTypeCode.ToString(),
                     OpenInTabPage = true,
                     CloseAfterLoading = false,
-                    Href = "Sale/FactorList?sanadtype=" + documentTypeCode.ToString() + "&salesystemcode=" + _.ToInt(EnumManager.SaleSystemParent.Trade) + "&parent=" + _.ToInt(EnumManager.DocumentTypeParentCode.PreInvoice),
+                    Href = "Sale/FactorList?sanadtype=" + documentTypeCode.ToString() + "&salesystemcode=" + TextExtensions.ToInt(EnumManager.SaleSystemParent.Trade) + "&parent=" + TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.PreInvoice),
                     AddButton = new AddButtonMenuModel
                     {
                         IconId = 221,
@@ -228,17 +227,17 @@ namespace RENNOTIA.Valtelix.UI.Utils
                         OpenInTabPage = true
                     },
                     DocumentTypeCode = documentTypeCode,
-                    DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.PreInvoice),
-                    SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Trade),
-                    SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Trade)
+                    DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.PreInvoice),
+                    SaleSystemCode = TextExtensions.ToInt(EnumManager.SaleSystem.Trade),
+                    SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.Trade)
                 });
             }
             //--------------------------------
-            list = documentTypes.Where(c => c.ParentCode == _.ToInt(EnumManager.DocumentTypeParentCode.Sale)).ToList();
+            list = documentTypes.Where(c => c.ParentCode == TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.Sale)).ToList();
             // This follows the same rule as the pre-invoice group: a group entry 222 appears only
             // for two or more sale types, and otherwise the sale type sits under header 22.
             if (list.Count > 1)
-                sbMenu.Add(new MenuModel { ID = 222, Caption = _translate.SaleGoods, IconId = 222, ParentID = 22, GhId = "N_Web_Forosh", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.Sale), SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Trade), SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Trade) });
+                sbMenu.Add(new MenuModel { ID = 222, Caption = _translate.SaleGoods, IconId = 222, ParentID = 22, GhId = "N_Web_Forosh", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.Sale), SaleSystemCode = TextExtensions.ToInt(EnumManager.SaleSystem.Trade), SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.Trade) });
             for (int i = 0; i < list.Count; i++)
             {
                 string caption = list[i].Name;
@@ -256,7 +255,7 @@ namespace RENNOTIA.Valtelix.UI.Utils
                     GhIdByCode = "N_Web_Forosh_" + documentTypeCode.ToString(),
                     OpenInTabPage = true,
                     CloseAfterLoading = false,
-                    Href = "Sale/FactorList?sanadtype=" + documentTypeCode.ToString() + "&salesystemcode=" + _.ToInt(EnumManager.SaleSystemParent.Trade) + "&parent=" + _.ToInt(EnumManager.DocumentTypeParentCode.Sale),
+                    Href = "Sale/FactorList?sanadtype=" + documentTypeCode.ToString() + "&salesystemcode=" + TextExtensions.ToInt(EnumManager.SaleSystemParent.Trade) + "&parent=" + TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.Sale),
                     AddButton = new AddButtonMenuModel
                     {
                         IconId = 222,
@@ -267,16 +266,16 @@ namespace RENNOTIA.Valtelix.UI.Utils
                         OpenInTabPage = true
                     },
                     DocumentTypeCode = documentTypeCode,
-                    DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.Sale),
-                    SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Trade),
-                    SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Trade)
+                    DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.Sale),
+                    SaleSystemCode = TextExtensions.ToInt(EnumManager.SaleSystem.Trade),
+                    SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.Trade)
                 });
             }
             //--------------------------------
-            list = documentTypes.Where(c => c.ParentCode == _.ToInt(EnumManager.DocumentTypeParentCode.Purchase)).ToList();
+            list = documentTypes.Where(c => c.ParentCode == TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.Purchase)).ToList();
             // A purchase group entry 223 is added only for two or more purchase types.
             if (list.Count > 1)
-                sbMenu.Add(new MenuModel { ID = 223, Caption = _translate.BuyGoods, IconId = 223, ParentID = 22, GhId = "N_Web_Kharid", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.Purchase), SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Trade), SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Trade) });
+                sbMenu.Add(new MenuModel { ID = 223, Caption = _translate.BuyGoods, IconId = 223, ParentID = 22, GhId = "N_Web_Kharid", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.Purchase), SaleSystemCode = TextExtensions.ToInt(EnumManager.SaleSystem.Trade), SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.Trade) });
             for (int i = 0; i < list.Count; i++)
             {
                 string caption = list[i].Name;
@@ -293,7 +292,7 @@ namespace RENNOTIA.Valtelix.UI.Utils
                     GhIdByCode = "N_Web_Kharid_" + documentTypeCode.ToString(),
                     OpenInTabPage = true,
                     CloseAfterLoading = false,
-                    Href = "Sale/FactorList?sanadtype=" + documentTypeCode.ToString() + "&salesystemcode=" + _.ToInt(EnumManager.SaleSystemParent.Trade) + "&parent=" + _.ToInt(EnumManager.DocumentTypeParentCode.Purchase),
+                    Href = "Sale/FactorList?sanadtype=" + documentTypeCode.ToString() + "&salesystemcode=" + TextExtensions.ToInt(EnumManager.SaleSystemParent.Trade) + "&parent=" + TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.Purchase),
                     AddButton = new AddButtonMenuModel
                     {
                         IconId = 223,
@@ -304,16 +303,16 @@ namespace RENNOTIA.Valtelix.UI.Utils
                         OpenInTabPage = true
                     },
                     DocumentTypeCode = documentTypeCode,
-                    DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.Purchase),
-                    SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Trade),
-                    SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Trade)
+                    DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.Purchase),
+                    SaleSystemCode = TextExtensions.ToInt(EnumManager.SaleSystem.Trade),
+                    SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.Trade)
                 });
             }
             //--------------------------------
-            list = documentTypes.Where(c => c.ParentCode == _.ToInt(EnumManager.DocumentTypeParentCode.ReturnSale)).ToList();
+            list = documentTypes.Where(c => c.ParentCode == TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.ReturnSale)).ToList();
             // A return sale group entry 224 is added only for two or more return sale types.
             if (list.Count > 1)
-                sbMenu.Add(new MenuModel { ID = 224, Caption = _translate.ReturnSale, IconId = 224, ParentID = 22, GhId = "N_Web_Marji_Frosh", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.ReturnSale), SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Trade), SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Trade) });
+                sbMenu.Add(new MenuModel { ID = 224, Caption = _translate.ReturnSale, IconId = 224, ParentID = 22, GhId = "N_Web_Marji_Frosh", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.ReturnSale), SaleSystemCode = TextExtensions.ToInt(EnumManager.SaleSystem.Trade), SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.Trade) });
             for (int i = 0; i < list.Count; i++)
             {
                 string caption = list[i].Name;
@@ -330,7 +329,7 @@ namespace RENNOTIA.Valtelix.UI.Utils
                     GhIdByCode = "N_Web_Marji_Frosh_" + documentTypeCode.ToString(),
                     OpenInTabPage = true,
                     CloseAfterLoading = false,
-                    Href = "Sale/FactorList?sanadtype=" + documentTypeCode.ToString() + "&salesystemcode=" + _.ToInt(EnumManager.SaleSystemParent.Trade) + "&parent=" + _.ToInt(EnumManager.DocumentTypeParentCode.ReturnSale),
+                    Href = "Sale/FactorList?sanadtype=" + documentTypeCode.ToString() + "&salesystemcode=" + TextExtensions.ToInt(EnumManager.SaleSystemParent.Trade) + "&parent=" + TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.ReturnSale),
                     AddButton = new AddButtonMenuModel
                     {
                         IconId = 224,
@@ -341,16 +340,16 @@ namespace RENNOTIA.Valtelix.UI.Utils
                         OpenInTabPage = true
                     },
                     DocumentTypeCode = documentTypeCode,
-                    DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.ReturnSale),
-                    SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Trade),
-                    SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Trade)
+                    DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.ReturnSale),
+                    SaleSystemCode = TextExtensions.ToInt(EnumManager.SaleSystem.Trade),
+                    SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.Trade)
                 });
             }
             //--------------------------------
-            list = documentTypes.Where(c => c.ParentCode == _.ToInt(EnumManager.DocumentTypeParentCode.ReturnPurchase)).ToList();
+            list = documentTypes.Where(c => c.ParentCode == TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.ReturnPurchase)).ToList();
             // A return purchase group entry 225 is added only for two or more such types.
             if (list.Count > 1)
-                sbMenu.Add(new MenuModel { ID = 225, Caption = _translate.ReturnBuy, IconId = 225, ParentID = 22, GhId = "N_Web_Marjo_Kharid", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.ReturnPurchase), SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Trade), SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Trade) });
+                sbMenu.Add(new MenuModel { ID = 225, Caption = _translate.ReturnBuy, IconId = 225, ParentID = 22, GhId = "N_Web_Marjo_Kharid", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.ReturnPurchase), SaleSystemCode = TextExtensions.ToInt(EnumManager.SaleSystem.Trade), SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.Trade) });
             for (int i = 0; i < list.Count; i++)
             {
                 // The caption starts empty and is replaced by the type name and then its
@@ -371,7 +370,7 @@ namespace RENNOTIA.Valtelix.UI.Utils
                     GhIdByCode = "N_Web_Marjo_Kharid_" + documentTypeCode.ToString(),
                     OpenInTabPage = true,
                     CloseAfterLoading = false,
-                    Href = "Sale/FactorList?sanadtype=" + documentTypeCode.ToString() + "&salesystemcode=" + _.ToInt(EnumManager.SaleSystemParent.Trade) + "&parent=" + _.ToInt(EnumManager.DocumentTypeParentCode.ReturnPurchase),
+                    Href = "Sale/FactorList?sanadtype=" + documentTypeCode.ToString() + "&salesystemcode=" + TextExtensions.ToInt(EnumManager.SaleSystemParent.Trade) + "&parent=" + TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.ReturnPurchase),
                     AddButton = new AddButtonMenuModel
                     {
                         IconId = 225,
@@ -382,20 +381,20 @@ namespace RENNOTIA.Valtelix.UI.Utils
                         OpenInTabPage = true
                     },
                     DocumentTypeCode = documentTypeCode,
-                    DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.ReturnPurchase),
-                    SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Trade),
-                    SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Trade)
+                    DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.ReturnPurchase),
+                    SaleSystemCode = TextExtensions.ToInt(EnumManager.SaleSystem.Trade),
+                    SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.Trade)
                 });
             }
             //--------------------------------
             sbMenu.Add(new MenuModel { ID = 25, Caption = _translate.GetValue("خرید و فروش فروشگاهی"), ParentID = 20, IsHeader = true });
             //--------------------------------
-            list = documentTypes.Where(c => c.ParentCode == _.ToInt(EnumManager.DocumentTypeParentCode.PreInvoice)).ToList();
+            list = documentTypes.Where(c => c.ParentCode == TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.PreInvoice)).ToList();
             // The shop groups repeat the trade logic under header 25 with their own IDs (250 to
             // 254) and keys. The add button opens Sale/Shop2 with salesystemcode set to
             // SaleSystem.Shop, rather than FactorSave with access flags.
             if (list.Count > 1)
-                sbMenu.Add(new MenuModel { ID = 250, Caption = _translate.Pre_Invoice, IconId = 221, ParentID = 25, GhId = "N_Web_PishInvoicing", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.PreInvoice), SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Shop), SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Shop) });
+                sbMenu.Add(new MenuModel { ID = 250, Caption = _translate.Pre_Invoice, IconId = 221, ParentID = 25, GhId = "N_Web_PishInvoicing", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.PreInvoice), SaleSystemCode = TextExtensions.ToInt(EnumManager.SaleSystem.Shop), SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.Shop) });
             for (int i = 0; i < list.Count; i++)
             {
                 string caption = list[i].Name;
@@ -412,28 +411,28 @@ namespace RENNOTIA.Valtelix.UI.Utils
                     GhIdByCode = "N_Web_PishInvoicing_" + documentTypeCode.ToString(),
                     OpenInTabPage = true,
                     CloseAfterLoading = false,
-                    Href = "Sale/FactorList?sanadtype=" + documentTypeCode.ToString() + "&salesystemcode=" + _.ToInt(EnumManager.SaleSystem.Shop) + "&parent=" + _.ToInt(EnumManager.DocumentTypeParentCode.PreInvoice),
+                    Href = "Sale/FactorList?sanadtype=" + documentTypeCode.ToString() + "&salesystemcode=" + TextExtensions.ToInt(EnumManager.SaleSystem.Shop) + "&parent=" + TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.PreInvoice),
                     AddButton = new AddButtonMenuModel
                     {
                         IconId = 221,
                         Caption = caption,
                         GhId = "N_Web_PishInvoicing",
                         GhIdByCode = "N_Web_PishInvoicing_Add" + documentTypeCode.ToString(),
-                        Href = "Sale/Shop2?sanadType=" + documentTypeCode.ToString() + "&salesystemcode=" + _.ToInt(EnumManager.SaleSystem.Shop),
+                        Href = "Sale/Shop2?sanadType=" + documentTypeCode.ToString() + "&salesystemcode=" + TextExtensions.ToInt(EnumManager.SaleSystem.Shop),
                         OpenInTabPage = true
                     },
                     DocumentTypeCode = documentTypeCode,
-                    DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.PreInvoice),
-                    SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Shop),
-                    SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Shop)
+                    DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.PreInvoice),
+                    SaleSystemCode = TextExtensions.ToInt(EnumManager.SaleSystem.Shop),
+                    SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.Shop)
                 });
             }
             //--------------------------------
-            list = documentTypes.Where(c => c.ParentCode == _.ToInt(EnumManager.DocumentTypeParentCode.Sale)).ToList();
+            list = documentTypes.Where(c => c.ParentCode == TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.Sale)).ToList();
             // A shop sale group entry 251 is added only for two or more sale types. Otherwise the
             // sale type sits under header 25.
             if (list.Count > 1)
-                sbMenu.Add(new MenuModel { ID = 251, Caption = _translate.SaleGoods, IconId = 222, ParentID = 25, GhId = "N_Web_Invoicing", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.Sale), SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Shop), SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Shop) });
+                sbMenu.Add(new MenuModel { ID = 251, Caption = _translate.SaleGoods, IconId = 222, ParentID = 25, GhId = "N_Web_Invoicing", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.Sale), SaleSystemCode = TextExtensions.ToInt(EnumManager.SaleSystem.Shop), SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.Shop) });
             for (int i = 0; i < list.Count; i++)
             {
                 string caption = list[i].Name;
@@ -451,27 +450,27 @@ namespace RENNOTIA.Valtelix.UI.Utils
                     GhIdByCode = "N_Web_Invoicing_" + documentTypeCode.ToString(),
                     OpenInTabPage = true,
                     CloseAfterLoading = false,
-                    Href = "Sale/FactorList?sanadtype=" + documentTypeCode.ToString() + "&salesystemcode=" + _.ToInt(EnumManager.SaleSystem.Shop) + "&parent=" + _.ToInt(EnumManager.DocumentTypeParentCode.Sale),
+                    Href = "Sale/FactorList?sanadtype=" + documentTypeCode.ToString() + "&salesystemcode=" + TextExtensions.ToInt(EnumManager.SaleSystem.Shop) + "&parent=" + TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.Sale),
                     AddButton = new AddButtonMenuModel
                     {
                         IconId = 222,
                         Caption = caption,
                         GhId = "N_Web_Invoicing",
                         GhIdByCode = "N_Web_Invoicing_Add" + documentTypeCode.ToString(),
-                        Href = "Sale/Shop2?sanadType=" + documentTypeCode.ToString() + "&salesystemcode=" + _.ToInt(EnumManager.SaleSystem.Shop),
+                        Href = "Sale/Shop2?sanadType=" + documentTypeCode.ToString() + "&salesystemcode=" + TextExtensions.ToInt(EnumManager.SaleSystem.Shop),
                         OpenInTabPage = true
                     },
                     DocumentTypeCode = documentTypeCode,
-                    DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.Sale),
-                    SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Shop),
-                    SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Shop)
+                    DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.Sale),
+                    SaleSystemCode = TextExtensions.ToInt(EnumManager.SaleSystem.Shop),
+                    SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.Shop)
                 });
             }
             //--------------------------------
-            list = documentTypes.Where(c => c.ParentCode == _.ToInt(EnumManager.DocumentTypeParentCode.Purchase)).ToList();
+            list = documentTypes.Where(c => c.ParentCode == TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.Purchase)).ToList();
             // A shop purchase group entry 252 is added only for two or more purchase types.
             if (list.Count > 1)
-                sbMenu.Add(new MenuModel { ID = 252, Caption = _translate.BuyGoods, IconId = 223, ParentID = 25, GhId = "N_Web_invoicingkh", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.Purchase), SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Shop), SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Shop) });
+                sbMenu.Add(new MenuModel { ID = 252, Caption = _translate.BuyGoods, IconId = 223, ParentID = 25, GhId = "N_Web_invoicingkh", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.Purchase), SaleSystemCode = TextExtensions.ToInt(EnumManager.SaleSystem.Shop), SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.Shop) });
             for (int i = 0; i < list.Count; i++)
             {
                 string caption = list[i].Name;
@@ -489,27 +488,27 @@ namespace RENNOTIA.Valtelix.UI.Utils
                     GhIdByCode = "N_Web_invoicingkh_" + documentTypeCode.ToString(),
                     OpenInTabPage = true,
                     CloseAfterLoading = false,
-                    Href = "Sale/FactorList?sanadtype=" + documentTypeCode.ToString() + "&salesystemcode=" + _.ToInt(EnumManager.SaleSystem.Shop) + "&parent=" + _.ToInt(EnumManager.DocumentTypeParentCode.Purchase),
+                    Href = "Sale/FactorList?sanadtype=" + documentTypeCode.ToString() + "&salesystemcode=" + TextExtensions.ToInt(EnumManager.SaleSystem.Shop) + "&parent=" + TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.Purchase),
                     AddButton = new AddButtonMenuModel
                     {
                         IconId = 223,
                         Caption = caption,
                         GhId = "N_Web_invoicingkh",
                         GhIdByCode = "N_Web_invoicingkh_Add" + documentTypeCode.ToString(),
-                        Href = "Sale/Shop2?sanadType=" + documentTypeCode.ToString() + "&salesystemcode=" + _.ToInt(EnumManager.SaleSystem.Shop),
+                        Href = "Sale/Shop2?sanadType=" + documentTypeCode.ToString() + "&salesystemcode=" + TextExtensions.ToInt(EnumManager.SaleSystem.Shop),
                         OpenInTabPage = true
                     },
                     DocumentTypeCode = documentTypeCode,
-                    DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.Purchase),
-                    SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Shop),
-                    SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Shop)
+                    DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.Purchase),
+                    SaleSystemCode = TextExtensions.ToInt(EnumManager.SaleSystem.Shop),
+                    SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.Shop)
                 });
             }
             //--------------------------------
-            list = documentTypes.Where(c => c.ParentCode == _.ToInt(EnumManager.DocumentTypeParentCode.ReturnSale)).ToList();
+            list = documentTypes.Where(c => c.ParentCode == TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.ReturnSale)).ToList();
             // A shop return sale group entry 253 is added only for two or more return sale types.
             if (list.Count > 1)
-                sbMenu.Add(new MenuModel { ID = 253, Caption = _translate.ReturnSale, IconId = 224, ParentID = 25, GhId = "N_Web_marjoFo", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.ReturnSale), SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Shop), SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Shop) });
+                sbMenu.Add(new MenuModel { ID = 253, Caption = _translate.ReturnSale, IconId = 224, ParentID = 25, GhId = "N_Web_marjoFo", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.ReturnSale), SaleSystemCode = TextExtensions.ToInt(EnumManager.SaleSystem.Shop), SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.Shop) });
             for (int i = 0; i < list.Count; i++)
             {
                 string caption = list[i].Name;
@@ -527,28 +526,28 @@ namespace RENNOTIA.Valtelix.UI.Utils
                     GhIdByCode = "N_Web_marjoFo_" + documentTypeCode.ToString(),
                     OpenInTabPage = true,
                     CloseAfterLoading = false,
-                    Href = "Sale/FactorList?sanadtype=" + documentTypeCode.ToString() + "&salesystemcode=" + _.ToInt(EnumManager.SaleSystem.Shop) + "&parent=" + _.ToInt(EnumManager.DocumentTypeParentCode.ReturnSale),
+                    Href = "Sale/FactorList?sanadtype=" + documentTypeCode.ToString() + "&salesystemcode=" + TextExtensions.ToInt(EnumManager.SaleSystem.Shop) + "&parent=" + TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.ReturnSale),
                     AddButton = new AddButtonMenuModel
                     {
                         IconId = 224,
                         Caption = caption,
                         GhId = "N_Web_marjoFo",
                         GhIdByCode = "N_Web_marjoFo_Add" + documentTypeCode.ToString(),
-                        Href = "Sale/Shop2?sanadType=" + documentTypeCode.ToString() + "&salesystemcode=" + _.ToInt(EnumManager.SaleSystem.Shop),
+                        Href = "Sale/Shop2?sanadType=" + documentTypeCode.ToString() + "&salesystemcode=" + TextExtensions.ToInt(EnumManager.SaleSystem.Shop),
                         OpenInTabPage = true
                     },
                     DocumentTypeCode = documentTypeCode,
-                    DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.ReturnSale),
-                    SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Shop),
-                    SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Shop)
+                    DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.ReturnSale),
+                    SaleSystemCode = TextExtensions.ToInt(EnumManager.SaleSystem.Shop),
+                    SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.Shop)
                 });
             }
             //--------------------------------
-            list = documentTypes.Where(c => c.ParentCode == _.ToInt(EnumManager.DocumentTypeParentCode.ReturnPurchase)).ToList();
+            list = documentTypes.Where(c => c.ParentCode == TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.ReturnPurchase)).ToList();
             // A shop return purchase group entry 254 is added only for two or more return purchase
             // types.
             if (list.Count > 1)
-                sbMenu.Add(new MenuModel { ID = 254, Caption = _translate.ReturnBuy, IconId = 225, ParentID = 25, GhId = "N_Web_marjoKh", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.ReturnPurchase), SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Shop), SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Shop) });
+                sbMenu.Add(new MenuModel { ID = 254, Caption = _translate.ReturnBuy, IconId = 225, ParentID = 25, GhId = "N_Web_marjoKh", IsExpand = true, DocumentTypeCode = list[0].Code, DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.ReturnPurchase), SaleSystemCode = TextExtensions.ToInt(EnumManager.SaleSystem.Shop), SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.Shop) });
             for (int i = 0; i < list.Count; i++)
             {
                 string caption = list[i].Name;
@@ -565,20 +564,20 @@ namespace RENNOTIA.Valtelix.UI.Utils
                     GhIdByCode = "N_Web_marjoKh_" + documentTypeCode.ToString(),
                     OpenInTabPage = true,
                     CloseAfterLoading = false,
-                    Href = "Sale/FactorList?sanadtype=" + documentTypeCode.ToString() + "&salesystemcode=" + _.ToInt(EnumManager.SaleSystem.Shop) + "&parent=" + _.ToInt(EnumManager.DocumentTypeParentCode.ReturnPurchase),
+                    Href = "Sale/FactorList?sanadtype=" + documentTypeCode.ToString() + "&salesystemcode=" + TextExtensions.ToInt(EnumManager.SaleSystem.Shop) + "&parent=" + TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.ReturnPurchase),
                     AddButton = new AddButtonMenuModel
                     {
                         IconId = 225,
                         Caption = caption,
                         GhId = "N_Web_marjoKh",
                         GhIdByCode = "N_Web_marjoKh_Add" + documentTypeCode.ToString(),
-                        Href = "Sale/Shop2?sanadType=" + documentTypeCode.ToString() + "&salesystemcode=" + _.ToInt(EnumManager.SaleSystem.Shop),
+                        Href = "Sale/Shop2?sanadType=" + documentTypeCode.ToString() + "&salesystemcode=" + TextExtensions.ToInt(EnumManager.SaleSystem.Shop),
                         OpenInTabPage = true
                     },
                     DocumentTypeCode = documentTypeCode,
-                    DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.ReturnPurchase),
-                    SaleSystemCode = _.ToInt(EnumManager.SaleSystem.Shop),
-                    SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.Shop)
+                    DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.ReturnPurchase),
+                    SaleSystemCode = TextExtensions.ToInt(EnumManager.SaleSystem.Shop),
+                    SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.Shop)
                 });
             }
             //--------------------------------
@@ -596,12 +595,12 @@ namespace RENNOTIA.Valtelix.UI.Utils
             // The POS register always opens with the sale type that has the lowest code. If no
             // sale type is configured, only the register invoice entry is left out, and the other
             // POS entries below are still added.
-            var documentType = documentTypes.OrderBy(x => x.Code).Where(c => c.ParentCode == _.ToInt(EnumManager.DocumentTypeParentCode.Sale)).ToList().FirstOrDefault();
+            var documentType = documentTypes.OrderBy(x => x.Code).Where(c => c.ParentCode == TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.Sale)).ToList().FirstOrDefault();
             if (documentType != null)
-                sbMenu.Add(new MenuModel { ID = 241, Caption = _translate.CashRegisterInvoice, IconId = 241, ParentID = 24, GhId = "N_Web_Sl_Froshghahi", OpenInTabPage = true, CloseAfterLoading = false, Href = "Sale/Shop?sanadType=" + documentType.Code + "&salesystemcode=" + _.ToInt(EnumManager.SaleSystem.POS), DocumentTypeCode = documentType.Code, DocumentTypeParentCode = _.ToInt(EnumManager.DocumentTypeParentCode.Sale), SaleSystemCode = (long)EnumManager.SaleSystem.POS, SaleSystemParentCode = _.ToInt(EnumManager.SaleSystemParent.POS) });
+                sbMenu.Add(new MenuModel { ID = 241, Caption = _translate.CashRegisterInvoice, IconId = 241, ParentID = 24, GhId = "N_Web_Sl_Froshghahi", OpenInTabPage = true, CloseAfterLoading = false, Href = "Sale/Shop?sanadType=" + documentType.Code + "&salesystemcode=" + TextExtensions.ToInt(EnumManager.SaleSystem.POS), DocumentTypeCode = documentType.Code, DocumentTypeParentCode = TextExtensions.ToInt(EnumManager.DocumentTypeParentCode.Sale), SaleSystemCode = (long)EnumManager.SaleSystem.POS, SaleSystemParentCode = TextExtensions.ToInt(EnumManager.SaleSystemParent.POS) });
             // This passes only salesystemcode set to POS and no document type.
-            sbMenu.Add(new MenuModel { ID = 243, Caption = _translate.CashRegisterDocuments, IconId = 243, ParentID = 24, GhId = "N_Web_Sl_SanadListFroshghahi", OpenInTabPage = true, Href = "Sale/ShopContainer?salesystemcode=" + _.ToInt(EnumManager.SaleSystem.POS) });
-            sbMenu.Add(new MenuModel { ID = 244, Caption = _translate.OpenCloseCashRegister, IconId = 244, ParentID = 24, GhId = "N_Web_Sl_OpenClose", OpenInTabPage = true, Href = "Sale/ShopCashOpenClose?salesystemcode=" + _.ToInt(EnumManager.SaleSystem.POS) });
+            sbMenu.Add(new MenuModel { ID = 243, Caption = _translate.CashRegisterDocuments, IconId = 243, ParentID = 24, GhId = "N_Web_Sl_SanadListFroshghahi", OpenInTabPage = true, Href = "Sale/ShopContainer?salesystemcode=" + TextExtensions.ToInt(EnumManager.SaleSystem.POS) });
+            sbMenu.Add(new MenuModel { ID = 244, Caption = _translate.OpenCloseCashRegister, IconId = 244, ParentID = 24, GhId = "N_Web_Sl_OpenClose", OpenInTabPage = true, Href = "Sale/ShopCashOpenClose?salesystemcode=" + TextExtensions.ToInt(EnumManager.SaleSystem.POS) });
             sbMenu.Add(new MenuModel { ID = 245, Caption = _translate.CashRegisterClosingDocuments, IconId = 245, ParentID = 24, GhId = "N_Web_Sl_SanadClose", OpenInTabPage = true, Href = "Sale/ShopCloseDocument" });
 
             //////----------------------------------------------------
