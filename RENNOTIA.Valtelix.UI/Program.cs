@@ -32,7 +32,7 @@ builder.Services.AddScoped<BaseApiConfig>();
 builder.Services.AddQuartz(q => q.ScheduleJob<ZennenexClubInvoiceSender>(trigger => trigger.StartNow()
     .WithSimpleSchedule(s => s.WithInterval(TimeSpan.FromMinutes(builder.Configuration.GetValue("ZennenexClub:SendIntervalMinutes", 5))).RepeatForever())));
 builder.Services.AddQuartzHostedService();
-// Sessions, as the first commit's start-up has them: SessionService keeps a survey's progress there.
+// Sessions: SessionService keeps a survey's progress there.
 builder.Services.AddSession(options => options.IdleTimeout = TimeSpan.FromMinutes(60));
 
 var app = builder.Build();
