@@ -23,8 +23,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Helper
 
                 if (jsonCookie.IsNotEmpty() && jsonCookie!.StartsWith("{"))
                 {
-                    var jsonObject = JsonSerializer.Deserialize<TGn_LoginInfo>(jsonCookie!);
-                    return jsonObject;
+                    return JsonSerializer.Deserialize<TGn_LoginInfo>(jsonCookie!);
                 }
 
                 return null;

@@ -28,8 +28,7 @@ internal sealed class ErrorLogRepository : GenericRepository, IErrorLogRepositor
                            WHERE CAST(CreatedDate as date) = {0}
                            """;
         var query = string.Format(sql, date.GetSystemDateToSql());
-        var result = await _logDbContext.QueryAsync<ErrorLogDto>(query);
-        return result;
+        return await _logDbContext.QueryAsync<ErrorLogDto>(query);
     }
 
     /// <summary>
@@ -43,7 +42,6 @@ internal sealed class ErrorLogRepository : GenericRepository, IErrorLogRepositor
                            WHERE createdDate >= {0}
                            """;
         var query = string.Format(sql, fromDate.GetSystemDateToSql());
-        var result = await _logDbContext.ExecuteScalarAsync<int>(query);
-        return result;
+        return await _logDbContext.ExecuteScalarAsync<int>(query);
     }
 }

@@ -399,8 +399,7 @@ internal class UnitOfWorkContext : IUnitOfWorkContext, IConnectionContext
     #region Private helper methods
     private static string GetTableName(Type type)
     {
-        var tableName = type.GetCustomAttribute<TableAttribute>().Name;
-        return tableName;
+        return type.GetCustomAttribute<TableAttribute>().Name;
     }
     private static string GetTableDisplayName(Type type)
     {
@@ -410,30 +409,27 @@ internal class UnitOfWorkContext : IUnitOfWorkContext, IConnectionContext
     }
     private static string[] GetPropertyKey(Type type)
     {
-        var nonKeyProps = type.GetProperties()
+        return type.GetProperties()
             .OrderBy(x => x.Name)
             .Where(x => x.GetCustomAttributes().Any(attribute => attribute is KeyAttribute))
             .Select(x => x.GetCustomAttribute<ColumnAttribute>()?.Name ?? x?.Name)
             .ToArray();
-        return nonKeyProps;
     }
     private static string[] GetPropertyKeyName(Type type)
     {
-        var nonKeyProps = type.GetProperties()
+        return type.GetProperties()
             .OrderBy(x => x.Name)
             .Where(x => x.GetCustomAttributes().Any(attribute => attribute is KeyAttribute))
             .Select(x => x.Name)
             .ToArray();
-        return nonKeyProps;
     }
     private static string[] GetPropertyKeyDisplay(Type type)
     {
-        var nonKeyProps = type.GetProperties()
+        return type.GetProperties()
             .OrderBy(x => x.Name)
             .Where(x => x.GetCustomAttributes().Any(attribute => attribute is KeyAttribute))
             .Select(x => x.GetCustomAttribute<DisplayAttribute>()?.Name ?? x?.Name)
             .ToArray();
-        return nonKeyProps;
     }
     private static string? GetPropertyKeyValue(string key, object entity)
     {
@@ -465,12 +461,10 @@ internal class UnitOfWorkContext : IUnitOfWorkContext, IConnectionContext
 
     private static string[] GetPropertyNames(Type type)
     {
-        var properties = type.GetProperties()
+        return type.GetProperties()
            .Where(x => !x.GetCustomAttributes().Any(attribute => attribute is NotMappedAttribute))
            .Select(x => $"[{x.Name}] = Main.[{type.GetProperties().First(z => z.Name == x.Name).GetCustomAttribute<ColumnAttribute>()?.Name ?? x.Name}]")
            .ToArray();
-
-        return properties;
     }
 
     private static (string[], string[]) GetRelationProperty(Type type)

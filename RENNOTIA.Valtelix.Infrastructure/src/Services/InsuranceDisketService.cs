@@ -62,7 +62,7 @@ internal sealed class InsuranceDisketService : IInsuranceDisketService
         var output = p.StandardOutput.ReadToEnd();
         var jsonModel = System.Text.Json.JsonSerializer.Deserialize<FileInsuranceModel>(output);
 
-        var response = new BaseCommandResponse<InsuranceDiskDto>
+        return new BaseCommandResponse<InsuranceDiskDto>
         {
             Data = new InsuranceDiskDto
             {
@@ -73,8 +73,6 @@ internal sealed class InsuranceDisketService : IInsuranceDisketService
                 }
             }
         };
-
-        return response;
     }
 
     private sealed class FileInsuranceModel

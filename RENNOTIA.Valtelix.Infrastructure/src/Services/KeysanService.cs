@@ -97,8 +97,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Services
             };
 
             var api = $"{baseUrl}/identity/api/ServiceToken";
-            var response = await TeamTools.ExecuteWebApiAsync<KeysanResult<KeysanTokenResult>>(api, data, null, null, null, null, null, true);
-            return response;
+            return await TeamTools.ExecuteWebApiAsync<KeysanResult<KeysanTokenResult>>(api, data, null, null, null, null, null, true);
         }
 
         #endregion

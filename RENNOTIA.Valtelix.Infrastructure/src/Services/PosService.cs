@@ -346,8 +346,7 @@ public class PosService : IPosService
             {
                 // Case-insensitive matching lets names such as access_token and IsSuccess bind
                 // whatever casing the service uses.
-                var response = JsonSerializer.Deserialize<T>(resDataString, new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
-                return response;
+                return JsonSerializer.Deserialize<T>(resDataString, new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
             }
             else if (resDataString.Contains("\"Message\":") && resDataString.Contains("\"Description\":"))
             {

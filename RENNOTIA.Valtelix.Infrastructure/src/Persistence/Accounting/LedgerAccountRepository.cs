@@ -75,9 +75,8 @@ WHERE Code = {code}";
     public async Task<LedgerAccountDto> GetAsync(long code)
     {
         var sql = GetSql(code: code);
-        LedgerAccountDto result = await _connectionContext.QueryFirstOrDefaultAsync<LedgerAccountDto>(
+        return await _connectionContext.QueryFirstOrDefaultAsync<LedgerAccountDto>(
             sql: sql);
-        return result;
     }
 
     public async Task<ResultSet<LedgerAccountDto>> GetAllAsync(
@@ -121,9 +120,8 @@ FROM TblKol ";
         var sql = @"SELECT COUNT(*) 
 FROM Tblkol 
 WHERE State=0";
-        long result = await _connectionContext.ExecuteScalarAsync<long>(
+        return await _connectionContext.ExecuteScalarAsync<long>(
             sql: sql);
-        return result;
     }
 
     public async Task<bool> HasLinkGroupAccountAsync(long groupCode)
@@ -171,13 +169,12 @@ WHERE Replace(Name,' ','') = @Name
             costCenterAccountCode, projectAccountCode,
             fromDate, toDate, fromNumber, toNumber, isFinalized, fromFiscalYear, toFiscalYear,
             types, states, issuerSystems, hasTurnover, hasBalance, selectionCriteria);
-        var resultSet = await GetAllAsync<LedgerAccountTurnoverDto>(
+        return await GetAllAsync<LedgerAccountTurnoverDto>(
             sqlCommand: sql,
             filter: filter,
             sort: sort,
             pageNo: pageNo
         );
-        return resultSet;
     }
 
     public async Task<AccountTurnoverActionDto> GetTurnoverActionAsync(

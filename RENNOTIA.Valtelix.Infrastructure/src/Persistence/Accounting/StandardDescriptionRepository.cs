@@ -75,9 +75,7 @@ WHERE Code = @Code";
         var sql = GetSql(code);
 
         // Returns null when no description has this code.
-        var dto = await _connectionContext.QueryFirstOrDefaultAsync<StandardDescriptionDto>(sql);
-
-        return dto;
+        return await _connectionContext.QueryFirstOrDefaultAsync<StandardDescriptionDto>(sql);
     }
 
     /// <summary>

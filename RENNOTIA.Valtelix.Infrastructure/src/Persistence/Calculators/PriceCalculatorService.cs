@@ -67,32 +67,28 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Calculators
 
         public decimal CalculateTax(decimal fi, decimal taxPercent)
         {
-            decimal result = Math.Floor((fi * taxPercent) / 100);
-            return result;
+            return Math.Floor((fi * taxPercent) / 100);
         }
 
         public decimal CalculateLineTax(decimal sumPrice, decimal lineDiscount, decimal taxPercent)
         {
             if ((sumPrice - lineDiscount) > 0)
             {
-                decimal result = Math.Floor(((sumPrice - lineDiscount) * taxPercent) / 100);
-                return result;
+                return Math.Floor(((sumPrice - lineDiscount) * taxPercent) / 100);
             }
             return 0;
         }
 
         public decimal CalculateToll(decimal sumPrice, decimal tollPercent)
         {
-            decimal result = Math.Floor((sumPrice * tollPercent) / 100);
-            return result;
+            return Math.Floor((sumPrice * tollPercent) / 100);
         }
 
         public decimal CalculateLineToll(decimal sumPrice, decimal lineDiscount, decimal tollPercent)
         {
             if ((sumPrice - lineDiscount) > 0)
             {
-                decimal result = Math.Floor(((sumPrice - lineDiscount) * tollPercent) / 100);
-                return result;
+                return Math.Floor(((sumPrice - lineDiscount) * tollPercent) / 100);
             }
             return 0;
         }
@@ -101,16 +97,14 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Calculators
         {
             // Tax and toll are added before a single floor, so the result can be one more than
             // CalculateTax plus CalculateToll.
-            decimal result = Math.Floor(((fi * taxPercent) / 100) + (fi * tollPercent) / 100);
-            return result;
+            return Math.Floor(((fi * taxPercent) / 100) + (fi * tollPercent) / 100);
         }
 
         public decimal CalculateLineValueAdded(decimal sumPrice, decimal lineDiscount, decimal taxPercent, decimal tollPercent)
         {
             if ((sumPrice - lineDiscount) > 0)
             {
-                decimal result = Math.Floor((((sumPrice - lineDiscount) * taxPercent) / 100) + ((sumPrice - lineDiscount) * tollPercent) / 100);
-                return result;
+                return Math.Floor((((sumPrice - lineDiscount) * taxPercent) / 100) + ((sumPrice - lineDiscount) * tollPercent) / 100);
             }
             return 0;
         }
@@ -119,8 +113,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Calculators
         {
             // Takes the modifiers off a line total to get the unit price: sum 330, modifiers 10,
             // qty 3 gives floor(300 / 3) = 100. qty must not be zero.
-            decimal unitPrice = Math.Floor((sumPrice - (modifiers * qty)) / qty);
-            return unitPrice;
+            return Math.Floor((sumPrice - (modifiers * qty)) / qty);
         }
 
         public decimal RetrieveTaxPercent(decimal sumPrice, decimal modifiers, decimal qty, decimal discount, decimal sumTax)
@@ -134,9 +127,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Calculators
 
             // Unit tax as a percent of the discounted unit price: sumTax 30, qty 3, price 100
             // gives floor(10 * 100 / 100) = 10. A zero divisor throws unless sumTax is 0.
-            decimal result = Math.Floor((sumTax / qty) * 100 / fiPriceWithModifier);
-
-            return result;
+            return Math.Floor((sumTax / qty) * 100 / fiPriceWithModifier);
         }
 
         public decimal RetrieveTollPercent(decimal sumPrice, decimal modifiers, decimal qty, decimal discount, decimal sumToll)
@@ -147,24 +138,20 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Calculators
 
             decimal fiPriceWithModifier = (price + modifiers) - discount / qty;
 
-            decimal result = Math.Floor((sumToll / qty) * 100 / fiPriceWithModifier);
-
-            return result;
+            return Math.Floor((sumToll / qty) * 100 / fiPriceWithModifier);
         }
         public decimal RetrieveTaxPercent(decimal price, decimal qty, decimal sumTax)
         {
             // A zero price returns 0 so the division below never divides by it; qty must still be
             // nonzero.
             if (sumTax == 0 || price == 0) return 0;
-            decimal result = Math.Floor((sumTax / qty) * 100 / (price));
-            return result;
+            return Math.Floor((sumTax / qty) * 100 / (price));
         }
 
         public decimal RetrieveTollPercent(decimal price, decimal qty, decimal sumToll)
         {
             if (sumToll == 0 || price == 0) return 0;
-            decimal result = Math.Floor((sumToll / qty) * 100 / (price));
-            return result;
+            return Math.Floor((sumToll / qty) * 100 / (price));
         }
         public decimal RetrieveTax(decimal sumPrice, decimal modifiers, decimal qty, decimal discount, decimal sumTax)
         {
@@ -172,16 +159,14 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Calculators
             decimal percent = RetrieveTaxPercent(sumPrice, modifiers, qty, discount, sumTax);
             // The percent is applied to the unit price before the discount, so this may differ
             // from sumTax / qty.
-            decimal result = Math.Floor((price * percent) / 100);
-            return result;
+            return Math.Floor((price * percent) / 100);
         }
 
         public decimal RetrieveToll(decimal sumPrice, decimal modifiers, decimal qty, decimal discount, decimal sumToll)
         {
             decimal price = RetrievePrice(sumPrice, modifiers, qty);
             decimal percent = RetrieveTollPercent(sumPrice, modifiers, qty, discount, sumToll);
-            decimal result = Math.Floor((price * percent) / 100);
-            return result;
+            return Math.Floor((price * percent) / 100);
         }
 
         public CalculatorDto CalPriceInfo(decimal sumPrice, decimal modifiers, decimal qty, decimal discount, decimal sumTax, decimal sumToll
@@ -208,8 +193,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Calculators
         /// </summary>
         public decimal CalculateToll(decimal fi, decimal tollPercent, decimal taxPercent = 0, bool DirectTollCalculation = true)
         {
-            decimal result = Math.Floor((fi * tollPercent) / 100);
-            return result;
+            return Math.Floor((fi * tollPercent) / 100);
         }
 
         public (decimal Rounded, decimal Remainder) SmartRound(decimal number, decimal roundBase)

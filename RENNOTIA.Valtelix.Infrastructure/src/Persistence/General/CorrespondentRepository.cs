@@ -219,8 +219,7 @@ WHERE Code = {code} ";
    }
    public async Task<CorrespondentDto> GetAsync(long code, bool picThumb = true) {
       var sql = this.GetSql(picThumb, code: code);
-      var result = await this._connectionContext.QueryFirstOrDefaultAsync<CorrespondentDto>(sql);
-      return result;
+      return await this._connectionContext.QueryFirstOrDefaultAsync<CorrespondentDto>(sql);
    }
    public async Task<ResultSet<CorrespondentsDto>> GetAllAsync(bool? isAudience = null, bool? hasMobileNo = null, string? selectionCriteria = null, string? filter = null, string? sort = null, int pageNo = -1, bool onlyLoadDetailedAccount = false) {
       var sql = this.GetSql(picThumb: false, isAudience, hasMobileNo: hasMobileNo, selectionCriteria: selectionCriteria, groupAccess: true);
@@ -228,9 +227,7 @@ WHERE Code = {code} ";
       if (onlyLoadDetailedAccount) {
          sql += " AND Tz.ID != 0";
       }
-      var result = await base.GetAllAsync<CorrespondentsDto>(sql, filter, pageNo,  sort);
-      
-      return result;
+      return await base.GetAllAsync<CorrespondentsDto>(sql, filter, pageNo,  sort);
    }
    public async Task<CustomerDto> GetCustomerByCode(long code) {
       var sql = $@"SELECT 
@@ -330,8 +327,7 @@ LEFT JOIN (
 LEFT JOIN Zone Zo ON Zo.Code=Th.ZoneCode
 WHERE 1=1            
    {(code != 0 ? $"AND Th.Code={code}" : "")}    ";
-      var result = await this._connectionContext.QueryFirstOrDefaultAsync<CustomerDto>(sql); 
-      return result;
+      return await this._connectionContext.QueryFirstOrDefaultAsync<CustomerDto>(sql);
    }
    public async Task<CustomerDto> GetCustomerByPhone(string phone) {
       var sql = $@"SELECT 
@@ -431,8 +427,7 @@ LEFT JOIN (
 LEFT JOIN Zone Zo ON Zo.Code=Th.ZoneCode
 WHERE 1=1            
    {(!string.IsNullOrEmpty(phone) ? "AND (Th.MobileNo=@Phone OR Th.TelPhone=@Phone)" : "")}           ";
-      var result = await this._connectionContext.QueryFirstOrDefaultAsync<CustomerDto>(sql, new { Phone = phone }); 
-      return result;
+      return await this._connectionContext.QueryFirstOrDefaultAsync<CustomerDto>(sql, new { Phone = phone });
    }
    public async Task<CustomerOrderSummaryDto> GetCustomerOrderSummary(long code) {
       var salMali = this._tokenHelper.LoginInfo?.CurrentYear.ToShort(-1);
@@ -557,8 +552,7 @@ WHERE 1=1
             _ => ""
          };
       }
-      var result = await base.GetAllAsync<CorrespondentItemDto>(sql, filterCombo, pageNo, sortCombo);
-      return result;
+      return await base.GetAllAsync<CorrespondentItemDto>(sql, filterCombo, pageNo, sortCombo);
    }
    public async Task<ResultSet<CorrespondentItemDto>> GetAllByBirthDate(string birthDate) {
       var sql = @"SELECT Name= FullNameFamil
@@ -569,8 +563,7 @@ WHERE 1=1
  WHERE LEN(MobileNo)>9 
    AND SUBSTRING(BirthDate,6,5) = SUBSTRING(@BirthDate,6,5)
    AND IsActive = 1";
-      var result = await base.GetAllAsync<CorrespondentItemDto>(sql, param: new {BirthDate = birthDate});
-      return result;
+      return await base.GetAllAsync<CorrespondentItemDto>(sql, param: new {BirthDate = birthDate});
    }
    public async Task<bool> HasLinkDetailAccountAsync(long detailAccountCode) {
       var sql = $@"SELECT COUNT(*) 
@@ -607,18 +600,15 @@ WHERE 1=1
  WHERE Mo.IsActive=1 
    AND ISNULL(DeActiveSalMali,999999)>@CurrentYear
    AND LEFT(CodeShenavar,3)=992";         
-      var result = await base.GetAllAsync<CorrespondentWithAccountDto>(sql, filter, pageNo, sort, param: new { CurrentYear = this._tokenHelper.LoginInfo.CurrentYear.ToShort() });
-      return result; 
+      return await base.GetAllAsync<CorrespondentWithAccountDto>(sql, filter, pageNo, sort, param: new { CurrentYear = this._tokenHelper.LoginInfo.CurrentYear.ToShort() }); 
    }
    public async Task<string> GetName(long code) {
       var sql = $@"SELECT FullNameFamil FROM TarafHV WHERE Code = {code}";
-      var result = await this._connectionContext.ExecuteScalarAsync<string>(sql);
-      return result;
+      return await this._connectionContext.ExecuteScalarAsync<string>(sql);
    }
    public async Task<string> GetMobileNo(long code) {
       var sql = $@"SELECT MobileNo FROM TarafH WITH(NOLOCK) WHERE Code = {code}";
-      var result = await this._connectionContext.ExecuteScalarAsync<string>(sql);
-      return result;
+      return await this._connectionContext.ExecuteScalarAsync<string>(sql);
    }
    public async Task<long> GetMaxCodeAsync() {
       var sql = @"SELECT ISNULL(MAX(code),0)+1 FROM Tarafh";
@@ -843,8 +833,7 @@ LEFT JOIN Club_CustomerGroupHistory Ch ON Ch.UserCode = T1.Code AND Ch.EndDate i
 group by T1.Code,T1.FullNameFamil,T2.Fc_DateM,T1.MobileNo,Ch.ClubGroupId
 ) T
 {filter}";
-      var output = await this.GetAllAsync<AudiencePurchaseDto>(sql);
-      return output;
+      return await this.GetAllAsync<AudiencePurchaseDto>(sql);
    }
    public async Task<long> GetFirst() {
       string sql = $"SELECT TOP(1) Code FROM TarafH";
@@ -941,7 +930,6 @@ LEFT JOIN Tblmoain Mo WITH(NOLOCK) ON Mo.Code = Th.Moain_No
 LEFT JOIN ValtelixPlusExtDbApp..Gn_Shahr Sh ON Sh.ShahrCode = Th.CityCode 
 LEFT JOIN ValtelixPlusExtDbApp..TaxCountry Cn ON Cn.Code = Th.CountryCode 
 WHERE Th.MobileNo =@MobileNo";
-      var result = await this._connectionContext.QueryFirstOrDefaultAsync< CorrespondentsDto>(sql, new { MobileNo = mobile});
-      return result;
+      return await this._connectionContext.QueryFirstOrDefaultAsync< CorrespondentsDto>(sql, new { MobileNo = mobile});
    }
 }

@@ -1430,8 +1430,7 @@ From Factor Where Code_Tarafh=@CustomerCode AND AddressTahvilKala IS NOT NULL AN
 FROM Factor
 WHERE Code=@Code AND SalMali=@SalMali         ";
 
-            var result = await _connectionContext.QuerySingleOrDefaultAsync<long>(sql, new { Code = serial, SalMali = fiscalYear });
-            return result;
+            return await _connectionContext.QuerySingleOrDefaultAsync<long>(sql, new { Code = serial, SalMali = fiscalYear });
         }
         /// <summary>
         /// Writes a general log entry with fixed operation labels. A missing login is logged as

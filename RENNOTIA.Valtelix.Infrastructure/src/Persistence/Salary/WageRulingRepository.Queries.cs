@@ -188,9 +188,7 @@ $@"SELECT COUNT(*) FROM Hd_WageRuling WHERE ContractType = {contractTypeCode}";
     {
         var sql = "SELECT ISNULL(MAX(CAST(dbo.GetNumeric(RulingNo) as bigint)),0)+1 FROM Hd_WageRuling ";
 
-        long MaxNo = await _connectionContext.ExecuteScalarAsync<long>(sql);
-
-        return MaxNo;
+        return await _connectionContext.ExecuteScalarAsync<long>(sql);
     }
 
     /// <summary>

@@ -192,8 +192,7 @@ LEFT JOIN kala GH ON Gh.Code = Ar.PluNo
 WHERE Sn.Totalbarcode = @Barcode";
         // Returns one row per detail line of the SADR_Total record whose Totalbarcode matches; it
         // is empty when no total has that barcode.
-        var result = await _connectionContext.QueryAsync<Application.DTOs.Sale.Scale.ProductScaleDto>(sql, new { Barcode = barcode });
-        return result;
+        return await _connectionContext.QueryAsync<Application.DTOs.Sale.Scale.ProductScaleDto>(sql, new { Barcode = barcode });
     }
 
     /// <summary>

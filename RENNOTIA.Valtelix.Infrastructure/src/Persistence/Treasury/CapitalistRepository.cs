@@ -182,9 +182,7 @@ internal sealed class CapitalistRepository : GenericRepository, ICapitalistRepos
         // This returns the next free code, not the current maximum. It uses the same expression as
         // InsertAsync, so an empty table gives 1.
         string sql = "SELECT ISNULL(MAX(Code),0)+1 FROM KHZ_Tankhahdar";
-        long count = await this._connectionContext.ExecuteScalarAsync<long>(sql);
-
-        return count;
+        return await this._connectionContext.ExecuteScalarAsync<long>(sql);
     }
 
     public async Task InsertLogAsync(string description, string operationName, string keyValue)
@@ -231,9 +229,7 @@ internal sealed class CapitalistRepository : GenericRepository, ICapitalistRepos
 
         // Only users with State = 1 are returned, so links to users in any other state are not
         // listed.
-        var result = await this._connectionContext.QueryAsync<CodeNameModel>(sql);
-
-        return result;
+        return await this._connectionContext.QueryAsync<CodeNameModel>(sql);
     }
 
     private string GetSql(long? code = null)

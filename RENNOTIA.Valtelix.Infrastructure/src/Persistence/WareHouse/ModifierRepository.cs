@@ -89,9 +89,7 @@ WHERE
 
         var sql = @"SELECT Code,Name FROM Sl_ModifierHeader";
 
-        var result = await GetAllAsync<CodeNameModel>(sql, filter, pageNo.GetValueOrDefault(1), sort);
-
-        return result;
+        return await GetAllAsync<CodeNameModel>(sql, filter, pageNo.GetValueOrDefault(1), sort);
     }
 
     public async Task<IEnumerable<Application.DTOs.WareHouse.Modifier.ModifierDto>> GetByProductAsync(long productCode)

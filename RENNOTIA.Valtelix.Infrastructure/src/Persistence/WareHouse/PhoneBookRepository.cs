@@ -53,9 +53,7 @@ VALUES (
         var sql = @$"{GetSql()}
 AND T1.Code = {code}";
 
-        var result = await _connectionContext.QueryFirstOrDefaultAsync<Application.DTOs.WareHouse.PhoneBook.PhoneBookDto?>(sql);
-
-        return result;
+        return await _connectionContext.QueryFirstOrDefaultAsync<Application.DTOs.WareHouse.PhoneBook.PhoneBookDto?>(sql);
     }
 
 

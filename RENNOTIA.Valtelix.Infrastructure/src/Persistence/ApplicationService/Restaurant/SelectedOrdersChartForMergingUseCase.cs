@@ -42,10 +42,7 @@ public class SelectedOrdersChartForMergingUseCase(IMediator mediator)
 
         // Blocks on the task with .Result instead of awaiting it; the grouped order is built only
         // after every invoice has been loaded, so the totals cover exactly the requested serials.
-        var groupedOrder = BuildGroupedOrder(invoices, ct).Result;
-
-
-        return groupedOrder;
+        return BuildGroupedOrder(invoices, ct).Result;
     }
 
 

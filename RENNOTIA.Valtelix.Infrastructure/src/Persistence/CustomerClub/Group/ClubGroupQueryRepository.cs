@@ -41,8 +41,7 @@ LEFT JOIN dbo.Club_Group Gr ON Gr.ClubGroupSettingId = Gs.Id";
 
         // Passing a null default page size leaves the page length to GetAllAsync; filter and sort
         // are handed through as given.
-        var result = await GetAllAsync<ClubGroupQueryDto>(sql, filter, pageNo, sort);
-        return result;
+        return await GetAllAsync<ClubGroupQueryDto>(sql, filter, pageNo, sort);
     }
 
     public async Task<List<CustomerGroupGrowthDto>> GetCustomerGroupGrowth()

@@ -60,10 +60,9 @@ public class ClubGroupService(IMediator mediator) : IClubGroupService
         });
 
         var all = await _mediator.Send(new GetAllClubGroupWithSettingQuery());
-        var result = new ClubGroupModelService
+        return new ClubGroupModelService
         {
             GroupData = all.Data?.Result.Adapt<List<ClubGroupParamDto>>() ?? new()
         };
-        return result;
     }
 }

@@ -529,7 +529,6 @@ public class DigitalMenuInteractionService : IDigitalMenuInteractionService
     private async Task<string> GetDataBaseNameFromSharedDB(string shortKey)
     {
         var checkQuery = await mediator.Send(new GetDigitalMenuLinkQuery { ShortUrl = shortKey });
-        var dbName = checkQuery.Data.FirstOrDefault()?.DatabaseName;
-        return dbName;
+        return checkQuery.Data.FirstOrDefault()?.DatabaseName;
     }
 }
