@@ -54,8 +54,7 @@ public class ContextManager
         get
         {
             var request = HttpContextAccessor.HttpContext?.Request;
-            var baseUrl = request?.Scheme.ToStringEmpty() + "://" + request?.Host.Value + request?.PathBase.ToStringEmpty();
-            return baseUrl;
+            return request?.Scheme.ToStringEmpty() + "://" + request?.Host.Value + request?.PathBase.ToStringEmpty();
         }
     }
 

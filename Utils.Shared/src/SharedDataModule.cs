@@ -630,14 +630,12 @@ namespace Utils
                                              )  AND so.type IN ('FN','TF','IF','P','V','TR')
             ";
 
-            var resultSet = await DataAccess.GetTempDataSetAsync<ScriptModel>(sqlConnection, query,
+            return await DataAccess.GetTempDataSetAsync<ScriptModel>(sqlConnection, query,
                 new
                 {
                     @SystemId = systemId,
                     @ReferenceDataBaseName = referenceDataBaseName
                 });
-
-            return resultSet;
         }
 
         private static string ToSqlInList(IEnumerable<string> values)

@@ -356,8 +356,7 @@ namespace Utils
         {
             date = SetTimeZoneUser(date);
             PersianCalendar pc = new PersianCalendar();
-            string res = pc.GetDayOfMonth(date).ToString().PadLeft(2, '0');
-            return res;
+            return pc.GetDayOfMonth(date).ToString().PadLeft(2, '0');
         }
 
         public static string GetPersianMonthName(this int month)
@@ -447,8 +446,7 @@ namespace Utils
 
         private static string GetDateTimeZone()
         {
-            string res = string.Empty;
-            return res;
+            return string.Empty;
         }
 
         private static DateTime SetTimeZoneUser(DateTime date)

@@ -946,26 +946,22 @@ public static class QueryExtension
 	public static string AsIsNull(this QueryBuilderCommandModel query, string value)
 	{
 		var queryValue = "(" + query.End() + ")";
-		var column = $"ISNULL({queryValue}, {value})";
-		return column;
+		return $"ISNULL({queryValue}, {value})";
 	}
 	public static string AsIsNull(this string value, QueryBuilderCommandModel query)
 	{
 		var queryValue = "(" + query.End() + ")";
-		var column = $"ISNULL({value}, {queryValue})";
-		return column;
+		return $"ISNULL({value}, {queryValue})";
 	}
 	public static string AsIsNull(this QueryBuilderComparisonModel query, string value)
 	{
 		var queryValue = "(" + query.End() + ")";
-		var column = $"ISNULL({queryValue}, {value})";
-		return column;
+		return $"ISNULL({queryValue}, {value})";
 	}
 	public static string AsIsNull(this string value, QueryBuilderComparisonModel query)
 	{
 		var queryValue = "(" + query.End() + ")";
-		var column = $"ISNULL({value}, {queryValue})";
-		return column;
+		return $"ISNULL({value}, {queryValue})";
 	}
 
 	//*========================================================>
