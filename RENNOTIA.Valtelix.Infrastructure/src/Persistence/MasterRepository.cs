@@ -212,7 +212,7 @@ ORDER BY
 
         public async Task InsertLogAsync(string description, string operationName, string keyValue)
         {
-            await InsertGeneralLogAsync(description, operationName, TextExtensions.ToInt(((LoginInfoModel)_tokenHelper.LoginInfo).UserCode, -1),
+            await InsertGeneralLogAsync(description, operationName, TextExtensions.ToInt(_tokenHelper.LoginInfo.UserCode, -1),
                 keyValue, "Database","مدیریت دیتابیس","");
         }
     }

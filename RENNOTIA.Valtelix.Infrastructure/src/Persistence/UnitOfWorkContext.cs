@@ -120,7 +120,7 @@ internal class UnitOfWorkContext : IUnitOfWorkContext, IConnectionContext
         if (databaseName.IsEmpty())
         {
             databaseName = _tokenHelper.LoginInfo != null && _config.Value.IsCloud
-                ? "G" + ((LoginInfoModel)_tokenHelper.LoginInfo).LockSerial
+                ? "G" + _tokenHelper.LoginInfo.LockSerial
                 : connectionSections.Database;
         }
         if (databaseName.IsEmpty())
@@ -658,7 +658,7 @@ VALUES(
    @KeyValue,
    N'{requestTime.GetSystemDate()}',
    0,
-   {((LoginInfoModel)_tokenHelper.LoginInfo).UserCode},
+   {_tokenHelper.LoginInfo.UserCode},
    @NameAmaliat,
    '{requestTime.GetFullTime()}',
    @ComputerName,

@@ -62,7 +62,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Services
                     CommodityCode = item.CommodityCode,
                     Description = item.Description,
                     ReferenceNumber = item.TaxSerialNumber,
-                    FactorType = ((TaxSendType)TaxSendType.Keysan).ToInt(),
+                    FactorType = TaxSendType.Keysan.ToInt(),
                     Title = item.Title,
                     FactorSerial = temp.InvoiceNumber.ToLong()
                 });

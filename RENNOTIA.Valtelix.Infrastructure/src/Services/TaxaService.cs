@@ -242,7 +242,7 @@ internal class TaxaService : ITaxTaxaService
                     constructionFee = st.consfee.ToStringEmpty(),
                     sellerProfit = st.spro.ToStringEmpty(),
                     brokerage = st.bros > 0 ? st.bros.ToString() : null,
-                    brokerageContractRegistrationNumber = st.bsrn.IsNumeric() == false ? (long?)null : st.bsrn.ToLong(),
+                    brokerageContractRegistrationNumber = st.bsrn.IsNumeric() == false ? null : st.bsrn.ToLong(),
                     cashPaymentAmount = st.cop,
                     amountAfterDiscount = st.adis,
                     amountBeforeDiscount = st.prdis,
@@ -260,13 +260,13 @@ internal class TaxaService : ITaxTaxaService
                 paymentLsit.Add(new taxaPaymentListDto
                 {
                     paymentAmount = payement.pv,
-                    paymentMethod = payement.pmt > 0 ? payement.pmt : (int?)null,
-                    switchNumber = payement.iinn > 0 ? payement.iinn : (long?)null,
-                    acceptorNumber = payement.acn > 0 ? payement.acn : (long?)null,
-                    terminalNumber = payement.trmn > 0 ? payement.trmn : (long?)null,
-                    traceNumber = payement.trn > 0 ? payement.trn : (long?)null,
-                    payerId = payement.pid > 0 ? payement.pid : (long?)null,
-                    panNumber = payement.pcn > 0 ? payement.pcn : (long?)null,
+                    paymentMethod = payement.pmt > 0 ? payement.pmt : null,
+                    switchNumber = payement.iinn > 0 ? payement.iinn : null,
+                    acceptorNumber = payement.acn > 0 ? payement.acn : null,
+                    terminalNumber = payement.trmn > 0 ? payement.trmn : null,
+                    traceNumber = payement.trn > 0 ? payement.trn : null,
+                    payerId = payement.pid > 0 ? payement.pid : null,
+                    panNumber = payement.pcn > 0 ? payement.pcn : null,
                 });
             }
             // Currency totals are filled only when the item currency amounts add up to more than
@@ -296,7 +296,7 @@ internal class TaxaService : ITaxTaxaService
                 totalOtherTaxAndFees = staffLsit.Sum(x => x.otherTaxAndFeesAmount),
                 totalInvoiceAmount = staffLsit.Sum(x => x.totalStuffAmount),
                 tax17Amount = br.tax17 <= 0.0m ? null : br.tax17,
-                totalRialValue = totalCurrencyValue > 0 ? staffLsit.Sum(x => x.rialValue).ToLong(0) : (long?)null,
+                totalRialValue = totalCurrencyValue > 0 ? staffLsit.Sum(x => x.rialValue).ToLong(0) : null,
                 totalCurrencyValue = totalCurrencyValue,
                 totalDitotalVatAmountsCount = staffLsit.Sum(x => x.vatAmount),
                 totalNetWeight = staffLsit.Sum(x => x.netWeight),

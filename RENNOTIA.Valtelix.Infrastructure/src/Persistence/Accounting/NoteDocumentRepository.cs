@@ -243,7 +243,7 @@ internal sealed class NoteDocumentRepository : GenericRepository, INoteDocumentR
            )Tmp1 ON T1.Code = Tmp1.Number  
         WHERE SalMali = {fiscalYear} 
            AND T1.Code = {number}
-           {(((LoginInfoModel)_tokenHelper.LoginInfo).BranchCode == null ? "" : "AND CodeOwnerShobeh = " + ((LoginInfoModel)_tokenHelper.LoginInfo).BranchCode)}
+           {(_tokenHelper.LoginInfo.BranchCode == null ? "" : "AND CodeOwnerShobeh = " + _tokenHelper.LoginInfo.BranchCode)}
         """;
 
         return await _connectionContext.QueryFirstOrDefaultAsync<DocumentDto>(query);

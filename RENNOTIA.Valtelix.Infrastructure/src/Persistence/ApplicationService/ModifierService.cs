@@ -76,7 +76,7 @@ public class ModifierService : IModifierService
                 }
 
                 // Splits off the modified quantity, so the old line keeps the rest.
-                oldProduct.Qty -= (decimal)modifier.Qty!;
+                oldProduct.Qty -= modifier.Qty!;
 
                 var newProd = new BasketProduct()
                 {

@@ -213,7 +213,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.General
         public async Task InsertLogAsync(string description, string operationName, string keyValue)
         {
             // The user code is 0 when nobody is logged in.
-            await InsertGeneralLogAsync(description, operationName, _tokenHelper.LoginInfo is null ? 0 : ((LoginInfoModel)_tokenHelper.LoginInfo).UserCode.ToInt(-1), keyValue, "Code", _translate.GetValue("سال مالی"), "");
+            await InsertGeneralLogAsync(description, operationName, _tokenHelper.LoginInfo is null ? 0 : _tokenHelper.LoginInfo.UserCode.ToInt(-1), keyValue, "Code", _translate.GetValue("سال مالی"), "");
         }
 
         /// <summary>
@@ -228,7 +228,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.General
                           "   ToDate = End_DateM," +
                           "   IsActive," +
                           "   FromDate = Start_DateM," +
-                         $"   IsCurrent = CASE WHEN Code = {(_tokenHelper.LoginInfo is null ? 0L : ((LoginInfoModel)_tokenHelper.LoginInfo).CurrentYear)} THEN CAST(1 AS bit) ELSE CAST(0 AS bit) END " +
+                         $"   IsCurrent = CASE WHEN Code = {(_tokenHelper.LoginInfo is null ? 0L : _tokenHelper.LoginInfo.CurrentYear)} THEN CAST(1 AS bit) ELSE CAST(0 AS bit) END " +
                          $"\nFROM {(databaseName is not null ? QuoteIdentifier(databaseName) + ".." : "")}HS_SalMali" +
                           "\nWHERE 1=1" +
                         $"{(code.HasValue ? $"\nAND Code = {code}" : "")}";

@@ -119,7 +119,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.General
 
         public async Task InsertLogAsync(string description, string operationName, string keyValue)
         {
-            await InsertGeneralLogAsync(description, operationName, ((LoginInfoModel)_tokenHelper.LoginInfo).UserCode.ToInt(-1), keyValue, "code", "نقش سازمانی", "");
+            await InsertGeneralLogAsync(description, operationName, _tokenHelper.LoginInfo.UserCode.ToInt(-1), keyValue, "code", "نقش سازمانی", "");
         }
     }
 }

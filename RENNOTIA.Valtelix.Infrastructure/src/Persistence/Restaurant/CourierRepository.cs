@@ -186,7 +186,7 @@ WHERE T2.Factor_No = {invoiceSerial}
             {
                 FromDate = startDate,
                 ToDate = endDate,
-                InvoiceFiscalYear = ((LoginInfoModel)_tokenHelper.LoginInfo).CurrentYear.ToShort()
+                InvoiceFiscalYear = _tokenHelper.LoginInfo.CurrentYear.ToShort()
             }))];
     }
 

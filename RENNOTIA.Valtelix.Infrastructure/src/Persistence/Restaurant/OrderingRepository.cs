@@ -1353,9 +1353,9 @@ From Factor Where Code_Tarafh=@CustomerCode AND AddressTahvilKala IS NOT NULL AN
    (@FromDate IS NULL OR od.RegDate >= @FromDate) AND
    (@ToDate IS NULL OR od.RegDate <= @ToDate) AND Gatee=0 AND f.IsEbtal=0 AND f.SaleModelCode=1   ";
 
-            // LoginInfo is cast straight to LoginInfoModel here, unlike InsertLogAsync, which
-            // checks it for null first.
-            var result = await _connectionContext.QueryAsync<long>(sql, new { FromDate = startdate, ToDate = endDate, InvoiceFiscalYear = ((LoginInfoModel)crt.LoginInfo).CurrentYear.ToShort(-1) });
+            // LoginInfo is read straight here, unlike InsertLogAsync, which checks it for null
+            // first.
+            var result = await _connectionContext.QueryAsync<long>(sql, new { FromDate = startdate, ToDate = endDate, InvoiceFiscalYear = crt.LoginInfo.CurrentYear.ToShort(-1) });
             return result.ToList();
         }
 
@@ -1439,7 +1439,7 @@ WHERE Code=@Code AND SalMali=@SalMali         ";
         public async Task InsertLogAsync(string description, string operationName, string keyValue)
         {
             var loginInfo = crt.LoginInfo;
-            int userCode = loginInfo == null ? 0 : ((LoginInfoModel)loginInfo).UserCode.ToInt(-1);
+            int userCode = loginInfo == null ? 0 : loginInfo.UserCode.ToInt(-1);
 
             // These fixed labels are stored as they stand. Anything that searches the log by them
             // must use the same text.

@@ -169,9 +169,9 @@ AND Sn.Code = {code}";
     /// </summary>
     private string GetSql(ShoppingCenterType? type = null)
     {
-        var branchCode = ((LoginInfoModel)_tokenHelper.LoginInfo).BranchCode.ToLong();
-        var userCode = ((LoginInfoModel)_tokenHelper.LoginInfo).UserCode.ToLong();
-        var isAdminUser = ((LoginInfoModel)_tokenHelper.LoginInfo).IsAdminUser;
+        var branchCode = _tokenHelper.LoginInfo.BranchCode.ToLong();
+        var userCode = _tokenHelper.LoginInfo.UserCode.ToLong();
+        var isAdminUser = _tokenHelper.LoginInfo.IsAdminUser;
 
         return $@"SELECT Sn.Code
       ,Sn.Name

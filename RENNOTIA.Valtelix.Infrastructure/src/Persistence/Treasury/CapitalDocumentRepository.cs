@@ -20,10 +20,9 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Treasury
         #region ICapitalDocumentRepository
         public async Task UpdateAccDocumentNumberAsync(long serial, long? accDocumentNumber, short fiscalYear)
         {
-            // The cast to object lets the literal "NULL" and the number share one conditional
-            // type. A null accDocumentNumber clears the link.
+            // A null accDocumentNumber writes the literal NULL, which clears the link.
             var sqlText = $@"UPDATE KHZ_SanadTankhah SET
-   CodeHs_Sanad = {(accDocumentNumber == null ? "NULL" : (object)accDocumentNumber)}
+   CodeHs_Sanad = {(accDocumentNumber == null ? "NULL" : accDocumentNumber)}
 WHERE Code = {serial}
   AND SalMali = {fiscalYear}";
 

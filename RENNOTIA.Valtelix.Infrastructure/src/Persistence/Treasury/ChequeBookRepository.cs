@@ -232,7 +232,7 @@ $@"{GetSql()}
             await InsertGeneralLogAsync(
                 description,
                 operationName,
-                _tokenHelper.LoginInfo is null ? 0 : ((LoginInfoModel)_tokenHelper.LoginInfo).UserCode.ToInt(-1),
+                _tokenHelper.LoginInfo is null ? 0 : _tokenHelper.LoginInfo.UserCode.ToInt(-1),
                 keyValue,
                 "Code",
                 _translate.GetValue("دسته چک"));
@@ -244,7 +244,7 @@ $@"{GetSql()}
         /// </summary>
         string GetSql(long? code = null)
         {
-            var branchCode = ((LoginInfoModel)_tokenHelper.LoginInfo).BranchCode;
+            var branchCode = _tokenHelper.LoginInfo.BranchCode;
             return $@"SELECT 
    D.Code,
    BankCode = D.Code_Bank,

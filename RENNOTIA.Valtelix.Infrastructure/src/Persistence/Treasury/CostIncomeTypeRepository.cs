@@ -23,7 +23,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Treasury
             : base(connectionContext)
         {
             // The fiscal year is read once at construction; an unparsable year becomes -1.
-            _fiscalYear = ((LoginInfoModel )tokenHelper .LoginInfo).CurrentYear .ToShort(-1);
+            _fiscalYear = tokenHelper.LoginInfo.CurrentYear .ToShort(-1);
         }
 
         public async Task InsertAsync(CostIncomeType entity)

@@ -24,9 +24,9 @@ internal sealed class FundTransferRequestRepository : GenericRepository,IFundTra
 
     public FundTransferRequestRepository(IConnectionContext connectionContext,ITokenHelper tokenHelper) : base(connectionContext)
     {
-        // The cast requires LoginInfo to be a LoginInfoModel. Any other type throws
-        // InvalidCastException when the repository is constructed.
-        _fiscalYear = ((LoginInfoModel)tokenHelper.LoginInfo).CurrentYear.ToShort();
+        // LoginInfo is read without a null check, so constructing the repository with no login
+        // throws.
+        _fiscalYear = tokenHelper.LoginInfo.CurrentYear.ToShort();
     }
 
     public async Task InsertAsync(FundTransferRequest entity)

@@ -43,7 +43,7 @@ WHERE Code = @Code";
         }
         foreach (var detail in deletedItems)
         {
-            await DeleteDetailAsync(entity.Code,(short?)detail.Code);
+            await DeleteDetailAsync(entity.Code,detail.Code);
         }
     }
     

@@ -35,7 +35,7 @@ public class SurveyResultChartService : ISurveyResultChartService
             }).ToList(),
             ServiceList = EnumHelper.ToList<SaleType>().Select(tmpEnum => new CodeNameModel
             {
-                Code = (int)tmpEnum.Value,
+                Code = tmpEnum.Value,
                 Name = tmpEnum.Description!
             }).ToList(),
         };

@@ -52,10 +52,10 @@ public class DigitalMenuInteractionService : IDigitalMenuInteractionService
             DatabaseName = dbInfo?.DatabaseName
         }, ct);
         // 2- get hall and table code
-        var tableCode = menuLink.Data.FirstOrDefault(s => s.ShortUrl == shortUrl).TableCode ?? (short)0;
+        var tableCode = menuLink.Data.FirstOrDefault(s => s.ShortUrl == shortUrl).TableCode ?? 0;
         // Both codes come from the first link whose ShortUrl matches exactly. If no link matches,
         // FirstOrDefault returns null and this line throws.
-        var hallCode = menuLink.Data.FirstOrDefault(s => s.ShortUrl == shortUrl).HallCode ?? (short)0;
+        var hallCode = menuLink.Data.FirstOrDefault(s => s.ShortUrl == shortUrl).HallCode ?? 0;
         // 3- get hall and table name
         if (tableCode == 0)
         {
