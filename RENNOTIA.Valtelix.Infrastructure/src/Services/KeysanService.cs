@@ -56,7 +56,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Services
             {
                 // The match uses the UniqueId generated in GetKeysanInvoices during this same
                 // call. Ids from an earlier conversion would not match.
-                var temp = model.Find(x => x.UniqueId == item.UniqueId);
+                var invoice = model.Find(x => x.UniqueId == item.UniqueId);
                 response.Data.Add(new SendInvoiceResultDto
                 {
                     CommodityCode = item.CommodityCode,
@@ -64,7 +64,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Services
                     ReferenceNumber = item.TaxSerialNumber,
                     FactorType = TaxSendType.Keysan.ToInt(),
                     Title = item.Title,
-                    FactorSerial = temp.InvoiceNumber.ToLong()
+                    FactorSerial = invoice.InvoiceNumber.ToLong()
                 });
             }
 

@@ -104,8 +104,8 @@ WHERE State NOT IN (22,21,20)";
    public async Task<string> GetMaxIdAsync(long levelCode)
    {
       var length = _tokenHelper.LoginInfo.DetailAccountGroupLength;
-      var s = "00000000000000000000000000000000000000000000000000";
-      var sql = $"SELECT ISNULL(Max(Code),{levelCode}1{s.Left(length - 1)}) + 1 FROM TblMoain Where CodeKol = {levelCode}";
+      var zeros = "00000000000000000000000000000000000000000000000000";
+      var sql = $"SELECT ISNULL(Max(Code),{levelCode}1{zeros.Left(length - 1)}) + 1 FROM TblMoain Where CodeKol = {levelCode}";
 
       return (await _connectionContext.ExecuteScalarAsync<long>(sql)).ToString().Substring(3);
    }

@@ -224,8 +224,8 @@ internal sealed class DocumentTypeRepository(IConnectionContext connectionContex
     {
         string sql = $"SELECT COUNT(*) FROM FactorTypes WHERE Code = {code}";
 
-        var x = await _connectionContext.ExecuteScalarAsync<int>(sql);
-        return x>0;
+        var count = await _connectionContext.ExecuteScalarAsync<int>(sql);
+        return count>0;
     }
 
     /// <summary>

@@ -18,7 +18,7 @@ public class SelectedOrdersChartForMergingUseCase(IMediator mediator)
 
 
         // The hall order list is loaded into a model that is never returned or used further.
-        var qs = await _mediator.Send(new GetAllHallOrderingQuery()
+        var hallOrderings = await _mediator.Send(new GetAllHallOrderingQuery()
         {
             IsCanceled = false,
             IsServing = true,
@@ -27,7 +27,7 @@ public class SelectedOrdersChartForMergingUseCase(IMediator mediator)
 
         var model = new HallOrderingsWithSelectedSerialDto();
         model.SelectedInvoiceSerials = input.SerialNumbers;
-        model.HallOrdering = qs.Data.Result.ToList();
+        model.HallOrdering = hallOrderings.Data.Result.ToList();
 
         //****   بازیابی  صورتحساب ها با شماره سریال
         var invoices = new List<OrderingInvoiceDto>();
