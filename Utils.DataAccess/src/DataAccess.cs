@@ -365,10 +365,10 @@ public static class DataAccess
         {
             sqlConnection.Open();
             using var transaction = sqlConnection.BeginTransaction();
-            var gp = ConvertArabicToPersian((await sqlConnection.QueryAsync<T>(sqlCommand, param, transaction,
+            var rows = ConvertArabicToPersian((await sqlConnection.QueryAsync<T>(sqlCommand, param, transaction,
                         CommandTimeOut)).ToList());
             transaction.Commit();
-            return gp;
+            return rows;
         }
     }
 
@@ -717,11 +717,11 @@ public static class DataAccess
         if (ds.Any())
             for (var j = 0; j < ds.Length; j++)
             {
-                var bf = ds.GetFieldValue(fieldName, j).ToStringEmpty();
+                var value = ds.GetFieldValue(fieldName, j).ToStringEmpty();
                 if (validIsEmpty)
-                    result += (j > 0 ? "," : "") + bf;
+                    result += (j > 0 ? "," : "") + value;
                 else
-                    result += (result.IsNotEmpty() && bf.IsNotEmpty() ? "," : "") + bf;
+                    result += (result.IsNotEmpty() && value.IsNotEmpty() ? "," : "") + value;
             }
 
         return result;
@@ -770,8 +770,8 @@ public static class DataAccess
                     foreach (var key in objDic.Keys.ToList())
                         if (objDic[key] is string)
                         {
-                            var fq = objDic[key].ToStringEmpty();
-                            if (fq != string.Empty) objDic[key] = fq.ConvertArabicToPersian();
+                            var text = objDic[key].ToStringEmpty();
+                            if (text != string.Empty) objDic[key] = text.ConvertArabicToPersian();
                         }
                 }
             }

@@ -271,13 +271,13 @@ namespace Utils
             var entityNames = await DataAccess.GetTempDataSetAsync<string>(sqlConnection, query);
             foreach (var item in entityNames.Where(x => x.IsNotEmpty()).ToList())
             {
-                var tempItems = item.Split(",");
-                for (int i = 0; i < tempItems.Length; i++)
+                var names = item.Split(",");
+                for (int i = 0; i < names.Length; i++)
                 {
-                    var tempAItems = tempItems[i];
-                    if (!entityNameList.ContainsKey(tempAItems))
+                    var entityName = names[i];
+                    if (!entityNameList.ContainsKey(entityName))
                     {
-                        entityNameList.Add(tempAItems, null);
+                        entityNameList.Add(entityName, null);
                     }
                 }
             }

@@ -80,32 +80,32 @@ namespace Utils
             output.Attributes.SetAttribute("class", "has-float-label " + currentClass.ToStringEmpty());
 
             var items = new StringBuilder();
-            long rc = 0;
+            long recordCount = 0;
 
             var pathBase = ViewContext.HttpContext?.Request.PathBase.Value.ToStringEmpty();
             pathBase = pathBase.EndsWith("/") ? pathBase : pathBase + "/";
 
             // Only a non-empty ICollection produces items. Any other For value, or an empty one,
-            // leaves DefaultValue and DefaultText as the caller passed them, and rc stays 0.
-            if (For is ICollection ICollectin && ICollectin != null && ICollectin.Count > 0)
+            // leaves DefaultValue and DefaultText as the caller passed them, and recordCount stays 0.
+            if (For is ICollection collection && collection != null && collection.Count > 0)
             {
                 string text = "";
                 string value = "";
 
-                var items_ = ICollectin.OfType<object>().ToList();
+                var records = collection.OfType<object>().ToList();
                 // A positive __Rc on the first item is used as the total record count, which may
-                // be larger than the rows sent for paging; otherwise rc is the collection size,
+                // be larger than the rows sent for paging; otherwise recordCount is the collection size,
                 // e.g. 20 items and no __Rc give 20.
-                rc = items_[0].GetType().GetProperty("__Rc") != null && items_[0].GetType().GetProperty("__Rc").GetValue(items_[0]).ToLong(-1) > 0 ? items_[0].GetType().GetProperty("__Rc").GetValue(items_[0]).ToLong(-1) : ICollectin.Count;
+                recordCount = records[0].GetType().GetProperty("__Rc") != null && records[0].GetType().GetProperty("__Rc").GetValue(records[0]).ToLong(-1) > 0 ? records[0].GetType().GetProperty("__Rc").GetValue(records[0]).ToLong(-1) : collection.Count;
 
-                for (int i = 0; i < items_.Count; i++)
+                for (int i = 0; i < records.Count; i++)
                 {
                     var isSelected = false;
 
                     // A property name that does not exist yields an empty code or text instead of
                     // throwing.
-                    var code = items_[i].GetType().GetProperty(FieldValue)?.GetValue(items_[i]).ToStringEmpty() ?? "";
-                    var name = items_[i].GetType().GetProperty(FieldText)?.GetValue(items_[i]).ToStringEmpty() ?? "";
+                    var code = records[i].GetType().GetProperty(FieldValue)?.GetValue(records[i]).ToStringEmpty() ?? "";
+                    var name = records[i].GetType().GetProperty(FieldText)?.GetValue(records[i]).ToStringEmpty() ?? "";
 
                     if (HasCheckBox)
                     {
@@ -148,7 +148,7 @@ namespace Utils
             }
 
             // The select-all row is built only for multi-select with HasSelectAll, and it starts
-            // checked when the number of selected codes equals rc. Otherwise the add link and the
+            // checked when the number of selected codes equals recordCount. Otherwise the add link and the
             // "no selection" row (not required and AddedEmpty) are offered instead.
             output.Content.AppendHtml($@"<div id='{Id}' class='system-lookup-control{(HasCheckBox ? " hasCheckbox" : "")} tag-helper' data-value='{WebUtility.HtmlEncode(DefaultValue)}'{(Online ? " data-online='true'" : "")}{(Required ? " data-required='true'" : "")}{(OnSelected.IsNotEmpty() ? " onselected=" + OnSelected : "")}{(FieldName.IsNotEmpty() ? " data-id=" + FieldName : "")}{(TextWithCode ? " data-lookup='true'" : "")} data-field-text='{FieldText}' data-field-value='{FieldValue}' tabindex='{Tabindex}'  style='width:100%;'>
                                                 <button class='lookup-button' data-toggle='dropdown' type='button' {(Enabled.Not() ? "disabled='disabled'" : "")}>
@@ -165,11 +165,11 @@ namespace Utils
                                                     </div>
                                                     <ul>
                                                         <li class='loading'><img src='{pathBase}img/loading.gif'></li>
-                                                        {(HasCheckBox && HasSelectAll ? "<li data-code='-1000'><input type='checkbox' class='checkbox-control' " + (rc == DefaultValue?.Split(",").Length ? " checked='checked'" : "") + " />انتخاب همه</li>" : ((Addable && AddOnClick.IsNotEmpty() ? "<li onClick='" + AddOnClick + "'><a style='color: #0d6efd;text-decoration: underline;'>افزودن + </a></li>" : "")) + (Required.Not() && AddedEmpty ? "<li data-code=''>بدون انتخاب</li>" : ""))}
+                                                        {(HasCheckBox && HasSelectAll ? "<li data-code='-1000'><input type='checkbox' class='checkbox-control' " + (recordCount == DefaultValue?.Split(",").Length ? " checked='checked'" : "") + " />انتخاب همه</li>" : ((Addable && AddOnClick.IsNotEmpty() ? "<li onClick='" + AddOnClick + "'><a style='color: #0d6efd;text-decoration: underline;'>افزودن + </a></li>" : "")) + (Required.Not() && AddedEmpty ? "<li data-code=''>بدون انتخاب</li>" : ""))}
                                                         {items}
                                                     </ul>
                                                    {(HasCheckBox.Not() ? $@"<div class='lookup-status'>
-                                                        <span class='record-count'>{rc}</span>
+                                                        <span class='record-count'>{recordCount}</span>
                                                         رکورد   
                                                     </div>" : "")}
                                                 </div>
