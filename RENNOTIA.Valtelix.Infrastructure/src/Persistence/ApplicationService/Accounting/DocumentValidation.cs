@@ -1,6 +1,7 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IApplicationService.Accounting;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Enums;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.DetailAccount;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.SubsidiaryAccount;
 using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccount.Queries;
@@ -61,13 +62,13 @@ public  class DocumentValidation : IDocumentValidation
 
       foreach (SubsiadiaryAccountBalanceDto item in itemsInDb)
       {
-         // A subsidiary with type 1 and a negative balance gives one message; type 2 with a
-         // positive balance gives the other. Any other type is never checked.
-         if (item.AccountBalanceType == 1 && item.Balance < 0)
+         // A debit-nature subsidiary with a negative balance gives one message; a credit-nature
+         // one with a positive balance gives the other. Any other nature is never checked.
+         if (item.AccountBalanceType == (byte)AccountNature.Debit && item.Balance < 0)
          {
             errorList.Add($"{string.Format(_translate.GetValue("ردیف {0} حساب معین {1} در وضعیت بدهکار طی دوره میباشد با ثبت سند مانده حساب بستانکار میشود امکان ثبت سند وجود ندارد"), item.DocumentItemIndex, item.Name)}");
          }
-         if (item.AccountBalanceType == 2 && item.Balance > 0)
+         if (item.AccountBalanceType == (byte)AccountNature.Credit && item.Balance > 0)
          {
             errorList.Add($"{string.Format(_translate.GetValue("ردیف {0} حساب معین {1} در وضعیت بستانکار طی دوره میباشد با ثبت سند مانده حساب بدهکار میشود امکان ثبت سند وجود ندارد"), item.DocumentItemIndex, item.Name)}");
          }

@@ -1,6 +1,7 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IApplicationService.Accounting;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Enums;
 using RENNOTIA.Valtelix.Domain.Entities.Accounting;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.SubsidiaryAccount;
 using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Queries;
@@ -43,14 +44,14 @@ public class DocumentValidationService : IDocumentValidation
 
         foreach (var subsidiaryAccBalance in subsidiaryAccBalanceList)
         {
-            // Type 1 accounts must not end up with a negative balance after this document, and
-            // type 2 accounts must not end up positive. Other types are never checked.
-            if (subsidiaryAccBalance.AccountBalanceType == 1 && subsidiaryAccBalance.Balance < 0)
+            // Debit-nature accounts must not end up with a negative balance after this document,
+            // and credit-nature accounts must not end up positive. Others are never checked.
+            if (subsidiaryAccBalance.AccountBalanceType == (byte)AccountNature.Debit && subsidiaryAccBalance.Balance < 0)
             {
                 errorList.Add(string.Format(_translate.GetValue("ردیف {0} حساب معین {1} در وضعیت بدهکار طی دوره میباشد با ثبت سند مانده حساب بستانکار میشود امکان ثبت سند وجود ندارد"), subsidiaryAccBalance.DocumentItemIndex, subsidiaryAccBalance.Name));
 
             }
-            else if (subsidiaryAccBalance.AccountBalanceType == 2 && subsidiaryAccBalance.Balance > 0)
+            else if (subsidiaryAccBalance.AccountBalanceType == (byte)AccountNature.Credit && subsidiaryAccBalance.Balance > 0)
             {
                 errorList.Add(string.Format(_translate.GetValue("ردیف {0} حساب معین {1} در وضعیت بستانکار طی دوره میباشد با ثبت سند مانده حساب بدهکار میشود امکان ثبت سند وجود ندارد"), subsidiaryAccBalance.DocumentItemIndex, subsidiaryAccBalance.Name));
             }
