@@ -104,9 +104,9 @@ internal sealed class ReportService : IReportService
 
             paramValues = paramValues + param.Name + "=";
 
-            // For control type 3, a "tadate" parameter (any casing) is pushed to 23:59:00 so the
+            // For a DateM control, a "tadate" parameter (any casing) is pushed to 23:59:00 so the
             // day is included in full. A value that fails to parse appends nothing after "=".
-            if (param.CtrlType.ToInt() == 3 && value.IsNotEmpty())
+            if (param.CtrlType == ControlType.DateM && value.IsNotEmpty())
                 paramValues = paramValues + (param.Name.ToLower() == "tadate"
                         ? value.GetSystemDate("23:59:00")
                             ?.ToString("yyyy/MM/dd HH:mm:ss", new CultureInfo("en-US"))
