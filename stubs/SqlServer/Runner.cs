@@ -675,7 +675,7 @@ internal sealed class Runner
         }
         try
         {
-            foreach (var st in proc.StatementList?.Statements ?? (IList<TSqlStatement>)Array.Empty<TSqlStatement>())
+            foreach (var st in proc.StatementList?.Statements ?? Array.Empty<TSqlStatement>())
                 if (runner.Run(st) == Flow.Return) break;
         }
         finally { runner.DropFrameTables(frame, keepTemp: false); }
@@ -730,7 +730,7 @@ internal sealed class Runner
         }
         try
         {
-            foreach (var st in fn.StatementList?.Statements ?? (IList<TSqlStatement>)Array.Empty<TSqlStatement>())
+            foreach (var st in fn.StatementList?.Statements ?? Array.Empty<TSqlStatement>())
                 if (Run(st) == Flow.Return) break;
         }
         finally { DropFrameTables(_frame, keepTemp: false); }

@@ -123,7 +123,7 @@ public static class PcPosService
         {
             var card = RandomNumberGenerator.GetInt32(100_000, 1_000_000).ToString() + RandomNumberGenerator.GetInt32(0, 1_000_000).ToString("D6")
                 + RandomNumberGenerator.GetInt32(0, 10_000).ToString("D4");
-            var payment = new Payment
+            return new Payment
             {
                 RRN = (Interlocked.Increment(ref _lastRrn) % 1_000_000_000_000).ToString("D12"),
                 ResNum = identifier,
@@ -134,7 +134,6 @@ public static class PcPosService
                 TraceNumber = _traceNumbers.AddOrUpdate(terminalId, 1, (_, last) => last % 999_999 + 1).ToString("D6"),
                 Amount = amount,
             };
-            return payment;
         }
     }
 

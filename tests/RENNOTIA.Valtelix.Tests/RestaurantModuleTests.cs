@@ -143,7 +143,7 @@ public class RestaurantModuleTests : IClassFixture<StandInProgram>
 
         // The menu's products are priced under the first sale document type, made as the WareHouse module makes it.
         await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Restaurant sale", ParentCode = 1, StateInOut = StateInOut.Out, IsDocumentable = true, IsInventoryEffectable = true, IsActive = true });
-        var products = (await _program.SendAsync(new GetMenuProductsQuery { Code = (short)lunch })).Data.OrderBy(x => x.Code).ToList();
+        var products = (await _program.SendAsync(new GetMenuProductsQuery { Code = lunch })).Data.OrderBy(x => x.Code).ToList();
         Assert.Equal(new[] { soup, salad }, products.Select(x => x.Code));
         Assert.Equal(new decimal[] { 50000m, 70000m }, products.Select(x => x.Price));
         Assert.All(products, x => Assert.Equal("Starters", x.CategoryName));
@@ -166,10 +166,10 @@ public class RestaurantModuleTests : IClassFixture<StandInProgram>
         // The shipping cost's product comes with its price.
         Assert.Equal(20000m, data.Last().Price);
         Assert.Equal(20000m, (await _program.SendAsync(new GetServiceChargeProductQuery())).Data!.Last().Price);
-        Assert.Equal(new[] { soup, salad }, (await _program.SendAsync(new GetMenuProductsDataQuery { Code = (short)lunch })).Data.Select(x => x.Code).OrderBy(x => x));
+        Assert.Equal(new[] { soup, salad }, (await _program.SendAsync(new GetMenuProductsDataQuery { Code = lunch })).Data.Select(x => x.Code).OrderBy(x => x));
 
         // A basket from the menu: the soup twice, once at ten percent off and once plain, and two salads at 30000 off.
-        var order = new RENNOTIA.Valtelix.Application.Models.Order { MenuCode = (short)lunch };
+        var order = new RENNOTIA.Valtelix.Application.Models.Order { MenuCode = lunch };
         order.BasketData.Products.AddRange([
             new() { ProductCode = soup, Qty = 1, Discount = 10 },
             new() { ProductCode = soup, Qty = 1 },

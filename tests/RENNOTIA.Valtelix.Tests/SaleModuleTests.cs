@@ -104,12 +104,12 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
         Assert.Contains("عنوان مدل فروش وارد نشده است", error.Message);
         Assert.Contains("نوع سند فروش انتخاب نشده است", error.Message);
 
-        Assert.Equal("Shop floor", (await _program.SendAsync(new GetSaleModelQuery { Code = (short)first.Data })).Data.Name);
-        Assert.True((await _program.SendAsync(new GetSaleModelOnlyQuery { Code = (short)first.Data })).Data.HasPriceList1);
+        Assert.Equal("Shop floor", (await _program.SendAsync(new GetSaleModelQuery { Code = first.Data })).Data.Name);
+        Assert.True((await _program.SendAsync(new GetSaleModelOnlyQuery { Code = first.Data })).Data.HasPriceList1);
         // User 1 is linked to no model now; the model open to all users is his.
         Assert.Equal(new[] { "Online" }, (await _program.SendAsync(new GetSaleModelsByUserLinkQuery { UserCode = 1 })).Data.Where(x => x.Code >= 100).Select(x => x.Name));
-        await _program.SendAsync(new DeleteSaleModelCommand { Code = (short)second.Data });
-        var gone = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteSaleModelCommand { Code = (short)second.Data }));
+        await _program.SendAsync(new DeleteSaleModelCommand { Code = second.Data });
+        var gone = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteSaleModelCommand { Code = second.Data }));
         Assert.Equal("مدل فروش وجود ندارد", Assert.Single(gone.Errors).ErrorMessage);
     }
 
