@@ -113,7 +113,7 @@ internal class UnitOfWork : IUnitOfWork
     /// <summary>
     /// Backs DashboardRepository. Note the capital D in the field name.
     /// </summary>
-    private IDashboardRepository? _DashboardRepository;
+    private IDashboardRepository? _dashboardRepository;
     private IProductGroupRepository? _productGroupRepository;
     private IWareHouseHandlingRepository? _wareHouseHandlingRepository;
     private IFinanceDepartmentGroupRepository? _financeDepartmentGroupRepository;
@@ -334,7 +334,7 @@ internal class UnitOfWork : IUnitOfWork
     /// DashboardRepository lives under General even though the fields around it are warehouse
     /// stores. The namespace prefix, not the position in this file, gives each store's area.
     /// </summary>
-    public IDashboardRepository DashboardRepository => _DashboardRepository ??= new Persistence.General.DashboardRepository(_connectionContext);
+    public IDashboardRepository DashboardRepository => _dashboardRepository ??= new Persistence.General.DashboardRepository(_connectionContext);
 
     public IProductGroupRepository ProductGroupRepository => _productGroupRepository ??= new Persistence.WareHouse.ProductGroupRepository(_connectionContext);
 

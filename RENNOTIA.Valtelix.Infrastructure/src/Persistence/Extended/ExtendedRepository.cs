@@ -23,7 +23,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Extended
         )
         : GenericRepository(connectionContext), IExtendedRepository
     {
-        private ITranslate csg = translate;
+        private ITranslate _translate = translate;
 
         #region Init Database
 
@@ -215,12 +215,12 @@ WHERE ISNULL(IsSeen, 0) <> 1
        END,
    Caption = 
        CASE
-           WHEN Cmd = 'CADC' THEN N'{csg.AddColumnToTable}'
-           WHEN Cmd = 'CAAR' THEN N'{csg.AddRelationBetweenTable}'
-           WHEN Cmd = 'Esql' THEN N'{csg.ExecuteDatabaseCommands}'
-           WHEN Cmd = 'RObj' THEN N'{csg.GeneralSoftwareChanges}'
-           WHEN Cmd = 'CAAT' THEN N'{csg.AddTable}'
-           ELSE N'{csg.DatabaseChanges}'
+           WHEN Cmd = 'CADC' THEN N'{_translate.AddColumnToTable}'
+           WHEN Cmd = 'CAAR' THEN N'{_translate.AddRelationBetweenTable}'
+           WHEN Cmd = 'Esql' THEN N'{_translate.ExecuteDatabaseCommands}'
+           WHEN Cmd = 'RObj' THEN N'{_translate.GeneralSoftwareChanges}'
+           WHEN Cmd = 'CAAT' THEN N'{_translate.AddTable}'
+           ELSE N'{_translate.DatabaseChanges}'
        END,
    Da.ErrorMessage
 FROM ValtelixPlusExtDbApp..Gn_DbChanges Dc

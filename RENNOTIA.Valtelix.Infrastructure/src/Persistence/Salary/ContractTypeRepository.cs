@@ -16,12 +16,12 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Salary
     /// </summary>
     internal sealed class ContractTypeRepository : GenericRepository, IContractTypeRepository
     {
-        private ITranslate cri;
+        private ITranslate _translate;
 
         public ContractTypeRepository(IConnectionContext connectionContext, ITranslate translate)
             : base(connectionContext)
         {
-            cri = translate;
+            _translate = translate;
         }
 
         /// <summary>
@@ -116,11 +116,11 @@ $@"SELECT
    TaxEquivalentCode,
    TaxEquivalentName = 
        CASE 
-           WHEN TaxEquivalentCode = 1 THEN N'{cri.GetValue("تمام وقت")}'
-           WHEN TaxEquivalentCode = 2 THEN N'{cri.GetValue("پاره وقت")}'
-           WHEN TaxEquivalentCode = 3 THEN N'{cri.GetValue("ساعتی")}'
-           WHEN TaxEquivalentCode = 4 THEN N'{cri.GetValue("پیمانی")}'
-           WHEN TaxEquivalentCode = 5 THEN N'{cri.GetValue("موقت")}'
+           WHEN TaxEquivalentCode = 1 THEN N'{_translate.GetValue("تمام وقت")}'
+           WHEN TaxEquivalentCode = 2 THEN N'{_translate.GetValue("پاره وقت")}'
+           WHEN TaxEquivalentCode = 3 THEN N'{_translate.GetValue("ساعتی")}'
+           WHEN TaxEquivalentCode = 4 THEN N'{_translate.GetValue("پیمانی")}'
+           WHEN TaxEquivalentCode = 5 THEN N'{_translate.GetValue("موقت")}'
        END
 FROM Hd_ContractTypes
 WHERE 1=1

@@ -223,6 +223,6 @@ $@"SELECT COUNT(*) FROM Hd_WageRuling WHERE ContractType = {contractTypeCode}";
     /// </summary>
     private string? SqlText(string key)
     {
-        return cvh.GetValue(key)?.Replace("'", "''");
+        return _translate.GetValue(key)?.Replace("'", "''");
     }
 }

@@ -17,10 +17,10 @@ internal sealed partial class WageRulingRepository : GenericRepository, IWageRul
     /// <summary>
     /// Translates the state labels that GetSql writes into the SELECT.
     /// </summary>
-    private ITranslate cvh;
+    private ITranslate _translate;
     public WageRulingRepository(IConnectionContext connectionContext, ITranslate translate) : base(connectionContext)
     {
-      cvh = translate;  
+      _translate = translate;  
     }
 
     /// <summary>
@@ -287,25 +287,25 @@ WHERE Code = @Code";
    HousingState = Wr.HousingState,
    HousingStateName = 
        CASE 
-           WHEN HousingState = 1 THEN N'{cvh.GetValue("ندارد")}'
-           WHEN HousingState = 2 THEN N'{cvh.GetValue("با اثاثیه")}'
-           WHEN HousingState = 3 THEN N'{cvh.GetValue("بدون اثاثیه")}'
+           WHEN HousingState = 1 THEN N'{_translate.GetValue("ندارد")}'
+           WHEN HousingState = 2 THEN N'{_translate.GetValue("با اثاثیه")}'
+           WHEN HousingState = 3 THEN N'{_translate.GetValue("بدون اثاثیه")}'
        END,
    TransportState = Wr.TransportState,
    TransportStateName = 
        CASE 
-           WHEN TransportState = 1 THEN N'{cvh.GetValue("ندارد")}'
-           WHEN TransportState = 2 THEN N'{cvh.GetValue("با راننده")}'
-           WHEN TransportState = 3 THEN N'{cvh.GetValue("بدون راننده")}'
+           WHEN TransportState = 1 THEN N'{_translate.GetValue("ندارد")}'
+           WHEN TransportState = 2 THEN N'{_translate.GetValue("با راننده")}'
+           WHEN TransportState = 3 THEN N'{_translate.GetValue("بدون راننده")}'
        END, 
    InsuranceType = Wr.InsuranceType,
    InsuranceTypeName = 
        CASE 
-           WHEN InsuranceType = 1 THEN N'{cvh.GetValue("خدمات درمانی")}'
-           WHEN InsuranceType = 2 THEN N'{cvh.GetValue("تامین اجتماعی")}'
-           WHEN InsuranceType = 3 THEN N'{cvh.GetValue("بیمه سلامت")}'
-           WHEN InsuranceType = 4 THEN N'{cvh.GetValue("سایر")}'
-           WHEN InsuranceType = 5 THEN N'{cvh.GetValue("ندارد")}'
+           WHEN InsuranceType = 1 THEN N'{_translate.GetValue("خدمات درمانی")}'
+           WHEN InsuranceType = 2 THEN N'{_translate.GetValue("تامین اجتماعی")}'
+           WHEN InsuranceType = 3 THEN N'{_translate.GetValue("بیمه سلامت")}'
+           WHEN InsuranceType = 4 THEN N'{_translate.GetValue("سایر")}'
+           WHEN InsuranceType = 5 THEN N'{_translate.GetValue("ندارد")}'
        END,
    ExemptionTypeCode,
    CategoryCode,

@@ -171,7 +171,7 @@ END";
       /// </summary>
       public async Task<SaleModelDto> GetAsync(short code)
       {
-         string sql = getSql(code);
+         string sql = GetSql(code);
          var result = await _connectionContext.QueryFirstOrDefaultAsync<SaleModelDto>(sql);
          if (result != null)
          {
@@ -187,7 +187,7 @@ END";
       /// </summary>
       public async Task<SaleModelDto> GetSaleModelAsync(short code)
       {
-         string sql = getSql(code);
+         string sql = GetSql(code);
          return await _connectionContext.QueryFirstOrDefaultAsync<SaleModelDto>(sql);
       }
 
@@ -209,7 +209,7 @@ if (Select count(*) from sysColumns where id=object_id('sl_salemodel') and name=
 
 
          // For OfflineSale only codes 1, 2 and 3 are listed. Other modules get no code filter.
-         string sql = getSql(module:module);
+         string sql = GetSql(module:module);
          return await GetAllAsync<SaleModelHeaderDto>(sql, filter, pageNo, sort);
       }
 
@@ -398,7 +398,7 @@ WHERE U.SaleModelCode = @SaleModelCode";
       /// the query to one model. The line break keeps the code and module conditions on separate
       /// lines.
       /// </summary>
-      private string getSql(short? code = default, ValtelixModule? module = default)
+      private string GetSql(short? code = default, ValtelixModule? module = default)
       {
          return @"SELECT 
    Sl.Code,

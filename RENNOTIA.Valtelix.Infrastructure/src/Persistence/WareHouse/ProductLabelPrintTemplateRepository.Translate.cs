@@ -13,6 +13,6 @@ internal sealed partial class ProductLabelPrintTemplateRepository : GenericRepos
 
     private string Translate(string key)
     {
-        return cui.GetValue(key)?.Replace("'", "''");
+        return _translate.GetValue(key)?.Replace("'", "''");
     }
 }

@@ -11,12 +11,12 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.WareHouse
     internal sealed partial class ProductLabelPrintTemplateRepository : GenericRepository,
         IProductLabelPrintTemplateRepository
     {
-        private ITranslate cui;
+        private ITranslate _translate;
 
         public ProductLabelPrintTemplateRepository(IConnectionContext connectionContext, ITranslate translate) :
             base(connectionContext)
         {
-            cui = translate;
+            _translate = translate;
         }
 
         public async Task InsertAsync(ProductLabelPrintTemplate entity)
@@ -138,19 +138,19 @@ WHERE Code = @Code";
    *,
    StandardName = 
        CASE 
-           WHEN StandardCode = 1 THEN N'{Escape(cui.GetValue("استاندارد E13"))}'
-           WHEN StandardCode = 2 THEN N'{Escape(cui.GetValue("استاندارد E128"))}'
+           WHEN StandardCode = 1 THEN N'{Escape(_translate.GetValue("استاندارد E13"))}'
+           WHEN StandardCode = 2 THEN N'{Escape(_translate.GetValue("استاندارد E128"))}'
            ELSE ''
        END,
    PaperTypeName = 
        CASE 
-           WHEN PaperTypeCode = 0 THEN N'{Escape(cui.GetValue("A4 عمودی"))}'
-           WHEN PaperTypeCode = 1 THEN N'{Escape(cui.GetValue("A4 افقی"))}'
-           WHEN PaperTypeCode = 2 THEN N'{Escape(cui.GetValue("A5 عمودی"))}'
-           WHEN PaperTypeCode = 3 THEN N'{Escape(cui.GetValue("A5 افقی"))}'
-           WHEN PaperTypeCode = 4 THEN N'{Escape(cui.GetValue("لیبل"))}'
-           WHEN PaperTypeCode = 5 THEN N'{Escape(cui.GetValue("لیبل دو ستونی"))}'
-           WHEN PaperTypeCode = 6 THEN N'{Escape(cui.GetValue("لیبل سه ستونی"))}'
+           WHEN PaperTypeCode = 0 THEN N'{Escape(_translate.GetValue("A4 عمودی"))}'
+           WHEN PaperTypeCode = 1 THEN N'{Escape(_translate.GetValue("A4 افقی"))}'
+           WHEN PaperTypeCode = 2 THEN N'{Escape(_translate.GetValue("A5 عمودی"))}'
+           WHEN PaperTypeCode = 3 THEN N'{Escape(_translate.GetValue("A5 افقی"))}'
+           WHEN PaperTypeCode = 4 THEN N'{Escape(_translate.GetValue("لیبل"))}'
+           WHEN PaperTypeCode = 5 THEN N'{Escape(_translate.GetValue("لیبل دو ستونی"))}'
+           WHEN PaperTypeCode = 6 THEN N'{Escape(_translate.GetValue("لیبل سه ستونی"))}'
        END
 FROM BarcodeTemplateTbl
 WHERE 1=1

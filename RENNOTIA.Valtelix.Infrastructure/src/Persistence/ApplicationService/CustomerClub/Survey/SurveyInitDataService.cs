@@ -14,7 +14,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService.Custom
     /// </summary>
     public class SurveyInitDataService(IMediator mediator) : ISurveyInitDataService
     {
-        private IMediator cto = mediator;
+        private IMediator _mediator = mediator;
 
         /// <summary>
         /// Only steps 2 and 3 load data; any other step leaves the model unchanged.
@@ -26,14 +26,14 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService.Custom
                 case 2:
                     {
                         if (model.SurveyTrigger.Count == 0)
-                            model.SurveyTrigger = (await cto.Send(new GetSurveyConditionConfigQuery { FilterCategory = "Trigger" }, cancellationToken)).Data;
+                            model.SurveyTrigger = (await _mediator.Send(new GetSurveyConditionConfigQuery { FilterCategory = "Trigger" }, cancellationToken)).Data;
 
 
                         // Lists are filled only while empty, so choices the form already carries
                         // survive a repeated step and nothing is added twice.
                         if (model.SurveyCondition.Count == 0)
                         {
-                            model.SurveyCondition = (await cto.Send(new GetSurveyConditionConfigQuery { FilterCategory = "Filter" }, cancellationToken)).Data;
+                            model.SurveyCondition = (await _mediator.Send(new GetSurveyConditionConfigQuery { FilterCategory = "Filter" }, cancellationToken)).Data;
                             // Only Combo filters named ClubGroupId or SaleModelCode get options
                             // added to Combo1; every other condition is kept exactly as the query
                             // returned it.
@@ -45,7 +45,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService.Custom
                                     {
                                         // This query runs once for each ClubGroupId combo in the
                                         // list.
-                                        var data = (await cto.Send(new GetClubGroupQuery(), cancellationToken)).Data;
+                                        var data = (await _mediator.Send(new GetClubGroupQuery(), cancellationToken)).Data;
                                         foreach (var group in data)
                                             item.Combo1.Add(new ComboItemDto<string> { Id = group.Id.ToString(), Name = group.GroupName });
 
@@ -80,7 +80,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService.Custom
                                 });
                         }
                         if (model.SurveyReceiverType.Count == 0)
-                            model.SurveyReceiverType = (await cto.Send(new GetSurveyConditionConfigQuery { FilterCategory = "ReceiverType" }, cancellationToken)).Data;
+                            model.SurveyReceiverType = (await _mediator.Send(new GetSurveyConditionConfigQuery { FilterCategory = "ReceiverType" }, cancellationToken)).Data;
 
                         if (model.SurveyPeriodType.Count == 0)
                         {

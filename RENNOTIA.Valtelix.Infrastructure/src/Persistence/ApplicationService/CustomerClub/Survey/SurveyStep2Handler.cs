@@ -9,12 +9,12 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService.Custom
 {
     public class SurveyStep2Handler : ISurveyStepHandler
     {
-        private ISurveyInitDataService cts;
+        private ISurveyInitDataService _initDataService;
         private readonly IMediator _mediator;
         public SurveyStep2Handler(IMediator mediator,
             ISurveyInitDataService initDataService)
         {
-            cts = initDataService;
+            _initDataService = initDataService;
             _mediator = mediator;
         }
         public short StepNumber => 2;
@@ -28,7 +28,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService.Custom
 
                     // Runs before the copies below, so the name, dates, status and description
                     // from step one are what stay in model.
-                    await cts.InitDataAsync(2, model, cancellationToken);
+                    await _initDataService.InitDataAsync(2, model, cancellationToken);
                     model.Survey.StartDateLocal = data.Survey.StartDateLocal;
                     model.Survey.EndDateLocal = data.Survey.EndDateLocal;
                     model.Survey.IsActive = data.Survey.IsActive;
