@@ -21,7 +21,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Restaurant
 {
     internal sealed class OrderingRepository(IConnectionContext connectionContext, ITokenHelper tokenHelper) : GenericRepository(connectionContext), IOrderingRepository
     {
-        ITokenHelper crt = tokenHelper;
+        ITokenHelper _tokenHelper = tokenHelper;
         public async Task InsertAsync(Ordering entity)
         {
             // When Code is 0 or less, the next code is taken as MAX(Code)+1 inside the same batch.
@@ -1355,7 +1355,7 @@ From Factor Where Code_Tarafh=@CustomerCode AND AddressTahvilKala IS NOT NULL AN
 
             // LoginInfo is read straight here, unlike InsertLogAsync, which checks it for null
             // first.
-            var result = await _connectionContext.QueryAsync<long>(sql, new { FromDate = startdate, ToDate = endDate, InvoiceFiscalYear = crt.LoginInfo.CurrentYear.ToShort(-1) });
+            var result = await _connectionContext.QueryAsync<long>(sql, new { FromDate = startdate, ToDate = endDate, InvoiceFiscalYear = _tokenHelper.LoginInfo.CurrentYear.ToShort(-1) });
             return result.ToList();
         }
 
@@ -1438,7 +1438,7 @@ WHERE Code=@Code AND SalMali=@SalMali         ";
         /// </summary>
         public async Task InsertLogAsync(string description, string operationName, string keyValue)
         {
-            var loginInfo = crt.LoginInfo;
+            var loginInfo = _tokenHelper.LoginInfo;
             int userCode = loginInfo == null ? 0 : loginInfo.UserCode.ToInt(-1);
 
             // These fixed labels are stored as they stand. Anything that searches the log by them

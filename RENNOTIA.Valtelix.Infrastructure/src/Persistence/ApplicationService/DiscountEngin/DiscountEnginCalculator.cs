@@ -10,10 +10,10 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService.Discou
 {
     public class DiscountEnginCalculator : IDiscountEnginCalculator
     {
-        IConditionEvaluator ctk;
+        IConditionEvaluator _conditionEvaluator;
         public DiscountEnginCalculator(IConditionEvaluator conditionEvaluator)
         {
-            ctk = conditionEvaluator;
+            _conditionEvaluator = conditionEvaluator;
         }
         public async Task<List<CalculatedTargetPriceDto>> CalculateDiscountForProducts(List<CampaignDto> campaigns, DiscountContext context, TargetsDto targets)
         {
@@ -165,7 +165,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService.Discou
                 Operator = x.Operator.Adapt<DiscountEngineConditionOperator>(),
                 TaskCode = campaign.TaskCode,
             }).ToList();
-            return await ctk.Evaluate(res, context);
+            return await _conditionEvaluator.Evaluate(res, context);
         }
 
         private async Task<RENNOTIA.Valtelix.Application.DTOs.DiscountEnginDto.ConditionEvaluationResult> IsCampaignPassedWithDetail(
@@ -184,7 +184,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.ApplicationService.Discou
 
             // This builds the same conditions as IsCampaignPassed but asks for detailed messages,
             // so the two methods must change together.
-            return await ctk.EvaluateWithDetails(res, context, true);
+            return await _conditionEvaluator.EvaluateWithDetails(res, context, true);
         }
 
         private static bool IsDiscountApplicable(CampaignDiscountDto discount, DiscountContext context, DateTime orderDate)
