@@ -271,13 +271,13 @@ namespace Utils
             var entityNames = await DataAccess.GetTempDataSetAsync<string>(sqlConnection, query);
             foreach (var item in entityNames.Where(x => x.IsNotEmpty()).ToList())
             {
-                var tempItems = item.Split(",");
-                for (int i = 0; i < tempItems.Length; i++)
+                var names = item.Split(",");
+                for (int i = 0; i < names.Length; i++)
                 {
-                    var tempAItems = tempItems[i];
-                    if (!entityNameList.ContainsKey(tempAItems))
+                    var entityName = names[i];
+                    if (!entityNameList.ContainsKey(entityName))
                     {
-                        entityNameList.Add(tempAItems, null);
+                        entityNameList.Add(entityName, null);
                     }
                 }
             }
@@ -630,14 +630,12 @@ namespace Utils
                                              )  AND so.type IN ('FN','TF','IF','P','V','TR')
             ";
 
-            var resultSet = await DataAccess.GetTempDataSetAsync<ScriptModel>(sqlConnection, query,
+            return await DataAccess.GetTempDataSetAsync<ScriptModel>(sqlConnection, query,
                 new
                 {
                     @SystemId = systemId,
                     @ReferenceDataBaseName = referenceDataBaseName
                 });
-
-            return resultSet;
         }
 
         private static string ToSqlInList(IEnumerable<string> values)

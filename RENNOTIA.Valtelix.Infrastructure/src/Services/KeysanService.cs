@@ -56,15 +56,15 @@ namespace RENNOTIA.Valtelix.Infrastructure.Services
             {
                 // The match uses the UniqueId generated in GetKeysanInvoices during this same
                 // call. Ids from an earlier conversion would not match.
-                var temp = model.Find(x => x.UniqueId == item.UniqueId);
+                var invoice = model.Find(x => x.UniqueId == item.UniqueId);
                 response.Data.Add(new SendInvoiceResultDto
                 {
                     CommodityCode = item.CommodityCode,
                     Description = item.Description,
                     ReferenceNumber = item.TaxSerialNumber,
-                    FactorType = ((TaxSendType)TaxSendType.Keysan).ToInt(),
+                    FactorType = TaxSendType.Keysan.ToInt(),
                     Title = item.Title,
-                    FactorSerial = temp.InvoiceNumber.ToLong()
+                    FactorSerial = invoice.InvoiceNumber.ToLong()
                 });
             }
 
@@ -97,8 +97,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Services
             };
 
             var api = $"{baseUrl}/identity/api/ServiceToken";
-            var response = await TeamTools.ExecuteWebApiAsync<KeysanResult<KeysanTokenResult>>(api, data, null, null, null, null, null, true);
-            return response;
+            return await TeamTools.ExecuteWebApiAsync<KeysanResult<KeysanTokenResult>>(api, data, null, null, null, null, null, true);
         }
 
         #endregion

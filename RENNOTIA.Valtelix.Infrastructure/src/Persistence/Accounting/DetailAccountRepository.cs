@@ -1,48 +1,38 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 using Dapper;
-using RENNOTIA.Valtelix.Application.Contracts;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Accounting;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.DetailAccount;
 using RENNOTIA.Valtelix.Application.Enums.Accounting;
-using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Common;
 using RENNOTIA.Valtelix.Domain.Entities.Accounting;
 using RENNOTIA.Valtelix.Domain.Enums;
 using RENNOTIA.Valtelix.Domain.Enums.Accounting;
-using RENNOTIA.Shared.Common;
-using RENNOTIA.Shared.Common.Extensions;
-using RENNOTIA.Shared.FinancialPeriods.Extensions;
-using System.Data;
-using System.Globalization;
-using System.Runtime.CompilerServices;
+using Utils;
 
-namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting;
-
-internal sealed class DetailAccountRepository : GenericRepository, IDetailAccountRepository
+namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
 {
-    private ITokenHelper _tokenHelper;
-    private ITranslate _translate;
+    internal sealed class DetailAccountRepository(
+        IConnectionContext connectionContext,
+        ITokenHelper tokenHelper,
+        ITranslate translate) : GenericRepository(connectionContext), IDetailAccountRepository
+    {   
+        private ITokenHelper _tokenHelper = tokenHelper;
+        private ITranslate _translate = translate;
 
-    private readonly long? _branchCode;
+        /// <summary>
+        /// The branch is read once when the repository is created. With no branch in the login,
+        /// every query here skips the branch filter.
+        /// </summary>
+        private readonly long? _branchCode = tokenHelper.LoginInfo?.BranchCode;
 
-    public DetailAccountRepository(IConnectionContext connectionContext, ITokenHelper tokenHelper, ITranslate translate) : base(connectionContext)
-    {
-        _tokenHelper = tokenHelper;
-        _translate = translate;
-
-        // The branch is read once per instance. With no branch in the login, no query filters by
-        // branch.
-        _branchCode = _tokenHelper.LoginInfo?.BranchCode;
-    }
-
-    public async Task InsertAsync(DetailAccount entity)
-    {
-        // New accounts always start with State 0, which is what GetCountAsync counts, and with no
-        // serial cheques.
-        var sql =
-            @"INSERT INTO TblTafzili (
+        public async Task InsertAsync(DetailAccount entity)
+        {
+            var sql = @"INSERT INTO TblTafzili (
    Code,
    ID,
    Name,
@@ -66,18 +56,18 @@ VALUES (
    @MaxCredit,
    @CurrencyTypeCode,
    @LatinName)        ";
+            // Id and Code are declared as output parameters so their values are written back onto
+            // the entity after the insert. State and HasSerialCheque always start at 0.
+            await _connectionContext.ExecuteAsync(sql.ToString(), new DynamicParameters(entity)
+                .Output(entity, x => x.Id)
+                .Output(entity, x => x.Code));
+        }
 
-        // Id and Code are registered as output parameters, so their values after execution are
-        // written back onto the entity.
-        await _connectionContext.ExecuteAsync(sql.ToString(), new DynamicParameters(entity).Output(entity, x => x.Id).Output(entity, x => x.Code));
-    }
-
-    public async Task UpdateAsync(DetailAccount entity)
-    {
-        // Rows are matched on Code, so Code itself cannot change here. Group and branch are not
-        // updated either.
-        var sql =
-            @"UPDATE TblTafzili 
+        public async Task UpdateAsync(DetailAccount entity)
+        {
+            // Code identifies the row and is never changed here. The group and the branch stay as
+            // they were at insert time.
+            const string sql = @"UPDATE TblTafzili 
 SET ID = @Id,
    Name = @Name,
    LatinName = @LatinName,
@@ -85,49 +75,43 @@ SET ID = @Id,
    EtebarBs = @MaxCredit,
    CodeArz = @CurrencyTypeCode
 WHERE Code = @Code";
+            await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity));
+        }
 
-        await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity));
-    }
-
-    public async Task DeleteAsync(long code)
-    {
-        var sql =
-            @$"DELETE TblTafzili 
+        public async Task DeleteAsync(long code)
+        {
+            var sql = $@"DELETE TblTafzili 
 WHERE Code = {code}";
+            await _connectionContext.ExecuteAsync(sql);
+        }
 
-        await _connectionContext.ExecuteAsync(sql);
-    }
+        public async Task<DetailAccountDto?> GetByIdAsync(long id)
+        {
+            var sql = GetSql(id: id);
+            return await _connectionContext.QueryFirstOrDefaultAsync<DetailAccountDto?>(sql);
+        }
 
-    public async Task<DetailAccountDto?> GetByIdAsync(long id)
-    {
-        var sql = GetSql(id: id);
+        public async Task<DetailAccountDto?> GetByCodeAsync(long code)
+        {
+            var sql = GetSql(code: code);
+            return await _connectionContext.QueryFirstOrDefaultAsync<DetailAccountDto?>(sql);
+        }
 
-        return await _connectionContext.QueryFirstOrDefaultAsync<DetailAccountDto>(sql);
-    }
+        public async Task<ResultSet<DetailAccountDto>> GetAllAsync(long? groupCode = null)
+        {
+            var sql = GetSql(groupCode: groupCode);
+            return await GetAllAsync<DetailAccountDto>(sql);
+        }
 
-    public async Task<DetailAccountDto?> GetByCodeAsync(long code)
-    {
-        var sql = GetSql(code: code);
-
-        return await _connectionContext.QueryFirstOrDefaultAsync<DetailAccountDto>(sql);
-    }
-
-    public async Task<ResultSet<DetailAccountDto>> GetAllAsync(long? groupCode = null)
-    {
-        var sql = GetSql(groupCode: groupCode);
-
-        return await this.GetAllAsync<DetailAccountDto>(sql, null);
-    }
-
-    public async Task<ResultSet<DetailAccountItemDto>> GetItemsAsync(long? groupCode, bool? isFree, bool? isFreeCorrespondent, string? search = null, string? selectedCode = null, string? selectedId = null, string? sort = null, int pageNo = 0)
-    {
-        // When an Id is selected, search and sort work on Id instead of Code.
-        var keyColumn = selectedId.IsNotEmpty() ? "Id" : "Code";
-        sort = GetSortCombo(selectedCode, sort ?? "Code", keyColumn);
-        var filter = GetFilterCombo(search, keyColumn, "Name");
-
-        var sql = 
-            @$"SELECT Tf.Code,
+        public async Task<ResultSet<DetailAccountItemDto>> GetItemsAsync(long? groupCode, bool? isFree, bool? isFreeCorrespondent, string? search = null,
+            string? selectedCode = null, string? selectedId = null, string? sort = null, int pageNo = 0)
+        {
+            // When an Id is selected, sorting, filtering and the extra selected row all key on Id
+            // instead of Code.
+            var selectedSortColumn = selectedId.IsNotEmpty() ? "Id" : "Code";
+            sort = GetSortCombo(selectedCode, sort ?? "Code", selectedSortColumn);
+            var filter = GetFilterCombo(search, selectedSortColumn, "Name");
+            var sql = @"SELECT Tf.Code,
    Tf.Name,
    Tf.LatinName,
    Tf.Id,
@@ -139,30 +123,25 @@ FROM Tbltafzili Tf
 INNER JOIN HS_Arzha Az ON Az.Code = Tf.CodeArz 
 INNER JOIN tblMoain Mo ON Mo.Code = Tf.CodeMoain 
 WHERE (1=1)
-   {(groupCode > 0 ? $"AND Tf.CodeMoain = {groupCode}" : "")}
-   {(_branchCode.HasValue ? $"AND Tf.CodeShobeh = {_branchCode}" : "")}";
+   " + (groupCode > 0 ? "AND Tf.CodeMoain = " + groupCode : "") + @"
+   " + (_branchCode.HasValue ? "AND Tf.CodeShobeh = " + _branchCode : "");
 
-        if (isFree != null)
-        {
-            // ISNULL(..., -1) keeps NULLs out of the subqueries, because NOT IN against a list
-            // holding NULL matches no row at all.
-            sql += $@"AND (Tf.Code {(isFree.Value ? "NOT" : "")} IN (SELECT ISNULL(Hesab_No, -1) FROM TarafH ) 
+            // ISNULL(..., -1) keeps NULLs out of the subqueries. A single NULL would make NOT IN
+            // unknown for every row and return nothing. isFree true keeps accounts unused by
+            // parties, cash boxes and banks, and false keeps accounts used by any of the three.
+            if (isFree.HasValue)
+                sql += $@"AND (Tf.Code {(isFree.Value ? "NOT" : "")} IN (SELECT ISNULL(Hesab_No, -1) FROM TarafH ) 
 {(isFree.Value ? "AND" : "OR")} Tf.Code {(isFree.Value ? "NOT" : "")} IN (SELECT ISNULL(HesabNo, -1) FROM khz_sandogh ) 
 {(isFree.Value ? "AND" : "OR")} Tf.Code {(isFree.Value ? "NOT" : "")} IN (SELECT ISNULL(HesabNaghdi, -1) FROM Bank ))";
-        }
 
-        if (isFreeCorrespondent != null)
-        {
-            sql += $"AND Tf.Code {(isFreeCorrespondent.Value ? "NOT" : "")} IN (SELECT ISNULL(Hesab_No, -1) FROM TarafH )";
-        }
+            if (isFreeCorrespondent.HasValue)
+                sql += $"AND Tf.Code {(isFreeCorrespondent.Value ? "NOT" : "")} IN (SELECT ISNULL(Hesab_No, -1) FROM TarafH )";
 
-        if (selectedCode.IsNotEmpty() || selectedId.IsNotEmpty())
-        {
-            // The selected account is added back regardless of group, branch or free filters, so
-            // the current selection always appears in the pick list. UNION drops it when the main
-            // query already returned it.
-            sql += 
-                @$"UNION
+            // The selected row is added through UNION, so the current pick-list value is still
+            // returned when the group, branch or free filters exclude it. Only the part before the
+            // first "|" of the key is used.
+            if (selectedCode.IsNotEmpty() || selectedId.IsNotEmpty())
+                sql += @"UNION
 SELECT Tf.Code,
    Tf.Name,
    Tf.LatinName,
@@ -174,24 +153,21 @@ SELECT Tf.Code,
 FROM Tbltafzili Tf 
 INNER JOIN HS_Arzha Az ON Az.Code = Tf.CodeArz 
 INNER JOIN tblMoain Mo ON Mo.Code = Tf.CodeMoain 
-WHERE {(selectedId.IsNotEmpty() ? "Tf.Id=@SelectedKey" : "Tf.Code = @SelectedKey")}";
+WHERE " + (selectedId.IsNotEmpty() ? "Tf.Id=@SelectedKey" : "Tf.Code = @SelectedKey");
+
+            return await GetAllAsync<DetailAccountItemDto>(sql, filter, pageNo, sort,
+                param: new { SelectedKey = (selectedId.IsNotEmpty() ? selectedId : selectedCode)?.Split("|")[0] });
         }
 
-        // Only the part before the first "|" is used as the key.
-        var selectedKey = selectedId.IsNotEmpty() ? selectedId!.Split("|")[0] : selectedCode?.Split("|")[0];
-
-        return await this.GetAllAsync<DetailAccountItemDto>(sql, filter, pageNo, sort, null, new { SelectedKey = selectedKey });
-    }
-
-    public async Task<ResultSet<DetailAccountItemDto>> GetItemsByLevelAsync(DetailAccountLevel level, long? subsidiaryAccountCode, long? groupCode, string? search = null, string? selectedCode = null, string? sort = null, int pageNo = 0)
-    {
-        sort = GetSortCombo(selectedCode, sort ?? "Code", "Code");
-        var filter = GetFilterCombo(search, "Id", "Name");
-
-        // DISTINCT is needed because a group can be linked to several subsidiary accounts in
-        // TblMoainShenavar, which would repeat its rows.
-        var sql = 
-            $@"SELECT DISTINCT
+        public async Task<ResultSet<DetailAccountItemDto>> GetItemsByLevelAsync(DetailAccountLevel level, long? subsidiaryAccountCode, long? groupCode,
+            string? search = null, string? selectedCode = null, string? sort = null,
+            int pageNo = 0)
+        {
+            sort = GetSortCombo(selectedCode, sort ?? "Code", "Code");
+            var filter = GetFilterCombo(search, "Id", "Name");
+            // DISTINCT is needed because one account can reach several rows of TblMoainShenavar.
+            // Accounts tied to an inactive cash box, bank or party are left out.
+            var sql = $@"SELECT DISTINCT
    Tf.Code,
    Tf.Name,
    Tf.LatinName,
@@ -210,22 +186,24 @@ WHERE (1=1)
    AND Tf.Code NOT IN ( SELECT HesabNo FROM Khz_Sandogh WHERE IsActive = 0 AND HesabNo IS NOT NULL)
    AND Tf.Code NOT IN ( SELECT HesabNaghdi FROM Bank WHERE IsActive = 0 AND HesabNaghdi IS NOT NULL AND ParentCode IS NULL)
    AND Tf.Code NOT IN ( SELECT Hesab_No FROM TarafH WHERE IsActive = 0 AND Hesab_No IS NOT NULL)
-   {(subsidiaryAccountCode != null ? " AND Mo.Code = " + subsidiaryAccountCode : "")}
-   {(groupCode != null ? " AND Gr.Code = " + groupCode : "")}
-   {(_branchCode.HasValue ? "AND Tf.CodeShobeh = " + _branchCode : "")}";
+   " + (subsidiaryAccountCode.HasValue ? $" AND Mo.Code = {subsidiaryAccountCode}" : "") + @"
+   " + (groupCode.HasValue ? $" AND Gr.Code = {groupCode}" : "") + @"
+   " + (_branchCode.HasValue ? "AND Tf.CodeShobeh = " + _branchCode : "");
 
-        return await this.GetAllAsync<DetailAccountItemDto>(sql, filter, pageNo, sort);
-    }
-
-    public async Task<ResultSet<DetailAccountItemDto>> GetItemsLevel1Async(long? subsidiaryAccountCode, string? search = null, string? selectedCode = null, string? sort = null, int pageNo = 0)
-    {
-        sort = GetSortCombo(selectedCode, sort ?? "Code", "Code");
-        var filter = GetFilterCombo(search, "Id", "Name");
-
-        // The three branches can return the same account, so UNION ALL is followed by an outer
-        // DISTINCT.
-        var sql = 
-            $@"SELECT DISTINCT * FROM (
+            return await GetAllAsync<DetailAccountItemDto>(sql, filter, pageNo, sort);
+        }
+        
+        public async Task<ResultSet<DetailAccountItemDto>> GetItemsLevel1Async(long? subsidiaryAccountCode,
+            string? search = null, string? selectedCode = null, string? sort = null,
+            int pageNo = 0)
+        {
+            sort = GetSortCombo(selectedCode, sort ?? "Code", "Code");
+            var filter = GetFilterCombo(search, "Id", "Name");
+            // The three branches are joined with UNION ALL and then deduplicated by the outer
+            // DISTINCT. Only active banks, cash boxes and parties appear. A null DeActiveSalMali
+            // counts as 99999, so an account with no deactivation year passes for any current
+            // year.
+            var sql = $@"SELECT DISTINCT * FROM (
 SELECT 
    Tf.Code,
    Tf.Name,
@@ -236,7 +214,7 @@ INNER JOIN Tblmoain Mo on mo.Code=ba.Moain_nagdi
 INNER JOIN Tbltafzili Tf on tf.Code=ba.HesabNaghdi  
 WHERE 1=1
    AND Ba.IsActive=1
-   {(subsidiaryAccountCode != null ? " AND Mo.Code = " + subsidiaryAccountCode : "")}
+   {(subsidiaryAccountCode.HasValue ? $" AND Mo.Code = {subsidiaryAccountCode}" : "")}
 Union All 
 SELECT 
    Tf.Code,
@@ -248,7 +226,7 @@ INNER JOIN Tblmoain Mo on mo.Code=sn.Moain_Nagd
 INNER JOIN Tbltafzili Tf on tf.Code=sn.HesabNo  
 WHERE 1=1
    AND Sn.IsActive=1
-   {(subsidiaryAccountCode != null ? " AND Mo.Code = " + subsidiaryAccountCode : "")}
+   {(subsidiaryAccountCode.HasValue ? $" AND Mo.Code = {subsidiaryAccountCode}" : "")}
 Union All 
 SELECT 
    Tf.Code,
@@ -262,126 +240,113 @@ INNER JOIN Tblmoain mo on mo.code=ms.CodeMoain
 WHERE 1=1
    AND Th.IsActive=1 
    AND Mo.IsActive=1 
-   AND isnull(DeActiveSalMali,99999)>{_tokenHelper.LoginInfo!.CurrentYear}
-   {(subsidiaryAccountCode != null ? " AND Mo.Code = " + subsidiaryAccountCode : "")}
+   AND isnull(DeActiveSalMali,99999)>{_tokenHelper.LoginInfo.CurrentYear}
+   {(subsidiaryAccountCode.HasValue ? $" AND Mo.Code = {subsidiaryAccountCode}" : "")}
 )T";
 
-        return await this.GetAllAsync<DetailAccountItemDto>(sql, filter, pageNo, sort);
-    }
+            return await GetAllAsync<DetailAccountItemDto>(sql, filter, pageNo, sort);
+        }
 
-    public async Task<long> GetCountAsync()
-    {
-        var sql = 
-            $@"SELECT COUNT(*) 
+        public async Task<long> GetCountAsync()
+        {
+            // Only rows with State 0 are counted.
+            var sql = @"SELECT COUNT(*) 
 FROM TblTafzili
 WHERE State=0";
+            return await _connectionContext.ExecuteScalarAsync<long>(sql);
+        }
 
-        return await _connectionContext.ExecuteScalarAsync<long>(sql);
-    }
-
-    public async Task<long> GetMaxCodeAsync(long groupCode)
-    {
-        var detailAccountGroupLength = _tokenHelper.LoginInfo!.DetailAccountGroupLength;
-        var detailAccountLength = _tokenHelper.LoginInfo.DetailAccountLength;
-
-        // When the group has no accounts yet, the seed is the group code followed by
-        // (DetailAccountLength - DetailAccountGroupLength - 3) zeros, plus one. Example: group
-        // 1201, lengths 10 and 4 give three zeros, so the first code is 1201000 + 1 = 1201001.
-        // Otherwise it is the group's highest code plus one.
-        var sql =
-            $@"SELECT ISNULL(MAX(Code),{groupCode}{("00000000000000000000000000000000000000000000000000".Right(detailAccountLength - detailAccountGroupLength - 3))}) + 1
+        public async Task<long> GetMaxCodeAsync(long groupCode)
+        {
+            var groupLength = _tokenHelper.LoginInfo.DetailAccountGroupLength;
+            var totalLength = _tokenHelper.LoginInfo.DetailAccountLength;
+            const string code = "00000000000000000000000000000000000000000000000000";
+            // The default is the group code followed by (totalLength - groupLength - 3) zeros,
+            // plus 1. For example, group 101 with lengths 8 and 3 pads two zeros, giving 10100 + 1
+            // = 10101. When the group already has accounts, the result is the highest Code + 1.
+            var sql = $@"SELECT ISNULL(MAX(Code),{groupCode}{code.Right(totalLength - groupLength - 3)}) + 1
 FROM Tbltafzili
 WHERE CodeMoain = {groupCode}";
+            return await _connectionContext.ExecuteScalarAsync<long>(sql);
+        }
 
-        return await _connectionContext.ExecuteScalarAsync<long>(sql);
-    }
-
-    public async Task<long> GetMaxIdAsync(long groupCode)
-    {
-        // The start is the highest Id within this group plus one, or 10001 for an empty group. The
-        // loop then steps past any Id already used anywhere in the table. Example: the group max
-        // is 10005 and 10006 belongs to another group, so 10007 is returned.
-        var sql =
-            @$"DECLARE @Code bigint
-SET @Code = (SELECT ISNULL(MAX(Id),10000) + 1 
+        public async Task<long> GetMaxIdAsync(long groupCode)
+        {
+            const string code = "00000000000000000000000000000000000000000000000000";
+            // The seed is 1 followed by four zeros, so a group with no accounts starts at 10001.
+            // The WHILE loop then moves past any Id already used anywhere in the table, not only
+            // inside this group. Two concurrent callers can therefore get the same value until one
+            // of them inserts.
+            var sql = $@"DECLARE @Code bigint
+SET @Code = (SELECT ISNULL(MAX(Id),1{code.Right(4)}) + 1 
 FROM Tbltafzili
 WHERE CodeMoain= {groupCode})
 WHILE NOT (SELECT COUNT(*) FROM Tbltafzili WHERE Id = @Code) = 0
    SET @Code = @Code + 1
 SELECT @Code";
+            return await _connectionContext.ExecuteScalarAsync<long>(sql);
+        }
 
-        return await _connectionContext.ExecuteScalarAsync<long>(sql);
-    }
-
-    public async Task<long> GetCodeByIdAsync(long id)
-    {
-        // ExecuteScalarAsync<long> gives 0 when no account has the Id.
-        var sql = 
-            @$"SELECT Code
+        public async Task<long> GetCodeByIdAsync(long id)
+        {
+            // When no row has this Id, the scalar is null and the method returns 0.
+            var sql = $@"SELECT Code
   FROM TblTafzili 
  WHERE ID = {id}";
+            return await _connectionContext.ExecuteScalarAsync<long>(sql);
+        }
 
-        return await _connectionContext.ExecuteScalarAsync<long>(sql);
-    }
-
-    public async Task<string?> GetNameAsync(long code)
-    {
-        var sql =
-            @$"SELECT Name 
+        public async Task<string?> GetNameAsync(long code)
+        {
+            var sql = $@"SELECT Name 
   FROM Tbltafzili
  WHERE Code = {code}";
+            return await _connectionContext.QueryFirstOrDefaultAsync<string>(sql);
+        }
 
-        return await _connectionContext.QueryFirstOrDefaultAsync<string>(sql);
-    }
+        public async Task<bool> HasLinkCurrencyTypeAsync(long currencyTypeCode)
+        {
+            var sql = $"SELECT COUNT(*) FROM Tbltafzili WHERE CodeArz = {currencyTypeCode}";
+            return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
+        }
 
-    public async Task<bool> HasLinkCurrencyTypeAsync(long currencyTypeCode)
-    {
-        var sql =
-            $@"SELECT COUNT(*) FROM Tbltafzili WHERE CodeArz = {currencyTypeCode}";
-
-        return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
-    }
-
-    public async Task<bool> HasLinkDetailAccountGroupAsync(long detailAccountGroupCode)
-    {
-        var sql =
-            $@"SELECT COUNT(*) 
+        public async Task<bool> HasLinkDetailAccountGroupAsync(long detailAccountGroupCode)
+        {
+            var sql = $@"SELECT COUNT(*) 
 FROM TblTafzili 
 WHERE CodeMoain = {detailAccountGroupCode}";
+            return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
+        }
 
-        return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
-    }
-
-    public async Task<bool> IsEntityExistsAsync(long code)
-    {
-        var sql =
-            $@"SELECT COUNT(*) 
+        public async Task<bool> IsEntityExistsAsync(long code)
+        {
+            var sql = $@"SELECT COUNT(*) 
 FROM TblTafzili
 WHERE Code = {code}";
+            return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
+        }
 
-        return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
-    }
-
-    public async Task<bool> IsDuplicatedAsync(string name, long? code)
-    {
-        // Spaces are removed on both sides, so "Ali Reza" duplicates "AliReza". Passing a code
-        // excludes that account, so an edited account does not clash with itself.
-        var sql =
-            @$"SELECT COUNT(*) 
+        /// <summary>
+        /// Spaces are removed on both sides, so "A B" and "AB" count as duplicates. When code is
+        /// given, that account itself is excluded, so an edit does not match its own row.
+        /// </summary>
+        public async Task<bool> IsDuplicatedAsync(string name, long? code)
+        {
+            var sql = @"SELECT COUNT(*) 
 FROM TblTafzili 
 WHERE Replace(Name,' ','') = @Name
-{(code != null ? $"AND Code != {code}" : "")}";
+" + (code != null ? $"AND Code != {code}" : "");
+            return await _connectionContext.ExecuteScalarAsync<long>(sql, new { Name = name.Replace(" ", "") }) > 0;
+        }
 
-        return await _connectionContext.ExecuteScalarAsync<long>(sql, new { Name = name.Replace(" ", "") }) > 0;
-    }
-
-    public async Task<IEnumerable<DetailAccountCreditDto>> GetDetailAccountMaxCredit(long documentNumber, DateTime documentDate, short fiscalYear)
-    {
-        // Only accounts posted in the given document that carry a limit (EtebarBD + EtebarBs > 0)
-        // are checked. Balance is debit minus credit over the fiscal year up to the document date.
-        // Example: EtebarBs 500 with balance -600 is returned, while balance -400 is not.
-        var sql = 
-            $@"SELECT 
+        public async Task<IEnumerable<DetailAccountCreditDto>?> GetDetailAccountMaxCredit(long documentNumber, DateTime documentDate, short fiscalYear)
+        {
+            // Balance is debit minus credit over all documents of the fiscal year dated up to the
+            // given date. It covers only accounts that appear in the given document and have a
+            // non-zero limit. An account is returned when Balance exceeds a positive EtebarBD, or
+            // falls below minus a positive EtebarBs. For example, EtebarBD 1000 with Balance 1200
+            // is returned.
+            var sql = $@"SELECT 
    Tf.Code,
    Tf.Name, 
    Tf.ID,
@@ -412,46 +377,55 @@ INNER JOIN (
    GROUP BY Tf.Code  
    )T2 ON T2.Code=Tf.Code 
 WHERE (T2.Balance > ISNULL(EtebarBD,0) AND ISNULL(EtebarBD,0) > 0) OR (T2.Balance < (EtebarBs*-1) AND ISNULL(EtebarBs,0) > 0) ";
+            return await _connectionContext.QueryAsync<DetailAccountCreditDto>(sql, new { DocumentDate = documentDate });
+        }
+        
+        public async Task<ResultSet<DetailAccountTurnoverDto>> GetTurnoverAsync(DetailAccountLevel level, long? groupAccountCode,
+            long? ledgerAccountCode, long? subsidiaryAccountCode,
+            long? detailAccountCode, long? costCenterAccountCode, long? projectAccountCode, DateTime? fromDate, 
+            DateTime? toDate, long? fromNumber, long? toNumber, bool? isFinalized, short? fromFiscalYear, short? toFiscalYear, 
+            IEnumerable<AccDocumentType> types, IEnumerable<DocumentStateTurnover> states,
+            IEnumerable<SystemModule> issuerSystems, bool hasTurnover, bool hasBalance, string? filter = null, string? sort = null, int pageNo = 0)
+        {
+            var sql = GetTurnoverSql(level, groupAccountCode, ledgerAccountCode, subsidiaryAccountCode, detailAccountCode, costCenterAccountCode, projectAccountCode, fromDate, toDate, fromNumber, toNumber, isFinalized, fromFiscalYear, toFiscalYear, types, states,issuerSystems, hasTurnover, hasBalance);
+            return await GetAllAsync<DetailAccountTurnoverDto>(sql, filter, pageNo, sort, param: new {FromDate=fromDate,ToDate=toDate});
+        }
 
-        return await _connectionContext.QueryAsync<DetailAccountCreditDto>(sql, new { DocumentDate = documentDate });
-    }
+        public async Task<AccountTurnoverActionDto?> GetTurnoverActionAsync(string actionFooter,DetailAccountLevel level, long? groupAccountCode,
+            long? ledgerAccountCode, long? subsidiaryAccountCode,
+            long? detailAccountCode, long? costCenterAccountCode, long? projectAccountCode, DateTime? fromDate, 
+            DateTime? toDate, long? fromNumber, long? toNumber, bool? isFinalized, short? fromFiscalYear, short? toFiscalYear, 
+            IEnumerable<AccDocumentType> types, IEnumerable<DocumentStateTurnover> states,
+            IEnumerable<SystemModule> issuerSystems, bool hasTurnover, bool hasBalance, string? filter = null)
+        {            
+            var sql = GetTurnoverSql(level, groupAccountCode, ledgerAccountCode, subsidiaryAccountCode, detailAccountCode, costCenterAccountCode, projectAccountCode, fromDate, toDate, fromNumber, toNumber, isFinalized, fromFiscalYear, toFiscalYear, types, states,issuerSystems, hasTurnover, hasBalance);
+            return await GetActionFooterAsync<AccountTurnoverActionDto>(actionFooter, sql, filter);
+        }
 
-    public Task<ResultSet<DetailAccountTurnoverDto>> GetTurnoverAsync(DetailAccountLevel level, long? groupAccountCode, long? ledgerAccountCode, long? subsidiaryAccountCode, long? detailAccountCode, long? costCenterAccountCode, long? projectAccountCode, DateTime? fromDate, DateTime? toDate, long? fromNumber, long? toNumber, bool? isFinalized, short? fromFiscalYear, short? toFiscalYear, IEnumerable<AccDocumentType>? types, IEnumerable<DocumentStateTurnover>? states, IEnumerable<SystemModule>? issuerSystems, bool hasTurnover, bool hasBalance, string? filter = null, string? sort = null, int pageNo = 0, string? selectionCriteria = null)
-    {
-        var sql = GetTurnoverSql(level, groupAccountCode, ledgerAccountCode, subsidiaryAccountCode, detailAccountCode, costCenterAccountCode, projectAccountCode, fromDate, toDate, fromNumber, toNumber, isFinalized, fromFiscalYear, toFiscalYear, types, states, issuerSystems, hasTurnover, hasBalance, selectionCriteria);
-
-        return this.GetAllAsync<DetailAccountTurnoverDto>(sql, filter, pageNo, sort, null, new { fromDate , toDate});
-    }
-
-    public Task<AccountTurnoverActionDto> GetTurnoverActionAsync(string actionFooter, DetailAccountLevel level, long? groupAccountCode, long? ledgerAccountCode, long? subsidiaryAccountCode, long? detailAccountCode, long? costCenterAccountCode, long? projectAccountCode, DateTime? fromDate, DateTime? toDate, long? fromNumber, long? toNumber, bool? isFinalized, short? fromFiscalYear, short? toFiscalYear, IEnumerable<AccDocumentType>? types, IEnumerable<DocumentStateTurnover>? states, IEnumerable<SystemModule>? issuerSystems, bool hasTurnover, bool hasBalance, string? filter = null, string? selectionCriteria = null)
-    {
-        var sql = GetTurnoverSql(level, groupAccountCode, ledgerAccountCode, subsidiaryAccountCode, detailAccountCode, costCenterAccountCode, projectAccountCode, fromDate, toDate, fromNumber, toNumber, isFinalized, fromFiscalYear, toFiscalYear, types, states, issuerSystems, hasTurnover, hasBalance, selectionCriteria);
-
-        return this.GetActionFooterAsync<AccountTurnoverActionDto>(actionFooter, sql, filter);
-    }
-
-    public async Task InsertLogAsync(string description, string operationName, string keyValue)
-    {
-        // A missing login logs user 0.
-        await this.InsertGeneralLogAsync(description, operationName, _tokenHelper.LoginInfo?.UserCode.ToInt(-1) ?? 0, keyValue, "Code", _translate.GetValue("حساب تفصیل"));
-    }
-
-    private string GetTurnoverSql(DetailAccountLevel level, long? groupAccountCode, long? ledgerAccountCode, long? subsidiaryAccountCode, long? detailAccountCode, long? costCenterAccountCode, long? projectAccountCode, DateTime? fromDate, DateTime? toDate, long? fromNumber, long? toNumber, bool? isFinalized, short? fromFiscalYear, short? toFiscalYear, IEnumerable<AccDocumentType>? types, IEnumerable<DocumentStateTurnover>? states, IEnumerable<SystemModule>? issuerSystems, bool hasTurnover, bool hasBalance, string? selectionCriteria = null)
-    {
-        // This selects the posting column that turnover is grouped and joined on for the requested
-        // level.
-        string accColumn = level switch
-                    {
-                        DetailAccountLevel.DetailAccount => "Hasab_No",
-                        DetailAccountLevel.CostCenter => "Mhazineh_no",
-                        DetailAccountLevel.Project => "Project_No",
-                        _ => ""
-                    };
-
-        string? selectionCodes = selectionCriteria.IsNotEmpty() ? ToCodeList(selectionCriteria!) : null;
-
-        var sql = 
-            $@"SELECT * FROM (
+        private string GetTurnoverSql(DetailAccountLevel level, long? groupAccountCode,
+            long? ledgerAccountCode, long? subsidiaryAccountCode,
+            long? detailAccountCode, long? costCenterAccountCode, long? projectAccountCode, 
+            DateTime? fromDate, DateTime? toDate, long? fromNumber, long? toNumber, 
+            bool? isFinalized, short? fromFiscalYear, short? toFiscalYear, 
+            IEnumerable<AccDocumentType> types, IEnumerable<DocumentStateTurnover> states, 
+            IEnumerable<SystemModule> issuerSystems,
+            bool hasTurnover, bool hasBalance)
+        {
+            // levelSql chooses which movement column is grouped and matched to the account Code,
+            // so the same report serves the Level1, CostCenter and Activity detail levels.
+            var levelSql = level switch
+            {
+                DetailAccountLevel.Detail => "Hasab_No",
+                DetailAccountLevel.CostCenter => "Mhazineh_no",
+                DetailAccountLevel.Project => "Project_No",
+                _ => ""
+            };
+            // Turnover rows come from VTblTafzili LEFT JOINed to the summed movements, so accounts
+            // with no movements are still listed, with null turnovers. hasTurnover and hasBalance
+            // then drop them, because a null sum never compares greater than 0. DebitBalance and
+            // CreditBalance are the net of the two sums, and at most one is non-zero. For example,
+            // Badahkar 500 and Bastankar 200 give DebitBalance 300 and CreditBalance 0.
+            return @$"SELECT * FROM (
    SELECT 
        Rz.Code,
        Rz.Name,
@@ -465,62 +439,50 @@ WHERE (T2.Balance > ISNULL(EtebarBD,0) AND ISNULL(EtebarBD,0) > 0) OR (T2.Balanc
        GroupCode = CodeMoain
    FROM VTblTafzili RZ 
    LEFT JOIN (
-       SELECT Code = {accColumn}, 
+       SELECT Code = {levelSql}, 
            Badahkar = SUM(Badahkar),
            Bastankar = SUM(Bastankar)
        FROM V_Hs_Artikl 
        WHERE (1 = 1)  
-           AND CodeSanadType IN ({(types!.Any().Not() ? "-1" : types!.Select(x => (int)x).Join(","))})
-           {(issuerSystems != null ? "AND SystemSanad IN (" + (issuerSystems.Any().Not() ? "'-1'" : issuerSystems.Select(x => "'" + GetSystemName(x) + "'").Join(",")) + ")" : "")}
-           {(states != null && states.Contains(DocumentStateTurnover.Finalized).Not() && states.Contains(DocumentStateTurnover.Draft) ? "AND Gatee = 1" : "")}
-           {(states != null && states.Contains(DocumentStateTurnover.Draft).Not() && states.Contains(DocumentStateTurnover.Finalized) ? "AND Gatee = 0" : "")}
-           {(groupAccountCode != null ? $"AND Code_Group = {groupAccountCode}" : "")} 
-           {(ledgerAccountCode != null ? $"AND CodeKol = {ledgerAccountCode}" : "")} 
-           {(subsidiaryAccountCode != null ? $"AND Moain_No = {subsidiaryAccountCode}" : "")} 
-           {(detailAccountCode != null ? $"AND hasab_no = {detailAccountCode}" : "")} 
-           {(costCenterAccountCode != null ? $"AND Mhazineh_No = {costCenterAccountCode}" : "")} 
-           {(projectAccountCode != null ? $"AND Project_No = {projectAccountCode}" : "")} 
-           {(fromNumber != null ? $"AND Sanad_No >= {fromNumber}" : "")}
-           {(toNumber != null ? $"AND Sanad_No <= {toNumber}" : "")}
-           {(isFinalized != null ? $"AND IssanadUpdated = {isFinalized.ToInt(-1)}" : "")}
-           {(fromFiscalYear != null && fromFiscalYear == toFiscalYear ? $"AND SalMali ={fromFiscalYear}" : "")}
-           {(fromFiscalYear != null && fromFiscalYear != toFiscalYear ? $"AND SalMali >= {fromFiscalYear}" : "")}
-           {(toFiscalYear != null && fromFiscalYear != toFiscalYear ? $"AND SalMali <= {toFiscalYear}" : "")}
+           {(types != null ? $"AND CodeSanadType IN ({(types.Any() is false ? "-1" : types.Select(x => (int)x).Join(","))})" : "")}
+           {(issuerSystems!=null? $"AND SystemSanad IN ({(issuerSystems.Any()? issuerSystems.Select(x=>"'"+GetSystemName(x) +"'").Join(","): "'-1'")})":"")}
+           {(states != null && states.Contains(DocumentStateTurnover.Temp).Not() && states.Contains(DocumentStateTurnover.Certain) ? "AND Gatee = 1" : "")}
+           {(states != null && states.Contains(DocumentStateTurnover.Certain).Not() && states.Contains(DocumentStateTurnover.Temp) ? "AND Gatee = 0" : "")}
+           {(groupAccountCode.HasValue ? $"AND Code_Group = {groupAccountCode}" : "")} 
+           {(ledgerAccountCode.HasValue ? $"AND CodeKol = {ledgerAccountCode}" : "")} 
+           {(subsidiaryAccountCode.HasValue ? $"AND Moain_No = {subsidiaryAccountCode}" : "")} 
+           {(detailAccountCode.HasValue ? $"AND hasab_no = {detailAccountCode}" : "")} 
+           {(costCenterAccountCode.HasValue ? $"AND Mhazineh_No = {costCenterAccountCode}" : "")} 
+           {(projectAccountCode.HasValue ? $"AND Project_No = {projectAccountCode}" : "")} 
+           {(fromNumber.HasValue ? $"AND Sanad_No >= {fromNumber}" : "")}
+           {(toNumber.HasValue ? $"AND Sanad_No <= {toNumber}" : "")}
+           {(isFinalized.HasValue ? $"AND IssanadUpdated = {isFinalized.ToInt(-1)}" : "")}
+           {(fromFiscalYear.HasValue && fromFiscalYear == toFiscalYear? $"AND SalMali ={fromFiscalYear}":"")}
+           {(fromFiscalYear.HasValue && fromFiscalYear != toFiscalYear ? $"AND SalMali >= {fromFiscalYear}" : "")}
+           {(toFiscalYear.HasValue && toFiscalYear != fromFiscalYear ? $"AND SalMali <= {toFiscalYear}" : "")}
            {(fromDate != null ? "AND Doc_DateM >= " + fromDate.GetSystemDateToSql() : "")}
            {(toDate != null ? "AND Doc_DateM <= " + toDate.GetSystemDateToSql() : "")}
            {(_branchCode != null ? $"AND CodeOwnerShobeh = {_branchCode}" : "")}
-           {(selectionCriteria.IsNotEmpty() && level == DetailAccountLevel.DetailAccount ? "AND Hasab_no IN (" + selectionCodes + ")" : "")}
-           {(selectionCriteria.IsNotEmpty() && level == DetailAccountLevel.CostCenter ? "AND Mhazineh_No IN (" + selectionCodes + ")" : "")}
-           {(selectionCriteria.IsNotEmpty() && level == DetailAccountLevel.Project ? "AND Project_No IN (" + selectionCodes + ")" : "")}
-       GROUP BY {accColumn}
+       GROUP BY {levelSql}
        )T ON T.Code = Rz.Code 
    WHERE 1=1
-       {(level == DetailAccountLevel.DetailAccount ? "AND Kol_State NOT IN (20, 22) " : "")}
+       {(level == DetailAccountLevel.Detail ? "AND Kol_State NOT IN (20, 22) " : "")}
        {(level == DetailAccountLevel.CostCenter ? "AND kol_state>= 20 AND Rz.CodeKol = 991" : "")}
        {(level == DetailAccountLevel.Project ? "AND kol_state>= 20 AND Rz.CodeKol = 990" : "")}
 )T 
 WHERE 1=1   
 {(subsidiaryAccountCode != null ? $" AND Code IN (SELECT Code FROM VTblTafzili_MoainLink WHERE Moain_No = {subsidiaryAccountCode}) " : "")}
-{(hasTurnover ? " AND DebitTurnover + CreditTurnover > 0 " : "")}
+{(hasTurnover ? " AND DebitTurnover + CreditTurnover > 0 " : "" )}
 {(hasBalance ? " AND DebitBalance + CreditBalance > 0 " : "")}";
-        return sql;
-    }
+        }
 
-    private static string ToCodeList(string criteria)
-    {
-        // Each entry is parsed as a long and written back in invariant form, so a non-numeric
-        // entry throws FormatException. Example: "1, 2,,3" becomes "1,2,3".
-        return string.Join(",", criteria
-            .Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
-            .Select(x => long.Parse(x, NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture)));
-    }
-
-    private string GetSql(long? code = null, long? id = null, long? groupCode = null)
-    {
-        // Each non-null argument adds one condition. With all three null, every account of the
-        // branch is returned.
-        return
-            @$"SELECT Tf.Code,
+        /// <summary>
+        /// Each filter is applied only when its value is given, and the branch filter is always
+        /// applied when a branch exists. GetByIdAsync and GetByCodeAsync take the first row found.
+        /// </summary>
+        private string GetSql(long? code = null, long? id = null, long? groupCode = null)
+        {
+            return $@"SELECT Tf.Code,
    Tf.Name,
    Tf.LatinName,
    Tf.Id,
@@ -534,9 +496,19 @@ FROM Tbltafzili Tf
 INNER JOIN HS_Arzha Az ON Az.Code = Tf.CodeArz 
 INNER JOIN tblMoain Mo ON Mo.Code = Tf.CodeMoain 
 WHERE (1=1)
-   {(code != null ? $"AND Tf.Code={code}" : "")}
-   {(id != null ? $"AND Tf.Id={id}" : "")}
-   {(groupCode != null ? $"AND Tf.CodeMoain = {groupCode}" : "")}
+   {(code.HasValue ? $"AND Tf.Code={code}" : "")}
+   {(id.HasValue ? $"AND Tf.Id={id}" : "")}
+   {(groupCode.HasValue ? $"AND Tf.CodeMoain = {groupCode}" : "")}
    {(_branchCode != null ? $"AND Tf.CodeShobeh = {_branchCode}" : "")}";
+        }
+
+        public async Task InsertLogAsync(string description, string operationName, string keyValue)
+        {
+            // The user code falls back to 0 when there is no login info. The record key column is
+            // always "Code".
+            await InsertGeneralLogAsync(description, operationName,
+                _tokenHelper.LoginInfo?.UserCode.ToInt(-1) ?? 0, keyValue, "Code",
+                _translate.GetValue("حساب تفصیل"));
+        }
     }
 }

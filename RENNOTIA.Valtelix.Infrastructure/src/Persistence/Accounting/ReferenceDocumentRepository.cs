@@ -1,39 +1,40 @@
-using AutoMapper;
 using Dapper;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
-
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Accounting;
-
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.ReferenceDocument;
+using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
-
 using RENNOTIA.Valtelix.Domain.Entities.Accounting;
-
-using static RENNOTIA.Valtelix.Infrastructure.Persistence.ConnectionContext.ConnectionContext;
+using RENNOTIA.Shared.Common.Utils;
+using System.Data;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting;
 
+/// <summary>
+/// Repository for reference vouchers (Hs_sanadMarja), each grouping accounting documents of one
+/// fiscal year; rows are keyed by Code together with SalMali.
+/// </summary>
 internal sealed class ReferenceDocumentRepository : GenericRepository, IReferenceDocumentRepository
 {
-    #region Ctor
+    #region Fields
 
-    private readonly ITranslate _translate;
-    private readonly ITokenHelper _tokenHelper;
+    private ITranslate _translate;
+    private ITokenHelper _tokenHelper;
     /// <summary>
-    /// Read once at construction from the login info, so every query from this instance uses the
-    /// branch of the user who was logged in when it was built. When null, the listing is not
-    /// filtered by branch.
+    /// Read once from the login token at construction; when it has a value, listings count only
+    /// documents of that branch.
     /// </summary>
     private readonly long? _branchCode;
 
-    public ReferenceDocumentRepository(
-        IConnectionContext connectionContext,
-        ITranslate translate,
-        ITokenHelper tokenHelper) : base(connectionContext)
+    #endregion
+
+    #region Constructor
+
+    public ReferenceDocumentRepository(IConnectionContext connectionContext, ITranslate translate, ITokenHelper tokenHelper) : base(connectionContext)
     {
-        _translate = translate;
-        _tokenHelper = tokenHelper;
-        _branchCode = _tokenHelper.LoginInfo.BranchCode;
+        this._translate = translate;
+        this._tokenHelper = tokenHelper;
+        _branchCode = this._tokenHelper.LoginInfo.BranchCode;
     }
 
     #endregion
@@ -42,13 +43,13 @@ internal sealed class ReferenceDocumentRepository : GenericRepository, IReferenc
 
     public async Task InsertAsync(ReferenceDocument entity)
     {
-        var issuerSystemName = GetSystemName((entity.IssuerSystem));
-
-        // Each number is generated only when the entity holds zero or less. Code is global, Number
-        // restarts each fiscal year, and DailyCode restarts each fiscal year and calendar day of
-        // @Date. For example, if the year's highest CodeSanad is 41, the new voucher gets 42, and
-        // an empty year starts at 1.
-        var sql = $@"{(entity.Code <= 0 ? " SET @Code = (SELECT ISNULL(MAX(Code),0)+1 FROM Hs_sanadMarja ) " : "")}
+        // The system name is written into the SQL text rather than passed as a parameter.
+        var systemName = GetSystemName(entity.IssuerSystem);
+        // Any of Code, Number or DailyCode that is zero or negative is replaced by the current
+        // maximum plus one. Number restarts per fiscal year, and DailyCode restarts per calendar
+        // day within the year, so with 3 vouchers already on a date the next one gets DailyCode 4.
+        var insertSql = $@"
+{(entity.Code <= 0 ? " SET @Code = (SELECT ISNULL(MAX(Code),0)+1 FROM Hs_sanadMarja ) " : "")}
 {(entity.Number <= 0 ? " SET @Number = (SELECT ISNULL(MAX(CodeSanad),0)+1 FROM Hs_sanadMarja WHERE SalMali = @FiscalYear) " : "")}
 {(entity.DailyCode <= 0 ? " SET @DailyCode = (SELECT ISNULL(MAX(Dailycode),0)+1 FROM Hs_sanadMarja WHERE SalMali = @FiscalYear AND CAST(Doc_DateM as date) = CAST(@Date as date)) " : "")}
 INSERT INTO Hs_sanadMarja(
@@ -76,122 +77,147 @@ VALUES(
    @Type,
    @DailyCode,
    @IsConfirmed,
-   N'{issuerSystemName}')";
+   N'{systemName}')";
 
-        // Only Code is bound as an output, so only Code is copied back into the entity after the
-        // insert.
-        await _connectionContext.ExecuteScalarAsync<long>(
-                  sql,
-                  new DynamicParameters(entity).Output(entity, x => x.Code));
+        // Code is bound as an output parameter, so a Code generated in SQL is copied back onto the
+        // entity after the insert.
+        _ = await _connectionContext.ExecuteScalarAsync<long>(
+            insertSql,
+            new DynamicParameters(entity).Output(entity, x => x.Code));
     }
 
 
+    /// <summary>
+    /// The state is written as 1 or 0, and only rows of the given fiscal year change, even if the
+    /// same code exists in other years.
+    /// </summary>
     public async Task UpdateStateAsync(short fiscalYear, IEnumerable<long> codes, bool state)
     {
-        // codes must not be empty, because an empty list produces "IN ()", which SQL Server
-        // rejects. The flag is written as 1 or 0.
-        string sql = $@"UPDATE Hs_sanadMarja 
+
+        var sql = $@"UPDATE Hs_sanadMarja 
 SET IssanadUpdated = {state.ToInt()}
 WHERE Code IN ({codes.Join(",")}) 
    AND SalMali = {fiscalYear}";
 
-        await _connectionContext.ExecuteAsync(sql);
-    }
-
-    public async Task DeleteAsync(IEnumerable<long> codes, short fiscalYear)
-    {
-        string sql = $@"DELETE Hs_sanadMarja 
-WHERE Code IN ({codes.Join(",")}) 
-   AND Salmali = {fiscalYear}";
-
-        await _connectionContext.ExecuteAsync(sql);
+        _ = await _connectionContext.ExecuteAsync(sql);
     }
 
     /// <summary>
-    /// Returns true when at least one of the given codes is confirmed in that fiscal year, not only
-    /// when all of them are.
+    /// Confirmation is the IssanadUpdated flag that IsConfirmedAsync reads; only rows of the given
+    /// fiscal year change.
+    /// </summary>
+    public async Task ChangeConfirmationStateAsync(short fiscalYear, IEnumerable<long> codes, bool confirmationState)
+    {
+        const string sql = @"UPDATE Hs_sanadMarja 
+SET IssanadUpdated = @State
+WHERE Code IN @Codes 
+   AND SalMali = @FiscalYear";
+
+        _ = await _connectionContext.ExecuteAsync(sql, new { State = confirmationState.ToInt(), Codes = codes, FiscalYear = fiscalYear });
+    }
+
+    /// <summary>
+    /// Codes are matched only within the given fiscal year; an empty list would produce "IN ()",
+    /// which SQL Server rejects.
+    /// </summary>
+    public async Task DeleteAsync(IEnumerable<long> codes, short fiscalYear)
+    {
+        var sql = $@"DELETE Hs_sanadMarja 
+WHERE Code IN ({codes.Join(",")}) 
+   AND Salmali = {fiscalYear}";
+
+        _ = await _connectionContext.ExecuteAsync(sql);
+    }
+
+    /// <summary>
+    /// True as soon as at least one of the given codes is confirmed in that year, not only when all
+    /// of them are.
     /// </summary>
     public async Task<bool> IsConfirmedAsync(short fiscalYear, IEnumerable<long> codes)
     {
-        string sql = $@"SELECT COUNT(*) 
+        var sql = $@"SELECT COUNT(*) 
 FROM Hs_sanadMarja WITH(NOLOCK) 
 WHERE Code IN ({codes.Join(",")})
    AND SalMali={fiscalYear} 
    AND IssanadUpdated = 1";
 
-        return (await _connectionContext.ExecuteScalarAsync<long>(sql)) > 0;
+        var result = await _connectionContext.ExecuteScalarAsync<long>(sql);
+
+        return result > 0;
     }
 
-
-    public async Task<ResultSet<ReferenceDocumentDto>> GetAllAsync(
-         short fiscalYear,
-         DateTime? fromDate = null,
-         DateTime? toDate = null,
-         bool? state = null,
-         string? selectionCriteria = null,
-         string? filter = null,
-         string? sort = null, int pageNo = -1)
+    public async Task<ResultSet<ReferenceDocumentDto>> GetAllAsync(short fiscalYear,
+                                                                    DateTime? fromDate = null,
+                                                                    DateTime? toDate = null,
+                                                                    bool? state = null,
+                                                                    string? selectionCriteria = null,
+                                                                    string? filter = null,
+                                                                    string? sort = null,
+                                                                    int pageNo = -1)
     {
-        // FromDate and ToDate are always sent as parameters. The SQL refers to them only when
-        // GetSql added the matching clause.
-        string? sql = GetSql(fiscalYear, fromDate, toDate, state, selectionCriteria);
+        var sql = GetSql(fiscalYear,
+                         fromDate,
+                         toDate,
+                         state,
+                         selectionCriteria);
 
-        var resultSet = await GetAllAsync<ReferenceDocumentDto>(
-            sql,
-            filter: filter,
-            pageNo: pageNo,
-            sort: sort,
-            args: new { FromDate = fromDate, ToDate = toDate });
-
-        return resultSet;
+        // The date bounds go in as parameters because GetSql references @FromDate and @ToDate
+        // rather than inlining them.
+        return await GetAllAsync<ReferenceDocumentDto>(sqlCommand: sql,
+                                                       filter: filter,
+                                                       pageNo: pageNo,
+                                                       sort: sort,
+                                                       param: new { fromDate, toDate }
+                                                       );
     }
 
-
-    public async Task<ReferenceDocumentActionDto> GetActionAsync(
-    string actionFooter,
-    short fiscalYear,
-    DateTime? fromDate = null,
-    DateTime? toDate = null,
-    bool? state = null,
-    string? selectionCriteria = null,
-    string? filter = null)
+    public async Task<ReferenceDocumentActionDto> GetActionAsync(string actionFooter,
+                                                                      short fiscalYear,
+                                                                      DateTime? fromDate = null,
+                                                                      DateTime? toDate = null,
+                                                                      bool? state = null,
+                                                                      string? selectionCriteria = null,
+                                                                      string? filter = null)
     {
-        string? sql = GetSql(fiscalYear, fromDate, toDate, state, selectionCriteria);
+        var sql = GetSql(fiscalYear,
+                         fromDate,
+                         toDate,
+                         state,
+                         selectionCriteria);
 
-        var resultAction = await GetActionFooterAsync<ReferenceDocumentActionDto>(
-            actionFooter,
-            sql,
-            filter: filter,
-            args: new { FromDate = fromDate, ToDate = toDate });
-
-        return resultAction;
+        return await GetActionFooterAsync<ReferenceDocumentActionDto>(actionFooter,
+                                                                      sql,
+                                                                      filter,
+                                                                      new { fromDate,toDate });
     }
 
-    /// <summary>
-    /// keyValue is expected to hold the values of the key fields named here, Code and FiscalYear.
-    /// </summary>
-    public async Task InsertLogAsync(string description, string operationName, string keyValue)
+    public async Task InsertLogAsync(string description,
+                                     string operationName,
+                                     string keyValue)
     {
-        await InsertGeneralLogAsync(description,
-                                    operationName,
-                                    _tokenHelper.LoginInfo.UserCode.ToInt(),
-                                    keyValue, "Code;FiscalYear",
-                                    _translate.GetValue("سند مرجع"), "");
+        await InsertGeneralLogAsync(description: description,
+                                        operationName: operationName,
+                                        userCode: this._tokenHelper.LoginInfo?.UserCode.ToInt() ?? 0,
+                                        keyValue: keyValue,
+                                        keyName: "Code;FiscalYear",
+                                        tblName: this._translate.GetValue("سند مرجع"));
     }
 
     #endregion
 
-    #region Private Method
+    #region Helpers
 
-    private string? GetSql(
-        short fiscalYear,
-        DateTime? fromDate = null,
-        DateTime? toDate = null,
-        bool? confirmationState = null,
-        string? selectionCriteria = null)
+    /// <summary>
+    /// Shared by the listing and the footer action, so both see the same rows and totals.
+    /// </summary>
+    private string GetSql(short fiscalYear,
+                          DateTime? fromDate = null,
+                          DateTime? toDate = null,
+                          bool? confirmationState = null,
+                          string? selectionCriteria = null)
     {
-        // The system is matched case-insensitively. An unknown value maps to 0 with an empty name.
-        // The numbers do not follow the order of the CASE branches.
+        // The issuer-system numbers do not follow the order of the names: 'anbar' maps to 3 and
+        // 'hogug' to 4. Any other value gives 0 and an empty name.
         var sql = $@"SELECT 
    IssuerSystem = 
        CASE 
@@ -242,34 +268,32 @@ INNER JOIN (
        SalMali
    FROM TblSanad
    WHERE 1=1
-       {(_branchCode is not null ? $@" AND CodeOwnerShobeh = {_branchCode}" : "")}
+       {(this._branchCode.HasValue ? $" AND CodeOwnerShobeh = {this._branchCode}" : "")}
    GROUP BY CodeSanadMarja,SalMali
    )Sn ON Sn.CodeSanadMarja = Ma.Code AND Sn.SalMali = Ma.SalMali  
 INNER JOIN HS_SanadTypes St ON St.Code = Ma.CodeSanadType 
 WHERE Ma.SalMali = {fiscalYear}
-   {(fromDate is not null ? $@" AND Doc_dateM >= @FromDate " : "")}
-   {(toDate is not null ? $@"AND Doc_dateM <= @ToDate" : "")}
-   {(confirmationState is not null ? $@"AND ISNULL(IssanadUpdated,0) = {confirmationState.ToInt()}" : "")}
-   {(selectionCriteria.IsNotEmpty() ? $@"AND MA.Code IN ({ToCodeList(selectionCriteria)})" : "")}";
+   {(fromDate.HasValue ? " AND Doc_dateM >= @FromDate " : "")}
+   {(toDate.HasValue ? "AND Doc_dateM <= @ToDate" : "")}
+   {(confirmationState.HasValue ? "AND ISNULL(IssanadUpdated,0) = " + confirmationState.ToInt().ToString() : "")}
+   {(selectionCriteria.IsNotEmpty() ? "AND MA.Code IN (" + ToCodeList(selectionCriteria!) + ")" : "")}";
 
         return sql;
     }
 
     /// <summary>
-    /// Non-numeric entries are dropped, so "12, x,7" gives "12,7". When nothing valid remains, it
-    /// returns "NULL", and "IN (NULL)" matches no rows.
+    /// Turns a comma-separated list such as "5,'7', x" into "5,7", dropping entries that do not
+    /// parse as long. When nothing is left it returns NULL, so "IN (NULL)" matches no rows rather
+    /// than producing invalid SQL.
     /// </summary>
-    private static string ToCodeList(string? selectionCriteria)
+    private static string ToCodeList(string selectionCriteria)
     {
-        var codes = (selectionCriteria ?? "")
-            .Split(',', StringSplitOptions.RemoveEmptyEntries)
-            .Select(x => long.TryParse(x.Trim(), out var code) ? (long?)code : null)
-            .Where(x => x is not null)
-            .ToList();
-
-        return codes.Count > 0 ? string.Join(",", codes) : "NULL";
+        var codes = selectionCriteria.Split(',', StringSplitOptions.RemoveEmptyEntries)
+                                     .Select(x => long.TryParse(x.Trim(' ', '\''), out var code) ? code.ToString() : null)
+                                     .Where(x => x != null);
+        var list = string.Join(",", codes);
+        return list.Length > 0 ? list : "NULL";
     }
-    
 
     #endregion
 }

@@ -4,33 +4,75 @@ using RENNOTIA.Valtelix.Application.DTOs.General.CompanyInfo;
 using RENNOTIA.Valtelix.Domain.Entities.General;
 using Utils;
 
-namespace RENNOTIA.Valtelix.Infrastructure.Persistence.General
+namespace RENNOTIA.Valtelix.Infrastructure.Persistence.General;
+
+/// <summary>
+/// Reads and writes the single company profile row in Gn_CompanyInfo.
+/// </summary>
+internal sealed class CompanyInfoRepository(IConnectionContext connectionContext)
+   : GenericRepository(connectionContext), ICompanyInfoRepository
 {
-    internal sealed class CompanyInfoRepository : GenericRepository, ICompanyInfoRepository
-    {
-        public CompanyInfoRepository(IConnectionContext connectionContext) : base(connectionContext)
-        {
-        }
-        public async Task<CompanyInfoDto> GetAsync(bool loadPicThumb, string? databaseName = null)
-        {
-            // Only the first row is read. When loadPicThumb is false, logo and stamp come back as
-            // NULL and image data is not read. A databaseName reads Gn_CompanyInfo in that
-            // database through a db..table name. A NULL CompanyName is shown as '---'.
-            var sql = $"SELECT \r\n   OwnerName = Name,\r\n   Name = ISNULL(CompanyName,'---'),\r\n   Summary = Tozihat,\r\n   Email = EmailSherkat,\r\n   Tel = TelSherkat,\r\n   Address = AddressSherkat,\r\n   URL = URL,\r\n   PostalCode = PostalCode,\r\n   EconomicCode = CodeEghtesadi,\r\n   IsReal = IsHaghighi,\r\n   NationalCode = CodeMelli,\r\n   MobileNo = WebUserName,\r\n   PicThumb = {(loadPicThumb == true ? "LogoImage" : "NULL")},\r\n   Stamp = {(loadPicThumb == true ? "Stamp" : "NULL")}  \r\nFROM {(databaseName.IsNotEmpty() ? QuoteIdentifier(databaseName!) + ".." : "")}Gn_CompanyInfo\r\nWITH(nolock)";
-            return await _connectionContext.QueryFirstOrDefaultAsync<CompanyInfoDto>(sql);
-        }
-        public async Task UpdateAsync(CompanyInfo entity)
-        {
-            // There is no WHERE clause, so every row is updated. Name is kept when @OwnerName is
-            // null or empty. LEN ignores trailing spaces, so an all-space value also keeps it.
-            // LogoImage and Stamp are always overwritten, even with null.
-            var sql = "UPDATE Gn_CompanyInfo \r\nSET Name = CASE WHEN LEN(ISNULL(@OwnerName,'')) > 0 THEN @OwnerName ELSE Name END,\r\n   CompanyName = @Name,\r\n   Tozihat = @Summary,\r\n   EmailSherkat = @Email,\r\n   TelSherkat = @Tel,\r\n   AddressSherkat = @Address,\r\n   URL = @URL,\r\n   PostalCode = @PostalCode,\r\n   IsHaghighi = @IsReal,\r\n   CodeEghtesadi = @EconomicCode,\r\n   CodeMelli = @NationalCode,\r\n   LogoImage = @PicThumb,\r\n   Stamp = @Stamp,\r\n   WebUserName = @MobileNo";
-            await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity));
-        }
-        private static string QuoteIdentifier(string name)
-        {
-            // Example: a]b becomes [a]]b].
-            return "[" + name.Replace("]", "]]") + "]";
-        }
-    }
+   /// <summary>
+   /// When loadPicThumb is false the logo and stamp come back NULL, which skips the image columns.
+   /// A database name reads the profile from that database.
+   /// </summary>
+   public async Task<CompanyInfoDto?> GetAsync(bool loadPicThumb, string? databaseName = null)
+   {
+      var sql = 
+$"""
+SELECT 
+   OwnerName = Name,
+   Name = ISNULL(CompanyName,'---'),
+   Summary = Tozihat,
+   Email = EmailSherkat,
+   Tel = TelSherkat,
+   Address = AddressSherkat,
+   URL = URL,
+   PostalCode = PostalCode,
+   EconomicCode = CodeEghtesadi,
+   IsReal = IsHaghighi,
+   NationalCode = CodeMelli,
+   MobileNo = WebUserName,
+   PicThumb = {(loadPicThumb ? "LogoImage" : "NULL")},
+   Stamp = {(loadPicThumb ? "Stamp" : "NULL")}  
+FROM {(databaseName.IsNotEmpty() ? QuoteDatabaseName(databaseName!) + ".." : "")}Gn_CompanyInfo
+WITH(nolock)
+""";
+
+      return await _connectionContext.QueryFirstOrDefaultAsync<CompanyInfoDto>(sql);
+   }
+
+   /// <summary>
+   /// Unlike the branch version, this assumes a non-empty name; the caller checks that first.
+   /// </summary>
+   private static string QuoteDatabaseName(string name)
+   {
+      return "[" + name.Replace("]", "]]") + "]";
+   }
+
+   public async Task UpdateAsync(CompanyInfo entity)
+   {
+      // There is no WHERE clause, so every row in the table is updated. An empty or null OwnerName
+      // keeps the stored Name.
+      var sql = 
+"""
+UPDATE Gn_CompanyInfo 
+SET Name = CASE WHEN LEN(ISNULL(@OwnerName,'')) > 0 THEN @OwnerName ELSE Name END,
+   CompanyName = @Name,
+   Tozihat = @Summary,
+   EmailSherkat = @Email,
+   TelSherkat = @Tel,
+   AddressSherkat = @Address,
+   URL = @URL,
+   PostalCode = @PostalCode,
+   IsHaghighi = @IsReal,
+   CodeEghtesadi = @EconomicCode,
+   CodeMelli = @NationalCode,
+   LogoImage = @PicThumb,
+   Stamp = @Stamp,
+   WebUserName = @MobileNo
+""";
+
+      await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity));
+   }
 }

@@ -1,125 +1,120 @@
-using System.Collections.Generic;
-using System.Linq.Expressions;
-using System.Threading.Tasks;
-using Dapper;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.General;
 using RENNOTIA.Valtelix.Application.DTOs.Base;
 using RENNOTIA.Valtelix.Application.DTOs.General.KeyValue;
-using RENNOTIA.Valtelix.Application.Responses;
-using Utils;
+using Dapper;
 
-namespace RENNOTIA.Valtelix.Infrastructure.Persistence.General
+namespace RENNOTIA.Valtelix.Infrastructure.Persistence.General;
+
+/// <summary>
+/// Reads and writes rows of the KeyValue table, where Tozihat serves as the section of each key.
+/// </summary>
+internal sealed class KeyValueRepository(IConnectionContext connectionContext) 
+    : GenericRepository(connectionContext), IKeyValueRepository
 {
-    internal sealed class KeyValueRepository(IConnectionContext connectionContext) : GenericRepository(connectionContext), IKeyValueRepository
+    public async Task<KeyValueDto?> GetAsync(string value)
     {
-        /// <summary>
-        /// Looks the row up by Value_, not by key. Returns the first match, or null when none
-        /// matches.
-        /// </summary>
-        public async Task<KeyValueDto> GetAsync(string value)
+        string sql = """
+             SELECT [Key] = Key_
+                  ,Value = Value_
+                  ,Description = Tozihat
+             FROM KeyValue
+            WHERE Value_ = @Value
+            """;
+
+        return await _connectionContext.QueryFirstOrDefaultAsync<KeyValueDto?>(sql, new { Value = value });
+    }
+
+    /// <summary>
+    /// With a null or empty key every entry in the section is returned; otherwise only the one
+    /// matching key.
+    /// </summary>
+    public async Task<IEnumerable<KeyValueDto>> GetBySectionAsync(string section, string? key = null)
+    {
+        string keyFilter = "";
+       
+        if (!string.IsNullOrEmpty(key))
         {
-            string sql = "SELECT [Key] = Key_\r\n      ,Value = Value_\r\n      ,Description = Tozihat\r\n FROM KeyValue\r\nWHERE Value_ = @Value";
-            return await _connectionContext.QueryFirstOrDefaultAsync<KeyValueDto>(sql, new
-            {
-                Value = value
-            });
+            keyFilter = " AND Key_=@Key ";
         }
 
-        public async Task<IEnumerable<KeyValueDto>> GetBySectionAsync(string section, string key = null)
-        {
-            string whereKey = "";
-            // The key filter is added only for a non-empty key. The Key parameter is always sent
-            // but is unused without the filter.
-            if (!string.IsNullOrEmpty(key))
-            {
-                whereKey = " AND Key_=@Key ";
-            }
-            string sql = "SELECT [Key] = Key_\r\n      ,Value = Value_\r\n      ,Description = Tozihat\r\n FROM KeyValue\r\nWHERE Tozihat = @Section " + whereKey;
-            return await _connectionContext.QueryAsync<KeyValueDto>(sql, new
-            {
-                Section = section,
-                Key = key
-            });
-        }
+        string sql = """
+             SELECT [Key] = Key_
+                  ,Value = Value_
+                  ,Description = Tozihat
+             FROM KeyValue
+            WHERE Tozihat = @Section 
+            """ + keyFilter;
 
-        /// <summary>
-        /// The function is called with an explicit dbo schema, hence the single dot after the
-        /// database name. With an empty databaseName the current database is used.
-        /// </summary>
-        public async Task<string> GetValueAsync(string key, string description = "Public", string databaseName = "")
-        {
-            string sql = $"SELECT C = {(databaseName.IsNotEmpty() ? QuoteIdentifier(databaseName) + "." : "")}dbo.Fn_Gn_GetKeyValue(@Key,@Description)";
-            return await _connectionContext.ExecuteScalarAsync<string>(sql, new
-            {
-                Key = key,
-                Description = description
-            });
-        }
+        return await _connectionContext.QueryAsync<KeyValueDto>(sql, new { Section = section, Key = key });
+    }
 
-        /// <summary>
-        /// The procedure name uses ".." so it resolves in the default schema of the named database.
-        /// </summary>
-        public async Task SetKeyValueAsync(string key, string value, string section = "Public", string databaseName = "")
-        {
-            string sql = $" EXEC {(databaseName.IsNotEmpty() ? QuoteIdentifier(databaseName) + ".." : "")}Sp_KeyValue @Key,@Value,@Section";
-            await _connectionContext.ExecuteAsync(sql, new
-            {
-                Key = key,
-                Value = value,
-                Section = section
-            });
-        }
+    /// <summary>
+    /// The lookup is done by the database function Fn_Gn_GetKeyValue; an empty database name means
+    /// the current database.
+    /// </summary>
+    public async Task<string?> GetValueAsync(string key, string description = "Public", string databaseName = "")
+    {
+        string sql = $"SELECT C = {(databaseName.IsNotEmpty() ? QuoteIdentifier(databaseName) + "." : "")}dbo.Fn_Gn_GetKeyValue(@Key,@Description)";
 
-        /// <summary>
-        /// The eight account links are read one by one from the LinkHesab settings. A missing or
-        /// unparsable value becomes -1, and any value of 0 or less is returned as null, so 0 also
-        /// means "not set".
-        /// </summary>
-        public async Task<ServicesDefaultAccountKeyValueDto> GetProductServicesSettingAsync()
-        {
-            var psac = await GetValueAsync("LinkHesab", "MoainService", "");
-            var saleSubsidiaryAccountCode = psac.ToLong(-1);
+        return await _connectionContext.ExecuteScalarAsync<string?>(sql, new { Key = key, Description = description });
+    }
 
-            psac = await GetValueAsync("LinkHesab", "TafsilService", "");
-            var saleDetailAccountCode = psac.ToLong(-1);
+    /// <summary>
+    /// Writing goes through the Sp_KeyValue procedure, optionally in another database named by the
+    /// caller.
+    /// </summary>
+    public async Task SetKeyValueAsync(string key, string value, string section = "Public", string databaseName = "")
+    {
+        string sp = $""" EXEC {(databaseName.IsNotEmpty() ? QuoteIdentifier(databaseName) + ".." : "")}Sp_KeyValue @Key,@Value,@Section""";
+        await _connectionContext.ExecuteAsync(sp, new { Key = key, Value = value, Section = section });
+    }
 
-            psac = await GetValueAsync("LinkHesab", "CostCenterService", "");
-            var saleCostCenterAccountCode = psac.ToLong(-1);
+    private static string QuoteIdentifier(string name)
+    {
+        return $"[{name.Replace("]", "]]")}]";
+    }
 
-            psac = await GetValueAsync("LinkHesab", "ProjectService", "");
-            var saleProjectAccountCode = psac.ToLong(-1);
+    /// <summary>
+    /// Reads the eight default sale and purchase accounts for services, all under the LinkHesab key
+    /// with a section per account.
+    /// </summary>
+    public async Task<ServicesDefaultAccountKeyValueDto?> GetProductServicesSettingAsync()
+    {
+        string? saleSubsidiaryAccountValue = await GetValueAsync("LinkHesab", "MoainService");//LinkHesab
+        long saleSubsidiaryAccountCode = saleSubsidiaryAccountValue.ToLong();
 
-            psac = await GetValueAsync("LinkHesab", "PurchaseMoainService", "");
-            var purchaseSubsidiaryAccountCode = psac.ToLong(-1);
+        var saleDetailAccountValue = await GetValueAsync("LinkHesab", "TafsilService");//LinkHesab
+        long saleDetailAccountCode = saleDetailAccountValue.ToLong();
 
-            psac = await GetValueAsync("LinkHesab", "PurchaseTafsilService", "");
-            var purchaseDetailAccountCode = psac.ToLong(-1);
+        var saleCostCenterAccountValue = await GetValueAsync("LinkHesab", "CostCenterService");//LinkHesab
+        long saleCostCenterAccountCode = saleCostCenterAccountValue.ToLong();
 
-            psac = await GetValueAsync("LinkHesab", "PurchaseCostCenterService", "");
-            var purchaseCostCenterAccountCode = psac.ToLong(-1);
+        var saleProjectAccountValue = await GetValueAsync("LinkHesab", "ProjectService");//LinkHesab
+        long saleProjectAccountCode = saleProjectAccountValue.ToLong();
 
-            psac = await GetValueAsync("LinkHesab", "PurchaseProjectService", "");
-            var pachuseProjectAccountCode = psac.ToLong(-1);
+        var purchaseSubsidiaryAccountValue = await GetValueAsync("LinkHesab", "PurchaseMoainService");//LinkHesab
+        long purchaseSubsidiaryAccountCode = purchaseSubsidiaryAccountValue.ToLong();
 
-            return new ServicesDefaultAccountKeyValueDto
-            {
-                SaleSubsidiaryAccountCode = saleSubsidiaryAccountCode > 0 ? saleSubsidiaryAccountCode : null,
-                SaleDetailAccountCode = saleDetailAccountCode > 0 ? saleDetailAccountCode : null,
-                SaleCostCenterAccountCode = saleCostCenterAccountCode > 0 ? saleCostCenterAccountCode : null,
-                SaleProjectAccountCode = saleProjectAccountCode > 0 ? saleProjectAccountCode : null,
-                PurchaseSubsidiaryAccountCode = purchaseSubsidiaryAccountCode > 0 ? purchaseSubsidiaryAccountCode : null,
-                PurchaseDetailAccountCode = purchaseDetailAccountCode > 0 ? purchaseDetailAccountCode : null,
-                PurchaseCostCenterAccountCode = purchaseCostCenterAccountCode > 0 ? purchaseCostCenterAccountCode : null,
-                PurchaseProjectAccountCode = pachuseProjectAccountCode > 0 ? pachuseProjectAccountCode : null,
-            };
-        }
+        var purchaseDetailAccountValue = await GetValueAsync("LinkHesab", "PurchaseTafsilService");//LinkHesab
+        long purchaseDetailAccountCode = purchaseDetailAccountValue.ToLong();
 
-        /// <summary>
-        /// Doubling closing brackets keeps the name a single bracketed identifier.
-        /// </summary>
-        private static string QuoteIdentifier(string name)
-        {
-            return "[" + name.Replace("]", "]]") + "]";
-        }
+        var purchaseCostCenterAccountValue = await GetValueAsync("LinkHesab", "PurchaseCostCenterService");//LinkHesab
+        long purchaseCostCenterAccountCode = purchaseCostCenterAccountValue.ToLong();
+
+        var purchaseProjectAccountValue = await GetValueAsync("LinkHesab", "PurchaseProjectService");//LinkHesab
+        long purchaseProjectAccountCode = purchaseProjectAccountValue.ToLong();
+
+        // A value that is missing or converts to zero or less is stored as null, meaning no
+        // default account is set.
+        ServicesDefaultAccountKeyValueDto defaultAccountInfo = new ServicesDefaultAccountKeyValueDto();
+        defaultAccountInfo.SaleSubsidiaryAccountCode = saleSubsidiaryAccountCode > 0 ? saleSubsidiaryAccountCode : null;
+        defaultAccountInfo.SaleDetailAccountCode = saleDetailAccountCode > 0 ? saleDetailAccountCode : null;
+        defaultAccountInfo.SaleCostCenterAccountCode = saleCostCenterAccountCode > 0 ? saleCostCenterAccountCode : null;
+        defaultAccountInfo.SaleProjectAccountCode = saleProjectAccountCode > 0 ? saleProjectAccountCode : null;
+        defaultAccountInfo.PurchaseSubsidiaryAccountCode = purchaseSubsidiaryAccountCode > 0 ? purchaseSubsidiaryAccountCode : null;
+        defaultAccountInfo.PurchaseDetailAccountCode = purchaseDetailAccountCode > 0 ? purchaseDetailAccountCode : null;
+        defaultAccountInfo.PurchaseCostCenterAccountCode = purchaseCostCenterAccountCode > 0 ? purchaseCostCenterAccountCode : null;
+        defaultAccountInfo.PurchaseProjectAccountCode = purchaseProjectAccountCode > 0 ? purchaseProjectAccountCode : null;
+        return defaultAccountInfo;
     }
 }

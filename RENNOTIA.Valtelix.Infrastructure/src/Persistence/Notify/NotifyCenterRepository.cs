@@ -1,50 +1,57 @@
+using System.Text;
 using Dapper;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Notify;
 using RENNOTIA.Valtelix.Domain.Dtos.Notify;
-using System.Text;
-using Utils;
-namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Notify;
 
-internal sealed class NotifyCenterRepository(IConnectionContext connectionContext) : GenericRepository(connectionContext), INotifyCenterRepository
+namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Notify;    
+    
+internal sealed class NotifyCenterRepository:GenericRepository,INotifyCenterRepository
 {
-    /// <summary>
-    /// A given code selects that notice alone and ignores the other filters. A null or empty
-    /// lockSerial or expireDate adds no condition, so with no filters every row is returned.
-    /// </summary>
-    public async Task<IEnumerable<NoticeCenterDto>> GetAsync(long? code, long? codeNotice, string lockSerial = null, string expireDate = null)
+    public NotifyCenterRepository(IConnectionContext connectionContext) : base(connectionContext)
     {
-        var sb = new StringBuilder();
-        sb.Append("SELECT * FROM ValtelixPlusExtDbApp..Snc_NoticeCenter WHERE 1=1 ");
-        var parameter = new DynamicParameters();
+    }
 
+    public async Task<IEnumerable<NoticeCenterDto>> GetAsync(long? code, long? codeNotice,
+                                                             string? lockSerial = null, string? expireDate = null)
+    {
+        var sqlBuilder = new StringBuilder();
+        // Reads from a table in another database on the same server, referenced by three-part
+        // name.
+        sqlBuilder.Append("SELECT * FROM ValtelixPlusExtDbApp..Snc_NoticeCenter WHERE 1=1 ");
 
+        var parameters = new DynamicParameters();
+
+        // A given code takes precedence: the serial, notice code and expiry filters are then all
+        // ignored.
         if (code.HasValue)
         {
-            sb.Append(" AND Code = @Code ");
-            parameter.Add("@Code", code.Value);
+            sqlBuilder.Append(" AND Code = @Code ");
+            parameters.Add("@Code", code.Value);
         }
         else
         {
             if (string.IsNullOrEmpty(lockSerial).Not())
             {
-                sb.Append(" AND LockSerial = @LockSerial ");
-                parameter.Add("@LockSerial", lockSerial);
+                sqlBuilder.Append(" AND LockSerial = @LockSerial ");
+                parameters.Add("@LockSerial", lockSerial);
             }
 
             if (codeNotice.HasValue)
             {
-                sb.Append(" AND CodeNotice = @CodeNotice ");
-                parameter.Add("@CodeNotice", codeNotice.Value);
+                sqlBuilder.Append(" AND CodeNotice = @CodeNotice ");
+                parameters.Add("@CodeNotice", codeNotice.Value);
             }
 
             if (!string.IsNullOrEmpty(expireDate))
             {
-                // Notices with no expiry date, NULL or empty, match whatever date is passed.
-                sb.Append(" AND ((ExpireDate >= @ExpireDate) OR ExpireDate IS NULL OR ExpireDate = '' )");
-                parameter.Add("@ExpireDate", expireDate);
+                // Rows with no expiry (null or empty) always match. The dates are compared as
+                // strings, so the order is correct only when both sides use the same fixed-width
+                // date format.
+                sqlBuilder.Append(" AND ((ExpireDate >= @ExpireDate) OR ExpireDate IS NULL OR ExpireDate = '' )");
+                parameters.Add("@ExpireDate", expireDate);
             }
         }
 
-        return await _connectionContext.QueryAsync<NoticeCenterDto>(sb.ToString(), parameter);
+        return await _connectionContext.QueryAsync<NoticeCenterDto>(sqlBuilder.ToString(), parameters);
     }
 }

@@ -21,7 +21,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Restaurant
 {
     internal sealed class OrderingRepository(IConnectionContext connectionContext, ITokenHelper tokenHelper) : GenericRepository(connectionContext), IOrderingRepository
     {
-        ITokenHelper crt = tokenHelper;
+        ITokenHelper _tokenHelper = tokenHelper;
         public async Task InsertAsync(Ordering entity)
         {
             // When Code is 0 or less, the next code is taken as MAX(Code)+1 inside the same batch.
@@ -1353,9 +1353,9 @@ From Factor Where Code_Tarafh=@CustomerCode AND AddressTahvilKala IS NOT NULL AN
    (@FromDate IS NULL OR od.RegDate >= @FromDate) AND
    (@ToDate IS NULL OR od.RegDate <= @ToDate) AND Gatee=0 AND f.IsEbtal=0 AND f.SaleModelCode=1   ";
 
-            // LoginInfo is cast straight to LoginInfoModel here, unlike InsertLogAsync, which
-            // checks it for null first.
-            var result = await _connectionContext.QueryAsync<long>(sql, new { FromDate = startdate, ToDate = endDate, InvoiceFiscalYear = ((LoginInfoModel)crt.LoginInfo).CurrentYear.ToShort(-1) });
+            // LoginInfo is read straight here, unlike InsertLogAsync, which checks it for null
+            // first.
+            var result = await _connectionContext.QueryAsync<long>(sql, new { FromDate = startdate, ToDate = endDate, InvoiceFiscalYear = _tokenHelper.LoginInfo.CurrentYear.ToShort(-1) });
             return result.ToList();
         }
 
@@ -1430,8 +1430,7 @@ From Factor Where Code_Tarafh=@CustomerCode AND AddressTahvilKala IS NOT NULL AN
 FROM Factor
 WHERE Code=@Code AND SalMali=@SalMali         ";
 
-            var result = await _connectionContext.QuerySingleOrDefaultAsync<long>(sql, new { Code = serial, SalMali = fiscalYear });
-            return result;
+            return await _connectionContext.QuerySingleOrDefaultAsync<long>(sql, new { Code = serial, SalMali = fiscalYear });
         }
         /// <summary>
         /// Writes a general log entry with fixed operation labels. A missing login is logged as
@@ -1439,8 +1438,8 @@ WHERE Code=@Code AND SalMali=@SalMali         ";
         /// </summary>
         public async Task InsertLogAsync(string description, string operationName, string keyValue)
         {
-            var loginInfo = crt.LoginInfo;
-            int userCode = loginInfo == null ? 0 : ((LoginInfoModel)loginInfo).UserCode.ToInt(-1);
+            var loginInfo = _tokenHelper.LoginInfo;
+            int userCode = loginInfo == null ? 0 : loginInfo.UserCode.ToInt(-1);
 
             // These fixed labels are stored as they stand. Anything that searches the log by them
             // must use the same text.

@@ -1,34 +1,30 @@
+using System.Threading.Tasks;
 using Dapper;
+using RENNOTIA.Valtelix.Application.Contracts;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Salary;
 using RENNOTIA.Valtelix.Application.DTOs.Salary.ServiceLocation;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Salary;
-using System.Data;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Salary;
 
 /// <summary>
-/// Stores service locations in HD_CostCenter. Code is the key that update, delete and lookups match
-/// on.
+/// Reads and writes HD_CostCenter rows, keyed by Code, for service locations with their city,
+/// detail accounts, exemption and state.
 /// </summary>
-internal sealed class ServiceLocationRepository : GenericRepository, IServiceLocationRepository
+internal sealed class ServiceLocationRepository(IConnectionContext connectionContext, ITranslate translate)
+   : GenericRepository(connectionContext), IServiceLocationRepository
 {
-    private ITranslate _translate;
-
-    public ServiceLocationRepository(IConnectionContext connectionContext, ITranslate translate)
-       : base(connectionContext)
-    {
-        _translate = translate;
-    }
-
-    public async Task InsertAsync(ServiceLocation entity)
-    {
-        // Only a Code or Id of zero or less is replaced by the table's maximum plus one, so the
-        // first row gets 1. Positive values are inserted as given.
-        var sql = @$"{(entity.Code <= 0 ? " SET @Code = (SELECT ISNULL(MAX(Code),0)+1 FROM HD_CostCenter ) " : "")}
-{(entity.Id <= 0 ? " SET @Id = (SELECT ISNULL(MAX(Id),0)+1 FROM HD_CostCenter ) " : "")}
+   private readonly ITranslate _t = translate;
+   public async Task InsertAsync(ServiceLocation entity)
+   {
+      // Code and Id are taken as MAX+1 only when the entity carries a value of zero or less; a
+      // positive value is inserted as given. On an empty table MAX is null, so ISNULL makes the
+      // first value 1.
+      var sql = $@"{(entity.Code<=0 ? " SET @Code = (SELECT ISNULL(MAX(Code),0)+1 FROM HD_CostCenter ) " : "" )}
+{(entity.Id<=0 ? " SET @Id = (SELECT ISNULL(MAX(Id),0)+1 FROM HD_CostCenter ) " : "" )}
 INSERT INTO HD_CostCenter
    (Code
    ,Name
@@ -48,18 +44,18 @@ VALUES
    ,@TaxDetailAccountCode
    ,@State)";
 
-        var parameters = new DynamicParameters(entity);
-        // Makes @Code in/out so a Code assigned in SQL is copied back to entity.Code. Id has no
-        // output binding, so a generated Id is not returned.
-        parameters.Output(entity, x => x.Code);
-        await _connectionContext.ExecuteAsync(sql, parameters);
-    }
+      var parameter = new DynamicParameters(entity);
+      // Code is bound as an output so the generated value flows back into the entity; Id is not,
+      // so a generated Id stays in the database only.
+      parameter.Output(entity, x => x.Code);
+      await _connectionContext.ExecuteAsync(sql, parameter);
+   }
 
-    public async Task UpdateAsync(ServiceLocation entity)
-    {
-        // Rows are matched by Code, which this statement never changes. Id is overwritten with the
-        // entity's value.
-        var sql = @"UPDATE HD_CostCenter
+   public async Task UpdateAsync(ServiceLocation entity)
+   {
+      // Rows are matched on Code, so Code itself cannot be changed here, while Id can be
+      // overwritten.
+      var sql = @"UPDATE HD_CostCenter
 SET    Name = @Name
       ,Id = @Id 
       ,CodeTafzil = @DetailAccountCode
@@ -68,65 +64,70 @@ SET    Name = @Name
       ,TaxTafsilCode = @TaxDetailAccountCode
       ,State = @State
 WHERE  Code = @Code";
+      await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity));
+   }
 
-        await _connectionContext.ExecuteAsync(sql, entity);
-    }
+   public async Task DeleteAsync(int code)
+   {
+      var sql = $"DELETE FROM HD_CostCenter WHERE Code = {code}";
+      await _connectionContext.ExecuteAsync(sql);
+   }
 
-    public async Task DeleteAsync(int code)
-    {
-        var sql = @$"DELETE FROM HD_CostCenter WHERE Code = {code}";
+   public async Task<ServiceLocationDto?> GetAsync(int code)
+   {
+      var sql = GetSql(code);
+      return await _connectionContext.QueryFirstOrDefaultAsync<ServiceLocationDto>(sql);
+   }
 
-        await _connectionContext.ExecuteAsync(sql);
-    }
+   public async Task<ResultSet<ServiceLocationDto>> GetAllAsync(
+      string? filter = null,
+      string? sort = null,
+      int pageNo = 0)
+   {
+      var sql = GetSql();
+      return await GetAllAsync<ServiceLocationDto>(sql, filter, pageNo, sort);
+   }
 
-    public async Task<ServiceLocationDto?> GetAsync(int code)
-    {
-        string sql = GetSql(code);
-        // Returns null when no row has this code.
-        return await _connectionContext.QueryFirstOrDefaultAsync<ServiceLocationDto>(sql);
-    }
+   /// <summary>
+   /// Lookup list of Code and Name; the combo sort and filter come from the base helpers, and page
+   /// 1 is requested.
+   /// </summary>
+   public async Task<ResultSet<CodeNameModel>> GetItemsAsync(string? search = null, string? selectedCode = null)
+   {
+      var sort = GetSortCombo(selectedCode);
+      var filter = GetFilterCombo(search);
 
-    public async Task<ResultSet<ServiceLocationDto>> GetAllAsync(string? filter = default, string? sort = null, int pageNo = 0)
-    {
-        string sql = GetSql();
-        return await GetAllAsync<ServiceLocationDto>(sql, filter, pageNo, sort);
-    }
+      var sql = "SELECT Code,Name FROM HD_CostCenter";
 
-    public async Task<ResultSet<CodeNameModel>> GetItemsAsync(string? search = null, string? selectedCode = null)
-    {
-        // Combo lists always read page 1.
-        var sortexpression = GetSortCombo(selectedCode, "Name", "Code");
-        var whereCluase = GetFilterCombo(search, "Code", "Name");
-        var sql = @$"SELECT Code,Name FROM HD_CostCenter";
-        return await GetAllAsync<CodeNameModel>(sql, whereCluase, 1, sortexpression);
-    }
+      return await GetAllAsync<CodeNameModel>(sql, filter, 1, sort);
+   }
 
-    /// <summary>
-    /// Returns the table's maximum Code plus one, or 1 when the table is empty.
-    /// </summary>
-    public async Task<int> GetMaxCodeAsync()
-    {
-        var sql = @$"SELECT ISNULL(MAX(Code),0)+1 FROM HD_CostCenter ";
-        return await _connectionContext.ExecuteScalarAsync<int>(sql);
-    }
+   /// <summary>
+   /// Returns the next free Code, 1 on an empty table; the value can be taken by another insert
+   /// before it is used.
+   /// </summary>
+   public async Task<int> GetMaxCodeAsync()
+   {
+      var sql = "SELECT ISNULL(MAX(Code),0)+1 FROM HD_CostCenter ";
+      return await _connectionContext.ExecuteScalarAsync<int>(sql);
+   }
 
-    /// <summary>
-    /// Same rule as GetMaxCodeAsync, applied to Id.
-    /// </summary>
-    public async Task<int> GetMaxIdAsync()
-    {
-        var sql = @$"SELECT ISNULL(MAX(Id),0)+1 FROM HD_CostCenter ";
-        return await _connectionContext.ExecuteScalarAsync<int>(sql);
-    }
+   public async Task<int> GetMaxIdAsync()
+   {
+      var sql = "SELECT ISNULL(MAX(Id),0)+1 FROM HD_CostCenter ";
+      return await _connectionContext.ExecuteScalarAsync<int>(sql);
+   }
 
-    /// <summary>
-    /// Left joins keep locations whose city or accounts are missing, with null names. Single quotes
-    /// in translated labels are doubled so the text stays inside its N'...' literal. A State
-    /// outside 1 to 3 gives a null StateName. WHERE 1=1 lets the code filter start with AND.
-    /// </summary>
-    private string GetSql(int? code = null)
-    {
-        return @$"SELECT C.Code
+   #region private method
+   /// <summary>
+   /// With no code the query returns every row; with a code it adds a filter on C.Code. WHERE 1=1
+   /// lets the paging helper and callers append AND clauses.
+   /// </summary>
+   private string GetSql(int? code = null)
+   {
+      // StateName is null for any State other than 1, 2 or 3, and the labels are translated when
+      // the SQL is built.
+      return $@"SELECT C.Code
       ,C.Name
       ,C.Id
 	   ,SubsidiaryAccountCode = Mo.Code
@@ -145,9 +146,9 @@ WHERE  Code = @Code";
       ,TaxDetailAccountGroupName = Mo2.Name
       ,C.State
       ,StateName = CASE 
-                       WHEN C.State = 1 THEN N'{_translate.GetValue("عادی")?.Replace("'", "''")}'
-                       WHEN C.State = 2 THEN N'{_translate.GetValue("مناطق کمتر توسعه یافته")?.Replace("'", "''")}'
-                       WHEN C.State = 3 THEN N'{_translate.GetValue("مناطق آزاد تجاری")?.Replace("'", "''")}'
+                       WHEN C.State = 1 THEN N'{_t.GetValue("عادی")}'
+                       WHEN C.State = 2 THEN N'{_t.GetValue("مناطق کمتر توسعه یافته")}'
+                       WHEN C.State = 3 THEN N'{_t.GetValue("مناطق آزاد تجاری")}'
                    END
 FROM   HD_CostCenter C
 LEFT JOIN ValtelixPlusExtDbApp..Gn_Shahr Ci ON C.CityId=Ci.ShahrCode
@@ -157,5 +158,6 @@ LEFT JOIN VTblMoain Mo ON Tf.codemoain = Mo.Code
 LEFT JOIN Tblmoain Mo2 ON Mo2.Code = Tf2.CodeMoain
 WHERE  1=1
   {(code.HasValue ? $"AND C.Code={code}" : "")}";
-    }
+   }
+   #endregion
 }

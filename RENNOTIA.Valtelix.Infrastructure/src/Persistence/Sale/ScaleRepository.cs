@@ -1,13 +1,15 @@
 using Dapper;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Sale;
-using RENNOTIA.Valtelix.Application.DTOs.Sale.Scale;
-using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Domain.Entities.Sale;
-using System.Collections.Generic;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Sale;
 
+/// <summary>
+/// Repository for scales in Gn_Scales and for rebuilding the SADR_Item table that scales read their
+/// items from.
+/// </summary>
 internal sealed class ScaleRepository : GenericRepository, IScaleRepository
 {
     public ScaleRepository(IConnectionContext connectionContext) : base(connectionContext)
@@ -16,9 +18,7 @@ internal sealed class ScaleRepository : GenericRepository, IScaleRepository
 
     public async Task InsertAsync(Scale entity)
     {
-        // SCOPE_IDENTITY() is written into @Code, and the Output mapping below copies it back into
-        // entity.Code, so the caller has the new key once the await completes.
-        const string sql = @"INSERT INTO Gn_Scales (
+        var sql = @"INSERT INTO Gn_Scales (
 	Scales_No,
 	ScalesType,
 	Name,
@@ -37,12 +37,16 @@ VALUES (
 	@PrintFormat,
 	@BarcodeFormat)
 SET @Code = SCOPE_IDENTITY()";
-        await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity).Output(entity, x => x.Code));
+
+        // The identity produced by the insert is written back into entity.Code through the @Code
+        // output parameter, so the caller sees the new code after the await.
+        await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity)
+            .Output<Scale>(entity, x => x.Code));
     }
 
     public async Task UpdateAsync(Scale entity)
     {
-        const string sql = @"UPDATE Gn_Scales
+        var sql = @"UPDATE Gn_Scales
 SET Scales_No = @Number,
 	ScalesType = @Type,
 	Name = @Name,
@@ -52,6 +56,7 @@ SET Scales_No = @Number,
 	PrintFormat = @PrintFormat,
 	BarcodeFormat = @BarcodeFormat
 WHERE Code = @Code";
+
         await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity));
     }
 
@@ -61,37 +66,35 @@ WHERE Code = @Code";
         await _connectionContext.ExecuteAsync(sql);
     }
 
-    public async Task<ScaleDto> GetAsync(long code)
+    public async Task<Application.DTOs.Sale.Scale.ScaleDto?> GetAsync(long code)
     {
         var sql = GetSql(code);
-        return await _connectionContext.QueryFirstOrDefaultAsync<ScaleDto>(sql);
+        return await _connectionContext.QueryFirstOrDefaultAsync<Application.DTOs.Sale.Scale.ScaleDto>(sql);
     }
 
-    public async Task<ResultSet<ScaleDto>> GetAllAsync(string? filter = null, string? sort = null, int pageNo = 0)
+    public async Task<Application.Responses.ResultSet<Application.DTOs.Sale.Scale.ScaleDto>> GetAllAsync(string? filter = null, string? sort = null, int pageNo = 0)
     {
         var sql = GetSql();
-        return await GetAllAsync<ScaleDto>(sql, filter, pageNo, sort);
+        return await this.GetAllAsync<Application.DTOs.Sale.Scale.ScaleDto>(sql, filter, pageNo, sort);
     }
 
     public async Task<bool> IsEntityExistsAsync(long code)
     {
         var sql = $"SELECT COUNT(*) FROM Gn_Scales WHERE Code = {code}";
-
-        return (await _connectionContext.ExecuteScalarAsync<long>(sql) > 0);
+        return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
     }
 
     /// <summary>
-    /// Rebuilds SADR_Item from nothing. Every row is deleted first, then one row is inserted per
-    /// product with BarcodeType 1 or 2, or one per matching part-property row. Null arguments
-    /// default to print format 1, barcode format 0, weight flag 27 and numeric flag 29. BarcodeType
-    /// 1 takes the weight flag and type 2 takes the numeric flag.
+    /// Replaces the whole SADR_Item table with every product whose BarcodeType is 1 or 2. A null
+    /// argument falls back to a default: print format 1, barcode format 0, flag 27 for BarcodeType
+    /// 1 and 29 otherwise.
     /// </summary>
     public async Task RefreshAsync(int? printFormat, int? barcodeFormat, int? weightFlag, int? numericFlag)
     {
-        // The '-' plus part code suffix is added only when a part row matched, because '-' + NULL
-        // is NULL and ISNULL then gives ''. The barcode is the lowest-id row in An_BarCodeKala,
-        // else p.BarcodePart.
-        var sql = $@"DELETE FROM SADR_Item
+        // Delete and insert run as one batch in a single call, so products that left BarcodeType 1
+        // or 2 disappear from the table. The barcode comes from the lowest-id row in
+        // An_BarCodeKala for the product, or from the part's BarcodePart when no such row exists.
+        var sql = @$"DELETE FROM SADR_Item
 INSERT INTO SADR_Item ( 
    Id,
    IDitem,
@@ -130,10 +133,10 @@ SELECT NULL,
    ka.Code,
    BarcodeType,
    price=pr.Price0,
-   {printFormat.GetValueOrDefault(1)},
+   {printFormat ?? 1},
    0,
-   {barcodeFormat.GetValueOrDefault()},
-   Falg = CASE WHEN BarcodeType=1 THEN {weightFlag.GetValueOrDefault(27)} ELSE {numericFlag.GetValueOrDefault(29)} END,
+   {barcodeFormat ?? 0},
+   Falg = CASE WHEN BarcodeType=1 THEN {weightFlag ?? 27} ELSE {numericFlag ?? 29} END,
    Shenaseh = shenaseh + ISNULL('-' + CAST(p.Code as varchar), ''),
    barcode = ISNULL(Br.BarCode,p.BarcodePart),
    0,
@@ -175,11 +178,7 @@ WHERE BarcodeType IN (1,2) ";
         await _connectionContext.ExecuteAsync(sql);
     }
 
-    /// <summary>
-    /// Rows come only through SADR_Item by PluNo, so products left out of the last refresh return
-    /// nothing. Kala is left-joined, so the product name can be null.
-    /// </summary>
-    public async Task<IEnumerable<ProductScaleDto>> GetScaleProductByBarcodeAsync(string barcode)
+    public async Task<IEnumerable<Application.DTOs.Sale.Scale.ProductScaleDto>> GetScaleProductByBarcodeAsync(string barcode)
     {
         var sql = @"SELECT ProductCode = Gh.Code,
    ProductName = Gh.Name,
@@ -191,16 +190,17 @@ INNER JOIN SADR_Detail Ar ON Sn.TotalID = Ar.TotalID
 INNER JOIN SADR_Item Ka ON Ka.PluNo = Ar.PluNo  
 LEFT JOIN kala GH ON Gh.Code = Ar.PluNo  
 WHERE Sn.Totalbarcode = @Barcode";
-
-        return await _connectionContext.QueryAsync<ProductScaleDto>(sql, new { Barcode = barcode });
+        // Returns one row per detail line of the SADR_Total record whose Totalbarcode matches; it
+        // is empty when no total has that barcode.
+        return await _connectionContext.QueryAsync<Application.DTOs.Sale.Scale.ProductScaleDto>(sql, new { Barcode = barcode });
     }
 
     /// <summary>
-    /// A null code returns every scale. AggregateFlag is the constant 25 on every row.
+    /// With no code, every scale is returned; "WHERE 1=1" lets the optional code condition be
+    /// appended with AND. AggregateFlag is always 25 and is not stored.
     /// </summary>
     private static string GetSql(long? code = null)
-    {
-        return @"SELECT Code,
+        => @"SELECT Code,
     Name,
     Number = Scales_No,
     Type = ScalesType,
@@ -213,6 +213,5 @@ WHERE Sn.Totalbarcode = @Barcode";
     BarcodeFormat
 FROM Gn_Scales 
 WHERE 1=1
-" + (code.HasValue ? $@"AND Code = {code}" : "");
-    }
+" + (code.HasValue ? $"AND Code = {code}" : "");
 }

@@ -8,15 +8,16 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Sale;
 internal sealed class ShopSettlementRepository : GenericRepository, IShopSettlementRepository
 {
     private ITranslate _translate;
-    public ShopSettlementRepository(IConnectionContext connectionContext,ITranslate translate) : base(connectionContext)
+
+    public ShopSettlementRepository(IConnectionContext connectionContext, ITranslate translate) : base(connectionContext)
     {
         _translate = translate;
     }
 
     public async Task InsertAsync(ShopSettlement entity)
     {
-        // Code is computed inside the INSERT as MAX(code)+1. NoePardakht stores the translated
-        // type name, which is added as a parameter below.
+        // The row code is MAX(code)+1, computed inside the insert itself, and it is not returned
+        // to the caller.
         var sql = @"INSERT INTO Sl_PayInfo (
    Code,
    CodeSanad,
@@ -42,19 +43,16 @@ VALUES (
    @TrackingCode,
    @Summary)
 ";
-
         var parameters = new DynamicParameters(entity);
-        parameters.Add("TranslatedTypeName", _translate.GetValue(entity.TypeName));
+        // The stored payment type name is the translated text of TypeName, not the raw value.
+        parameters.Add("TranslatedTypeName", _translate.GetValue(entity.TypeName!));
         await _connectionContext.ExecuteAsync(sql, parameters);
     }
 
-    /// <summary>
-    /// Removes every payment row of one invoice serial within one fiscal year.
-    /// </summary>
     public async Task DeleteAsync(long serial, short fiscalYear)
     {
+        // Removes every payment row of the given document in that fiscal year.
         var sql = $"DELETE FROM Sl_PayInfo WHERE CodeSanad = {serial} AND SalMali = {fiscalYear}";
-
         await _connectionContext.ExecuteAsync(sql);
     }
 }

@@ -1,32 +1,37 @@
-using Dapper;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
-using RENNOTIA.Valtelix.Application.Contracts.Persistence;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Treasury;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.ChequeBook;
+using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Treasury.ChequeBookAggregate;
-using Utils;
+using System.Threading.Tasks;
 
-namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Treasury;
-
-internal sealed class ChequeBookRepository : GenericRepository, IChequeBookRepository
+namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Treasury
 {
-    private ITokenHelper _tokenHelper;
-    private ITranslate _translate;
-    public ChequeBookRepository(IConnectionContext connectionContext, ITokenHelper tokenHelper, ITranslate translate) : base(connectionContext)
+    /// <summary>
+    /// Dapper-based store for cheque books (DASTACHAK) and their cancelled sheets; reads are
+    /// narrowed to the logged-in branch by GetSql.
+    /// </summary>
+    internal sealed class ChequeBookRepository : GenericRepository, IChequeBookRepository
     {
-        _tokenHelper = tokenHelper;
-        _translate = translate;
-    }
+        readonly ITokenHelper _tokenHelper;
+        readonly ITranslate _translate;
 
-    public async Task InsertAsync(ChequeBook entity)
-    {
-        // When Code is zero or negative, the SQL sets it to the current highest code plus one
-        // before inserting, or to 1 on an empty table. A positive Code is inserted as given. The
-        // Output binding copies @Code back into entity.Code, so afterwards the entity holds the
-        // stored code either way.
-        string sql =
-        $@"{(entity.Code <= 0 ? "SET @Code = (SELECT ISNULL(MAX(code),0)+1 FROM DASTACHAK ) " : "")}
+        public ChequeBookRepository(
+            IConnectionContext connectionContext,
+            ITokenHelper tokenHelper,
+            ITranslate translate)
+            : base(connectionContext)
+        {
+            _tokenHelper = tokenHelper;
+            _translate = translate;
+        }
+
+        public async Task InsertAsync(ChequeBook entity)
+        {
+            // A code of zero or less asks the database for MAX(code)+1, so the first book gets 1;
+            // the Output binding then copies the chosen @Code back onto the entity.
+            var sql = $@"{(entity.Code <= 0 ? @"SET @Code = (SELECT ISNULL(MAX(code),0)+1 FROM DASTACHAK ) " : "")}
 INSERT INTO DASTACHAK(
    Code,
    Code_Bank,
@@ -44,15 +49,17 @@ VALUES (
    @Name,
    @PrintForm)";
 
-        await _connectionContext.ExecuteAsync(sql,
-                                              new DynamicParameters(entity)
-                                              .Output(entity, x => x.Code));
-    }
+            await _connectionContext.ExecuteAsync(sql,
+                new global::Dapper.DynamicParameters(entity)
+                    .Output(entity, x => x.Code));
+        }
 
-    public async Task InsertCancelledChequeBookSheetAsync(CancelledChequeBookSheet cancelledChequeBookSheet)
-    {
-        string sql =
-$@"INSERT INTO CancelledChequeBookSheet(
+        public async Task InsertCancelledChequeBookSheetAsync(CancelledChequeBookSheet cancelledChequeBookSheet)
+        {
+            // A sheet is identified by book code plus cheque number;
+            // DeleteCancelledChequeBookSheetAsync and IsCancelledSheetAsync match on the same
+            // pair.
+            var sql = @"INSERT INTO CancelledChequeBookSheet(
    ChequeBookCode,
    ChequeNumber,
    Date,
@@ -65,13 +72,16 @@ VALUES(
    @User
 )";
 
-        await _connectionContext.InsertAsync<CancelledChequeBookSheet>(sql, new DynamicParameters(cancelledChequeBookSheet), entityContext: cancelledChequeBookSheet);
-    }
+            await _connectionContext.InsertAsync<CancelledChequeBookSheet>(sql,
+                new global::Dapper.DynamicParameters(cancelledChequeBookSheet),
+                entity: cancelledChequeBookSheet);
+        }
 
-    public async Task UpdateAsync(ChequeBook entity)
-    {
-        string sql =
-$@"UPDATE DASTACHAK 
+        public async Task UpdateAsync(ChequeBook entity)
+        {
+            // Code is the key and is never changed here; only the descriptive columns and the
+            // number range are rewritten.
+            var sql = @"UPDATE DASTACHAK 
 SET Code_Bank = @BankCode,
     AzNo = @FromNumber,
     TaNo = @ToNumber,
@@ -80,38 +90,37 @@ SET Code_Bank = @BankCode,
     PrintForm = @PrintForm 
 WHERE Code = @Code ";
 
-        await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity));
-    }
+            await _connectionContext.ExecuteAsync(sql, new global::Dapper.DynamicParameters(entity));
+        }
 
-    public async Task DeleteAsync(long code)
-    {
-        var sql = $"DELETE FROM DASTACHAK WHERE Code = {code}";
+        public async Task DeleteAsync(long code)
+        {
+            var sql = $"DELETE FROM DASTACHAK WHERE Code = {code}";
+            await _connectionContext.ExecuteAsync(sql);
+        }
 
-        await _connectionContext.ExecuteAsync(sql);
-    }
+        public async Task DeleteCancelledChequeBookSheetAsync(CancelledChequeBookSheet cancelledChequeBookSheet)
+        {
+            var sql = @"DELETE CancelledChequeBookSheet WHERE ChequeBookCode = @ChequeBookCode AND ChequeNumber = @ChequeNumber";
+            await _connectionContext.Delete2Async<CancelledChequeBookSheet>(sql, cancelledChequeBookSheet);
+        }
+        /// <summary>
+        /// Returns the default value when no book with this code passes the branch filter in
+        /// GetSql.
+        /// </summary>
+        public async Task<ChequeBookDto> GetAsync(long code)
+        {
+            var sql = GetSql(code);
+            return await _connectionContext.QueryFirstOrDefaultAsync<ChequeBookDto>(sql);
+        }
 
-    public async Task DeleteCancelledChequeBookSheetAsync(CancelledChequeBookSheet cancelledChequeBookSheet)
-    {
-        var sql = "DELETE CancelledChequeBookSheet WHERE ChequeBookCode = @ChequeBookCode AND ChequeNumber = @ChequeNumber";
-
-        await _connectionContext.Delete2Async<CancelledChequeBookSheet>(sql, cancelledChequeBookSheet);
-    }
-
-    public async Task<ChequeBookDto> GetAsync(long code)
-    {
-        var sql = GetSql(code);
-
-        return await _connectionContext.QueryFirstOrDefaultAsync<ChequeBookDto>(sql);
-    }
-
-    public async Task<ResultSet<ChequeBookSheetDetailDto>> GetAllSheetDetailsAsync(long code)
-    {
-        // Builds one row per sheet number from FromNumber to ToNumber inclusive, so 1001 to 1005
-        // gives five rows. An unknown cheque book leaves 0 and -1, the loop never runs, and the
-        // result is empty. The temp table is dropped first in case it still exists on the
-        // connection.
-        var sql =
-$@"IF OBJECT_ID('tempdb..#TempChequeNumber') IS NOT NULL DROP TABLE #TempChequeNumber;
+        public async Task<ResultSet<ChequeBookSheetDetailDto>> GetAllSheetDetailsAsync(long code)
+        {
+            // Builds one row per cheque number from AzNo to TaNo inclusive, e.g. 100..104 gives
+            // five rows. A missing book sets the range to 0..-1, so the loop never runs and the
+            // result is empty.
+            var sql =
+@"IF OBJECT_ID('tempdb..#TempChequeNumber') IS NOT NULL DROP TABLE #TempChequeNumber;
 CREATE TABLE #TempChequeNumber
 (
     ChequeNumber bigint
@@ -134,9 +143,9 @@ SELECT
 	CancelledUserCode = T3.[User],
 	StateName = 
 		CASE 
-			WHEN T2.Code is not null THEN N'{_translate.GetValue("صادر شده")}'
-			WHEN T3.ChequeNumber is not null THEN N'{_translate.GetValue("ابطال شده")}'
-			ELSE N'{_translate.GetValue("آزاد")}'
+			WHEN T2.Code is not null THEN @IssuedStateName
+			WHEN T3.ChequeNumber is not null THEN @CancelledStateName
+			ELSE @FreeStateName
 		END,
    [State] = 
        CASE 
@@ -154,85 +163,89 @@ LEFT JOIN CancelledChequeBookSheet T3 on T3.ChequeBookCode = @ChequeBookCode AND
 LEFT JOIN TarafHV T4 on T2.Code_TarafH = T4.Code
 ORDER BY T1.ChequeNumber";
 
-        // Each number is issued (1) if a cheque row matches and otherwise cancelled (2) if a
-        // cancellation row matches, or else free (0). State and the translated StateName follow
-        // the same order.
-        var items = await _connectionContext.QueryAsync<ChequeBookSheetDetailDto>(sql, new { ChequeBookCode = code });
+            // State labels are translated in C# and passed as parameters so the SQL stays
+            // language-neutral.
+            var result = await _connectionContext.QueryAsync<ChequeBookSheetDetailDto>(sql, param: new
+            {
+                ChequeBookCode = code,
+                IssuedStateName = _translate.GetValue("صادر شده"),
+                CancelledStateName = _translate.GetValue("ابطال شده"),
+                FreeStateName = _translate.GetValue("آزاد")
+            });
+            // RecordCount is the full sheet count; this list is never paged.
+            return new ResultSet<ChequeBookSheetDetailDto> { Result = result, RecordCount = result.Count() };
+        }
 
-        // RecordCount counts every sheet because this list is not paged.
-        return new ResultSet<ChequeBookSheetDetailDto>()
+        public async Task<ResultSet<ChequeBookDto>> GetAllAsync(
+            string? filter = null,
+            string? sort = null,
+            int pageNo = -1)
         {
-            Result = items,
-            RecordCount = items.Count()
-        };
-    }
+            sort ??= "Code";
+            var sql = GetSql();
 
-    public async Task<ResultSet<ChequeBookDto>> GetAllAsync(string filter = null, string sort = null, int pageNo = -1)
-    {
-        sort ??= "Code";
+            return await GetAllAsync<ChequeBookDto>(sql, filter, pageNo, sort);
+        }
 
-        var sql = GetSql();
-        return await GetAllAsync<ChequeBookDto>(sql: sql, filter: filter, pageNo: pageNo, sort: sort);
-    }
+        public async Task<ResultSet<ChequeBookItemsDto>> GetItemsAsync(
+            string? search = null,
+            string? selectedCode = null,
+            long? currencyTypeCode = null,
+            long? bankCode = null)
+        {
+            // Sorting puts selectedCode first, so the current selection stays visible in a combo
+            // list.
+            var mainSortCombo = GetSortCombo(selectedCode, "Name", "Code");
+            var mainFilterCombo = GetFilterCombo(search, "Code", "Name");
 
-    public async Task<ResultSet<ChequeBookItemsDto>> GetItemsAsync(
-        string search = null,
-        string selectedCode = null,
-        long? currencyTypeCode = null,
-        long? bankCode = null)
-    {
-        var sort = GetSortCombo(selectedCode, "Name", "Code");
-        var filter = GetFilterCombo(search, "Code", "Name");
-
-        // These conditions follow GetSql's WHERE clause and are joined to it with AND. T comes
-        // from a LEFT JOIN, so a currency filter drops cheque books whose bank has no matching
-        // Tbltafzili row.
-        var sql =
+            // The currency and bank filters are appended after GetSql's WHERE 1=1, so each must
+            // start with AND.
+            string sql =
 $@"{GetSql()}
-{(currencyTypeCode is not null ? $" AND T.CodeArz = {currencyTypeCode}" : "")}
-{(bankCode is not null ? $" AND D.Code_Bank = {bankCode}" : "")}";
-        var nonSortableFields = "Code,Name,BankCode,BankName,FromNumber,ToNumber";
+{(currencyTypeCode.HasValue ? $" AND T.CodeArz = {currencyTypeCode}" : "")}
+{(bankCode.HasValue ? $" AND D.Code_Bank = {bankCode}" : "")}";
 
-        return await GetAllAsync<ChequeBookItemsDto>(sql: sql, filter: filter, pageNo: 1, sort: sort, fieldsToNotSort: nonSortableFields, affiliatedQuery: null);
-    }
+            string fields = "Code,Name,BankCode,BankName,FromNumber,ToNumber";
 
-    public async Task<bool> HasLinkBankAsync(long bankCode)
-    {
-        string sql = $"SELECT COUNT(*) FROM DASTACHAK WHERE Code_bank = {bankCode}";
+            // Page 1 with a fixed field list keeps lookup results small.
+            return await GetAllAsync<ChequeBookItemsDto>(sql, mainFilterCombo, 1, mainSortCombo, fields: fields);
+        }
 
-        return (await _connectionContext.ExecuteScalarAsync<long>(sql)) > 0;
-    }
+        public async Task<bool> HasLinkBankAsync(long bankCode)
+        {
+            var sql = $"SELECT COUNT(*) FROM DASTACHAK WHERE Code_bank = {bankCode}";
+            return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
+        }
 
-    public async Task<bool> IsCancelledSheetAsync(long code, long chequeNumber)
-    {
-        var sql = $"SELECT COUNT(*) FROM CancelledChequeBookSheet WHERE ChequeBookCode = {code} AND ChequeNumber = {chequeNumber}";
+        public async Task<bool> IsCancelledSheetAsync(long code, long chequeNumber)
+        {
+            var sql = $"SELECT COUNT(*) FROM CancelledChequeBookSheet WHERE ChequeBookCode = {code} AND ChequeNumber = {chequeNumber}";
+            return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
+        }
 
-        return (await _connectionContext.ExecuteScalarAsync<long>(sql)) > 0;
-    }
+        public async Task InsertLogAsync(
+            string description,
+            string operationName,
+            string? keyValue)
+        {
+            // Without a login the user code is 0; an unparsable user code becomes -1.
+            await InsertGeneralLogAsync(
+                description,
+                operationName,
+                _tokenHelper.LoginInfo is null ? 0 : _tokenHelper.LoginInfo.UserCode.ToInt(-1),
+                keyValue,
+                "Code",
+                _translate.GetValue("دسته چک"));
+        }
 
-    public async Task InsertLogAsync(string description, string operationName, string keyValue)
-    {
-        // Without login info the log entry is written with user code 0.
-        await InsertGeneralLogAsync(
-            description,
-            operationName,
-            _tokenHelper.LoginInfo?.UserCode.ToInt() ?? 0,
-            keyValue,
-            tableName: "Code",
-            tableDesc: _translate.GetValue("دسته چک"));
-    }
-
-    /// <summary>
-    /// Requires LoginInfo to be set. The branch condition applies only when BranchCode is above
-    /// zero, and rows with no Tbltafzili match pass any branch. The INNER JOIN drops cheque books
-    /// whose bank row is missing. PrintFormName is found only when PrintForm matches either a plain
-    /// report code or a "code-IsNew" value.
-    /// </summary>
-    private string GetSql(long? code = null)
-    {
-        var branchCode = _tokenHelper.LoginInfo.BranchCode;
-        return
-$@"SELECT 
+        /// <summary>
+        /// Assumes LoginInfo is set; only branches above zero restrict rows, and books whose bank
+        /// has no cash account (T.Code NULL) are kept for every branch.
+        /// </summary>
+        string GetSql(long? code = null)
+        {
+            var branchCode = _tokenHelper.LoginInfo.BranchCode;
+            return $@"SELECT 
    D.Code,
    BankCode = D.Code_Bank,
    FromNumber = D.AzNo,
@@ -263,6 +276,7 @@ LEFT JOIN (
    ) Rp ON Rp.Code = D.PrintForm
 WHERE 1=1
    {(branchCode > 0 ? $" AND (T.Code IS NULL OR T.CodeShobeh = {branchCode})" : "")}
-   {(code is not null ? $"AND D.Code ={code}" : "")}";
+   {(code.HasValue ? $"AND D.Code ={code}" : "")}";
+        }
     }
 }

@@ -1,32 +1,36 @@
-using Dapper;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
-using RENNOTIA.Valtelix.Application.Contracts.Persistence;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.Treasury;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.CostIncomeType;
 using RENNOTIA.Valtelix.Application.Enums.Treasury;
+using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.Treasury;
-using Utils;
+using System.Threading.Tasks;
 
-namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Treasury;
-
-internal sealed class CostIncomeTypeRepository : GenericRepository, ICostIncomeTypeRepository
+namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Treasury
 {
-    private readonly short _fiscalYear;
-    public CostIncomeTypeRepository(IConnectionContext connectionContext, ITokenHelper tokenHelper) : base(connectionContext)
+    /// <summary>
+    /// Store for cost and income types (Trs_Hazineh_Daramad); Type separates the two kinds in the
+    /// same table.
+    /// </summary>
+    internal sealed class CostIncomeTypeRepository : GenericRepository, ICostIncomeTypeRepository
     {
-        // Read once when the instance is built, so GetItemsAsync filters by the year that was
-        // current at that point.
-        _fiscalYear = tokenHelper.LoginInfo.CurrentYear.ToShort(-1);
-    }
+        private readonly short _fiscalYear;
 
-    public async Task InsertAsync(CostIncomeType entity)
-    {
-        // When Id is zero or negative it becomes the highest Id plus one. Code is read back
-        // through SCOPE_IDENTITY, which gives the identity created by this INSERT in this scope,
-        // and the Output binding stores it in entity.Code.
-        string sql =
-$@"{(entity.Id <= 0 ? " SET @Id=(SELECT ISNULL(MAX(Id),0)+1 FROM Trs_Hazineh_Daramad ) " : "")} 
+        public CostIncomeTypeRepository(
+            IConnectionContext connectionContext,
+            ITokenHelper tokenHelper)
+            : base(connectionContext)
+        {
+            // The fiscal year is read once at construction; an unparsable year becomes -1.
+            _fiscalYear = tokenHelper.LoginInfo.CurrentYear .ToShort(-1);
+        }
+
+        public async Task InsertAsync(CostIncomeType entity)
+        {
+            // Id is filled with MAX(Id)+1 only when the entity has none, while Code is taken from
+            // SCOPE_IDENTITY() after the insert and written back through the Output binding.
+            var sql = $@"{(entity.Id <= 0 ? @" SET @Id=(SELECT ISNULL(MAX(Id),0)+1 FROM Trs_Hazineh_Daramad ) " : "")} 
 INSERT INTO Trs_Hazineh_Daramad (
    Id,
    Name,
@@ -41,15 +45,13 @@ VALUES (
    @CashFlowCode)
 SET @Code = SCOPE_IDENTITY()";
 
-        await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity).Output(entity, x => x.Code));
-    }
-
-    public async Task UpdateAsync(CostIncomeType entity)
-    {
-        // Id can be changed but Type cannot. If a row with this Code has a different Type, nothing
-        // is updated.
-        string sql =
-$@"    UPDATE Trs_Hazineh_Daramad 
+            await _connectionContext.ExecuteAsync(sql, new global::Dapper.DynamicParameters(entity ).Output(entity , x=>x.Code));
+        }
+        public async Task UpdateAsync(CostIncomeType entity)
+        {
+            // Type is taken from the entity itself and matched in the WHERE, so a row is never
+            // moved between cost and income here.
+            var sql = $@"    UPDATE Trs_Hazineh_Daramad 
        SET Id = @Id
           ,Name = @Name
           ,CodeMoain = @SubsidiaryAccountCode
@@ -57,47 +59,50 @@ $@"    UPDATE Trs_Hazineh_Daramad
      WHERE Code = @Code 
        AND Type = {entity.Type}";
 
-        await _connectionContext.ExecuteAsync(sql, new DynamicParameters(entity));
-    }
+            await _connectionContext.ExecuteAsync(sql, new global::Dapper.DynamicParameters(entity));
+        }
 
-    public async Task DeleteAsync(long code, CostIncomeCommandType type)
-    {
-        string sql = $"DELETE FROM Trs_Hazineh_Daramad WHERE Code = {code} AND Type = {(int)type}";
+        /// <summary>
+        /// Deleting requires both code and type, so a code of the other kind is left untouched.
+        /// </summary>
+        public async Task DeleteAsync(long code, CostIncomeCommandType type)
+        {
+            var sql = $"DELETE FROM Trs_Hazineh_Daramad WHERE Code = {code} AND Type = {(int)type}";
+            await _connectionContext.ExecuteAsync(sql);
+        }
 
-        await _connectionContext.ExecuteAsync(sql);
-    }
+        public async Task<CostIncomeTypeDto> GetAsync(long code, CostIncomeCommandType? type = null)
+        {
+            // GetSql ends in a WHERE clause, so the code condition is appended with AND.
+            var sql = $@"{GetSql(type)}
+AND Hd.Code = {code}";
 
-    public async Task<CostIncomeTypeDto> GetAsync(long code, CostIncomeCommandType? type = null)
-    {
-        // The code condition is appended to GetSql's WHERE clause. With a null type, rows of any
-        // type match.
-        var sql = $"{GetSql(type)}\r\nAND Hd.Code = {code}";
+            return await _connectionContext.QueryFirstOrDefaultAsync<CostIncomeTypeDto>(sql);
+        }
 
-        return await _connectionContext.QueryFirstOrDefaultAsync<CostIncomeTypeDto>(sql);
-    }
+        public async Task<ResultSet<CostIncomeTypeDto>> GetAllAsync(
+            CostIncomeCommandType type,
+            string? filter = null,
+            string? sort = null,
+            int pageNo = -1)
+        {
+            sort ??= "Code";
+            var sql = GetSql(type);
 
-    public async Task<ResultSet<CostIncomeTypeDto>> GetAllAsync(CostIncomeCommandType type, string filter = null, string sort = null, int pageNo = -1)
-    {
-        sort ??= "Code";
-        
-        var sql = GetSql(type);
+            return await GetAllAsync<CostIncomeTypeDto>(sql, filter, pageNo, sort);
+        }
 
-        return await GetAllAsync<CostIncomeTypeDto>(sql: sql, filter: filter, pageNo: pageNo, sort: sort);
-    }
+        public async Task<ResultSet<CostIncomeTypeItemDto>> GetItemsAsync(
+            CostIncomeCommandType type,
+            string? search = null,
+            string? selectedCode = null)
+        {
+            var mainSortCombo = GetSortCombo(selectedCode, "Name", "Code");
+            var mainFilterCombo = GetFilterCombo(search, "Code", "Name");
 
-    public async Task<ResultSet<CostIncomeTypeItemDto>> GetItemsAsync(
-        CostIncomeCommandType type, 
-        string search = null, 
-        string selectedCode = null)
-    {
-        var sort = GetSortCombo(selectedCode, "Name", "Code");
-        var filter = GetFilterCombo(search, "Code", "Name");
-
-        // Lists only active subsidiary accounts that are not deactivated in or before the current
-        // fiscal year. A null DeActiveSalMali counts as 999999 and so passes. Each HasLink flag
-        // checks for a TblMoainShenavar row whose CodeShenavar starts with the given three digits.
-        string sql =
-$@"SELECT Hd.Code
+            // The three HasLink flags test whether the subsidiary account has a TblMoainShenavar
+            // row whose CodeShenavar starts with 992, 990 or 991 respectively.
+            string sql = $@"SELECT Hd.Code
       ,Hd.Id
       ,Name = HD.name
       ,SubsidiaryAccountCode = HD.CodeMoain 
@@ -134,65 +139,55 @@ $@"SELECT Hd.Code
    AND ISNULL(DeActiveSalMali,999999) > {_fiscalYear}
    AND LEFT(codekol,2)<>99 ";
 
-        return await GetAllAsync<CostIncomeTypeItemDto>(sql: sql, filter: filter, pageNo: 1, sort: sort);
-    }
+            return await GetAllAsync<CostIncomeTypeItemDto>(sql, mainFilterCombo, 1, mainSortCombo);
+        }
 
-    public async Task<bool> IsEntityExistsAsync(long code, CostIncomeCommandType type)
-    {
-        var sql = 
-$@"SELECT COUNT(*) 
+        public async Task<bool> IsEntityExistsAsync(long code, CostIncomeCommandType type)
+        {
+            var sql = $@"SELECT COUNT(*) 
   FROM Trs_Hazineh_Daramad 
  WHERE Code = {code}";
 
-        return (await _connectionContext.ExecuteScalarAsync<long>(sql)) > 0;
-    }
-
-    public async Task<bool> HasLinkSubsidiaryAccountAsync(long subsidiaryAccountCode)
-    {
-        string sql = 
-$@"
+            return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
+        }
+        public async Task<bool> HasLinkSubsidiaryAccountAsync(long subsidiaryAccountCode)
+        {
+            var sql = $@"
             SELECT COUNT(*) 
               FROM Trs_Hazineh_Daramad 
              WHERE CodeMoain = {subsidiaryAccountCode}
         ";
 
-        return (await _connectionContext.ExecuteScalarAsync<long>(sql)) > 0;
-    }
-
-    /// <summary>
-    /// Pass code when editing so the row's own Id is not counted as a duplicate.
-    /// </summary>
-    public async Task<bool> IsIdExists(long id, long? code = null)
-    {
-        var sql =
-$@"SELECT COUNT(*) 
+            return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
+        }
+        /// <summary>
+        /// Pass code when editing so the row being edited does not count as a duplicate of its own
+        /// Id.
+        /// </summary>
+        public async Task<bool> IsIdExists(long id, long? code = null)
+        {
+            string sql = $@"SELECT COUNT(*) 
   FROM Trs_Hazineh_Daramad
  WHERE Id = {id}
  {(code.HasValue ? $"AND Code <> {code}" : "")}";
 
-        return (await _connectionContext.ExecuteScalarAsync<long>(sql)) > 0;
-    }
+            return await _connectionContext.ExecuteScalarAsync<long>(sql) > 0;
+        }
 
-    public async Task<long> GetMaxIdAsync()
-    {
-        // Only Ids that ISNUMERIC accepts are counted. Ids 7, 12 and A3 give 13, and an empty
-        // table gives 1.
-        var sql =
-$@"SELECT ISNULL(MAX(CAST(dbo.GetNumeric(Id) AS bigint)),0)+1 
+        public async Task<long> GetMaxIdAsync()
+        {
+            // Only numeric Ids count toward the next value, so text Ids are skipped; with none it
+            // returns 1.
+            var sql = @"SELECT ISNULL(MAX(CAST(dbo.GetNumeric(Id) AS bigint)),0)+1 
 FROM Trs_Hazineh_Daramad
 WHERE ISNUMERIC(Id) = 1";
 
-        return await _connectionContext.ExecuteScalarAsync<long>(sql);
-    }
+            return await _connectionContext.ExecuteScalarAsync<long>(sql);
+        }
 
-    /// <summary>
-    /// LEFT JOINs keep rows whose account, ledger or cash flow is missing, with null names. WHERE
-    /// 1=1 lets callers append AND conditions.
-    /// </summary>
-    private static string GetSql(CostIncomeCommandType? type = null)
-    {
-        return 
-$@"SELECT HD.Code
+        static string GetSql(CostIncomeCommandType? type = null)
+        {
+            return $@"SELECT HD.Code
       ,HD.Id
       ,HD.Name
       ,LedgerAccountCode = MO.CodeKol 
@@ -207,5 +202,6 @@ $@"SELECT HD.Code
  LEFT JOIN Trs_CashFlow C ON C.Code = Hd.CashFlowCode
  WHERE 1=1
  {(type.HasValue ? $"AND Hd.Type = {(int)type.Value}" : "")}";
+        }
     }
 }

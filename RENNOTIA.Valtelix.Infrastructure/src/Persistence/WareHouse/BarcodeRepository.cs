@@ -1,21 +1,33 @@
 using Dapper;
-using RENNOTIA.Valtelix.Application.Contracts.Persistence.Services;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories.WareHouse;
+using RENNOTIA.Valtelix.Application.Responses;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Persistence.WareHouse;
 
-internal sealed class BarcodeRepository(IConnectionContext connectionContext): GenericRepository(connectionContext), IBarcodeRepository
+/// <summary>
+/// Reads the barcode table to find which of the given barcodes are already stored, so a caller can
+/// reject reuse.
+/// </summary>
+internal sealed class BarcodeRepository(IConnectionContext connectionContext) : GenericRepository(connectionContext), IBarcodeRepository
 {
-    public async Task<IEnumerable<string>> GetDuplicateBarcodeList(IEnumerable<string>barcodes, long? productCode = default)
+    /// <summary>
+    /// Passing productCode leaves out that product's own rows, so saving a product again does not
+    /// flag its own barcodes as duplicates.
+    /// </summary>
+    public async Task<IEnumerable<string>> GetDuplicateBarcodeList(IEnumerable<string> barcodes, long? productCode = null)
     {
-        var sql = @"SELECT Barcode
-FROM An_BarCodeKala 
-WHERE BarCode IN @Barcodes
-" + (productCode.HasValue ? " AND CodeKala <> @ProductCode " : string.Empty);
+        string sql = """
+                     SELECT Barcode
+                     FROM An_BarCodeKala 
+                     WHERE BarCode IN @Barcodes
 
-        // Dapper expands @Barcodes into one parameter per item. With a product code, that
-        // product's own barcodes are excluded, so only barcodes held by other products are
-        // returned.
-        return await _connectionContext.QueryAsync<string>(sql, new { productCode, barcodes});
+                     """
+                     + (productCode.HasValue ? " AND CodeKala <> @ProductCode " : "");
+
+        // Dapper expands the IN list from the barcodes sequence, and parameter names are matched
+        // without regard to case, so @Barcodes and @ProductCode bind to these members.
+        return await _connectionContext.QueryAsync<string>(sql, new { productCode, barcodes });
     }
 }

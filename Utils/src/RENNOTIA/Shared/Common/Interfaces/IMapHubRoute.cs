@@ -2,11 +2,12 @@ using Microsoft.AspNetCore.Routing;
 
 namespace RENNOTIA.Shared.Common.Interfaces
 {
-    /// <summary>
-    /// Each implementation maps its own hub endpoints onto the shared route builder.
-    /// </summary>
     public interface IMapHubRoute
     {
+        /// <summary>
+        /// Called once per module at startup to map its SignalR hubs on the host's endpoint
+        /// builder.
+        /// </summary>
         void MapHubRoute(IEndpointRouteBuilder endpoints);
     }
 }
