@@ -14,12 +14,12 @@ public class UpdateDetailAccountGroupCommand : IRequest<BaseCommandResponse<Deta
     public string LatinName { get; set; }
 }
 
-internal sealed class UpdateDetailGroupAccountCommandHandler : IRequestHandler<UpdateDetailAccountGroupCommand, BaseCommandResponse<DetailAccountGroupDto>>
+internal sealed class UpdateDetailAccountGroupCommandHandler : IRequestHandler<UpdateDetailAccountGroupCommand, BaseCommandResponse<DetailAccountGroupDto>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
 
-    public UpdateDetailGroupAccountCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    public UpdateDetailAccountGroupCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
     {
         _unitOfWorkContext = unitOfWorkContext;
         _translate = translate;
