@@ -2,7 +2,7 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands;
 
-internal sealed class CreateDocumentCoreCommandHandler(
+internal sealed class MergeDocumentCommandHandler(
     IUnitOfWorkContext unitOfWorkContext,
     ITranslate translate,
     ITokenHelper tokenHelper) : IRequestHandler<MergeDocumentCommand, BaseCommandResponse<bool>>

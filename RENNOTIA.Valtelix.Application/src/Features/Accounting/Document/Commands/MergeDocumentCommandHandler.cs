@@ -8,13 +8,13 @@ using Utils;
 namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands
 {
 
-    internal sealed class CreateDocumentCoreCommandHandler : IRequestHandler<MergeDocumentCommand, BaseCommandResponse<bool>>
+    internal sealed class MergeDocumentCommandHandler : IRequestHandler<MergeDocumentCommand, BaseCommandResponse<bool>>
     {
         private readonly IUnitOfWorkContext unitOfWorkContext;
         private readonly ITranslate translate;
         private readonly ITokenHelper tokenHelper;
 
-        public CreateDocumentCoreCommandHandler(
+        public MergeDocumentCommandHandler(
             IUnitOfWorkContext unitOfWorkContext,
             ITranslate translate,
             ITokenHelper tokenHelper)
