@@ -43,9 +43,8 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Co
         {
             var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             // A missing nature becomes -1. The flag is true when InactivateYear is null or not
-            // positive, since null maps to -1: null or 0 gives true, 5 gives false. The string
-            // cast passes Name through unchanged, null included.
-            var entity = new Domain.Entities.Accounting.SubsidiaryAccountAggregate.SubsidiaryAccount(request.Code, (string)request.Name, request.LatinName,
+            // positive, since null maps to -1: null or 0 gives true, 5 gives false.
+            var entity = new Domain.Entities.Accounting.SubsidiaryAccountAggregate.SubsidiaryAccount(request.Code, request.Name, request.LatinName,
                 (request.AccountNature).ToInt(-1), request.InactivateYear,
                 (request.InactivateYear.ToLong(-1) <= 0), request.LedgerAccountCode);
        
