@@ -96,7 +96,7 @@ internal sealed class CreateDocumentCoreCommandHandler(
         }
 
         // The message is empty for any state other than Temp or Certain.
-        BaseCommandResponse<long> response = new()
+        return new()
         {
             Data = doc.Number,
             Message = request.State switch
@@ -106,6 +106,5 @@ internal sealed class CreateDocumentCoreCommandHandler(
                 _ => ""
             }
         };
-        return response;
     }
 }

@@ -30,10 +30,9 @@ internal sealed class GetMaxDocumentDailyCodeQueryHandler : IRequestHandler<GetM
         var date = request.DateLocal.GetSystemDate();
         var code = await unitOfWork.DocumentRepository.GetMaxDailyCodeAsync(request.IsNote,date!.Value);
 
-        var response = new BaseCommandResponse<long>()
+        return new BaseCommandResponse<long>()
         {
             Data = code,
         };
-        return response;
     }
 }

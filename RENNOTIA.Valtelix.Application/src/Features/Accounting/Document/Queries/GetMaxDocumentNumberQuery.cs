@@ -25,10 +25,9 @@ internal sealed class GetMaxDocumentNumberQueryHandler : IRequestHandler<GetMaxD
     {
         var code = await _unitOfWorkContext.GetUnitOfWork().DocumentRepository.GetMaxNumberAsync(request.IsNote);
 
-        var response = new BaseCommandResponse<long>()
+        return new BaseCommandResponse<long>()
         {
             Data = code,
         };
-        return response;
     }
 }

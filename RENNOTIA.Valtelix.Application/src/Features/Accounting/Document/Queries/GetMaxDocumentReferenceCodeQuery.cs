@@ -25,10 +25,9 @@ internal sealed class GetMaxDocumentReferenceCodeQueryyHandler : IRequestHandler
     {
         var code = await _unitOfWorkContext.GetUnitOfWork().DocumentRepository.GetMaxReferenceCodeAsync(request.IsNote);
 
-        var response = new BaseCommandResponse<long>()
+        return new BaseCommandResponse<long>()
         {
             Data = code,
         };
-        return response;
     }
 }

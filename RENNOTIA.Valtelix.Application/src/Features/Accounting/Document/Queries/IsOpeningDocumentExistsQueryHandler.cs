@@ -28,10 +28,9 @@ internal sealed class IsOpeningDocumentExistsQueryHandler : IRequestHandler<IsOp
         var fiscalYear = _tokenHelper.LoginInfo.CurrentYear.ToShort(-1);
         var result = await unitOfWork.DocumentRepository.IsExistOpeningDocumentAsync(fiscalYear);
 
-        var response = new BaseCommandResponse<bool>()
+        return new BaseCommandResponse<bool>()
         {
             Data = result,
         };
-        return response;
     }
 }

@@ -34,11 +34,9 @@ internal sealed class GetAllSubsidiaryAccountByDetailAccountGroupQueryHandler : 
         var accountsResultSet = await _unitOfWorkContext.GetUnitOfWork().SubsidiaryAccountRepository
             .GetAllByDetailAccountGroupAsync(request.DetailAccountGroupCode, request.Filter, request.Sort, request.PageNo);
 
-        var result = new BaseCommandResponse<ResultSet<SubsidiaryAccountLiteDto>>()
+        return new BaseCommandResponse<ResultSet<SubsidiaryAccountLiteDto>>()
         {
             Data = accountsResultSet
         };
-
-        return result;
     }
 }

@@ -35,11 +35,9 @@ internal sealed class GetAllSubsidiaryAccountQueryHandler : IRequestHandler<GetA
         var accountsResultSet = await _unitOfWorkContext.GetUnitOfWork().SubsidiaryAccountRepository
             .GetAllAsync(request.LedgerAccountCode, request.IsActive, request.Filter, request.Sort, request.PageNo);
 
-        var result = new BaseCommandResponse<ResultSet<SubsidiaryAccountLiteDto>>()
+        return new BaseCommandResponse<ResultSet<SubsidiaryAccountLiteDto>>()
         {
             Data = accountsResultSet
         };
-
-        return result;
     }
 }

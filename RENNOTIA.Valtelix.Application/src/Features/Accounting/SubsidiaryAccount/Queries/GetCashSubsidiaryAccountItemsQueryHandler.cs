@@ -34,11 +34,9 @@ internal sealed class GetCashSubsidiaryAccountItemsQueryHandler : IRequestHandle
         // is kept, so each code appears once in the lookup list.
         itemsResultSet.Result = itemsResultSet.Result.DistinctBy(x => x.Code);
 
-        var result = new BaseCommandResponse<ResultSet<SubsidiaryAccountItemDto>>()
+        return new BaseCommandResponse<ResultSet<SubsidiaryAccountItemDto>>()
         {
             Data = itemsResultSet
         };
-
-        return result;
     }
 }

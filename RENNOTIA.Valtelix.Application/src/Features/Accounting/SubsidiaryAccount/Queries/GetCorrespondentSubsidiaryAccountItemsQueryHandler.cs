@@ -37,11 +37,9 @@ internal sealed class GetCorrespondentSubsidiaryAccountItemsQueryHandler : IRequ
             .GetCorrespondentItemsAsync(request.SubsidiaryAccountCode, request.DetailAccountCode, request.Search,
                 request.SelectedCode, request.PageNo.ToInt(1));
 
-        var result = new BaseCommandResponse<ResultSet<CorrespondentSubsidiaryAccountItemDto>>()
+        return new BaseCommandResponse<ResultSet<CorrespondentSubsidiaryAccountItemDto>>()
         {
             Data = itemsResultSet
         };
-
-        return result;
     }
 }

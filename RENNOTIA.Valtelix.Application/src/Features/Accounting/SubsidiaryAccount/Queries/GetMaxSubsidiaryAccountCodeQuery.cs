@@ -34,12 +34,11 @@ internal sealed class GetMaxSubsidiaryAccountCodeQueryHandler : IRequestHandler<
         var record = await _unitOfWorkContext.GetUnitOfWork().SubsidiaryAccountRepository.GetMaxCodeAsync(request.LedgerAccountCode);
 
 
-        var dt = new BaseCommandResponse<long>()
+        return new BaseCommandResponse<long>()
         {
             Data = record,
             
         };
-        return dt;
     }
 }
 #endregion

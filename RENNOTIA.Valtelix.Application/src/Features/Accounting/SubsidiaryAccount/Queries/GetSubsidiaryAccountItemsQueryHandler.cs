@@ -25,11 +25,9 @@ internal sealed class GetSubsidiaryAccountItemsQueryHandler : IRequestHandler<Ge
             .GetItemsAsync(request.LedgerAccountCode, request.LinkedDetailAccountGroupCode, request.DetailAccountCode,
                 request.IsActive.GetValueOrDefault(true), request.Filter, request.Sort, request.PageNo);
 
-        var result = new BaseCommandResponse<ResultSet<SubsidiaryAccountItemDto>>()
+        return new BaseCommandResponse<ResultSet<SubsidiaryAccountItemDto>>()
         {
             Data = itemsResultSet
         };
-
-        return result;
     }
 }
