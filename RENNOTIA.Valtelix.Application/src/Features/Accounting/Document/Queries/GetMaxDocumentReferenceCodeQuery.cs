@@ -9,11 +9,11 @@ public sealed class GetMaxDocumentReferenceCodeQuery : IRequest<BaseCommandRespo
     public bool IsNote { get; set; }
 }
 
-internal sealed class GetMaxDocumentReferenceCodeQueryyHandler : IRequestHandler<GetMaxDocumentReferenceCodeQuery, BaseCommandResponse<long>>
+internal sealed class GetMaxDocumentReferenceCodeQueryHandler : IRequestHandler<GetMaxDocumentReferenceCodeQuery, BaseCommandResponse<long>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
 
-    public GetMaxDocumentReferenceCodeQueryyHandler(IUnitOfWorkContext unitOfWorkContext)
+    public GetMaxDocumentReferenceCodeQueryHandler(IUnitOfWorkContext unitOfWorkContext)
     {
         _unitOfWorkContext = unitOfWorkContext;
     }

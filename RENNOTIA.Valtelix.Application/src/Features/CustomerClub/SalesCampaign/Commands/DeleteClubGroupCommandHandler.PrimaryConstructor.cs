@@ -6,7 +6,7 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.SalesCampaign.Commands;
 
-internal sealed class DeleteClubGroupCommandHandler(IMediator mediator, IUnitOfWorkContext unitOfWorkContext, ITranslate translate) : IRequestHandler<DeleteCampaignCommand, BaseCommandResponse<bool>>
+internal sealed class DeleteCampaignCommandHandler(IMediator mediator, IUnitOfWorkContext unitOfWorkContext, ITranslate translate) : IRequestHandler<DeleteCampaignCommand, BaseCommandResponse<bool>>
 {
     /// <summary>
     /// The task code is read while the campaign still exists. The task is deleted before the

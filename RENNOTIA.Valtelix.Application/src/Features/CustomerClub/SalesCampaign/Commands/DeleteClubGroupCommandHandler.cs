@@ -9,12 +9,12 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.SalesCampaign.Comm
 /// Deletes a sales campaign together with its scheduled notification task and returns true with a
 /// translated message.
 /// </summary>
-internal sealed class DeleteClubGroupCommandHandler : IRequestHandler<DeleteCampaignCommand, BaseCommandResponse<bool>>
+internal sealed class DeleteCampaignCommandHandler : IRequestHandler<DeleteCampaignCommand, BaseCommandResponse<bool>>
 {
     private IMediator _mediator;
     private IUnitOfWorkContext _unitOfWorkContext;
     private ITranslate _translate;
-    public DeleteClubGroupCommandHandler(IMediator mediator, IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    public DeleteCampaignCommandHandler(IMediator mediator, IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
     {
         this._mediator = mediator;
         this._unitOfWorkContext = unitOfWorkContext;

@@ -19,10 +19,10 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.SalesCampaign.Quer
         public Dictionary<string, string> aliasMap { get; set; }
     }
 
-    internal sealed class GetClubGroupQueryHandler : IRequestHandler<GetCampaignQuery, BaseCommandResponse<IEnumerable<CampaignDto>>>
+    internal sealed class GetCampaignQueryHandler : IRequestHandler<GetCampaignQuery, BaseCommandResponse<IEnumerable<CampaignDto>>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;
-        public GetClubGroupQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+        public GetCampaignQueryHandler(IUnitOfWorkContext unitOfWorkContext)
         {
             _unitOfWorkContext = unitOfWorkContext;
         }

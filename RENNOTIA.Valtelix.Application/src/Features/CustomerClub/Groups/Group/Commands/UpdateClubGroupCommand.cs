@@ -16,11 +16,11 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.Group.Comma
     {
       public ClubGroupDto Model { get; set; }
     }
-    internal sealed class UpdateClubGroupSettingCommandHandler : IRequestHandler<UpdateClubGroupCommand, BaseCommandResponse<bool>>
+    internal sealed class UpdateClubGroupCommandHandler : IRequestHandler<UpdateClubGroupCommand, BaseCommandResponse<bool>>
     {
         #region Constructor(s)
         private readonly IUnitOfWorkContext _unitOfWorkContext;
-        public UpdateClubGroupSettingCommandHandler(
+        public UpdateClubGroupCommandHandler(
             IUnitOfWorkContext unitOfWorkContext)
         {
             _unitOfWorkContext = unitOfWorkContext;

@@ -19,11 +19,11 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Groups.GroupSettin
       /// </summary>
       public ClubGroupSettingDto Model { get; set; }
     }
-    internal sealed class CreateClubGroupSettingCommandCommandHandler : IRequestHandler<CreateClubGroupSettingCommand, BaseCommandResponse<short>>
+    internal sealed class CreateClubGroupSettingCommandHandler : IRequestHandler<CreateClubGroupSettingCommand, BaseCommandResponse<short>>
     {
         #region Constructor(s)
         private readonly IUnitOfWorkContext _unitOfWorkContext;
-        public CreateClubGroupSettingCommandCommandHandler(IUnitOfWorkContext unitOfWorkContext)
+        public CreateClubGroupSettingCommandHandler(IUnitOfWorkContext unitOfWorkContext)
         {
             _unitOfWorkContext = unitOfWorkContext;
         }

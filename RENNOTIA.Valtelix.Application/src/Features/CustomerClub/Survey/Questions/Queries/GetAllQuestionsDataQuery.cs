@@ -13,11 +13,11 @@ public class GetAllQuestionsDataQuery : FilterModel, IRequest<BaseCommandRespons
 {
 	public bool SmallSize { get; set; }
 }
-internal sealed class GetQuestionQueryHandler : IRequestHandler<GetAllQuestionsDataQuery, BaseCommandResponse<ResultSet<QuestionDto>>>
+internal sealed class GetAllQuestionsDataQueryHandler : IRequestHandler<GetAllQuestionsDataQuery, BaseCommandResponse<ResultSet<QuestionDto>>>
 {
 	private readonly IUnitOfWorkContext _unitOfWorkContext;
 
-	public GetQuestionQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+	public GetAllQuestionsDataQueryHandler(IUnitOfWorkContext unitOfWorkContext)
 	{
 		this._unitOfWorkContext = unitOfWorkContext;
 	}
