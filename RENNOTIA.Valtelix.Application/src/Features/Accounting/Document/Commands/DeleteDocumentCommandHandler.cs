@@ -39,8 +39,8 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands
 			// back from the stored document and would be missing once it is removed.
 			if (request.Recycle)
 			{
-				foreach (var i in request.Numbers)
-					await RecycleAsync(i, false, request.RequesterSystem, request.FiscalYear);
+				foreach (var number in request.Numbers)
+					await RecycleAsync(number, false, request.RequesterSystem, request.FiscalYear);
 			}
 
 			foreach (var item in request.Numbers)

@@ -52,8 +52,8 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands
 			// note document.
 			if (request.Recycle)
 			{
-				foreach (var i in request.Numbers)
-					await RecycleAsync(i, request.FiscalYear);
+				foreach (var number in request.Numbers)
+					await RecycleAsync(number, request.FiscalYear);
 			}
 
 			foreach (var item in request.Numbers)

@@ -21,17 +21,17 @@ public class CreateReferenceDocumentValidator : AbstractValidator<CreateReferenc
                 if (c.DateType == ReferenceDocumentDateType.ManualDate)
                 {
                     // Only a manual date is checked. Every other DateType skips both rules.
-                    var t = c.DateLocal.GetSystemDate();
-                    if (!t.HasValue)
+                    var date = c.DateLocal.GetSystemDate();
+                    if (!date.HasValue)
                     {
                         context.AddFailure(translate.DocumentRegistrationDateNotEnteredCorrectly);
                     }
 
-                    // When t is null both comparisons are false, so an unparsable date adds only
+                    // When date is null both comparisons are false, so an unparsable date adds only
                     // the first failure. The end bound is moved to 23:59:59, so 18:00 on the last
                     // fiscal day still passes.
-                    if (t < tokenHelper.LoginInfo.StartSalMali ||
-                        t > tokenHelper.LoginInfo.EndSalMali!.Value.AddHours(23).AddMinutes(59).AddSeconds(59))
+                    if (date < tokenHelper.LoginInfo.StartSalMali ||
+                        date > tokenHelper.LoginInfo.EndSalMali!.Value.AddHours(23).AddMinutes(59).AddSeconds(59))
                     {
                         context.AddFailure(translate.DocumentDateNotInFiscalYear);
                     }
