@@ -21,11 +21,11 @@ public class CreateDetailAccountGroupValidator : AbstractValidator<CreateDetailA
                 .NotEmpty()
                 .WithMessage(translate.GetValue("شناسه گروه تفصیل وارد نشده"));
 
-        // With the default cascade both checks run; -1 passes IsInEnum only if the enum defines
-        // it, and NotEqual then rejects it.
+        // With the default cascade both checks run; None passes IsInEnum, and NotEqual then
+        // rejects it.
         RuleFor(c => c.Level).IsInEnum()
         .WithMessage(translate.GetValue("سطح گروه تفصیل وارد نشده است"))
-        .NotEqual((DetailAccountLevel)(-1))
+        .NotEqual(DetailAccountLevel.None)
         .WithMessage(translate.GetValue("سطح گروه تفصیل نامعتبر است"));
 
         // This rule targets the whole command, so it still runs when the Id rule above fails; Id
