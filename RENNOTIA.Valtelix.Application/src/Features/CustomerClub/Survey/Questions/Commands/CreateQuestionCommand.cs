@@ -34,8 +34,8 @@ internal sealed class CreateQuestionCommandHandler : IRequestHandler<CreateQuest
 		}
 		else
 		{
-			// Any other rating is recomputed: Options when options were sent, otherwise
-			// ShortAnswer. A rating of 0 with no options becomes ShortAnswer.
+			// Any other rating is recomputed: choice_question when options were sent, otherwise
+			// descriptive. A rating of 0 with no options becomes descriptive.
 			request.Data.Rating = (request.Data.Options.Any() ? RatingType.choice_question : RatingType.descriptive);
 		}
 		IUnitOfWork unitOfWork = this._unitOfWorkContext.GetUnitOfWork();
