@@ -51,8 +51,8 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Va
 
                     // The length is checked first so Substring cannot throw. Example: ledger
                     // length 2, ledger "12": code "1234" passes, "1334" fails.
-                    if (command.Code.ToStringEmpty().Length < (int)tokenHelper.LoginInfo.LedgerAccountLength
-                        || command.Code.ToStringEmpty().Substring(0, (int)tokenHelper.LoginInfo.LedgerAccountLength) != command.LedgerAccountCode.ToStringEmpty())
+                    if (command.Code.ToStringEmpty().Length < tokenHelper.LoginInfo.LedgerAccountLength
+                        || command.Code.ToStringEmpty().Substring(0, tokenHelper.LoginInfo.LedgerAccountLength) != command.LedgerAccountCode.ToStringEmpty())
                     {
                         context.AddFailure(translate.GetValue("کد حساب معین باید با کد حساب کل مرتبط با آن شروع شود"));
                     }
