@@ -45,30 +45,30 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.Account.Query
                 {
                     // Only a linked account whose code appears in FourthLevelAccountCodes is
                     // taken; if none matches, code and name become null.
-                    var result2 = result.FirstOrDefault(x => x.Level == DetailAccountLevel.DetailAccount &&
+                    var linkedAccount = result.FirstOrDefault(x => x.Level == DetailAccountLevel.DetailAccount &&
                                 request.FourthLevelAccountCodes.Contains(x.Code));
-                    data.DetailCode = result2?.Code;
-                    data.DetailName = result2?.Name;
+                    data.DetailCode = linkedAccount?.Code;
+                    data.DetailName = linkedAccount?.Name;
                 }
             }
             if (costCenterAccount)
             {
                 if ((request.CostCenterAccountCode ?? 0) == 0)
                 {
-                    var result2 = result.FirstOrDefault(x => x.Level == DetailAccountLevel.CostCenterAccount &&
+                    var linkedAccount = result.FirstOrDefault(x => x.Level == DetailAccountLevel.CostCenterAccount &&
                                 request.FourthLevelAccountCodes.Contains(x.Code));
-                    data.CostCenterCode = result2?.Code;
-                    data.CostCenterName = result2?.Name;
+                    data.CostCenterCode = linkedAccount?.Code;
+                    data.CostCenterName = linkedAccount?.Name;
                 }
             }
             if (projectAccount)
             {
                 if ((request.ProjectAccountCode ?? 0) == 0)
                 {
-                    var result2 = result.FirstOrDefault(x => x.Level == DetailAccountLevel.ProjectAccount &&
+                    var linkedAccount = result.FirstOrDefault(x => x.Level == DetailAccountLevel.ProjectAccount &&
                                 request.FourthLevelAccountCodes.Contains(x.Code));
-                    data.ProjectCode = result2?.Code;
-                    data.ProjectName = result2?.Name;
+                    data.ProjectCode = linkedAccount?.Code;
+                    data.ProjectName = linkedAccount?.Name;
                 }
             }
 

@@ -54,7 +54,7 @@ internal sealed class CreateReferenceDocumentCommandHandler : IRequestHandler<Cr
             case ReferenceDocumentSaveType.OneInMonth:
                 // Groups by Month, not Date: vouchers of different days in one month share a
                 // document, and its date is picked from DateType inside Create.
-                var groups1 = documents.GroupBy(x => new { x.Type, x.Month }).OrderBy(x => x.Key.Month).ThenBy(x =>
+                var monthGroups = documents.GroupBy(x => new { x.Type, x.Month }).OrderBy(x => x.Key.Month).ThenBy(x =>
                 {
                     if (x.Key.Type == AccDocumentType.Opening) return 1;
                     if (x.Key.Type == AccDocumentType.Normal) return 2;
@@ -62,7 +62,7 @@ internal sealed class CreateReferenceDocumentCommandHandler : IRequestHandler<Cr
                     return 4;
                 });
 
-                foreach (var group in groups1)
+                foreach (var group in monthGroups)
                     await Create(group.Select(x => x), group.Key.Type, request.Summary, request.DateType);
                 break;
         }
