@@ -55,11 +55,11 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos
                         else if (request.Data.Step == 2)
                         {
                             // سوال های مورد نظر در مرحله 3
-                            var result1 = await _mediator.Send(new GetQuestionsByIdsQuery()
+                            var questionsResponse = await _mediator.Send(new GetQuestionsByIdsQuery()
                             {
                                 Ids = request.Data.SelectedSurveyQuestion.Select(x => x.Id).ToList()
                             }, cancellationToken);
-                            request.Model.SelectedSurveyQuestion = result1.Data;
+                            request.Model.SelectedSurveyQuestion = questionsResponse.Data;
                             request.Model.Survey = request.Data.Survey;
 
                         }

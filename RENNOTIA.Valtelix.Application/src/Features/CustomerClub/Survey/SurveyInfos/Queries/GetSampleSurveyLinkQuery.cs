@@ -86,8 +86,8 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos
 
             // The base URL comes from the incoming request, so the link matches the scheme, host
             // and path base the caller used.
-            var request1 = _httpContextAccessor.HttpContext.Request;
-            string baseUrl = $"{request1.Scheme}://{request1.Host}{request1.PathBase}";
+            var httpRequest = _httpContextAccessor.HttpContext.Request;
+            string baseUrl = $"{httpRequest.Scheme}://{httpRequest.Host}{httpRequest.PathBase}";
 
             var link = await _mediator.Send(new CreateSurveyLinkCommand()
             {
