@@ -2,19 +2,21 @@ using RENNOTIA.Valtelix.Application.DTOs.General.Alarm;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.General;
 
-namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.General
+namespace RENNOTIA.Valtelix.Application.Contracts.IRepositories.General;
+
+/// <summary>
+/// Repository contract for alarms, which are keyed by a long code.
+/// </summary>
+public interface IAlarmRepository
 {
-  public interface IAlarmRepository
-  {
     Task InsertAsync(Alarm entity);
     Task UpdateAsync(Alarm entity);
     Task DeleteAsync(long code);
-
     Task<AlarmDto?> GetAsync(long code);
     /// <summary>
-    /// pageNo defaults to -1 here, while lookup lists elsewhere start at 1.
+    /// The list is limited to the given codes, and pageNo -1 is the default used by most lists
+    /// here.
     /// </summary>
     Task<ResultSet<AlarmDto>> GetAllAsync(IEnumerable<long> codes, string? filter = null, string? sort = null, int pageNo = -1);
     Task ExpireAsync(long code);
-  }
 }

@@ -1,14 +1,16 @@
 namespace RENNOTIA.Valtelix.Application.DTOs.Sale.ValueAddedTax;
 
 /// <summary>
-/// Tax settings for one product. FromDate is a DateTime, so its time of day counts in any date
-/// comparison.
+/// Tax and toll rates for a product from FromDate, per document type.
 /// </summary>
-public class ValueAddedTaxProductDto
-{
+public class ValueAddedTaxProductDto {
     public long ProductCode { get; set; }
-    public string? ProductName { get; set; }
-    public string? ProductId { get; set; }
+    public string ProductName { get; set; }
+
+    public string ProductId { get; set; }
+    /// <summary>
+    /// When true, the price already includes tax.
+    /// </summary>
     public bool ProductTaxInPrice { get; set; }
     public decimal Tax { get; set; }
     public decimal Toll { get; set; }

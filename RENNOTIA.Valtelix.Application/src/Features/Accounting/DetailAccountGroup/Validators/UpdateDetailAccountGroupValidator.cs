@@ -2,37 +2,40 @@ using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Commands;
+using System;
+using Utils;
 
-namespace RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Validators;
-
-/// <summary>
-/// Validates an update. The code must be non-zero and already stored. The name must be present and
-/// at most 255 characters.
-/// </summary>
-public class UpdateDetailAccountGroupValidator : AbstractValidator<UpdateDetailAccountGroupCommand>
+namespace RENNOTIA.Valtelix.Application.Features.Accounting.DetailAccountGroup.Validators
 {
-    public UpdateDetailAccountGroupValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    public class UpdateDetailAccountGroupValidator : AbstractValidator<UpdateDetailAccountGroupCommand>
     {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+        public UpdateDetailAccountGroupValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+        {
+            var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
-        // Cascade Stop keeps a zero code out of the repository lookup, so a missing code reports
-        // the message once rather than twice.
-        RuleFor(c => c.Code)
-            .Cascade(CascadeMode.Stop)
-            .NotEmpty()
-            .WithMessage(translate.GetValue("کد گروه تفصیل نا معتبر است"))
-            .CustomAsync(async (code, context, token) =>
-            {
-                if (!await unitOfWork.DetailAccountGroupRepository.IsEntityExistsAsync(code))
+            // Cascade stop keeps the repository lookup from running on an empty code, so an empty
+            // code yields one failure rather than two.
+            RuleFor(c => c.Code)
+                .Cascade(CascadeMode.Stop)
+                .NotEmpty()
+                .WithMessage(translate.GetValue("کد گروه تفصیل نا معتبر است"))
+                .CustomAsync(async (code, context, token) =>
                 {
-                    context.AddFailure(translate.GetValue("کد گروه تفصیل نا معتبر است"));
-                }
-            });
+                    // Updates may only target a group that already exists; a missing code reports
+                    // the same message as an empty one.
+                    if (!await unitOfWork.DetailAccountGroupRepository.IsEntityExistsAsync(code))
+                    {
+                        context.AddFailure(translate.GetValue("کد گروه تفصیل نا معتبر است"));
+                    }
+                });
 
-        RuleFor(s => s.Name)
-            .NotEmpty()
-            .WithMessage(translate.GetValue("نام گروه تفصیل وارد نشده است"))
-            .MaximumLength(255)
-            .WithMessage(translate.GetValue("تعداد کاراکترهای وارد شده برای نام گروه تفصیل بیش از حد مجاز است"));
+            // Names longer than 255 characters are rejected here, before they reach the
+            // repository.
+            RuleFor(s => s.Name)
+                .NotEmpty()
+                .WithMessage(translate.GetValue("نام گروه تفصیل وارد نشده است"))
+                .MaximumLength(255)
+                .WithMessage(translate.GetValue("تعداد کاراکترهای وارد شده برای نام گروه تفصیل بیش از حد مجاز است"));
+        }
     }
 }

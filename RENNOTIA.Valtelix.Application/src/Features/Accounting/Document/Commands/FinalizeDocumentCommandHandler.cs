@@ -1,55 +1,74 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Enums.Accounting;
+using RENNOTIA.Valtelix.Application.Responses;
 using Utils;
 
-namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands;
-
-internal sealed class FinalizeDocumentCommandHandler(
-    IUnitOfWorkContext unitOfWorkContext,
-    ITranslate translate,
-    IMediator mediator) : IRequestHandler<FinalizeDocumentCommand, BaseCommandResponse<bool>>
+namespace RENNOTIA.Valtelix.Application.Features.Accounting.Document.Commands
 {
-    public async Task<BaseCommandResponse<bool>> Handle(FinalizeDocumentCommand request, CancellationToken cancellationToken)
-    {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-        // The validator has already rejected dates that GetSystemDate cannot parse, so the value
-        // is read here without a null check.
-        var toDate = request.ToDateLocal.GetSystemDate()!.Value;
-        var documentList = await unitOfWork.DocumentRepository.GetLiteListAsync(fiscalYear: null, isNote: false, toDate: toDate);
-        // The list was loaded before the state change, so finalizing below also covers the
-        // vouchers confirmed here. The query is lazy and runs for both Any and Select.
-        var filtered  = documentList.Where(x => !x.IsCertained);
-        if (filtered.Any())
-        {
+	/// <summary>
+	/// ToDateLocal is a local date string converted with GetSystemDate; the conversion must produce
+	/// a value, because .Value is read without a check.
+	/// </summary>
+	public class FinalizeDocumentCommand : IRequest<BaseCommandResponse<bool>>
+	{
+		public string ToDateLocal { get; set; }
+		public bool AutoCertain { get; set; }
+	}
+	internal sealed class FinalizeDocumentCommandHandler : IRequestHandler<FinalizeDocumentCommand, BaseCommandResponse<bool>>
+	{
+		#region Variables
+		private readonly IUnitOfWorkContext _unitOfWorkContext;
+		private readonly ITranslate _translate;
+		private readonly IMediator _mediator;
+		#endregion
 
-            var numbers = filtered.Select(x => x.Number);
-            // The validator allows temporary vouchers only when AutoCertain is set, so reaching
-            // this point means confirmation was requested.
-            await mediator.Send(new ChangeDocumentStateCommand
-            {
-                FromState = DocumentState.Temp,
-                ToState = DocumentState.Certain,
-                Numbers = numbers,
-            });
-        }
+		public FinalizeDocumentCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IMediator mediator)
+		{
+			_unitOfWorkContext = unitOfWorkContext;
+			_translate = translate;
+			_mediator = mediator;
+		}
+		public async Task<BaseCommandResponse<bool>> Handle(FinalizeDocumentCommand request, CancellationToken cancellationToken)
+		{
+			var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+			// Only documents dated up to this date are loaded and finalized.
+			var toDate = request.ToDateLocal.GetSystemDate().Value;
 
-            
-        var finalState = documentList.Select(x => x.Number).ToList();
-        List<long> batch = new List<long>();
-        for (int i = 0; i < finalState.Count; i++)
-        {
-            batch.Add(finalState[i]);
-            // Flushes at index 0 and then at every multiple of 5000. For example, 12,000 numbers
-            // go out in batches of 1, 5000, 5000 and 1999.
-            if (i % 5000 == 0 || i == finalState.Count - 1)
-            {
-                await unitOfWork.DocumentRepository.UpdateFinalStateAsync(batch);
-                batch.Clear();
-            }
-        }
+			var list = await unitOfWork.DocumentRepository.GetLiteListAsync(null, null, false, toDate);
+			// Documents in this list that are not yet certain go through the normal
+			// temporary-to-certain state change first.
+			var certainNeededDocuments = list.Where(x => !x.IsCertained);
+			if (certainNeededDocuments.Any())
+			{
+				var certainNeedList = certainNeededDocuments.Select(x => x.Number);
+				await _mediator.Send(new ChangeDocumentStateCommand
+				{
+					FromState = DocumentState.Temp,
+					ToState = DocumentState.Certain,
+					Numbers = certainNeedList
+				});
+			}
 
-        return new BaseCommandResponse<bool>
-        {
-            Data = true,
-            Message = translate.FinalizeDocumentWasSuccessful
-        };
-    }
+			// Every listed document is then given its final state, including those just made
+			// certain.
+			var documentNumbers = list.Select(x => x.Number).ToList();
+			List<long> temp = new();
+			// Numbers are sent in chunks, and the last index always sends whatever remains. An
+			// empty list sends nothing.
+			for (int i = 0; i < documentNumbers.Count; i++)
+			{
+				temp.Add(documentNumbers[i]);
+				if (i % 5000 == 0 || i == documentNumbers.Count - 1)
+				{
+					await unitOfWork.DocumentRepository.UpdateFinalStateAsync(temp);
+					temp.Clear();
+				}
+			}
+
+			return new BaseCommandResponse<bool>() { Data = true, Message = _translate.FinalizeDocumentWasSuccessful };
+		}
+
+	}
 }

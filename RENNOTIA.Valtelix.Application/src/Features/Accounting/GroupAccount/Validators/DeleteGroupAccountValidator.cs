@@ -2,24 +2,37 @@ using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Commands;
+using System;
 
-namespace RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Validators;
-
-public class DeleteGroupAccountValidator : AbstractValidator<DeleteGroupAccountCommand>
+namespace RENNOTIA.Valtelix.Application.Features.Accounting.GroupAccount.Validators
 {
-    public DeleteGroupAccountValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    /// <summary>
+    /// Blocks deleting an account group that still has ledger accounts linked to it.
+    /// </summary>
+    public class DeleteGroupAccountValidator : AbstractValidator<DeleteGroupAccountCommand>
     {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-        // With CascadeMode.Stop, the repository link lookup runs only for codes greater than 0. A
-        // code of 0 yields just the invalid-number message.
-        RuleFor(a => a.Code).Cascade(CascadeMode.Stop).GreaterThan(0).WithMessage(translate.GetValue("شماره حساب نامعتبر است"))
-        .CustomAsync(async (code, context, token) =>
+        public DeleteGroupAccountValidator(
+            IUnitOfWorkContext unitOfWorkContext,
+            ITranslate translate)
         {
-            // Deletion is refused while any ledger account is linked to this group code.
-            if (await unitOfWork.LedgerAccountRepository.HasLinkGroupAccountAsync(code))
-            {
-                context.AddFailure(translate.GetValue("برای این حساب، کل تعریف شده امکان حذف وجود ندارد"));
-            }
-        });
+            var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+
+            // CascadeMode.Stop skips the database lookup when the code is zero or negative.
+            RuleFor(a => a.Code)
+                .Cascade(CascadeMode.Stop)
+                .GreaterThan(0)
+                .WithMessage(translate.GetValue("شماره حساب نامعتبر است"))
+
+                .CustomAsync(async (code, context, token) =>
+                {
+                    // has link group account
+                    if (await unitOfWork.LedgerAccountRepository.HasLinkGroupAccountAsync(code))
+                        context.AddFailure(
+                            translate.GetValue("برای این حساب، کل تعریف شده امکان حذف وجود ندارد"));
+                });
+
+
+
+        }
     }
 }

@@ -1,35 +1,41 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.LedgerAccount;
-using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
+using System;
+using System.Threading;
+using System.Threading.Tasks;
 
-namespace RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Queries;
-
-/// <summary>
-/// Query for one page of ledger accounts. PageNo defaults to 1, so a request that leaves it out
-/// gets the first page.
-/// </summary>
-public class GetAllLedgerAccountQuery : IRequest<BaseCommandResponse<ResultSet<LedgerAccountDto>>>
+namespace RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Queries
 {
-    public string GroupCode { get; set; }
-    public FilterModel Filter { get; set; }
-    public string Sort { get; set; }
-    public int PageNo { get; set; } = 1;
-}
 
-internal sealed class GetAllLedgerAccountQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetAllLedgerAccountQuery, BaseCommandResponse<ResultSet<LedgerAccountDto>>>
-{
-    public async Task<BaseCommandResponse<ResultSet<LedgerAccountDto>>> Handle(GetAllLedgerAccountQuery request, CancellationToken cancellationToken)
+    internal sealed class GetAllLedgerAccountQueryHandler
+        : IRequestHandler<GetAllLedgerAccountQuery, BaseCommandResponse<ResultSet<LedgerAccountDto>>>
     {
-        // GroupCode, Filter and Sort are passed on exactly as received, null included; the
-        // repository decides how to treat them.
-        var result = await unitOfWorkContext.GetUnitOfWork().LedgerAccountRepository
-            .GetAllAsync(request.GroupCode, request.Filter, request.Sort, request.PageNo);
+        private IUnitOfWorkContext unitOfWorkContext;
 
-        return new BaseCommandResponse<ResultSet<LedgerAccountDto>>
+        public GetAllLedgerAccountQueryHandler(
+            IUnitOfWorkContext unitOfWorkContext)
         {
-            Data = result
-        };
+            this.unitOfWorkContext = unitOfWorkContext;
+        }
+        /// <summary>
+        /// The repository result goes back as it is; paging, filtering and sorting are left
+        /// entirely to the repository call.
+        /// </summary>
+        public async Task<BaseCommandResponse<ResultSet<LedgerAccountDto>>>
+            Handle(GetAllLedgerAccountQuery request, CancellationToken cancellationToken)
+        {
+            var result = await unitOfWorkContext.GetUnitOfWork().LedgerAccountRepository.GetAllAsync(
+                request.GroupCode,
+                request.Filter,
+                request.Sort,
+                request.PageNo);
+
+            return new BaseCommandResponse<ResultSet<LedgerAccountDto>>()
+            {
+                Data = result
+            };
+        }
     }
 }

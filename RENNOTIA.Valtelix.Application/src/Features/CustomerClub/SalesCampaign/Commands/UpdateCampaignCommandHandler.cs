@@ -1,5 +1,7 @@
+using System;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.CustomerClub.Campaign;
 using RENNOTIA.Valtelix.Application.DTOs.General.UserTask;
 using RENNOTIA.Valtelix.Application.Enums.General;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands;
@@ -7,59 +9,76 @@ using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Entities.CustomerClub.CampaignAggregate;
 using RENNOTIA.Valtelix.Domain.Enums.General;
 using Utils;
-using static Utils.DateExtensions;
-using static Utils.TextExtensions;
+
 
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.SalesCampaign.Commands;
 
-internal sealed class UpdateCampaignCommandHandler(
-    IUnitOfWorkContext unitOfWorkContext,
-    IMediator mediator) : IRequestHandler<UpdateCampaignCommand, BaseCommandResponse<bool>>
+
+
+public class UpdateCampaignCommand : CampaignParamDto, IRequest<BaseCommandResponse<bool>>
 {
-    public async Task<BaseCommandResponse<bool>> Handle(UpdateCampaignCommand request,
-        CancellationToken cancellationToken)
+    public int Id { get; set; }
+}
+
+
+internal sealed class UpdateCampaignCommandHandler : IRequestHandler<UpdateCampaignCommand, BaseCommandResponse<bool>>
+{
+    private IUnitOfWorkContext _unitOfWorkContext;
+    private MediatR.IMediator _mediator;
+
+    public UpdateCampaignCommandHandler(IUnitOfWorkContext unitOfWorkContext, MediatR.IMediator mediator)
     {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-        var date = request.StartDate;
-        // StartTime must be "HH:mm". Without a colon, index [1] throws. For example, "09:30" with
-        // an offset of 2 Hours gives a reminder at 07:30 on StartDate.
-        date = date.AddHours(request.StartTime.Split(":")[0].ToInt());
-        var targetTime = date.AddMinutes(request.StartTime.Split(":")[1].ToInt());
-        // Only the branch that matches OffsetType applies. Any other type leaves the reminder at
-        // the campaign start time.
+        _unitOfWorkContext = unitOfWorkContext;
+        _mediator = mediator;
+    }
+
+    /// <summary>
+    /// Recomputes the notification time, updates the campaign's task and replaces the campaign with
+    /// one rebuilt from the request.
+    /// </summary>
+    public async Task<BaseCommandResponse<bool>> Handle(UpdateCampaignCommand request, CancellationToken cancellationToken)
+    {
+        
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        var time = request.StartDate;
+
+        // StartTime is expected as "HH:mm"; a value without a colon makes the split index fail.
+        // Example: StartDate 00:00 with "09:30" gives 09:30.
+        time = time.AddHours(request.StartTime.Split(":")[0].ToInt());
+        var date = time.AddMinutes(request.StartTime.Split(":")[1].ToInt());
+        // The offset moves the notification earlier than the start. Example: 09:30 with a 2-hour
+        // offset gives 07:30.
         if (request.Notification.OffsetType == UserTaskTimeType.Minutes)
         {
-            targetTime = targetTime.AddMinutes(-1 * request.Notification.Offset);
+            date = date.AddMinutes(-1 * request.Notification.Offset);
         }
 
-        if (request.Notification.OffsetType == UserTaskTimeType.Hours)
+
+        if (request.Notification.OffsetType == UserTaskTimeType.Hour)
         {
-            targetTime = targetTime.AddHours(-1 * request.Notification.Offset);
+            date = date.AddHours(-1 * request.Notification.Offset);
         }
 
-        if (request.Notification.OffsetType == UserTaskTimeType.Days)
+        if (request.Notification.OffsetType == UserTaskTimeType.Day)
         {
-            targetTime = targetTime.AddDays(-1 * request.Notification.Offset);
+            date = date.AddDays(-1 * request.Notification.Offset);
         }
 
-        // The existing task is updated under its current code rather than recreated, so the link
-        // from the campaign stays valid.
-        var old = await unitOfWork.CampaignRepository.GetTaskCodeAsync(request.Id);
-        // The task is rescheduled before the campaign is saved. If the save below fails, the task
-        // already carries the new time.
-        await mediator.Send(new UpdateUserTaskCommand
+        var code = await unitOfWork.CampaignRepository.GetTaskCodeAsync(request.Id);
+        // The task runs once from the computed time with no end date or time.
+        await _mediator.Send(new UpdateUserTaskCommand
         {
-            Code = old,
+            Code = code,
             Name = request.Name,
-            FromDateLocal = targetTime.GetSystemDate(),
-            FromTime = targetTime.GetFullTime(),
+            FromDateLocal = date.GetSystemDate(),
+            FromTime = date.GetFullTime(),
             ToDateLocal = "",
             ToTime = "",
             IsActive = request.IsActive,
             ConditionsNew = request.Conditions,
             Trigger = new UserTaskTriggerParamDto
             {
-                Type = UserTaskTriggerType.Time,
+                Type = UserTaskTriggerType.Specificscheduler,
                 Schedule = new UserTaskScheduleParamDto
                 {
                     Cycle = CycleType.Once
@@ -67,31 +86,50 @@ internal sealed class UpdateCampaignCommandHandler(
             },
             Message = new UserTaskMessageParamDto
             {
-                BeforeAfterType = UserTaskBeforeAfterType.Before,
-                Type = UserTaskActionTypeMessage.Sms,
+                BeforeAfterType = UserTaskBeforeAfterType.After,
+                Type = UserTaskActionTypeMessage.CustomerClubCampaign,
                 SmsTemplateCode = request.Notification.TemplateCode,
                 SendType = (short)request.Notification.SendType,
                 ValueType = request.Notification.Offset,
                 TimeType = request.Notification.OffsetType
             }
-        }, cancellationToken);
-        // The entity is rebuilt from the request with its Id. A null Discounts or Targets list
-        // adds nothing.
-        var entity = new Campaign(request.Name, request.StartDate, request.StartTime, request.EndDate, request.EndTime, request.Description, request.IsActive, null, request.Id);
+        },cancellationToken);
+
+
+
+
+
+
+        // The aggregate is rebuilt with the existing Id, so discounts and targets come only from
+        // this request.
+        var saleCampaignAggregate = new Campaign(request.Name, request.StartDate, request.StartTime, request.EndDate,
+            request.EndTime, request.Description, request.IsActive,Id:request.Id);
+
+        // A null discount list or target list is skipped, leaving the campaign with no discounts
+        // or that discount with no targets.
         if (request.Discounts != null)
-            foreach (var discountDto in request.Discounts)
+            foreach (var item in request.Discounts)
             {
-                var campaignDiscount = entity.AddDiscount(discountDto.MinPurchaseAmount,
-                    discountDto.Amount, discountDto.IsPercent, discountDto.MaxAmount);
-                if (discountDto.Targets != null)
-                    foreach (var campaignTargetParamDto
-                             in discountDto.Targets)
+                var discount = saleCampaignAggregate.AddDiscount(item.MinPurchaseAmount, item.Amount, item.IsPercent, item.MaxAmount);
+
+                if (item.Targets != null)
+                    foreach (var target in item.Targets)
                     {
-                        campaignDiscount.AddTarget(campaignTargetParamDto.Code, campaignTargetParamDto.PropertyCode);
+                        discount.AddTarget(target.Code, target.PropertyCode);
                     }
             }
 
-        await unitOfWork.CampaignRepository.UpdateAsync(entity);
-        return BaseCommandResponse<bool>.Success(data: true, message: "عملیات با موفقیت انجام شد");
+ 
+
+
+
+        // Saving happens after the task update, so if this fails the task already holds the new
+        // schedule.
+        await unitOfWork.CampaignRepository
+            .UpdateAsync(saleCampaignAggregate);
+
+        return Responses.BaseCommandResponse<bool>.Success(true, "عملیات با موفقیت انجام شد");
+
+
     }
 }
