@@ -38,11 +38,9 @@ internal sealed class GetCapitalDocumentQueryHandler : IRequestHandler<GetCapita
                 item.TrackingDateLocal = item.TrackingDate.GetSystemDate();
             }
         }
-        var result = new BaseCommandResponse<CapitalDocumentDto>
+        return new BaseCommandResponse<CapitalDocumentDto>
         {
             Data = r
         };
-
-        return result;
     }
 }

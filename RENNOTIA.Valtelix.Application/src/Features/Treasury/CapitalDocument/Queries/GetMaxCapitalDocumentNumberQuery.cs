@@ -32,11 +32,9 @@ internal sealed class GetMaxCapitalDocumentNumberQueryHandler : IRequestHandler<
         var r = await _unitOfWorkContext.GetUnitOfWork().CapitalDocumentRepository
             .GetMaxNumberAsync(request.CapitalistCode);
 
-        var result = new BaseCommandResponse<long>
+        return new BaseCommandResponse<long>
         {
             Data = r
         };
-
-        return result;
     }
 }

@@ -150,8 +150,7 @@ internal sealed partial class CalculateTrsAccArticlesQueryHandler : IRequestHand
     {
         var val = await _unitOfWorkContext.GetUnitOfWork().KeyValueRepository.GetValueAsync("LinkHesab", "Karmozd_MoeinHazineh");
 
-        var code = val.ToLong(-1);
-        return code;
+        return val.ToLong(-1);
     }
 
     /// <summary>
@@ -171,7 +170,7 @@ internal sealed partial class CalculateTrsAccArticlesQueryHandler : IRequestHand
     /// </summary>
     private string GetOperationTypeName(TrsOperationType trsOperationType)
     {
-        var val = trsOperationType switch
+        return trsOperationType switch
         {
             TrsOperationType.ChequeInFinalizeToBank => _translate.GetValue("واگذار چک به بانک"),
             TrsOperationType.ChequeOutExpire => _translate.GetValue("ابطال چک پرداختی"),
@@ -186,7 +185,5 @@ internal sealed partial class CalculateTrsAccArticlesQueryHandler : IRequestHand
             TrsOperationType.ChequeOutReturn => _translate.GetValue("استرداد چک پرداختی"),
             _ => ""
         };
-
-        return val;
     }
 }

@@ -132,7 +132,7 @@ internal sealed class CreateShopReceiptCommandHandler : IRequestHandler<CreateSh
 
 
         // All items go into one document issued by the Shop module.
-        var response = await _mediator.Send(new CreateTrsDocumentCommand
+        return await _mediator.Send(new CreateTrsDocumentCommand
         {
             Summary = request.Summary,
             Date = request.Date,
@@ -140,7 +140,5 @@ internal sealed class CreateShopReceiptCommandHandler : IRequestHandler<CreateSh
             IssuerSystem = SystemModule.Shop,
             SubSystem = request.SubSystem
         }, cancellationToken);
-
-        return response;
     }
 }

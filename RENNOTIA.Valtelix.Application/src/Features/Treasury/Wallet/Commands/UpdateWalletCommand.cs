@@ -25,12 +25,10 @@ internal sealed partial class UpdateWalletCommandHandler : IRequestHandler<Updat
         var entity = new Domain.Entities.Treasury.Wallet(request.Name, request.BankAccountCode, request.Type, request.MobileNo, request.Summary, request.Code);
         await unitOfWork.WalletRepository.UpdateAsync(entity);
 
-        var response = new BaseCommandResponse<bool>
+        return new BaseCommandResponse<bool>
         {
             Data = true,
             Message = translate.GetValue("کیف پول با موفقیت ویرایش شد")
         };
-
-        return response;
     }
 }
