@@ -57,10 +57,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.CostIncome.Commands
                 });
             }
 
-            // The Id cast assumes a non-null value; the Type enum is stored as a short.
+            // The Type enum is stored as a short.
             var entity = new Domain.Entities.Treasury.CostIncomeType(request.Name,
                                                    request.SubsidiaryAccountCode,
-                                                  (long)request.Id,
+                                                  request.Id,
                                                   (short)request.Type,
                                                    request.CashFlowCode);
 

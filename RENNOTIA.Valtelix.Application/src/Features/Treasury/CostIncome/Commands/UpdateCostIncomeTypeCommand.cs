@@ -57,7 +57,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.CostIncome.Commands
             // overwritten, not kept.
             var entity =  new Domain.Entities.Treasury.CostIncomeType(request.Name,
                                                    request.SubsidiaryAccountCode,
-                                                  (long)request.Id,
+                                                  request.Id,
                                                   (short)request.Type,
                                                    request.CashFlowCode,
                                                    request.Code);
