@@ -3,6 +3,7 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.Cheque;
 using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Enums.Treasury;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Queries
@@ -41,9 +42,9 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Queries
 
             foreach (var item in firstOrDefault)
             {
-                // Operation type 2 marks an issued cheque, which goes to ChequesOut. Any other
+                // A Cheque_Out operation marks an issued cheque, which goes to ChequesOut. Any other
                 // code is treated as a received cheque and goes to ChequesIn.
-                var isOut = item.TrsOperationTypeCode == 2;
+                var isOut = item.TrsOperationTypeCode == (int)TrsOperationType.Cheque_Out;
                 // Precondition: every unlinked item needs exactly one linked partner. First()
                 // throws when none exists. If there are several, only the first is used.
                 var correspondingChequeItem = doc.Items.First(x => x.LinkCode == item.Code);

@@ -2,6 +2,7 @@ using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
+using RENNOTIA.Valtelix.Domain.Enums.Treasury;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Validators;
 
@@ -44,8 +45,9 @@ public class BackChequeToCashDeskValidator : AbstractValidator<BackChequeToCashD
                         context.AddFailure(string.Format(translate.GetValue("چک با کد {0} نزد بانک وجود ندارد"),
                             chequeCode));
 
-                    // A missing turnover falls back to 1 so that it fails this check as well.
-                    if ((inCheque?.TrsOperationType ?? 1) != 4)
+                    // A missing turnover falls back to a received cheque so that it fails this check
+                    // as well.
+                    if ((inCheque?.TrsOperationType ?? (int)TrsOperationType.ReceiveCheque) != (int)TrsOperationType.Cheque_Deposit)
                         context.AddFailure(string.Format(translate.GetValue("چک با کد {0} نزد بانک وجود ندارد"),
                             chequeCode));
                 }

@@ -3,6 +3,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Enums.Treasury;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
+using RENNOTIA.Valtelix.Domain.Enums.Treasury;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Validators;
@@ -58,7 +59,7 @@ public class CancelChequeValidator : AbstractValidator<CancelChequeCommand>
                             chequeCode));
 
                     // 2- نوع عملیات باید پرداخت چک باشد
-                    if ((payCheque?.TrsOperationType ?? 2) != 2)
+                    if ((payCheque?.TrsOperationType ?? (int)TrsOperationType.Payment) != (int)TrsOperationType.Payment)
                         context.AddFailure(string.Format(translate.GetValue("چک با کد {0} نزد طرف حساب وجود ندارد"),
                             chequeCode));
 

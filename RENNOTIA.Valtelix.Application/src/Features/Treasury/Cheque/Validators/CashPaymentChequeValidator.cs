@@ -4,6 +4,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.Cheque;
 using RENNOTIA.Valtelix.Application.Enums.Treasury;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
+using RENNOTIA.Valtelix.Domain.Enums.Treasury;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -57,9 +58,9 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Validators
                             }
                         }
 
-                        // A missing turnover or operation type is treated as 2 and passes. Any
-                        // other type fails with the same counterparty message as above.
-                        if (((chequeTurnover?.TrsOperationType ?? 2) == 2).Not())
+                        // A missing turnover or operation type is treated as a payment and passes.
+                        // Any other type fails with the same counterparty message as above.
+                        if (((chequeTurnover?.TrsOperationType ?? (int)TrsOperationType.Payment) == (int)TrsOperationType.Payment).Not())
                         {
                             context.AddFailure(string.Format(translate.GetValue("چک با کد {0} نزد طرف حساب وجود ندارد"), chequeCode));
                         }

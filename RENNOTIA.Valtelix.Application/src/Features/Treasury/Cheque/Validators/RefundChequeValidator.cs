@@ -50,7 +50,7 @@ public class RefundChequeValidator : AbstractValidator<RefundChequeCommand>
 
                 // 1. تبدیل به Nullable Enum
                 // از داده خام (ممکن است int باشد) به Enum گذرا تبدیل می‌کنیم
-                var type = (TrsOperationType?)(lastCheque?.TrsOperationType ?? 1);
+                var type = (TrsOperationType?)(lastCheque?.TrsOperationType ?? (int)TrsOperationType.ReceiveCheque);
 
                 // 2. چک کردن مجموعه مجاز
                 bool isReceivedFromCashDesk;
