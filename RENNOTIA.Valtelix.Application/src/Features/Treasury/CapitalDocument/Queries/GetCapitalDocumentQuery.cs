@@ -26,21 +26,21 @@ internal sealed class GetCapitalDocumentQueryHandler : IRequestHandler<GetCapita
 
     public async Task<BaseCommandResponse<CapitalDocumentDto>> Handle(GetCapitalDocumentQuery request, CancellationToken cancellationToken)
     {
-        var r = await _unitOfWorkContext.GetUnitOfWork().CapitalDocumentRepository
+        var document = await _unitOfWorkContext.GetUnitOfWork().CapitalDocumentRepository
             .GetAsync(request.Serial);
         // An unknown serial yields null Data rather than an error, so callers must check for it.
-        if (r != null)
+        if (document != null)
         {
             // Both the header date and each item's tracking date are converted for display.
-            r.DateLocal = r.Date.GetSystemDate();
-            foreach (var item in r.Items)
+            document.DateLocal = document.Date.GetSystemDate();
+            foreach (var item in document.Items)
             {
                 item.TrackingDateLocal = item.TrackingDate.GetSystemDate();
             }
         }
         return new BaseCommandResponse<CapitalDocumentDto>
         {
-            Data = r
+            Data = document
         };
     }
 }

@@ -29,12 +29,12 @@ internal sealed class GetMaxCapitalDocumentNumberQueryHandler : IRequestHandler<
     /// </summary>
     public async Task<BaseCommandResponse<long>> Handle(GetMaxCapitalDocumentNumberQuery request, CancellationToken cancellationToken)
     {
-        var r = await _unitOfWorkContext.GetUnitOfWork().CapitalDocumentRepository
+        var maxNumber = await _unitOfWorkContext.GetUnitOfWork().CapitalDocumentRepository
             .GetMaxNumberAsync(request.CapitalistCode);
 
         return new BaseCommandResponse<long>
         {
-            Data = r
+            Data = maxNumber
         };
     }
 }

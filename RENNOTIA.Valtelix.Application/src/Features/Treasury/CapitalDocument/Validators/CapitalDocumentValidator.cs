@@ -27,9 +27,9 @@ public class CapitalDocumentValidator :AbstractValidator<CapitalDocumentParamDto
                {
                    // Single throws when no year, or more than one year, is marked current; the
                    // catch below turns that into a date failure instead of an exception.
-                   var x = (await mediator.Send(new GetAllFiscalYearQuery())).Data.Result.Single(x => x.IsCurrent);
+                   var fiscalYear = (await mediator.Send(new GetAllFiscalYearQuery())).Data.Result.Single(x => x.IsCurrent);
                    // Both bounds are inclusive, so a date equal to FromDate or ToDate passes.
-                   if (command.Date < x.FromDate || command.Date > x.ToDate)
+                   if (command.Date < fiscalYear.FromDate || command.Date > fiscalYear.ToDate)
                        context.AddFailure(
                            $"شما مجاز به ثبت سند در این تاریخ نمی باشید تاریخ سند باید برای سال {tokenHelper.LoginInfo.CurrentYear} باشد ");
                }

@@ -108,7 +108,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.ShopPayment.Commands
 
             // Unlike the update, no Serial or Number is given; the treasury module assigns them
             // and the returned long comes from that command.
-            var r = new CreateTrsDocumentCommand
+            var command = new CreateTrsDocumentCommand
             {
                 Summary = request.Summary,
                 Date = request.Date,
@@ -116,7 +116,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.ShopPayment.Commands
                 IssuerSystem = SystemModule.Sale,
                 SubSystem =request.SubSystem
             };
-            return await _mediator.Send(r, cancellationToken)!;
+            return await _mediator.Send(command, cancellationToken)!;
         }
     }
 }

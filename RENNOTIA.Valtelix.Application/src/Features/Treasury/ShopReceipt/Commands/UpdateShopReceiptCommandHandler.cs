@@ -123,7 +123,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.ShopReceipt.Commands
             }
 
             // Serial identifies the document to update; the issuer is always the sale module.
-            var r = new UpdateTrsDocumentCommand
+            var command = new UpdateTrsDocumentCommand
             {
                 Summary = request.Summary,
                 Date = request.Date,
@@ -132,7 +132,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.ShopReceipt.Commands
                 Serial = request.Serial,
                 Number=request.Number
             };
-            return await _mediator.Send(r, cancellationToken);
+            return await _mediator.Send(command, cancellationToken);
         }
     }
 }
