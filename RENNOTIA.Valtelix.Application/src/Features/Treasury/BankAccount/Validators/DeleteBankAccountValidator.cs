@@ -23,11 +23,10 @@ public class DeleteBankAccountValidator : AbstractValidator<DeleteBankAccountCom
         // caller sees every reason at once.
         RuleFor(c => c).CustomAsync(async (command, context, token) =>
         {
-            // The value holds true when the account does not exist.
-            var entityExists =
+            var entityMissing =
                 (await unitOfWork.BankAccountRepository.IsEntityExistsAsync(command.Code)).Not();
 
-            if (entityExists)
+            if (entityMissing)
             {
                 context.AddFailure(translate.GetValue("بانک وجود ندارد"));
             }

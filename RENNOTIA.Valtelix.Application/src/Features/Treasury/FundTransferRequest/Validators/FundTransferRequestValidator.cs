@@ -81,8 +81,8 @@ public class FundTransferRequestValidator: AbstractValidator<FundTransferRequest
 
                 if (command.ToCashDeskCode != null)
                 {
-                    var fromEntityExists = await unitOfWork.CashDeskRepository.IsEntityExistsAsync(command.ToCashDeskCode.Value);
-                    if (fromEntityExists.Not())
+                    var toEntityExists = await unitOfWork.CashDeskRepository.IsEntityExistsAsync(command.ToCashDeskCode.Value);
+                    if (toEntityExists.Not())
                     {
                         context.AddFailure(translate.GetValue("صندوق مقصد وجود ندارد"));
                     }
@@ -90,8 +90,8 @@ public class FundTransferRequestValidator: AbstractValidator<FundTransferRequest
 
                 if (command.ToBankAccountCode != null)
                 {
-                    var fromEntityExists = await unitOfWork.BankAccountRepository.IsEntityExistsAsync(command.ToBankAccountCode.Value);
-                    if (fromEntityExists.Not())
+                    var toEntityExists = await unitOfWork.BankAccountRepository.IsEntityExistsAsync(command.ToBankAccountCode.Value);
+                    if (toEntityExists.Not())
                     {
                         context.AddFailure(translate.GetValue("حساب بانکی مقصد وجود ندارد"));
                     }
@@ -108,8 +108,8 @@ public class FundTransferRequestValidator: AbstractValidator<FundTransferRequest
 
                 if (command.ToCorrespondentCode != null)
                 {
-                    var fromEntityExists = await unitOfWork.CorrespondentRepository.IsEntityExistsAsync(command.ToCorrespondentCode.Value);
-                    if (fromEntityExists.Not())
+                    var toEntityExists = await unitOfWork.CorrespondentRepository.IsEntityExistsAsync(command.ToCorrespondentCode.Value);
+                    if (toEntityExists.Not())
                     {
                         context.AddFailure(translate.GetValue("طرف حساب مقصد وجود ندارد"));
                     }
