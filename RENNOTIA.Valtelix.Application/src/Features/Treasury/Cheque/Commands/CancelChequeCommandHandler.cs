@@ -35,11 +35,11 @@ internal sealed class CancelChequeCommandHandler : IRequestHandler<CancelChequeC
         List<long> serials = [];
         foreach (var code in request.ChequeCodes)
         {
-            var getTurnover = await unitOfWork.TreasuryDocumentRepository.GetChequeOutTurnoverAsync(code);
+            var turnovers = await unitOfWork.TreasuryDocumentRepository.GetChequeOutTurnoverAsync(code);
             var from = new AssignorCommandDto();
             // The highest article code is taken as the cheque's latest movement; First throws when
             // the cheque has no turnover rows, so an unknown code aborts the whole batch.
-            var lastRow = getTurnover.OrderByDescending(x => x.TrsArticleCode).First();
+            var lastRow = turnovers.OrderByDescending(x => x.TrsArticleCode).First();
 
 
             // An explicit subsidiary account in the request overrides the correspondent recorded
@@ -66,7 +66,7 @@ internal sealed class CancelChequeCommandHandler : IRequestHandler<CancelChequeC
             var to = new AssignorCommandDto();
             // The lowest article code is the original issue, so the cheque goes back to the bank
             // account it was drawn on, for the amount first recorded.
-            var firstRow = getTurnover.OrderBy(x => x.TrsArticleCode).First();
+            var firstRow = turnovers.OrderBy(x => x.TrsArticleCode).First();
             to.Type = AssignorType.Banking;
             to.Code = firstRow.FromBankAccountCode.GetValueOrDefault();
             to.Name = firstRow.FromBankAccountName!;
@@ -85,7 +85,7 @@ internal sealed class CancelChequeCommandHandler : IRequestHandler<CancelChequeC
                 TrsOperationType = TrsOperationType.ChequeLost,
                 CurrencyTypeCode = firstRow.CurrencyTypeCode,
                 CurrencyRate = firstRow.CurrencyRate,
-                BaseCode = getTurnover.Max(x => x.TrsArticleCode),
+                BaseCode = turnovers.Max(x => x.TrsArticleCode),
                 ChequeOut = new ChequeOutCommandDto()
                 {
                     Code = code,
@@ -94,7 +94,7 @@ internal sealed class CancelChequeCommandHandler : IRequestHandler<CancelChequeC
                     Type = (ChequeType)firstRow.ChequeType!,
                     ChequeBookCode = firstRow.ChequeBookCode!.Value,
                     CorrespondentCode = firstRow.ToCorrespondentCode,
-                    Summary = getTurnover.First().ChequeSummary,
+                    Summary = turnovers.First().ChequeSummary,
 
 
                 }

@@ -33,14 +33,14 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Queries
             }
 
             var doc = await unitOfWork.TreasuryDocumentRepository.GetAsync(chequeOpeningSerial);
-            var outputDataList = new List<ChequeOpeningDocumentItemInDto>();
-            var InputDataList = new List<ChequeOpeningDocumentItemOutDto>();
+            var chequesIn = new List<ChequeOpeningDocumentItemInDto>();
+            var chequesOut = new List<ChequeOpeningDocumentItemOutDto>();
             // Items with no LinkCode are the treasury-side rows. Each one has a partner row whose
             // LinkCode equals its Code, and that partner holds the cheque details. The Where is
             // lazy, so it is re-evaluated on every enumeration and every First() below.
-            var firstOrDefault = doc.Items.Where(x => x.LinkCode == null);
+            var unlinkedItems = doc.Items.Where(x => x.LinkCode == null);
 
-            foreach (var item in firstOrDefault)
+            foreach (var item in unlinkedItems)
             {
                 // A Cheque_Out operation marks an issued cheque, which goes to ChequesOut. Any other
                 // code is treated as a received cheque and goes to ChequesIn.
@@ -53,7 +53,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Queries
                 // Received cheques take the bank name, phone number and target cash desk instead.
                 if(isOut)
                 {
-                    InputDataList.Add(new ChequeOpeningDocumentItemOutDto
+                    chequesOut.Add(new ChequeOpeningDocumentItemOutDto
                     {
                         Amount = item.Amount,
                         BaseAmount = item.BaseAmount,
@@ -82,7 +82,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Queries
                 }
                 else
                 {
-                    outputDataList.Add(new ChequeOpeningDocumentItemInDto
+                    chequesIn.Add(new ChequeOpeningDocumentItemInDto
                     {
                         Amount = item.Amount,
                         BaseAmount = item.BaseAmount,
@@ -124,12 +124,12 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Queries
                 IssuerUserCode = doc.IssuerUserCode,
                 Number = doc.Number,
                 Summary = doc.Summary,
-                ChequesIn = outputDataList,
-                ChequesOut = InputDataList,
-                SubsidiaryAccountCode = firstOrDefault.First().SubsidiaryAccountCode,
-                DetailAccountCode = firstOrDefault.First().DetailAccountCode,
-                CostCenterAccountCode = firstOrDefault.First().CostCenterAccountCode,
-                ProjectAccountCode = firstOrDefault.First().ProjectAccountCode,
+                ChequesIn = chequesIn,
+                ChequesOut = chequesOut,
+                SubsidiaryAccountCode = unlinkedItems.First().SubsidiaryAccountCode,
+                DetailAccountCode = unlinkedItems.First().DetailAccountCode,
+                CostCenterAccountCode = unlinkedItems.First().CostCenterAccountCode,
+                ProjectAccountCode = unlinkedItems.First().ProjectAccountCode,
             };
 
             return new()

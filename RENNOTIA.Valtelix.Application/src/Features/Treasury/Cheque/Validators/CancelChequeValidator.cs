@@ -51,10 +51,10 @@ public class CancelChequeValidator : AbstractValidator<CancelChequeCommand>
                     }
 
                     // 3- بانک صادر کننده باید مشخص باشد
-                    var lastCheque = paymentCheque.OrderBy(x => x.TrsArticleCode).FirstOrDefault();
+                    var firstCheque = paymentCheque.OrderBy(x => x.TrsArticleCode).FirstOrDefault();
                     // Ascending order picks the earliest turnover, where the issuing bank account
-                    // is recorded, even though the variable is named lastCheque.
-                    if (lastCheque is null || lastCheque.FromBankAccountCode == null)
+                    // is recorded.
+                    if (firstCheque is null || firstCheque.FromBankAccountCode == null)
                         context.AddFailure(string.Format(translate.GetValue("بانک صادر کنده چک با کد {0} نامشخص است"),
                             chequeCode));
 

@@ -198,9 +198,9 @@ internal sealed class CreateReceiptCommandHandler(
             // own. This keeps each cheque posted against its payer.
             if (item.ChequeIn.Type != ChequeType.Guarantee)
             {
-                var hasGreoup = await unitOfWork.SubsidiaryAccountRepository.HasLinkDetailAccountGroupAsync(linkHesabPersonGrouCode, toCashDeskSubsidiaryCode);
+                var hasGroup = await unitOfWork.SubsidiaryAccountRepository.HasLinkDetailAccountGroupAsync(linkHesabPersonGrouCode, toCashDeskSubsidiaryCode);
 
-                if (hasGreoup)
+                if (hasGroup)
                     toCashDeskDetailCode = from.DetailCode;
             }
 
