@@ -35,7 +35,7 @@ internal sealed partial class CreateTrsDocumentCommandHandler : IRequestHandler<
 
     private readonly ITokenHelper _tokenHelper;
 
-    private readonly long _baseCuurencyTypeCode;
+    private readonly long _baseCurrencyTypeCode;
 
     public CreateTrsDocumentCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IMediator mediator, ITokenHelper tokenHelper)
     {
@@ -43,7 +43,7 @@ internal sealed partial class CreateTrsDocumentCommandHandler : IRequestHandler<
         _translate = translate;
         _mediator = mediator;
         _tokenHelper = tokenHelper;
-        _baseCuurencyTypeCode = _tokenHelper.LoginInfo.BaseCurrencyCode;
+        _baseCurrencyTypeCode = _tokenHelper.LoginInfo.BaseCurrencyCode;
     }
 
     public async Task<BaseCommandResponse<long>> Handle(CreateTrsDocumentCommand request, CancellationToken cancellationToken)
@@ -133,7 +133,7 @@ internal sealed partial class CreateTrsDocumentCommandHandler : IRequestHandler<
             long? currencyTypeCode = item.CurrencyTypeCode;
             // A missing currency type falls back to the base currency read from the login info
             // when the handler was built.
-            treasuryDocument.AddItem(trsOperationType, from, to, summary2, amount, new Currency(rate, currencyTypeCode ?? _baseCuurencyTypeCode), item.Commission, item.BaseCode, item.TrackingCode, chequeIn, chequeOut, -1L, item.TrackingDate, item.CashFlowCode);
+            treasuryDocument.AddItem(trsOperationType, from, to, summary2, amount, new Currency(rate, currencyTypeCode ?? _baseCurrencyTypeCode), item.Commission, item.BaseCode, item.TrackingCode, chequeIn, chequeOut, -1L, item.TrackingDate, item.CashFlowCode);
             chequeIn = null;
             chequeOut = null;
             fromAccount = null;

@@ -36,7 +36,7 @@ internal sealed partial class CreateTrsDocumentCommandHandler
     private readonly IMediator _mediator;
     private readonly ITokenHelper _tokenHelper;
 
-    private readonly long _baseCuurencyTypeCode;
+    private readonly long _baseCurrencyTypeCode;
 
     public CreateTrsDocumentCommandHandler(IUnitOfWorkContext unitOfWorkContext,
         ITranslate translate, IMediator mediator, ITokenHelper tokenHelper)
@@ -48,7 +48,7 @@ internal sealed partial class CreateTrsDocumentCommandHandler
 
         // The base currency is read once per handler instance, from the login info, and used for
         // items that name no currency.
-        _baseCuurencyTypeCode = _tokenHelper.LoginInfo.BaseCurrencyCode;
+        _baseCurrencyTypeCode = _tokenHelper.LoginInfo.BaseCurrencyCode;
     }
 
     public async Task<BaseCommandResponse<long>> Handle(CreateTrsDocumentCommand request,
@@ -162,7 +162,7 @@ internal sealed partial class CreateTrsDocumentCommandHandler
                 summary: summary,
                 amount: item.Amount,
                 currency: new Currency(rate: item.CurrencyRate,
-                    currencyTypeCode: item.CurrencyTypeCode ?? _baseCuurencyTypeCode),
+                    currencyTypeCode: item.CurrencyTypeCode ?? _baseCurrencyTypeCode),
                 commission: item.Commission,
                 baseCode: item.BaseCode,
                 trackingCode: item.TrackingCode,

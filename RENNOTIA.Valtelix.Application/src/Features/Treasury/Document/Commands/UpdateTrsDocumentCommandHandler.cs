@@ -29,7 +29,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands
         /// Read once from the login token at construction; used for rows that send no currency
         /// type.
         /// </summary>
-        private readonly long _baseCuurencyTypeCode;
+        private readonly long _baseCurrencyTypeCode;
 
         public UpdateTrsDocumentCommandHandler(
             IUnitOfWorkContext unitOfWorkContext,
@@ -42,7 +42,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands
             _mediator = mediator;
             _tokenHelper = tokenHelper;
 
-            _baseCuurencyTypeCode = _tokenHelper.LoginInfo.BaseCurrencyCode;
+            _baseCurrencyTypeCode = _tokenHelper.LoginInfo.BaseCurrencyCode;
         }
 
         public async Task<BaseCommandResponse<bool>> Handle(UpdateTrsDocumentCommand request, CancellationToken cancellationToken)
@@ -164,7 +164,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands
                         },
                         summary: item.Summary,
                         amount: item.Amount,
-                        currency: new Currency(item.CurrencyRate, item.CurrencyTypeCode ?? _baseCuurencyTypeCode),
+                        currency: new Currency(item.CurrencyRate, item.CurrencyTypeCode ?? _baseCurrencyTypeCode),
                         commission: item.Commission,
                         baseCode: null,
                         trackingCode: item.TrackingCode,
