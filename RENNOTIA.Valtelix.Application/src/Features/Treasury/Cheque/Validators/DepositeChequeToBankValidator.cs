@@ -47,19 +47,19 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Validators
 
                         // The turnover with the highest article code is treated as the cheque's
                         // current state.
-                        var chequeSummery = chequeTurnovers?
+                        var chequeSummary = chequeTurnovers?
                            .OrderByDescending(x => x.TrsArticleCode)
                            .FirstOrDefault();
 
                         // A latest turnover without a destination cash desk means the cheque is
                         // not held at a cash desk.
-                        if (chequeSummery?.ToCashDeskCode == null )
+                        if (chequeSummary?.ToCashDeskCode == null )
                         {
                             context.AddFailure(string.Format(translate.GetValue("چک با کد {0} نزد صندوق وجود ندارد"), chequeCode));
                         }
                         // With no turnover, this defaults to a qualifying type so only the earlier
                         // failures are reported for that cheque.
-                        var operationType = chequeSummery?.TrsOperationType ?? (int)TrsOperationType.ReceiveCheque;
+                        var operationType = chequeSummary?.TrsOperationType ?? (int)TrsOperationType.ReceiveCheque;
                         if ((operationType == (int)TrsOperationType.ReceiveCheque ||
                             operationType == (int)TrsOperationType.TransferChequeToCashDesk ||
                             operationType == (int)TrsOperationType.GetChequeFromSalary ||

@@ -53,17 +53,17 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Validators
 
                         // The current position is taken from the turnover with the largest article
                         // code.
-                        var chequeSummery = chequeTurnovers?
+                        var chequeSummary = chequeTurnovers?
                            .OrderByDescending(x => x.TrsArticleCode)
                            .FirstOrDefault();
 
-                        if (chequeSummery?.ToCashDeskCode == null)
+                        if (chequeSummary?.ToCashDeskCode == null)
                         {
                             context.AddFailure(string.Format(translate.GetValue("چک با کد {0} نزد صندوق وجود ندارد"), chequeCode));
                         }
                         // Without a latest turnover, this falls back to ReceiveCheque so the
                         // operation-type check adds no second failure.
-                        var operationType = chequeSummery?.TrsOperationType ?? (int)TrsOperationType.ReceiveCheque;
+                        var operationType = chequeSummary?.TrsOperationType ?? (int)TrsOperationType.ReceiveCheque;
                         // Only these four operation types leave a cheque at the cash desk. Any
                         // other latest operation means it has already moved on.
                         if ((operationType == (int)TrsOperationType.ReceiveCheque ||

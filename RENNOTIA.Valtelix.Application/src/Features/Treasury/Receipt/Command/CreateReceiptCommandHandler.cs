@@ -39,10 +39,10 @@ internal sealed class CreateReceiptCommandHandler(
 
         var trsItems = new List<TreasuryDocumentItemCommandDto>();
 
-        var linkHesabPersonGrouCode = await GetLinkHesabPersonGroupCodeAsync(unitOfWork, request.Items);
+        var linkHesabPersonGroupCode = await GetLinkHesabPersonGroupCodeAsync(unitOfWork, request.Items);
 
         foreach (var item in request.Items)
-            trsItems.Add(await BuildItemAsync(unitOfWork, item, linkHesabPersonGrouCode));
+            trsItems.Add(await BuildItemAsync(unitOfWork, item, linkHesabPersonGroupCode));
 
         // تولید و ارسال سند خزانه
         //--------------------------------------------------------
@@ -72,24 +72,24 @@ internal sealed class CreateReceiptCommandHandler(
     /// </summary>
     internal static async Task<long> GetLinkHesabPersonGroupCodeAsync(IUnitOfWork unitOfWork, IEnumerable<ReceiptItemCommandDto> items)
     {
-        var linkHesabPersonGrouCode = (long)0;
+        var linkHesabPersonGroupCode = (long)0;
 
         // The group code is read only when some item is a cheque, because only the cheque branch
         // uses it. Otherwise it stays 0.
         if (items.Any(x => x.ChequeIn != null))
         {
-            linkHesabPersonGrouCode = (await unitOfWork.KeyValueRepository
+            linkHesabPersonGroupCode = (await unitOfWork.KeyValueRepository
                  .GetValueAsync("LinkHesab", "Person_Group", "")).ToLong();
         }
 
-        return linkHesabPersonGrouCode;
+        return linkHesabPersonGroupCode;
     }
 
     /// <summary>
     /// One request line as the deposit item of the treasury document; the update builds its lines
     /// the same way.
     /// </summary>
-    internal static async Task<TreasuryDocumentItemCommandDto> BuildItemAsync(IUnitOfWork unitOfWork, ReceiptItemCommandDto item, long linkHesabPersonGrouCode)
+    internal static async Task<TreasuryDocumentItemCommandDto> BuildItemAsync(IUnitOfWork unitOfWork, ReceiptItemCommandDto item, long linkHesabPersonGroupCode)
     {
         var from = new AssignorCommandDto();
         var to = new AssignorCommandDto();
@@ -198,7 +198,7 @@ internal sealed class CreateReceiptCommandHandler(
             // own. This keeps each cheque posted against its payer.
             if (item.ChequeIn.Type != ChequeType.Guarantee)
             {
-                var hasGroup = await unitOfWork.SubsidiaryAccountRepository.HasLinkDetailAccountGroupAsync(linkHesabPersonGrouCode, toCashDeskSubsidiaryCode);
+                var hasGroup = await unitOfWork.SubsidiaryAccountRepository.HasLinkDetailAccountGroupAsync(linkHesabPersonGroupCode, toCashDeskSubsidiaryCode);
 
                 if (hasGroup)
                     toCashDeskDetailCode = from.DetailCode;

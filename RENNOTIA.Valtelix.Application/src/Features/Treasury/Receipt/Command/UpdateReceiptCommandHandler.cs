@@ -32,14 +32,14 @@ internal sealed class UpdateReceiptCommandHandler(
 
         var trsItems = new List<TreasuryDocumentItemCommandDto>();
 
-        var linkHesabPersonGrouCode = await CreateReceiptCommandHandler.GetLinkHesabPersonGroupCodeAsync(unitOfWork, request.Items);
+        var linkHesabPersonGroupCode = await CreateReceiptCommandHandler.GetLinkHesabPersonGroupCodeAsync(unitOfWork, request.Items);
 
         // Existing lines are loaded so that cheque lines keep the cheque code they already have.
         var currentItems = (await unitOfWork.TreasuryDocumentRepository.GetAllItemsAsync(request.Serial)).Result;
 
         foreach (var item in request.Items)
         {
-            var trsItem = await CreateReceiptCommandHandler.BuildItemAsync(unitOfWork, item, linkHesabPersonGrouCode);
+            var trsItem = await CreateReceiptCommandHandler.BuildItemAsync(unitOfWork, item, linkHesabPersonGroupCode);
             trsItem.Code = item.Code;
             // Cheque lines keep the cheque code they already have.
             if (trsItem.ChequeIn != null)
