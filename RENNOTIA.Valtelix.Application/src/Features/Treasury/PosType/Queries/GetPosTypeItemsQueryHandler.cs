@@ -23,47 +23,47 @@ internal sealed class GetPosTypeItemsQueryHandler(
             {
                 // Codes start at 3 and must stay stable, since callers store and compare the
                 // numeric code, not the name.
-                Code = 3,
+                Code = (long)Enums.Treasury.Pos.PosType.MellatTcp,
                 Name = _translate.GetValue("پوز به پرداخت ملت") + " PCtoPOS",
             },
             new CodeNameModel()
             {
-                Code = 4,
+                Code = (long)Enums.Treasury.Pos.PosType.IranKishTcp,
                 Name = _translate.GetValue("پوز ایران کیش") + " PCtoPOS",
             },
             new CodeNameModel()
             {
-                Code = 5,
+                Code = (long)Enums.Treasury.Pos.PosType.SamanTcp,
                 Name = _translate.GetValue("پوز سامان کیش") + " PCtoPOS",
             },
             new CodeNameModel()
             {
-                Code = 6,
+                Code = (long)Enums.Treasury.Pos.PosType.TopTcp,
                 Name = _translate.GetValue("پوز تجارت الکترونیک پارسیان (تاپ)") + " PCtoPOS",
             },
             new CodeNameModel()
             {
-                Code = 7,
+                Code = (long)Enums.Treasury.Pos.PosType.PardakhtNovin,
                 Name = _translate.GetValue("پوز پرداخت نوین") + " AndroidPOS",
             },
             new CodeNameModel()
             {
-                Code = 8,
+                Code = (long)Enums.Treasury.Pos.PosType.Link,
                 Name = _translate.GetValue("پوز لینک پرداخت سبز") + " AndroidPOS",
             },
             new CodeNameModel()
             {
-                Code = 9,
+                Code = (long)Enums.Treasury.Pos.PosType.Sepehr,
                 Name = _translate.GetValue("پوز پرداخت الکترونیک سپهر") + " AndroidPOS",
             },
             new CodeNameModel()
             {
-                Code = 10,
+                Code = (long)Enums.Treasury.Pos.PosType.Sadad,
                 Name = _translate.GetValue("پوز سداد بانک ملی") + " PCtoPOS",
             },
             new CodeNameModel()
             {
-                Code = 11,
+                Code = (long)Enums.Treasury.Pos.PosType.Ap,
                 Name = _translate.GetValue("پوز آسان پرداخت") + " PCtoPOS",
             }
         };
