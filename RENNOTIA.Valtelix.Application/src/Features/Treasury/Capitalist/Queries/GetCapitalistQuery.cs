@@ -13,10 +13,10 @@ public class GetCapitalistQuery : IRequest<BaseCommandResponse<CapitalistDto>>
 /// <summary>
 /// Handles GetCapitalistQuery and returns one holder by its code.
 /// </summary>
-internal sealed class GetCurrencyTypeHandler : IRequestHandler<GetCapitalistQuery, BaseCommandResponse<CapitalistDto>>
+internal sealed class GetCapitalistQueryHandler : IRequestHandler<GetCapitalistQuery, BaseCommandResponse<CapitalistDto>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
-    public GetCurrencyTypeHandler(IUnitOfWorkContext unitOfWorkContext)
+    public GetCapitalistQueryHandler(IUnitOfWorkContext unitOfWorkContext)
     {
         _unitOfWorkContext = unitOfWorkContext;
     }

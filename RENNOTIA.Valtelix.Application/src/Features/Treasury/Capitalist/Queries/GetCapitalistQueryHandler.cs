@@ -8,11 +8,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Capitalist.Queries;
 /// <summary>
 /// Handles GetCapitalistQuery despite its name; it loads one holder by code.
 /// </summary>
-internal sealed class GetCurrencyTypeHandler : IRequestHandler<GetCapitalistQuery, BaseCommandResponse<CapitalistDto>>
+internal sealed class GetCapitalistQueryHandler : IRequestHandler<GetCapitalistQuery, BaseCommandResponse<CapitalistDto>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
 
-    public GetCurrencyTypeHandler(IUnitOfWorkContext unitOfWorkContext)
+    public GetCapitalistQueryHandler(IUnitOfWorkContext unitOfWorkContext)
     {
         _unitOfWorkContext = unitOfWorkContext;
     }
