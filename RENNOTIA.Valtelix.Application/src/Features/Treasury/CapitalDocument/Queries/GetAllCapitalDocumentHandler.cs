@@ -1,16 +1,18 @@
+using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.CapitalDocument;
+using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
-using MediatR;
-using global::Utils;
+using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Queries;
 
 /// <summary>
-/// Lists one page of petty-cash document headers, filtered by date, serial, state and capitalist.
+/// Lists document headers, filtered and paged, for the current user.
 /// </summary>
-internal sealed class GetAllCapitalDocumentHandler : IRequestHandler<GetAllCapitalDocumentQuery, BaseCommandResponse<ResultSet<CapitalDocumentHeaderDto>>>
+internal sealed class GetAllCapitalDocumentHandler
+    : IRequestHandler<GetAllCapitalDocumentQuery, BaseCommandResponse<ResultSet<CapitalDocumentHeaderDto>>>
 {
     private IUnitOfWorkContext _unitOfWorkContext;
     private ITokenHelper _tokenHelper;
@@ -22,20 +24,23 @@ internal sealed class GetAllCapitalDocumentHandler : IRequestHandler<GetAllCapit
 
     public async Task<BaseCommandResponse<ResultSet<CapitalDocumentHeaderDto>>> Handle(GetAllCapitalDocumentQuery request, CancellationToken cancellationToken)
     {
-        // Admins pass null as the user code and every other user passes their own, so the
-        // repository can narrow the list for non-admins.
-        var r =await _unitOfWorkContext.GetUnitOfWork().CapitalDocumentRepository
-            .GetAllAsync(request.FromDate, request.ToDate, request.FromSerial, request.ToSerial, request.IsConfirmed, request.CapitalistCode,_tokenHelper.LoginInfo.IsAdminUser ? null : _tokenHelper.LoginInfo.UserCode, request.SelectionCriteria, request.Filter, request.Sort, request.PageNo);
-        // Each returned row gets its display date from the stored date.
-        foreach (var x in r.Result)
-        {
-            x.DateLocal = x.Date.GetSystemDate();
-        }
-        var result = new BaseCommandResponse<ResultSet<CapitalDocumentHeaderDto>>
-        {
-            Data = r
-        };
+        var repository = _unitOfWorkContext.GetUnitOfWork().CapitalDocumentRepository;
 
-        return result;
+        // Non-admin users get their own user code as a filter, so they see only their documents;
+        // admins pass null and see all of them.
+        var dataResult = await repository.GetAllAsync(request.FromDate, request.ToDate, request.FromSerial, request.ToSerial,
+            request.IsConfirmed, request.CapitalistCode,
+            _tokenHelper.LoginInfo.IsAdminUser ? null : _tokenHelper.LoginInfo.UserCode, request.SelectionCriteria,
+            request.Filter, request.Sort, request.PageNo);
+
+        // DateLocal is not filled by the repository; it is derived here from Date for each row on
+        // the returned page.
+        foreach (var item in dataResult.Result)
+            item.DateLocal = item.Date.GetSystemDate();
+
+        return new BaseCommandResponse<ResultSet<CapitalDocumentHeaderDto>>
+        {
+            Data = dataResult
+        };
     }
 }

@@ -1,39 +1,40 @@
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.CapitalDocument;
+using RENNOTIA.Valtelix.Application.Exceptions;
+using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Queries;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Queries;
 
 /// <summary>
-/// Asks for a footer action over the items of one document chosen by DocumentSerial. A null serial
-/// is passed through unchanged.
+/// Footer actions for the item grid of one document; DocumentSerial may be null.
 /// </summary>
 public class GetCapitalDocumentItemActionQuery : ActionFooterModel,
     IRequest<BaseCommandResponse<CapitalDocumentItemActionDto>>
 {
     public long? DocumentSerial { get; set; }
 }
-
 internal sealed class GetCapitalDocumentItemActionQueryHandler
-    (IUnitOfWorkContext unitOfWorkContext)
     : IRequestHandler<GetCapitalDocumentItemActionQuery, BaseCommandResponse<CapitalDocumentItemActionDto>>
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
 
-    /// <summary>
-    /// The repository result is returned as is. Unlike the header queries, this step applies no
-    /// user-code filter.
-    /// </summary>
+    public GetCapitalDocumentItemActionQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+    }
+
     public async Task<BaseCommandResponse<CapitalDocumentItemActionDto>> Handle(GetCapitalDocumentItemActionQuery request, CancellationToken cancellationToken)
     {
-        var r = await _unitOfWorkContext.GetUnitOfWork().CapitalDocumentRepository
-            .GetAllItemActionAsync(request.ActionFooter, request.DocumentSerial, request.Filter);
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
-        return new BaseCommandResponse<CapitalDocumentItemActionDto>
-        {
-            Data = r
-        };
+        // No user-code filter is applied here, unlike the header queries.
+        var documentItem = await unitOfWork.CapitalDocumentRepository.GetAllItemActionAsync(
+            request.ActionFooter, request.DocumentSerial, request.Filter);
+
+        return new BaseCommandResponse<CapitalDocumentItemActionDto> { Data = documentItem };
     }
 }

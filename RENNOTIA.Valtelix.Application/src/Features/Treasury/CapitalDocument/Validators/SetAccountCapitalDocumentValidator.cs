@@ -1,12 +1,13 @@
 using FluentValidation;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Commands;
 
-
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.CapitalDocument.Validators;
-
 /// <summary>
-/// There are no rules, so every SetAccountCapitalDocumentCommand passes.
+/// Has no rules, so every SetAccountCapitalDocumentCommand passes validation.
 /// </summary>
-public class SetAccountCapitalDocumentValidator : AbstractValidator<SetAccountCapitalDocumentCommand>
+public class SetAccountCapitalDocumentValidator:AbstractValidator<SetAccountCapitalDocumentCommand>
 {
+    public SetAccountCapitalDocumentValidator()
+    {
+    }
 }

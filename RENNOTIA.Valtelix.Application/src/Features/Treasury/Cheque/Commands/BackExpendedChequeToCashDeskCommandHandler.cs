@@ -1,108 +1,127 @@
-namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.CashDesk;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.Cheque;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.Document;
+using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Enums;
+using RENNOTIA.Valtelix.Domain.Enums.Treasury;
+using MediatR;
+using Utils;
 
-internal sealed class BackExpendedChequeToCashDeskCommandHandler : IRequestHandler<BackExpendedChequeToCashDeskCommand, BaseCommandResponse<string>>
+namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-    private readonly ITranslate _translate;
-    private readonly IMediator _mediator;
-
-    public BackExpendedChequeToCashDeskCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IMediator mediator)
+    public class BackExpendedChequeToCashDeskCommand : IRequest<BaseCommandResponse<string>>
     {
-        _unitOfWorkContext = unitOfWorkContext;
-        _translate = translate;
-        _mediator = mediator;
+        public long CashDeskCode { get; set; }
+        public DateTime Date { get; set; }
+        public IEnumerable<long> ChequeCodes { get; set; }
+        public string? Summary { get; set; }
     }
 
-    public async Task<BaseCommandResponse<string>> Handle(BackExpendedChequeToCashDeskCommand request, CancellationToken cancellationToken)
+    /// <summary>
+    /// Returns cheques that were spent to a correspondent back to a cash desk, one treasury
+    /// document per cheque.
+    /// </summary>
+    internal sealed class BackExpendedChequeToCashDeskCommandHandler : IRequestHandler<BackExpendedChequeToCashDeskCommand, BaseCommandResponse<string>>
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-        var messages = new List<string>();
-        var serials = new List<long>();
-        
-        var persionGroupCode = await unitOfWork.KeyValueRepository.GetValueAsync("LinkHesab", "Person_Group");
-        var correspondentDetailAccountGroup = persionGroupCode.ToLong(-1);
-        var cashDesk = await unitOfWork.CashDeskRepository.GetAsync(request.CashDeskCode);
-        var hasLinkCorrespondent = await unitOfWork.SubsidiaryAccountRepository.HasLinkDetailAccountGroupAsync(correspondentDetailAccountGroup,cashDesk.ChequeSubsidiaryAccountCode);
-
-        foreach (var code in request.ChequeCodes)
+        private IUnitOfWorkContext _unitOfWorkContext;
+        private IMediator _mediator;
+        private ITranslate _translate;
+        public BackExpendedChequeToCashDeskCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IMediator mediator)
         {
-            var inTrsChequeTurnovers = await unitOfWork.TreasuryDocumentRepository.GetChequeInTurnoverAsync(code);
-
-            // The latest movement names the person the cheque was last given to. The earliest
-            // movement names the original giver, whose detail account can be reused below.
-            var lastInTrsCheque = inTrsChequeTurnovers.OrderByDescending(x => x.TrsArticleCode).First();
-            var firstInTrsCheque = inTrsChequeTurnovers.OrderBy(x => x.TrsArticleCode).First();
-            // The source is the person side of the latest movement, not a bank account as in the
-            // received-cheque return.
-            var fromAssignorCommandDto = new AssignorCommandDto()
-            {
-                Type = AssignorType.Person,
-                Code = lastInTrsCheque.ToCorrespondentCode.GetValueOrDefault(),
-                Name = lastInTrsCheque.ToCorrespondentName,
-                SubsidiaryCode = lastInTrsCheque.ToSubsidiaryAccountCode,
-                DetailCode = lastInTrsCheque.ToDetailAccountCode,
-                CostCenterCode = lastInTrsCheque.ToCostCenterAccountCode,
-                ProjectCode = lastInTrsCheque.ToProjectAccountCode
-            };
-            // Only the cash desk's cheque subsidiary account is used here, with no bounced-cheque
-            // variant.
-            var toAssignorCommandDto = new AssignorCommandDto()
-            {
-                Type = AssignorType.CashDeskBalance,
-                Code = request.CashDeskCode,
-                Name = cashDesk.Name,
-                SubsidiaryCode = cashDesk.ChequeSubsidiaryAccountCode,
-                DetailCode = hasLinkCorrespondent ? firstInTrsCheque.FromDetailAccountCode : cashDesk.DetailAccountCode
-            };
-
-            var item = new TreasuryDocumentItemCommandDto()
-            {
-                From = fromAssignorCommandDto,
-                To = toAssignorCommandDto,
-                Amount = lastInTrsCheque.Amount,
-                TrsOperationType = TrsOperationType.ChequeOutReturned,
-                CurrencyTypeCode = lastInTrsCheque.CurrencyTypeCode,
-                CurrencyRate = lastInTrsCheque.CurrencyRate,
-                BaseCode = inTrsChequeTurnovers.Max(x => x.TrsArticleCode),
-                ChequeIn = new ChequeInCommandDto
-                {
-                    Code = code,
-                    Number = lastInTrsCheque.ChequeNumber,
-                    Date = lastInTrsCheque.ChequeDate,
-                    Type = (Enums.Treasury.ChequeType)lastInTrsCheque.ChequeType!,
-                    CorrespondentCode = lastInTrsCheque.FromCorrespondentCode,
-                    Summary = inTrsChequeTurnovers.First().ChequeSummary
-                }
-
-            };
-
-            var trsDocCommand = new CreateTrsDocumentCommand()
-            {
-                Summary = request.Summary,
-                Date = request.Date,
-                Items = new[] { item },
-                IssuerSystem = SystemModule.ValtelixHesabdari
-            };
-            
-            var result = await _mediator.Send(trsDocCommand, cancellationToken);
-            messages.Add(result.Message);
-            serials.Add(result.Data);
-
-            // One extra message is added per cheque. Its wording depends on whether the latest
-            // movement was a redemption or a spend.
-            messages.Add(lastInTrsCheque.TrsOperationType == (byte)TrsOperationType.ChequeOutRedeemed
-                ? _translate.GetValue("عملیات برگشت چک استرداد شده به صندوق خزانه با موفقیت انجام شد")
-                : _translate.GetValue("عملیات برگشت چک خرج شده به صندوق خزانه با موفقیت انجام شد"));
+            _unitOfWorkContext = unitOfWorkContext;
+            _translate = translate;
+            _mediator = mediator;
         }
 
-        // The log is written once after all cheques are processed, and it lists every requested
-        // code.
-        await unitOfWork.TreasuryDocumentRepository.InsertLogAsync(_translate.GetValue("عملیات برگشت چک خرج شده به صندوق خزانه") + " " + _translate.GetValue("کد چک") + ":" + request.ChequeCodes.Join(","), "Ins");
-
-        return new()
+        public async Task<BaseCommandResponse<string>> Handle(BackExpendedChequeToCashDeskCommand request, CancellationToken cancellationToken)
         {
-            Data = serials.Join(","),
-            Message = messages.Join("<br />")
-        };
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+
+            var messages = new List<string>();
+            var serials = new List<long>();
+
+            var correspondentDetailAccountGroupStr = await unitOfWork.KeyValueRepository.GetValueAsync(nameof(KeyValueHeaderName.LinkHesab), "Person_Group", "");
+            var correspondentDetailAccountGroup = correspondentDetailAccountGroupStr.ToLong(-1);
+
+            var cashDesk = await unitOfWork.CashDeskRepository.GetAsync(request.CashDeskCode);
+            var hasLinkCorrespondent = await unitOfWork.SubsidiaryAccountRepository.HasLinkDetailAccountGroupAsync(correspondentDetailAccountGroup, cashDesk.ChequeSubsidiaryAccountCode);
+
+            foreach (var code in request.ChequeCodes)
+            {
+                var turnovers = await unitOfWork.TreasuryDocumentRepository.GetChequeInTurnoverAsync(code);
+
+                var fromAssignor = new AssignorCommandDto();
+                // lastRow is the latest movement, holding the correspondent who now has the
+                // cheque; firstRow is the original receipt. Both need at least one turnover row.
+                var lastRow = turnovers.OrderByDescending(x => x.TrsArticleCode).First();
+                var firstRow = turnovers.OrderBy(x => x.TrsArticleCode).First();
+                fromAssignor.Type = AssignorType.Correspondent;
+                fromAssignor.Code = lastRow.ToCorrespondentCode.GetValueOrDefault();
+                fromAssignor.Name = lastRow.ToCorrespondentName;
+                fromAssignor.SubsidiaryCode = lastRow.ToSubsidiaryAccountCode;
+                fromAssignor.DetailCode = lastRow.ToDetailAccountCode;
+                fromAssignor.CostCenterCode = lastRow.ToCostCenterAccountCode;
+                fromAssignor.ProjectCode = lastRow.ToProjectAccountCode;
+
+                var toAssignor = new AssignorCommandDto();
+                toAssignor.Type = AssignorType.CashDesk;
+                toAssignor.Code = request.CashDeskCode;
+                toAssignor.Name = cashDesk!.Name;
+                // Unlike the bank return, this always uses the desk's ordinary cheque subsidiary
+                // account.
+                toAssignor.SubsidiaryCode = cashDesk.ChequeSubsidiaryAccountCode;
+                // When linked, the detail account is the one the cheque originally came from,
+                // taken from the first movement rather than the last.
+                toAssignor.DetailCode = hasLinkCorrespondent ? firstRow.FromDetailAccountCode : cashDesk.DetailAccountCode;
+
+                var returnItem = new TreasuryDocumentItemCommandDto()
+                {
+                    From = fromAssignor,
+                    To = toAssignor,
+                    Amount = lastRow.Amount,
+                    TrsOperationType = TrsOperationType.ChequeExpendedReturn,
+                    CurrencyTypeCode = lastRow.CurrencyTypeCode,
+                    CurrencyRate = lastRow.CurrencyRate,
+                    BaseCode = turnovers.Max(x => x.TrsArticleCode),
+                    ChequeIn = new ChequeInCommandDto()
+                    {
+                        Code = code,
+                        Number = lastRow.ChequeNumber!,
+                        Date = lastRow.ChequeDate,
+                        Type = (Enums.Treasury.ChequeType)lastRow.ChequeType,
+                        CorrespondentCode = lastRow.FromCorrespondentCode,
+                        Summary = turnovers.First().ChequeSummary!
+                    }
+                };
+
+                var command = new CreateTrsDocumentCommand()
+                {
+                    Summary = request.Summary,
+                    Date = request.Date,
+                    Items = new[] { returnItem },
+                    IssuerSystem = SystemModule.Cheque
+                };
+
+                var result = await _mediator.Send(command, cancellationToken);
+
+                messages.Add(result.Message);
+                serials.Add(result.Data);
+                // The message depends on whether the latest movement was a replacement to another
+                // merchant or an ordinary spend; this handler adds it per cheque, not once after
+                // the loop.
+                messages.Add(lastRow.TrsOperationType == (long)TrsOperationType.ChequeReplacedToAnotherMerchent
+                       ? _translate.GetValue("عملیات برگشت چک استرداد شده به صندوق خزانه با موفقیت انجام شد")
+                       : _translate.GetValue("عملیات برگشت چک خرج شده به صندوق خزانه با موفقیت انجام شد"));
+            }
+
+            // The log lists every requested code, written only after all documents have been
+            // posted.
+            await unitOfWork.TreasuryDocumentRepository.InsertLogAsync(_translate.GetValue("عملیات برگشت چک خرج شده به صندوق خزانه") + " " + _translate.GetValue("کد چک") + ":" + request.ChequeCodes.Join(","), "Ins");
+
+            return new BaseCommandResponse<string>() { Data = serials.Join(","), Message = messages.Join("<br />") };
+        }
     }
 }

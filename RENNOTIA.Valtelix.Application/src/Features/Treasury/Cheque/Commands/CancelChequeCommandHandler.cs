@@ -1,47 +1,50 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.Cheque;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.Document;
+using RENNOTIA.Valtelix.Application.Enums.Treasury;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Validator.Treasury.Document;
 using RENNOTIA.Valtelix.Domain.Enums;
 using RENNOTIA.Valtelix.Domain.Enums.Treasury;
-using System.Linq;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
 
-/// <summary>
-/// Cancels issued cheques. Each code gets its own treasury document that moves the amount back to
-/// the bank account the cheque was drawn on.
-/// </summary>
-internal sealed class CancelChequeCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IMediator mediator) 
-    : IRequestHandler<CancelChequeCommand, BaseCommandResponse<string>>
+internal sealed class CancelChequeCommandHandler : IRequestHandler<CancelChequeCommand, BaseCommandResponse<string>>
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
-    private readonly ITranslate _translate = translate;
-    private readonly IMediator _mediator = mediator;
+    #region Constructor  
+    private IUnitOfWorkContext unitOfWorkContext;
+    private readonly ITranslate translate;
+    private readonly IMediator mediator;
 
-    public async Task<BaseCommandResponse<string>> Handle(CancelChequeCommand request
-        , CancellationToken cancellationToken)
+    public CancelChequeCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IMediator mediator)
     {
-        var UnitOfWork = _unitOfWorkContext.GetUnitOfWork();
-        var messages = new List<string>();
-        var serials = new List<long>();
+        this.unitOfWorkContext = unitOfWorkContext;
+        this.translate = translate;
+        this.mediator = mediator;
+    }
+    #endregion
 
+    #region Method  
+    public async Task<BaseCommandResponse<string>> Handle(CancelChequeCommand request, CancellationToken cancellationToken)
+    {
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+        List<string> messages = [];
+        List<long> serials = [];
         foreach (var code in request.ChequeCodes)
         {
-            var chequeTurnOver = await UnitOfWork.TreasuryDocumentRepository.GetChequeOutTurnoverAsync(code);
-
+            var turnovers = await unitOfWork.TreasuryDocumentRepository.GetChequeOutTurnoverAsync(code);
             var from = new AssignorCommandDto();
-            // The row with the highest TrsArticleCode is the cheque's current position. First()
-            // throws InvalidOperationException when a code has no turnover rows, which stops the
-            // remaining cheques.
-            var lastRow = chequeTurnOver.OrderByDescending(x => x.TrsArticleCode).First();
-            // An explicit subsidiary account overrides the holder. Otherwise the cheque comes back
-            // from the correspondent it was last passed to.
-            if (request.SubsidiaryAccountCode != null)
+            // The highest article code is taken as the cheque's latest movement; First throws when
+            // the cheque has no turnover rows, so an unknown code aborts the whole batch.
+            var lastRow = turnovers.OrderByDescending(x => x.TrsArticleCode).First();
+
+
+            // An explicit subsidiary account in the request overrides the correspondent recorded
+            // on the latest movement as the source side.
+            if (request.SubsidiaryAccountCode.HasValue)
             {
                 from.Type = AssignorType.Account;
                 from.SubsidiaryCode = request.SubsidiaryAccountCode.Value;
@@ -53,75 +56,80 @@ internal sealed class CancelChequeCommandHandler(IUnitOfWorkContext unitOfWorkCo
             {
                 from.Type = AssignorType.Correspondent;
                 from.Code = lastRow.ToCorrespondentCode.GetValueOrDefault();
-                from.Name = lastRow.ToCorrespondentName;
+                from.Name = lastRow.ToCorrespondentName!;
                 from.SubsidiaryCode = lastRow.ToSubsidiaryAccountCode;
-                from.DetailCode = lastRow.ToDetailAccountCode;
+                from.DetailCode = lastRow.ToDetailAccountCode!;
                 from.CostCenterCode = lastRow.ToCostCenterAccountCode;
                 from.ProjectCode = lastRow.ToProjectAccountCode;
             }
 
             var to = new AssignorCommandDto();
-            // The lowest article is the original issue, so its source bank account receives the
-            // cancellation.
-            var firstRow = chequeTurnOver.OrderBy(x => x.TrsArticleCode).First();
-            to.Type = AssignorType.BankAccount;
+            // The lowest article code is the original issue, so the cheque goes back to the bank
+            // account it was drawn on, for the amount first recorded.
+            var firstRow = turnovers.OrderBy(x => x.TrsArticleCode).First();
+            to.Type = AssignorType.Banking;
             to.Code = firstRow.FromBankAccountCode.GetValueOrDefault();
-            to.Name = firstRow.FromBankAccountName;
+            to.Name = firstRow.FromBankAccountName!;
             to.SubsidiaryCode = firstRow.FromSubsidiaryAccountCode;
-            to.DetailCode = firstRow.FromDetailAccountCode;
+            to.DetailCode = firstRow.FromDetailAccountCode!;
             to.CostCenterCode = firstRow.FromCostCenterAccountCode;
             to.ProjectCode = firstRow.FromProjectAccountCode;
 
-            // Amount and currency come from the issue row. BaseCode ties the new article to the
-            // latest turnover row. The ChequeBookCode cast throws if the issue row has none.
-            var item = new TreasuryDocumentItemCommandDto()
+
+
+            var items = new TreasuryDocumentItemCommandDto()
             {
                 From = from,
                 To = to,
                 Amount = firstRow.Amount,
-                TrsOperationType = TrsOperationType.CancellationPay,
+                TrsOperationType = TrsOperationType.ChequeLost,
                 CurrencyTypeCode = firstRow.CurrencyTypeCode,
                 CurrencyRate = firstRow.CurrencyRate,
-                BaseCode = chequeTurnOver.Max(x => x.TrsArticleCode),
-                ChequeOut = new ChequeOutCommandDto
+                BaseCode = turnovers.Max(x => x.TrsArticleCode),
+                ChequeOut = new ChequeOutCommandDto()
                 {
                     Code = code,
                     Number = firstRow.ChequeNumber!,
                     Date = firstRow.ChequeDate,
-                    Type = (Application.Enums.Treasury.ChequeType?)firstRow.ChequeType,
-                    ChequeBookCode = (long)firstRow.ChequeBookCode!,
+                    Type = (ChequeType)firstRow.ChequeType!,
+                    ChequeBookCode = firstRow.ChequeBookCode!.Value,
                     CorrespondentCode = firstRow.ToCorrespondentCode,
-                    Summary = chequeTurnOver.First().ChequeSummary
+                    Summary = turnovers.First().ChequeSummary,
+
+
                 }
             };
 
-            var command = new CreateTrsDocumentCommand
+
+            var command = new CreateTrsDocumentCommand()
             {
                 Summary = request.Summary,
                 Date = request.Date,
-                Items = new[] { item },
-                IssuerSystem = SystemModule.Treasury,
+                Items = [items],
+                IssuerSystem = SystemModule.Treasury
             };
 
-            // When a later cheque throws, documents for earlier cheques have already been sent.
-            var itemResponse = await _mediator.Send(command, cancellationToken);
-            messages.Add(itemResponse.Message);
-            serials.Add(itemResponse.Data);
+
+            // Each cheque gets its own document; documents already created stay if a later cheque
+            // fails, and nothing here rolls them back.
+            var result = await mediator.Send(command, cancellationToken);
+            messages.Add(result.Message);
+            serials.Add(result.Data);
         }
+    
+        // The success message is appended even when ChequeCodes is empty, giving an empty serial
+        // list with only this message.
+        messages.Add(translate.GetValue("عملیات ابطال چک پرداختی با موفقیت انجام شد"));
 
-        // The success message and the log are added only after the whole loop finishes. With no
-        // codes, they are still added.
-        messages.Add(_translate.GetValue("عملیات ابطال چک پرداختی با موفقیت انجام شد"));
-        await UnitOfWork.TreasuryDocumentRepository.InsertLogAsync(_translate.GetValue("عملیات ابطال چک پرداختی") + " "
-                + _translate.GetValue("کد چک") + ":" + request.ChequeCodes.Join(",")
-                , TrsLogMode.Ins.ToString(), "");
 
-        // Serials keep cheque order and are comma-separated. Messages are joined with HTML line
-        // breaks, and the success message comes last.
-        return new BaseCommandResponse<string>
+        //Log...
+        await unitOfWork.TreasuryDocumentRepository.InsertLogAsync(translate.GetValue("عملیات ابطال چک پرداختی")+" "+ translate.GetValue("کد چک")+":"+request.ChequeCodes.Join(","), "Ins", "");
+        // Serials keep request order, e.g. cheques 5 and 9 yield "serial5,serial9".
+        return new BaseCommandResponse<string>()
         {
-            Data = serials.Join(","),
-            Message = messages.Join("<br />"),
+            Data = serials.Join(","), // Join document serials with ,
+            Message = messages.Join("<br />") // Join messages with <br />
         };
     }
+    #endregion
 }

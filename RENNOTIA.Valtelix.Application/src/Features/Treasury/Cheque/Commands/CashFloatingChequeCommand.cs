@@ -1,15 +1,15 @@
 using MediatR;
+
 using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
+
 public class CashFloatingChequeCommand : IRequest<BaseCommandResponse<string>>
 {
-    public string? Summary { get; set; }
-
-    public DateTime Date { set; get; }
-
+    public string Summary { get; set; }
+    public DateTime Date { get; set; }
     /// <summary>
-    /// This stays null until assigned, and callers must set it.
+    /// Each code produces its own treasury document, so the returned serials follow this order.
     /// </summary>
-    public IEnumerable<long> ChequeCodes { set; get; } = null!;
+    public IEnumerable<long> ChequeCodes { get; set; }
 }

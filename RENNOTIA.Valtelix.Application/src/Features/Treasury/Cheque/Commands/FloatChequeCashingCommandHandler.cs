@@ -1,23 +1,21 @@
+using MediatR;
+
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.DTOs.Treasury.Cheque;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.Document;
-using RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Document.Commands;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Enums.Treasury;
+
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
-/// <summary>
-/// Posts one treasury document per cheque code, in request order, and returns the serials
-/// comma-joined in that same order.
-/// </summary>
+
 internal sealed class FloatChequeCashingCommandHandler : IRequestHandler<CashFloatingChequeCommand, BaseCommandResponse<string>>
 {
-    private IUnitOfWorkContext unitOfWorkContext;
-    private ITranslate translate;
-    private IMediator mediator;
+    private readonly IUnitOfWorkContext unitOfWorkContext;
+    private readonly ITranslate translate;
+    private readonly IMediator mediator;
 
     public FloatChequeCashingCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IMediator mediator)
     {
@@ -28,50 +26,52 @@ internal sealed class FloatChequeCashingCommandHandler : IRequestHandler<CashFlo
     public async Task<BaseCommandResponse<string>> Handle(CashFloatingChequeCommand request, CancellationToken cancellationToken)
     {
         var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-        List<string> messages = [];
+        var messages = new List<string>();
         var serials = new List<long>();
-
         foreach (var code in request.ChequeCodes)
         {
+            // The history of a received cheque is read per code, and a document is posted before
+            // the next code is read.
             var chequeTurnover = await unitOfWork.TreasuryDocumentRepository.GetChequeInTurnoverAsync(code);
-            // The latest turnover row (highest article code) gives the cheque's current bank,
-            // ledger, amount and currency. The earliest row gives the details recorded when the
-            // cheque was received.
+            // The row with the highest TrsArticleCode is taken as the latest state; it holds the
+            // bank account the cheque was sent to for collection.
             var lastRow = chequeTurnover.OrderByDescending(x => x.TrsArticleCode).FirstOrDefault();
             var firstRow = chequeTurnover.OrderBy(x => x.TrsArticleCode).FirstOrDefault();
-
-            var bankAccountInfo = await unitOfWork.BankAccountRepository.GetAsync(lastRow?.ToBankAccountCode ?? 0);
-
-            // Both sides are the same bank and only the ledger changes. It moves from the
-            // subsidiary the latest turnover posted to, into the bank's cash subsidiary.
-            var from = new AssignorCommandDto();
-            from.Type = AssignorType.Bank;
-            from.Code = lastRow?.ToBankAccountCode ?? 0;
-            from.Name = bankAccountInfo?.Name;
-            from.SubsidiaryCode = lastRow?.ToSubsidiaryAccountCode ?? 0;
-            from.DetailCode = lastRow?.ToDetailAccountCode;
-            from.CostCenterCode = lastRow?.ToCostCenterAccountCode;
-            from.ProjectCode = lastRow?.ToProjectAccountCode;
-
-            var to = new AssignorCommandDto();
-            to.Type = AssignorType.Bank;
-            to.Code = lastRow?.ToBankAccountCode ?? 0;
-            to.Name = bankAccountInfo?.Name;
-            to.SubsidiaryCode = bankAccountInfo?.CashSubsidiaryAccountCode ?? 0;
-            to.DetailCode = bankAccountInfo?.DetailAccountCode;
-
-            // BaseCode is the highest article code, which ties the new article to the latest
-            // turnover row.
-            TreasuryDocumentItemCommandDto item = new()
+            // With no history, lastRow is null and bank account 0 is looked up. The null-forgiving
+            // Value still throws if the latest row has no ToBankAccountCode.
+            var bankAccount = await unitOfWork.BankAccountRepository.GetAsync(lastRow?.ToBankAccountCode!.Value ?? 0);
+            // The source side reuses the accounts the cheque was posted to when it went into
+            // collection: subsidiary, detail, cost center and project.
+            var cashAssignor = new AssignorCommandDto
             {
-                From = from,
-                To = to,
+                Type = Domain.Enums.Treasury.AssignorType.BankDomestic,
+                Code = lastRow?.ToBankAccountCode!.Value ?? 0,
+                Name = bankAccount?.Name,
+                SubsidiaryCode = lastRow?.ToSubsidiaryAccountCode ?? 0,
+                DetailCode = lastRow?.ToDetailAccountCode,
+                CostCenterCode = lastRow?.ToCostCenterAccountCode,
+                ProjectCode = lastRow?.ToProjectAccountCode
+            };
+            // The destination side is the same bank, but it posts to the bank's cash subsidiary
+            // and detail accounts.
+            var chequeAssignor = new AssignorCommandDto
+            {
+                Type = Domain.Enums.Treasury.AssignorType.BankDomestic,
+                Code = lastRow?.ToBankAccountCode!.Value ?? 0,
+                Name = bankAccount?.Name,
+                SubsidiaryCode = bankAccount?.CashSubsidiaryAccountCode ?? 0,
+                DetailCode = bankAccount?.DetailAccountCode
+            };
+            var item = new TreasuryDocumentItemCommandDto
+            {
+                From = cashAssignor,
+                To = chequeAssignor,
                 Amount = lastRow?.Amount ?? 0,
-                TrsOperationType = TrsOperationType.FloatChequeCashing,
+                TrsOperationType = Domain.Enums.Treasury.TrsOperationType.ChequeReceipt,
                 CurrencyTypeCode = lastRow?.CurrencyTypeCode,
                 CurrencyRate = lastRow?.CurrencyRate,
                 BaseCode = chequeTurnover.Max(x => x.TrsArticleCode),
-                ChequeIn = new ChequeInCommandDto()
+                ChequeIn = new ChequeInCommandDto
                 {
                     Code = code,
                     CorrespondentCode = firstRow.FromCorrespondentCode,
@@ -81,33 +81,23 @@ internal sealed class FloatChequeCashingCommandHandler : IRequestHandler<CashFlo
                     Summary = chequeTurnover.First().ChequeSummary
                 }
             };
-            CreateTrsDocumentCommand command = new()
+            var createCommand = new CreateTrsDocumentCommand
             {
                 Summary = request.Summary,
                 Date = request.Date,
                 Items = [item],
-                IssuerSystem = Domain.Enums.SystemModule.Treasury
+                IssuerSystem = Domain.Enums.SystemModule.TreasuryArticle
             };
-            // Each cheque is sent as its own document. An exception here stops the remaining
-            // codes, and the log and summary below are not written.
-            var response = await mediator.Send(command, cancellationToken);
-            messages.Add(response.Message);
-            serials.Add(response.Data);
+            // Each document is created through a separate mediator request. A failure partway
+            // leaves the earlier documents already posted.
+            var createResponse = await mediator.Send(createCommand, cancellationToken);
+            messages.Add(createResponse.Message);
+            serials.Add(createResponse.Data);
         }
-
-        // Appended after the per-cheque messages, so it always comes last. One log entry then
-        // covers every code in the batch.
+        // The success message and the log entry are added after the loop, so they list every
+        // requested code.
         messages.Add(translate.GetValue("عملیات وصول چک در جریان وصول با موفقیت انجام شد"));
-
-        // INSERT LOG 
-        await unitOfWork.TreasuryDocumentRepository.InsertLogAsync(translate.GetValue("عملیات وصول چک در جریان وصول") + " " + translate.GetValue("کد چک") + ":" + request.ChequeCodes.Join(","), "Ins", "");
-
-        // Serials and messages keep cheque order, and messages are separated with HTML line
-        // breaks.
-        return new BaseCommandResponse<string>()
-        {
-            Data = serials.Join(","),
-            Message = messages.Join("<br />"),
-        };
+        await unitOfWork.TreasuryDocumentRepository.InsertLogAsync(translate.GetValue("عملیات وصول چک در جریان وصول") + " " + translate.GetValue("کد چک") + ":" + request.ChequeCodes.Join<long>(","), "Ins", "");
+        return new BaseCommandResponse<string> { Data = serials.Join<long>(","), Message = messages.Join("<br />") };
     }
 }

@@ -3,6 +3,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Enums.Treasury;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
+using RENNOTIA.Valtelix.Domain.Enums.Treasury;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Validators;
@@ -50,15 +51,15 @@ public class CancelChequeValidator : AbstractValidator<CancelChequeCommand>
                     }
 
                     // 3- بانک صادر کننده باید مشخص باشد
-                    var lastCheque = paymentCheque.OrderBy(x => x.TrsArticleCode).FirstOrDefault();
+                    var firstCheque = paymentCheque.OrderBy(x => x.TrsArticleCode).FirstOrDefault();
                     // Ascending order picks the earliest turnover, where the issuing bank account
-                    // is recorded, even though the variable is named lastCheque.
-                    if (lastCheque is null || lastCheque.FromBankAccountCode == null)
+                    // is recorded.
+                    if (firstCheque is null || firstCheque.FromBankAccountCode == null)
                         context.AddFailure(string.Format(translate.GetValue("بانک صادر کنده چک با کد {0} نامشخص است"),
                             chequeCode));
 
                     // 2- نوع عملیات باید پرداخت چک باشد
-                    if ((payCheque?.TrsOperationType ?? 2) != 2)
+                    if ((payCheque?.TrsOperationType ?? (int)TrsOperationType.Payment) != (int)TrsOperationType.Payment)
                         context.AddFailure(string.Format(translate.GetValue("چک با کد {0} نزد طرف حساب وجود ندارد"),
                             chequeCode));
 

@@ -4,21 +4,26 @@ using RENNOTIA.Valtelix.Application.DTOs.Treasury.ChequeBook;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 
-namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Queries;
-
-internal sealed partial class GetAllChequeBookQueryHandler : IRequestHandler<GetAllChequeBookQuery,
-    BaseCommandResponse<ResultSet<ChequeBookDto>>>
+namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Queries
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-    public async Task<BaseCommandResponse<ResultSet<ChequeBookDto>>> Handle(GetAllChequeBookQuery request, CancellationToken cancellationToken)
+    /// <summary>
+    /// Filter, sort and page number come from FilterModel and go straight to the repository.
+    /// </summary>
+    public class GetAllChequeBookQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<ChequeBookDto>>>
     {
-        // Filtering, sorting and paging are left to the repository, and its result set is returned
-        // without mapping.
-        var items = await unitOfWorkContext.GetUnitOfWork().ChequeBookRepository.GetAllAsync(request.Filter, request.Sort, request.PageNo);
-        return new BaseCommandResponse<ResultSet<ChequeBookDto>>
+    }
+
+    /// <summary>
+    /// Returns the page the repository builds, with no mapping or post-processing.
+    /// </summary>
+    internal sealed partial class GetAllChequeBookQueryHandler : IRequestHandler<GetAllChequeBookQuery,
+        BaseCommandResponse<ResultSet<ChequeBookDto>>>
+    {
+        private readonly IUnitOfWorkContext unitOfWorkContext;
+
+        public GetAllChequeBookQueryHandler(IUnitOfWorkContext unitOfWorkContext)
         {
-            Data = items
-        };
+            this.unitOfWorkContext = unitOfWorkContext;
+        }
     }
 }

@@ -3,21 +3,24 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.ChequeBook;
 using RENNOTIA.Valtelix.Application.Responses;
 
-namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Queries;
-
-internal sealed partial class GetChequeBookQueryHandler : IRequestHandler<GetChequeBookQuery,
-    BaseCommandResponse<ChequeBookDto>>
+namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Queries
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-    public async Task<BaseCommandResponse<ChequeBookDto>> Handle(GetChequeBookQuery request, CancellationToken cancellationToken)
+    /// <summary>
+    /// Fetches one cheque book by code.
+    /// </summary>
+    public class GetChequeBookQuery : IRequest<BaseCommandResponse<ChequeBookDto>>
     {
-        // A missing code is not an error here. Data is whatever GetAsync returns, null included,
-        // and zero or unknown codes pass through unchecked.
-        var item = await unitOfWorkContext.GetUnitOfWork().ChequeBookRepository.GetAsync(request.Code);
-        return new BaseCommandResponse<ChequeBookDto>
+        public long Code { get; set; }
+    }
+
+    internal sealed partial class GetChequeBookQueryHandler : IRequestHandler<GetChequeBookQuery,
+        BaseCommandResponse<ChequeBookDto>>
+    {
+        private readonly IUnitOfWorkContext unitOfWorkContext;
+
+        public GetChequeBookQueryHandler(IUnitOfWorkContext unitOfWorkContext)
         {
-            Data = item
-        };
+            this.unitOfWorkContext = unitOfWorkContext;
+        }
     }
 }

@@ -1,47 +1,47 @@
 using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Commands;
 using Utils;
 
-namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Validators
+namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Validators;
+
+/// <summary>
+/// Decides whether a cheque-book sheet can be marked cancelled or have its cancellation undone.
+/// </summary>
+public class ChangeChequeBookSheetCancelledStateValidator : AbstractValidator<ChangeChequeBookSheetCancelledStateCommand>
 {
-    /// <summary>
-    /// Checks a request to cancel or restore a cheque-book sheet.
-    /// </summary>
-    public class ChangeChequeBookSheetCancelledStateValidator : AbstractValidator<Commands.ChangeChequeBookSheetCancelledStateCommand>
+    public ChangeChequeBookSheetCancelledStateValidator(IUnitOfWorkContext unitOfWorkContext
+        , ITranslate translate)
     {
-        public ChangeChequeBookSheetCancelledStateValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
-        {
-            RuleFor(x => x.ChequeBookCode).NotEmpty().WithMessage(translate.GetValue("کد دسته چک وارد نشده"));
+        RuleFor(x => x.ChequeBookCode)
+            .NotEmpty().WithMessage(translate.GetValue("کد دسته چک وارد نشده"));
 
-            RuleFor(x => x.ChequeNumber).NotEmpty().WithMessage(translate.GetValue("شماره چک وارد نشده"));
-
-            RuleFor(x => x).CustomAsync(async (command, context, token) =>
+        RuleFor(x => x.ChequeNumber)
+            .NotEmpty().WithMessage(translate.GetValue("شماره چک وارد نشده"));
+        // Both code and number are used, so a sheet is identified by book plus number, not by
+        // number alone.
+        RuleFor(x => x).CustomAsync(
+            async (command, context, token) =>
             {
                 var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-
-                // An issued cheque can never change state. Return stops here so only this one
-                // failure is reported.
-                if (await unitOfWork.TreasuryDocumentRepository.IsChequeIssuedAsync(command.ChequeBookCode, command.ChequeNumber))
+                var issued = await unitOfWork.TreasuryDocumentRepository.IsChequeIssuedAsync(command.ChequeBookCode, command.ChequeNumber);
+                // An issued cheque cannot be cancelled or uncancelled. The method returns early so
+                // that only one message is reported.
+                if (issued)
                 {
                     context.AddFailure(translate.GetValue("چک صادر شده است امکان ابطال وجود ندارد"));
                     return;
                 }
 
-                var sheetCancelledState= await unitOfWork.ChequeBookRepository.IsCancelledSheetAsync(command.ChequeBookCode, command.ChequeNumber);
+                var isCancelled = await unitOfWork.ChequeBookRepository.IsCancelledSheetAsync(command.ChequeBookCode, command.ChequeNumber);
+                // Undoing a cancellation needs a sheet that is currently cancelled.
+                if (command.IsCancelled.Not() && isCancelled.Not()) context.AddFailure(translate.GetValue("چک ابطال نشده"));
 
-                // Restoring needs a sheet that is cancelled now, and cancelling needs one that is
-                // not. For example, IsCancelled=true on a sheet already cancelled fails below.
-                if (command.IsCancelled.Not() && sheetCancelledState.Not())
-                {
-                    context.AddFailure(translate.GetValue("چک ابطال نشده"));
-                }
-
-                if (command.IsCancelled && sheetCancelledState)
-                {
-                    context.AddFailure(translate.GetValue("چک ابطال شده"));
-                }
-            });
-        }
+                // Cancelling a sheet that is already cancelled is rejected, so each request must
+                // change the state.
+                if (command.IsCancelled && isCancelled) context.AddFailure(translate.GetValue("چک ابطال شده"));
+            }
+        );
     }
 }

@@ -2,13 +2,14 @@ using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Commands;
 
-namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Validators;
-
-public class CreateChequeBookValidator : AbstractValidator<CreateChequeBookCommand>
+namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Validators
 {
-    public CreateChequeBookValidator(ITranslate translate)
+    public class CreateChequeBookValidator : AbstractValidator<CreateChequeBookCommand>
     {
-        // Create has no code to check, so only the shared field rules apply.
-        Include(new ChequeBookValidator(translate));
+        public CreateChequeBookValidator(ITranslate translate)
+        {
+            // Create adds no rules of its own, since a new book has no code to check yet.
+            Include(new ChequeBookValidator(translate));
+        }
     }
 }

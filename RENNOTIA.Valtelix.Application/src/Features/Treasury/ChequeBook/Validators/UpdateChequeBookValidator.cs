@@ -3,30 +3,39 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Commands;
 
-namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Validators;
-
-public class UpdateChequeBookValidator : AbstractValidator<UpdateChequeBookCommand>
+namespace RENNOTIA.Valtelix.Application.Features.Treasury.ChequeBook.Validators
 {
-    public UpdateChequeBookValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    /// <summary>
+    /// Update first checks the code and that the book exists, then applies the shared field rules.
+    /// </summary>
+    public class UpdateChequeBookValidator : AbstractValidator<UpdateChequeBookCommand>
     {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-        RuleFor(c => c.Code)
-            .NotEmpty()
-            .WithMessage(translate.GetValue("کد دسته چک وارد نشده است"))
-            .DependentRules(() =>
-            {
-                // The existence check runs only after the code passes NotEmpty.
-                RuleFor(c => c.Code)
-                    .CustomAsync(async (code, context, token) =>
-                    {
-                        if (await unitOfWork.ChequeBookRepository.GetAsync(code) == null)
-                        {
-                            context.AddFailure(translate.GetValue("دسته چک وجود ندارد"));
-                        }
-                    });
-            });
-        // The shared field rules run separately from the code checks, so a missing book and bad
-        // fields are reported together.
-        Include(new ChequeBookValidator(translate));
+        public UpdateChequeBookValidator(IUnitOfWorkContext unitOfWorkContext,
+            ITranslate translate)
+        {
+            var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+            
+            RuleFor(c => c.Code)
+                .NotEmpty().WithMessage(translate.GetValue("کد دسته چک وارد نشده است"))
+                .DependentRules(() =>
+                {
+                    // Runs only after NotEmpty passes on the code; unlike delete, there is no
+                    // check for issued cheques.
+                    RuleFor(c => c.Code)
+                        .CustomAsync(async (code, context, token) =>
+                            {
+                                var banner = await unitOfWork.ChequeBookRepository.GetAsync(code);
+                                if (banner is null)
+                                {
+                                    context.AddFailure(translate.GetValue("دسته چک وجود ندارد"));
+                                }
+                            }
+                        );
+                });
+            
+            // Included after the code rules, so field failures are reported next to a failed
+            // existence check.
+            Include(new ChequeBookValidator(translate));
+        }
     }
 }

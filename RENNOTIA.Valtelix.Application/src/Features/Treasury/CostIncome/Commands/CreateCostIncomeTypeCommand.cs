@@ -3,57 +3,74 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.CostIncomeType;
 using RENNOTIA.Valtelix.Application.Enums;
-using RENNOTIA.Valtelix.Application.Enums.Treasury;
 using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
-using CostIncomeTypeEntity = RENNOTIA.Valtelix.Domain.Entities.Treasury.CostIncomeType;
+using RENNOTIA.Valtelix.Domain.Entities.Treasury;
+using System.Threading;
+using System.Threading.Tasks;
 using Utils;
 
-namespace RENNOTIA.Valtelix.Application.Features.Treasury.CostIncome.Commands;
-
-public class CreateCostIncomeTypeCommand :CostIncomeTypeParamDto, IRequest<BaseCommandResponse<long>>
+namespace RENNOTIA.Valtelix.Application.Features.Treasury.CostIncome.Commands
 {
-    public CostIncomeCommandType Type { get; set; }
-}
+    public class CreateCostIncomeTypeCommand : CostIncomeTypeParamDto, IRequest<BaseCommandResponse<long>>
+    {   
+        public Enums.Treasury.CostIncomeCommandType Type { get; set; }
+    }
 
-internal sealed class CreateCostIncomeCommandHandler(IUnitOfWorkContext unitOfWorkContext,ITranslate translate, IMediator mediator) : IRequestHandler<CreateCostIncomeTypeCommand,BaseCommandResponse<long>>
-{
-    public async Task<BaseCommandResponse<long>> Handle(CreateCostIncomeTypeCommand request, CancellationToken cancellationToken)
+    internal sealed class CreateCostIncomeCommandHandler(IUnitOfWorkContext unitOfWorkContext,
+        ITranslate translate, IMediator mediator) : IRequestHandler<CreateCostIncomeTypeCommand, BaseCommandResponse<long>>
     {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+        private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
+        private readonly ITranslate _translate = translate;
+        private readonly IMediator _mediator = mediator;
 
-        // With no positive subsidiary account code and a ledger code present, a new subsidiary
-        // account is opened under that ledger and named after the type. Without a ledger code,
-        // SubsidiaryAccountCode is kept as given.
-        if (request.SubsidiaryAccountCode.ToLong(-1) <= 0 && request.LedgerAccountCode.HasValue)
+        /// <summary>
+        /// Creates a type and, when needed, first creates its sub-account under the chosen ledger.
+        /// </summary>
+        public async Task<BaseCommandResponse<long>> Handle(CreateCostIncomeTypeCommand request, CancellationToken cancellationToken)
         {
-            request.SubsidiaryAccountCode = (await mediator.Send(new GetMaxSubsidiaryAccountCodeQuery
-            {
-                LedgerAccountCode = request.LedgerAccountCode.Value
-            })).Data;
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();           
 
-            // The account is created before the type is inserted, so the new type refers to an
-            // account that already exists.
-            await mediator.Send(new CreateSubsidiaryAccountCommand
+            // A sub-account is created only when none is given (zero, empty or negative) and a
+            // ledger is chosen; with neither, the type is stored with no sub-account.
+            if (request.SubsidiaryAccountCode.ToLong() <= 0 && request.LedgerAccountCode.HasValue)
             {
-                AccountNature = AccountNature.None,
-                LedgerAccountCode = request.LedgerAccountCode.Value,
-                Name = request.Name,
-                Code = request.SubsidiaryAccountCode.Value
-            });
+                // The code comes from GetMaxSubsidiaryAccountCodeQuery and is used unchanged, so
+                // picking a free code is up to that query. The sub-account and the type are
+                // written in separate steps, so a failed insert can leave the new sub-account
+                // behind.
+                var maxCode = await _mediator.Send(new GetMaxSubsidiaryAccountCodeQuery
+                {
+                    LedgerAccountCode = request.LedgerAccountCode.Value
+                });
+
+                request.SubsidiaryAccountCode = maxCode.Data;
+
+                // The new sub-account takes the type's name and a neutral nature.
+                await _mediator.Send(new CreateSubsidiaryAccountCommand
+                {
+                    AccountNature = AccountNature.None,
+                    LedgerAccountCode = request.LedgerAccountCode.Value,
+                    Name = request.Name,
+                    Code = request.SubsidiaryAccountCode.Value
+                });
+            }
+
+            // The Type enum is stored as a short.
+            var entity = new Domain.Entities.Treasury.CostIncomeType(request.Name,
+                                                   request.SubsidiaryAccountCode,
+                                                  request.Id,
+                                                  (short)request.Type,
+                                                   request.CashFlowCode);
+
+            await unitOfWork.CostIncomeTypeRepository.InsertAsync(entity);
+
+            return new BaseCommandResponse<long>
+            {
+                Data = entity.Code,
+                Message = _translate.GetValue("درامد/هزینه با موفقیت ثبت شد")
+            };
         }
-        
-        // Code is null here, whereas update passes request.Code. The Code returned in Data is read
-        // from the entity after InsertAsync.
-        var entity = new CostIncomeTypeEntity(request.Name,request.SubsidiaryAccountCode,request.Id,(short)request.Type,request.CashFlowCode,null);
-
-        await unitOfWork.CostIncomeTypeRepository.InsertAsync(entity);
-
-        return new BaseCommandResponse<long>
-        {
-            Data = entity.Code,
-            Message = translate.GetValue("درامد/هزینه با موفقیت ثبت شد")
-        };
     }
 }

@@ -1,33 +1,43 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.CostIncomeType;
 using RENNOTIA.Valtelix.Application.Enums.Treasury;
 using RENNOTIA.Valtelix.Application.Responses;
+using System.Threading;
+using System.Threading.Tasks;
 
-namespace RENNOTIA.Valtelix.Application.Features.Treasury.CostIncome.Commands;
-
-public class DeleteCostIncomeTypeCommand : IRequest<BaseCommandResponse<bool>>
+namespace RENNOTIA.Valtelix.Application.Features.Treasury.CostIncome.Commands
 {
-    public long Code { get; set; }
-    public CostIncomeCommandType Type { get; set; }
-}
-
-/// <summary>
-/// The handler does no checks of its own. DeleteCostIncomeTypeValidator checks that the type exists
-/// and that no treasury document uses it.
-/// </summary>
-internal sealed class DeleteCostIncomeTypeCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate) : IRequestHandler<DeleteCostIncomeTypeCommand,BaseCommandResponse<bool>>
-{
-    public async Task<BaseCommandResponse<bool>> Handle(DeleteCostIncomeTypeCommand request, CancellationToken cancellationToken)
+    /// <summary>
+    /// Identifies the type by Code and Type; the validator rejects missing or already-used types
+    /// before this runs.
+    /// </summary>
+    public class DeleteCostIncomeTypeCommand : IRequest<BaseCommandResponse<bool>>
     {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+        public long Code { get; set; }
+        public CostIncomeCommandType Type { get; set; }
+    }
 
-        await unitOfWork.CostIncomeTypeRepository.DeleteAsync(request.Code,request.Type);
+    internal sealed class DeleteCostIncomeTypeCommandHandler(IUnitOfWorkContext unitOfWorkContext,
+        ITranslate translate) : IRequestHandler<DeleteCostIncomeTypeCommand, BaseCommandResponse<bool>>
+    {
+        private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
+        private readonly ITranslate _translate = translate;
 
-        return new BaseCommandResponse<bool>
+        public async Task<BaseCommandResponse<bool>> Handle(DeleteCostIncomeTypeCommand request, CancellationToken cancellationToken)
         {
-            Data = true,
-            Message = translate.GetValue("درامد/هزینه با موفقیت حذف شد")
-        };
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();      
+            
+          // The repository result is not checked; success is reported whenever no exception is
+          // thrown.
+          await unitOfWork.CostIncomeTypeRepository.DeleteAsync(request.Code,request.Type);
+
+            return new BaseCommandResponse<bool>
+            {
+                Data = true,
+                Message = _translate.GetValue("درامد/هزینه با موفقیت حذف شد")
+            };
+        }
     }
 }

@@ -3,59 +3,73 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Treasury.CostIncomeType;
 using RENNOTIA.Valtelix.Application.Enums;
-using RENNOTIA.Valtelix.Application.Enums.Treasury;
 using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.SubsidiaryAccount.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
-using CostIncomeTypeEntity = RENNOTIA.Valtelix.Domain.Entities.Treasury.CostIncomeType;
+using RENNOTIA.Valtelix.Domain.Entities.Treasury;
+using System.Threading;
+using System.Threading.Tasks;
 using Utils;
 
-namespace RENNOTIA.Valtelix.Application.Features.Treasury.CostIncome.Commands;
-
-public class UpdateCostIncomeTypeCommand : CostIncomeTypeParamDto, IRequest<BaseCommandResponse<bool>>
+namespace RENNOTIA.Valtelix.Application.Features.Treasury.CostIncome.Commands
 {
-    public CostIncomeCommandType Type { get; set; }
-    public long Code { get; set; }
-}
-internal sealed class UpdateCostIncomeCommandHandler(IUnitOfWorkContext unitOfWorkContext,ITranslate translate, IMediator mediator) : IRequestHandler<UpdateCostIncomeTypeCommand,BaseCommandResponse<bool>>
-{
-    public async Task<BaseCommandResponse<bool>> Handle(UpdateCostIncomeTypeCommand request, CancellationToken cancellationToken)
+    /// <summary>
+    /// Code selects the record to change; the other fields replace its values.
+    /// </summary>
+    public class UpdateCostIncomeTypeCommand : CostIncomeTypeParamDto, IRequest<BaseCommandResponse<bool>>
     {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+        public Enums.Treasury.CostIncomeCommandType Type { get; set; }
+        public long Code { get; set; }
+    }
 
-        // Same rule as on create: with no positive subsidiary account code and a ledger code
-        // present, a subsidiary account named after the type is opened under that ledger, and its
-        // code is used.
-        if (request.SubsidiaryAccountCode.ToLong(-1) <= 0 && request.LedgerAccountCode.HasValue)
+    internal sealed class UpdateCostIncomeCommandHandler(IUnitOfWorkContext unitOfWorkContext,
+        ITranslate translate, IMediator mediator) : IRequestHandler<UpdateCostIncomeTypeCommand, BaseCommandResponse<bool>>
+    {
+        private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
+        private readonly ITranslate _translate = translate;       
+        private readonly IMediator _mediator = mediator;
+
+        public async Task<BaseCommandResponse<bool>> Handle(UpdateCostIncomeTypeCommand request, CancellationToken cancellationToken)
         {
-            request.SubsidiaryAccountCode = (await mediator.Send(new GetMaxSubsidiaryAccountCodeQuery
-            {
-                LedgerAccountCode = request.LedgerAccountCode.Value
-            }, cancellationToken)).Data;
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
-            // The account is created before the update, so the entity points to an account that
-            // already exists.
-            await mediator.Send(new CreateSubsidiaryAccountCommand
+            // Same auto-creation as on create: a sub-account is made only when none is given and a
+            // ledger is chosen, using the code from GetMaxSubsidiaryAccountCodeQuery unchanged.
+            if (request.SubsidiaryAccountCode.ToLong() <= 0 && request.LedgerAccountCode.HasValue)
             {
-                AccountNature = AccountNature.None,
-                LedgerAccountCode = request.LedgerAccountCode.Value,
-                Name = request.Name,
-                Code = request.SubsidiaryAccountCode.Value
-            });
+                var maxCode = await _mediator.Send(new GetMaxSubsidiaryAccountCodeQuery
+                {
+                    LedgerAccountCode = request.LedgerAccountCode.Value
+                }, cancellationToken);
+
+                request.SubsidiaryAccountCode = maxCode.Data;
+
+                await _mediator.Send(new CreateSubsidiaryAccountCommand
+                {
+                    AccountNature = AccountNature.None,
+                    LedgerAccountCode = request.LedgerAccountCode.Value,
+                    Name = request.Name,
+                    Code = request.SubsidiaryAccountCode.Value
+                });
+            }
+
+            // The entity is rebuilt from the request with Code added, so every field not sent is
+            // overwritten, not kept.
+            var entity =  new Domain.Entities.Treasury.CostIncomeType(request.Name,
+                                                   request.SubsidiaryAccountCode,
+                                                  request.Id,
+                                                  (short)request.Type,
+                                                   request.CashFlowCode,
+                                                   request.Code);
+
+            // A failed update after the sub-account was created leaves that sub-account in place.
+            await unitOfWork.CostIncomeTypeRepository.UpdateAsync(entity);
+
+            return new BaseCommandResponse<bool>
+            {
+                Data = true,
+                Message = _translate.GetValue("درامد/هزینه با موفقیت ویرایش شد")
+            };
         }
-        
-        // request.Code is passed so the entity refers to the existing record; create passes null
-        // here. Type is stored as a short.
-        var entity = new CostIncomeTypeEntity(request.Name,request.SubsidiaryAccountCode,request.Id,(short)request.Type,request.CashFlowCode,request.Code);
-
-        await unitOfWork.CostIncomeTypeRepository.UpdateAsync(entity);
-        
-        // Data is always true once UpdateAsync returns; UpdateCostIncomeTypeValidator checks that
-        // the type exists.
-        return new BaseCommandResponse<bool>
-        {
-            Data = true,
-            Message = translate.GetValue("درامد/هزینه با موفقیت ویرایش شد")
-        };
     }
 }

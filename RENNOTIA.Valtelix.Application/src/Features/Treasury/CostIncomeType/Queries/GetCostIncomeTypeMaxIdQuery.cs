@@ -1,27 +1,34 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.CostIncomeType;
 using RENNOTIA.Valtelix.Application.Responses;
+using System.Threading;
+using System.Threading.Tasks;
 
-namespace RENNOTIA.Valtelix.Application.Features.Treasury.CostIncomeType.Queries;
-
-/// <summary>
-/// Takes no parameters, so the repository receives no Type and the maximum is not split by kind.
-/// </summary>
-public class GetCostIncomeTypeMaxIdQuery :  IRequest<BaseCommandResponse<long>>
+namespace RENNOTIA.Valtelix.Application.Features.Treasury.CostIncomeType.Queries
 {
-}
-
-internal sealed class GetCostIncomeTypeMaxIdQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetCostIncomeTypeMaxIdQuery,BaseCommandResponse<long>>
-{
-    public async Task<BaseCommandResponse<long>> Handle(GetCostIncomeTypeMaxIdQuery request, CancellationToken cancellationToken)
+    /// <summary>
+    /// Asks for the highest stored id, for example to suggest the next one on a new entry form.
+    /// </summary>
+    public class GetCostIncomeTypeMaxIdQuery : IRequest<BaseCommandResponse<long>>
     {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+    }
 
-        var maxId = await unitOfWork.CostIncomeTypeRepository.GetMaxIdAsync();
+    internal sealed class GetCostIncomeTypeMaxIdQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetCostIncomeTypeMaxIdQuery, BaseCommandResponse<long>>
+    {
+        private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
 
-        return new BaseCommandResponse<long>
+        public async Task<BaseCommandResponse<long>> Handle(GetCostIncomeTypeMaxIdQuery request, CancellationToken cancellationToken)
         {
-            Data = maxId
-        };
+            // The value comes straight from the repository; what an empty table returns is decided
+            // there.
+            var response = await _unitOfWorkContext.GetUnitOfWork().
+                           CostIncomeTypeRepository.GetMaxIdAsync();
+
+            return new BaseCommandResponse<long>
+            {
+                Data = response
+            };
+        }
     }
 }

@@ -2,30 +2,34 @@ using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.Treasury.CostIncome.Commands;
+using System;
 using Utils;
 
-namespace RENNOTIA.Valtelix.Application.Features.Treasury.CostIncomeType.Validators;
-
-public class CreateCostIncomeTypeValidator : AbstractValidator<CreateCostIncomeTypeCommand>
+namespace RENNOTIA.Valtelix.Application.Features.Treasury.CostIncomeType.Validators
 {
-    public CreateCostIncomeTypeValidator(IUnitOfWorkContext unitOfWorkContext,ITranslate translate)
+    public class CreateCostIncomeTypeValidator : AbstractValidator<CreateCostIncomeTypeCommand>
     {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-        
-        // The duplicate Id check runs only when Id parses to a positive number; ToLong(-1) turns
-        // an empty or unparsable Id into -1, which skips it.
-        When(c => c.Id.ToLong(-1) > 0, () =>
+        public CreateCostIncomeTypeValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
         {
-            RuleFor(c => c.Id).CustomAsync(async ( id, context, token) =>
+            var unitOfWork = unitOfWorkContext.GetUnitOfWork();          
+
+            // Id is only checked for duplicates when it converts to a positive number; an empty or
+            // zero Id skips the lookup entirely.
+            When(c=>c.Id.ToLong()>0,()=>
             {
-                if (await unitOfWork.CostIncomeTypeRepository.IsIdExists(id))
+                RuleFor(c=>c.Id)
+                .CustomAsync(async (id, context, token) =>
                 {
-                    context.AddFailure(translate.GetValue("شناسه تکراری است"));
-                }
-            });
-        });
-        
-        // The shared name rules run whether or not Id was given.
-        Include(new CostIncomeTypeValidator(translate));
+                    if (await unitOfWork.CostIncomeTypeRepository.IsIdExists(id))
+                    {
+                        context.AddFailure(translate.GetValue("شناسه تکراری است"));
+                    }
+                });
+           });
+
+            // The shared rules of CostIncomeTypeValidator run after this, so a duplicate Id and
+            // shared-rule failures can be reported together.
+            Include(new CostIncomeTypeValidator(translate));
+        }
     }
 }

@@ -1,23 +1,27 @@
-using RENNOTIA.Valtelix.Application.Contracts.IServices;
-using RENNOTIA.Valtelix.Application.Responses;
 using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.Common;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Contracts.IServices;
+using RENNOTIA.Valtelix.Application.DTOs.Treasury.Wallet;
+using RENNOTIA.Valtelix.Application.Responses;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Wallet.Queries;
+
+/// <summary>
+/// Reads a wallet's balance from the external provider using the wallet's stored key.
+/// </summary>
+public class GetWalletBalanceQuery : IRequest<BaseCommandResponse<int>>
+{
+    public string WalletKey { get; set; } = null!;
+}
+
 internal sealed partial class GetWalletBalanceQueryHandler : IRequestHandler<GetWalletBalanceQuery, BaseCommandResponse<int>>
 {
-    private readonly ITalrozaService _talrozaService;
+    private readonly ITalrozaService talrozaService;
 
-    public async Task<BaseCommandResponse<int>> Handle(GetWalletBalanceQuery request, CancellationToken cancellationToken)
+    public GetWalletBalanceQueryHandler(ITalrozaService talrozaService)
     {
-            // Only the text before the first '|' in the decoded key is sent. A key with no '|' is
-            // sent whole after decoding.
-            var pass = request.WalletKey.DecodeStringDotNet().Split("|")[0];
-            var data = await talrozaService.GetWalletBalanceAsync(pass);
-
-            return new BaseCommandResponse<int>()
-            {
-                Data = data,
-            };
+        this.talrozaService = talrozaService;
     }
 }
