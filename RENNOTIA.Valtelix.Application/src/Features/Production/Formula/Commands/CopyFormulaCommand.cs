@@ -139,11 +139,10 @@ internal sealed class CopyFormulaCommandHandler
         }
 
         // Message comes from the create step. The list commands' messages are not returned.
-        var response = new BaseCommandResponse<long> {
-                                                         Data    = result.Data,
-                                                         Message = result.Message
-                                                     };
-        return response;
+        return new BaseCommandResponse<long> {
+                                                 Data    = result.Data,
+                                                 Message = result.Message
+                                             };
     }
 
     #endregion

@@ -57,13 +57,12 @@ internal sealed class CreateFormulaCostCommandHandler
             request.Serial.ToString());
 
         // Data is the new cost line's code, not the recipe serial.
-        var response = new BaseCommandResponse<long> {
-                                                         Data = entity.Code,
-                                                         Message =
-                                                             _translate.GetValue(
-                                                                 "هزینه مستقیم فرمول با موفقیت ایجاد شد")
-                                                     };
-        return response;
+        return new BaseCommandResponse<long> {
+                                                 Data = entity.Code,
+                                                 Message =
+                                                     _translate.GetValue(
+                                                         "هزینه مستقیم فرمول با موفقیت ایجاد شد")
+                                             };
     }
 
     #endregion

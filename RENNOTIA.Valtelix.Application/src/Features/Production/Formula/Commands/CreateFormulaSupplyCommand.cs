@@ -61,13 +61,12 @@ internal sealed class CreateFormulaSupplyCommandHandler
             request.Serial.ToString());
 
         // Data is the new line's code, which GetFormulaSupplyQuery takes as DetailCode.
-        var response = new BaseCommandResponse<long> {
-                                                         Data = entity.Code,
-                                                         Message =
-                                                             _translate.GetValue(
-                                                                 "مواد مصرفی فرمول با موفقیت ایجاد شد")
-                                                     };
-        return response;
+        return new BaseCommandResponse<long> {
+                                                 Data = entity.Code,
+                                                 Message =
+                                                     _translate.GetValue(
+                                                         "مواد مصرفی فرمول با موفقیت ایجاد شد")
+                                             };
     }
 
     #endregion

@@ -56,12 +56,11 @@ internal sealed class DeleteAllFormulaByProductCommandHandler
         }
 
         // Data is always true here, whatever the individual deletes returned.
-        var response = new BaseCommandResponse<bool> {
-                                                         Data = true,
-                                                         Message = _translate.GetValue(
-                                                             "حذف فرمول با موفقیت انجام شد")
-                                                     };
-        return response;
+        return new BaseCommandResponse<bool> {
+                                                 Data = true,
+                                                 Message = _translate.GetValue(
+                                                     "حذف فرمول با موفقیت انجام شد")
+                                             };
     }
 
     #endregion

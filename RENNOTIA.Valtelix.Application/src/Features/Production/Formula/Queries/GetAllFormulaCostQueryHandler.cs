@@ -17,11 +17,9 @@ internal sealed class GetAllFormulaCostQueryHandler : IRequestHandler<GetAllForm
     {
         var result = await _unitOfWorkContext.GetUnitOfWork().FormulaRepository.GetAllCostAsync(request.Serial);
 
-        var response = new BaseCommandResponse<ResultSet<FormulaCostDto>>
+        return new BaseCommandResponse<ResultSet<FormulaCostDto>>
         {
             Data = result
         };
-
-        return response;
     }
 }

@@ -26,11 +26,9 @@ internal sealed class GetAllFormulaQueryHandler : IRequestHandler<GetAllFormulaQ
             item.RegDateLocal = item.RegDate?.GetSystemDate();
         }
 
-        var response = new BaseCommandResponse<ResultSet<FormulaDto>>
+        return new BaseCommandResponse<ResultSet<FormulaDto>>
         {
             Data = result
         };
-
-        return response;
     }
 }

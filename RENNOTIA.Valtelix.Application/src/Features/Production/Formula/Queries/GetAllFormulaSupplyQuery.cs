@@ -53,11 +53,9 @@ internal sealed class GetAllFormulaSupplyQueryHandler : IRequestHandler<GetAllFo
             }
         }
 
-        var response = new BaseCommandResponse<ResultSet<FormulaSupplyDto>>
+        return new BaseCommandResponse<ResultSet<FormulaSupplyDto>>
         {
             Data = result
         };
-
-        return response;
     }
 }

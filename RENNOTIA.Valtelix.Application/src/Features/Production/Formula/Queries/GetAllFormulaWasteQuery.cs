@@ -53,11 +53,9 @@ internal sealed class GetAllFormulaWasteQueryHandler : IRequestHandler<GetAllFor
             }
         }
 
-        var response = new BaseCommandResponse<ResultSet<FormulaWasteDto>>
+        return new BaseCommandResponse<ResultSet<FormulaWasteDto>>
         {
             Data = result
         };
-
-        return response;
     }
 }

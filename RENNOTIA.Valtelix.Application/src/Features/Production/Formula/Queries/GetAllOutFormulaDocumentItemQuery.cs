@@ -62,10 +62,9 @@ internal sealed class GetAllOutDocumentItemFormulaQueryHandler
         // value the repository set is overwritten.
         foreach (var item in list.Result) item.DocumentDateLocal = item.DocumentDate.GetSystemDate();
 
-        var response = new BaseCommandResponse<ResultSet<FormulaDocumentItemDto>> {
-                                                                                      Data = list
-                                                                                  };
-        return response;
+        return new BaseCommandResponse<ResultSet<FormulaDocumentItemDto>> {
+                                                                              Data = list
+                                                                          };
     }
 
     #endregion

@@ -55,10 +55,9 @@ internal sealed class GetFormulaItemsQueryHandler
                                                                             request.Search,
                                                                             request.SelectedCode);
 
-        var response = new BaseCommandResponse<ResultSet<FormulaItemDto>> {
-                                                                               Data = list
-                                                                           };
-        return response;
+        return new BaseCommandResponse<ResultSet<FormulaItemDto>> {
+                                                                       Data = list
+                                                                   };
     }
 
     #endregion

@@ -48,10 +48,9 @@ internal class GetFormulaProductItemsQueryHandler
                                                 request.StoreCode, request.Search,
                                                 request.SelectedCode);
 
-        var response = new BaseCommandResponse<ResultSet<FormulaProductDto>> {
-                                                                                  Data = list
-                                                                              };
-        return response;
+        return new BaseCommandResponse<ResultSet<FormulaProductDto>> {
+                                                                          Data = list
+                                                                      };
     }
 
     #endregion

@@ -44,10 +44,9 @@ internal sealed class GetFormulaQueryHandler
         // when no date is stored.
         if (item != null) item.RegDateLocal = item.RegDate?.GetSystemDate();
 
-        var response = new BaseCommandResponse<FormulaDto> {
-                                                               Data = item
-                                                           };
-        return response;
+        return new BaseCommandResponse<FormulaDto> {
+                                                       Data = item
+                                                   };
     }
 
     #endregion

@@ -41,10 +41,9 @@ internal sealed class GetFormulaSupplyQueryHandler
         var item = await _unitOfWorkContext.GetUnitOfWork()
                                             .FormulaRepository.GetSupplyAsync(request.DetailCode);
 
-        var response = new BaseCommandResponse<FormulaSupplyDto> {
-                                                                      Data = item
-                                                                  };
-        return response;
+        return new BaseCommandResponse<FormulaSupplyDto> {
+                                                              Data = item
+                                                          };
     }
 
     #endregion

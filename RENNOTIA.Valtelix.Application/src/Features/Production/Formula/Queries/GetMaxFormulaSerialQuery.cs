@@ -34,10 +34,9 @@ internal sealed class GetMaxFormulaSerialQueryHandler
         var result = await _unitOfWorkContext.GetUnitOfWork()
                                              .FormulaRepository.GetMaxSerialAsync();
 
-        var response = new BaseCommandResponse<long> {
-                                                         Data = result
-                                                     };
-        return response;
+        return new BaseCommandResponse<long> {
+                                                 Data = result
+                                             };
     }
 
     #endregion

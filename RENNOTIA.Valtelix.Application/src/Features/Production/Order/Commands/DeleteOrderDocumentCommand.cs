@@ -65,12 +65,10 @@ internal sealed class DeleteOrderDocumentCommandHandler : IRequestHandler<Delete
         // order here matches the placeholders rather than their position in the text.
         await unitOfWork.OrderRepository.InsertLogAsync(string.Format(_translate.GetValue("حذف سند {1} به سریال {0} کارت تولید"), request.DocumentSerial, documentName), "Edit", request.OrderSerial.ToString());
 
-        var response = new BaseCommandResponse<bool>
+        return new BaseCommandResponse<bool>
         {
             Data = true,
             Message = string.Format(_translate.GetValue("سند {0} کارت تولید با موفقیت حذف شد"), documentName)
         };
-
-        return response;
     }
 }

@@ -49,12 +49,10 @@ internal sealed class RialOrderCommandHandler : IRequestHandler<RialOrderCommand
 
         await unitOfWork.OrderRepository.InsertLogAsync(_translate.GetValue("محاسبه قیمت تمام شده کارت تولید"), "Edit", request.Serial.ToString());
 
-        var response = new BaseCommandResponse<bool>
+        return new BaseCommandResponse<bool>
         {
             Data = true,
             Message = _translate.GetValue("محاسبه قیمت تمام شده کارت تولید با موفقیت انجام شد")
         };
-
-        return response;
     }
 }

@@ -35,12 +35,10 @@ internal sealed class UpdateOrderCommandHandler : IRequestHandler<UpdateOrderCom
         await unitOfWork.OrderRepository.UpdateAsync(order);
         await unitOfWork.OrderRepository.InsertLogAsync(_translate.GetValue("ویرایش کارت تولید"), "Edit", request.Serial.ToString());
 
-        var response = new BaseCommandResponse<bool>
+        return new BaseCommandResponse<bool>
         {
             Data = true,
             Message = _translate.GetValue("ویرایش کارت تولید با موفقیت انجام شد")
         };
-
-        return response;
     }
 }

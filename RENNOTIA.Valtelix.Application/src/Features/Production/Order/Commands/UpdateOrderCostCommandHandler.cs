@@ -37,12 +37,10 @@ internal sealed class UpdateOrderCostCommandHandler : IRequestHandler<UpdateOrde
         // Unlike the delete handler, the log text here appends the cost code after a colon.
         await unitOfWork.OrderRepository.InsertLogAsync(_translate.GetValue("ویرایش هزینه کارت تولید") + ":" + request.Code, "Edit", request.OrderSerial.ToString());
 
-        var response = new BaseCommandResponse<bool>
+        return new BaseCommandResponse<bool>
         {
             Data = true,
             Message = _translate.GetValue("ویرایش هزینه کارت تولید با موفقیت انجام شد")
         };
-
-        return response;
     }
 }

@@ -44,12 +44,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries
             ResultSet<MenuHeaderDto> menus = await unitOfWork.MenuRepository.GetAllAsync(request.Filter, request.Sort, request.PageNo);
 
             // The response carries only Data; no error or status fields are set here.
-            BaseCommandResponse<ResultSet<MenuHeaderDto>> typedScales = new BaseCommandResponse<ResultSet<MenuHeaderDto>>
+            return new BaseCommandResponse<ResultSet<MenuHeaderDto>>
             {
                 Data = menus
             };
-
-            return typedScales;
         }
 
         #endregion

@@ -49,12 +49,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries
             ResultSet<MenuProductPriceDto> products = await _unitOfWorkContext.GetUnitOfWork().MenuRepository.GetProductByMenuAsync(request.Code, request.Filter!,
                 request.Sort!, request.PageNo);
 
-            BaseCommandResponse<ResultSet<MenuProductPriceDto>> typedScales = new BaseCommandResponse<ResultSet<MenuProductPriceDto>>
+            return new BaseCommandResponse<ResultSet<MenuProductPriceDto>>
             {
                 Data = products
             };
-
-            return typedScales;
         }
 
         #endregion

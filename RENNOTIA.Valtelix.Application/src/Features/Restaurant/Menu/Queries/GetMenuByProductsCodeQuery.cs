@@ -43,12 +43,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries
             // The result is wrapped without checking for null or empty.
             List<MenuHeaderDto> menus = await _unitOfWorkContext.GetUnitOfWork().MenuRepository.GetByProductCodes(request.ProductCodeList);
 
-            BaseCommandResponse<List<MenuHeaderDto>> typedScales = new BaseCommandResponse<List<MenuHeaderDto>>
+            return new BaseCommandResponse<List<MenuHeaderDto>>
             {
                 Data = menus
             };
-
-            return typedScales;
         }
 
         #endregion

@@ -45,12 +45,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries
             // item along with the matches.
             ResultSet<MenuItemDto> orderItems = await unitOfWork.MenuRepository.GetItemsAsync(request.Search, request.SelectedCode);
 
-            BaseCommandResponse<ResultSet<MenuItemDto>> typedScales = new BaseCommandResponse<ResultSet<MenuItemDto>>
+            return new BaseCommandResponse<ResultSet<MenuItemDto>>
             {
                 Data = orderItems
             };
-
-            return typedScales;
         }
 
         #endregion

@@ -48,11 +48,9 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries
             // Uses the hall-aware lookup even when HallCode is null.
             ResultSet<MenuItemDto> orderItems = await unitOfWork.MenuRepository.GetItemsBySaloonAsync(request.Search, request.SelectedCode, request.HallCode);
 
-            BaseCommandResponse<ResultSet<MenuItemDto>> typedScales = new BaseCommandResponse<ResultSet<MenuItemDto>> { 
+            return new BaseCommandResponse<ResultSet<MenuItemDto>> { 
             Data = orderItems
             };
-
-            return typedScales;
         }
 
         #endregion

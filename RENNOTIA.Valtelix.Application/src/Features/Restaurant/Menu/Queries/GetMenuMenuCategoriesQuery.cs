@@ -42,12 +42,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries
             // The sequence is returned as the repository gives it, with no paging or sorting here.
             IEnumerable<MenuMenuCategoryDto> lists = await _unitOfWorkContext.GetUnitOfWork().MenuRepository.GetCategoriesAsync(request.Code);
 
-            BaseCommandResponse<IEnumerable<MenuMenuCategoryDto>> menus = new BaseCommandResponse<IEnumerable<MenuMenuCategoryDto>>
+            return new BaseCommandResponse<IEnumerable<MenuMenuCategoryDto>>
             {
                 Data = lists
             };
-
-            return menus;
         }
 
         #endregion

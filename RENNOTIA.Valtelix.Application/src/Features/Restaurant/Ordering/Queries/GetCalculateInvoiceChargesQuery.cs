@@ -164,13 +164,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries
         /// </summary>
         private decimal GetShippingCost(Order orderData, InvoiceChargeSettingDto charge)
         {
-            var ship = orderData.BasketData.Products.Any(x => x.ProductCode == charge.ProductCode)
+            return orderData.BasketData.Products.Any(x => x.ProductCode == charge.ProductCode)
                 ? orderData.BasketData.Products.SingleOrDefault(x => x.ProductCode == charge.ProductCode)?.SumPrice ?? 0
                 : orderData.ShippingCost != 0
                     ? orderData.ShippingCost
                     : charge.Value;
-
-            return ship;
         }
 
         private short MapSaleModel(short model)

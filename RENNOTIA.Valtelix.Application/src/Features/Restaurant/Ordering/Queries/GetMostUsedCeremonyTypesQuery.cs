@@ -30,12 +30,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries
             // GetMostUsedCeremonyTypeAsync.
             IEnumerable<string> result = await _unitOfWorkContext.GetUnitOfWork().OrderingRepository.GetMostUsedCeremonyTypeAsync();
 
-            var response = new BaseCommandResponse<IEnumerable<string>>
+            return new BaseCommandResponse<IEnumerable<string>>
             {
                 Data = result
             };
-
-            return response;
         }
     }
 }
