@@ -34,7 +34,7 @@ public class DeleteOrderDocumentValidator : AbstractValidator<DeleteOrderDocumen
                 // values.
                 var item = (await unitOfWork.OrderRepository.GetDocumentLinksAsync(command.OrderSerial))
                     .FirstOrDefault(x => x.DocumentSerial == command.DocumentSerial &&
-                                        (byte)x.Type == (byte)command.Type && x.DocumentFiscalYear == fiscalYear);
+                                        x.Type == (byte)command.Type && x.DocumentFiscalYear == fiscalYear);
                 if (item is null)
                     context.AddFailure(translate.GetValue("سریال سند وارد شده معتبر نیست"));
             });

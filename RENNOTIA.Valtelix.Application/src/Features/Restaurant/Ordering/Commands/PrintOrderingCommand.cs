@@ -53,7 +53,7 @@ internal sealed class PrintOrderingCommandHandler(
             if (autoPrint.Users != null && autoPrint.Users.Any())
             {
                 var eventUserCode = _tokenHelper.LoginInfo.UserCode;
-                if (!autoPrint.Users.Any(x => (int)x == eventUserCode))
+                if (!autoPrint.Users.Any(x => x == eventUserCode))
                 {
                     continue;
                 }
@@ -81,8 +81,8 @@ internal sealed class PrintOrderingCommandHandler(
                     {
                         Code = -1,
                         CodeAutoPrint = autoPrint.Code.ToInt(0),
-                        IdFactor = (int)request.InvoiceSerial.ToInt(-1),
-                        CodeYear = (int)currentYear.ToInt(-1),
+                        IdFactor = request.InvoiceSerial.ToInt(-1),
+                        CodeYear = currentYear.ToInt(-1),
                         DoneState = 0,
                         RegDateTime = DateTime.Now,
                         ReportParams = string.Join(",", reportParams),
@@ -91,7 +91,7 @@ internal sealed class PrintOrderingCommandHandler(
                         DueDateTime = DateTime.Now.AddMinutes(3),
                         SessionId = _tokenHelper.LoginInfo.SessionId,
                         PrinterName = autoPrint.PrinterName,
-                        PrintType = (int)request.Type.ToInt(-1)
+                        PrintType = request.Type.ToInt(-1)
                     });
                 }
             }

@@ -120,7 +120,7 @@ internal sealed class UpdateReserveOrderingHeaderCommandHandler : IRequestHandle
 
         // The order row is rebuilt from the saved invoice's serial and year, and the tip, pager,
         // code and type from the loaded order, so only the reservation fields take new values.
-        await UpdateOrderingAsync(request, invoice.Serial, invoice.FiscalYear, order.Code, order.TipAmount, order.PagerNo, (byte)order.Type);
+        await UpdateOrderingAsync(request, invoice.Serial, invoice.FiscalYear, order.Code, order.TipAmount, order.PagerNo, order.Type);
 
         return new BaseCommandResponse<bool>() { Data = true, Message = _translate.GetValue("ویرایش سفارش با موفقیت انجام شد") };
 
