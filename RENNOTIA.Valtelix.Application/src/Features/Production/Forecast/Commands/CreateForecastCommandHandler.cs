@@ -8,6 +8,7 @@ using RENNOTIA.Valtelix.Application.DTOs.Production.Forecast;
 using RENNOTIA.Valtelix.Application.DTOs.Production.Request;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using RENNOTIA.Valtelix.Application.Features.Production.Forecast.Queries;
@@ -239,7 +240,7 @@ internal sealed class CreateForecastCommandHandler : IRequestHandler<CreateForec
                                                            _translate.GetValue("سند مصرف اتوماتیک پیش بینی تولید {0}"),
                                                            productionRequest.ProductName),
                                          CurrencyRate = 1,
-                                         SaleSystemCode = 1,
+                                         SaleSystemCode = (long)SaleSystemType.Trade,
                                          CurrencyType =
                                              new CurrencyTypeDto
                                              {
@@ -313,7 +314,7 @@ internal sealed class CreateForecastCommandHandler : IRequestHandler<CreateForec
                                                            _translate.GetValue("سند ضایعات اتوماتیک پیش بینی تولید {0}"),
                                                            productionRequest.ProductName),
                                          CurrencyRate = 1,
-                                         SaleSystemCode = 1,
+                                         SaleSystemCode = (long)SaleSystemType.Trade,
                                          CurrencyType =
                                              new CurrencyTypeDto
                                              {
@@ -368,7 +369,7 @@ internal sealed class CreateForecastCommandHandler : IRequestHandler<CreateForec
                                                                            "سند اعلامیه تولید اتوماتیک پیش بینی تولید {0}"),
                                                        productionRequest.ProductName),
                                      CurrencyRate = 1,
-                                     SaleSystemCode = 1,
+                                     SaleSystemCode = (long)SaleSystemType.Trade,
                                      CurrencyType =
                                          new CurrencyTypeDto
                                          { Code = _tokenHelper.LoginInfo.BaseCurrencyCode },

@@ -7,6 +7,7 @@ using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
 using RENNOTIA.Valtelix.Application.DTOs.Production.Forecast;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocumentItem.Queries;
@@ -135,7 +136,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
                     Date = request.RegDate,
                     Time = regDate.AddSeconds(1).GetFullTime(),
                     CurrencyRate = 1,
-                    SaleSystemCode = 1,
+                    SaleSystemCode = (long)SaleSystemType.Trade,
                     CurrencyType = new CurrencyTypeDto
                     {
                         Code = _tokenHelper.LoginInfo.BaseCurrencyCode
@@ -208,7 +209,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
                     Date = request.RegDate,
                     Time = regDate.AddSeconds(2).GetFullTime(),
                     CurrencyRate = 1,
-                    SaleSystemCode = 1,
+                    SaleSystemCode = (long)SaleSystemType.Trade,
                     CurrencyType = new CurrencyTypeDto
                     {
                         Code = _tokenHelper.LoginInfo.BaseCurrencyCode
@@ -269,7 +270,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
                     Date = request.RegDate,
                     Time = regDate.AddSeconds(3).GetFullTime(),
                     CurrencyRate = 1,
-                    SaleSystemCode = 1,
+                    SaleSystemCode = (long)SaleSystemType.Trade,
                     CurrencyType = new CurrencyTypeDto
                     {
                         Code = _tokenHelper.LoginInfo.BaseCurrencyCode

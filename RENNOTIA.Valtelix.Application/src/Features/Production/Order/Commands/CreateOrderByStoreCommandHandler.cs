@@ -5,6 +5,7 @@ using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
 using RENNOTIA.Valtelix.Application.DTOs.Production.Order;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using RENNOTIA.Valtelix.Application.Features.Production.Order.Queries;
@@ -163,7 +164,7 @@ internal sealed class CreateOrderByStoreCommandHandler : IRequestHandler<CreateO
                     Date = product.Key.DocumentDate,
                     Time = documentDateTime.AddSeconds(-4).GetFullTime(),
                     CurrencyRate = 1,
-                    SaleSystemCode = 1,
+                    SaleSystemCode = (long)SaleSystemType.Trade,
                     CurrencyType = new()
                     {
                         Code = _tokenHelper.LoginInfo.BaseCurrencyCode
@@ -221,7 +222,7 @@ internal sealed class CreateOrderByStoreCommandHandler : IRequestHandler<CreateO
                     Date = product.Key.DocumentDate,
                     Time = documentDateTime.AddSeconds(-4).GetFullTime(),
                     CurrencyRate = 1,
-                    SaleSystemCode = 1,
+                    SaleSystemCode = (long)SaleSystemType.Trade,
                     CurrencyType = new()
                     {
                         Code = _tokenHelper.LoginInfo.BaseCurrencyCode
@@ -259,7 +260,7 @@ internal sealed class CreateOrderByStoreCommandHandler : IRequestHandler<CreateO
                 Date = product.Key.DocumentDate,
                 Time = documentDateTime.AddSeconds(-2).GetFullTime(),
                 CurrencyRate = 1,
-                SaleSystemCode = 1,
+                SaleSystemCode = (long)SaleSystemType.Trade,
                 CurrencyType = new()
                 {
                     Code = _tokenHelper.LoginInfo.BaseCurrencyCode

@@ -2,6 +2,7 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.ICalculators;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
@@ -137,7 +138,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands
                 {
                     Code = shopInvoice.DocumentTypeCode
                 },
-                SaleSystemCode = 5,
+                SaleSystemCode = (long)SaleSystemType.Melroria,
                 IsQtyRegistration = false,
                 RegistrationType = "ثبت بدون تسویه",
                 Summary = request.Summary,

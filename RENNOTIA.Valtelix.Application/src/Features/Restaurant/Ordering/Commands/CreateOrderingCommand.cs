@@ -7,6 +7,7 @@ using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
 using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Enums;
 using RENNOTIA.Valtelix.Application.Enums.Restaurant;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
@@ -83,7 +84,7 @@ internal sealed class CreateOrderingCommandHandler(
             Items = items,
             OrderingChannelCode = request.OrderingChannelCode ?? 1,
             SaleModelCode = saleModelCode,
-            SaleSystemCode = 5,
+            SaleSystemCode = (long)SaleSystemType.Melroria,
             Summary = request.Summary,
             ProductDeliveryAddress = request.DeliveryOrdering?.Address ?? request.ReserveOrdering?.Address,
             IsQtyRegistration = false,

@@ -7,6 +7,7 @@ using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
 using RENNOTIA.Valtelix.Application.Enums.Restaurant;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
@@ -107,7 +108,7 @@ internal sealed class CreateReserveOrderingHeaderCommandHandler : IRequestHandle
                 Items = [],
                 OrderingChannelCode = 1,
                 SaleModelCode = saleModelCode,
-                SaleSystemCode = 5,
+                SaleSystemCode = (long)SaleSystemType.Melroria,
                 Summary = request.Summary,
                 IsQtyRegistration = false,
                 RegistrationType = "ثبت بدون تسویه"

@@ -58,9 +58,9 @@ internal sealed class PrintOrderingCommandHandler(
                     continue;
                 }
             }
-            // Only print type 2 prints per store. For other types "" splits into one empty entry,
+            // Only the store print type prints per store. For other types "" splits into one empty entry,
             // giving exactly one job with no store filter.
-            if (autoPrint.PrintType != 2)
+            if (autoPrint.PrintType != (int)AutoPrintType.Store)
             {
                 storesT = "";
             }

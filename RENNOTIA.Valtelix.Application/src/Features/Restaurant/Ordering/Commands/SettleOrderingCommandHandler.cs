@@ -15,6 +15,7 @@ using RENNOTIA.Valtelix.Application.DTOs.General.KeyValue;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.ShopInvoice;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands;
@@ -137,7 +138,7 @@ internal sealed class SettleOrderingCommandHandler : IRequestHandler<SettleOrder
                 Time = invoice.Time,
                 ReferenceCode = invoice.ReferenceCode,
                 CurrencyRate = 1.0m,
-                SaleSystemCode = 5,
+                SaleSystemCode = (long)SaleSystemType.Melroria,
                 IsQtyRegistration = false,
                 RegistrationType = "ثبت بدون تسویه",
                 Correspondent = new CorrespondentDto {
@@ -170,7 +171,7 @@ internal sealed class SettleOrderingCommandHandler : IRequestHandler<SettleOrder
         await _mediator.Send(new SettleShopInvoiceCommand {
             Serial = request.InvoiceSerial,
             Details = request.Details,
-            SaleSystemCode = 5,
+            SaleSystemCode = (short)SaleSystemType.Melroria,
             FiscalYear = fiscalYear
         }, cancellationToken: cancellationToken);
 

@@ -3,6 +3,7 @@ using RENNOTIA.Valtelix.Application.Contracts.ICalculators;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
@@ -75,7 +76,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands
                 CorrespondentTel = shopInvoice.CorrespondentTel,
                 CorrespondentTitle = shopInvoice.CorrespondentTitle,
                 DocumentType = new DTOs.WareHouse.DocumentType.DocumentTypeDto { Code = shopInvoice.DocumentTypeCode },
-                SaleSystemCode = 5,
+                SaleSystemCode = (long)SaleSystemType.Melroria,
                 IsQtyRegistration = false,
                 RegistrationType = "ثبت بدون تسویه",
                 Summary = request.Summary,
