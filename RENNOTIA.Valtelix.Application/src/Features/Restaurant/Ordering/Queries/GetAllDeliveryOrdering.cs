@@ -2,6 +2,7 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
+using RENNOTIA.Valtelix.Application.Enums.Restaurant;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using Utils;
@@ -46,7 +47,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries
             ResultSet<DeliveryOrderingDto> result = new();
             // Sale model 1 stands for delivery. A user without it gets an empty result set with no
             // error flag. The hall listing instead returns an error for the same case.
-            short deliverySaleModel = 1;
+            short deliverySaleModel = (short)DefaultSaleModel.Delivery;
             if (!validSaleModel.Any(x => x == deliverySaleModel))
             {
                 return new BaseCommandResponse<ResultSet<DeliveryOrderingDto>>

@@ -2,6 +2,7 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
+using RENNOTIA.Valtelix.Application.Enums.Restaurant;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using Utils;
@@ -46,7 +47,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries
             ResultSet<HallOrderingDto> result = new();
             // Sale model 2 stands for the hall. Unlike the delivery and take-away listings, a user
             // without it gets Error = true and a message, with an empty Data set.
-            short hallSaleModel = 2;
+            short hallSaleModel = (short)DefaultSaleModel.Hall;
             if (!validSaleModel.Any(x => x == hallSaleModel))
             {
                 return new BaseCommandResponse<ResultSet<HallOrderingDto>>

@@ -2,6 +2,7 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
+using RENNOTIA.Valtelix.Application.Enums.Restaurant;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 using Utils;
@@ -39,7 +40,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries
             ResultSet<TakeAwayOrderingDto> result = new();
             // Sale model 3 stands for take-away. Without it the caller gets an empty result set
             // with no error flag, the same as the delivery listing.
-            short takeawaySaleModel = 3;
+            short takeawaySaleModel = (short)DefaultSaleModel.Takeaway;
             if (!validSaleModel.Any(x => x == takeawaySaleModel))
             {
                 return new BaseCommandResponse<ResultSet<TakeAwayOrderingDto>>

@@ -2,6 +2,7 @@ using FluentValidation;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Enums.Restaurant;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Validators;
@@ -17,7 +18,7 @@ public class CreateOrderingValidator : AbstractValidator<CreateOrderingCommand>
         
         RuleFor(s => s).CustomAsync(async (command, context, token) =>
         {
-            if (command.SaleModelCode == 1) //آنلاین
+            if (command.SaleModelCode == (short)DefaultSaleModel.Delivery) //آنلاین
             {
                 // Only the year is compared, so a delivery time fails only when it falls in an
                 // earlier calendar year.
