@@ -7,6 +7,7 @@ using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
 using RENNOTIA.Valtelix.Application.DTOs.Production.Forecast;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
+using RENNOTIA.Valtelix.Application.Enums.Production;
 using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
@@ -149,7 +150,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
 
                 // The last argument marks the link kind: 1 for supplies, 2 for waste and 0 for
                 // production.
-                await unitOfWork.OrderRepository.InsertDocumentLinkAsync(order.Serial, suppliesDocumentResult.Data, fiscalYear, 1);
+                await unitOfWork.OrderRepository.InsertDocumentLinkAsync(order.Serial, suppliesDocumentResult.Data, fiscalYear, (byte)ProductionDocumentType.Supplies);
             }
 
             // As with supplies, this is skipped silently when the forecast has no waste document.
@@ -220,7 +221,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
 
                 infoList.Add(wasteDocumentResult.Message);
 
-                await unitOfWork.OrderRepository.InsertDocumentLinkAsync(order.Serial, wasteDocumentResult.Data, fiscalYear, 2);
+                await unitOfWork.OrderRepository.InsertDocumentLinkAsync(order.Serial, wasteDocumentResult.Data, fiscalYear, (byte)ProductionDocumentType.Wastes);
             }
 
             if (request.CreateCostDocument)
@@ -295,7 +296,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
 
                 infoList.Add(productionDocumentResult.Message);
 
-                await unitOfWork.OrderRepository.InsertDocumentLinkAsync(order.Serial, productionDocumentResult.Data, fiscalYear, 0);
+                await unitOfWork.OrderRepository.InsertDocumentLinkAsync(order.Serial, productionDocumentResult.Data, fiscalYear, (byte)ProductionDocumentType.Production);
             }
 
             // Logged after all optional documents, so the log is written only once the earlier

@@ -5,6 +5,7 @@ using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
 using RENNOTIA.Valtelix.Application.DTOs.Production.Order;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
+using RENNOTIA.Valtelix.Application.Enums.Production;
 using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
@@ -175,7 +176,7 @@ internal sealed class CreateOrderByStoreCommandHandler : IRequestHandler<CreateO
 
                 // Link kind 1 is material use, 2 is scrap and 0 is production. The link uses
                 // entity.Serial, so it must come after InsertAsync.
-                await unitOfWork.OrderRepository.InsertDocumentLinkAsync(entity.Serial, response.Data, fiscalYear, 1);
+                await unitOfWork.OrderRepository.InsertDocumentLinkAsync(entity.Serial, response.Data, fiscalYear, (byte)ProductionDocumentType.Supplies);
             }
 
             var dataWaste = await _mediator.Send(new CalculateOrderWasteQuery()
@@ -231,7 +232,7 @@ internal sealed class CreateOrderByStoreCommandHandler : IRequestHandler<CreateO
                     IsQtyRegistration = true
                 }.CompleteAsync(_unitOfWorkContext.GetUnitOfWork()), cancellationToken);
 
-                await unitOfWork.OrderRepository.InsertDocumentLinkAsync(entity.Serial, response.Data, fiscalYear, 2);
+                await unitOfWork.OrderRepository.InsertDocumentLinkAsync(entity.Serial, response.Data, fiscalYear, (byte)ProductionDocumentType.Wastes);
             }
 
             if (productionDocumentType <= 0)
@@ -281,7 +282,7 @@ internal sealed class CreateOrderByStoreCommandHandler : IRequestHandler<CreateO
                 IsQtyRegistration = true
             }.CompleteAsync(_unitOfWorkContext.GetUnitOfWork()), cancellationToken);
 
-            await unitOfWork.OrderRepository.InsertDocumentLinkAsync(entity.Serial, productionDocumentResponse.Data, fiscalYear, 0);
+            await unitOfWork.OrderRepository.InsertDocumentLinkAsync(entity.Serial, productionDocumentResponse.Data, fiscalYear, (byte)ProductionDocumentType.Production);
 
             // Every issue line in the group is pointed at the first item code of the production
             // document, which is built with exactly one item. First throws if no code comes back.
