@@ -293,11 +293,11 @@ internal sealed class CreateOrderByStoreCommandHandler : IRequestHandler<CreateO
                 await unitOfWork.BaseFactorRepository.UpdateItemInCodeAsync(x, itemCodeIn.First());
             }
 
-            var c = await _mediator.Send(new CalculateOrderCostQuery()
+            var costsResponse = await _mediator.Send(new CalculateOrderCostQuery()
             {
                 Formulas = formulaList
             }, cancellationToken);
-            var costs = c.Data;
+            var costs = costsResponse.Data;
             foreach (var cost in costs)
             {
                 // Rounds to the base currency's decimal count using Math.Round's default

@@ -32,13 +32,13 @@ internal sealed class GetMenuProductsQueryHandler : IRequestHandler<GetMenuProdu
 
 		// Products are grouped by price list type so that each group needs only one price
 		// calculation call, whatever the number of items in it.
-		var pgs = (await unitOfWork.MenuRepository.GetProductsAsync(request.Code)).GroupBy(x => x.PriceListTypeCode);
+		var priceListGroups = (await unitOfWork.MenuRepository.GetProductsAsync(request.Code)).GroupBy(x => x.PriceListTypeCode);
 		var result = new List<MenuProductPriceDto>();
 
-		foreach (var pg in pgs)
+		foreach (var priceListGroup in priceListGroups)
 		{
 			var tempResult = new List<MenuProductPriceDto>();
-			foreach (var item in pg.ToList())
+			foreach (var item in priceListGroup.ToList())
 				tempResult.Add(new MenuProductPriceDto
 				{
 					Color = item.ProductColor,
@@ -56,9 +56,9 @@ internal sealed class GetMenuProductsQueryHandler : IRequestHandler<GetMenuProdu
 
 			// The price is taken at the current local time, so the same products can be priced
 			// differently on later calls.
-			var sp = (await _mediator.Send(new CalculateProductPriceQuery()
+			var prices = (await _mediator.Send(new CalculateProductPriceQuery()
 			{
-				PriceListTypeCode = pg.Key,
+				PriceListTypeCode = priceListGroup.Key,
 				Date = DateTime.Now,
 				DocumentTypeCode = documentType.Code.ToInt(),
 				Products = tempResult.Select(x => new ProductPriceParamDto { Code = x.Code, PropertyCode = x.PropertyCode, UnitCode = x.UnitCode })
@@ -69,12 +69,12 @@ internal sealed class GetMenuProductsQueryHandler : IRequestHandler<GetMenuProdu
 				// First throws if the price result has no row matching code, unit and property.
 				// PropertyCode is never set on these items, so the match relies on the price rows
 				// carrying the same default value.
-				var p = sp.First(x => x.Code == temp.Code && x.UnitCode == temp.UnitCode && x.PropertyCode == temp.PropertyCode);
-				temp.Discount = p.Discount;
-				temp.DiscountIsPercent = p.DiscountIsPercent;
-				temp.Price = p.Price;
-				temp.Tax = p.Tax;
-				temp.Toll = p.Toll;
+				var price = prices.First(x => x.Code == temp.Code && x.UnitCode == temp.UnitCode && x.PropertyCode == temp.PropertyCode);
+				temp.Discount = price.Discount;
+				temp.DiscountIsPercent = price.DiscountIsPercent;
+				temp.Price = price.Price;
+				temp.Tax = price.Tax;
+				temp.Toll = price.Toll;
 			}
 			result.AddRange(tempResult);
 		}
@@ -89,7 +89,7 @@ internal sealed class GetMenuProductsQueryHandler : IRequestHandler<GetMenuProdu
 			{
 				var serviceCostProduct = await unitOfWork.ProductRepository.GetLiteAsync(serviceCostProductCode);
 				// Price list type 0 is used for this item, not the price list of any menu group.
-				var sp = (await _mediator.Send(new CalculateProductPriceQuery()
+				var prices = (await _mediator.Send(new CalculateProductPriceQuery()
 				{
 					PriceListTypeCode = 0,
 					Date = DateTime.Now,
@@ -100,16 +100,16 @@ internal sealed class GetMenuProductsQueryHandler : IRequestHandler<GetMenuProdu
 				// Price, discount, tax and toll are taken from the first price row.
 				result.Add(new MenuProductPriceDto()
 				{
-					Price = sp.First().Price,
+					Price = prices.First().Price,
 					Code = serviceCostProduct.Code,
 					Name = serviceCostProduct.Name,
 					UnitCode = serviceCostProduct.UnitCode,
 					TaxInPrice = serviceCostProduct.TaxInPrice,
 					ProductNature = serviceCostProduct.Nature,
-					Discount = sp.First().Discount,
-					DiscountIsPercent = sp.First().DiscountIsPercent,
-					Tax = sp.First().Tax,
-					Toll = sp.First().Toll,
+					Discount = prices.First().Discount,
+					DiscountIsPercent = prices.First().DiscountIsPercent,
+					Tax = prices.First().Tax,
+					Toll = prices.First().Toll,
 				});
 			}
 
@@ -119,7 +119,7 @@ internal sealed class GetMenuProductsQueryHandler : IRequestHandler<GetMenuProdu
 				// The variable name is reused from the service-charge block, but it holds the
 				// shipping product here.
 				var serviceCostProduct = await unitOfWork.ProductRepository.GetLiteAsync(shippingCostProductCode);
-				var sp = (await _mediator.Send(new CalculateProductPriceQuery()
+				var prices = (await _mediator.Send(new CalculateProductPriceQuery()
 				{
 					PriceListTypeCode = 0,
 					Date = DateTime.Now,
@@ -129,16 +129,16 @@ internal sealed class GetMenuProductsQueryHandler : IRequestHandler<GetMenuProdu
 
 				result.Add(new MenuProductPriceDto()
 				{
-					Price = sp.First().Price,
+					Price = prices.First().Price,
 					Code = serviceCostProduct.Code,
 					Name = serviceCostProduct.Name,
 					UnitCode = serviceCostProduct.UnitCode,
 					TaxInPrice = serviceCostProduct.TaxInPrice,
 					ProductNature = serviceCostProduct.Nature,
-					Discount = sp.First().Discount,
-					DiscountIsPercent = sp.First().DiscountIsPercent,
-					Tax = sp.First().Tax,
-					Toll = sp.First().Toll
+					Discount = prices.First().Discount,
+					DiscountIsPercent = prices.First().DiscountIsPercent,
+					Tax = prices.First().Tax,
+					Toll = prices.First().Toll
 				});
 			}
 		}

@@ -40,17 +40,17 @@ public sealed class GetProductInMenuQueryHandler : IRequestHandler<GetProductInM
 	public async Task<BaseCommandResponse<IEnumerable<MenuProductPriceDto>>> Handle(GetProductInMenuQuery request, CancellationToken cancellationToken)
 	{
 		var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-		var menus = new MenuHeaderDto();
+		var activeMenu = new MenuHeaderDto();
 
 		// The menu code is a short and is placed directly into the filter text, and only active
 		// menus match.
-		var mn = await unitOfWork.MenuRepository.GetAllAsync($"WHERE IsActive=1 AND Code={request.MenuCode}");
-		menus = mn.Result.FirstOrDefault();
+		var activeMenus = await unitOfWork.MenuRepository.GetAllAsync($"WHERE IsActive=1 AND Code={request.MenuCode}");
+		activeMenu = activeMenus.Result.FirstOrDefault();
 
 		var documentType = await unitOfWork.DocumentTypeRepository.GetTopByParentAsync(DocumentTypeParent.Sale);
 		var result = new List<MenuProductPriceDto>();
 
-		if (menus != null)
+		if (activeMenu != null)
 		{
 			var tempResult = new List<MenuProductPriceDto>();
 			// The first argument is null, so products are chosen by the product codes and the menu
@@ -66,7 +66,7 @@ public sealed class GetProductInMenuQueryHandler : IRequestHandler<GetProductInM
 					CategoryCode = item.CategoryCode,
 					TaxInPrice = item.TaxInPrice,
 					ProductNature = item.NatureCode,
-					MenuCode = menus.Code,
+					MenuCode = activeMenu.Code,
 					Id = item.Id,
 					CategoryName = "",
 					PicThumbName = "",
@@ -75,9 +75,9 @@ public sealed class GetProductInMenuQueryHandler : IRequestHandler<GetProductInM
 					Units = item.Units
 				});
 
-			var sp = (await _mediator.Send(new CalculateProductPriceQuery()
+			var prices = (await _mediator.Send(new CalculateProductPriceQuery()
 			{
-				PriceListTypeCode = menus.PriceListTypeCode,
+				PriceListTypeCode = activeMenu.PriceListTypeCode,
 				Date = DateTime.Now,
 				DocumentTypeCode = documentType.Code.ToInt(),
 				Products = tempResult.Select(x => new ProductPriceParamDto { Code = x.Code, PropertyCode = x.PropertyCode, UnitCode = x.UnitCode })
@@ -87,12 +87,12 @@ public sealed class GetProductInMenuQueryHandler : IRequestHandler<GetProductInM
 			{
 				// First throws if any product has no price row with the same code, unit and
 				// property.
-				var p = sp.First(x => x.Code == temp.Code && x.UnitCode == temp.UnitCode && x.PropertyCode == temp.PropertyCode);
-				temp.Discount = p.Discount;
-				temp.DiscountIsPercent = p.DiscountIsPercent;
-				temp.Price = p.Price;
-				temp.Tax = p.Tax;
-				temp.Toll = p.Toll;
+				var price = prices.First(x => x.Code == temp.Code && x.UnitCode == temp.UnitCode && x.PropertyCode == temp.PropertyCode);
+				temp.Discount = price.Discount;
+				temp.DiscountIsPercent = price.DiscountIsPercent;
+				temp.Price = price.Price;
+				temp.Tax = price.Tax;
+				temp.Toll = price.Toll;
 			}
 			result.AddRange(tempResult);
 		}

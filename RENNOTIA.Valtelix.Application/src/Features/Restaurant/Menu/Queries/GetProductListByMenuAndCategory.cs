@@ -40,14 +40,14 @@ public sealed class GetProductPriceByMenuAndCategoryQueryHandler : IRequestHandl
 		var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 		// Only active menus are matched. The menu is read again below with its categories, because
 		// this header row does not carry them.
-		var mn = await unitOfWork.MenuRepository.GetAllAsync($"WHERE IsActive=1 AND Code={request.MenuCode}");
-		var menus = mn.Result.FirstOrDefault();
+		var activeMenus = await unitOfWork.MenuRepository.GetAllAsync($"WHERE IsActive=1 AND Code={request.MenuCode}");
+		var activeMenu = activeMenus.Result.FirstOrDefault();
 		var documentType = await unitOfWork.DocumentTypeRepository.GetTopByParentAsync(DocumentTypeParent.Sale);
 
 		var result = new List<MenuProductPriceDto>();
-		if (menus != null)
+		if (activeMenu != null)
 		{
-			var menu = await unitOfWork.MenuRepository.GetMenuIncludeCategoryAsync(menus.Code);
+			var menu = await unitOfWork.MenuRepository.GetMenuIncludeCategoryAsync(activeMenu.Code);
 			if (menu is not null && menu.Categories.Any())
 			{
 				// If the category is not part of the menu, the result is empty instead of an
@@ -75,7 +75,7 @@ public sealed class GetProductPriceByMenuAndCategoryQueryHandler : IRequestHandl
 						});
 
 					// One price call covers the whole category, using the price list of the menu.
-					var sp = (await _mediator.Send(new CalculateProductPriceQuery()
+					var prices = (await _mediator.Send(new CalculateProductPriceQuery()
 					{
 						PriceListTypeCode = menu.PriceListTypeCode,
 						Date = DateTime.Now,
@@ -87,14 +87,14 @@ public sealed class GetProductPriceByMenuAndCategoryQueryHandler : IRequestHandl
 					{
 						// First throws when a product has no price row with matching code, unit
 						// and property.
-						var p = sp.First(x => x.Code == temp.Code && x.UnitCode == temp.UnitCode && x.PropertyCode == temp.PropertyCode);
-						temp.Discount = p.Discount;
-						temp.DiscountIsPercent = p.DiscountIsPercent;
-						temp.Price = p.Price;
-						temp.Tax = p.Tax;
-						temp.Toll = p.Toll;
+						var price = prices.First(x => x.Code == temp.Code && x.UnitCode == temp.UnitCode && x.PropertyCode == temp.PropertyCode);
+						temp.Discount = price.Discount;
+						temp.DiscountIsPercent = price.DiscountIsPercent;
+						temp.Price = price.Price;
+						temp.Tax = price.Tax;
+						temp.Toll = price.Toll;
 						// Only this query fills Fi. The second argument is always 0 here, and the quantity is one.
-						temp.Fi = _calculatePriceService.CalculateFi(p.Price, 0, temp.Discount, temp.DiscountIsPercent, temp.Tax, temp.Toll, temp.TaxInPrice, 1);
+						temp.Fi = _calculatePriceService.CalculateFi(price.Price, 0, temp.Discount, temp.DiscountIsPercent, temp.Tax, temp.Toll, temp.TaxInPrice, 1);
 					}
 					result.AddRange(tempResult);
 				}

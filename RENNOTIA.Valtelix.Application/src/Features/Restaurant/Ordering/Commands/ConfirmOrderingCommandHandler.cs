@@ -82,7 +82,7 @@ internal sealed class ConfirmOrderingCommandHandler(IUnitOfWorkContext unitOfWor
 
         // The user task command takes a list of robot models, so the single model is wrapped in a
         // one-item list.
-        var model1 = new List<Dictionary<string, object?>>() { model };
+        var robotModels = new List<Dictionary<string, object?>>() { model };
 
         //نیازی به ثبت رکوردهای مربوطه در برنامه نیست 
         //چون درون گزارشات در قسمت اتوماتیک کافی است چاپ‌ها چند سری در نظر گرفته شوند  چاپگر سندهای انبار در سایت چاپگر ها
@@ -90,7 +90,7 @@ internal sealed class ConfirmOrderingCommandHandler(IUnitOfWorkContext unitOfWor
         {
             TriggerType = UserTaskTriggerType.OnGeneratingOfferPriceRequest,
             EventUserCode = issuerUserCode,
-            RobotModel = model1
+            RobotModel = robotModels
         });
 
     }

@@ -78,7 +78,7 @@ internal sealed class ConfirmOrderingWithFiscalYearCommandHandler(IUnitOfWorkCon
             {"Stores" , string.Join(",",storeBaseFactors) }
         };
 
-        var model1 = new List<Dictionary<string, object?>>() { model };
+        var robotModels = new List<Dictionary<string, object?>>() { model };
 
         //نیازی به ثبت رکوردهای مربوطه در برنامه نیست 
         //چون درون گزارشات در قسمت اتوماتیک کافی است چاپ‌ها چند سری در نظر گرفته شوند  چاپگر سندهای انبار در سایت چاپگر ها
@@ -86,7 +86,7 @@ internal sealed class ConfirmOrderingWithFiscalYearCommandHandler(IUnitOfWorkCon
         {
             TriggerType = UserTaskTriggerType.OnGeneratingOfferPriceRequest,
             EventUserCode = issuerUserCode,
-            RobotModel = model1
+            RobotModel = robotModels
         });
 
     }

@@ -134,7 +134,7 @@ internal sealed class GetBuildFactorOrderQueryHandler : IRequestHandler<GetBuild
             // A line whose product is a service charge is not primary.
             var hasPrimary = !productsCharge.Any(x => x == item.ProductCode);
             primaryKey += 10000;
-            OrderDetail odd = new OrderDetail
+            OrderDetail orderDetail = new OrderDetail
             {
                 Code = item.Code,
                 RowNo = primaryKey,
@@ -159,7 +159,7 @@ internal sealed class GetBuildFactorOrderQueryHandler : IRequestHandler<GetBuild
             // Only the name, price and code of each modifier are carried over.
             foreach (var modifier in item.Modifiers)
             {
-                odd.Modifiers.Add(new Modifier
+                orderDetail.Modifiers.Add(new Modifier
                 {
                     Name = modifier.Name,
                     Price = modifier.Price,
@@ -167,7 +167,7 @@ internal sealed class GetBuildFactorOrderQueryHandler : IRequestHandler<GetBuild
                 });
             }
 
-            orderInfo.OrderDetails.Add(odd);
+            orderInfo.OrderDetails.Add(orderDetail);
         }
 
         // Each charge line adds one entry priced at its SumPrice. A charge product on two lines

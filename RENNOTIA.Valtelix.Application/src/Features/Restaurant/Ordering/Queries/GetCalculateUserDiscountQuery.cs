@@ -241,12 +241,12 @@ internal sealed class GetCalculateUserDiscountQueryHandler : IRequestHandler<Get
 
             if (Order.FactorCode != null && Order.FactorCode != 0)
             {
-                var x = await _mediator.Send(new GetOrderingInvoiceQuery() { FiscalYear = ((short?)Order.FiscalYear == 0 || Order.FiscalYear == null) ? _tokenHelper.LoginInfo.CurrentYear.ToShort(-1) : Order.FiscalYear.Value, Serial = Order.FactorCode.Value });
-                if (x != null && x.Data != null)
-                    factorDate = x.Data.Date;
+                var invoiceResponse = await _mediator.Send(new GetOrderingInvoiceQuery() { FiscalYear = ((short?)Order.FiscalYear == 0 || Order.FiscalYear == null) ? _tokenHelper.LoginInfo.CurrentYear.ToShort(-1) : Order.FiscalYear.Value, Serial = Order.FactorCode.Value });
+                if (invoiceResponse != null && invoiceResponse.Data != null)
+                    factorDate = invoiceResponse.Data.Date;
             }
 
-            var rv = await _mediator.Send(new GetValueAddedByProductCodeQuery
+            var valueAdded = await _mediator.Send(new GetValueAddedByProductCodeQuery
             {
                 DocumentTypeCode = documentType.Code,
                 FactorDate = factorDate,
@@ -254,8 +254,8 @@ internal sealed class GetCalculateUserDiscountQueryHandler : IRequestHandler<Get
             });
 
             // A product with no value-added row makes First throw and fails the whole request.
-            var tax = rv.Data.First().Tax;
-            var toll = rv.Data.First().Toll;
+            var tax = valueAdded.Data.First().Tax;
+            var toll = valueAdded.Data.First().Toll;
 
             var newLineTax = _priceCalculator.CalculateLineTax(item.SumPrice, item.Discount, tax);
             // Toll is computed by the same line function as tax, using the toll rate.
