@@ -178,7 +178,7 @@ internal sealed class GetCalculateUserDiscountQueryHandler : IRequestHandler<Get
             if (order.FactorCode != null)
             {
                 // A fiscal year of 0 or null falls back to the current year from the login token.
-                var riz = await _mediator.Send(new GetRizFactorQuery() { FiscalYear = ((short?)order.FiscalYear == 0 || order.FiscalYear == null) ? _tokenHelper.LoginInfo.CurrentYear.ToShort(-1) : order.FiscalYear.Value, Serial = order.FactorCode.Value });
+                var riz = await _mediator.Send(new GetRizFactorQuery() { FiscalYear = (order.FiscalYear == 0 || order.FiscalYear == null) ? _tokenHelper.LoginInfo.CurrentYear.ToShort(-1) : order.FiscalYear.Value, Serial = order.FactorCode.Value });
 
                 if (riz != null)
                     if (riz.Data.Any(x => x.SummeryRiz01 != null && x.SummeryRiz01 != ""))
@@ -227,11 +227,11 @@ internal sealed class GetCalculateUserDiscountQueryHandler : IRequestHandler<Get
     /// Prices come from the request unchanged. Tax and toll come from the product's value-added
     /// rates at the invoice date.
     /// </summary>
-    private async Task<List<OrderingItemParamDto>> CalDiscountWithoutMenu(CreateOrderingDataDto Order, IUnitOfWork unitOfWork)
+    private async Task<List<OrderingItemParamDto>> CalDiscountWithoutMenu(CreateOrderingDataDto order, IUnitOfWork unitOfWork)
     {
         List<OrderingItemParamDto> result = [];
 
-        foreach (var item in Order.Items)
+        foreach (var item in order.Items)
         {
             // The document type and invoice date are looked up again for every item.
             var documentType = await unitOfWork.DocumentTypeRepository.GetTopByParentAsync(DocumentTypeParent.Sale);
@@ -239,9 +239,9 @@ internal sealed class GetCalculateUserDiscountQueryHandler : IRequestHandler<Get
             // The current time is used unless an existing invoice supplies its own date.
             var factorDate = DateTime.Now;
 
-            if (Order.FactorCode != null && Order.FactorCode != 0)
+            if (order.FactorCode != null && order.FactorCode != 0)
             {
-                var invoiceResponse = await _mediator.Send(new GetOrderingInvoiceQuery() { FiscalYear = ((short?)Order.FiscalYear == 0 || Order.FiscalYear == null) ? _tokenHelper.LoginInfo.CurrentYear.ToShort(-1) : Order.FiscalYear.Value, Serial = Order.FactorCode.Value });
+                var invoiceResponse = await _mediator.Send(new GetOrderingInvoiceQuery() { FiscalYear = (order.FiscalYear == 0 || order.FiscalYear == null) ? _tokenHelper.LoginInfo.CurrentYear.ToShort(-1) : order.FiscalYear.Value, Serial = order.FactorCode.Value });
                 if (invoiceResponse != null && invoiceResponse.Data != null)
                     factorDate = invoiceResponse.Data.Date;
             }
@@ -266,7 +266,7 @@ internal sealed class GetCalculateUserDiscountQueryHandler : IRequestHandler<Get
                 Code = item.Code,
                 Discount = item.Discount,
                 SumPrice = item.SumPrice,
-                MenuCode = Order.MenuCode,
+                MenuCode = order.MenuCode,
                 Modifiers = item.Modifiers.Any() ? item.Modifiers.Select(x => x!.Value).ToList() : new List<short>(),
                 ProductCode = item.ProductCode,
                 ProductPropertyCode = item.ProductPropertyCode,
