@@ -36,14 +36,14 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Hall.Commands
             var allTables = await unitOfWork.HallRepository.GetTablesAsync(request.Code);
             foreach (var table in request.Tables)
             {
-                var hall_table = new Hall_Table(request.Code, table.Name, (byte)table.Shape, table.IsVertical, table.ChairCount, table.X, table.Y, table.Code);
+                var hallTable = new Hall_Table(request.Code, table.Name, (byte)table.Shape, table.IsVertical, table.ChairCount, table.X, table.Y, table.Code);
                 if (!table.Code.HasValue || table.Code <= 0)
                 {
-                    await unitOfWork.HallRepository.InsertTableAsync(hall_table);
+                    await unitOfWork.HallRepository.InsertTableAsync(hallTable);
                 }
                 else
                 {
-                    await unitOfWork.HallRepository.UpdateTableAsync(hall_table);
+                    await unitOfWork.HallRepository.UpdateTableAsync(hallTable);
                 }
             }
 

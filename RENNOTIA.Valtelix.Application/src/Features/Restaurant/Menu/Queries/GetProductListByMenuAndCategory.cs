@@ -52,11 +52,11 @@ public sealed class GetProductPriceByMenuAndCategoryQueryHandler : IRequestHandl
 			{
 				// If the category is not part of the menu, the result is empty instead of an
 				// error.
-				var mcategory = menu.Categories.FirstOrDefault(c => c.Code == request.CategoryCode);
-				if (mcategory is not null)
+				var menuCategory = menu.Categories.FirstOrDefault(c => c.Code == request.CategoryCode);
+				if (menuCategory is not null)
 				{
 					var tempResult = new List<MenuProductPriceDto>();
-					foreach (var item in (await unitOfWork.MenuCategoryRepository.GetAsync(mcategory.Code, productCode: request.ProductCode, productName: request.ProductName, menuCode: request.MenuCode)).Products)
+					foreach (var item in (await unitOfWork.MenuCategoryRepository.GetAsync(menuCategory.Code, productCode: request.ProductCode, productName: request.ProductName, menuCode: request.MenuCode)).Products)
 						tempResult.Add(new MenuProductPriceDto
 						{
 							Color = item.Color,
@@ -64,13 +64,13 @@ public sealed class GetProductPriceByMenuAndCategoryQueryHandler : IRequestHandl
 							PropertyCode = item.PropertyCode,
 							Name = item.Name,
 							UnitCode = item.UnitCode,
-							CategoryCode = mcategory.Code,
+							CategoryCode = menuCategory.Code,
 							TaxInPrice = item.TaxInPrice,
 							ProductNature = item.NatureCode,
 							MenuCode = menu.Code,
 							Id = item.Id,
-							CategoryName = mcategory.Name,
-							PicThumbName = mcategory.PicThumbName,
+							CategoryName = menuCategory.Name,
+							PicThumbName = menuCategory.PicThumbName,
 							HasAutoOpenModifier = item.HasAutoOpenModifier
 						});
 

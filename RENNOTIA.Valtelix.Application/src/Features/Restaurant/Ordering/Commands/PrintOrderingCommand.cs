@@ -47,7 +47,7 @@ internal sealed class PrintOrderingCommandHandler(
         var storesStr = stores.Join(",");
         foreach (AutoPrintDto? autoPrint in autoPrints.Result)
         {
-            string storesT = storesStr;
+            string definitionStores = storesStr;
             // A null or empty Users list applies the definition to every user; otherwise only
             // listed users get a job.
             if (autoPrint.Users != null && autoPrint.Users.Any())
@@ -62,10 +62,10 @@ internal sealed class PrintOrderingCommandHandler(
             // giving exactly one job with no store filter.
             if (autoPrint.PrintType != (int)AutoPrintType.Store)
             {
-                storesT = "";
+                definitionStores = "";
             }
             // Distinct makes each store queue at most one job per definition.
-            foreach (var store in storesT.Split(",").Distinct())
+            foreach (var store in definitionStores.Split(",").Distinct())
             {
                 List<string> reportParams =
                 [
