@@ -12,12 +12,12 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.DigitalMenuLink.Quer
     {
     }
 
-    internal sealed class GetAllHallQueryHandler :
+    internal sealed class GetDigitalMenuLinkQueryHandler :
 IRequestHandler<GetDigitalMenuLinkQuery, BaseCommandResponse<List<DigitalMenuLinkDto>>>
     {
         readonly IUnitOfWorkContext _unitOfWorkContext;
 
-        public GetAllHallQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+        public GetDigitalMenuLinkQueryHandler(IUnitOfWorkContext unitOfWorkContext)
         {
             _unitOfWorkContext = unitOfWorkContext;
         }

@@ -15,7 +15,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.DigitalMenuLink.Quer
     {
     }
 
-    internal sealed class GetAllHallQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetDigitalMenuLinkQuery, BaseCommandResponse<List<DigitalMenuLinkDto>>>
+    internal sealed class GetDigitalMenuLinkQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetDigitalMenuLinkQuery, BaseCommandResponse<List<DigitalMenuLinkDto>>>
     {
         private IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
 
