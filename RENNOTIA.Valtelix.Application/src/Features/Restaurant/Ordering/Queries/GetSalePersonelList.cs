@@ -7,13 +7,13 @@ using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries
 {
-    public class GetSalePersonelLitQuery : IRequest<BaseCommandResponse<IEnumerable<CodeNameModel>>>
+    public class GetSalePersonelListQuery : IRequest<BaseCommandResponse<IEnumerable<CodeNameModel>>>
     {
     }
     /// <summary>
     /// Lists sales staff as code and name pairs for selection; the request carries no filter.
     /// </summary>
-    internal sealed class GetSalePersonelListQueryHandler : IRequestHandler<GetSalePersonelLitQuery, BaseCommandResponse<IEnumerable<CodeNameModel>>>
+    internal sealed class GetSalePersonelListQueryHandler : IRequestHandler<GetSalePersonelListQuery, BaseCommandResponse<IEnumerable<CodeNameModel>>>
     {
         private readonly IUnitOfWorkContext unitOfWorkContext;
 
@@ -22,7 +22,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries
             this.unitOfWorkContext = unitOfWorkContext;
         }
 
-        public async Task<BaseCommandResponse<IEnumerable<CodeNameModel>>> Handle(GetSalePersonelLitQuery request, CancellationToken cancellationToken)
+        public async Task<BaseCommandResponse<IEnumerable<CodeNameModel>>> Handle(GetSalePersonelListQuery request, CancellationToken cancellationToken)
         {
             IUnitOfWork unitOfWork = unitOfWorkContext.GetUnitOfWork();
             // The list is returned as the repository gives it, with no ordering or filtering here.

@@ -4,11 +4,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
 /// Takes no parameters. The handler returns the repository's sale personnel list as code and name
 /// pairs, unfiltered.
 /// </summary>
-public class GetSalePersonelLitQuery : IRequest<BaseCommandResponse<IEnumerable<CodeNameModel>>>
+public class GetSalePersonelListQuery : IRequest<BaseCommandResponse<IEnumerable<CodeNameModel>>>
 {
 }
 
-internal sealed class GetSalePersonelListQueryHandler : IRequestHandler<GetSalePersonelLitQuery, BaseCommandResponse<IEnumerable<CodeNameModel>>>
+internal sealed class GetSalePersonelListQueryHandler : IRequestHandler<GetSalePersonelListQuery, BaseCommandResponse<IEnumerable<CodeNameModel>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
 
@@ -17,7 +17,7 @@ internal sealed class GetSalePersonelListQueryHandler : IRequestHandler<GetSaleP
         _unitOfWorkContext = unitOfWorkContext;
     }
 
-    public async Task<BaseCommandResponse<IEnumerable<CodeNameModel>>> Handle(GetSalePersonelLitQuery request, CancellationToken cancellationToken)
+    public async Task<BaseCommandResponse<IEnumerable<CodeNameModel>>> Handle(GetSalePersonelListQuery request, CancellationToken cancellationToken)
     {
         var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
         var responseData = await unitOfWork.OrderingRepository.GetSalePersonelList();
