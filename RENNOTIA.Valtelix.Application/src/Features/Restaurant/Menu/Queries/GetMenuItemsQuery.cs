@@ -43,11 +43,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries
 
             // SelectedCode is passed with the search text, so the repository can return the chosen
             // item along with the matches.
-            ResultSet<MenuItemDto> orderItems = await unitOfWork.MenuRepository.GetItemsAsync(request.Search, request.SelectedCode);
+            ResultSet<MenuItemDto> menuItems = await unitOfWork.MenuRepository.GetItemsAsync(request.Search, request.SelectedCode);
 
             return new BaseCommandResponse<ResultSet<MenuItemDto>>
             {
-                Data = orderItems
+                Data = menuItems
             };
         }
 

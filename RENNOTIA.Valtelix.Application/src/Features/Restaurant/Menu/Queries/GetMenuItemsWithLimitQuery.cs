@@ -46,10 +46,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries
 
             IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             // Uses the hall-aware lookup even when HallCode is null.
-            ResultSet<MenuItemDto> orderItems = await unitOfWork.MenuRepository.GetItemsBySaloonAsync(request.Search, request.SelectedCode, request.HallCode);
+            ResultSet<MenuItemDto> menuItems = await unitOfWork.MenuRepository.GetItemsBySaloonAsync(request.Search, request.SelectedCode, request.HallCode);
 
             return new BaseCommandResponse<ResultSet<MenuItemDto>> { 
-            Data = orderItems
+            Data = menuItems
             };
         }
 

@@ -40,11 +40,11 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries
         public async Task<BaseCommandResponse<IEnumerable<MenuMenuCategoryDto>>> Handle(GetMenuMenuCategoriesQuery request, CancellationToken cancellationToken)
         {
             // The sequence is returned as the repository gives it, with no paging or sorting here.
-            IEnumerable<MenuMenuCategoryDto> lists = await _unitOfWorkContext.GetUnitOfWork().MenuRepository.GetCategoriesAsync(request.Code);
+            IEnumerable<MenuMenuCategoryDto> categories = await _unitOfWorkContext.GetUnitOfWork().MenuRepository.GetCategoriesAsync(request.Code);
 
             return new BaseCommandResponse<IEnumerable<MenuMenuCategoryDto>>
             {
-                Data = lists
+                Data = categories
             };
         }
 

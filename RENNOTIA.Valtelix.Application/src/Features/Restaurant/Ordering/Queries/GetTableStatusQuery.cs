@@ -27,9 +27,9 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries
         /// </summary>
         public async Task<BaseCommandResponse<TableStatusDto>> Handle(GetTableStatusQuery request, CancellationToken cancellationToken)
         {
-            var stateTuple= await _unitOfWorkContext.GetUnitOfWork().OrderingRepository
+            var tableStatus= await _unitOfWorkContext.GetUnitOfWork().OrderingRepository
                 .GetTableStatusAsync(request.TableCode);
-            return new BaseCommandResponse<TableStatusDto> { Data = stateTuple };
+            return new BaseCommandResponse<TableStatusDto> { Data = tableStatus };
         }
     }
 }

@@ -25,10 +25,10 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Validators
             {
                 // The logged-in user's code is used to look up which sale models this user may
                 // use.
-                var saleType = tokenHelper.LoginInfo.UserCode;
+                var userCode = tokenHelper.LoginInfo.UserCode;
                 var saleModels = (await mediator.Send(new GetValidSaleModelsByUserQuery()
                 {
-                    UserCode = saleType
+                    UserCode = userCode
                 })).Data;
 
                 // A sale model code of zero skips the access check; any other code must appear
