@@ -23,11 +23,11 @@ public class GetAllOutFormulaDocumentItemQuery : IRequest<BaseCommandResponse<Re
 /// The handler class name word order differs from the query name. Registration goes by the generic
 /// interface, so this does not affect dispatch.
 /// </summary>
-internal sealed class GetAllOutDocumentItemFormulaQueryHandler : IRequestHandler<GetAllOutFormulaDocumentItemQuery, BaseCommandResponse<ResultSet<FormulaDocumentItemDto>>>
+internal sealed class GetAllOutFormulaDocumentItemQueryHandler : IRequestHandler<GetAllOutFormulaDocumentItemQuery, BaseCommandResponse<ResultSet<FormulaDocumentItemDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITokenHelper _tokenHelper;
-    public GetAllOutDocumentItemFormulaQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITokenHelper tokenHelper)
+    public GetAllOutFormulaDocumentItemQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITokenHelper tokenHelper)
     {
         _unitOfWorkContext = unitOfWorkContext;
         _tokenHelper = tokenHelper;

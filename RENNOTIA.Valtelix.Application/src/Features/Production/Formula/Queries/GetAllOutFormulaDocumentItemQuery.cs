@@ -24,7 +24,7 @@ public class GetAllOutFormulaDocumentItemQuery : IRequest<
     #endregion
 }
 
-internal sealed class GetAllOutDocumentItemFormulaQueryHandler
+internal sealed class GetAllOutFormulaDocumentItemQueryHandler
     : IRequestHandler<GetAllOutFormulaDocumentItemQuery, BaseCommandResponse<ResultSet<FormulaDocumentItemDto>>> {
     #region Fields
 
@@ -35,7 +35,7 @@ internal sealed class GetAllOutDocumentItemFormulaQueryHandler
 
     #region Constructors
 
-    public GetAllOutDocumentItemFormulaQueryHandler(IUnitOfWorkContext unitOfWorkContext,
+    public GetAllOutFormulaDocumentItemQueryHandler(IUnitOfWorkContext unitOfWorkContext,
                                                     ITokenHelper tokenHelper) {
         _unitOfWorkContext = unitOfWorkContext;
         _tokenHelper = tokenHelper;
