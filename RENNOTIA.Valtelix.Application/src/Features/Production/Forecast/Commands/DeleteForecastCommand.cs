@@ -90,7 +90,7 @@ internal sealed class DeleteForecastCommandHandler : IRequestHandler<DeleteForec
                 // A null serial means the document was never created or was removed separately,
                 // and it is skipped. Documents use the card's own fiscal year, not the year of the
                 // current login.
-                var factorResult1 =
+                var suppliesDeleteResult =
                     await _mediator.Send(new DeleteFactorCommand
                                          {
                                              Serials =
@@ -98,13 +98,13 @@ internal sealed class DeleteForecastCommandHandler : IRequestHandler<DeleteForec
                                                      { forecast.SuppliesDocumentSerial.Value },
                                              FiscalYear = forecast.FiscalYear
                                          });
-                messages.Add(factorResult1.Message!);
+                messages.Add(suppliesDeleteResult.Message!);
             }
 
             //delete wastes document
             if (forecast.WastesDocumentSerial != null)
             {
-                var factorResult2 =
+                var wastesDeleteResult =
                     await _mediator.Send(new DeleteFactorCommand
                                          {
                                              Serials =
@@ -112,13 +112,13 @@ internal sealed class DeleteForecastCommandHandler : IRequestHandler<DeleteForec
                                                      { forecast.WastesDocumentSerial.Value },
                                              FiscalYear = forecast.FiscalYear
                                          });
-                messages.Add(factorResult2.Message!);
+                messages.Add(wastesDeleteResult.Message!);
             }
 
             //delete production document
             if (forecast.ProductionDocumentSerial != null)
             {
-                var factorResult3 =
+                var productionDeleteResult =
                     await _mediator.Send(new DeleteFactorCommand
                                          {
                                              Serials =
@@ -126,7 +126,7 @@ internal sealed class DeleteForecastCommandHandler : IRequestHandler<DeleteForec
                                                      { forecast.ProductionDocumentSerial.Value },
                                              FiscalYear = forecast.FiscalYear
                                          });
-                messages.Add(factorResult3.Message!);
+                messages.Add(productionDeleteResult.Message!);
             }
 
             #endregion

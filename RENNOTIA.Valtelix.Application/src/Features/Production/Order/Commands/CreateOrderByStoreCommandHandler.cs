@@ -288,9 +288,9 @@ internal sealed class CreateOrderByStoreCommandHandler : IRequestHandler<CreateO
             // document, which is built with exactly one item. First throws if no code comes back.
             var itemCodeIn = await unitOfWork.BaseFactorRepository.GetItemCodesAsync(productionDocumentResponse.Data, fiscalYear);
 
-            foreach (var x in product.Select(x => x.DocumentItemCode))
+            foreach (var documentItemCode in product.Select(x => x.DocumentItemCode))
             {
-                await unitOfWork.BaseFactorRepository.UpdateItemInCodeAsync(x, itemCodeIn.First());
+                await unitOfWork.BaseFactorRepository.UpdateItemInCodeAsync(documentItemCode, itemCodeIn.First());
             }
 
             var costsResponse = await _mediator.Send(new CalculateOrderCostQuery()

@@ -52,9 +52,9 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Hall.Commands
 
             if (deleteItems.Any())
             {
-                foreach (var item2 in deleteItems)
+                foreach (var deletedTable in deleteItems)
                 {
-                    await unitOfWork.HallRepository.DeleteTableAsync(request.Code, item2.Code);
+                    await unitOfWork.HallRepository.DeleteTableAsync(request.Code, deletedTable.Code);
                 }
             }
 

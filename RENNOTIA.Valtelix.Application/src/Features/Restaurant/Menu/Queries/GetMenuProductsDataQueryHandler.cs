@@ -100,17 +100,17 @@ internal sealed class GetMenuProductsDataQueryHandler : IRequestHandler<GetMenuP
                     })
                 }, cancellationToken)).Data;
 
-            foreach (var item2 in temp)
+            foreach (var menuProduct in temp)
             {
                 // Matches on code, unit and property together; First throws if the price result
                 // lacks any requested row.
                 var foundItem = prices.First(x =>
-                    x.Code == item2.Code && x.UnitCode == item2.UnitCode && x.PropertyCode == item2.PropertyCode);
-                item2.Discount = foundItem.Discount;
-                item2.DiscountIsPercent = foundItem.DiscountIsPercent;
-                item2.Price = foundItem.Price;
-                item2.Tax = foundItem.Tax;
-                item2.Toll = foundItem.Toll;
+                    x.Code == menuProduct.Code && x.UnitCode == menuProduct.UnitCode && x.PropertyCode == menuProduct.PropertyCode);
+                menuProduct.Discount = foundItem.Discount;
+                menuProduct.DiscountIsPercent = foundItem.DiscountIsPercent;
+                menuProduct.Price = foundItem.Price;
+                menuProduct.Tax = foundItem.Tax;
+                menuProduct.Toll = foundItem.Toll;
             }
 
             // Rows are added per menu, so a product on two menus, or in two categories, appears

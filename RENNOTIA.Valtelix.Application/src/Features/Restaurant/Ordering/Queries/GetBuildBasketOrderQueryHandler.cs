@@ -156,7 +156,7 @@ internal sealed class GetBuildBasketOrderQueryHandler : IRequestHandler<GetBuild
                 .ToList();
 
             var existProductCodes = reserveProduct.Select(x => x.ProductCode).ToList();
-            var diffrentProductCode = basketProduct.Where(x => !existProductCodes.Contains(x));
+            var differentProductCodes = basketProduct.Where(x => !existProductCodes.Contains(x));
             foreach (var item in reserveProduct)
             {
                 var priceCalc = _calculator.CalPriceInfo
@@ -198,12 +198,12 @@ internal sealed class GetBuildBasketOrderQueryHandler : IRequestHandler<GetBuild
                     HasAutoOpenModifier = item.HasAutoOpenModifier
                 });
             }
-            if (diffrentProductCode.Any())
+            if (differentProductCodes.Any())
             {
                 priceList = await _mediator.Send(new GetProductInMenuQuery
                 {
                     MenuCode = orderData.MenuCode,
-                    ProductCodes = diffrentProductCode.Distinct().Cast<long?>().ToList()
+                    ProductCodes = differentProductCodes.Distinct().Cast<long?>().ToList()
                 });
             }
             priceList.Data = [.. priceList.Data.Concat(menuProduct)];
@@ -228,7 +228,7 @@ internal sealed class GetBuildBasketOrderQueryHandler : IRequestHandler<GetBuild
                 .ToList();
 
             var existProductCodes = factorProduct.Select(x => x.ProductCode).ToList();
-            var diffrentProductCode = basketProduct.Where(x => !existProductCodes.Contains(x));
+            var differentProductCodes = basketProduct.Where(x => !existProductCodes.Contains(x));
             foreach (var item in factorProduct)
             {
                 var priceCalc = _calculator.CalPriceInfo
@@ -272,12 +272,12 @@ internal sealed class GetBuildBasketOrderQueryHandler : IRequestHandler<GetBuild
                     Units = item.Units
                 });
             }
-            if (diffrentProductCode.Any())
+            if (differentProductCodes.Any())
             {
                 priceList = await _mediator.Send(new GetProductInMenuQuery
                 {
                     MenuCode = orderData.MenuCode,
-                    ProductCodes = diffrentProductCode.Distinct().Cast<long?>().ToList()
+                    ProductCodes = differentProductCodes.Distinct().Cast<long?>().ToList()
                 });
                 foreach (var item in priceList.Data)
                 {
@@ -332,12 +332,12 @@ internal sealed class GetBuildBasketOrderQueryHandler : IRequestHandler<GetBuild
             }
             else if (basketOrder.ReserveCode != 0 || basketOrder.FactorCode != 0)
             {
-                var createdProducKey = basket.ProductCode.ToString() + "_" + string.Join('_', (basket.ModifierCode ?? Enumerable.Empty<short>()).OrderBy(x => x));
-                price = prices.FirstOrDefault(x => x.ProductKey == createdProducKey);
+                var createdProductKey = basket.ProductCode.ToString() + "_" + string.Join('_', (basket.ModifierCode ?? Enumerable.Empty<short>()).OrderBy(x => x));
+                price = prices.FirstOrDefault(x => x.ProductKey == createdProductKey);
                 if (price is null)
                 {
-                    var mosSimilar = _similarity.MostSimilar(createdProducKey, prices.Select(x => x.ProductKey).ToList());
-                    price = prices.FirstOrDefault(x => x.ProductKey == mosSimilar);
+                    var mostSimilar = _similarity.MostSimilar(createdProductKey, prices.Select(x => x.ProductKey).ToList());
+                    price = prices.FirstOrDefault(x => x.ProductKey == mostSimilar);
                 }
             }
             else
@@ -463,32 +463,32 @@ internal sealed class GetBuildBasketOrderQueryHandler : IRequestHandler<GetBuild
             var items = basketOrder.OrderDetails.Where(x => x.IsPrimary).ToList();
             if (discountOrder - discountOrderDetail > 0)
             {
-                var expensive = 0;
-                while (expensive < items.Count())
+                var index = 0;
+                while (index < items.Count())
                 {
-                    var item = items[expensive];
+                    var item = items[index];
                     if (item is not null
                         && item.SumPrice - item.Discount + (discountOrder - discountOrderDetail) > 0)
                     {
                         item.Discount = item.Discount + discountOrder - discountOrderDetail;
-                        expensive = items.Count() + 1;
+                        index = items.Count() + 1;
                     }
-                    expensive++;
+                    index++;
                 }
             }
             else if (discountOrder - discountOrderDetail < 0)
             {
-                var cheep = 0;
-                while (cheep < items.Count())
+                var index = 0;
+                while (index < items.Count())
                 {
-                    var item = items[cheep];
+                    var item = items[index];
                     if (item is not null &&
                         item.SumPrice - item.Discount - (discountOrderDetail - discountOrder) > 0)
                     {
                         item.Discount = item.Discount - (discountOrderDetail - discountOrder);
-                        cheep = items.Count() + 1;
+                        index = items.Count() + 1;
                     }
-                    cheep++;
+                    index++;
                 }
             }
         }
@@ -531,9 +531,9 @@ internal sealed class GetBuildBasketOrderQueryHandler : IRequestHandler<GetBuild
         basketOrder.Summaries.SumValueAdded = basketOrder.OrderDetails.Sum(x => x.TotalTollInLine + x.TotalTaxInLine);
         basketOrder.Summaries.SumPrice = basketOrder.OrderDetails.Where(x => x.IsPrimary).Sum(x => x.SumPrice);
         basketOrder.Summaries.SumNetPrice = basketOrder.OrderDetails.Sum(x => x.SumPrice - x.TotalDiscountInLine + x.TotalTaxInLine + x.TotalTollInLine);
-        var newAmoount = _calculator.SmartRound(basketOrder.Summaries.SumNetPrice, roundSetting.Data.RoundAmountBase);
-        basketOrder.Summaries.SumNetPrice = newAmoount.Rounded;
-        basketOrder.Summaries.RoundAmount = newAmoount.Remainder;
+        var newAmount = _calculator.SmartRound(basketOrder.Summaries.SumNetPrice, roundSetting.Data.RoundAmountBase);
+        basketOrder.Summaries.SumNetPrice = newAmount.Rounded;
+        basketOrder.Summaries.RoundAmount = newAmount.Remainder;
         ReorderBasketOrderDetails(basketOrder);
     }
     public void ReorderBasketOrderDetails(Order basketOrder)

@@ -175,12 +175,12 @@ internal sealed class GetBuildFactorOrderQueryHandler : IRequestHandler<GetBuild
         foreach (var item in fetched.Items.Where(item => productsCharge.Contains(item.ProductCode)))
         {
             // If several settings share a product code, the first one supplies the printed name.
-            var find = chargesInvoiceSetting.Data.FirstOrDefault(x => x.ProductCode == item.ProductCode);
-            if (find != null)
+            var chargeSetting = chargesInvoiceSetting.Data.FirstOrDefault(x => x.ProductCode == item.ProductCode);
+            if (chargeSetting != null)
             {
                 orderInfo.Summaries.ChargeInvoices.Add(new ChargeInvoice
                 {
-                    NameInFactor = find.NameInFactor,
+                    NameInFactor = chargeSetting.NameInFactor,
                     ProductCode = item.ProductCode,
                     Price = item.SumPrice
                 });
