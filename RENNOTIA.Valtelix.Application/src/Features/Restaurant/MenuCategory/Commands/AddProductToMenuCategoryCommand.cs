@@ -48,8 +48,8 @@ internal sealed class AddProductToMenuCategoryCommandHandler : IRequestHandler<A
         var rowId = 0;
         foreach (var item in request.Products)
         {
-            var menucategoryProduct = new MenuCategory_Product(request.Code, item.Code, item.Color, rowId++);
-            await unitOfWork.MenuCategoryRepository.InsertProductAsync(menucategoryProduct);
+            var menuCategoryProduct = new MenuCategory_Product(request.Code, item.Code, item.Color, rowId++);
+            await unitOfWork.MenuCategoryRepository.InsertProductAsync(menuCategoryProduct);
         }
 
         // One log entry is written per call, keyed by the category code, not one per product.

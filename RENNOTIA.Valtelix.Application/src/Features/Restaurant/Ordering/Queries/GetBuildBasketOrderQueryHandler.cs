@@ -496,7 +496,7 @@ internal sealed class GetBuildBasketOrderQueryHandler : IRequestHandler<GetBuild
     }
     private async Task FinalizeOrderSummariesAsync(Order basketOrder)
     {
-        long _maxRowNo = (basketOrder.OrderDetails != null && basketOrder.OrderDetails.Any())
+        long maxRowNo = (basketOrder.OrderDetails != null && basketOrder.OrderDetails.Any())
             ? basketOrder.OrderDetails.Max(x => x.RowNo) : 0;
         long _serviceFeeCode = -1;
         if (basketOrder.RemoveServiceCost)
@@ -510,14 +510,14 @@ internal sealed class GetBuildBasketOrderQueryHandler : IRequestHandler<GetBuild
         {
             if (basketOrder.RemoveServiceCost && _serviceFeeCode > 0 && charge.ProductCode == _serviceFeeCode)
                 continue;
-            _maxRowNo += 100000;
+            maxRowNo += 100000;
             basketOrder.OrderDetails.Add(new OrderDetail
             {
                 IsPrimary = false,
                 Qty = 1,
                 SumPrice = charge.Price,
                 ProductCode = charge.ProductCode,
-                RowNo = _maxRowNo,
+                RowNo = maxRowNo,
                 ProductName = charge.ProductName,
                 Tax = charge.Tax,
                 Toll = charge.Toll,
