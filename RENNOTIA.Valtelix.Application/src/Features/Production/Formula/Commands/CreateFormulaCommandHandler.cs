@@ -47,12 +47,11 @@ internal sealed class CreateFormulaCommandHandler
 
         // Data is the recipe serial. Callers such as CopyFormula use it as the target of later
         // commands.
-        var response = new BaseCommandResponse<long> {
-                                                         Data = entity.Serial,
-                                                         Message =
-                                                             _translate.GetValue("فرمول با موفقیت ایجاد شد")
-                                                     };
-        return response;
+        return new BaseCommandResponse<long> {
+                                                 Data = entity.Serial,
+                                                 Message =
+                                                     _translate.GetValue("فرمول با موفقیت ایجاد شد")
+                                             };
     }
 
     #endregion
