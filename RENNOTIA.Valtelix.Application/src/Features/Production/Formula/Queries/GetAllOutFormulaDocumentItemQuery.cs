@@ -24,7 +24,7 @@ public class GetAllOutFormulaDocumentItemQuery : IRequest<
     #endregion
 }
 
-internal sealed class GetAllOutDocumentItemFormulaQueryHandler
+internal sealed class GetAllOutFormulaDocumentItemQueryHandler
     : IRequestHandler<GetAllOutFormulaDocumentItemQuery, BaseCommandResponse<ResultSet<FormulaDocumentItemDto>>> {
     #region Fields
 
@@ -35,7 +35,7 @@ internal sealed class GetAllOutDocumentItemFormulaQueryHandler
 
     #region Constructors
 
-    public GetAllOutDocumentItemFormulaQueryHandler(IUnitOfWorkContext unitOfWorkContext,
+    public GetAllOutFormulaDocumentItemQueryHandler(IUnitOfWorkContext unitOfWorkContext,
                                                     ITokenHelper tokenHelper) {
         _unitOfWorkContext = unitOfWorkContext;
         _tokenHelper = tokenHelper;
@@ -62,10 +62,9 @@ internal sealed class GetAllOutDocumentItemFormulaQueryHandler
         // value the repository set is overwritten.
         foreach (var item in list.Result) item.DocumentDateLocal = item.DocumentDate.GetSystemDate();
 
-        var response = new BaseCommandResponse<ResultSet<FormulaDocumentItemDto>> {
-                                                                                      Data = list
-                                                                                  };
-        return response;
+        return new BaseCommandResponse<ResultSet<FormulaDocumentItemDto>> {
+                                                                              Data = list
+                                                                          };
     }
 
     #endregion

@@ -7,6 +7,8 @@ using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
 using RENNOTIA.Valtelix.Application.DTOs.Production.Forecast;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
+using RENNOTIA.Valtelix.Application.Enums.Production;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using RENNOTIA.Valtelix.Application.Features.WareHouse.WareHouseDocumentItem.Queries;
@@ -135,7 +137,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
                     Date = request.RegDate,
                     Time = regDate.AddSeconds(1).GetFullTime(),
                     CurrencyRate = 1,
-                    SaleSystemCode = 1,
+                    SaleSystemCode = (long)SaleSystemType.Trade,
                     CurrencyType = new CurrencyTypeDto
                     {
                         Code = _tokenHelper.LoginInfo.BaseCurrencyCode
@@ -148,7 +150,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
 
                 // The last argument marks the link kind: 1 for supplies, 2 for waste and 0 for
                 // production.
-                await unitOfWork.OrderRepository.InsertDocumentLinkAsync(order.Serial, suppliesDocumentResult.Data, fiscalYear, 1);
+                await unitOfWork.OrderRepository.InsertDocumentLinkAsync(order.Serial, suppliesDocumentResult.Data, fiscalYear, (byte)ProductionDocumentType.Supplies);
             }
 
             // As with supplies, this is skipped silently when the forecast has no waste document.
@@ -208,7 +210,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
                     Date = request.RegDate,
                     Time = regDate.AddSeconds(2).GetFullTime(),
                     CurrencyRate = 1,
-                    SaleSystemCode = 1,
+                    SaleSystemCode = (long)SaleSystemType.Trade,
                     CurrencyType = new CurrencyTypeDto
                     {
                         Code = _tokenHelper.LoginInfo.BaseCurrencyCode
@@ -219,7 +221,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
 
                 infoList.Add(wasteDocumentResult.Message);
 
-                await unitOfWork.OrderRepository.InsertDocumentLinkAsync(order.Serial, wasteDocumentResult.Data, fiscalYear, 2);
+                await unitOfWork.OrderRepository.InsertDocumentLinkAsync(order.Serial, wasteDocumentResult.Data, fiscalYear, (byte)ProductionDocumentType.Wastes);
             }
 
             if (request.CreateCostDocument)
@@ -269,7 +271,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
                     Date = request.RegDate,
                     Time = regDate.AddSeconds(3).GetFullTime(),
                     CurrencyRate = 1,
-                    SaleSystemCode = 1,
+                    SaleSystemCode = (long)SaleSystemType.Trade,
                     CurrencyType = new CurrencyTypeDto
                     {
                         Code = _tokenHelper.LoginInfo.BaseCurrencyCode
@@ -294,7 +296,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
 
                 infoList.Add(productionDocumentResult.Message);
 
-                await unitOfWork.OrderRepository.InsertDocumentLinkAsync(order.Serial, productionDocumentResult.Data, fiscalYear, 0);
+                await unitOfWork.OrderRepository.InsertDocumentLinkAsync(order.Serial, productionDocumentResult.Data, fiscalYear, (byte)ProductionDocumentType.Production);
             }
 
             // Logged after all optional documents, so the log is written only once the earlier

@@ -1,17 +1,17 @@
+using MediatR;
 using RENNOTIA.Valtelix.Application.DTOs.Production.Order;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Utils.WebApiUtils;
-using MediatR;
+using System.Collections.Generic;
 
 namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands;
 
-/// <summary>
-/// Command to create an order from store data.
-/// </summary>
-public class CreateOrderByStoreCommand : IRequest<BaseCommandResponse<bool>>
-{
     /// <summary>
-    /// Gets or sets the document items.
+    /// Request to create orders from store items; the handler returns a bool result.
     /// </summary>
-    public IEnumerable<OrderByStoreParamDto> Items { get; set; }
-}
+    public class CreateOrderByStoreCommand : IRequest<BaseCommandResponse<bool>>
+    {
+        /// <summary>
+        /// One parameter entry for each order to create.
+        /// </summary>
+        public IEnumerable<OrderByStoreParamDto> Items { get; set; }
+    }

@@ -5,6 +5,8 @@ using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
 using RENNOTIA.Valtelix.Application.DTOs.Production.Order;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
+using RENNOTIA.Valtelix.Application.Enums.Production;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using RENNOTIA.Valtelix.Application.Features.Production.Order.Queries;
@@ -163,7 +165,7 @@ internal sealed class CreateOrderByStoreCommandHandler : IRequestHandler<CreateO
                     Date = product.Key.DocumentDate,
                     Time = documentDateTime.AddSeconds(-4).GetFullTime(),
                     CurrencyRate = 1,
-                    SaleSystemCode = 1,
+                    SaleSystemCode = (long)SaleSystemType.Trade,
                     CurrencyType = new()
                     {
                         Code = _tokenHelper.LoginInfo.BaseCurrencyCode
@@ -174,7 +176,7 @@ internal sealed class CreateOrderByStoreCommandHandler : IRequestHandler<CreateO
 
                 // Link kind 1 is material use, 2 is scrap and 0 is production. The link uses
                 // entity.Serial, so it must come after InsertAsync.
-                await unitOfWork.OrderRepository.InsertDocumentLinkAsync(entity.Serial, response.Data, fiscalYear, 1);
+                await unitOfWork.OrderRepository.InsertDocumentLinkAsync(entity.Serial, response.Data, fiscalYear, (byte)ProductionDocumentType.Supplies);
             }
 
             var dataWaste = await _mediator.Send(new CalculateOrderWasteQuery()
@@ -221,7 +223,7 @@ internal sealed class CreateOrderByStoreCommandHandler : IRequestHandler<CreateO
                     Date = product.Key.DocumentDate,
                     Time = documentDateTime.AddSeconds(-4).GetFullTime(),
                     CurrencyRate = 1,
-                    SaleSystemCode = 1,
+                    SaleSystemCode = (long)SaleSystemType.Trade,
                     CurrencyType = new()
                     {
                         Code = _tokenHelper.LoginInfo.BaseCurrencyCode
@@ -230,7 +232,7 @@ internal sealed class CreateOrderByStoreCommandHandler : IRequestHandler<CreateO
                     IsQtyRegistration = true
                 }.CompleteAsync(_unitOfWorkContext.GetUnitOfWork()), cancellationToken);
 
-                await unitOfWork.OrderRepository.InsertDocumentLinkAsync(entity.Serial, response.Data, fiscalYear, 2);
+                await unitOfWork.OrderRepository.InsertDocumentLinkAsync(entity.Serial, response.Data, fiscalYear, (byte)ProductionDocumentType.Wastes);
             }
 
             if (productionDocumentType <= 0)
@@ -259,7 +261,7 @@ internal sealed class CreateOrderByStoreCommandHandler : IRequestHandler<CreateO
                 Date = product.Key.DocumentDate,
                 Time = documentDateTime.AddSeconds(-2).GetFullTime(),
                 CurrencyRate = 1,
-                SaleSystemCode = 1,
+                SaleSystemCode = (long)SaleSystemType.Trade,
                 CurrencyType = new()
                 {
                     Code = _tokenHelper.LoginInfo.BaseCurrencyCode
@@ -280,22 +282,22 @@ internal sealed class CreateOrderByStoreCommandHandler : IRequestHandler<CreateO
                 IsQtyRegistration = true
             }.CompleteAsync(_unitOfWorkContext.GetUnitOfWork()), cancellationToken);
 
-            await unitOfWork.OrderRepository.InsertDocumentLinkAsync(entity.Serial, productionDocumentResponse.Data, fiscalYear, 0);
+            await unitOfWork.OrderRepository.InsertDocumentLinkAsync(entity.Serial, productionDocumentResponse.Data, fiscalYear, (byte)ProductionDocumentType.Production);
 
             // Every issue line in the group is pointed at the first item code of the production
             // document, which is built with exactly one item. First throws if no code comes back.
             var itemCodeIn = await unitOfWork.BaseFactorRepository.GetItemCodesAsync(productionDocumentResponse.Data, fiscalYear);
 
-            foreach (var x in product.Select(x => x.DocumentItemCode))
+            foreach (var documentItemCode in product.Select(x => x.DocumentItemCode))
             {
-                await unitOfWork.BaseFactorRepository.UpdateItemInCodeAsync(x, itemCodeIn.First());
+                await unitOfWork.BaseFactorRepository.UpdateItemInCodeAsync(documentItemCode, itemCodeIn.First());
             }
 
-            var c = await _mediator.Send(new CalculateOrderCostQuery()
+            var costsResponse = await _mediator.Send(new CalculateOrderCostQuery()
             {
                 Formulas = formulaList
             }, cancellationToken);
-            var costs = c.Data;
+            var costs = costsResponse.Data;
             foreach (var cost in costs)
             {
                 // Rounds to the base currency's decimal count using Math.Round's default

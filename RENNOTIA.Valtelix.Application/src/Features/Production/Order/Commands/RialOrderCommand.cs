@@ -6,39 +6,53 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands;
 
-/// <summary>
-/// Serial identifies the production order whose linked documents are recalculated.
-/// </summary>
 public class RialOrderCommand : IRequest<BaseCommandResponse<bool>>
 {
     public long Serial { get; set; }
 }
 
+/// <summary>
+/// Recalculates finished cost for a production order. It runs the item rial update for every item
+/// code on every linked document.
+/// </summary>
 internal sealed class RialOrderCommandHandler : IRequestHandler<RialOrderCommand, BaseCommandResponse<bool>>
 {
-    private IUnitOfWorkContext _unitOfWorkContext; private IMediator _mediator; private ITranslate _translate;
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+    private readonly IMediator _mediator ;
+    private readonly ITranslate _translate;
     public RialOrderCommandHandler(IUnitOfWorkContext unitOfWorkContext, IMediator mediator, ITranslate translate)
     {
-        this._unitOfWorkContext = unitOfWorkContext; this._mediator = mediator; this._translate = translate;
+        _unitOfWorkContext = unitOfWorkContext;
+        _mediator = mediator;
+        _translate = translate;
     }
 
     public async Task<BaseCommandResponse<bool>> Handle(RialOrderCommand request, CancellationToken cancellationToken)
     {
-        var uof = _unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
-        var links = await uof.OrderRepository.GetDocumentLinksAsync(request.Serial);
-        // UpdateRialCommand is sent once per item code per linked document. An item found in
-        // several documents is recalculated each time. With no links, only the log entry is
-        // written.
-        foreach (var link in links)
+        // Each link carries its own document fiscal year. That year, rather than the login year,
+        // is passed when reading item codes.
+        var result = await unitOfWork.OrderRepository.GetDocumentLinksAsync(request.Serial);
+        foreach (var item in result)
         {
-            var code = await uof.BaseFactorRepository.GetItemCodesAsync(link.DocumentSerial, link.DocumentFiscalYear);
-            foreach (var item in code)
-                await _mediator.Send(new UpdateRialCommand() { ItemCode = item });
+
+            var itemCodes = await unitOfWork.BaseFactorRepository.GetItemCodesAsync(item.DocumentSerial, item.DocumentFiscalYear);
+            // An item appearing on several linked documents gets its rial update sent once per
+            // occurrence. With no links, only the log entry is written.
+            foreach (var itemCode in itemCodes)
+            {
+                var rialCommand = new UpdateRialCommand() { ItemCode = itemCode };
+                await _mediator.Send(rialCommand);
+            }
         }
 
-        await uof.OrderRepository.InsertLogAsync(_translate.GetValue("محاسبه قیمت تمام شده کارت تولید"), "Edit", request.Serial.ToString());
+        await unitOfWork.OrderRepository.InsertLogAsync(_translate.GetValue("محاسبه قیمت تمام شده کارت تولید"), "Edit", request.Serial.ToString());
 
-        return new BaseCommandResponse<bool>() { Data = true, Message = _translate.GetValue("محاسبه قیمت تمام شده کارت تولید با موفقیت انجام شد") };
+        return new BaseCommandResponse<bool>
+        {
+            Data = true,
+            Message = _translate.GetValue("محاسبه قیمت تمام شده کارت تولید با موفقیت انجام شد")
+        };
     }
 }

@@ -1,47 +1,52 @@
-using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.Production.Order.Commands;
-using RENNOTIA.Shared.Common.Exceptions;
 using Utils;
+using FluentValidation;
 
 namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Validators;
 
+#region
 /// <summary>
-/// Allows an accounting document only for production cards that are both final and complete.
+/// Validator جهت بررسی اعتبار درخواست جدید سند حسابداری کارت تولید
 /// </summary>
 public class CreateOrderAccDocumentValidator : AbstractValidator<CreateOrderAccDocumentCommand>
 {
+    /// <summary>
+    /// Builds the rules for posting accounting documents for a batch of order serials; the serial
+    /// list must be non-empty before the lookup means anything.
+    /// </summary>
     public CreateOrderAccDocumentValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
     {
-        RuleFor(c => c.Serials).NotEmpty()
+        RuleFor(c => c.Serials)
+            .NotEmpty()
             .WithMessage(translate.GetValue("سریال کارت تولید وارد نشده است"));
 
-        // Runs even when Serials is empty, since FluentValidation rules run independently by
-        // default.
-        RuleFor(c => c).CustomAsync(async (command, context, token) =>
-        {
-            var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-            var order = await unitOfWork.OrderRepository.GetLitesAsync(command.Serials, false);
-            // No matching card adds a single failure and skips the per-card checks.
-            if (order.Any().Not())   
+        RuleFor(c => c)
+            .CustomAsync(async (command, context, token) =>
             {
-                context.AddFailure(translate.GetValue("کارت های تولید دارای سند حسابداری می باشند"));
-                return;
-            }
-            // Only returned cards are checked. A card can add two failures, one for each state it
-            // lacks.
-            foreach (var item in order)
-            {
-                if (item.IsCertained.Not())
-                    context.AddFailure(string.Format(
-                        translate.GetValue("کارت تولید به سریال {0} در وضعیت غیر قطعی قرار دارد امکان ثبت سند حسابداری وجود ندارد"),
-                        item.Serial));
-                if (item.IsCompleted.Not())
-                    context.AddFailure(string.Format(
-                        translate.GetValue("کارت تولید به سریال {0} در وضعیت ناتمام قرار دارد امکان ثبت سند حسابداری وجود ندارد"),
-                        item.Serial));
-            }
-        });
+                //بررسی ثبت سند حسابداری برای کارت تولید
+                var orders = await unitOfWorkContext.GetUnitOfWork()
+                    .OrderRepository
+                    .GetLitesAsync(command.Serials, false);
+                // An empty result fails the whole request and stops, so no per-order checks run.
+                // Each order that is found must be both certain and completed.
+                if (!orders.Any())
+                {
+                    context.AddFailure(translate.GetValue("کارت های تولید دارای سند حسابداری می باشند"));
+                    return;
+                }
+                // Every failing order adds its own failure, so one request can report several
+                // serials at once.
+                foreach (var order in orders)
+                {
+                    // بررسی قطعی بودن کارت تولید
+                    if (!order.IsCertained)
+                        context.AddFailure(string.Format(translate.GetValue("کارت تولید به سریال {0} در وضعیت غیر قطعی قرار دارد امکان ثبت سند حسابداری وجود ندارد"), order.Serial));
+                    if (!order.IsCompleted)
+                        context.AddFailure(string.Format(translate.GetValue("کارت تولید به سریال {0} در وضعیت ناتمام قرار دارد امکان ثبت سند حسابداری وجود ندارد"), order.Serial));
+                }
+            });
     }
 }
+#endregion

@@ -1,51 +1,58 @@
-using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
+using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Courier.Commands;
 
 /// <summary>
-/// Precondition: OrderingCode must resolve to an ordering whose invoice exists. Neither lookup
-/// result is checked before use.
+/// Takes one order back from the courier whose correspondent code is given.
 /// </summary>
 public class UnAssignOrderingToCourierCommand : IRequest<BaseCommandResponse<bool>>
 {
     public long CorrespondentCode { get; set; }
+
     public long OrderingCode { get; set; }
 }
 
 internal sealed class UnAssignOrderingToCourierCommandHandler : IRequestHandler<UnAssignOrderingToCourierCommand, BaseCommandResponse<bool>>
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-    private readonly ITranslate _translate;
-    private readonly IMediator _mediator;
+    private readonly IUnitOfWorkContext unitOfWorkContext;
+    private readonly ITranslate translate;
+    private readonly IMediator mediator;
 
-    public UnAssignOrderingToCourierCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate
-, IMediator mediator)
+    public UnAssignOrderingToCourierCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IMediator mediator)
     {
-        _unitOfWorkContext = unitOfWorkContext;
-        _translate = translate;
-        _mediator = mediator;
+        this.unitOfWorkContext = unitOfWorkContext;
+        this.translate = translate;
+        this.mediator = mediator;
     }
 
     public async Task<BaseCommandResponse<bool>> Handle(UnAssignOrderingToCourierCommand request, CancellationToken cancellationToken)
     {
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
+        // A missing order or invoice leads to a null dereference below instead of a failure
+        // message.
+        var ordering = await unitOfWork.OrderingRepository.GetAsync(request.OrderingCode);
+        var invoice = (await mediator.Send(new GetShopInvoiceQuery
+        {
+            Serial = ordering.InvoiceSerial,
+            FiscalYear = ordering.InvoiceFiscalYear
+        }, new CancellationToken())).Data;
 
-            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-            var ordering = await unitOfWork.OrderingRepository.GetAsync(request.OrderingCode, 0);
-            var invoice = (await _mediator.Send(new GetShopInvoiceQuery { Serial = ordering.InvoiceSerial, FiscalYear = ordering.InvoiceFiscalYear })).Data;
-            foreach (var invoiceItem in invoice.Items)
-            {
+        // Only links held by this courier are deleted, unlike reassignment, which deletes an
+        // item's links without naming the courier.
+        foreach (var invoiceItem in invoice.Items)
+        {
+            await unitOfWork.CourierRepository.DeleteOrderingAsync(invoiceItem.Code, request.CorrespondentCode);
+        }
 
-
-                // This delete is scoped to the given courier, so rows held by another courier
-                // stay. The reassign path, by contrast, deletes per item with no courier.
-                await unitOfWork.CourierRepository.DeleteOrderingAsync(invoiceItem.Code, request.CorrespondentCode);
-            }
-            return new BaseCommandResponse<bool>() { Data = true, Message = _translate.GetValue("بازگشت سفارش با موفقیت انجام شد") };
-        
+        return new BaseCommandResponse<bool>
+        {
+            Data = true,
+            Message = translate.GetValue("بازگشت سفارش با موفقیت انجام شد")
+        };
     }
 }

@@ -1,33 +1,33 @@
-using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Customer;
+using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Customer;
 using RENNOTIA.Valtelix.Application.Responses;
+
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Customers.Queries;
 
-/// <summary>
-/// Looks up a customer by numeric code rather than by phone. The repository result goes into Data
-/// as is, with no message.
-/// </summary>
 public class GetCustomerQuery : IRequest<BaseCommandResponse<CustomerDto>>
 {
-    public long Code { get; set; }
+	public long Code { get; set; }
 }
-
+/// <summary>
+/// Returns whatever the repository gives for the code, with no not-found message, so Data can be
+/// null when no customer matches.
+/// </summary>
 internal sealed class GetCustomerQueryHandler : IRequestHandler<GetCustomerQuery, BaseCommandResponse<CustomerDto>>
 {
-    private readonly IUnitOfWorkContext unitOfWorkContext;
+	private IUnitOfWorkContext _unitOfWorkContext;
+	
+	public GetCustomerQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+	{
+		_unitOfWorkContext = unitOfWorkContext;
+		
+	}
 
-    public GetCustomerQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-    {
-        this.unitOfWorkContext = unitOfWorkContext;
-    }
+	public async Task<BaseCommandResponse<CustomerDto>> Handle(GetCustomerQuery request, CancellationToken cancellationToken)
+	{
+		CustomerDto dto = await _unitOfWorkContext.GetUnitOfWork().CorrespondentRepository.GetCustomerByCode(request.Code);
 
-    public async Task<BaseCommandResponse<CustomerDto>> Handle(GetCustomerQuery request, CancellationToken cancellationToken)
-    {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-
-        var result = await unitOfWork.CorrespondentRepository.GetCustomerByCode(request.Code);
-
-        return new BaseCommandResponse<CustomerDto>() { Data = result };
-    }
+		return new BaseCommandResponse<CustomerDto>() { Data = dto };
+	}
 }

@@ -1,7 +1,12 @@
 using MediatR;
+using Microsoft.AspNetCore.Http;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.DigitalMenu;
 using RENNOTIA.Valtelix.Application.Responses;
+using System.Threading;
+using System.Threading.Tasks;
+using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.DigitalMenuLink.Queries
 {
@@ -9,18 +14,29 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.DigitalMenuLink.Quer
     {
     }
 
-    internal sealed class ConfigDigitalMenuDBRefrenceQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<ConfigDigitalMenuDBRefrenceQuery, BaseCommandResponse<bool>>
+    internal sealed class ConfigDigitalMenuDBRefrenceQueryHandler :
+        IRequestHandler<ConfigDigitalMenuDBRefrenceQuery, BaseCommandResponse<bool>>
     {
-        private IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
+        readonly IUnitOfWorkContext _unitOfWorkContext;
+
+        public ConfigDigitalMenuDBRefrenceQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+        {
+            _unitOfWorkContext = unitOfWorkContext;
+        }
 
         public async Task<BaseCommandResponse<bool>> Handle(ConfigDigitalMenuDBRefrenceQuery request, CancellationToken cancellationToken)
         {
-            if (string.IsNullOrEmpty(request.DatabaseName))
+            if (!request.DatabaseName.IsNotEmpty())
             {
-                return BaseCommandResponse<bool>.Fail(false, "", "");
+                return BaseCommandResponse<bool>.Fail(false, string.Empty, string.Empty);
             }
-            _unitOfWorkContext.Create(request.DatabaseName!, true);
-            return new BaseCommandResponse<bool> { Data = true };
+
+            _unitOfWorkContext.Create(request.DatabaseName, true);
+
+            return new BaseCommandResponse<bool>
+            {
+                Data = true
+            };
         }
     }
 }

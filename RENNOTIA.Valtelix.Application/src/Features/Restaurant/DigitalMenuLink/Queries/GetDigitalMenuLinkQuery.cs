@@ -1,13 +1,10 @@
-using FluentValidation;
 using MediatR;
-using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.DigitalMenu;
-using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Hall;
-using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Table;
-using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Entities.Restaurant.HallAggregate;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.DigitalMenuLink.Queries
 {
@@ -15,16 +12,26 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.DigitalMenuLink.Quer
     {
     }
 
-    internal sealed class GetAllHallQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetDigitalMenuLinkQuery, BaseCommandResponse<List<DigitalMenuLinkDto>>>
+    internal sealed class GetDigitalMenuLinkQueryHandler :
+IRequestHandler<GetDigitalMenuLinkQuery, BaseCommandResponse<List<DigitalMenuLinkDto>>>
     {
-        private IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
+        readonly IUnitOfWorkContext _unitOfWorkContext;
 
+        public GetDigitalMenuLinkQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+        {
+            _unitOfWorkContext = unitOfWorkContext;
+        }
         public async Task<BaseCommandResponse<List<DigitalMenuLinkDto>>> Handle(GetDigitalMenuLinkQuery request, CancellationToken cancellationToken)
         {
-            var uow = _unitOfWorkContext.Create(request.DatabaseName, true);
-            var lst = await uow.DigitalMenuLinkRepository.Get(request.Id, request.ShortUrl, request.LockSerial, request.Mode, request.MenuCode, request.HallCode, request.TableCode);
-            return new BaseCommandResponse<List<DigitalMenuLinkDto>> { Data = lst };
+            var unitOfWork = _unitOfWorkContext.Create(request.DatabaseName, true);
 
+            var items = await unitOfWork.DigitalMenuLinkRepository.Get(request.Id, request.ShortUrl, request.LockSerial,
+                    request.Mode, request.MenuCode, request.HallCode, request.TableCode);
+
+            return new BaseCommandResponse<List<DigitalMenuLinkDto>>
+            {
+                Data = items
+            };
         }
     }
 }

@@ -1,12 +1,13 @@
-using FluentValidation;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Hall;
 using RENNOTIA.Valtelix.Application.Features.General.User.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Entities.General.MenuAggregate;
 using RENNOTIA.Valtelix.Domain.Entities.Restaurant.HallAggregate;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Hall.Commands
 {
@@ -15,36 +16,46 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Hall.Commands
         public short Code { get; set; }
     }
 
-    internal sealed class UpdateHallCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IMediator mediator)
-        : IRequestHandler<UpdateHallCommand, BaseCommandResponse<bool>>
+    internal sealed class UpdateHallCommandHandler :
+        IRequestHandler<UpdateHallCommand, BaseCommandResponse<bool>>
     {
-        private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
-        private readonly ITranslate _translate = translate;
-        private readonly IMediator _mediator = mediator;
+        private readonly IUnitOfWorkContext _unitOfWorkContext;
+        private readonly ITranslate _translate;
+        private readonly IMediator _mediator;
+        public UpdateHallCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IMediator mediator)
+        {
+            _unitOfWorkContext = unitOfWorkContext;
+            _translate = translate;
+            _mediator = mediator;
+        }
 
         public async Task<BaseCommandResponse<bool>> Handle(UpdateHallCommand request, CancellationToken cancellationToken)
         {
-            var uow = _unitOfWorkContext.GetUnitOfWork();
-            var users = (await _mediator.Send(new GetUserItemsQuery { PageNo = -1 })).Data!.Result;
-            var entity = new global::RENNOTIA.Valtelix.Domain.Entities.Restaurant.HallAggregate.Hall(request.Name, request.IsActive, request.Summary, request.Code);
-            var adminCodes = users.Where(x => x.IsAdmin).Select(x => x.Code);
-            request.Users = request.Users?.Concat(adminCodes).Distinct() ?? adminCodes.Distinct();
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+
+            var adminUsers = (await _mediator.Send(new GetUserItemsQuery { PageNo = -1 })).Data.Result;
+            var entity = new Domain.Entities.Restaurant.HallAggregate.Hall(request.Name, request.IsActive, request.Summary, request.Code);
+            var adminUsersCode = adminUsers.Where(x => x.IsAdmin).Select(x => x.Code);
+            request.Users = (request.Users ?? Enumerable.Empty<long>()).Concat(adminUsersCode).Distinct();
+
             if (request.Menus != null)
             {
-                foreach (var menu in request.Menus)
+                foreach (var menuItem in request.Menus)
                 {
-                    entity.AddMenu(menu);
+                    entity.AddMenu(menuItem);
                 }
             }
             if (request.Users != null)
             {
-                foreach (var user in request.Users)
+                foreach (var userItem in request.Users)
                 {
-                    entity.AddUser(user);
+                    entity.AddUser(userItem);
                 }
             }
-            await uow.HallRepository.UpdateAsync(entity);
-            await uow.HallRepository.InsertLogAsync(_translate.GetValue("ویرایش سالن"), "Edit", entity.Code.ToString());
+
+            await unitOfWork.HallRepository.UpdateAsync(entity);
+
+            await unitOfWork.HallRepository.InsertLogAsync(_translate.GetValue("ویرایش سالن"), "Edit", entity.Code.ToString());
 
             return new BaseCommandResponse<bool> { Data = true, Message = _translate.GetValue("سالن با موفقیت ویرایش شد") };
         }

@@ -1,23 +1,39 @@
+using System.Threading;
+using System.Threading.Tasks;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Hall;
 using RENNOTIA.Valtelix.Application.Responses;
 
-namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Hall.Queries
+namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Hall.Queries;
+
+/// <summary>
+/// Reads one hall's details by code.
+/// </summary>
+public class GetHallQuery : IRequest<BaseCommandResponse<HallDto>>
 {
-    public class GetHallQuery : IRequest<BaseCommandResponse<HallDto>>
+    public short Code { get; set; }
+}
+
+internal sealed class GetHallQueryHandler : IRequestHandler<GetHallQuery, BaseCommandResponse<HallDto>>
+{
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+    public GetHallQueryHandler(IUnitOfWorkContext unitOfWorkContext)
     {
-        public short Code { get; set; }
+        _unitOfWorkContext = unitOfWorkContext;
     }
 
-    internal sealed class GetHallQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetHallQuery, BaseCommandResponse<HallDto>>
+    /// <summary>
+    /// The repository result is returned without any existence check.
+    /// </summary>
+    public async Task<BaseCommandResponse<HallDto>> Handle(GetHallQuery request, CancellationToken cancellationToken)
     {
-        private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
+        var result = await _unitOfWorkContext.GetUnitOfWork().HallRepository.GetAsync(request.Code);
 
-        public async Task<BaseCommandResponse<HallDto>> Handle(GetHallQuery request, CancellationToken cancellationToken)
+        return new BaseCommandResponse<HallDto>()
         {
-            var lst = await _unitOfWorkContext.GetUnitOfWork().HallRepository.GetAsync(request.Code);
-            return new BaseCommandResponse<HallDto> { Data = lst };
-        }
+            Data = result
+        };
     }
 }

@@ -1,36 +1,60 @@
-using System.Threading.Tasks;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Menu;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
-using MediatR;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 
-namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries;
-/// <summary>
-/// Lists the products and prices of one menu. Code is nullable, and a null value is passed through
-/// as is.
-/// </summary>
-public class GetFilteredMenuProduct : FilterModel, IRequest<BaseCommandResponse<ResultSet<MenuProductPriceDto>>>
+namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries
 {
-    public short? Code { get; set; }
-}
-internal sealed class GetFilteredMenuProductHandler : IRequestHandler<GetFilteredMenuProduct, BaseCommandResponse<ResultSet<MenuProductPriceDto>>>
-{
+    /// <summary>
+    /// Lists priced products of menus, optionally limited to one menu by Code.
+    /// </summary>
+    public class GetFilteredMenuProduct : FilterModel, IRequest<BaseCommandResponse<ResultSet<MenuProductPriceDto>>>
+    {
+        #region #Prop
+        /// <summary>
+        /// Null leaves the menu unrestricted at this layer; the validator passes a real code with
+        /// no filter.
+        /// </summary>
+        public short? Code { get; set; }
+        #endregion
+    }
+
+    /// <summary>
+    /// Passes the request straight to the repository and wraps the page in a response.
+    /// </summary>
+    internal sealed class GetFilteredMenuProductHandler : IRequestHandler<GetFilteredMenuProduct, BaseCommandResponse<ResultSet<MenuProductPriceDto>>>
+    {
+        #region Private Fields
+
         private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+        #endregion
+
+        #region Constructors
+
         public GetFilteredMenuProductHandler(IUnitOfWorkContext unitOfWorkContext)
         {
             _unitOfWorkContext = unitOfWorkContext;
         }
+
+        #endregion
+
+        #region Public Methods
+
         public async Task<BaseCommandResponse<ResultSet<MenuProductPriceDto>>> Handle(GetFilteredMenuProduct request, CancellationToken cancellationToken)
         {
-            // This is the same repository call the delete validator uses to check whether a menu
-            // still has products.
-            var menu = await _unitOfWorkContext.GetUnitOfWork().MenuRepository.GetProductByMenuAsync(request.Code,
-                request.Filter,
-                request.Sort, request.PageNo);
-            return new BaseCommandResponse<ResultSet<MenuProductPriceDto>>()
+            // The null-forgiving operators only silence warnings; a null Filter or Sort still
+            // reaches the repository.
+            ResultSet<MenuProductPriceDto> products = await _unitOfWorkContext.GetUnitOfWork().MenuRepository.GetProductByMenuAsync(request.Code, request.Filter!,
+                request.Sort!, request.PageNo);
+
+            return new BaseCommandResponse<ResultSet<MenuProductPriceDto>>
             {
-                Data = menu
+                Data = products
             };
         }
+
+        #endregion
+    }
 }

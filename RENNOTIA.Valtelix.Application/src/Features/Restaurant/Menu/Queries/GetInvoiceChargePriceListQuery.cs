@@ -1,10 +1,10 @@
-using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Invoice;
-
-namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries;
-
-public class GetInvoiceChargePriceListQuery
+namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries
 {
-    public GetInvoiceChargePriceListQuery()
+    /// <summary>
+    /// Holds no data and is not a MediatR request.
+    /// </summary>
+    public class GetInvoiceChargePriceListQuery
     {
+        public GetInvoiceChargePriceListQuery() { }
     }
 }

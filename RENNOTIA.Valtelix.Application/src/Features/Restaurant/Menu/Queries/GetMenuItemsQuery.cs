@@ -1,31 +1,56 @@
-using System.Threading.Tasks;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Menu;
 using RENNOTIA.Valtelix.Application.Responses;
-using MediatR;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 
-namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries;
-public class GetMenuItemsQuery : ComboItemParamDto, IRequest<BaseCommandResponse<ResultSet<MenuItemDto>>>
+namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries
 {
-}
-/// <summary>
-/// Fills a pick list from Search and SelectedCode. No hall limit is applied here.
-/// </summary>
-internal sealed class GetMenuItemsQueryHandler : IRequestHandler<GetMenuItemsQuery, BaseCommandResponse<ResultSet<MenuItemDto>>>
-{
+    /// <summary>
+    /// Search text and selected code come from ComboItemParamDto, for combo-box style lookups.
+    /// </summary>
+    public class GetMenuItemsQuery : ComboItemParamDto, IRequest<BaseCommandResponse<ResultSet<MenuItemDto>>>
+    {
+    }
+
+    /// <summary>
+    /// Searches menu items across all halls; the hall-limited variant is
+    /// GetMenuItemsWithLimitQuery.
+    /// </summary>
+    internal sealed class GetMenuItemsQueryHandler : IRequestHandler<GetMenuItemsQuery, BaseCommandResponse<ResultSet<MenuItemDto>>>
+    {
+        #region Private Fields
+
         private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+        #endregion
+
+        #region Constructors
+
         public GetMenuItemsQueryHandler(IUnitOfWorkContext unitOfWorkContext)
         {
             _unitOfWorkContext = unitOfWorkContext;
         }
-        public async Task<BaseCommandResponse<ResultSet<MenuItemDto>>> Handle(GetMenuItemsQuery request, CancellationToken cancellationToken)
+
+        #endregion
+
+        #region Public Methods
+
+        public async Task<BaseCommandResponse<ResultSet<MenuItemDto>>> Handle(GetMenuItemsQuery request,
+            CancellationToken cancellationToken)
         {
-            // Search and SelectedCode come from ComboItemParamDto and are passed unchanged.
-            var inventoryData = await _unitOfWorkContext.GetUnitOfWork().MenuRepository.GetItemsAsync(request.Search, request.SelectedCode);
-            return new BaseCommandResponse<ResultSet<MenuItemDto>>()
+            IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+
+            // SelectedCode is passed with the search text, so the repository can return the chosen
+            // item along with the matches.
+            ResultSet<MenuItemDto> menuItems = await unitOfWork.MenuRepository.GetItemsAsync(request.Search, request.SelectedCode);
+
+            return new BaseCommandResponse<ResultSet<MenuItemDto>>
             {
-                Data = inventoryData
+                Data = menuItems
             };
         }
+
+        #endregion
+    }
 }

@@ -1,33 +1,58 @@
-using System.Threading.Tasks;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Menu;
 using RENNOTIA.Valtelix.Application.Responses;
-using MediatR;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 
-namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries;
-/// <summary>
-/// Same pick list as GetMenuItemsQuery, plus an optional HallCode. A null HallCode is passed
-/// through unchanged.
-/// </summary>
-public class GetMenuItemsWithLimitQuery : ComboItemParamDto, IRequest<BaseCommandResponse<ResultSet<MenuItemDto>>>
+namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries
 {
-    public int? HallCode { get; set; }
-}
-internal sealed class GetMenuItemsWithLimitQueryHandler : IRequestHandler<GetMenuItemsWithLimitQuery, BaseCommandResponse<ResultSet<MenuItemDto>>>
-{
+    /// <summary>
+    /// Same search as GetMenuItemsQuery, plus an optional hall restriction.
+    /// </summary>
+    public class GetMenuItemsWithLimitQuery : ComboItemParamDto, IRequest<BaseCommandResponse<ResultSet<MenuItemDto>>>
+    {
+        /// <summary>
+        /// Null leaves the hall unrestricted at this layer; the repository decides how it is
+        /// treated.
+        /// </summary>
+        public int? HallCode { get; set; }
+    }
+
+    /// <summary>
+    /// Searches menu items through the hall-aware repository method.
+    /// </summary>
+    internal sealed class GetMenuItemsWithLimitQueryHandler : IRequestHandler<GetMenuItemsWithLimitQuery, BaseCommandResponse<ResultSet<MenuItemDto>>>
+    {
+        #region Private Fields
+
         private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+        #endregion
+
+        #region Constructors
+
         public GetMenuItemsWithLimitQueryHandler(IUnitOfWorkContext unitOfWorkContext)
         {
             _unitOfWorkContext = unitOfWorkContext;
         }
-        public async Task<BaseCommandResponse<ResultSet<MenuItemDto>>> Handle(GetMenuItemsWithLimitQuery request, CancellationToken cancellationToken)
+
+        #endregion
+
+        #region Public Methods
+
+        public async Task<BaseCommandResponse<ResultSet<MenuItemDto>>> Handle(GetMenuItemsWithLimitQuery request,
+            CancellationToken cancellationToken)
         {
-            // HallCode goes to GetItemsBySaloonAsync, so any hall limit is applied there.
-            var inventoryData = await _unitOfWorkContext.GetUnitOfWork().MenuRepository.GetItemsBySaloonAsync(request.Search, request.SelectedCode,request.HallCode);
-            return new BaseCommandResponse<ResultSet<MenuItemDto>>()
-            {
-                Data = inventoryData
+
+            IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            // Uses the hall-aware lookup even when HallCode is null.
+            ResultSet<MenuItemDto> menuItems = await unitOfWork.MenuRepository.GetItemsBySaloonAsync(request.Search, request.SelectedCode, request.HallCode);
+
+            return new BaseCommandResponse<ResultSet<MenuItemDto>> { 
+            Data = menuItems
             };
         }
+
+        #endregion
+    }
 }

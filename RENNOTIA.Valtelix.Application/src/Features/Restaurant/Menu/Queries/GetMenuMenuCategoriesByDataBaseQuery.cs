@@ -1,23 +1,27 @@
-using System.Collections.Generic;
-using System.Threading.Tasks;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Attribute;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Menu;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Attribute;
-using MediatR;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries;
 
+/// <summary>
+/// Results are cached for 3600 seconds, one hour, so category edits may not show until then.
+/// </summary>
 [Cached(3600)]
 public class GetMenuMenuCategoriesByDataBaseQuery : IRequest<BaseCommandResponse<IEnumerable<MenuMenuCategoryDto>>>
 {
     public short Code { get; set; }
+    /// <summary>
+    /// When empty, the request uses the current unit of work instead of a named database.
+    /// </summary>
     public string DatabaseName { get; set; }
 }
 
 /// <summary>
-/// Lists a menu's categories, optionally from another database.
+/// Reads menu categories from another database by name, or from the current one.
 /// </summary>
 internal sealed class GetMenuMenuCategoriesByDataBaseQueryHandler : IRequestHandler<GetMenuMenuCategoriesByDataBaseQuery, BaseCommandResponse<IEnumerable<MenuMenuCategoryDto>>>
 {
@@ -31,14 +35,13 @@ internal sealed class GetMenuMenuCategoriesByDataBaseQueryHandler : IRequestHand
     public async Task<BaseCommandResponse<IEnumerable<MenuMenuCategoryDto>>> Handle(
         GetMenuMenuCategoriesByDataBaseQuery request, CancellationToken cancellationToken)
     {
-        // A DatabaseName that passes IsNotEmpty gets a unit of work created for that database.
-        // Otherwise the current unit of work is used, which gives the same result as
-        // GetMenuMenuCategoriesQuery.
-        var unitOfWork = request.DatabaseName.IsNotEmpty() ? _unitOfWorkContext.Create(request.DatabaseName,true) : _unitOfWorkContext.GetUnitOfWork() ;
-        var categories = await unitOfWork.MenuRepository.GetCategoriesAsync(request.Code);
-        return new BaseCommandResponse<IEnumerable<MenuMenuCategoryDto>>()
-        {
-            Data = categories
-        };
+        // Create is given true as its second argument; the named database is opened only for this
+        // request.
+        var unitOfWork = request.DatabaseName.IsNotEmpty()
+            ? _unitOfWorkContext.Create(request.DatabaseName, true)
+            : _unitOfWorkContext.GetUnitOfWork();
+
+        var lists = await unitOfWork.MenuRepository.GetCategoriesAsync(request.Code);
+        return new BaseCommandResponse<IEnumerable<MenuMenuCategoryDto>> { Data = lists };
     }
 }

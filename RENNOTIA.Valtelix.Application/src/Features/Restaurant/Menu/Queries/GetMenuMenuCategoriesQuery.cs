@@ -1,39 +1,53 @@
-using System.Collections.Generic;
-using System.Threading.Tasks;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Attribute;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Menu;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Attribute;
-using MediatR;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 
-namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries;
-
-[Cached(3600)]
-public class GetMenuMenuCategoriesQuery : IRequest<BaseCommandResponse<IEnumerable<MenuMenuCategoryDto>>>
+namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries
 {
-    public short Code { get; set; }
-}
-
-/// <summary>
-/// Lists a menu's categories from the current unit of work. Its request has no database name.
-/// </summary>
-internal sealed class GetMenuMenuCategoriesQueryHandler : IRequestHandler<GetMenuMenuCategoriesQuery, BaseCommandResponse<IEnumerable<MenuMenuCategoryDto>>>
-{
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-    public GetMenuMenuCategoriesQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+    /// <summary>
+    /// Results are cached for 3600 seconds, one hour; changes to categories may show late.
+    /// </summary>
+    [Cached(3600)]
+    public class GetMenuMenuCategoriesQuery : IRequest<BaseCommandResponse<IEnumerable<MenuMenuCategoryDto>>>
     {
-        _unitOfWorkContext = unitOfWorkContext;
+        public short Code { get; set; }
     }
 
-    public async Task<BaseCommandResponse<IEnumerable<MenuMenuCategoryDto>>> Handle(
-        GetMenuMenuCategoriesQuery request, CancellationToken cancellationToken)
+    /// <summary>
+    /// Reads categories of one menu from the current unit of work.
+    /// </summary>
+    internal sealed class GetMenuMenuCategoriesQueryHandler : IRequestHandler<GetMenuMenuCategoriesQuery, BaseCommandResponse<IEnumerable<MenuMenuCategoryDto>>>
     {
-        // Categories stored under this menu also block its deletion in DeleteMenuValidator.
-        var categories = await _unitOfWorkContext.GetUnitOfWork().MenuRepository.GetCategoriesAsync(request.Code);
-        return new BaseCommandResponse<IEnumerable<MenuMenuCategoryDto>>()
+        #region Private Fields
+
+        private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+        #endregion
+
+        #region Constructors
+
+        public GetMenuMenuCategoriesQueryHandler(IUnitOfWorkContext unitOfWorkContext)
         {
-            Data = categories
-        };
+            _unitOfWorkContext = unitOfWorkContext;
+        }
+
+        #endregion
+
+        #region Public Methods
+
+        public async Task<BaseCommandResponse<IEnumerable<MenuMenuCategoryDto>>> Handle(GetMenuMenuCategoriesQuery request, CancellationToken cancellationToken)
+        {
+            // The sequence is returned as the repository gives it, with no paging or sorting here.
+            IEnumerable<MenuMenuCategoryDto> categories = await _unitOfWorkContext.GetUnitOfWork().MenuRepository.GetCategoriesAsync(request.Code);
+
+            return new BaseCommandResponse<IEnumerable<MenuMenuCategoryDto>>
+            {
+                Data = categories
+            };
+        }
+
+        #endregion
     }
 }

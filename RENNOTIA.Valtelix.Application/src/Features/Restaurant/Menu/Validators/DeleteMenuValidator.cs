@@ -3,44 +3,54 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Commands;
 
-namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Validators;
-
-/// <summary>
-/// Blocks menu deletion when the menu is missing, has categories, or has products. The checks run
-/// in that order, and each failure stops the later checks.
-/// </summary>
-public class DeleteMenuValidator : AbstractValidator<DeleteMenuCommand>
+namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Validators
 {
-    public DeleteMenuValidator(IUnitOfWorkContext unitOfWorkContext,ITranslate translate)
+    /// <summary>
+    /// Validates a menu delete; each failure message is passed through translate before being
+    /// added.
+    /// </summary>
+    public class DeleteMenuValidator : AbstractValidator<DeleteMenuCommand>
     {
-        // Resolved once here, so every run of the async rule reuses this unit of work.
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-        RuleFor(c => c.Code)
-            .NotEmpty().WithMessage(translate.GetValue("کد منو وارد نشده است"));
+        #region Constructors
+        public DeleteMenuValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+        {
+            IUnitOfWork unitOfWork = unitOfWorkContext.GetUnitOfWork();
+            RuleFor(c => c.Code)
+                .NotEmpty()
+                .WithMessage(translate.GetValue("کد منو وارد نشده است"));
+            // Runs as one async rule on the whole command, so the three existence checks share a
+            // single lookup and can stop early.
+            RuleFor(c => c)
+                .CustomAsync(async (command, context, token) =>
+                {
+                    var dto = await unitOfWork.MenuRepository.GetMenuIncludeCategoryAsync(command.Code);
+                    // A code of 0 is treated the same as no row, so a default-filled result counts
+                    // as missing.
+                    if (dto == null || dto.Code == 0)
+                    {
+                        context.AddFailure(translate.GetValue("منو وجود ندارد"));
+                        return;
+                    }
+                    // Categories are checked before products; a menu with both reports only the
+                    // category failure.
+                    if (dto != null && dto.Categories.Any())
+                    {
+                        context.AddFailure(translate.GetValue("برای منو انتخاب شده دسته بندی وجود دارد و امکان حذف نیست"));
+                        return;
+                    }
 
-        RuleFor(c => c)
-            .CustomAsync(async (command, context, token) =>
-            {
-                var getMenu = await  unitOfWork.MenuRepository.GetMenuIncludeCategoryAsync(command.Code);
-                // A menu returned with Code 0 counts as missing, the same as null.
-                if (getMenu == null || getMenu.Code ==0)
-                {
-                    context.AddFailure( translate.GetValue("منو وجود ندارد"));
-                    return;
-                }
+                    // No filter or sort, and page -1 is passed here, so the whole product set is
+                    // inspected rather than one page.
+                    var items = await unitOfWork.MenuRepository.GetProductByMenuAsync(command.Code, null, null, -1);
+                    // A null result also fails, so the delete is refused when products cannot be
+                    // listed.
+                    if (items == null || items.Result.Any())
+                    {
+                        context.AddFailure(translate.GetValue("برای منو انتخاب شده محصول تخصیص داده شده است و امکان حذف نیست"));
+                    }
 
-                if (getMenu == null || getMenu.Categories.Any())
-                {
-                    context.AddFailure( translate.GetValue("برای منو انتخاب شده دسته بندی وجود دارد و امکان حذف نیست"));
-                    return;
-                }
-                var existProduct = await unitOfWork.MenuRepository.GetProductByMenuAsync(command.Code, null, null, -1);
-                // A null product result also blocks deletion, not only a non-empty one.
-                if (existProduct == null || existProduct.Result.Any())
-                {
-                    context.AddFailure( translate.GetValue("برای منو انتخاب شده محصول تخصیص داده شده است و امکان حذف نیست"));
-                }
-            });
-   
+                });
+        }
+        #endregion
     }
 }

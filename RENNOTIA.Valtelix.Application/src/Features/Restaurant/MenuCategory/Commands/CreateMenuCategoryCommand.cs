@@ -1,3 +1,6 @@
+using System.Threading;
+using System.Threading.Tasks;
+using FluentValidation;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Attribute;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
@@ -8,16 +11,19 @@ using RENNOTIA.Valtelix.Domain.Entities.Restaurant.MenuCategoryAggregate;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.MenuCategory.Commands;
 
+/// <summary>
+/// Creating a category invalidates cached menu data under the shared tag.
+/// </summary>
 [CacheInvalidate("MenuRelated")]
 public class CreateMenuCategoryCommand : MenuCategoryParamDto, IRequest<BaseCommandResponse<short>>
 {
-
 }
 
 internal sealed class CreateMenuCategoryCommandHandler : IRequestHandler<CreateMenuCategoryCommand, BaseCommandResponse<short>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
+
     public CreateMenuCategoryCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
     {
         _unitOfWorkContext = unitOfWorkContext;
@@ -25,18 +31,25 @@ internal sealed class CreateMenuCategoryCommandHandler : IRequestHandler<CreateM
     }
 
     /// <summary>
-    /// Name, IsActive, Summary and PicThumbName come from MenuCategoryParamDto. The new category's
-    /// code is returned as Data.
+    /// Builds a new category from the request fields and returns the code it was given.
     /// </summary>
     public async Task<BaseCommandResponse<short>> Handle(CreateMenuCategoryCommand request, CancellationToken cancellationToken)
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-        // Unlike the update command, no code is given to the constructor.
-        var entity = new Domain.Entities.Restaurant.MenuCategoryAggregate.MenuCategory(request.Name, request.IsActive, request.Summary, request.PicThumbName);
+        IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+
+        // The code argument is null because the category has no code yet; it is read back from the
+        // entity after insert.
+        var entity = new Domain.Entities.Restaurant.MenuCategoryAggregate.MenuCategory(request.Name, request.IsActive,
+            request.Summary, request.PicThumbName, null);
         await unitOfWork.MenuCategoryRepository.InsertAsync(entity);
-        // entity.Code is read only after InsertAsync, for both the log entry and the returned
-        // Data. Keep both after the insert.
-        await unitOfWork.MenuCategoryRepository.InsertLogAsync(_translate.GetValue("ایجاد دسته بندی منو جدید"), "Ins", entity.Code.ToString());
-        return new BaseCommandResponse<short>() { Data = entity.Code, Message = _translate.GetValue("دسته بندی منو با موفقیت ایجاد شد") };
+        // The log uses entity.Code, so it must run after InsertAsync has assigned the code.
+        await unitOfWork.MenuCategoryRepository.InsertLogAsync(_translate.GetValue("ایجاد دسته بندی منو جدید"), "Ins",
+            entity.Code.ToString());
+
+        return new BaseCommandResponse<short>()
+        {
+            Data = entity.Code,
+            Message = _translate.GetValue("دسته بندی منو با موفقیت ایجاد شد")
+        };
     }
 }

@@ -4,28 +4,30 @@ using RENNOTIA.Valtelix.Application.DTOs.Restaurant.MenuCategory;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 
-namespace RENNOTIA.Valtelix.Application.Features.Restaurant.MenuCategory.Queries;
-
-/// <summary>
-/// Filter, sort and page number come from FilterModel and go unchanged to the repository. The
-/// handler adds no checks of its own.
-/// </summary>
-public class GetAllMenuCategoryQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<MenuCategoryHeaderDto>>>
+namespace RENNOTIA.Valtelix.Application.Features.Restaurant.MenuCategory.Queries
 {
-}
-
-internal sealed class GetAllMenuCategoryQueryHandler : IRequestHandler<GetAllMenuCategoryQuery, BaseCommandResponse<ResultSet<MenuCategoryHeaderDto>>>
-{
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-    public GetAllMenuCategoryQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+    /// <summary>
+    /// Paged list of menu category headers for grid views.
+    /// </summary>
+    public class GetAllMenuCategoryQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<MenuCategoryHeaderDto>?>>
     {
-        _unitOfWorkContext = unitOfWorkContext;
     }
 
-    public async Task<BaseCommandResponse<ResultSet<MenuCategoryHeaderDto>>> Handle(GetAllMenuCategoryQuery request, CancellationToken cancellationToken)
+    internal sealed class GetAllMenuCategoryQueryHandler : IRequestHandler<GetAllMenuCategoryQuery, BaseCommandResponse<ResultSet<MenuCategoryHeaderDto>?>>
     {
-        var result = await _unitOfWorkContext.GetUnitOfWork().MenuCategoryRepository.GetAllAsync(request.Filter, request.Sort, request.PageNo);
-        // The repository's result set is wrapped as is, with no message set.
-        return new BaseCommandResponse<ResultSet<MenuCategoryHeaderDto>>() { Data = result };
+        private readonly IUnitOfWorkContext unitOfWorkContext;
+        public GetAllMenuCategoryQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+        {
+            this.unitOfWorkContext = unitOfWorkContext;
+        }
+
+        public async Task<BaseCommandResponse<ResultSet<MenuCategoryHeaderDto>?>> Handle(GetAllMenuCategoryQuery request, CancellationToken cancellationToken)
+        {
+            // Filtering, sorting and paging are all done by the repository; page number, filter
+            // and sort are passed through unchanged.
+            var entities = await unitOfWorkContext.GetUnitOfWork().MenuCategoryRepository.GetAllAsync(request.Filter, request.Sort, request.PageNo);
+            return new BaseCommandResponse<ResultSet<MenuCategoryHeaderDto>?> { Data = entities };
+        }
     }
+
 }

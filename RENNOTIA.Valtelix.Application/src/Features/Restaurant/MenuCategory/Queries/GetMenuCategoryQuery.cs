@@ -1,3 +1,6 @@
+using System.Threading;
+using System.Threading.Tasks;
+using FluentValidation;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.MenuCategory;
@@ -5,18 +8,20 @@ using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.MenuCategory.Queries;
 
+/// <summary>
+/// Looks up one menu category by its code, optionally priced through the price list of a given
+/// menu.
+/// </summary>
 public class GetMenuCategoryQuery : IRequest<BaseCommandResponse<MenuCategoryDto>>
 {
     public short Code { get; set; }
-    /// <summary>
-    /// Optional. When set, the category is read with that menu's price list type.
-    /// </summary>
     public short? MenuCode { get; set; }
 }
 
 internal sealed class GetMenuCategoryQueryHandler : IRequestHandler<GetMenuCategoryQuery, BaseCommandResponse<MenuCategoryDto>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
+
     public GetMenuCategoryQueryHandler(IUnitOfWorkContext unitOfWorkContext)
     {
         _unitOfWorkContext = unitOfWorkContext;
@@ -24,19 +29,27 @@ internal sealed class GetMenuCategoryQueryHandler : IRequestHandler<GetMenuCateg
 
     public async Task<BaseCommandResponse<MenuCategoryDto>> Handle(GetMenuCategoryQuery request, CancellationToken cancellationToken)
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-        // Stays null unless MenuCode is given, and then the category is read without a price list
-        // type.
+        IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+
         short? priceListTypeCode = null;
 
-        if (request.MenuCode != null)
+        // A price list type code is only resolved when a menu code is supplied; otherwise the
+        // category is read without any price list.
+        if (request.MenuCode != null)       //in this condition we call from menu not menu categories
         {
-            var menu = await unitOfWork.MenuRepository.GetAsync(request.MenuCode.Value);
-            // Only the price list type is taken from the menu record.
+            var menu = await unitOfWork.MenuRepository.GetAsync((short)request.MenuCode);
+            // The menu's price list type is what the category lookup is priced by when called from
+            // a menu.
             priceListTypeCode = menu.PriceListTypeCode;
         }
 
-        var result = await unitOfWork.MenuCategoryRepository.GetAsync(request.Code, priceListTypeCode);
-        return new() { Data = result };
+        // Passing null here whenever no menu code was given keeps the plain category lookup
+        // independent of any menu.
+        var result = await unitOfWork.MenuCategoryRepository.GetAsync(request.Code, request.MenuCode is null ? null : priceListTypeCode);
+
+        return new BaseCommandResponse<MenuCategoryDto>()
+        {
+            Data = result
+        };
     }
 }

@@ -1,80 +1,97 @@
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Queries;
+using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Enums.General;
+using System.Text.Json;
+using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands;
 
-internal sealed class ConfirmOrderingCommandHandler(
-    IUnitOfWorkContext unitOfWorkContext,
-    ITranslate translate,
-    ITokenHelper tokenHelper,
-    IMediator mediator)
-    : IRequestHandler<ConfirmOrderingCommand, BaseCommandResponse<bool>>
+/// <summary>
+/// CommandHandler موقت برای کنترل قطعی حسابداری
+/// </summary>
+internal sealed class ConfirmOrderingCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, ITokenHelper tokenHelper, IMediator mediator) : IRequestHandler<ConfirmOrderingCommand, BaseCommandResponse<bool>>
 {
+    private readonly IUnitOfWorkContext unitOfWorkContext = unitOfWorkContext;
+    private readonly ITranslate translate = translate;
+    private readonly ITokenHelper tokenHelper = tokenHelper;
+    private readonly IMediator mediator = mediator;
+
     /// <summary>
-    /// Serials are processed one at a time in request order. An exception stops the loop and leaves
-    /// the remaining serials untouched. An empty list updates nothing but still reports success.
+    /// Updates and robot runs happen per serial in list order with no transaction shown here, so a
+    /// failure midway leaves earlier serials already changed. An empty list changes nothing and
+    /// still returns success.
     /// </summary>
     public async Task<BaseCommandResponse<bool>> Handle(ConfirmOrderingCommand request, CancellationToken cancellationToken)
     {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-        // The fiscal year always comes from the logged-in user's current year, never from the
-        // request.
+        IUnitOfWork unitOfWork = unitOfWorkContext.GetUnitOfWork();
+
+        // Every serial is taken in the logged-in user's current fiscal year, so orders from
+        // another year need the per-order fiscal year command instead.
         short fiscalYear = tokenHelper.LoginInfo.CurrentYear.ToShort();
         foreach (var serial in request.InvoiceSerials)
         {
             await unitOfWork.BaseFactorRepository.UpdateCertainedStateAsync(serial, fiscalYear, request.IsConfirmed);
 
-            // Process store auto-print logic
+            // With auto print on, each order's robot run follows right after its own state update,
+            // before the next serial is updated.
             if (request.IsStoreAutoPrint)
             {
-                // Runs whenever IsStoreAutoPrint is set, for unconfirming as well as confirming.
                 await ExcecuteValtelixRobotAsync(serial);
             }
         }
-        return new BaseCommandResponse<bool>()
-        {
-            Data = true,
-            Message = request.IsConfirmed ? translate.GetValue("تایید سفارشات انجام شد") : translate.GetValue("برگشت از تایید سفارشات انجام شد")
-        };
+
+        // Data is true whenever the loop finishes; the message only reflects IsConfirmed, not how
+        // many orders were touched.
+        return new BaseCommandResponse<bool>() { Data = true, Message = request.IsConfirmed ? translate.GetValue("تایید سفارشات انجام شد") : translate.GetValue("برگشت از تایید سفارشات انجام شد") };
+
     }
 
-    /// <summary>
-    /// Starts the customer-order-placed task for one invoice as the logged-in user. The robot model
-    /// is a one-entry list holding that invoice's stores.
-    /// </summary>
     private async Task ExcecuteValtelixRobotAsync(long serial)
     {
         short fiscalYear = tokenHelper.LoginInfo.CurrentYear.ToShort();
         int issuerUserCode = tokenHelper.LoginInfo.UserCode;
 
-        var inputData = await mediator.Send(new GenerateUserTaskInputModelQuery()
+        // The result of this query is discarded; only the call itself is made.
+        _ = (await mediator.Send(new GenerateUserTaskInputModelQuery()
         {
-            TriggerType = UserTaskTriggerType.CustomerOrderPlacedTrigger,
-            Parameters = (serial, fiscalYear, 1)
-        });
+            TriggerType = UserTaskTriggerType.OnGeneratingOfferPriceRequest,
+            Parameters = new
+            {
+                Serial = serial,
+                FiscalYear = fiscalYear,
+                IsForForeignLang = 1
+            }
+        })).Data;
 
-        var stores = await unitOfWorkContext.GetUnitOfWork().BaseFactorRepository.GetStoresAsync(serial, fiscalYear);
 
-        var robotModel = new Dictionary<string, object>
+        // Store identifiers are joined with commas, e.g. stores 3 and 7 give "3,7"; no stores give
+        // an empty string.
+        var storeBaseFactors =await unitOfWorkContext.GetUnitOfWork().BaseFactorRepository.GetStoresAsync(serial, fiscalYear);
+        var model = new Dictionary<string, object?>()
         {
-            {"FiscalYear", fiscalYear},
-            {"Serial", serial},
-            {"IsAutoPrintStore", 1},
-            {"IsStoreAutoPrint", true},
-            {"Stores", stores.Join()}
+            { "FiscalYear" , fiscalYear },
+            { "Serial" , serial },
+            { "IsAutoPrintStore" , 1 },
+            {"IsStoreAutoPrint" , true },
+            {"Stores" , string.Join(",",storeBaseFactors) }
         };
 
-        var robotList = new List<Dictionary<string, object>>
-        {
-            robotModel
-        };
+        // The user task command takes a list of robot models, so the single model is wrapped in a
+        // one-item list.
+        var robotModels = new List<Dictionary<string, object?>>() { model };
 
-        var response = await mediator.Send(new ExecuteOnEventUserTaskCommand()
+        //نیازی به ثبت رکوردهای مربوطه در برنامه نیست 
+        //چون درون گزارشات در قسمت اتوماتیک کافی است چاپ‌ها چند سری در نظر گرفته شوند  چاپگر سندهای انبار در سایت چاپگر ها
+        _ = await mediator.Send(new ExecuteOnEventUserTaskCommand()
         {
-            TriggerType = UserTaskTriggerType.CustomerOrderPlacedTrigger,
+            TriggerType = UserTaskTriggerType.OnGeneratingOfferPriceRequest,
             EventUserCode = issuerUserCode,
-            RobotModel = robotList
+            RobotModel = robotModels
         });
+
     }
 }

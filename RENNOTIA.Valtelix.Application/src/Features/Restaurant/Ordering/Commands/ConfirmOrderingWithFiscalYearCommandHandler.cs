@@ -1,77 +1,93 @@
+using System;
+using System.Collections.Generic;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
+using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Domain.Enums.General;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Queries;
-using RENNOTIA.Valtelix.Domain.Enums.General;
+
+using System.Text.Json;
+using Utils;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands;
 
-internal sealed class ConfirmOrderingWithFiscalYearCommandHandler(
-    IUnitOfWorkContext unitOfWorkContext,
-    ITranslate translate,
-    ITokenHelper tokenHelper,
-    IMediator mediator)
-    : IRequestHandler<ConfirmOrderingWithFiscalYearCommand, BaseCommandResponse<bool>>
+/// <summary>
+/// CommandHandler موقت برای کنترل قطعی حسابداری
+/// </summary>
+internal sealed class ConfirmOrderingWithFiscalYearCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, ITokenHelper tokenHelper, IMediator mediator) : IRequestHandler<ConfirmOrderingWithFiscalYearCommand, BaseCommandResponse<bool>>
 {
+    private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
+    private readonly ITranslate _translate = translate;
+    private readonly ITokenHelper _tokenHelper = tokenHelper;
+    private readonly IMediator _mediator = mediator;
+
     /// <summary>
-    /// Each entry carries its own fiscal year, so one request can span several years. Entries are
-    /// handled in order, and a failure stops the rest. An empty input updates nothing and still
-    /// returns true.
+    /// Each item carries its own fiscal year, so orders from different years can be confirmed in
+    /// one call. Items run in order without a shown transaction, so a failure leaves earlier items
+    /// updated.
     /// </summary>
     public async Task<BaseCommandResponse<bool>> Handle(ConfirmOrderingWithFiscalYearCommand request, CancellationToken cancellationToken)
     {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-        foreach (var serial in request.InvoiceSerialsData)
+        IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+
+        foreach (InvoiceSerialDataDto serial in request.InvoiceSerialsData)
         {
             await unitOfWork.BaseFactorRepository.UpdateCertainedStateAsync(serial.InvoiceSerial, serial.FiscalYear, request.IsConfirmed);
 
-            // Process store auto-print logic
             if (request.IsStoreAutoPrint)
             {
-                // Runs whenever IsStoreAutoPrint is set, whether confirming or unconfirming.
+                // The item's own fiscal year is passed on, so the robot looks up stores in the
+                // same year the state was updated in.
                 await ExcecuteValtelixRobotAsync(serial.InvoiceSerial, serial.FiscalYear);
             }
         }
-        return new BaseCommandResponse<bool>()
-        {
-            Data = true,
-            Message = request.IsConfirmed ? translate.GetValue("تایید سفارشات انجام شد") : translate.GetValue("برگشت از تایید سفارشات انجام شد")
-        };
+
+        // Success is reported once all items are processed, including when the list is empty.
+        return new BaseCommandResponse<bool>() { Data = true, Message = request.IsConfirmed ? _translate.GetValue("تایید سفارشات انجام شد") : _translate.GetValue("برگشت از تایید سفارشات انجام شد") };
     }
 
-    /// <summary>
-    /// Uses the passed fiscal year rather than the login token's. Only the issuing user code comes
-    /// from the token.
-    /// </summary>
     private async Task ExcecuteValtelixRobotAsync(long serial, short fiscalYear)
     {
-        int issuerUserCode = tokenHelper.LoginInfo.UserCode;
+        // The issuing user still comes from the login token, even though the fiscal year comes
+        // from the request.
+        int issuerUserCode = _tokenHelper.LoginInfo.UserCode;
 
-        var inputData = await mediator.Send(new GenerateUserTaskInputModelQuery()
+        _ = (await _mediator.Send(new GenerateUserTaskInputModelQuery()
         {
-            TriggerType = UserTaskTriggerType.CustomerOrderPlacedTrigger,
-            Parameters = (serial, fiscalYear, 1)
-        });
+            TriggerType = UserTaskTriggerType.OnGeneratingOfferPriceRequest,
+            Parameters = new
+            {
+                Serial = serial,
+                FiscalYear = fiscalYear,
+                IsForForeignLang = 1
+            }
+        })).Data;
 
-        var stores = await unitOfWorkContext.GetUnitOfWork().BaseFactorRepository.GetStoresAsync(serial, fiscalYear);
-
-        var robotModel = new Dictionary<string, object>
+        // Stores are sent as one comma-joined string, e.g. "3,7"; an order with no stores sends an
+        // empty string.
+        var storeBaseFactors = await _unitOfWorkContext.GetUnitOfWork().BaseFactorRepository.GetStoresAsync(serial, fiscalYear);
+        var model = new Dictionary<string, object?>()
         {
-            {"FiscalYear", fiscalYear},
-            {"Serial", serial},
-            {"IsAutoPrintStore", 1},
-            {"IsStoreAutoPrint", true},
-            {"Stores", stores.Join()}
+            { "FiscalYear" , fiscalYear },
+            { "Serial" , serial },
+            { "IsAutoPrintStore" , 1 },
+            {"IsStoreAutoPrint" , true },
+            {"Stores" , string.Join(",",storeBaseFactors) }
         };
 
-        var robotList = new List<Dictionary<string, object>>
-        {
-            robotModel
-        };
+        var robotModels = new List<Dictionary<string, object?>>() { model };
 
-        var response = await mediator.Send(new ExecuteOnEventUserTaskCommand()
+        //نیازی به ثبت رکوردهای مربوطه در برنامه نیست 
+        //چون درون گزارشات در قسمت اتوماتیک کافی است چاپ‌ها چند سری در نظر گرفته شوند  چاپگر سندهای انبار در سایت چاپگر ها
+        _ = await _mediator.Send(new ExecuteOnEventUserTaskCommand()
         {
-            TriggerType = UserTaskTriggerType.CustomerOrderPlacedTrigger,
+            TriggerType = UserTaskTriggerType.OnGeneratingOfferPriceRequest,
             EventUserCode = issuerUserCode,
-            RobotModel = robotList
+            RobotModel = robotModels
         });
+
     }
 }

@@ -1,13 +1,13 @@
-using AutoMapper;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
+using RENNOTIA.Valtelix.Application.DTOs.Base.Factor;
 using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
+using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
-using RENNOTIA.Valtelix.Application.DTOs.Sale.SaleModel;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
 using RENNOTIA.Valtelix.Application.Enums.Restaurant;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
@@ -18,172 +18,132 @@ using Utils;
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands;
 
 /// <summary>
-/// Reservation fields come from the base DTO; Type decides which sale model, and so which reserve
-/// document type, the invoice uses.
+/// Reserves a restaurant order: creates an empty sales invoice under the reserve document type of
+/// the sale model matching the order type, then stores an ordering row keyed to that invoice.
 /// </summary>
-public class CreateReserveOrderingHeaderCommand : ReserveOrderingHeaderParamDto
-    , IRequest<BaseCommandResponse<long>>
+public class CreateReserveOrderingHeaderCommand : ReserveOrderingHeaderParamDto, IRequest<BaseCommandResponse<long>>
 {
     public OrderingType Type { get; set; }
 }
 
-internal sealed class CreateReserveOrderingHeaderCommandHandler(
-    IUnitOfWorkContext unitOfWorkContext,
-    IMediator mediator,
-    ITokenHelper tokenHelper,
-    ITranslate translate) : IRequestHandler<CreateReserveOrderingHeaderCommand,
-    BaseCommandResponse<long>>
+internal sealed class CreateReserveOrderingHeaderCommandHandler : IRequestHandler<CreateReserveOrderingHeaderCommand, BaseCommandResponse<long>>
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
-    private readonly IMediator _mediator = mediator;
-    private readonly ITokenHelper _tokenHelper = tokenHelper;
-    private readonly ITranslate _translate = translate;
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+    private readonly IMediator _mediator;
+    private readonly ITokenHelper _tokenHelper;
+    private readonly ITranslate _translate;
 
-    /// <summary>
-    /// Order matters: customer, sale model and fiscal year are resolved before the invoice is
-    /// created, and the ordering row is inserted last because it is keyed by the new invoice
-    /// serial. The returned Data is that invoice serial.
-    /// </summary>
-    public async Task<BaseCommandResponse<long>> Handle(
-        CreateReserveOrderingHeaderCommand request,
-        CancellationToken cancellationToken)
+    public CreateReserveOrderingHeaderCommandHandler(IUnitOfWorkContext unitOfWorkContext,
+                                                     IMediator mediator,
+                                                     ITokenHelper tokenHelper,
+                                                     ITranslate translate)
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        _unitOfWorkContext = unitOfWorkContext;
+        _mediator = mediator;
+        _tokenHelper = tokenHelper;
+        _translate = translate;
+    }
 
-        var defaultCustomerResponse = await _mediator.Send(new GetKeyValueQuery { Key = "DefaultCustomer" }, cancellationToken);
-        // Read even when AudienceCode is given, because it is the fallback customer code for the
-        // invoice.
-        long defaultCustomerCode = defaultCustomerResponse.Data.ToLong();
+    public async Task<BaseCommandResponse<long>> Handle(CreateReserveOrderingHeaderCommand request, CancellationToken cancellationToken)
+    {
+        IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
-        CorrespondentDto? correspondent;
-        if (request.AudienceCode.HasValue)
+        // The default customer code comes from the key value store and is used both for the name
+        // and phone lookup and as the invoice correspondent when no audience code is given.
+        long invoiceSerial, defaultCustomerCode = (await _mediator.Send(new GetKeyValueQuery { Key = "DefaultCustomer" }, cancellationToken)).Data.ToLong();
+
+        string? correspondentTel;
+        string? correspondentTitle;
+        // Phone and title are copied onto the invoice; if the correspondent is not found they stay
+        // null rather than failing.
+        if (request.AudienceCode != null)
         {
-            correspondent = await unitOfWork.CorrespondentRepository.GetAsync(request.AudienceCode.Value, false);
+            CorrespondentDto? correspondent = await unitOfWork.CorrespondentRepository.GetAsync(request.AudienceCode.Value);
+            correspondentTel = correspondent?.MobileNo;
+            correspondentTitle = correspondent?.Name;
         }
         else
         {
-            correspondent = await unitOfWork.CorrespondentRepository.GetAsync(defaultCustomerCode, false);
+            CorrespondentDto? correspondent = await unitOfWork.CorrespondentRepository.GetAsync(defaultCustomerCode);
+            correspondentTel = correspondent?.MobileNo;
+            correspondentTitle = correspondent?.Name;
         }
 
-        // A customer that is not found leaves phone and title null; the invoice is still created
-        // with the requested code.
-        string? correspondentTel = correspondent?.MobileNo;
-        string? correspondentTitle = correspondent?.Name;
+        // Hall maps to sale model 2, Delivery to 1, TakeAway to 3; any other type falls through to
+        // 0, which only succeeds if a sale model with code 0 exists.
+        short saleModelCode = request.Type == OrderingType.Hall ? (short)2 : request.Type == OrderingType.Delivery ? (short)1 : request.Type == OrderingType.TakeAway ? (short)3 : (short)0;
 
-        // Any other type maps to 0, which throws below unless a sale model with that code exists.
-        short saleModelCode = request.Type switch
-        {
-            OrderingType.Hall => 2,
-            OrderingType.Delivery => 1,
-            OrderingType.TakeAway => 3,
-            _ => 0
-        };
-        SaleModelDto? saleModel = await unitOfWork.SaleModelRepository.GetAsync(saleModelCode);
+        Application.DTOs.Sale.SaleModel.SaleModelDto? saleModel = await unitOfWork.SaleModelRepository.GetAsync(saleModelCode);
         if (saleModel == null)
-        {
             throw new ApplicationException(_translate.GetValue("مدل فروش متناسب با نوع سفارش پیدا نشد"));
-        }
 
-        // Required because the invoice's document type is taken from this code.
-        if (saleModel.ReserveDocumentTypeCode == null)
-        {
+        // The invoice document type is taken from this reserve code, so a sale model without one
+        // cannot take reservations.
+        if (!saleModel.ReserveDocumentTypeCode.HasValue)
             throw new ApplicationException(_translate.GetValue("کد نوع سند رزرو در مدل فروش مشخص نشده است"));
-        }
 
-        // Runs before CurrentYear is read. It throws when no fiscal year is defined and switches
-        // the current year when the login's year differs.
+        // Runs before reading CurrentYear so the invoice and the ordering are stamped with the
+        // fiscal year just synced from the repository, not a stale login year.
         await SetFiscalYearAsync();
         short fiscalYear = _tokenHelper.LoginInfo.CurrentYear.ToShort();
 
-        // The day's maximum is used as returned, with no increment here.
-        long referenceCode = await unitOfWork.BaseFactorRepository.GetMaxReferenceCodeInDayAsync();
+        // The reference code is the value returned for the current day, read before the invoice is
+        // created.
+        long invoiceReferenceCode = await unitOfWork.BaseFactorRepository.GetMaxReferenceCodeInDayAsync();
 
-        // CreateFactorCommand
-        var factorCommand = new CreateFactorCommand
-        {
-            ReferenceCode = referenceCode,
-            IsShopMode = true,
-            FiscalYear = fiscalYear,
-            Date = DateTime.Now,
-            Time = DateTime.Now.GetFullTime(),
-            CurrencyRate = 1,
-            SaleSystemCode = 5,
-            IsQtyRegistration = false,
-            RegistrationType = "ثبت بدون تسویه",
-            DocumentType = new DocumentTypeDto
+        BaseCommandResponse<long> createFactorResult = await _mediator.Send(
+            new CreateFactorCommand
             {
-                Code = (long)saleModel.ReserveDocumentTypeCode
-            },
-            CorrespondentTel = correspondentTel,
-            CorrespondentTitle = correspondentTitle,
-            Correspondent = new CorrespondentDto
-            {
-                Code = request.AudienceCode ?? defaultCustomerCode
-            },
-            CurrencyType = new CurrencyTypeDto
-            {
-                Code = _tokenHelper.LoginInfo.BaseCurrencyCode
-            },
-            Items = [],
-            OrderingChannelCode = 1,
-            SaleModelCode = saleModelCode,
-            Summary = request.Summary,
-        };
+                ReferenceCode = invoiceReferenceCode,
+                IsShopMode = true,
+                FiscalYear = fiscalYear,
+                Date = DateTime.Now,
+                Time = DateTime.Now.GetFullTime(),
+                DocumentType = new DocumentTypeDto { Code = saleModel.ReserveDocumentTypeCode.GetValueOrDefault() },
+                Correspondent = new CorrespondentDto { Code = request.AudienceCode != null ? request.AudienceCode.Value : defaultCustomerCode },
+                CorrespondentTel = correspondentTel,
+                CorrespondentTitle = correspondentTitle,
+                CurrencyRate = 1.0M,
+                CurrencyType = new CurrencyTypeDto { Code = _tokenHelper.LoginInfo.BaseCurrencyCode },
+                Items = [],
+                OrderingChannelCode = 1,
+                SaleModelCode = saleModelCode,
+                SaleSystemCode = (long)SaleSystemType.Melroria,
+                Summary = request.Summary,
+                IsQtyRegistration = false,
+                RegistrationType = "ثبت بدون تسویه"
+            }, cancellationToken);
 
-        var factorResponse = await _mediator.Send(factorCommand, cancellationToken);
-        long invoiceSerial = factorResponse.Data;
+        // The new invoice serial becomes the ordering key and the returned value, so the ordering
+        // must be inserted after the invoice exists.
+        invoiceSerial = createFactorResult.Data;
 
-        // 3. ایجاد رکورد سفارش در جدول Ordering (در قالب Reserve Ordering)
         await CreateOrderingAsync(request, invoiceSerial, fiscalYear);
 
-        return new BaseCommandResponse<long>
-        {
-            Data = invoiceSerial,
-            Message = _translate.GetValue("ثبت سفارش با موفقیت انجام شد")
-        };
+        return new BaseCommandResponse<long> { Data = invoiceSerial, Message = _translate.GetValue("ثبت سفارش با موفقیت انجام شد") };
     }
 
-    /// <summary>
-    /// Links the ordering to its invoice by serial and fiscal year, then stores the type as a byte
-    /// along with the reservation date, hours, ceremony type and guest count.
-    /// </summary>
     private async Task CreateOrderingAsync(CreateReserveOrderingHeaderCommand request, long invoiceSerial, short fiscalYear)
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-
-        Domain.Entities.Restaurant.Ordering ordering = new(
-            invoiceSerial,
-            fiscalYear,
-            null,
-            null,
-            null,
-            null,
-            null);
-
-        // ست کردن ویژگی‌های رزرو
+        IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        // The ordering is keyed by invoice serial plus fiscal year, the same pair used later to
+        // delete its settlement and invoice.
+        global::RENNOTIA.Valtelix.Domain.Entities.Restaurant.Ordering ordering = new global::RENNOTIA.Valtelix.Domain.Entities.Restaurant.Ordering(invoiceSerial, fiscalYear);
         ordering.SetReserveOrdering((byte)request.Type, request.Date, request.FromHour, request.ToHour, request.CeremonyType, request.GuestCount);
         await unitOfWork.OrderingRepository.InsertAsync(ordering);
     }
 
     private async Task SetFiscalYearAsync()
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-        var fiscalYear = await unitOfWork.FiscalYearRepository.GetCurrentAsync();
-
-        // A current fiscal year of 0 is treated as none defined.
-        if (fiscalYear == 0)
-        {
+        IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        short currentFiscalYear = await unitOfWork.FiscalYearRepository.GetCurrentAsync();
+        // Zero means no fiscal year is defined; nothing can be created then.
+        if (currentFiscalYear == 0)
             throw new ApplicationException("سال مالی تعریف نشده");
-        }
 
-        if (_tokenHelper.LoginInfo.CurrentYear.ToShort() != fiscalYear)
-        {
-            var changeFiscalYearCommand = new ChangeCurrentFiscalYearCommand
-            {
-                Code = fiscalYear
-            };
-
-            await _mediator.Send(changeFiscalYearCommand);
-        }
+        // Switches the session year only when it differs, so repeated calls do not resend the
+        // change command.
+        if (_tokenHelper.LoginInfo.CurrentYear.ToShort() != currentFiscalYear)
+            await _mediator.Send(new ChangeCurrentFiscalYearCommand { Code = currentFiscalYear });
     }
 }

@@ -11,40 +11,52 @@ public class DeleteOrderingCommand : IRequest<BaseCommandResponse<bool>>
 {
     public long Code { get; set; }
 }
-
-internal sealed class DeleteOrderingCommandHandler(
-    IUnitOfWorkContext unitOfWorkContext,
-    IMediator mediator,
-    ITranslate translate) : IRequestHandler<DeleteOrderingCommand, BaseCommandResponse<bool>>
+/// <summary>
+/// Deletes an ordering, then its invoice settlement, then the invoice itself, all using the serial
+/// and fiscal year stored on the ordering.
+/// </summary>
+internal sealed class DeleteOrderingCommandHandler : IRequestHandler<DeleteOrderingCommand, BaseCommandResponse<bool>>
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
-    private readonly IMediator _mediator = mediator;
-    private readonly ITranslate _translate = translate;
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+    private readonly IMediator _mediator;
+    private readonly ITranslate _translate;
 
-    /// <summary>
-    /// The ordering is loaded first because its invoice serial and fiscal year identify the
-    /// settlement and invoice to remove. The deletions run as separate calls in this order.
-    /// </summary>
-    public async Task<BaseCommandResponse<bool>> Handle(
-        DeleteOrderingCommand request,
-        CancellationToken cancellationToken)
+    public DeleteOrderingCommandHandler(IUnitOfWorkContext unitOfWorkContext, IMediator mediator, ITranslate translate)
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        _unitOfWorkContext = unitOfWorkContext;
+        _mediator = mediator;
+        _translate = translate;
+    }
 
-        var ordering = await unitOfWork.OrderingRepository.GetAsync(request.Code, 0);
+    public async Task<BaseCommandResponse<bool>> Handle(DeleteOrderingCommand request, CancellationToken cancellationToken)
+    {
+        IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
+        // The ordering is read first because its invoice serial and year are needed after the row
+        // is deleted.
+        var ordering = await unitOfWork.OrderingRepository.GetAsync(request.Code);
         await unitOfWork.OrderingRepository.DeleteAsync(ordering.Code);
 
-        await _mediator.Send(new DeleteShopInvoiceSettlementCommand { FiscalYear = ordering.InvoiceFiscalYear, InvoiceSerial = ordering.InvoiceSerial }, cancellationToken);
+        // Settlement is removed before the invoice so no settlement is left pointing at a deleted
+        // invoice.
+        await _mediator.Send(new DeleteShopInvoiceSettlementCommand
+        {
+            FiscalYear = ordering.InvoiceFiscalYear,
+            InvoiceSerial = ordering.InvoiceSerial
+        }, cancellationToken);
 
-        var deleteFactorResponse = await _mediator.Send(new DeleteFactorCommand { Serials = [ordering.InvoiceSerial], FiscalYear = ordering.InvoiceFiscalYear }, cancellationToken);
-        // Joins the invoice deletion message and the confirmation with an HTML line break.
-        var message = deleteFactorResponse.Message + "</br >" + _translate.GetValue("سفارش با موفقیت حذف شد");
+        var deleteInvoiceResult = await _mediator.Send(new DeleteFactorCommand
+        {
+            Serials = [ordering.InvoiceSerial],
+            FiscalYear = ordering.InvoiceFiscalYear
+        }, cancellationToken);
 
+        // The invoice deletion message is shown ahead of the ordering message, separated by an
+        // HTML line break.
         return new BaseCommandResponse<bool>
         {
             Data = true,
-            Message = message
+            Message = deleteInvoiceResult.Message + "</br >" + _translate.GetValue("سفارش با موفقیت حذف شد"),
         };
     }
 }

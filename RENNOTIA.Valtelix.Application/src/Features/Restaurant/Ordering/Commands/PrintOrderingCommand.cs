@@ -47,25 +47,25 @@ internal sealed class PrintOrderingCommandHandler(
         var storesStr = stores.Join(",");
         foreach (AutoPrintDto? autoPrint in autoPrints.Result)
         {
-            string storesT = storesStr;
+            string definitionStores = storesStr;
             // A null or empty Users list applies the definition to every user; otherwise only
             // listed users get a job.
             if (autoPrint.Users != null && autoPrint.Users.Any())
             {
                 var eventUserCode = _tokenHelper.LoginInfo.UserCode;
-                if (!autoPrint.Users.Any(x => (int)x == eventUserCode))
+                if (!autoPrint.Users.Any(x => x == eventUserCode))
                 {
                     continue;
                 }
             }
-            // Only print type 2 prints per store. For other types "" splits into one empty entry,
+            // Only the store print type prints per store. For other types "" splits into one empty entry,
             // giving exactly one job with no store filter.
-            if (autoPrint.PrintType != 2)
+            if (autoPrint.PrintType != (int)AutoPrintType.Store)
             {
-                storesT = "";
+                definitionStores = "";
             }
             // Distinct makes each store queue at most one job per definition.
-            foreach (var store in storesT.Split(",").Distinct())
+            foreach (var store in definitionStores.Split(",").Distinct())
             {
                 List<string> reportParams =
                 [
@@ -81,8 +81,8 @@ internal sealed class PrintOrderingCommandHandler(
                     {
                         Code = -1,
                         CodeAutoPrint = autoPrint.Code.ToInt(0),
-                        IdFactor = (int)request.InvoiceSerial.ToInt(-1),
-                        CodeYear = (int)currentYear.ToInt(-1),
+                        IdFactor = request.InvoiceSerial.ToInt(-1),
+                        CodeYear = currentYear.ToInt(-1),
                         DoneState = 0,
                         RegDateTime = DateTime.Now,
                         ReportParams = string.Join(",", reportParams),
@@ -91,7 +91,7 @@ internal sealed class PrintOrderingCommandHandler(
                         DueDateTime = DateTime.Now.AddMinutes(3),
                         SessionId = _tokenHelper.LoginInfo.SessionId,
                         PrinterName = autoPrint.PrinterName,
-                        PrintType = (int)request.Type.ToInt(-1)
+                        PrintType = request.Type.ToInt(-1)
                     });
                 }
             }

@@ -1,14 +1,21 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using MediatR;
-using Microsoft.Extensions.Configuration;
 using RENNOTIA.Valtelix.Application.Contracts.ICalculators;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Base.Factor;
 using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
 using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
+using RENNOTIA.Valtelix.Application.DTOs.General.KeyValue;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.ShopInvoice;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands;
@@ -16,251 +23,204 @@ using RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Commands;
 using RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 using RENNOTIA.Valtelix.Domain.Enums.General;
-using static Utils.TextExtensions;
+using Utils;
 
-namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands
-{
-    /// <summary>
-    /// Settles a restaurant order's invoice. It can rebuild the invoice items with new discounts
-    /// and a tip line, store a tip amount, settle, optionally trigger auto-print, and close
-    /// non-reserved orders.
-    /// </summary>
-    internal sealed class SettleOrderingCommandHandler(
-        IUnitOfWorkContext unitOfWorkContext,
-        IMediator mediator,
-        ITokenHelper tokenHelper,
-        ITranslate translate,
-        IPriceCalculatorService priceCalculatorService
-    ) : IRequestHandler<SettleOrderingCommand, BaseCommandResponse<bool>>
-    {
-        public async Task<BaseCommandResponse<bool>> Handle(
-            SettleOrderingCommand request,
-            CancellationToken cancellationToken
-        )
-        {
-            var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands;
 
-            var roundSetting = await mediator.Send(new GetRoundSettingQuery());
-            // A FiscalYear of 0 means the request gave none, so the logged-in user's current year
-            // is used.
-            var fiscalYear = request.FiscalYear == 0 ? tokenHelper.LoginInfo.CurrentYear.ToShort() : request.FiscalYear;
-            var baseCurrencyDecimalCount = tokenHelper.LoginInfo.BaseCurrencyDecimalCount;
+/// <summary>
+/// Settles a shop invoice for a restaurant order: optionally rebuilds its items with new discounts
+/// and a tip, settles it, may fire the auto-print task, and closes non-reserved orders.
+/// </summary>
+internal sealed class SettleOrderingCommandHandler : IRequestHandler<SettleOrderingCommand, BaseCommandResponse<bool>> {
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+    private readonly IMediator _mediator;
+    private readonly ITokenHelper _tokenHelper;
+    private readonly ITranslate _translate;
+    private readonly IPriceCalculatorService _priceCalculatorService;
 
-            // && binds tighter than ||, so the invoice is rebuilt only when a non-empty discount
-            // list or a tip item is sent. An empty discount list with no tip skips straight to
-            // settlement.
-            if (request.Discount != null && request.Discount.Any() || request.Tip != null)
-            {
-                var response = await mediator.Send(new GetShopInvoiceQuery
-                {
-                    FiscalYear = fiscalYear,
-                    Serial = request.InvoiceSerial
-                }, cancellationToken);
+    public SettleOrderingCommandHandler(IUnitOfWorkContext unitOfWorkContext, IMediator mediator, ITokenHelper tokenHelper, ITranslate translate, IPriceCalculatorService priceCalculatorService) {
+        _unitOfWorkContext = unitOfWorkContext;
+        _mediator = mediator;
+        _tokenHelper = tokenHelper;
+        _translate = translate;
+        _priceCalculatorService = priceCalculatorService;
+    }
 
-                var invoice = response.Data;
+    public async Task<BaseCommandResponse<bool>> Handle(SettleOrderingCommand request, CancellationToken cancellationToken) {
+        IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        BaseCommandResponse<RoundSettingDto> roundSetting = await _mediator.Send(new GetRoundSettingQuery());
+        // A zero fiscal year means the caller did not pass one, so the logged-in user's current
+        // year is used instead.
+        short fiscalYear = ((request.FiscalYear == 0) ? _tokenHelper.LoginInfo.CurrentYear.ToShort(-1) : request.FiscalYear);
 
-                var factorItems = new List<FactorItemParamDto>();
-
-                foreach (var item in invoice.Items)
-                {
-                    // Request discounts are matched to invoice items by item Code, first match
-                    // only. Unmatched items keep their own discount, tax and toll.
-                    var discountItem = request.Discount?.FirstOrDefault(x => x.Code == item.Code);
-
-                    factorItems.Add(new FactorItemParamDto
-                    {
-                        Product = new FactorItemProductParamDto
-                        {
-                            Code = item.ProductCode,
-                            PropertyCode = item.ProductPropertyCode
-                        },
-
-                        UnitCode = item.UnitCode,
-                        Qty = item.Qty,
-                        Discount = discountItem?.Discount ?? item.Discount,
-                        SumPrice = item.SumPrice,
-                        Tax = discountItem?.Tax ?? item.Tax,
-                        Toll = discountItem?.Toll ?? item.Toll,
-                        Modifiers = item.Modifiers?.Select(x => new FactorItemModifierParamDto
-                        {
-                            Code = x.Code,
-                            Price = x.Price,
-                        }),
-                        Summary = item.Summary,
-                        StoreCode = item.StoreCode,
-                        Code = item.Code
-                    });
-                }
-
-                // The tip is added as an extra invoice line in the product's main unit.
-                if (request.Tip != null)
-                {
-                    var mainUnitCode = await unitOfWork.ProductRepository.GetMainUnit(request.Tip.ProductCode);
-
-                    //تسویه بصورت پیش فرض
-                    var defaultStoreCode = await unitOfWork.StoreRepository.GetTopAsync();
-
-                    // This line has no Code or Modifiers, unlike the copied invoice items.
-                    factorItems.Add(new FactorItemParamDto
-                    {
-                        Product = new FactorItemProductParamDto
-                        {
-                            Code = request.Tip.ProductCode,
-                            PropertyCode = request.Tip.ProductPropertyCode
-                        },
-
-                        UnitCode = mainUnitCode,
-                        Qty = request.Tip.Qty,
-                        Discount = request.Tip.Discount,
-                        SumPrice = request.Tip.SumPrice,
-                        Tax = request.Tip.Tax,
-                        Toll = request.Tip.Toll,
-                        StoreCode = defaultStoreCode
-                    });
-                }
-
-                decimal factorSumPrice = 0;
-                decimal factorSumPayment = 0;
-
-                foreach (var item in factorItems)
-                {
-                    factorSumPrice += item.SumPrice;
-                    // Example: SumPrice 100, Discount 10, Tax 9, Toll 1 and modifiers 3 + 2 give a
-                    // payment of 105.
-                    factorSumPayment += item.SumPrice - item.Discount +
-                                item.Tax +
-                                item.Toll +
-                                ((item.Modifiers != null && item.Modifiers.Any()) ? item.Modifiers.Sum(x => x.Price) : decimal.Zero);
-                }
-
-                // Discounts can exceed the item totals, so the payment is clamped to 0 before
-                // rounding.
-                if (factorSumPayment < 0)
-                {
-                    factorSumPayment = 0;
-                }
-
-                // Only Item2 of the result is used, as the invoice's RoundAmount, together with
-                // the base used to compute it.
-                var roundItem = priceCalculatorService.SmartRound(factorSumPayment, roundSetting.Data.RoundAmountBase);
-
-                // This rewrites the invoice with the rebuilt item list before the settlement
-                // below, always in the base currency at rate 1.
-                await mediator.Send(new UpdateFactorCommand
-                {
-                    FiscalYear = invoice.FiscalYear,
-                    Serial = invoice.Serial,
-                    Date = invoice.Date,
-                    Time = invoice.Time,
-                    ReferenceCode = invoice.ReferenceCode,
-                    CurrencyRate = decimal.One,
-                    SaleSystemCode = 5,
-                    IsQtyRegistration = false,
-                    RegistrationType = "ثبت بدون تسویه",
-                    Correspondent = new CorrespondentDto
-                    {
-                        Code = invoice.CorrespondentCode
-                    },
-                    CurrencyType = new CurrencyTypeDto
-                    {
-                        Code = tokenHelper.LoginInfo.BaseCurrencyCode,
-                    },
-                    DocumentType = new DocumentTypeDto
-                    {
-                        Code = invoice.DocumentTypeCode,
-                    },
-                    Summary = invoice.Summary,
-                    CorrespondentTel = invoice.CorrespondentTel,
-                    CorrespondentTitle = invoice.CorrespondentTitle,
-                    IsShopMode = true,
-                    Items = factorItems,
-                    Number = invoice.Number,
-                    RoundAmount = roundItem.Item2,
-                    RoundAmountBase = roundSetting.Data.RoundAmountBase
-                }, cancellationToken);
-
-            }
-
-            if (request.TipAmount.HasValue)
-            {
-                // The tip amount is stored only when it is positive. A zero or negative value is
-                // ignored.
-                if (request.TipAmount.Value > 0)
-                {
-                    await unitOfWork.OrderingRepository.UpdateTipAsync(request.InvoiceSerial, fiscalYear, request.TipAmount.Value);
-                }
-            }
-
-            // Settlement runs whether or not the invoice was rebuilt above.
-            await mediator.Send(new SettleShopInvoiceCommand
-            {
-                Serial = request.InvoiceSerial,
-                Details = request.Details,
-                SaleSystemCode = 5, //رستوران
+        // The invoice is rebuilt and rewritten only when per-item discounts or a tip item are
+        // sent. Otherwise the stored items are settled as they are.
+        if ((request.Discount != null && request.Discount.Any()) || request.Tip != null) {
+            // Get Invoice
+            BaseCommandResponse<ShopInvoiceDto> res = await _mediator.Send(new GetShopInvoiceQuery {
                 FiscalYear = fiscalYear,
-            }, cancellationToken);
+                Serial = request.InvoiceSerial
+            }, cancellationToken: cancellationToken);
 
-            // Auto-print is triggered only after the invoice has been settled.
-            if (request.IsCashDeskAutoPrint)
-            {
-                await ExcecuteValtelixRobotAsync(request.InvoiceSerial);
+            ShopInvoiceDto invoice = res.Data;
+
+            // Convert
+            List<FactorItemParamDto> factorItems = [];
+            foreach (ShopInvoiceItemDto item in invoice.Items) {
+                // Discounts are matched to invoice items by item code. An item with no match keeps
+                // its stored discount, tax and toll, and for a duplicate code only the first entry
+                // is used.
+                OrderingSettlementDiscountParamDto? discountParam = request.Discount?.FirstOrDefault(x => x.Code == item.Code);
+                factorItems.Add(new FactorItemParamDto {
+                    Product = new FactorItemProductParamDto {
+                        Code = item.ProductCode,
+                        PropertyCode = item.ProductPropertyCode
+                    },
+                    UnitCode = item.UnitCode,
+                    Qty = item.Qty,
+                    Discount = discountParam?.Discount ?? item.Discount,
+                    SumPrice = item.SumPrice,
+                    Tax = discountParam?.Tax ?? item.Tax,
+                    Toll = discountParam?.Toll ?? item.Toll,
+                    Modifiers = item.Modifiers?.Select(x => new FactorItemModifierParamDto {
+                        Code = x.Code,
+                        Price = x.Price
+                    }),
+
+                    Summary = item.Summary,
+                    StoreCode = item.StoreCode,
+                    Code = item.Code
+
+
+                });
             }
 
-            //لغو رزرو
-            if (!(await unitOfWork.OrderingRepository.GetByInvoiceSerialAsync(request.InvoiceSerial, fiscalYear)).IsReserve)
-            {
-                // Only non-reserved orders get an end date and a certained factor. Reserved orders
-                // stay open.
-                await unitOfWork.OrderingRepository.UpdateEndDateAsync(request.InvoiceSerial, fiscalYear);
-
-                await unitOfWork.BaseFactorRepository.UpdateCertainedStateAsync(request.InvoiceSerial, fiscalYear, true);
+            if (request.Tip != null) {
+                // The tip becomes an extra invoice line priced in the product's main unit and
+                // taken from the top store.
+                long mainUnitCode = await unitOfWork.ProductRepository.GetMainUnit(request.Tip.ProductCode);
+                long storeTopCode = await unitOfWork.StoreRepository.GetTopAsync();
+                factorItems.Add(new FactorItemParamDto {
+                    Product = new FactorItemProductParamDto {
+                        Code = request.Tip.ProductCode,
+                        PropertyCode = request.Tip.ProductPropertyCode
+                    },
+                    UnitCode = mainUnitCode,
+                    Qty = request.Tip.Qty,
+                    Discount = request.Tip.Discount,
+                    SumPrice = request.Tip.SumPrice,
+                    Tax = request.Tip.Tax,
+                    Toll = request.Tip.Toll,
+                    StoreCode = storeTopCode
+                });
             }
 
-            return new BaseCommandResponse<bool>
-            {
-                Message = translate.GetValue("تسویه صورتحساب با موفقیت انجام شد")
-            };
+            decimal finalAmount = 0;
+            foreach (FactorItemParamDto item in factorItems) {
+                // Each line adds sum price minus discount plus tax, toll and any modifier prices.
+                // For example, 100 - 10 + 9 + 0 + 5 gives 104.
+                finalAmount += item.SumPrice - item.Discount + item.Tax + item.Toll + ((item.Modifiers != null && item.Modifiers.Any()) ? item.Modifiers.Sum(x => x.Price) : 0m);
+            }
+
+            // A total pushed below zero by discounts is clamped to zero before rounding.
+            if (finalAmount < 0) {
+                finalAmount = 0;
+            }
+
+            // Round
+            (decimal roundedAmount, decimal roundingDifference) = _priceCalculatorService.SmartRound(finalAmount, roundSetting.Data.RoundAmountBase);
+
+            // Update Invoice
+            await _mediator.Send(new UpdateFactorCommand {
+                FiscalYear = invoice.FiscalYear,
+                Serial = invoice.Serial,
+                Date = invoice.Date,
+                Time = invoice.Time,
+                ReferenceCode = invoice.ReferenceCode,
+                CurrencyRate = 1.0m,
+                SaleSystemCode = (long)SaleSystemType.Melroria,
+                IsQtyRegistration = false,
+                RegistrationType = "ثبت بدون تسویه",
+                Correspondent = new CorrespondentDto {
+                    Code = invoice.CorrespondentCode
+                },
+                CurrencyType = new CurrencyTypeDto {
+                    Code = _tokenHelper.LoginInfo.BaseCurrencyCode
+                },
+                DocumentType = new DocumentTypeDto {
+                    Code = invoice.DocumentTypeCode
+                },
+                Summary = invoice.Summary,
+                CorrespondentTel = invoice.CorrespondentTel,
+                CorrespondentTitle = invoice.CorrespondentTitle,
+                IsShopMode = true,
+                Items = factorItems,
+                Number = invoice.Number,
+                RoundAmount = roundingDifference,
+                RoundAmountBase = roundSetting.Data.RoundAmountBase
+            }, cancellationToken: cancellationToken);
         }
 
-        #region Methods
-
-        /// <summary>
-        /// Fires the user tasks bound to AfterOrderingSettlement, passing the order's hall, sale
-        /// model and stores.
-        /// </summary>
-        private async Task ExcecuteValtelixRobotAsync(long serial)
-        {
-            var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-
-            var issuerUserCode = tokenHelper.LoginInfo.UserCode;
-            // The fiscal year here always comes from the login, not from the request.
-            var fiscalYear = tokenHelper.LoginInfo.CurrentYear.ToShort();
-
-            var hallCode = await unitOfWork.OrderingRepository.GetHallCodeByInvoiceSerialAsync(serial, fiscalYear);
-            var saleModelCode = await unitOfWork.BaseFactorRepository.GetSaleModelCodeAsync(serial, fiscalYear);
-            var stores = await unitOfWork.BaseFactorRepository.GetStoresAsync(serial, fiscalYear);
-
-            var robotItems = new Dictionary<string, object>
-            {
-                { "Serial", serial },
-                { "FiscalYear", tokenHelper.LoginInfo.CurrentYear.ToShort() },
-                { "IsCashDeskAutoPrint", true },
-                { "HallCode", hallCode! },
-                { "SaleModelCode", saleModelCode! },
-                {
-                    "Stores", string.Join(",", stores)
-                }
-            };
-
-            // Tasks run on behalf of the logged-in user who settled the order.
-            await mediator.Send(new ExecuteOnEventUserTaskCommand
-            {
-                TriggerType = UserTaskTriggerType.AfterOrderingSettlement,
-                EventUserCode = issuerUserCode,
-                RobotModel = robotItems
-            });
+        // The stored tip amount is written only when it is positive. A null or zero value leaves
+        // the existing tip unchanged.
+        if (request.TipAmount.HasValue && request.TipAmount.Value > 0) {
+            await unitOfWork.OrderingRepository.UpdateTipAsync(request.InvoiceSerial, fiscalYear, request.TipAmount.Value);
         }
 
-        #endregion
+        // Settle Shop Invoice
+        await _mediator.Send(new SettleShopInvoiceCommand {
+            Serial = request.InvoiceSerial,
+            Details = request.Details,
+            SaleSystemCode = (short)SaleSystemType.Melroria,
+            FiscalYear = fiscalYear
+        }, cancellationToken: cancellationToken);
+
+        // The auto-print task runs after settlement, so it sees the settled invoice.
+        if (request.IsCashDeskAutoPrint) {
+            await ExcecuteValtelixRobotAsync(request.InvoiceSerial);
+        }
+
+        OrderingDto orderingDto = await unitOfWork.OrderingRepository.GetByInvoiceSerialAsync(request.InvoiceSerial, fiscalYear);
+        // Reserved orders stay open. Other orders get an end date and their factor is marked as
+        // certained.
+        if (!orderingDto.IsReserve) {
+            await unitOfWork.OrderingRepository.UpdateEndDateAsync(request.InvoiceSerial, fiscalYear);
+            await unitOfWork.BaseFactorRepository.UpdateCertainedStateAsync(request.InvoiceSerial, fiscalYear, true);
+        }
+
+        return new BaseCommandResponse<bool> {
+            Message = _translate.GetValue("تسویه صورتحساب با موفقیت انجام شد")
+        };
+    }
+
+    /// <summary>
+    /// Raises the ShopInvoiceSaved user-task event for the invoice, with hall, sale model and
+    /// stores as parameters. The fiscal year always comes from the login, not from the request.
+    /// </summary>
+    private async Task ExcecuteValtelixRobotAsync(long serial) {
+        IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        int issuerUserCode = _tokenHelper.LoginInfo.UserCode;
+        short fiscalYear = _tokenHelper.LoginInfo.CurrentYear.ToShort(-1);
+        short hallCode = await unitOfWork.OrderingRepository.GetHallCodeByInvoiceSerialAsync(serial, fiscalYear);
+        short saleModelCode = await unitOfWork.BaseFactorRepository.GetSaleModelCodeAsync(serial, fiscalYear);
+        IEnumerable<long> stores = await unitOfWork.BaseFactorRepository.GetStoresAsync(serial, fiscalYear);
+
+        // Store codes are sent as one comma-joined string.
+        Dictionary<string, object?> eventParams = new Dictionary<string, object?> {
+            { "Serial", serial },
+            { "FiscalYear", _tokenHelper.LoginInfo.CurrentYear.ToShort(-1) },
+            { "IsCashDeskAutoPrint", true },
+            { "HallCode", hallCode },
+            { "SaleModelCode", saleModelCode },
+            { "Stores", stores.Join(",") }
+        };
+
+        await _mediator.Send(new ExecuteOnEventUserTaskCommand {
+            TriggerType = UserTaskTriggerType.ShopInvoiceSaved,
+            EventUserCode = issuerUserCode,
+            RobotModel = new[] {
+                eventParams
+            }
+        });
     }
 }

@@ -1,30 +1,36 @@
-namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.Responses;
 
-/// <summary>
-/// Both bounds are optional and are passed to the repository as given, nulls included. The result
-/// is a list of long values, one per pending delivery order.
-/// </summary>
-public class GetPendingOrderForDeliveryQuery : IRequest<BaseCommandResponse<IEnumerable<long>>>
+namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries
 {
-    public DateTime? StartDate { get; set; }
-    public DateTime? EndDate { get; set; }
-}
-
-internal sealed class GetPendingOrderForDeliveryQueryHandler : IRequestHandler<GetPendingOrderForDeliveryQuery, BaseCommandResponse<IEnumerable<long>>>
-{
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-    public GetPendingOrderForDeliveryQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+    public class GetPendingOrderForDeliveryQuery : IRequest<BaseCommandResponse<IEnumerable<long>>>
     {
-        _unitOfWorkContext = unitOfWorkContext;
+        public DateTime? StartDate { get; set; }
+        public DateTime? EndDate { get; set; }
     }
-    public async Task<BaseCommandResponse<IEnumerable<long>>> Handle(GetPendingOrderForDeliveryQuery request, CancellationToken cancellationToken)
+    /// <summary>
+    /// Returns the serials of orders still pending delivery within the optional date range.
+    /// </summary>
+    internal sealed class GetPendingOrderForDeliveryQueryHandler : IRequestHandler<GetPendingOrderForDeliveryQuery, BaseCommandResponse<IEnumerable<long>>>
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-        var result = await unitOfWork.OrderingRepository.GetPendingOrdersForDelivery(request.StartDate, request.EndDate);
-        return new BaseCommandResponse<IEnumerable<long>>
+        private readonly IUnitOfWorkContext unitOfWorkContext;
+
+        public GetPendingOrderForDeliveryQueryHandler(IUnitOfWorkContext unitOfWorkContext)
         {
-            Data = result
-        };
+            this.unitOfWorkContext = unitOfWorkContext;
+        }
+
+        public async Task<BaseCommandResponse<IEnumerable<long>>> Handle(GetPendingOrderForDeliveryQuery request, CancellationToken cancellationToken)
+        {
+            IUnitOfWork unitOfWork = unitOfWorkContext.GetUnitOfWork();
+            // Both bounds are nullable and passed through unchanged; how a null bound is applied
+            // is left to the repository.
+            var result = await unitOfWork.OrderingRepository.GetPendingOrdersForDelivery(request.StartDate, request.EndDate);
+            return new BaseCommandResponse<IEnumerable<long>>
+            {
+                Data = result,
+            };
+        }
     }
 }

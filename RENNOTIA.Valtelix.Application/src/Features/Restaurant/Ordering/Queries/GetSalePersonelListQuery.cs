@@ -1,29 +1,36 @@
-namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
+using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
+using RENNOTIA.Valtelix.Application.Models;
+using RENNOTIA.Valtelix.Application.Responses;
+using Utils;
 
-/// <summary>
-/// Takes no parameters. The handler returns the repository's sale personnel list as code and name
-/// pairs, unfiltered.
-/// </summary>
-public class GetSalePersonelLitQuery : IRequest<BaseCommandResponse<IEnumerable<CodeNameModel>>>
+namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries
 {
-}
-
-internal sealed class GetSalePersonelListQueryHandler : IRequestHandler<GetSalePersonelLitQuery, BaseCommandResponse<IEnumerable<CodeNameModel>>>
-{
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-    public GetSalePersonelListQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+    public class GetSalePersonelListQuery : IRequest<BaseCommandResponse<IEnumerable<CodeNameModel>>>
     {
-        _unitOfWorkContext = unitOfWorkContext;
     }
-
-    public async Task<BaseCommandResponse<IEnumerable<CodeNameModel>>> Handle(GetSalePersonelLitQuery request, CancellationToken cancellationToken)
+    /// <summary>
+    /// Lists sales staff as code and name pairs for selection; the request carries no filter.
+    /// </summary>
+    internal sealed class GetSalePersonelListQueryHandler : IRequestHandler<GetSalePersonelListQuery, BaseCommandResponse<IEnumerable<CodeNameModel>>>
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-        var responseData = await unitOfWork.OrderingRepository.GetSalePersonelList();
-        return new BaseCommandResponse<IEnumerable<CodeNameModel>>
+        private readonly IUnitOfWorkContext unitOfWorkContext;
+
+        public GetSalePersonelListQueryHandler(IUnitOfWorkContext unitOfWorkContext)
         {
-            Data = responseData
-        };
+            this.unitOfWorkContext = unitOfWorkContext;
+        }
+
+        public async Task<BaseCommandResponse<IEnumerable<CodeNameModel>>> Handle(GetSalePersonelListQuery request, CancellationToken cancellationToken)
+        {
+            IUnitOfWork unitOfWork = unitOfWorkContext.GetUnitOfWork();
+            // The list is returned as the repository gives it, with no ordering or filtering here.
+            var result = await unitOfWork.OrderingRepository.GetSalePersonelList();
+            return new BaseCommandResponse<IEnumerable<CodeNameModel>>
+            {
+                Data = result,
+            };
+        }
     }
 }

@@ -1,37 +1,40 @@
-namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries;
+using MediatR;
+using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
+using RENNOTIA.Valtelix.Application.Responses;
 
-public class GetSelectedOrdersForMergeQuery : IRequest<BaseCommandResponse<IEnumerable<OrderingInvoiceDto>>>
+namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries
 {
-    public List<MergeOrderDto> MergeOrderInfo { get; set; }
-}
-
-internal sealed class GetSelectedOrdersForMergeQueryHandler : IRequestHandler<GetSelectedOrdersForMergeQuery, BaseCommandResponse<IEnumerable<OrderingInvoiceDto>>>
-{
-    private readonly IMediator _mediator;
-    public GetSelectedOrdersForMergeQueryHandler(IMediator mediator)
+    public class GetSelectedOrdersForMergeQuery : IRequest<BaseCommandResponse<IEnumerable<OrderingInvoiceDto>>>
     {
-        _mediator = mediator;
+        public List<MergeOrderDto> MergeOrderInfo { get; set; }
     }
-
-
-
-
-    public async Task<BaseCommandResponse<IEnumerable<OrderingInvoiceDto>>> Handle(GetSelectedOrdersForMergeQuery request, CancellationToken ct)
+    /// <summary>
+    /// Loads the full invoice for each order picked for merging, in the order given.
+    /// </summary>
+    internal sealed class GetSelectedOrdersForMergeQueryHandler : IRequestHandler<GetSelectedOrdersForMergeQuery, BaseCommandResponse<IEnumerable<OrderingInvoiceDto>>>
     {
-        var result = new List<OrderingInvoiceDto>();
-        // Each order is fetched one at a time through GetOrderingInvoiceQuery, in request order.
-        // An order that is not found adds a null entry, and duplicate entries are fetched twice.
-        foreach (var item in request.MergeOrderInfo)
+        private readonly IMediator mediator;
+
+        public GetSelectedOrdersForMergeQueryHandler(IMediator mediator)
         {
-            var orderDetail = await _mediator.Send(new GetOrderingInvoiceQuery
-            {
-                FiscalYear = item.FiscalYear,
-                Serial = item.InvoiceSerial
-            }, ct);
-            result.Add(orderDetail.Data);
+            this.mediator = mediator;
         }
 
-        return BaseCommandResponse<IEnumerable<OrderingInvoiceDto>>.Success(result,
-                                                            "عملیات با موفقیت انجام شد", "");
+        public async Task<BaseCommandResponse<IEnumerable<OrderingInvoiceDto>>> Handle(GetSelectedOrdersForMergeQuery request, CancellationToken ct)
+        {
+            List<OrderingInvoiceDto> result = new();
+
+            // A null MergeOrderInfo throws here; an empty list gives an empty successful result.
+            foreach(var item in request.MergeOrderInfo)
+            {
+                // Each invoice is a separate sequential query; a serial with no invoice adds a
+                // null entry instead of failing.
+                var invoice = (await mediator.Send(new GetOrderingInvoiceQuery { FiscalYear= item.FiscalYear, Serial= item.InvoiceSerial },ct)).Data;
+                result.Add(invoice);
+            }
+            // Reports success even when some entries are null, unlike the other queries, which set
+            // only Data.
+            return BaseCommandResponse<IEnumerable<OrderingInvoiceDto>>.Success(result, "عملیات با موفقیت انجام شد", "");
+        }
     }
 }

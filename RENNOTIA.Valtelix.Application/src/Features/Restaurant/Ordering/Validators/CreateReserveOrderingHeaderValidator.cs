@@ -2,16 +2,16 @@ using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands;
 
-namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Validators;
-
-/// <summary>
-/// Creating a reservation header reuses the shared header rules unchanged and adds no checks of its
-/// own.
-/// </summary>
-public class CreateReserveOrderingHeaderValidator : AbstractValidator<CreateReserveOrderingHeaderCommand>
+namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Validators
 {
-    public CreateReserveOrderingHeaderValidator(ITranslate translate)
+    public class CreateReserveOrderingHeaderValidator : AbstractValidator<CreateReserveOrderingHeaderCommand>
     {
-        Include(new ReserveOrderingHeaderValidator(translate));
+        /// <summary>
+        /// Adds nothing beyond the shared reservation header rules.
+        /// </summary>
+        public CreateReserveOrderingHeaderValidator(ITranslate translate)
+        {
+            Include(new ReserveOrderingHeaderValidator(translate));
+        }
     }
 }

@@ -1,43 +1,52 @@
+using System.Linq;
 using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands;
 using Utils;
 
-namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Validators;
-
-public class DeleteOrderingValidator : AbstractValidator<DeleteOrderingCommand>
+namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Validators
 {
-    public DeleteOrderingValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, ITokenHelper tokenHelper)
+    public class DeleteOrderingValidator : AbstractValidator<DeleteOrderingCommand>
     {
-        var uow = unitOfWorkContext.GetUnitOfWork();
-        
-        RuleFor(c => c.Code).NotEmpty().WithMessage(translate.GetValue("کد سفارش وارد نشده"));
-        
-        // The certification and accounting-document checks do not return early, so both failures
-        // can be reported together.
-        RuleFor(c => c).CustomAsync(async (command, context, token) =>
+        public DeleteOrderingValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate,
+            ITokenHelper tokenHelper)
         {
-            var order = await uow.OrderingRepository.GetAsync(command.Code);
-            // The header lookup uses the serial and fiscal year stored on the order, not values
-            // from the command.
-            var factorHeader = await uow.BaseFactorRepository.GetHeaderAsync([order.InvoiceSerial], order.InvoiceFiscalYear);
-            if (factorHeader.Any().Not())
-            {
-                context.AddFailure(translate.GetValue("فاکتور متناظر با سفارش پیدا نشد"));
-                return;
-            }
-            // Only the first header returned is inspected.
-            var invoiceSerial = factorHeader.First().Serial;
-            if (factorHeader.First().IsCertained)
-            {
-                context.AddFailure(string.Format(translate.GetValue("سفارش با سریال فاکتور {0} تایید شده است امکان حذف آن وجود ندارد"), invoiceSerial));
-            }
+            // The unit of work is taken once when the validator is built and reused by every
+            // validation run.
+            var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
-            if (factorHeader.First().AccDocumentNumber.HasValue)
+            RuleFor(c => c.Code).NotEmpty()
+                .WithMessage(translate.GetValue("کد سفارش وارد نشده"));
+            RuleFor(c => c).CustomAsync(async (command, context, token) =>
             {
-                context.AddFailure(string.Format(translate.GetValue("سفارش با سریال فاکتور {0} دارای سند حسابداری است امکان حذف آن وجود ندارد"), invoiceSerial));
-            }
-        });
+                // Looks the order up with a fixed second argument of zero; the result is used
+                // without a null check.
+                var order = await unitOfWork.OrderingRepository.GetAsync(command.Code, 0);
+
+                var factorHeader =
+                    await unitOfWork.BaseFactorRepository.GetHeaderAsync([order.InvoiceSerial], order.InvoiceFiscalYear);
+                // An order with no matching invoice header stops here, so the approval and
+                // accounting checks never run.
+                if (!factorHeader.Any())
+                {
+                    context.AddFailure(translate.GetValue($"فاکتور متناظر با سفارش پیدا نشد"));
+                    return;
+                }
+
+                var serial = factorHeader.First().Serial;
+                // Only the first matching header is inspected; an approved invoice or one with an
+                // accounting document blocks deletion.
+                if (factorHeader.First().IsCertained)
+                {
+                    context.AddFailure(string.Format(translate.GetValue($"سفارش با سریال فاکتور {0} تایید شده است امکان حذف آن وجود ندارد"),serial));
+                }
+
+                if (factorHeader.First().AccDocumentNumber.HasValue)
+                {
+                    context.AddFailure(string.Format(translate.GetValue($"سفارش با سریال فاکتور {0} دارای سند حسابداری است امکان حذف آن وجود ندارد"), serial));
+                }
+            });
+        }
     }
 }

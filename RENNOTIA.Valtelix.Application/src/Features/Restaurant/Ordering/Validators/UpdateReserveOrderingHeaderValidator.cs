@@ -1,33 +1,25 @@
 using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering.Validators;
 using RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands;
-using RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Validators.Fluents;
 
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Validators
 {
     /// <summary>
-    /// Include runs every rule of ReserveOrderingHeaderValidator against this command, so an update
-    /// is held to the same header checks as the shared validator.
+    /// Applies the shared reservation header rules; its own custom rule adds no checks.
     /// </summary>
     public class UpdateReserveOrderingHeaderValidator : AbstractValidator<UpdateReserveOrderingHeaderCommand>
     {
-        public UpdateReserveOrderingHeaderValidator(IUnitOfWorkContext unitOfWorkContext,ITranslate translate)
+        public UpdateReserveOrderingHeaderValidator(IUnitOfWorkContext unitOfWorkContext,
+            ITranslate translate)
         {
-            unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
-            Include(new ReserveOrderingHeaderValidator
-                (translate));
+            Include(new ReserveOrderingHeaderValidator( translate));
 
             RuleFor(c => c).CustomAsync(async (command, context, token) =>
             {
-
-
             });
         }
-
-
-
     }
 }

@@ -1,34 +1,46 @@
+using Mapster;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs;
 using RENNOTIA.Valtelix.Application.Responses;
-using System.Threading;
-using System.Threading.Tasks;
 
-namespace RENNOTIA.Valtelix.Application.Features.Restaurant.PointOfSale.Queries
+namespace RENNOTIA.Valtelix.Application.Features.Restaurant.PointOfSale.Queries;
+
+/// <summary>
+/// Returns short code/name pairs for pick lists. Search and SelectedCode are passed to the
+/// repository as given, with no filtering here.
+/// </summary>
+internal sealed class GetPointOfSaleItemsQueryHandler : IRequestHandler<GetPointOfSaleItemsQuery, BaseCommandResponse<ResultSet<ShortCodeNameDto>>>
 {
-    /// <summary>
-    /// Returns sales points as short code/name items. Search and SelectedCode go to the repository
-    /// unchanged, and this handler adds no filtering or message of its own.
-    /// </summary>
-    internal sealed class GetPointOfSaleItemsQueryHandler : IRequestHandler<GetPointOfSaleItemsQuery, BaseCommandResponse<ResultSet<ShortCodeNameDto>>>
+    #region queries
+
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+
+    #endregion
+
+    #region constructors
+    
+    public GetPointOfSaleItemsQueryHandler(IUnitOfWorkContext unitOfWorkContext)
     {
-        private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-        public GetPointOfSaleItemsQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-        {
-            _unitOfWorkContext = unitOfWorkContext;
-        }
-        public async Task<BaseCommandResponse<ResultSet<ShortCodeNameDto>>> Handle(GetPointOfSaleItemsQuery request, CancellationToken cancellationToken)
-        {
-            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-            // Only Data is set on the response, so the caller gets no Message on success.
-            var data = await unitOfWork.PointOfSaleRepository.GetItemsAsync(request.Search, request.SelectedCode);
-
-            return new BaseCommandResponse<ResultSet<ShortCodeNameDto>>
-            {
-                Data = data
-            };
-        }
+        _unitOfWorkContext = unitOfWorkContext;
     }
+
+    #endregion
+
+    #region methods
+    public async Task<BaseCommandResponse<ResultSet<ShortCodeNameDto>>> Handle(GetPointOfSaleItemsQuery request, CancellationToken cancellationToken)
+    {
+       
+        // The cancellation token is not forwarded, so a cancelled request still runs this lookup
+        // to completion.
+        var items = await _unitOfWorkContext.GetUnitOfWork().PointOfSaleRepository.GetItemsAsync(request.Search,request.SelectedCode);
+            
+        return new()
+        {
+            Data = items
+        };
+
+    }
+    #endregion
 }

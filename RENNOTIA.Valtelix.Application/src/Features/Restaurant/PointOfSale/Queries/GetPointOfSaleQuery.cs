@@ -2,39 +2,50 @@ using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Restaurant.PointOfSale;
 using RENNOTIA.Valtelix.Application.Responses;
-using System.Threading;
-using System.Threading.Tasks;
 
-namespace RENNOTIA.Valtelix.Application.Features.Restaurant.PointOfSale.Queries
+namespace RENNOTIA.Valtelix.Application.Features.Restaurant.PointOfSale.Queries;
+public class GetPointOfSaleQuery : IRequest<BaseCommandResponse<PointOfSaleDto>>
 {
-    /// <summary>
-    /// Asks for one sales point by its short Code.
-    /// </summary>
-    public class GetPointOfSaleQuery : IRequest<BaseCommandResponse<PointOfSaleDto>>
+    #region props
+
+    public short Code { get; set; }
+
+   
+    #endregion
+}
+/// <summary>
+/// Loads one sales point by its short code. The result is wrapped as returned, so a missing code
+/// comes back as whatever the repository yields.
+/// </summary>
+internal sealed class GetPointOfSaleQueryHandler : IRequestHandler<GetPointOfSaleQuery, BaseCommandResponse<PointOfSaleDto>>
+{
+    #region queries
+
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+
+    #endregion
+
+    #region constructors
+    
+    public GetPointOfSaleQueryHandler(IUnitOfWorkContext unitOfWorkContext)
     {
-        public short Code { get; set; }
+        _unitOfWorkContext = unitOfWorkContext;
     }
 
-    internal sealed class GetPointOfSaleQueryHandler : IRequestHandler<GetPointOfSaleQuery, BaseCommandResponse<PointOfSaleDto>>
+    #endregion
+
+    #region methods
+    public async Task<BaseCommandResponse<PointOfSaleDto>> Handle(GetPointOfSaleQuery request, CancellationToken cancellationToken)
     {
-        private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-        public GetPointOfSaleQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+        // The response is built without a message or error state; callers must inspect Data
+        // themselves.
+        var result = await _unitOfWorkContext.GetUnitOfWork().PointOfSaleRepository.GetAsync(request.Code);
+        return new()
         {
-            _unitOfWorkContext = unitOfWorkContext;
-        }
-        public async Task<BaseCommandResponse<PointOfSaleDto>> Handle(GetPointOfSaleQuery request, CancellationToken cancellationToken)
-        {
-            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-            // Whatever the repository returns for the code is handed back as Data with no check
-            // here. A code with no match therefore reaches the caller however the repository
-            // reports it.
-            var data = await unitOfWork.PointOfSaleRepository.GetAsync(request.Code);
+            Data=result
+        };
 
-            return new BaseCommandResponse<PointOfSaleDto>
-            {
-                Data = data
-            };
-        }
     }
+    #endregion
 }
