@@ -31,7 +31,7 @@ namespace RENNOTIA.Valtelix.Application.Mappers
                     // Cart items as primary products
                     src.Cart.Items.Select((item, index) => new BasketProduct {
                         Id = item.rowNo,
-                        Code = (long)(index + 1),
+                        Code = index + 1,
                         ProductCode = item.ProductCode,
                         Discount = item.Discount,
                         Qty = item.Qty,
@@ -53,7 +53,7 @@ namespace RENNOTIA.Valtelix.Application.Mappers
                                 : "",
                             ProductCode = item.ProductCode,
                             Qty = item.Modifiers != null ? item.Modifiers.Count : 0,
-                            RowNo = (long)item.rowNo
+                            RowNo = item.rowNo
                         },
 
                         ProductName = item.Name,
@@ -66,7 +66,7 @@ namespace RENNOTIA.Valtelix.Application.Mappers
                     // Extra charges as secondary products
                     .Concat(src.Cart.ExtraPrice.Select((extra, index) => new BasketProduct {
                         Id = src.Cart.Items.Count + index + 1,
-                        Code = (long)(src.Cart.Items.Count + index + 1),
+                        Code = src.Cart.Items.Count + index + 1,
                         ProductCode = extra.ProductCode,
                         Description = extra.ProductName,
                         Qty = 1m,

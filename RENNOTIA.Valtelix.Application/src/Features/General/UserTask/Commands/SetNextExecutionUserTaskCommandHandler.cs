@@ -46,7 +46,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands
                     nextExecution = GetNextExecutionTimeInRepeatCycle(userTask, executionDate);
                     if (!nextExecution.HasValue || nextExecution.Value.Month != executionDate.Month)
                     {
-                        nextExecution = executionDate.AddMonths((int)userTask.ExecutionEvery);
+                        nextExecution = executionDate.AddMonths(userTask.ExecutionEvery);
                     }
                     break;
                 case CycleType.Weekly:
