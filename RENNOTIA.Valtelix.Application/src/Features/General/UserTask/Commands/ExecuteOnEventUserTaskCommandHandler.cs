@@ -185,7 +185,7 @@ internal sealed class ExecuteOnEventUserTaskCommandHandler : IRequestHandler<Exe
 
             // The field name is matched against public property names exactly as written,
             // including case.
-            var property = model.GetType().GetProperty(condition.FieldName.ToString());
+            var property = model.GetType().GetProperty(condition.FieldName);
 
             // اگر فیلد در مدل ارجاعی وجود ندارد از ادامه پردازش صرف نظر می کنیم
             if (property == null)
@@ -310,10 +310,10 @@ internal sealed class ExecuteOnEventUserTaskCommandHandler : IRequestHandler<Exe
                 continue;
 
             // A field the record does not carry is skipped rather than counted as a failed match.
-            if (model.ContainsKey(condition.FieldName.ToString()).Not())
+            if (model.ContainsKey(condition.FieldName).Not())
                 continue;
 
-            model.TryGetValue(condition.FieldName.ToString(), out var propertyValue);
+            model.TryGetValue(condition.FieldName, out var propertyValue);
             bool result = false;
 
             switch (condition.Operator)
