@@ -23,7 +23,6 @@ internal sealed class CreateWebSessionCommandHandler : IRequestHandler<CreateWeb
         WebSession entity = new(request.Model.SessionId!, request.Model.Token!, request.Model.UserCode.GetValueOrDefault(), request.Model.UserName!, request.Model.DbName!, request.Model.CompanyName!, request.Model.IsAdminUsr.GetValueOrDefault(), request.Model.ClinetIp!, request.Model.DeviceName!, request.Model.LsSerial!);
         // The repository's response, errors included, is returned unchanged; this handler calls no
         // SaveChanges.
-        BaseCommandResponse<int> lastCode = await unit.WebSessionRepository.InsertAsync(entity);
-        return lastCode;
+        return await unit.WebSessionRepository.InsertAsync(entity);
     }
 }

@@ -21,9 +21,7 @@ internal sealed class GetCountSessionQueryHandler : IRequestHandler<GetCountSess
         try
         {
             var list = await _unitOfWorkContext.GetUnitOfWork().WebSessionRepository.GetCountBySessionAsync(request.SessionId);
-            var response = new BaseCommandResponse<int>() { Data = list };
-
-            return response;
+            return new BaseCommandResponse<int>() { Data = list };
         }
         catch (Exception ex)
         {

@@ -25,9 +25,7 @@ internal sealed class GetLoginInfoFromTokenListQueryHandler : IRequestHandler<Ge
             // Create opens a unit of work for request.DatabaseName, not the ambient one from
             // GetUnitOfWork, so the lookup can run before a database is chosen.
             var list = await _unitOfWorkContext.Create(request.DatabaseName, true).WebSessionRepository.GetLoginInfoList(request.SessionId, request.SessionTimeOut); 
-            var response = new BaseCommandResponse<List<TokenModel>>() { Data = list };
-
-            return response;
+            return new BaseCommandResponse<List<TokenModel>>() { Data = list };
         }
         catch (Exception ex)
         {

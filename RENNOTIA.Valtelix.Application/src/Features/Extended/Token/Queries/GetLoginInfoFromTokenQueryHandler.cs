@@ -25,8 +25,7 @@ internal sealed class GetLoginInfoFromTokenQueryHandler : IRequestHandler<GetLog
             // Like the list query, this uses Create with the request's database name, not the
             // current unit of work.
             var list = await _unitOfWorkContext.Create(request.DatabaseName, true).WebSessionRepository.GetLoginInfo(request.SessionId , request.SessionTimeOut);
-            var response = new BaseCommandResponse<TokenModel>() { Data = list };
-            return response;
+            return new BaseCommandResponse<TokenModel>() { Data = list };
         }
         catch (Exception ex)
         {

@@ -21,8 +21,6 @@ internal sealed class ExpireAlarmCommandHandler : IRequestHandler<ExpireAlarmCom
     {
         await _unitOfWorkContext.GetUnitOfWork().AlarmRepository.ExpireAsync(request.Code);
         // Data is true whenever ExpireAsync returns without throwing.
-        var response = new BaseCommandResponse<bool> {Data = true};
-
-        return response;
+        return new BaseCommandResponse<bool> {Data = true};
     }
 }

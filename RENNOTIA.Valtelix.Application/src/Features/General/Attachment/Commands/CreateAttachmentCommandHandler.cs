@@ -31,9 +31,7 @@ internal sealed class CreateAttachmentCommandHandler : IRequestHandler<CreateAtt
         await unitOfWork.AttachmentRepository.InsertAsync(attachment, request.IsNote);
         // attachment.Code is read after InsertAsync, so the new code is only there if the
         // repository sets it on the entity during the insert.
-        var response = new BaseCommandResponse<long>() { Data=(attachment.Code)};
-
-        return response;
+        return new BaseCommandResponse<long>() { Data=(attachment.Code)};
 
     }
 }

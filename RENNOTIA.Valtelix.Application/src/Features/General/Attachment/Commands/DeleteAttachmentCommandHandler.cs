@@ -28,9 +28,7 @@ internal sealed class DeleteAttachmentCommandHandler : IRequestHandler<DeleteAtt
         await unitOfWork.AttachmentRepository.DeleteAsync(request.Code);
         // Data is true whenever DeleteAsync returns without throwing; it does not show that a row
         // existed.
-        var response = new BaseCommandResponse<bool> { Data = true };
-
-        return response;
+        return new BaseCommandResponse<bool> { Data = true };
 
     }
 }

@@ -31,9 +31,7 @@ internal sealed class UpdateAttachmentCommandHandler : IRequestHandler<UpdateAtt
               await unitOfWork.AttachmentRepository.UpdateAsync(attachment, request.IsNote);
         
         // Data is true whenever UpdateAsync returns without throwing.
-        var response = new BaseCommandResponse<bool>() {Data = true};
-
-        return response;
+        return new BaseCommandResponse<bool>() {Data = true};
 
     }
 }

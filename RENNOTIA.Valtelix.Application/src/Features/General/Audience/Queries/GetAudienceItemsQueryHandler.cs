@@ -52,7 +52,6 @@ internal sealed class GetAudienceItemsQueryHandler : IRequestHandler<GetAudience
 
         // RecordCount comes from the repository, not from res.Count, so it can exceed the items
         // returned when the repository pages.
-        var response = new BaseCommandResponse<ResultSet<DTOs.General.Audience.AudienceItemDto>> { Data = new ResultSet<DTOs.General.Audience.AudienceItemDto> {Result = res, RecordCount = audienceList.RecordCount} };
-        return response;
+        return new BaseCommandResponse<ResultSet<DTOs.General.Audience.AudienceItemDto>> { Data = new ResultSet<DTOs.General.Audience.AudienceItemDto> {Result = res, RecordCount = audienceList.RecordCount} };
     }
 }

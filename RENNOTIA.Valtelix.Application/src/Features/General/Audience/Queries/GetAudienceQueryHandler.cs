@@ -27,8 +27,7 @@ internal sealed class GetAudienceQueryHandler : IRequestHandler<GetAudienceQuery
         // default fields and Error unset, so it must check Code itself.
         if (entity == null)
         {
-            var response1 = new BaseCommandResponse<AudienceDto> { Data = new AudienceDto() };
-            return response1;
+            return new BaseCommandResponse<AudienceDto> { Data = new AudienceDto() };
         }
 
         // Every field is copied one by one, so a new entity field does not appear in the DTO until
@@ -73,8 +72,6 @@ internal sealed class GetAudienceQueryHandler : IRequestHandler<GetAudienceQuery
             Tozihat = entity.Tozihat
         };
 
-        var response = new BaseCommandResponse<AudienceDto> { Data = (dato)};
-
-        return response;
+        return new BaseCommandResponse<AudienceDto> { Data = (dato)};
     }
 }

@@ -24,7 +24,6 @@ internal sealed class GetAllAutoPrintQueryHandler : IRequestHandler<GetAllAutoPr
             filter:request.Filter, sort:request.Sort, pageNo:request.PageNo);
         
         // The repository's ResultSet is returned as is, with no mapping step.
-        var response = new BaseCommandResponse<ResultSet<AutoPrintDto>> { Data=(autoList) };
-        return response;
+        return new BaseCommandResponse<ResultSet<AutoPrintDto>> { Data=(autoList) };
     }
 }

@@ -23,7 +23,6 @@ internal sealed class GetAutoPrintQueryHandler : IRequestHandler<GetAutoPrintQue
         var autoPrint = await _unitOfWorkContext.GetUnitOfWork().AutoPrintRepository.GetAsync(request.Code, request.PrintType);
         
         // Data is whatever GetAsync returns, including null when no job matches; no error is set.
-        var response = new BaseCommandResponse<AutoPrintDto> {Data = autoPrint};
-        return response;
+        return new BaseCommandResponse<AutoPrintDto> {Data = autoPrint};
     }
 }

@@ -44,7 +44,7 @@ internal sealed class GetAllAutoPrintReportsQueryHandler : IRequestHandler<GetAl
         }
 
         // RecordCount is the repository total, not the size of this page.
-        var response = new BaseCommandResponse<ResultSet<AutoPrintReportsDto>>
+        return new BaseCommandResponse<ResultSet<AutoPrintReportsDto>>
         {
             Data = new ResultSet<AutoPrintReportsDto>
             {
@@ -52,6 +52,5 @@ internal sealed class GetAllAutoPrintReportsQueryHandler : IRequestHandler<GetAl
                 Result=res
             }
         };
-        return response;
     }
 }

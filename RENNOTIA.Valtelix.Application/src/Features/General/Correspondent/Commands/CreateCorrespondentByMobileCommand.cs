@@ -56,12 +56,11 @@ namespace RENNOTIA.Valtelix.Application.Features.General.Correspondent.Commands
             });
 
             // The Persian text is a fixed success message returned to the client untranslated.
-            var result = new BaseCommandResponse<long>()
+            return new BaseCommandResponse<long>()
             {
                 Data = pp.Data,
                 Message = "اطلاعات با موفقیت ذخیره شد"
             };
-            return result;
         }
     }
 }

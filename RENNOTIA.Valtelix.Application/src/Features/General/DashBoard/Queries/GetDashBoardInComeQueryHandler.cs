@@ -111,12 +111,10 @@ namespace RENNOTIA.Valtelix.Application.Features.General.DashBoard.Queries
                 SaleGrowPercentage = lastMonthSale == 0 ? 0 : decimal.Round((thisMonthSale * 100) / lastMonthSale),
             };
 
-            var response = new BaseCommandResponse<DashBoardDto>()
+            return new BaseCommandResponse<DashBoardDto>()
             {
                 Data = dto
             };
-
-            return response;
 
         }
     }

@@ -38,12 +38,11 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands
             request.InvoiceCharge.NameInFactor = item.NameInFactor;
             request.InvoiceCharge.ProductName = item.ProductName;
             await unitOfWork.KeyValueRepository.SetKeyValueAsync(request.InvoiceCharge.Key, JsonSerializer.Serialize(request.InvoiceCharge), "SefarooService", "");
-            var response = new BaseCommandResponse<bool>
+            return new BaseCommandResponse<bool>
             {
                 Data = true,
                 Message = _translate.GetValue("تنظیمات انجام شد")
             };
-            return response;
         }
     }
 }

@@ -33,12 +33,11 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands
             await unitOfWork.KeyValueRepository.SetKeyValueAsync("MelroriaServiceCostAmount", request.Amount.ToDecimal() >= 0 ? request.Amount.ToString() : "", "Public", "");
             await unitOfWork.KeyValueRepository.SetKeyValueAsync("MelroriaServiceCostIsPercent", request.IsPercent.ToInt().ToString(), "Public", "");
             await unitOfWork.KeyValueRepository.SetKeyValueAsync("MelroriaServiceCostSaleModelCodes", request.SaleModelCodes, "Public", "");
-            var response = new BaseCommandResponse<bool>
+            return new BaseCommandResponse<bool>
             {
                 Data = true,
                 Message = _translate.GetValue("تنظیمات حق سرویس انجام شد")
             };
-            return response;
         }
     }
 }

@@ -32,12 +32,11 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands
             await unitOfWork.KeyValueRepository.SetKeyValueAsync("MelroriaShippingCostProductCode", request.ProductCode.ToLong() > 0 ? request.ProductCode.ToString() : "", "Public", "");
             await unitOfWork.KeyValueRepository.SetKeyValueAsync("MelroriaShippingCostAmount", request.DefaultAmount.ToDecimal() >= 0 ? request.DefaultAmount.ToString() : "", "Public", "");
             await unitOfWork.KeyValueRepository.SetKeyValueAsync("MelroriaShippingCostIsEditable", request.IsEditable.ToInt().ToString(), "Public", "");
-            var response = new BaseCommandResponse<bool>
+            return new BaseCommandResponse<bool>
             {
                 Data = true,
                 Message = _translate.GetValue("تنظیمات هزینه حمل انجام شد")
             };
-            return response;
         }
     }
 }

@@ -40,12 +40,11 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands
             var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             await unitOfWork.KeyValueRepository.SetKeyValueAsync("PagerFromNumber", request.FromNumber.ToStringEmpty(), "Public", "");
             await unitOfWork.KeyValueRepository.SetKeyValueAsync("PagerToNumber", request.ToNumber.ToStringEmpty(), "Public", "");
-            var response = new BaseCommandResponse<bool>
+            return new BaseCommandResponse<bool>
             {
                 Data = true,
                 Message = _translate.GetValue("تنظیمات پیجر با موفقیت انجام شد")
             };
-            return response;
         }
     }
 }

@@ -36,12 +36,11 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands
             // The flag is stored as "1" when set and as an empty string when not set, never as
             // "0". Anything reading this key has to treat empty as false.
             await unitOfWork.KeyValueRepository.SetKeyValueAsync("ProductionOrderNoBase", request.ProductionOrderNoBase ? "1" : "", "Public", "");
-            var response = new BaseCommandResponse<bool>
+            return new BaseCommandResponse<bool>
             {
                 Data = true,
                 Message = _translate.GetValue("تنظیمات سیستم تولید با موفقیت انجام شد")
             };
-            return response;
         }
     }
 }

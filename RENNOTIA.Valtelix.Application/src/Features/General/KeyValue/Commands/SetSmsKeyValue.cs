@@ -41,12 +41,11 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands
             // For the "Pars" service, Sms_Tel holds Signature instead of Tel. The comparison is
             // exact and case-sensitive, so "pars" stores Tel.
             await unitOfWork.KeyValueRepository.SetKeyValueAsync("Sms_Tel", request.Service =="Pars" ? request.Signature : request.Tel, "Public", "");
-            var response = new BaseCommandResponse<bool>
+            return new BaseCommandResponse<bool>
             {
                 Data = true,
                 Message = _translate.GetValue("تنظیمات پیامک با موفقیت ثبت شد")
             };
-            return response;
         }
     }
     /// <summary>

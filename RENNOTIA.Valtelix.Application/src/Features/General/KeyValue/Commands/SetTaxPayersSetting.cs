@@ -47,12 +47,11 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands
             await unitOfWork.KeyValueRepository.SetKeyValueAsync("TaxType", request.Type, "Public", "");
             // The flag is stored as "1" when set and as null otherwise, never as "0".
             await unitOfWork.KeyValueRepository.SetKeyValueAsync("TaxSendOnlyControled", request.SendOnlyControled.Not() ? null : "1", "Public", "");
-            var response = new BaseCommandResponse<bool>
+            return new BaseCommandResponse<bool>
             {
                 Data = true,
                 Message = _translate.GetValue("تنظیمات سامانه مودیان با موفقیت ثبت شد")
             };
-            return response;
         }
     }
 }

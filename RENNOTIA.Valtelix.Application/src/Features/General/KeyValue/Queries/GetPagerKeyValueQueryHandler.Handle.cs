@@ -22,7 +22,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
 
             var fromNumber = await _unitOfWork.KeyValueRepository.GetValueAsync("PagerFromNumber", "Public", "");
             var toNumberNumber = await _unitOfWork.KeyValueRepository.GetValueAsync("PagerToNumber", "Public", "");
-            var result = new BaseCommandResponse<PagerKeyValueDto>
+            return new BaseCommandResponse<PagerKeyValueDto>
             {
                 Data = new PagerKeyValueDto
                 {
@@ -30,8 +30,6 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
                     ToNumber = toNumberNumber.IsEmpty() ? null : toNumberNumber.ToInt()
                 }
             };
-
-            return result;
         }
     }
 }

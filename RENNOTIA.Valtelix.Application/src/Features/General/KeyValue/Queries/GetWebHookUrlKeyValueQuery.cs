@@ -23,11 +23,10 @@ internal sealed partial class GetWebHookUrlKeyValueQueryHandler : IRequestHandle
 
         string url = await unitOfWork.KeyValueRepository.GetValueAsync("WebhookUrl", "Public");
        
-        var res=new BaseCommandResponse<string>()
+        return new BaseCommandResponse<string>()
         {
             Data =url
             
         };
-        return res;
     }
 }

@@ -35,8 +35,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.User.Queries
             // repository unchanged.
             var branchCode = _tokenHelper.LoginInfo.BranchCode.ToLong(-1);
             var result = await unitOfWork.UserRepository.GetAllInBranchAsync(branchCode);
-            var response = new BaseCommandResponse<ResultSet<CodeNameModel>> { Data = result };
-            return response;
+            return new BaseCommandResponse<ResultSet<CodeNameModel>> { Data = result };
         }
     }
 }

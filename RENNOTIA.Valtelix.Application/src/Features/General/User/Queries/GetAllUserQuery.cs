@@ -49,8 +49,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.User.Queries
                     if (user.AccessKey.IsNotEmpty())
                         user.AccessKey = (user.AccessKey + "|" + info.Database).CodeStringDotNet();
             }
-            var response = new BaseCommandResponse<ResultSet<UserDto>> { Data = result };
-            return response;
+            return new BaseCommandResponse<ResultSet<UserDto>> { Data = result };
         }
     }
 }

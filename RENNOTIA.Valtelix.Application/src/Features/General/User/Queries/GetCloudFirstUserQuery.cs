@@ -30,8 +30,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.User.Queries
             Handle(GetCloudFirstUserQuery request, CancellationToken cancellationToken)
         {
             var result = await _unitOfWorkContext.GetUnitOfWork().UserRepository.GetCloudFirstUserAsync(request.DatabaseName);
-            var response = new BaseCommandResponse<UserDto?> { Data = result };
-            return response;
+            return new BaseCommandResponse<UserDto?> { Data = result };
         }
     }
 }

@@ -29,8 +29,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.User.Queries
         {
             // Only DatabaseName reaches the repository call.
             var result = await _unitOfWorkContext.GetUnitOfWork().UserRepository.HasConnectiveUserAsync(request.DatabaseName);
-            var response = new BaseCommandResponse<bool> { Data = result };
-            return response;
+            return new BaseCommandResponse<bool> { Data = result };
         }
     }
 }

@@ -30,8 +30,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.User.Queries
             // not it falls on the requested page.
             var result = await _unitOfWorkContext.GetUnitOfWork().UserRepository.GetItemsAsync(request.Search,
                 request.SelectedCode, request.PageNo ?? -1);
-            var response = new BaseCommandResponse<ResultSet<UserItemDto>> { Data = result };
-            return response;
+            return new BaseCommandResponse<ResultSet<UserItemDto>> { Data = result };
         }
     }
 }

@@ -39,8 +39,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.User.Queries
             // No database name means the login's own database.
             var result = await _unitOfWorkContext.GetUnitOfWork().UserRepository.GetAsync(request.Code, request.Name,
                 request.MobileNo, request.LoadPicThumb, request.DatabaseName ?? "");
-            var response = new BaseCommandResponse<UserDto?> { Data = result };
-            return response;
+            return new BaseCommandResponse<UserDto?> { Data = result };
         }
     }
 }
