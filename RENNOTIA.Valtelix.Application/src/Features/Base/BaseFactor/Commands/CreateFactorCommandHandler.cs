@@ -4,6 +4,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.WareHouseDocumentItem;
 using RENNOTIA.Valtelix.Application.Enums.Sale;
+using RENNOTIA.Valtelix.Application.Enums.WareHouse;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Account.Query;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Core.Document;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Queries;
@@ -73,7 +74,7 @@ internal sealed class CreateFactorCommandHandler : IRequestHandler<CreateFactorC
         string? taxPayersId = null;
         // The taxpayer id is looked up only for ParentCode 10 and only from lines that reference a
         // positive base code.
-        if (request.DocumentType.ParentCode == 10 && request.Items.Any(x => x.BaseCode.HasValue && x.BaseCode.Value > 0))
+        if (request.DocumentType.ParentCode == (int)DocumentTypeParent.ReturnSale && request.Items.Any(x => x.BaseCode.HasValue && x.BaseCode.Value > 0))
         {
             var codes = request.Items.Where(x => x.BaseCode.HasValue && x.BaseCode.Value > 0).Select(x => x.BaseCode!.Value);
             taxPayersId = await unitOfWork.BaseFactorRepository.GetTaxPayersIdByItemCodeAsync(codes);
@@ -93,7 +94,7 @@ internal sealed class CreateFactorCommandHandler : IRequestHandler<CreateFactorC
             correspondent2Code: request.Correspondent2Code, referenceCode: request.ReferenceCode, posCashDeskCode: request.PosCashDeskCode,
             issuserUserCode: issuerUserCode, saleSystemCode: request.SaleSystemCode, deviceName: deviceType, isQuantity: request.IsQtyRegistration,
             registrationType: request.RegistrationType, taxPayersId: taxPayersId,
-            toStoreCode: request.DocumentType.ParentCode == 14 ? request.ToStoreCode : null,
+            toStoreCode: request.DocumentType.ParentCode == (int)DocumentTypeParent.WareHouseTransferOut ? request.ToStoreCode : null,
             orderingChannelCode: request.OrderingChannelCode,
             saleModelCode: request.SaleModelCode,
             requestedRegistrationTime: null,
@@ -146,7 +147,7 @@ internal sealed class CreateFactorCommandHandler : IRequestHandler<CreateFactorC
 
         // The inverse document reads the source lines back by serial, so it can only be built
         // after InsertAsync.
-        if (request.DocumentType.ParentCode == 14)
+        if (request.DocumentType.ParentCode == (int)DocumentTypeParent.WareHouseTransferOut)
         {
             var inverseMessage = await CreateInverseDocumentAsync(entity, taxCodeing, request.CurrencyType.Code, request.CurrencyRate);
             messages.Add(inverseMessage);
@@ -579,7 +580,7 @@ internal sealed class CreateFactorCommandHandler : IRequestHandler<CreateFactorC
         // incoming, it is not ParentCode 10 or 26, it has no header store, and the inventory
         // subsidiary has a level-4 detail account linked. Otherwise the single-article path below
         // is used.
-        if (request.DocumentType.StateInOut == DocumentType.StateInOut.In && request.DocumentType.ParentCode != 10 && request.DocumentType.ParentCode != 26 &&
+        if (request.DocumentType.StateInOut == DocumentType.StateInOut.In && request.DocumentType.ParentCode != (int)DocumentTypeParent.ReturnSale && request.DocumentType.ParentCode != (int)DocumentTypeParent.TaxPayersSaleCancel &&
             (request.Store?.Code ?? 0L) <= 0)
         {
             var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
@@ -646,7 +647,7 @@ internal sealed class CreateFactorCommandHandler : IRequestHandler<CreateFactorC
         {
             // Purchase (10) and type 26 post to the in/out accounts. Other incoming types post to
             // inventory.
-            if (request.DocumentType.ParentCode is 10 or 26)
+            if (request.DocumentType.ParentCode is (int)DocumentTypeParent.ReturnSale or (int)DocumentTypeParent.TaxPayersSaleCancel)
             {
                 subsidiaryAccountCode = request.DocumentType.InOutSubsidiaryAccountCode.ToLong(-1);
                 detailAccountCode = request.DocumentType.InOutDetailAccountCode.ToLong(-1);
@@ -728,11 +729,11 @@ internal sealed class CreateFactorCommandHandler : IRequestHandler<CreateFactorC
         // ParentCode 10 always uses the outgoing discount setting and ParentCode 13 always uses
         // the incoming one, whatever their direction. Any other type follows StateInOut. When
         // neither branch matches, the code stays 0 and the check below throws.
-        if (request.DocumentType.ParentCode == 10 || (request.DocumentType.StateInOut == DocumentType.StateInOut.Out && request.DocumentType.ParentCode != 13))
+        if (request.DocumentType.ParentCode == (int)DocumentTypeParent.ReturnSale || (request.DocumentType.StateInOut == DocumentType.StateInOut.Out && request.DocumentType.ParentCode != (int)DocumentTypeParent.ReturnPurchase))
         {
             accountSubsidiaryCode = (await _mediator.Send(new GetKeyValueQuery { Key = "LinkHesab", Description = "Takhfif_Moain" })).Data.ToLong(-1);
         }
-        else if (request.DocumentType.ParentCode == 13 || (request.DocumentType.StateInOut == DocumentType.StateInOut.In && request.DocumentType.ParentCode != 10))
+        else if (request.DocumentType.ParentCode == (int)DocumentTypeParent.ReturnPurchase || (request.DocumentType.StateInOut == DocumentType.StateInOut.In && request.DocumentType.ParentCode != (int)DocumentTypeParent.ReturnSale))
         {
             accountSubsidiaryCode = (await _mediator.Send(new GetKeyValueQuery { Key = "LinkHesab", Description = "Takhfif_Moain_In" })).Data.ToLong(-1);
         }
@@ -782,7 +783,7 @@ internal sealed class CreateFactorCommandHandler : IRequestHandler<CreateFactorC
         long subsidiaryAccountCode = 0;
         long detailAccountCode = 0;
 
-        if (request.DocumentType.ParentCode == 10 || request.DocumentType.StateInOut == DocumentType.StateInOut.Out)
+        if (request.DocumentType.ParentCode == (int)DocumentTypeParent.ReturnSale || request.DocumentType.StateInOut == DocumentType.StateInOut.Out)
         {
             subsidiaryAccountCode = (await _mediator.Send(new GetKeyValueQuery { Key = "LinkHesab", Description = "Maliyat_Moain" })).Data.ToLong(-1);
             detailAccountCode = (await _mediator.Send(new GetKeyValueQuery { Key = "LinkHesab", Description = "Tax_Tafsil" })).Data.ToLong(-1);
@@ -790,7 +791,7 @@ internal sealed class CreateFactorCommandHandler : IRequestHandler<CreateFactorC
 
         // This block runs after the previous one, not as an else. When both match (for example
         // ParentCode 13 on an Out document), the _In settings win.
-        if (request.DocumentType.ParentCode == 13 || request.DocumentType.StateInOut == DocumentType.StateInOut.In)
+        if (request.DocumentType.ParentCode == (int)DocumentTypeParent.ReturnPurchase || request.DocumentType.StateInOut == DocumentType.StateInOut.In)
         {
             subsidiaryAccountCode = (await _mediator.Send(new GetKeyValueQuery { Key = "LinkHesab", Description = "Maliyat_Moain_In" })).Data.ToLong(-1);
             detailAccountCode = (await _mediator.Send(new GetKeyValueQuery { Key = "LinkHesab", Description = "Tax_Tafsil_In" })).Data.ToLong(-1);
@@ -841,7 +842,7 @@ internal sealed class CreateFactorCommandHandler : IRequestHandler<CreateFactorC
         long subsidiaryAccountCode = 0;
         long detailAccountCode = 0;
 
-        if (request.DocumentType.ParentCode == 10 || request.DocumentType.StateInOut == DocumentType.StateInOut.Out)
+        if (request.DocumentType.ParentCode == (int)DocumentTypeParent.ReturnSale || request.DocumentType.StateInOut == DocumentType.StateInOut.Out)
         {
             subsidiaryAccountCode = (await _mediator.Send(new GetKeyValueQuery { Key = "LinkHesab", Description = "Avarez_Moain" })).Data.ToLong(-1);
             detailAccountCode = (await _mediator.Send(new GetKeyValueQuery { Key = "LinkHesab", Description = "Tax_Tafsil" })).Data.ToLong(-1);
@@ -849,7 +850,7 @@ internal sealed class CreateFactorCommandHandler : IRequestHandler<CreateFactorC
 
         // This block overrides the one above when both conditions hold, so the _In settings are
         // used. The detail account reuses the tax detail settings.
-        if (request.DocumentType.ParentCode == 13 || request.DocumentType.StateInOut == DocumentType.StateInOut.In)
+        if (request.DocumentType.ParentCode == (int)DocumentTypeParent.ReturnPurchase || request.DocumentType.StateInOut == DocumentType.StateInOut.In)
         {
             subsidiaryAccountCode = (await _mediator.Send(new GetKeyValueQuery { Key = "LinkHesab", Description = "Avarez_Moain_In" })).Data.ToLong(-1);
             detailAccountCode = (await _mediator.Send(new GetKeyValueQuery { Key = "LinkHesab", Description = "Tax_Tafsil_In" })).Data.ToLong(-1);

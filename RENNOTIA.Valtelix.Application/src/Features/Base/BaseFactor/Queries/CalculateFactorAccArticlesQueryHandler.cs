@@ -8,6 +8,7 @@ using RENNOTIA.Valtelix.Application.DTOs.Accounting.Document;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account;
 using RENNOTIA.Valtelix.Application.DTOs.Accounting.Account.Params;
 using RENNOTIA.Valtelix.Application.Responses;
+using RENNOTIA.Valtelix.Application.Enums.WareHouse;
 
 namespace RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Queries;
 
@@ -71,7 +72,7 @@ internal sealed class CalculateFactorAccArticlesQueryHandler
         long? detailAccountCode = null;
         // These are outgoing links: parent code 10 or a negative direction. When the incoming test
         // below also matches, its links win because they are assigned last.
-        if (factor.DocumentType.ParentCode == 10
+        if (factor.DocumentType.ParentCode == (int)DocumentTypeParent.ReturnSale
             || (factor.DocumentType.StateInOut < 0))
         {
             subsidiaryAccountCode = (await _mediator.Send(new GetKeyValueQuery() { Key = "LinkHesab", Description = "Avarez_Moain" })).Data.ToLong(0);
@@ -79,7 +80,7 @@ internal sealed class CalculateFactorAccArticlesQueryHandler
             detailAccountCode = (await _mediator.Send(new GetKeyValueQuery() { Key = "LinkHesab", Description = "Tax_Tafsil" })).Data.ToLong(0);
         }
 
-        if (factor.DocumentType.ParentCode == 13
+        if (factor.DocumentType.ParentCode == (int)DocumentTypeParent.ReturnPurchase
             || (factor.DocumentType.StateInOut > 0))
         {
             subsidiaryAccountCode = (await _mediator.Send(new GetKeyValueQuery() { Key = "LinkHesab", Description = "Avarez_Moain_In" })).Data.ToLong(0);
@@ -131,7 +132,7 @@ internal sealed class CalculateFactorAccArticlesQueryHandler
         var subsidiaryAccountCode = 0L;
         long? detailAccountCode = null;
         // The tax uses its own subsidiary links but the same detail links as the toll.
-        if (factor.DocumentType.ParentCode == 10
+        if (factor.DocumentType.ParentCode == (int)DocumentTypeParent.ReturnSale
             || (factor.DocumentType.StateInOut < 0))
         {
             subsidiaryAccountCode = (await _mediator.Send(new GetKeyValueQuery() { Key = "LinkHesab", Description = "Maliyat_Moain" })).Data.ToLong(0);
@@ -139,7 +140,7 @@ internal sealed class CalculateFactorAccArticlesQueryHandler
             detailAccountCode = (await _mediator.Send(new GetKeyValueQuery() { Key = "LinkHesab", Description = "Tax_Tafsil" })).Data.ToLong(0);
         }
 
-        if (factor.DocumentType.ParentCode == 13
+        if (factor.DocumentType.ParentCode == (int)DocumentTypeParent.ReturnPurchase
             || (factor.DocumentType.StateInOut > 0))
         {
             subsidiaryAccountCode = (await _mediator.Send(new GetKeyValueQuery() { Key = "LinkHesab", Description = "Maliyat_Moain_In" })).Data.ToLong(0);

@@ -3,6 +3,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 using Utils;
+using RENNOTIA.Valtelix.Application.Enums.WareHouse;
 
 namespace RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Validators;
 
@@ -77,7 +78,7 @@ public class DeleteFactorValidator : AbstractValidator<DeleteFactorCommand>
 
                 // Parent code 25 marks a correction invoice, per the messages; such invoices are
                 // refused no matter what the other checks found.
-                if (document.DocumentTypeParentCode == 25)
+                if (document.DocumentTypeParentCode == (int)DocumentTypeParent.TaxPayersCorrection)
                 {
                     context.AddFailure(string.Format(
                         translate.GetValue("فاکتور اصلاحی شماره سریال {0} برای ارسال به سامانه مودیان ثبت شده امکان حذف آن وجود ندارد"),

@@ -141,7 +141,7 @@ public class FactorValidator : AbstractValidator<FactorParamDto>
                         confirmedCount, command.Date.GetSystemDate()));
             }
 
-            if (command.DocumentType.ParentCode == 14 && command.ToStoreCode.ToLong() <= 0)
+            if (command.DocumentType.ParentCode == (int)DocumentTypeParent.WareHouseTransferOut && command.ToStoreCode.ToLong() <= 0)
                 context.AddFailure(translate.OpponentStoreNotBeenSelected);
 
             if (command.PosCashDeskCode.ToInt() > 0 && !command.DocumentType.IsInventoryEffectable)
@@ -222,7 +222,7 @@ public class FactorValidator : AbstractValidator<FactorParamDto>
                     if (!item.Product.CanSale && (DocumentTypeParent)documentTypeCode is DocumentTypeParent.Sale or DocumentTypeParent.Purchase or DocumentTypeParent.PreInvoice)
                         context.AddFailure(string.Format(translate.Format_Row_ProductCantSale, i));
 
-                    if (!item.Product.CanReturn && documentTypeCode == 10)
+                    if (!item.Product.CanReturn && (DocumentTypeParent)documentTypeCode is DocumentTypeParent.ReturnSale)
                         context.AddFailure(string.Format(translate.Format_Row_ProductCantReturn, i));
 
                     if (item.Qty <= 0)
@@ -282,7 +282,7 @@ public class FactorValidator : AbstractValidator<FactorParamDto>
 
                     if (item.BaseCode.ToLong() > 0)
                     {
-                        if (command.DocumentType.ParentCode == 24)
+                        if (command.DocumentType.ParentCode == (int)DocumentTypeParent.TaxPayersCancel)
                         {
                             var baseFilterCanceledDto = await unitOfWork.BaseFactorRepository.GeBaseFactorCanceledAsync(item.BaseCode.Value);
                         }
