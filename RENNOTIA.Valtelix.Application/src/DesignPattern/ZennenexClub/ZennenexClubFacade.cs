@@ -69,16 +69,16 @@ public class ZennenexClubFacade
            });
        }
 
-       var z =  await _zennenexService
+       var result =  await _zennenexService
             .UpdateProductCategories(productCategoriesFullBody);
 
        // Only the error message is carried over into a new result; any other data on the failed
        // result is dropped.
-       if (!z.IsSuccessfull)
+       if (!result.IsSuccessfull)
        {
-           return new ZennenexResultDto<ZennenexDefaultResult>(z.ErrorMessage);
+           return new ZennenexResultDto<ZennenexDefaultResult>(result.ErrorMessage);
        }
-       return z;
+       return result;
     }
 
     private byte[] GenerateRowVersion()

@@ -289,11 +289,9 @@ internal sealed class CreateFactorCommandHandler : IRequestHandler<CreateFactorC
             throw new ApplicationException(_translate.GetValue("نوع سند مقابل برای عملیات انتقال بین انبار نامعتبر است"));
         }
 
-        var temp = entity.Date;
-
         // The counterpart is dated ten seconds after the source. Its header time is derived from
         // this shifted value, not copied from the source's Time.
-        var inverseDocumentDate = temp.AddSeconds(10);
+        var inverseDocumentDate = entity.Date.AddSeconds(10);
 
         // The counterpart takes the next number in its own document type's sequence, not the
         // source's.

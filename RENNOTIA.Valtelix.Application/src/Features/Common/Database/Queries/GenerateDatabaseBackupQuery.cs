@@ -56,8 +56,8 @@ internal sealed class GenerateDatabaseBackupQueryHandler : IRequestHandler<Gener
         else
         {
             databaseName = _tokenHelper.LoginInfo.Database;
-            var x = await unitOfWork.ExtendedRepository.GetExtVersionAsync();
-            backupName = await unitOfWork.MasterRepository.GenerateBackupNameAsync(databaseName, x.AppBuild);
+            var extVersion = await unitOfWork.ExtendedRepository.GetExtVersionAsync();
+            backupName = await unitOfWork.MasterRepository.GenerateBackupNameAsync(databaseName, extVersion.AppBuild);
         }
 
         await unitOfWork.MasterRepository.GenerateBackupAsync(request.Path, databaseName, backupName, isCompress);

@@ -20,8 +20,8 @@ internal sealed class GetCountSessionQueryHandler : IRequestHandler<GetCountSess
     {
         try
         {
-            var list = await _unitOfWorkContext.GetUnitOfWork().WebSessionRepository.GetCountBySessionAsync(request.SessionId);
-            return new BaseCommandResponse<int>() { Data = list };
+            var count = await _unitOfWorkContext.GetUnitOfWork().WebSessionRepository.GetCountBySessionAsync(request.SessionId);
+            return new BaseCommandResponse<int>() { Data = count };
         }
         catch (Exception ex)
         {

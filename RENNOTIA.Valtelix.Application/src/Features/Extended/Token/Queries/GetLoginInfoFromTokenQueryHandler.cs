@@ -24,8 +24,8 @@ internal sealed class GetLoginInfoFromTokenQueryHandler : IRequestHandler<GetLog
         {
             // Like the list query, this uses Create with the request's database name, not the
             // current unit of work.
-            var list = await _unitOfWorkContext.Create(request.DatabaseName, true).WebSessionRepository.GetLoginInfo(request.SessionId , request.SessionTimeOut);
-            return new BaseCommandResponse<TokenModel>() { Data = list };
+            var loginInfo = await _unitOfWorkContext.Create(request.DatabaseName, true).WebSessionRepository.GetLoginInfo(request.SessionId , request.SessionTimeOut);
+            return new BaseCommandResponse<TokenModel>() { Data = loginInfo };
         }
         catch (Exception ex)
         {

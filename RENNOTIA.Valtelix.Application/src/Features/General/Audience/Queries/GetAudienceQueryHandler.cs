@@ -32,7 +32,7 @@ internal sealed class GetAudienceQueryHandler : IRequestHandler<GetAudienceQuery
 
         // Every field is copied one by one, so a new entity field does not appear in the DTO until
         // it is added here.
-        AudienceDto dato = new AudienceDto
+        AudienceDto audience = new AudienceDto
         {
             Address = entity.Address,
             BirthDate = entity.BirthDate,
@@ -72,6 +72,6 @@ internal sealed class GetAudienceQueryHandler : IRequestHandler<GetAudienceQuery
             Tozihat = entity.Tozihat
         };
 
-        return new BaseCommandResponse<AudienceDto> { Data = (dato)};
+        return new BaseCommandResponse<AudienceDto> { Data = (audience)};
     }
 }

@@ -41,7 +41,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.Correspondent.Commands
             // IsAudience is true, so the single-create handler takes its audience branch, and no
             // detail account is created. Detail group and currency values are passed but unused on
             // that path.
-            var pp = await _mediator.Send(new CreateCorrespondentCommand()
+            var created = await _mediator.Send(new CreateCorrespondentCommand()
             {
                 FirstName = firstName,
                 LastName = request.Family,
@@ -58,7 +58,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.Correspondent.Commands
             // The Persian text is a fixed success message returned to the client untranslated.
             return new BaseCommandResponse<long>()
             {
-                Data = pp.Data,
+                Data = created.Data,
                 Message = "اطلاعات با موفقیت ذخیره شد"
             };
         }

@@ -31,11 +31,11 @@ namespace RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Queries
             CancellationToken cancellationToken)
         {
             // Returns the repository result unchanged, with no local date conversion.
-            var bankBranchs = await _unitOfWorkContext.GetUnitOfWork().FiscalYearRepository.GetItemsAsync(request.Search, request.SelectedCode, request.Sort);
+            var fiscalYears = await _unitOfWorkContext.GetUnitOfWork().FiscalYearRepository.GetItemsAsync(request.Search, request.SelectedCode, request.Sort);
 
             return new BaseCommandResponse<ResultSet<FiscalYearItemDto>>
             {
-                Data = bankBranchs
+                Data = fiscalYears
             };
         }
     }

@@ -21,13 +21,13 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
             var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
             var fromNumber = await _unitOfWork.KeyValueRepository.GetValueAsync("PagerFromNumber", "Public", "");
-            var toNumberNumber = await _unitOfWork.KeyValueRepository.GetValueAsync("PagerToNumber", "Public", "");
+            var toNumber = await _unitOfWork.KeyValueRepository.GetValueAsync("PagerToNumber", "Public", "");
             return new BaseCommandResponse<PagerKeyValueDto>
             {
                 Data = new PagerKeyValueDto
                 {
                     FromNumber = fromNumber.IsEmpty() ? null : fromNumber.ToInt(),
-                    ToNumber = toNumberNumber.IsEmpty() ? null : toNumberNumber.ToInt()
+                    ToNumber = toNumber.IsEmpty() ? null : toNumber.ToInt()
                 }
             };
         }

@@ -19,19 +19,19 @@ public class SetMelroriaInvoiceChargeCommandValidator : AbstractValidator<SetMel
         // the required-data message.
         RuleFor(x => x.InvoiceCharge.Key).NotEmpty().WithMessage("کلید الزامی است").MustAsync(async (key, cancellation) =>
         {
-            var kayValues = await unitOfWorkContext.GetUnitOfWork().KeyValueRepository.GetBySectionAsync("SefarooService", null);
-            return kayValues is not null && kayValues.Any(x => x.Key == key);
+            var keyValues = await unitOfWorkContext.GetUnitOfWork().KeyValueRepository.GetBySectionAsync("SefarooService", null);
+            return keyValues is not null && keyValues.Any(x => x.Key == key);
         }).WithMessage("کلید ثبت تنظیمات یافت نشد یا معتبر نیست")
         .When(x => x.InvoiceCharge is not null);
 
         // If the section returns no entries at all, the product check passes.
         RuleFor(x => x.InvoiceCharge).MustAsync(async (invoiceCharge, cancellation) =>
         {
-            var kayValues = await unitOfWorkContext.GetUnitOfWork().KeyValueRepository.GetBySectionAsync("SefarooService", null);
-            if (kayValues is null)
+            var keyValues = await unitOfWorkContext.GetUnitOfWork().KeyValueRepository.GetBySectionAsync("SefarooService", null);
+            if (keyValues is null)
                 return true;
             
-            var invoiceChargeSettings = kayValues.Select(item => JsonSerializer.Deserialize<InvoiceChargeSettingDto>(item.Value)).ToList();
+            var invoiceChargeSettings = keyValues.Select(item => JsonSerializer.Deserialize<InvoiceChargeSettingDto>(item.Value)).ToList();
             // A setting that has the same key as the one being saved is skipped, so saving a
             // setting again with its own product is allowed.
             return !invoiceChargeSettings.Any(d => d.ProductCode == invoiceCharge.ProductCode && d.Key != invoiceCharge.Key); 

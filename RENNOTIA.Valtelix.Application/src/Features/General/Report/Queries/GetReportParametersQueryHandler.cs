@@ -78,17 +78,17 @@ internal sealed class GetReportParametersQueryHandler : IRequestHandler<GetRepor
         var loginInfo = _tokenHelper.LoginInfo;
 
         var branchId = loginInfo?.BranchCode;
-        var zCurrrentYear = loginInfo?.CurrentYear;
+        var currentYear = loginInfo?.CurrentYear;
         var startYearDate = loginInfo?.CurrentYearFromDate;
         var endYearDate = loginInfo?.CurrentYearToDate;
-        var zToday = DateTime.Now.GetSystemDate();
+        var today = DateTime.Now.GetSystemDate();
 
         // Only the user-code token is matched without regard to case; every other token must match
         // case exactly.
         str = str.Replace("@@CodeUser", loginInfo?.UserCode.ToString(), StringComparison.CurrentCultureIgnoreCase);
 
-        str = str.Replace("@@SalMali", zCurrrentYear.ToString());
-        str = str.Replace("<#SalMali#>", zCurrrentYear.ToString());
+        str = str.Replace("@@SalMali", currentYear.ToString());
+        str = str.Replace("<#SalMali#>", currentYear.ToString());
 
         // The longer date tokens are replaced before the shorter ones they begin with, so
         // "@@Date_StartSalMali10" is not cut short by an earlier "@@StartSalMali" pass.
@@ -100,9 +100,9 @@ internal sealed class GetReportParametersQueryHandler : IRequestHandler<GetRepor
 
         // "@@DateJari8" and "@@DateJari10" go before "@@DateJari"; moving the short token first
         // would leave a stray 8 or 10 after the date.
-        str = str.Replace("@@DateJari8", quoted ? zToday.NullIf("null") : zToday);
-        str = str.Replace("@@DateJari10", quoted ? zToday.NullIf("null") : zToday);
-        str = str.Replace("@@DateJari", quoted ? zToday.NullIf("null") : zToday);
+        str = str.Replace("@@DateJari8", quoted ? today.NullIf("null") : today);
+        str = str.Replace("@@DateJari10", quoted ? today.NullIf("null") : today);
+        str = str.Replace("@@DateJari", quoted ? today.NullIf("null") : today);
 
         // A branch code of zero, below zero or missing counts as no branch: "<#Has_Shobeh#>"
         // becomes 0 and "<#CodeBranch#>" becomes NULL.

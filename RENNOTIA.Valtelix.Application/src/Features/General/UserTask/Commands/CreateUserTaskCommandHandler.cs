@@ -25,7 +25,7 @@ internal sealed class CreateUserTaskCommandHandler : IRequestHandler<CreateUserT
     public async Task<BaseCommandResponse<long>> Handle(CreateUserTaskCommand request,
         CancellationToken cancellationToken)
     {
-        var iunitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
         // Seven flags, one per week day. A day value d sets position d - 1, so days 1 and 3 give
         // "1010000". Values outside 1 to 7 make Substring throw.
         var myUserTask = "0000000";
@@ -49,7 +49,7 @@ internal sealed class CreateUserTaskCommandHandler : IRequestHandler<CreateUserT
             request.RepeatValue);
 
         // The alarm is inserted first, because the task stores the alarm's code.
-        await iunitOfWork.AlarmRepository.InsertAsync(alarm);
+        await unitOfWork.AlarmRepository.InsertAsync(alarm);
 
         var entity = new Domain.Entities.General.UserTaskAggregate.UserTask(
             request.Trigger.Type,
@@ -82,11 +82,11 @@ internal sealed class CreateUserTaskCommandHandler : IRequestHandler<CreateUserT
         if (request.Trigger.Type == UserTaskTriggerType.OnAccountDocRegister && request.Message == null)
             entity.AddAutoPrint();
 
-        await iunitOfWork.UserTaskRepository.InsertAsync(entity);
+        await unitOfWork.UserTaskRepository.InsertAsync(entity);
 
         // The new task is read back from the scheduled list. When it is found, it is put into the
         // in-memory schedule for this database. Tasks that are not scheduled are not added.
-        var item = (await iunitOfWork.UserTaskRepository.GetAllScheduledUserTaskAsync()).Result.FirstOrDefault(x => x.Code == entity.Code);
+        var item = (await unitOfWork.UserTaskRepository.GetAllScheduledUserTaskAsync()).Result.FirstOrDefault(x => x.Code == entity.Code);
         if(item != null)
             StaticManager.AddToUserTask(new List<Application.DTOs.General.UserTask.ScheduledUserTaskDto>() { item }, _tokenHelper.LoginInfo.Database);
 

@@ -20,7 +20,7 @@ internal sealed class UserTaskCommandValidator : AbstractValidator<UserTaskComma
 {
     public UserTaskCommandValidator(IConfiguration configuration, IUnitOfWorkContext unitOfWorkContext, ITranslate translate, ITokenHelper tokenHelper)
     {
-        var iunitOfWork = unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
         // On cloud installs, creation needs the public robot-access key to be "1". Customer club
         // and Melroria modules are exempt.
