@@ -21,9 +21,9 @@ namespace RENNOTIA.Valtelix.Application.Mappers;
 /// <summary>
 /// Mapster registrations that parallel the AutoMapper profile, for code that maps through Mapster.
 /// </summary>
-public class MappsterConfig : IRegister
+public class MapsterConfig : IRegister
 {
-    public MappsterConfig()
+    public MapsterConfig()
     {
     }
     public void Register(TypeAdapterConfig config)
