@@ -38,8 +38,7 @@ internal sealed class GetCloudOnlineUserListQueryHandler : IRequestHandler<GetCl
             onlineUser.LoginDateTimeLocal = onlineUser.LoginDateTime.GetSystemDate();
             var ts = DateTime.Now.Subtract(onlineUser.LoginDateTime);
             ts = TimeSpan.FromSeconds(ts.TotalSeconds);
-            string text = ts.ToString(@"hh\:mm\:ss");
-            onlineUser.Duration = text;
+            onlineUser.Duration = ts.ToString(@"hh\:mm\:ss");
         }
         return BaseCommandResponse<IEnumerable<OnlineUserModel>>.Success(result, "عملیات با موفقیت انجام شد", "");
     }

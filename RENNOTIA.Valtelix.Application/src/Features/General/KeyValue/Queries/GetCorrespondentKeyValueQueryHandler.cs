@@ -25,20 +25,15 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
             var defaultCorrespondentGroupValue = await _unitOfWork.KeyValueRepository.GetValueAsync("DefaultCustomerGroup", "Public", "");
             var defaultCorrespondentGroup = defaultCorrespondentGroupValue.ToLong();
 
-            var isNationalIdRequiredValue = await _unitOfWork.KeyValueRepository.GetValueAsync("RequiredCorrespondentId", "Public", "");
-            var isNationalIdRequired = isNationalIdRequiredValue;
+            var isNationalIdRequired = await _unitOfWork.KeyValueRepository.GetValueAsync("RequiredCorrespondentId", "Public", "");
 
-            var isAllowDuplicatedNationalIdValue = await _unitOfWork.KeyValueRepository.GetValueAsync("AllowDuplicateCorrespondentId", "Public", "");
-            var isAllowDuplicatedNationalId = isAllowDuplicatedNationalIdValue;
+            var isAllowDuplicatedNationalId = await _unitOfWork.KeyValueRepository.GetValueAsync("AllowDuplicateCorrespondentId", "Public", "");
 
-            var isMobileNoRequiredValue = await _unitOfWork.KeyValueRepository.GetValueAsync("RequiredCorrespondentMobileNo", "Public", "");
-            var isMobileNoRequired = isMobileNoRequiredValue;
+            var isMobileNoRequired = await _unitOfWork.KeyValueRepository.GetValueAsync("RequiredCorrespondentMobileNo", "Public", "");
 
-            var isAllowDuplicatedMobileNoValue = await _unitOfWork.KeyValueRepository.GetValueAsync("AllowDuplicateCorrespondentMobileNo", "Public", "");
-            var isAllowDuplicatedMobileNo = isAllowDuplicatedMobileNoValue;
+            var isAllowDuplicatedMobileNo = await _unitOfWork.KeyValueRepository.GetValueAsync("AllowDuplicateCorrespondentMobileNo", "Public", "");
 
-            var isAllowDuplicatedTelValue = await _unitOfWork.KeyValueRepository.GetValueAsync("AllowDuplicateCorrespondentTel", "Public", "");
-            var isAllowDuplicatedTel = isAllowDuplicatedTelValue;
+            var isAllowDuplicatedTel = await _unitOfWork.KeyValueRepository.GetValueAsync("AllowDuplicateCorrespondentTel", "Public", "");
 
             return new BaseCommandResponse<CorrespondentKeyValueDto>()
             {
