@@ -1,6 +1,7 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.DTOs.General.UserTask;
+using RENNOTIA.Valtelix.Application.Enums;
 using RENNOTIA.Valtelix.Application.Features.General.AutoPrint.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.EmailCenter.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Sms.Commands;
@@ -574,7 +575,7 @@ internal sealed class ExecuteOnEventUserTaskCommandHandler : IRequestHandler<Exe
             // Store prints fan out over the record's comma-separated stores. The appended comma
             // adds an empty entry, so "3,5" yields 3, 5 and "". Other print types use only the
             // empty entry.
-            if (autoPrint.PrintType == 2)
+            if (autoPrint.PrintType == (int)AutoPrintType.Store)
                 storeList = storeList + ",";
             else
                 storeList = "";
