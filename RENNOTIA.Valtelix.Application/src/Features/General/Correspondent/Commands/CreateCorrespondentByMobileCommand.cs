@@ -4,6 +4,7 @@ using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 using Utils;
+using RENNOTIA.Valtelix.Application.Enums.General.Correspondent;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.Correspondent.Commands
 {
@@ -49,7 +50,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.Correspondent.Commands
                 GroupCode = defaultCustomerGroup.ToLong(1),
                 DetailAccountGroupCode = 1,
                 IsAudience = true,
-                Type = 1,
+                Type = (short)PersonType.Real,
                 DefaultCurrencyCode = 98,
                 RequireDuplicateValidation = false,
                 IsActive = true
