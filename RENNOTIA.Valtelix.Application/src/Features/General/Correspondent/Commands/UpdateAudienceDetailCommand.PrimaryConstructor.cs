@@ -12,7 +12,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.Correspondent.Commands;
 /// <summary>
 /// Request carrying the contact code and the ledger group and sub-account to link it to.
 /// </summary>
-public class UpdateAaudienceDetailQuery : IRequest<BaseCommandResponse<bool>>
+public class UpdateAudienceDetailCommand : IRequest<BaseCommandResponse<bool>>
 {
     public AudienceDetailDto Data { get; set; }
 }
@@ -20,15 +20,15 @@ public class UpdateAaudienceDetailQuery : IRequest<BaseCommandResponse<bool>>
 /// <summary>
 /// Links a contact to a ledger sub-account, creating one first when the caller asks for a new one.
 /// </summary>
-public sealed class UpdateAudienceDetailCommand(
+public sealed class UpdateAudienceDetailCommandHandler(
     IUnitOfWorkContext unitOfWorkContext,
     ITranslate translate,
     IMediator mediator,
     ITokenHelper tokenHelper
     )
-    : IRequestHandler<UpdateAaudienceDetailQuery, BaseCommandResponse<bool>>
+    : IRequestHandler<UpdateAudienceDetailCommand, BaseCommandResponse<bool>>
 {
-    public async Task<BaseCommandResponse<bool>> Handle(UpdateAaudienceDetailQuery request,
+    public async Task<BaseCommandResponse<bool>> Handle(UpdateAudienceDetailCommand request,
         CancellationToken cancellationToken)
     {
         BaseCommandResponse<bool> response = new();

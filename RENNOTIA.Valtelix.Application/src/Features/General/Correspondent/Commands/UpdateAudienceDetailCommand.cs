@@ -8,7 +8,7 @@ using RENNOTIA.Valtelix.Application.Features.General.Correspondent.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.Correspondent.Commands;
-public class UpdateAaudienceDetailQuery : IRequest<BaseCommandResponse<bool>>
+public class UpdateAudienceDetailCommand : IRequest<BaseCommandResponse<bool>>
 {
     public AudienceDetailDto Data { get; set; }
 }
@@ -16,17 +16,17 @@ public class UpdateAaudienceDetailQuery : IRequest<BaseCommandResponse<bool>>
 
 
 /// <summary>
-/// Handles UpdateAaudienceDetailQuery. It stores an audience contact's detail-account group and
+/// Handles UpdateAudienceDetailCommand. It stores an audience contact's detail-account group and
 /// code, and creates the detail account first when the request asks for a new one.
 /// </summary>
-public sealed class UpdateAudienceDetailCommand : IRequestHandler<UpdateAaudienceDetailQuery, BaseCommandResponse<bool>>
+public sealed class UpdateAudienceDetailCommandHandler : IRequestHandler<UpdateAudienceDetailCommand, BaseCommandResponse<bool>>
 {
     private IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
     private readonly IMediator _mediator;
     private readonly ITokenHelper _tokenHelper;
 
-    public UpdateAudienceDetailCommand(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IMediator mediator, 
+    public UpdateAudienceDetailCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IMediator mediator, 
 	    ITokenHelper tokenHelper)
     {
         _unitOfWorkContext = unitOfWorkContext;
@@ -35,7 +35,7 @@ public sealed class UpdateAudienceDetailCommand : IRequestHandler<UpdateAaudienc
         _tokenHelper = tokenHelper;
     }
 
-    public async Task<BaseCommandResponse<bool>> Handle(UpdateAaudienceDetailQuery request, CancellationToken cancellationToken)
+    public async Task<BaseCommandResponse<bool>> Handle(UpdateAudienceDetailCommand request, CancellationToken cancellationToken)
     {
         var response = new BaseCommandResponse<bool>();
 
