@@ -12,10 +12,10 @@ public class IsDuplicateFactorItemQuery : IRequest<BaseCommandResponse<bool>>
 {
     public IEnumerable<FactorItemProductTrackingParamDto>? Items { get; set; }
 }
-internal sealed class IsDuplicateFactorItemQueryHander : IRequestHandler<IsDuplicateFactorItemQuery, BaseCommandResponse<bool>>
+internal sealed class IsDuplicateFactorItemQueryHandler : IRequestHandler<IsDuplicateFactorItemQuery, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
-    public IsDuplicateFactorItemQueryHander(IUnitOfWorkContext unitOfWorkContext)
+    public IsDuplicateFactorItemQueryHandler(IUnitOfWorkContext unitOfWorkContext)
     {
         _unitOfWorkContext = unitOfWorkContext;
     }

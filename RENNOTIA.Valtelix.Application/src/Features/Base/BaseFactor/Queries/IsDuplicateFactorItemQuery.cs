@@ -10,11 +10,11 @@ public class IsDuplicateFactorItemQuery : IRequest<BaseCommandResponse<bool>>
     public IEnumerable<FactorItemProductTrackingParamDto> Items { get; set; } = null!;
 }
 
-internal sealed class IsDuplicateFactorItemQueryHander : IRequestHandler<IsDuplicateFactorItemQuery, BaseCommandResponse<bool>>
+internal sealed class IsDuplicateFactorItemQueryHandler : IRequestHandler<IsDuplicateFactorItemQuery, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
 
-    public IsDuplicateFactorItemQueryHander(IUnitOfWorkContext unitOfWorkContext)
+    public IsDuplicateFactorItemQueryHandler(IUnitOfWorkContext unitOfWorkContext)
     {
         _unitOfWorkContext = unitOfWorkContext;
     }

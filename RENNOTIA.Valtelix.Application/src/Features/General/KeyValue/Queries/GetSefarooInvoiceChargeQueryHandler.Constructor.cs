@@ -10,10 +10,10 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
     /// Handles GetSefarooInvoiceChargeQuery by reading every entry of the "SefarooService" section
     /// and turning each stored JSON value into one InvoiceChargeSettingDto.
     /// </summary>
-    internal sealed partial class GetSefarooInvoceChargeQueryHandler : IRequestHandler<GetSefarooInvoiceChargeQuery, BaseCommandResponse<List<InvoiceChargeSettingDto>>>
+    internal sealed partial class GetSefarooInvoiceChargeQueryHandler : IRequestHandler<GetSefarooInvoiceChargeQuery, BaseCommandResponse<List<InvoiceChargeSettingDto>>>
     {
         IUnitOfWorkContext _unitOfWorkContext { get; }
-        public GetSefarooInvoceChargeQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+        public GetSefarooInvoiceChargeQueryHandler(IUnitOfWorkContext unitOfWorkContext)
         {
             _unitOfWorkContext = unitOfWorkContext;
         }

@@ -16,7 +16,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
     /// Same lookup as the by-database variant but always on the current unit of work, and tolerant
     /// of bad entries.
     /// </summary>
-    internal sealed partial class GetSefarooInvoceChargeQueryHandler : IRequestHandler<GetSefarooInvoiceChargeQuery, BaseCommandResponse<List<InvoiceChargeSettingDto>>>
+    internal sealed partial class GetSefarooInvoiceChargeQueryHandler : IRequestHandler<GetSefarooInvoiceChargeQuery, BaseCommandResponse<List<InvoiceChargeSettingDto>>>
     {
 
         public async Task<BaseCommandResponse<List<InvoiceChargeSettingDto>>> Handle(GetSefarooInvoiceChargeQuery request, CancellationToken cancellationToken)
