@@ -56,7 +56,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.DashBoard.Queries
             var dateNow = DateTime.Now;
             // AddMonths clamps the day (day 31 becomes 28, 29 or 30), so this always lands in the
             // preceding calendar month.
-            var datePriviosMonth = DateTime.Now.AddMonths(-1);
+            var datePreviousMonth = DateTime.Now.AddMonths(-1);
             DateTime fromDate;
             DateTime toDate;
             DateTime lastFrom;
@@ -69,7 +69,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.DashBoard.Queries
             if (_tokenHelper.LoginInfo.DateTimeType == DateTimeType.Shamsi)
             {
                 (fromDate, toDate) = dateNow.GetSystemDate().GetDateOfMonth();
-                (lastFrom, lastTo) = datePriviosMonth.GetSystemDate().GetDateOfMonth();
+                (lastFrom, lastTo) = datePreviousMonth.GetSystemDate().GetDateOfMonth();
             }
             else
             {
@@ -77,7 +77,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.DashBoard.Queries
                 // The first of the month plus one month minus one day gives that month's last day,
                 // at midnight.
                 toDate = fromDate.AddMonths(1).AddDays(-1);
-                lastFrom = new DateTime(datePriviosMonth.Year, datePriviosMonth.Month, 1);
+                lastFrom = new DateTime(datePreviousMonth.Year, datePreviousMonth.Month, 1);
                 var lastMonth = lastFrom.AddMonths(1);
                 lastTo = lastMonth.AddDays(-1);
             }
