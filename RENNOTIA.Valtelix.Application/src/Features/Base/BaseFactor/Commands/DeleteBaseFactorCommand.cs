@@ -11,6 +11,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Linq;
 using Utils;
+using RENNOTIA.Valtelix.Application.Enums.Sale.DocumentType;
 
 namespace RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands
 {
@@ -113,7 +114,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands
                     // Runs after the delete, so the remaining stock is checked as it stands
                     // without this invoice; only documents with StateInOut 1 that affect inventory
                     // are checked.
-                    if (document.IsInventoryEffectable && document.StateInOut == 1)
+                    if (document.IsInventoryEffectable && document.StateInOut == (int)StateInOut.In)
                     {
                         var errorMessages = new List<string>();
 

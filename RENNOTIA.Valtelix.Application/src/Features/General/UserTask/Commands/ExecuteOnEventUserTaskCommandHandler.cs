@@ -528,11 +528,11 @@ internal sealed class ExecuteOnEventUserTaskCommandHandler : IRequestHandler<Exe
         model.TryGetValue("HallCode", out var _hallCode);
         int? printType = null;
         if (_isStoreAutoPrint.ToBool(false))
-            printType = 2;
+            printType = (int)AutoPrintType.Store;
         else if (_isCashDeskAutoPrint.ToBool(false))
-            printType = 1;
+            printType = (int)AutoPrintType.CashDesk;
         else if (_isDeliveryAutoPrint.ToBool(false))
-            printType = 3;
+            printType = (int)AutoPrintType.Delivery;
 
         model.TryGetValue("Serial", out var _factorSerial);
         model.TryGetValue("FiscalYear", out var _fiscalYear);
