@@ -238,7 +238,7 @@ internal sealed class CreateFactorCommandHandler : IRequestHandler<CreateFactorC
 
         if (request.IsExecuteValtelixRobot)
         {
-            await ExcecuteValtelixRobotAsync(request, issuerUserCode, entity.Serial);
+            await ExecuteValtelixRobotAsync(request, issuerUserCode, entity.Serial);
         }
 
         messages.Add(string.Format(_translate.GetValue("سند {0} به شماره {1} با موفقیت ایجاد شد"), request.DocumentType.Name, entity.Number));
@@ -847,7 +847,7 @@ internal sealed class CreateFactorCommandHandler : IRequestHandler<CreateFactorC
     }
 
 
-    private async Task ExcecuteValtelixRobotAsync(CreateFactorCommand request, int issuerUserCode, long serial)
+    private async Task ExecuteValtelixRobotAsync(CreateFactorCommand request, int issuerUserCode, long serial)
     {
 
         var triggerType = UserTaskTriggerType.NoneEvent;

@@ -250,7 +250,7 @@ internal sealed class CreateFactorCommandHandler : IRequestHandler<CreateFactorC
 
         if (request.IsExecuteValtelixRobot == true)
         {
-            await ExcecuteValtelixRobotAsync(request, issuerUserCode, entity.Serial);
+            await ExecuteValtelixRobotAsync(request, issuerUserCode, entity.Serial);
         }
 
         await unitOfWork.BaseFactorRepository.InsertLogAsync($"{_translate.GetValue("ثبت")} {request.DocumentType.Name} WAV2", "Ins", $"{entity.FiscalYear};{entity.Serial}");
@@ -1008,7 +1008,7 @@ internal sealed class CreateFactorCommandHandler : IRequestHandler<CreateFactorC
            (request.Serial > 0 ? " " + _translate.GetValue("سریال") + " " + request.Serial : "") + " / " + request.Correspondent.Name;
     }
 
-    private async Task ExcecuteValtelixRobotAsync(CreateFactorCommand request, int issuerUserCode, long serial)
+    private async Task ExecuteValtelixRobotAsync(CreateFactorCommand request, int issuerUserCode, long serial)
     {
         // Only types 1, 2, 10 and 13 trigger user tasks. For type 1, sale system 5 counts as a
         // free document.

@@ -129,7 +129,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands
 
             if (request.IsExecuteValtelixRobot)
             {
-                await ExcecuteValtelixRobotAsync(request, issuerUserCode, entity.Serial);
+                await ExecuteValtelixRobotAsync(request, issuerUserCode, entity.Serial);
             }
 
             return new()
@@ -143,7 +143,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands
         /// Starts the user tasks configured for the invoice's document type, passing invoice
         /// details as the robot model.
         /// </summary>
-        private async Task ExcecuteValtelixRobotAsync(UpdateFactorCommand request, int issuerUserCode, long serial)
+        private async Task ExecuteValtelixRobotAsync(UpdateFactorCommand request, int issuerUserCode, long serial)
         {
 
             // SaleSystemCode 5 returns here, so the POSFactor branch below never runs through this

@@ -148,7 +148,7 @@ internal sealed class UpdateFactorCommandHandler(
         }
         
         if(request.IsExecuteValtelixRobot)
-            await ExcecuteValtelixRobotAsync(request, issuerUserCode, factor.Serial);
+            await ExecuteValtelixRobotAsync(request, issuerUserCode, factor.Serial);
         
         // The log key is "fiscalYear;serial", e.g. year 14 and serial 25 give "14;25".
         await unitOfWork.BaseFactorRepository.InsertLogAsync(translate.GetValue("ویرایش") + " " + request.DocumentType.Name + " WAV2", "Edit",
@@ -157,7 +157,7 @@ internal sealed class UpdateFactorCommandHandler(
         return new BaseCommandResponse<bool> { Data = true, Message = translate.GetValue("ویرایش فاکتور با موفقیت انجام شد") };
     }
 
-    private async Task ExcecuteValtelixRobotAsync(UpdateFactorCommand request,int issuerUserCode,long serial)
+    private async Task ExecuteValtelixRobotAsync(UpdateFactorCommand request,int issuerUserCode,long serial)
     {
         // Sale system 5 never triggers automation tasks on edit.
         if (request.SaleSystemCode == 5)
