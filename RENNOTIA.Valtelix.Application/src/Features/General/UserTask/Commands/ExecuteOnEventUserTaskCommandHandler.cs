@@ -521,24 +521,24 @@ internal sealed class ExecuteOnEventUserTaskCommandHandler : IRequestHandler<Exe
     /// </summary>
     private async Task TaskAutoPrintAsync(Dictionary<string, object> model, int eventUserCode)
     {
-        model.TryGetValue("IsStoreAutoPrint", out var _isStoreAutoPrint);
-        model.TryGetValue("IsCashDeskAutoPrint", out var _isCashDeskAutoPrint);
-        model.TryGetValue("IsDeliveryAutoPrint", out var _isDeliveryAutoPrint);
-        model.TryGetValue("SaleModelCode", out var _saleModelCode);
-        model.TryGetValue("HallCode", out var _hallCode);
+        model.TryGetValue("IsStoreAutoPrint", out var isStoreAutoPrint);
+        model.TryGetValue("IsCashDeskAutoPrint", out var isCashDeskAutoPrint);
+        model.TryGetValue("IsDeliveryAutoPrint", out var isDeliveryAutoPrint);
+        model.TryGetValue("SaleModelCode", out var saleModelCode);
+        model.TryGetValue("HallCode", out var hallCode);
         int? printType = null;
-        if (_isStoreAutoPrint.ToBool(false))
+        if (isStoreAutoPrint.ToBool(false))
             printType = (int)AutoPrintType.Store;
-        else if (_isCashDeskAutoPrint.ToBool(false))
+        else if (isCashDeskAutoPrint.ToBool(false))
             printType = (int)AutoPrintType.CashDesk;
-        else if (_isDeliveryAutoPrint.ToBool(false))
+        else if (isDeliveryAutoPrint.ToBool(false))
             printType = (int)AutoPrintType.Delivery;
 
-        model.TryGetValue("Serial", out var _factorSerial);
-        model.TryGetValue("FiscalYear", out var _fiscalYear);
-        model.TryGetValue("Stores", out var _stores);
+        model.TryGetValue("Serial", out var factorSerial);
+        model.TryGetValue("FiscalYear", out var fiscalYear);
+        model.TryGetValue("Stores", out var stores);
 
-        await PrintExecutionFlow(_isStoreAutoPrint, _isCashDeskAutoPrint, _isDeliveryAutoPrint, _saleModelCode, _hallCode, _factorSerial, _fiscalYear, _stores, printType, eventUserCode);
+        await PrintExecutionFlow(isStoreAutoPrint, isCashDeskAutoPrint, isDeliveryAutoPrint, saleModelCode, hallCode, factorSerial, fiscalYear, stores, printType, eventUserCode);
     }
 
     private async Task PrintExecutionFlow(object isAutoPrintStore, object isAutoPrintCashDesk, object isAutoPrintDelivery, object saleModelCode, object hallCode, object factorSerial, object fiscalYear, object stores, int? printType, int eventUserCode)
