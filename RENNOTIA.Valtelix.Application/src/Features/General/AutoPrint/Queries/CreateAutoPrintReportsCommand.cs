@@ -28,7 +28,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.AutoPrint.Queries
 
         public async Task<BaseCommandResponse<long>> Handle(CreateAutoPrintReportsCommand request, CancellationToken cancellationToken)
         {
-            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             {
                 // Every value, including Code, DoneState and all timestamps, is taken from the
                 // request as sent. Nothing is computed here.
@@ -48,7 +48,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.AutoPrint.Queries
                         request.CodeYear
                     );
 
-                await _unitOfWork.AutoPrintReportsRepository.InsertAsync(entity);
+                await unitOfWork.AutoPrintReportsRepository.InsertAsync(entity);
 
                 // entity.Code is nullable. If it is still null once InsertAsync returns, .Value
                 // throws InvalidOperationException after the insert has completed.

@@ -24,9 +24,9 @@ namespace RENNOTIA.Valtelix.Application.Features.General.AutoPrintReports.Comman
         /// </summary>
         public async Task<BaseCommandResponse<bool>> Handle(DeleteAutoPrintReportsCommand request, CancellationToken cancellationToken)
         {
-            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             {
-                await _unitOfWork.AutoPrintReportsRepository.DeleteAsync(request.Code);
+                await unitOfWork.AutoPrintReportsRepository.DeleteAsync(request.Code);
                 return new BaseCommandResponse<bool>
                 {
                     Data = true,

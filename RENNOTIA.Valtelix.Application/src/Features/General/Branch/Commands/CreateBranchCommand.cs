@@ -21,14 +21,14 @@ namespace RENNOTIA.Valtelix.Application.Features.General.Branch.Commands
         }
         public async Task<BaseCommandResponse<long>> Handle(CreateBranchCommand request, CancellationToken cancellationToken)
         {
-            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             {
                 // The code is null for a new branch. UpdateBranchCommand passes request.Code in
                 // this position.
                 var entity = new Domain.Entities.General.Branch(request.Name, request.IsActive, request.DetailAccountCode, null);
 
 
-                await _unitOfWork.BranchRepository.InsertAsync(entity);
+                await unitOfWork.BranchRepository.InsertAsync(entity);
 
                 return new BaseCommandResponse<long>
                 {

@@ -21,9 +21,9 @@ namespace RENNOTIA.Valtelix.Application.Features.General.Branch.Commands
         /// </summary>
         public async Task<BaseCommandResponse<bool>> Handle(DeleteBranchCommand request, CancellationToken cancellationToken)
         {
-            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             {
-                await _unitOfWork.BranchRepository.DeleteAsync(request.Code);
+                await unitOfWork.BranchRepository.DeleteAsync(request.Code);
 
                 return new BaseCommandResponse<bool>
                 {

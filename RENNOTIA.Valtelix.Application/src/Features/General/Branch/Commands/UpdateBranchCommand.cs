@@ -24,11 +24,11 @@ namespace RENNOTIA.Valtelix.Application.Features.General.Branch.Commands
         /// </summary>
         public async Task<BaseCommandResponse<bool>> Handle(UpdateBranchCommand request, CancellationToken cancellationToken)
         {
-            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             {
                 var entity = new Domain.Entities.General.Branch(request.Name, request.IsActive, request.DetailAccountCode, request.Code);
 
-                await _unitOfWork.BranchRepository.UpdateAsync(entity);
+                await unitOfWork.BranchRepository.UpdateAsync(entity);
 
                 return new BaseCommandResponse<bool>
                 {

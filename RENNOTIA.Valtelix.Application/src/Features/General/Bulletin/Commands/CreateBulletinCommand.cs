@@ -25,7 +25,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.Bulletin.Commands
         }
         public async Task<BaseCommandResponse<long>> Handle(CreateBulletinCommand request, CancellationToken cancellationToken)
         {
-            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             {
                 // The trailing argument is the code. Create passes null here, while the update
                 // handler passes request.Code in the same position.
@@ -43,11 +43,11 @@ namespace RENNOTIA.Valtelix.Application.Features.General.Bulletin.Commands
                                                         , null);
 
 
-                await _unitOfWork.BulletinRepository.InsertAsync(entity);
+                await unitOfWork.BulletinRepository.InsertAsync(entity);
 
                 // This must follow InsertAsync because the log records entity.Code as read after
                 // the insert. If the insert throws, no log entry is written.
-                await _unitOfWork.BulletinRepository.InsertLogAsync(_translate.GetValue("ایجاد اعلان"), "Ins", entity.Code.ToString());
+                await unitOfWork.BulletinRepository.InsertLogAsync(_translate.GetValue("ایجاد اعلان"), "Ins", entity.Code.ToString());
 
                 return new BaseCommandResponse<long>
                 {

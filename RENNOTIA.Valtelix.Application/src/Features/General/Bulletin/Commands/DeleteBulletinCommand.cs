@@ -20,12 +20,12 @@ namespace RENNOTIA.Valtelix.Application.Features.General.Bulletin.Commands
         }
         public async Task<BaseCommandResponse<bool>> Handle(DeleteBulletinCommand request, CancellationToken cancellationToken)
         {
-            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             {
                 // The delete runs first and the log second, so if DeleteAsync throws, no "Del"
                 // entry is written.
-                await _unitOfWork.BulletinRepository.DeleteAsync(request.Code);
-                await _unitOfWork.BulletinRepository.InsertLogAsync(_translate.GetValue("حذف اعلان"), "Del", request.Code.ToString());
+                await unitOfWork.BulletinRepository.DeleteAsync(request.Code);
+                await unitOfWork.BulletinRepository.InsertLogAsync(_translate.GetValue("حذف اعلان"), "Del", request.Code.ToString());
                 // Data is always true once this line is reached. Failure shows up only as an
                 // exception.
                 return new BaseCommandResponse<bool>

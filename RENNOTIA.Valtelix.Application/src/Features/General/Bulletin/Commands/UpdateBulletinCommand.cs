@@ -27,7 +27,7 @@ namespace RENNOTIA.Valtelix.Application.Features.General.Bulletin.Commands
         }
         public async Task<BaseCommandResponse<bool>> Handle(UpdateBulletinCommand request, CancellationToken cancellationToken)
         {
-            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             {
                 // This is the same constructor as in create. Only the trailing code argument
                 // differs.
@@ -44,11 +44,11 @@ namespace RENNOTIA.Valtelix.Application.Features.General.Bulletin.Commands
                                                         , request.IsModal
                                                         , request.Code);
 
-                await _unitOfWork.BulletinRepository.UpdateAsync(entity);
+                await unitOfWork.BulletinRepository.UpdateAsync(entity);
 
                 // The "Edit" entry uses request.Code and is written only after UpdateAsync
                 // completes without throwing.
-                await _unitOfWork.BulletinRepository.InsertLogAsync(_translate.GetValue("ویرایش اعلان"), "Edit", request.Code.ToString());
+                await unitOfWork.BulletinRepository.InsertLogAsync(_translate.GetValue("ویرایش اعلان"), "Edit", request.Code.ToString());
 
                 return new BaseCommandResponse<bool>
                 {

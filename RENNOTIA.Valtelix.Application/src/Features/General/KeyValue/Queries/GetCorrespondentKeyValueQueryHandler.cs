@@ -17,23 +17,23 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
 
         public async Task<BaseCommandResponse<CorrespondentKeyValueDto>> Handle(GetCorrespondentKeyValueQuery request, CancellationToken cancellationToken)
         {
-            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
-            var personGroupValue = await _unitOfWork.KeyValueRepository.GetValueAsync("LinkHesab", "Person_Group", "");
+            var personGroupValue = await unitOfWork.KeyValueRepository.GetValueAsync("LinkHesab", "Person_Group", "");
             var defaultDetailAccountGroup = personGroupValue.ToLong();
 
-            var defaultCorrespondentGroupValue = await _unitOfWork.KeyValueRepository.GetValueAsync("DefaultCustomerGroup", "Public", "");
+            var defaultCorrespondentGroupValue = await unitOfWork.KeyValueRepository.GetValueAsync("DefaultCustomerGroup", "Public", "");
             var defaultCorrespondentGroup = defaultCorrespondentGroupValue.ToLong();
 
-            var isNationalIdRequired = await _unitOfWork.KeyValueRepository.GetValueAsync("RequiredCorrespondentId", "Public", "");
+            var isNationalIdRequired = await unitOfWork.KeyValueRepository.GetValueAsync("RequiredCorrespondentId", "Public", "");
 
-            var isAllowDuplicatedNationalId = await _unitOfWork.KeyValueRepository.GetValueAsync("AllowDuplicateCorrespondentId", "Public", "");
+            var isAllowDuplicatedNationalId = await unitOfWork.KeyValueRepository.GetValueAsync("AllowDuplicateCorrespondentId", "Public", "");
 
-            var isMobileNoRequired = await _unitOfWork.KeyValueRepository.GetValueAsync("RequiredCorrespondentMobileNo", "Public", "");
+            var isMobileNoRequired = await unitOfWork.KeyValueRepository.GetValueAsync("RequiredCorrespondentMobileNo", "Public", "");
 
-            var isAllowDuplicatedMobileNo = await _unitOfWork.KeyValueRepository.GetValueAsync("AllowDuplicateCorrespondentMobileNo", "Public", "");
+            var isAllowDuplicatedMobileNo = await unitOfWork.KeyValueRepository.GetValueAsync("AllowDuplicateCorrespondentMobileNo", "Public", "");
 
-            var isAllowDuplicatedTel = await _unitOfWork.KeyValueRepository.GetValueAsync("AllowDuplicateCorrespondentTel", "Public", "");
+            var isAllowDuplicatedTel = await unitOfWork.KeyValueRepository.GetValueAsync("AllowDuplicateCorrespondentTel", "Public", "");
 
             return new BaseCommandResponse<CorrespondentKeyValueDto>()
             {

@@ -22,9 +22,9 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
 
         public async Task<BaseCommandResponse<AllowFilterFieldDto>> Handle(GetCustomerClubConfigFieldKeyValueQuery request, CancellationToken cancellationToken)
         {
-            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
-            var customerClubConfigFieldValue = await _unitOfWork.KeyValueRepository.GetValueAsync("CustomerClubConfigField", "ClubConfig", "");
+            var customerClubConfigFieldValue = await unitOfWork.KeyValueRepository.GetValueAsync("CustomerClubConfigField", "ClubConfig", "");
 
             if (string.IsNullOrEmpty(customerClubConfigFieldValue))
             {

@@ -22,12 +22,12 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
 
         public async Task<BaseCommandResponse<DocumentTypePrintKeyValueDto>> Handle(GetDocumentTypePrintKeyValueQuery request, CancellationToken cancellationToken)
         {
-            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
-            var printAfterSaveValue = await _unitOfWork.KeyValueRepository.GetValueAsync("PrintAfterSave_" + request.DocumentTypeCode, "Public", "");
+            var printAfterSaveValue = await unitOfWork.KeyValueRepository.GetValueAsync("PrintAfterSave_" + request.DocumentTypeCode, "Public", "");
             var printAfterSave = printAfterSaveValue.ToBool();
 
-            var defultReportPrintAfterSaveFaValue = await _unitOfWork.KeyValueRepository.GetValueAsync("DefultreportPrintAfterSavefa_" + request.DocumentTypeCode, "Public", "");
+            var defultReportPrintAfterSaveFaValue = await unitOfWork.KeyValueRepository.GetValueAsync("DefultreportPrintAfterSavefa_" + request.DocumentTypeCode, "Public", "");
             var defultReportPrintAfterSaveFa = defultReportPrintAfterSaveFaValue.ToStringEmpty();
 
             return new BaseCommandResponse<DocumentTypePrintKeyValueDto>()

@@ -18,23 +18,23 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
 
         public async Task<BaseCommandResponse<EshopKeyValueDto>> Handle(GetEshopKeyValueQuery request, CancellationToken cancellationToken)
         {
-            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
-            var name = await _unitOfWork.KeyValueRepository.GetValueAsync("EshopName", "Public", "");
+            var name = await unitOfWork.KeyValueRepository.GetValueAsync("EshopName", "Public", "");
 
-            var isActive = await _unitOfWork.KeyValueRepository.GetValueAsync("EshopIsActive", "Public", "");
+            var isActive = await unitOfWork.KeyValueRepository.GetValueAsync("EshopIsActive", "Public", "");
 
-            var documentType = await _unitOfWork.KeyValueRepository.GetValueAsync("EshopDocumentType", "Public", "");
+            var documentType = await unitOfWork.KeyValueRepository.GetValueAsync("EshopDocumentType", "Public", "");
 
-            var isNewCorrespondent = await _unitOfWork.KeyValueRepository.GetValueAsync("EshopIsNewCorrespondent", "Public", "");
+            var isNewCorrespondent = await unitOfWork.KeyValueRepository.GetValueAsync("EshopIsNewCorrespondent", "Public", "");
 
-            var defaultCustomer = await _unitOfWork.KeyValueRepository.GetValueAsync("DefaultCustomer", "Public", "");
+            var defaultCustomer = await unitOfWork.KeyValueRepository.GetValueAsync("DefaultCustomer", "Public", "");
 
-            var defaultCustomerGroup = await _unitOfWork.KeyValueRepository.GetValueAsync("DefaultCustomerGroup", "Public", "");
+            var defaultCustomerGroup = await unitOfWork.KeyValueRepository.GetValueAsync("DefaultCustomerGroup", "Public", "");
 
-            var defaultDetailAccountGroup = await _unitOfWork.KeyValueRepository.GetValueAsync("DefaultDetailAccountGroup", "Public", "");
+            var defaultDetailAccountGroup = await unitOfWork.KeyValueRepository.GetValueAsync("DefaultDetailAccountGroup", "Public", "");
 
-            var activityName = await _unitOfWork.KeyValueRepository.GetValueAsync("EshopActivityName", "Public", "");
+            var activityName = await unitOfWork.KeyValueRepository.GetValueAsync("EshopActivityName", "Public", "");
 
             return new BaseCommandResponse<EshopKeyValueDto>()
             {

@@ -18,10 +18,10 @@ namespace RENNOTIA.Valtelix.Application.Features.General.KeyValue.Queries
 
         public async Task<BaseCommandResponse<PagerKeyValueDto>> Handle(GetPagerKeyValueQuery request, CancellationToken cancellationToken)
         {
-            var _unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
-            var fromNumber = await _unitOfWork.KeyValueRepository.GetValueAsync("PagerFromNumber", "Public", "");
-            var toNumber = await _unitOfWork.KeyValueRepository.GetValueAsync("PagerToNumber", "Public", "");
+            var fromNumber = await unitOfWork.KeyValueRepository.GetValueAsync("PagerFromNumber", "Public", "");
+            var toNumber = await unitOfWork.KeyValueRepository.GetValueAsync("PagerToNumber", "Public", "");
             return new BaseCommandResponse<PagerKeyValueDto>
             {
                 Data = new PagerKeyValueDto
