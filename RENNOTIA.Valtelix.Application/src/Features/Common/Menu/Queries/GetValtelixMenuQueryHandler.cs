@@ -961,17 +961,17 @@ internal sealed partial class GetValtelixMenuQueryHandler
 
         // The register invoice uses the sale document type with the lowest Code. If there is no
         // sale type, entry 241 is left out, but 243 to 245 are still added under header 24.
-        var documentType1 = documentTypes.OrderBy(x => x.Code).Where(c => c.ParentCode == DocumentTypeParent.Sale.ToInt(-1)).ToList().FirstOrDefault() ?? null;
+        var firstSaleDocumentType = documentTypes.OrderBy(x => x.Code).Where(c => c.ParentCode == DocumentTypeParent.Sale.ToInt(-1)).ToList().FirstOrDefault() ?? null;
         
-        if (documentType1 != null)
+        if (firstSaleDocumentType != null)
             sbMenu.Add(new MenuModel
             {
                 ID = 241, Caption = _translate.CashRegisterInvoice, IconId = 241, ParentID = 24,
                 GhId = $"N_Web_Sl_Froshghahi"  ,
                 OpenInTabPage = true,CloseAfterLoading=false,
-                Href = $"Sale/Shop?sanadType={documentType1.Code}" +
+                Href = $"Sale/Shop?sanadType={firstSaleDocumentType.Code}" +
                        $"&salesystemcode={SaleSystemType.POS.ToInt(-1)}",
-                DocumentTypeCode = documentType1.Code,
+                DocumentTypeCode = firstSaleDocumentType.Code,
                 DocumentTypeParentCode = DocumentTypeParent.Sale.ToInt(-1),
                 SaleSystemCode = (int) SaleSystemType.POS,
                 SaleSystemParentCode = SaleSystemParent.POS.ToInt(-1)
