@@ -961,7 +961,7 @@ internal sealed partial class GetValtelixMenuQueryHandler
 
         // The register invoice uses the sale document type with the lowest Code. If there is no
         // sale type, entry 241 is left out, but 243 to 245 are still added under header 24.
-        var firstSaleDocumentType = documentTypes.OrderBy(x => x.Code).Where(c => c.ParentCode == DocumentTypeParent.Sale.ToInt(-1)).ToList().FirstOrDefault() ?? null;
+        var firstSaleDocumentType = documentTypes.OrderBy(x => x.Code).Where(c => c.ParentCode == DocumentTypeParent.Sale.ToInt(-1)).ToList().FirstOrDefault();
         
         if (firstSaleDocumentType != null)
             sbMenu.Add(new MenuModel
