@@ -1,39 +1,41 @@
-using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.DTOs.Base.Factor;
-using RENNOTIA.Valtelix.Application.Helpers;
 using RENNOTIA.Valtelix.Application.Responses;
+using MediatR;
+using Microsoft.IdentityModel.Tokens;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Utils;
 
-namespace RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Queries;
-
-/// <summary>
-/// Returns the item rows of one invoice. The local named factorHeader holds items, not a header.
-/// </summary>
-public class GetRizFactorQuery : IRequest<BaseCommandResponse<List<FactorItemDto>>>
+namespace RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Queries
 {
-    public long Serial { get; set; }
-    public short FiscalYear { get; set; }
-}
-
-internal sealed class GetRizFactorQueryHandler : IRequestHandler<GetRizFactorQuery, BaseCommandResponse<List<FactorItemDto>>>
-{
-    private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-    public GetRizFactorQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+    /// <summary>
+    /// Returns the line items of one invoice identified by serial and fiscal year.
+    /// </summary>
+    public class GetRizFactorQuery : IRequest<BaseCommandResponse<List<FactorItemDto>>>
     {
-        _unitOfWorkContext = unitOfWorkContext;
+        public long Serial { get; set; }
+        public short FiscalYear { get; set; }
     }
-
-    public async Task<BaseCommandResponse<List<FactorItemDto>>> Handle(GetRizFactorQuery request, CancellationToken cancellationToken)
+    internal sealed class GetRizFactorQueryHandler : IRequestHandler<GetRizFactorQuery, BaseCommandResponse<List<FactorItemDto>>>
     {
-        var factorHeader =
-            await _unitOfWorkContext.GetUnitOfWork().BaseFactorRepository.GetItemsAsync(request.Serial,
-                request.FiscalYear);
-
-        // ToList materialises the sequence, so the response carries a concrete list.
-        return new BaseCommandResponse<List<FactorItemDto>>()
+        private readonly IUnitOfWorkContext _unitOfWorkContext;
+        public GetRizFactorQueryHandler(IUnitOfWorkContext unitOfWorkContext)
         {
-            Data = factorHeader.ToList()
-        };
+            _unitOfWorkContext = unitOfWorkContext;
+        }
+        public async Task<BaseCommandResponse<List<FactorItemDto>>> Handle(GetRizFactorQuery request, CancellationToken cancellationToken)
+        {
+            var data = await _unitOfWorkContext.GetUnitOfWork()
+                .BaseFactorRepository.GetItemsAsync(request.Serial, request.FiscalYear);
+
+            // Lines are materialised into a list; an invoice without lines yields an empty list.
+            return new BaseCommandResponse<List<FactorItemDto>>
+            {
+                Data = data.ToList()
+            };
+        }
     }
 }

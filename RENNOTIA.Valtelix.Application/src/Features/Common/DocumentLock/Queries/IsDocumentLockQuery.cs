@@ -1,83 +1,79 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
-using System.Runtime.CompilerServices;
+using RENNOTIA.Valtelix.Domain.Enums;
 using RENNOTIA.Valtelix.Application.Utils;
 using Utils;
-using RENNOTIA.Valtelix.Domain.Enums;
 
 namespace RENNOTIA.Valtelix.Application.Features.Common.DocumentLock.Queries;
 
 /// <summary>
-/// SystemName is either a module number (an int or a numeric string) or a raw object name.
+/// SystemName may hold a numeric SystemModule value or a literal object name.
 /// </summary>
 public class IsDocumentLockQuery : IRequest<BaseCommandResponse<bool>>
 {
-    public object SystemName { get; set; }
+    public object SystemName { get; set; } = null!;
     public long DocumentIdentity { get; set; }
 }
-
-internal sealed class IsDocumentLockQueryHandler(ITokenHelper tokenHelper, ITranslate translate) : IRequestHandler<IsDocumentLockQuery, BaseCommandResponse<bool>>
+/// <summary>
+/// Reports whether another user holds the in-memory edit lock on a document under the current
+/// licence serial.
+/// </summary>
+internal sealed class IsDocumentLockQueryHandler : IRequestHandler<IsDocumentLockQuery, BaseCommandResponse<bool>>
 {
-    private ITokenHelper tokenHelper = tokenHelper;
-    private ITranslate translate = translate;
+    private ITokenHelper _tokenHelper;
+    private ITranslate _translate;
+    public IsDocumentLockQueryHandler(ITokenHelper tokenHelper, ITranslate translate)
+    {
+        _tokenHelper = tokenHelper;
+        _translate = translate;
+    }
 
     public async Task<BaseCommandResponse<bool>> Handle(IsDocumentLockQuery request, CancellationToken cancellationToken)
     {
-        var lockSerial = tokenHelper.LoginInfo.LockSerial;
-        var objectName = "";
-
-        // A value that parses to a defined SystemModule is mapped to a fixed object name. Any
-        // defined module other than Tax, Accounting or Cheque leaves objectName empty, and it can
-        // then match only entries with an empty name.
+        var lockSerial = _tokenHelper.LoginInfo.LockSerial;
+        string objectName = "";
+        // Only integers that are defined SystemModule values are mapped; any other text is used
+        // directly as the object name.
         var subSystem = ParseSubSystem(request.SystemName?.ToString());
         if (subSystem != null)
         {
-            if (subSystem == SystemModule.Tax)
+            // Restaurant and Next share one object name, so their locks collide for the same
+            // document id.
+            if (subSystem == SystemModule.Tadbir)
             {
                 objectName = "THS_SanadWeb";
             }
-
-            if (subSystem == SystemModule.Accounting || subSystem == SystemModule.Cheque)
+            if (subSystem == SystemModule.Restaurant || subSystem == SystemModule.Next)
             {
                 objectName = "TAn_SanadWeb";
             }
         }
         else
         {
-            // Non-numeric values and numbers with no SystemModule member are used directly as the
-            // object name.
             objectName = request.SystemName?.ToString();
         }
-        // A document counts as locked only when the object name, the document id as text and the
-        // caller's lock serial all match. Locks held under another serial are not seen.
-        var lockedDocument = StaticManager.DocumentLock.FirstOrDefault(d => d.ObjectName == objectName && d.SanadCode == request.DocumentIdentity.ToString() && d.LockSerial == lockSerial);
-
-        var result = new BaseCommandResponse<bool>
+        // A lock matches only when object name, document id as text, and licence serial all agree,
+        // so tenants on different serials never see each other's locks.
+        var existDoc = StaticManager.DocumentLock.FirstOrDefault(d => d.ObjectName == objectName && d.SanadCode == request.DocumentIdentity.ToString() && d.LockSerial == lockSerial);
+        return new BaseCommandResponse<bool>
         {
-            Data = (lockedDocument != null),
-            Message = lockedDocument != null ? string.Format(translate.Format_ThisDocumentByUser_IsBeingEdited, lockedDocument.UserName) : string.Empty
+            Data = existDoc != null,
+            Message = existDoc != null ? string.Format(_translate.Format_ThisDocumentByUser_IsBeingEdited, existDoc.UserName) : string.Empty
         };
-        return result;
-
-    }
-
-    /// <summary>
-    /// Returns null for empty input, for non-integers and for integers with no SystemModule member.
-    /// </summary>
-    private SystemModule? ParseSubSystem(string input)
-    {
-        if (input.IsEmpty())  return null;
-        
-        if (int.TryParse(input, out var intValue))
+        SystemModule? ParseSubSystem(string input)
         {
-            // Check if the integer corresponds to a valid enum value
-            if (Enum.IsDefined(typeof(SystemModule), intValue))
-            {
-                return (SystemModule)intValue;
-            }
-        }
+            if (input.IsEmpty())
+                return null;
 
-        return null;
+            if (!int.TryParse(input, out var intValue))
+                return null;
+
+            if (Enum.IsDefined(typeof(SystemModule), intValue))
+                return (SystemModule)intValue;
+
+            return null;
+        }
     }
 }

@@ -1,17 +1,13 @@
-using AutoMapper;
-using MediatR;
-using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Domain.Entities.Common.MainMenu;
 using RENNOTIA.Valtelix.Domain.Dtos.MainMenu;
+using MediatR;
 
 namespace RENNOTIA.Valtelix.Application.Features.Common.MainMenu.Commands
 {
     /// <summary>
-    /// Same shape as CreateMainMenuCommand: all MenuItemsDto fields in, a MenuItem entity back.
+    /// Reuses the MenuItemsDto fields for the update request and answers with the MenuItem entity.
     /// </summary>
-    public class UpdateMainMenuCommand : MenuItemsDto, IRequest<BaseCommandResponse<MenuItem>>
+    public class UpdateMainMenuCommand : MenuItemsDto, IRequest<BaseCommandResponse<Domain.Entities.Common.MainMenu.MenuItem>>
     {
     }
 }

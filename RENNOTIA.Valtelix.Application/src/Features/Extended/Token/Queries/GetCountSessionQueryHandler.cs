@@ -20,10 +20,8 @@ internal sealed class GetCountSessionQueryHandler : IRequestHandler<GetCountSess
     {
         try
         {
-            var list = await _unitOfWorkContext.GetUnitOfWork().WebSessionRepository.GetCountBySessionAsync(request.SessionId);
-            var response = new BaseCommandResponse<int>() { Data = list };
-
-            return response;
+            var count = await _unitOfWorkContext.GetUnitOfWork().WebSessionRepository.GetCountBySessionAsync(request.SessionId);
+            return new BaseCommandResponse<int>() { Data = count };
         }
         catch (Exception ex)
         {

@@ -10,33 +10,34 @@ public class UpdateCompanyInfoValidator : AbstractValidator<UpdateCompanyInfoCom
 {
     public UpdateCompanyInfoValidator(IConfiguration configuration, ITranslate translate)
     {
-        // MaximumLength lets a null summary through.
         RuleFor(c => c.Summary).MaximumLength(300)
             .WithMessage(translate.GetValue("مقدار وارد شده برای توضیحات مالک نرم افزار بیش از حد مجاز است"));
 
         RuleFor(c => c).Custom((command, context) =>
         {
-            // The policy is read inside the rule, on every validation run.
-            var filePolicy = configuration.GetSection("UploadFilePolicy").Get<UploadFilePolicyModel>();
-
-            var maxFileSize = filePolicy?.AllowFileSize;
-            // With no policy section or no AllowFileSize, both image checks are skipped.
-            if (maxFileSize == null) return;
-
-            // A null image gives a null length, and the lifted comparison is false, so a missing
-            // image passes.
-            if (command.PicThumb?.Length > maxFileSize)
+            // The policy is read from configuration on every validation, so a change to
+            // UploadFilePolicy applies to the next request. A missing section leaves
+            // maxAllowedSize null, and then neither size check runs.
+            var policyServer = configuration.GetSection("UploadFilePolicy").Get<UploadFilePolicyModel>();
+            var maxAllowedSize = policyServer?.AllowFileSize;
+            
+            if (maxAllowedSize.HasValue)
             {
-                // AllowFileSize is in bytes but the message shows megabytes, e.g. 5242880 / 1024 /
-                // 1024 = 5.
-                context.AddFailure(
-                    string.Format(translate.GetValue("سایز فایل تصویر لوگو از سایز مجاز بیشتر است. سایز مجاز {0} مگابایت است"), maxFileSize / 1024 / 1024));
+                // A null PicThumb gives a null length, and a lifted comparison with null is false,
+                // so an empty upload passes. The limit is in bytes and is shown in whole MB:
+                // 5242880 shows as 5, and 1500000 shows as 1.
+                if (command.PicThumb?.Length > maxAllowedSize)
+                {
+                    context.AddFailure(string.Format(translate.GetValue("سایز فایل تصویر لوگو از سایز مجاز بیشتر است. سایز مجاز {0} مگابایت است"), maxAllowedSize / 1024 / 1024));
+                }
             }
-
-            if (command.Stamp?.Length > maxFileSize)
+            
+            if (maxAllowedSize.HasValue)
             {
-                context.AddFailure(
-                    string.Format(translate.GetValue("سایز فایل تصویر مهر از سایز مجاز بیشتر است. سایز مجاز {0} مگابایت است"), maxFileSize / 1024 / 1024));
+                if (command.Stamp?.Length > maxAllowedSize)
+                {
+                    context.AddFailure(string.Format(translate.GetValue("سایز فایل تصویر مهر از سایز مجاز بیشتر است. سایز مجاز {0} مگابایت است"), maxAllowedSize / 1024 / 1024));
+                }
             }
         });
     }

@@ -1,36 +1,28 @@
-using System.Text.Json.Serialization;
 using MediatR;
-using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
 using RENNOTIA.Valtelix.Application.Enums.General.Correspondent;
-using RENNOTIA.Valtelix.Application.Extensions;
 using RENNOTIA.Valtelix.Application.Responses;
+using System.Text.Json.Serialization;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.Correspondent.Queries
 {
-
-    internal sealed class GetCorrespondentByBirthDateQueryHandler : IRequestHandler<GetCorrespondentByBirthDateQuery, BaseCommandResponse<ResultSet<DTOs.General.Correspondent.CorrespondentItemDto>>>
+    /// <summary>
+    /// Request for contacts whose birth date matches a local date string, for example for birthday
+    /// lists.
+    /// </summary>
+    public class GetCorrespondentByBirthDateQuery : IRequest<BaseCommandResponse<ResultSet<CorrespondentItemDto>>>
     {
-        private readonly IUnitOfWorkContext _unitOfWorkContext;
-
-
-        public GetCorrespondentByBirthDateQueryHandler(IUnitOfWorkContext unitOfWorkContext)
-        {
-            _unitOfWorkContext = unitOfWorkContext;
-
-        }
-
-        public async Task<BaseCommandResponse<ResultSet<DTOs.General.Correspondent.CorrespondentItemDto>>> Handle(GetCorrespondentByBirthDateQuery request,
-            CancellationToken cancellationToken)
-        {
-            // BirthDateLocal is passed to the repository as raw text, with no parsing here.
-            // FinancialType is not passed on by this handler.
-            var items = await _unitOfWorkContext.GetUnitOfWork().CorrespondentRepository.GetAllByBirthDate(request.BirthDateLocal);
-
-            return new BaseCommandResponse<ResultSet<DTOs.General.Correspondent.CorrespondentItemDto>>
-            {
-                Data = items
-            };
-        }
+        /// <summary>
+        /// Passed to the repository as text, unparsed, so its format must match what the repository
+        /// expects.
+        /// </summary>
+        public string BirthDateLocal { get; set; }
+        /// <summary>
+        /// Serialized by name instead of number. The handler never forwards it, so it does not
+        /// narrow the results.
+        /// </summary>
+        [JsonConverter(typeof(JsonStringEnumConverter))]
+        public FinancialType FinancialType { get; set; }
     }
 }

@@ -1,15 +1,12 @@
-using RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Queries;
-using RENNOTIA.Valtelix.Application.DTOs.General.CorrespondentGroup;
+using MediatR;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
-using MediatR;
 namespace RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Queries;
 
 /// <summary>
-/// Returns groups as a ResultSet of CorrespondentGroupDto, filtered by the fields inherited from
-/// FilterModel.
+/// Paged and filtered listing of contact groups.
 /// </summary>
-public class GetAllCorrespondentGroupQuery : FilterModel, IRequest<BaseCommandResponse<ResultSet<CorrespondentGroupDto>>>
+public class GetAllCorrespondentGroupQuery : FilterModel,
+    IRequest<BaseCommandResponse<ResultSet<DTOs.General.CorrespondentGroup.CorrespondentGroupDto>>>
 {
-
 }

@@ -1,33 +1,38 @@
+using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.General.CorrespondentGroup;
 using RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Commands;
-using FluentValidation;
+using RENNOTIA.Valtelix.Application.Responses;
 using Utils;
-
 namespace RENNOTIA.Valtelix.Application.Features.General.CorrespondentGroup.Validators;
+
+/// <summary>
+/// Blocks a new group whose code or name already exists.
+/// </summary>
 public class CreateCorrespondentGroupValidator : AbstractValidator<CreateCorrespondentGroupCommand>
 {
-	public CreateCorrespondentGroupValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
-	{
-		Include(new CorrespondentGroupValidator(translate));
-		// Loads every group once and checks both code and name in memory against that list.
-		RuleFor(c=>c).CustomAsync(async(CreateCorrespondentGroupCommand command, ValidationContext<CreateCorrespondentGroupCommand> context, CancellationToken token) => {
+    public CreateCorrespondentGroupValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    {
+        Include(new CorrespondentGroupValidator(translate));
 
-
-
-            var correspondentGroups = await unitOfWorkContext.GetUnitOfWork().CorrespondentGroupRepository.GetAllAsync(null, null, -1);
-
-            //بررسی وجود کد گروه مشتری/تامین کننده با کد ورودی
-            if (correspondentGroups.Result.Any(x => x.Code == command.Code.ToLong(-1)))
+        RuleFor(c => c)
+            .CustomAsync(async (command, context, token) =>
             {
-                context.AddFailure(translate.EnteredCustomerGroupCodeIsDuplicate);
-            }
+                // All groups are loaded and compared in memory on each create.
+                var result = await unitOfWorkContext.GetUnitOfWork().CorrespondentGroupRepository
+                    .GetAllAsync(null, null, -1);
+                // A code that does not parse becomes -1 and so matches no stored group.
+                if (result.Result.Any(x => x.Code == command.Code.ToLong(-1)))
+                {
+                    context.AddFailure(translate.EnteredCustomerGroupCodeIsDuplicate);
+                }
 
-            //بررسی وجود نام گروه مشتری/تامین کننده با نام گروه ورودی
-            if (correspondentGroups.Result.Any(x => x.Name == command.Name && x.Code != command.Code.ToLong(-1)))
-            {
-                context.AddFailure(translate.EnteredCustomerGroupNameIsDuplicateAndAlreadyRegisteredInSystem);
-            }
-        });
-	}
+                // The name check excludes the entered code so one clash is not reported twice.
+                if (result.Result.Any(x => x.Name == command.Name && x.Code != command.Code.ToLong(-1)))
+                {
+                    context.AddFailure(translate.EnteredCustomerGroupNameIsDuplicateAndAlreadyRegisteredInSystem);
+                }
+            });
+    }
 }

@@ -1,22 +1,43 @@
-using MediatR;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
-namespace RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Commands;
+using MediatR;
+using System;
 
-public class DeleteFiscalYearCommand : IRequest<BaseCommandResponse<bool>>
+namespace RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Commands
 {
-    public short Code { get; set; }
-}
-internal sealed class DeleteFiscalYearCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate) : IRequestHandler<DeleteFiscalYearCommand, BaseCommandResponse<bool>>
-{
-    private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
-    private readonly ITranslate _translate = translate;
-    public async Task<BaseCommandResponse<bool>> Handle(DeleteFiscalYearCommand request, CancellationToken cancellationToken)
+    public class DeleteFiscalYearCommand : IRequest<BaseCommandResponse<bool>>
     {
-        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
-        await unitOfWork.FiscalYearRepository.DeleteAsync(request.Code);
-        await unitOfWork.FiscalYearRepository.InsertLogAsync(_translate.GetValue("حذف سال مالی"), "Del", request.Code.ToString());
-        return new BaseCommandResponse<bool>() { Data = true, Message = _translate.GetValue("سال مالی با موفقیت حذف شد") };
+        public short Code { get; set; }
+    }
+
+    /// <summary>
+    /// Deletes and logs with no existence or gap check here.
+    /// </summary>
+    internal sealed class DeleteFiscalYearCommandHandler : IRequestHandler<DeleteFiscalYearCommand, BaseCommandResponse<bool>>
+    {
+        private readonly IUnitOfWorkContext _unitOfWorkContext;
+        private readonly ITranslate _translate;
+
+        public DeleteFiscalYearCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+        {
+            _unitOfWorkContext = unitOfWorkContext;
+            _translate = translate;
+        }
+
+        public async Task<BaseCommandResponse<bool>> Handle(DeleteFiscalYearCommand request,
+            CancellationToken cancellationToken)
+        {
+            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+            // The log row is written only if the delete call does not throw.
+            await unitOfWork.FiscalYearRepository.DeleteAsync(request.Code);
+            await unitOfWork.FiscalYearRepository.InsertLogAsync(_translate.GetValue("حذف سال مالی"), "Del", request.Code.ToString());
+
+            return new BaseCommandResponse<bool>
+            {
+                Data = true,
+                Message = _translate.GetValue("سال مالی با موفقیت حذف شد")
+            };
+        }
     }
 }

@@ -1,26 +1,45 @@
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
+using RENNOTIA.Valtelix.Application.DTOs.General.FiscalYear;
+using RENNOTIA.Valtelix.Application.Responses;
 using MediatR;
 using Utils;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Responses;
-using RENNOTIA.Valtelix.Application.DTOs.General.FiscalYear;
-namespace RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Queries;
 
-public class GetFiscalYearQuery : IRequest<BaseCommandResponse<FiscalYearDto>>
+namespace RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Queries
 {
-    public short Code { get; set; }
-}
-internal sealed class GetFiscalYearQueryHandler(IUnitOfWorkContext unitOfWorkContext) : IRequestHandler<GetFiscalYearQuery, BaseCommandResponse<FiscalYearDto>>
-{
-    private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
-
-    public async Task<BaseCommandResponse<FiscalYearDto>> Handle(GetFiscalYearQuery request, CancellationToken cancellationToken)
+    /// <summary>
+    /// Looks up one year by its short code.
+    /// </summary>
+    public class GetFiscalYearQuery : IRequest<BaseCommandResponse<FiscalYearDto>>
     {
-        var data = await _unitOfWorkContext.GetUnitOfWork().FiscalYearRepository.GetAsync(request.Code);
-        if (data is not null)
+        public short Code { get; set; }
+    }
+
+    internal sealed class GetFiscalYearQueryHandler : IRequestHandler<GetFiscalYearQuery, BaseCommandResponse<FiscalYearDto>>
+    {
+        private readonly IUnitOfWorkContext _unitOfWorkContext;
+
+        public GetFiscalYearQueryHandler(IUnitOfWorkContext unitOfWorkContext)
         {
-            data.FromDateLocal = data.FromDate.GetSystemDate();
-            data.ToDateLocal = data.ToDate.GetSystemDate();
+            _unitOfWorkContext = unitOfWorkContext;
         }
-        return new BaseCommandResponse<FiscalYearDto>() { Data = data };
+
+        public async Task<BaseCommandResponse<FiscalYearDto>> Handle(GetFiscalYearQuery request,
+            CancellationToken cancellationToken)
+        {
+            var fiscalYear = await _unitOfWorkContext.GetUnitOfWork().FiscalYearRepository.GetAsync(request.Code);
+
+            // A missing year is returned as null Data rather than an error, so callers must check
+            // for it.
+            if (fiscalYear is not null)
+            {
+                fiscalYear.FromDateLocal = fiscalYear.FromDate.GetSystemDate();
+                fiscalYear.ToDateLocal = fiscalYear.ToDate.GetSystemDate();
+            }
+
+            return new BaseCommandResponse<FiscalYearDto>
+            {
+                Data = fiscalYear
+            };
+        }
     }
 }

@@ -1,19 +1,31 @@
-using FluentValidation;
-using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Commands;
-namespace RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Validators;
-public class UpdateFiscalYearValidator : AbstractValidator<UpdateFiscalYearCommand>
+using FluentValidation;
+using System;
+
+namespace RENNOTIA.Valtelix.Application.Features.General.FiscalYear.Validators
 {
-    public UpdateFiscalYearValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    /// <summary>
+    /// Update first requires the code to exist, then applies every create rule through Include.
+    /// </summary>
+    public class UpdateFiscalYearValidator : AbstractValidator<UpdateFiscalYearCommand>
     {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-        RuleFor(c => c).CustomAsync(async (c, context, token) =>
+        public UpdateFiscalYearValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
         {
-            var exists = await unitOfWork.FiscalYearRepository.IsEntityExistsAsync(c.Code);
-            if (!exists)
-            { context.AddFailure(translate.GetValue("کد سال مالی وجود ندارد")); }
-        });
-        Include(new FiscalYearValidator(unitOfWorkContext, translate));
+            var unitOfWork = unitOfWorkContext.GetUnitOfWork();
+
+            RuleFor(c => c).CustomAsync(async (c, context, token) =>
+            {
+                // A missing code adds a failure but does not stop the included range check from
+                // also running.
+                if (!await unitOfWork.FiscalYearRepository.IsEntityExistsAsync(c.Code))
+                {
+                    context.AddFailure(translate.GetValue("کد سال مالی وجود ندارد"));
+                }
+            });
+
+            Include(new FiscalYearValidator(unitOfWorkContext, translate));
+        }
     }
 }

@@ -1,34 +1,43 @@
-using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
+using MediatR;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.Role.Commands;
 
+/// <summary>
+/// Code is checked by DeleteRoleValidator for existence and for links to users before this handler
+/// runs.
+/// </summary>
 public class DeleteRoleCommand : IRequest<BaseCommandResponse<bool>>
 {
     public long Code { get; set; }
 }
 
-/// <summary>
-/// This handler makes no existence or usage check of its own; those rules are in
-/// DeleteRoleValidator.
-/// </summary>
-internal sealed class DeleteRoleCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
-    : IRequestHandler<DeleteRoleCommand, BaseCommandResponse<bool>>
+internal sealed class DeleteRoleCommandHandler : IRequestHandler<DeleteRoleCommand, BaseCommandResponse<bool>>
 {
-    private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
-    private readonly ITranslate _translate = translate;
+    private IUnitOfWorkContext _unitOfWorkContext;
+    private ITranslate _translate;
+
+    public DeleteRoleCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    {
+        _unitOfWorkContext = unitOfWorkContext;
+        _translate = translate;
+    }
 
     public async Task<BaseCommandResponse<bool>> Handle(DeleteRoleCommand request, CancellationToken cancellationToken)
     {
-        var uow = _unitOfWorkContext.GetUnitOfWork();
-        // The delete runs before the log insert, so a delete that throws leaves no log row. The
-        // log records the action tag "Del" and the role code as text.
-        await uow.RoleRepository.DeleteAsync(request.Code);
-        await uow.RoleRepository.InsertLogAsync(_translate.GetValue("حذف نقش سازمانی"), "Del", request.Code.ToString());
+        var work = _unitOfWorkContext.GetUnitOfWork();
 
-        return new BaseCommandResponse<bool>()
+        // The log is written after the delete, so a failed delete leaves no log entry.
+        await work.RoleRepository.DeleteAsync(request.Code);
+
+        // The role code is logged as text with action key "Del".
+        await work.RoleRepository.InsertLogAsync(_translate.GetValue("حذف نقش سازمانی"), "Del", request.Code.ToString());
+
+        return new BaseCommandResponse<bool>
         {
             Data = true,
             Message = _translate.GetValue("نقش سازمانی با موفقیت حذف شد"),

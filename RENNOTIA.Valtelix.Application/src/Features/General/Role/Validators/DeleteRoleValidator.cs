@@ -1,30 +1,32 @@
-using FluentValidation;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Features.General.Role.Commands;
-using Utils;
+using FluentValidation;
 
 namespace RENNOTIA.Valtelix.Application.Features.General.Role.Validators;
 
 public class DeleteRoleValidator : AbstractValidator<DeleteRoleCommand>
 {
-    public DeleteRoleValidator(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    public DeleteRoleValidator(IUnitOfWorkContext unitOfWorkContext,
+        ITranslate translate)
     {
-        var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-        // NotEmpty on a long rejects 0, so a code of 0 is reported as not entered.
+        var work = unitOfWorkContext.GetUnitOfWork();
+
+        // NotEmpty on a long rejects zero, so code 0 never reaches the async checks.
         RuleFor(c => c.Code)
-            .NotEmpty()
-                .WithMessage(translate.GetValue("کد نقش سازمان وارد نشده است"))
+            .NotEmpty().WithMessage(translate.GetValue("کد نقش سازمان وارد نشده است"))
             .CustomAsync(async (code, context, token) =>
             {
-                // The existence check and the user-link check both run, with no early return, so
-                // one request can collect both failures.
-                if ((await unitOfWork.RoleRepository.IsEntityExistsAsync(code)).Not())
+                // Both checks run even when the first fails, so an unknown code can produce two
+                // failures.
+                if (!await work.RoleRepository.IsEntityExistsAsync(code))
                 {
                     context.AddFailure(translate.GetValue("کد نقش نامعتبر است"));
                 }
 
-                if (await unitOfWork.UserRepository.HasLinkRoleAsync(code))
+                // A role still linked to any user cannot be deleted; this keeps users from
+                // pointing at a missing role.
+                if (await work.UserRepository.HasLinkRoleAsync(code))
                 {
                     context.AddFailure(translate.GetValue("این نقش به کاربر اختصاص داده شده امکان حذف وجود ندارد"));
                 }

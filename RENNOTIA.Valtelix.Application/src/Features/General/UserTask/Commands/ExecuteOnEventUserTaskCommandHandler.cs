@@ -1,6 +1,7 @@
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.DTOs.General.UserTask;
+using RENNOTIA.Valtelix.Application.Enums;
 using RENNOTIA.Valtelix.Application.Features.General.AutoPrint.Queries;
 using RENNOTIA.Valtelix.Application.Features.General.EmailCenter.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.Sms.Commands;
@@ -185,7 +186,7 @@ internal sealed class ExecuteOnEventUserTaskCommandHandler : IRequestHandler<Exe
 
             // The field name is matched against public property names exactly as written,
             // including case.
-            var property = model.GetType().GetProperty(condition.FieldName.ToString());
+            var property = model.GetType().GetProperty(condition.FieldName);
 
             // اگر فیلد در مدل ارجاعی وجود ندارد از ادامه پردازش صرف نظر می کنیم
             if (property == null)
@@ -310,10 +311,10 @@ internal sealed class ExecuteOnEventUserTaskCommandHandler : IRequestHandler<Exe
                 continue;
 
             // A field the record does not carry is skipped rather than counted as a failed match.
-            if (model.ContainsKey(condition.FieldName.ToString()).Not())
+            if (model.ContainsKey(condition.FieldName).Not())
                 continue;
 
-            model.TryGetValue(condition.FieldName.ToString(), out var propertyValue);
+            model.TryGetValue(condition.FieldName, out var propertyValue);
             bool result = false;
 
             switch (condition.Operator)
@@ -520,24 +521,24 @@ internal sealed class ExecuteOnEventUserTaskCommandHandler : IRequestHandler<Exe
     /// </summary>
     private async Task TaskAutoPrintAsync(Dictionary<string, object> model, int eventUserCode)
     {
-        model.TryGetValue("IsStoreAutoPrint", out var _isStoreAutoPrint);
-        model.TryGetValue("IsCashDeskAutoPrint", out var _isCashDeskAutoPrint);
-        model.TryGetValue("IsDeliveryAutoPrint", out var _isDeliveryAutoPrint);
-        model.TryGetValue("SaleModelCode", out var _saleModelCode);
-        model.TryGetValue("HallCode", out var _hallCode);
+        model.TryGetValue("IsStoreAutoPrint", out var isStoreAutoPrint);
+        model.TryGetValue("IsCashDeskAutoPrint", out var isCashDeskAutoPrint);
+        model.TryGetValue("IsDeliveryAutoPrint", out var isDeliveryAutoPrint);
+        model.TryGetValue("SaleModelCode", out var saleModelCode);
+        model.TryGetValue("HallCode", out var hallCode);
         int? printType = null;
-        if (_isStoreAutoPrint.ToBool(false))
-            printType = 2;
-        else if (_isCashDeskAutoPrint.ToBool(false))
-            printType = 1;
-        else if (_isDeliveryAutoPrint.ToBool(false))
-            printType = 3;
+        if (isStoreAutoPrint.ToBool(false))
+            printType = (int)AutoPrintType.Store;
+        else if (isCashDeskAutoPrint.ToBool(false))
+            printType = (int)AutoPrintType.CashDesk;
+        else if (isDeliveryAutoPrint.ToBool(false))
+            printType = (int)AutoPrintType.Delivery;
 
-        model.TryGetValue("Serial", out var _factorSerial);
-        model.TryGetValue("FiscalYear", out var _fiscalYear);
-        model.TryGetValue("Stores", out var _stores);
+        model.TryGetValue("Serial", out var factorSerial);
+        model.TryGetValue("FiscalYear", out var fiscalYear);
+        model.TryGetValue("Stores", out var stores);
 
-        await PrintExecutionFlow(_isStoreAutoPrint, _isCashDeskAutoPrint, _isDeliveryAutoPrint, _saleModelCode, _hallCode, _factorSerial, _fiscalYear, _stores, printType, eventUserCode);
+        await PrintExecutionFlow(isStoreAutoPrint, isCashDeskAutoPrint, isDeliveryAutoPrint, saleModelCode, hallCode, factorSerial, fiscalYear, stores, printType, eventUserCode);
     }
 
     private async Task PrintExecutionFlow(object isAutoPrintStore, object isAutoPrintCashDesk, object isAutoPrintDelivery, object saleModelCode, object hallCode, object factorSerial, object fiscalYear, object stores, int? printType, int eventUserCode)
@@ -574,7 +575,7 @@ internal sealed class ExecuteOnEventUserTaskCommandHandler : IRequestHandler<Exe
             // Store prints fan out over the record's comma-separated stores. The appended comma
             // adds an empty entry, so "3,5" yields 3, 5 and "". Other print types use only the
             // empty entry.
-            if (autoPrint.PrintType == 2)
+            if (autoPrint.PrintType == (int)AutoPrintType.Store)
                 storeList = storeList + ",";
             else
                 storeList = "";

@@ -1,60 +1,73 @@
-using AutoMapper;
-using MediatR;
-using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
+using System.Threading;
+using System.Threading.Tasks;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Responses;
+
+using MediatR;
+
+using AutoMapper;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Domain.Entities.Translate;
 
-namespace RENNOTIA.Valtelix.Application.Features.Translation.Language.Commands
+namespace RENNOTIA.Valtelix.Application.Features.Translation.Language.Commands;
+
+/// <summary>
+/// Request to add an interface language, given a short name and a full name.
+/// </summary>
+public class CreateLanguageCommand : IRequest<BaseCommandResponse<bool>>
 {
     /// <summary>
-    /// Name is declared non-nullable, while FullName may be left null.
+    /// متن کوتاه
     /// </summary>
-    public class CreateLanguageCommand :  IRequest<BaseCommandResponse<bool>>
+    public string Name { get; set; }
+    /// <summary>
+    /// متن کامل 
+    /// </summary>
+    public string FullName { get; set; }
+}
+public class CreateLanguageCommandHandler : IRequestHandler<CreateLanguageCommand, BaseCommandResponse<bool>>
+{
+    #region Fields...
+
+    private readonly IUnitOfWorkContext _unitOfWorkContext;
+    private readonly IMapper _mapper;
+    private readonly ITranslate _translate;
+
+    #endregion
+
+    #region Constructor...
+
+    public CreateLanguageCommandHandler(IUnitOfWorkContext unitOfWorkContext, IMapper mapper, ITranslate translate)
     {
-
-        public string Name { get; set; }
-        public string? FullName { get; set; }
-       
-
-
+        _unitOfWorkContext = unitOfWorkContext;
+        _mapper = mapper;
+        _translate = translate;
     }
+
+    #endregion
+
+    #region Actions...
 
     /// <summary>
-    /// Maps the request to Gn_Language with AutoMapper and inserts it.
+    /// Maps the request straight onto the language entity and inserts it; no duplicate check is
+    /// made here.
     /// </summary>
-    public class  CreateLanguageCommandHandler : IRequestHandler<CreateLanguageCommand, BaseCommandResponse<bool>>
+    public async Task<BaseCommandResponse<bool>> Handle(CreateLanguageCommand request, CancellationToken cancellationToken)
     {
-        private readonly IUnitOfWorkContext _unitOfWorkContext;
-        private readonly IMapper _mapper;
-        private readonly ITranslate _translate;
+        IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 
-        public CreateLanguageCommandHandler(IUnitOfWorkContext unitOfWorkContext, IMapper mapper, ITranslate translate)
-        {
-            _unitOfWorkContext = unitOfWorkContext;
-            _mapper = mapper;
-            _translate = translate;
-        }
+        // The mapping relies on an AutoMapper profile from this command to Gn_Language being
+        // registered.
+        Gn_Language entity = _mapper.Map<Gn_Language>(request);
 
-        /// <summary>
-        /// Data is true whenever the insert returns without throwing; no false result is ever
-        /// produced here.
-        /// </summary>
-        public async Task<BaseCommandResponse<bool>> Handle(CreateLanguageCommand request, CancellationToken cancellationToken)
-        {
-            var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
+        await unitOfWork.LanguageRepository.InsertLanguageAsync(entity);
 
-           
-            var entity = _mapper.Map<Gn_Language>(request);
-           
-             await unitOfWork.LanguageRepository.InsertLanguageAsync(entity);
-          
 
-            return new BaseCommandResponse<bool>()
-            {
-                Data = true,
-                Message = _translate.GetValue("زبان با موفقیت ایجاد شد")
-            };
-        }
+        BaseCommandResponse<bool> response = new BaseCommandResponse<bool>();
+        response.Data = true;
+        response.Message = _translate.GetValue("زبان با موفقیت ایجاد شد");
+        return response;
     }
+
+    #endregion
 }

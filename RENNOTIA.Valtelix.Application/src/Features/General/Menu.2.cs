@@ -1,6 +1,0 @@
-namespace RENNOTIA.Valtelix.Application.Features.General
-{
-    internal class Menu
-    {
-    }
-}
