@@ -979,7 +979,7 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
         await _program.SendAsync(new ChangeFactorCertainedStateCommand { Serials = [first, second], IsCertained = true });
 
         // Only the certain ones are offered, with their lines' quantities as sold.
-        var offered = (await _program.SendAsync(new GetAllSendableIForZennenexClubnvoicesQuery())).Data.InvoiceSyncDtos.Where(x => x.AccountId == member).OrderBy(x => x.Id).ToList();
+        var offered = (await _program.SendAsync(new GetAllSendableInvoicesForZennenexClubQuery())).Data.InvoiceSyncDtos.Where(x => x.AccountId == member).OrderBy(x => x.Id).ToList();
         Assert.Equal(new[] { (first, 3300L, "09120000000"), (second, 2700L, "09120000000") }, offered.Select(x => (x.Id, x.TotalPrice!.Value, x.MemberPhone!)));
         Assert.Equal(new[] { 2.0, 1.0 }, offered[0].InvoiceDetailDtos.OrderBy(x => x.ProductId).Select(x => x.Quantity!.Value));
     }

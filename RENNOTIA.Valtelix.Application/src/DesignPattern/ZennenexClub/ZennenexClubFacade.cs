@@ -95,7 +95,7 @@ public class ZennenexClubFacade
     /// </summary>
     public async Task<ZennenexResultDto<ZennenexDefaultResult>> UpdateInvoices()
     {
-        var getInvoices = await _mediator.Send(new GetAllSendableIForZennenexClubnvoicesQuery());
+        var getInvoices = await _mediator.Send(new GetAllSendableInvoicesForZennenexClubQuery());
         if (getInvoices.Error)
         {
             FileLogger.LogError(getInvoices.Message);

@@ -11,21 +11,21 @@ using Tools = RENNOTIA.Valtelix.Application.Utils.Tools;
 
 namespace RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Queries;
 
-public class GetAllSendableIForZennenexClubnvoicesQuery :
+public class GetAllSendableInvoicesForZennenexClubQuery :
   IRequest<BaseCommandResponse<InvoiceSyncWrapper>>;
 
 
-internal sealed class GetAllSendableIForZennenexClubnvoicesHandler(
+internal sealed class GetAllSendableInvoicesForZennenexClubQueryHandler(
   IUnitOfWorkContext unitOfWorkContext,
   ITokenHelper tokenHelper
-  ) : IRequestHandler<GetAllSendableIForZennenexClubnvoicesQuery,
+  ) : IRequestHandler<GetAllSendableInvoicesForZennenexClubQuery,
     BaseCommandResponse<InvoiceSyncWrapper>>
 {
   private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;
   private readonly ITokenHelper _tokenHelper = tokenHelper;
 
   public async Task<BaseCommandResponse<InvoiceSyncWrapper>> Handle(
-      GetAllSendableIForZennenexClubnvoicesQuery request,
+      GetAllSendableInvoicesForZennenexClubQuery request,
       CancellationToken cancellationToken)
   {
     // Without login info the fiscal year falls back to the current Shamsi year, taken from the
