@@ -122,7 +122,7 @@ internal sealed class AssignOrderingToCourierCommandHandler : IRequestHandler<As
                     await unitOfWork.CourierRepository.InsertOrderingAsync(entity);
                 }
                 // The robot fires once per invoice, after that invoice's rows are inserted.
-                await ExcecuteValtelixRobotAsync(invoice.Serial);
+                await ExecuteValtelixRobotAsync(invoice.Serial);
             }
         
 
@@ -141,7 +141,7 @@ internal sealed class AssignOrderingToCourierCommandHandler : IRequestHandler<As
     /// Builds a single robot entry for the OnDeliverOrders trigger, raised as the logged-in user.
     /// The dictionary keys are passed by name, so renaming one changes what the task receives.
     /// </summary>
-    private async Task ExcecuteValtelixRobotAsync(long serial)
+    private async Task ExecuteValtelixRobotAsync(long serial)
     {
         var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
         var issuerUserCode = _tokenHelper.LoginInfo.UserCode;

@@ -117,7 +117,7 @@ internal sealed class AssignOrderingToCourierCommandHandler : IRequestHandler<As
 
             // Auto-print tasks run after each invoice's links are inserted, so a failure later in
             // the loop leaves earlier invoices assigned and printed.
-            await ExcecuteValtelixRobotAsync(invoice.Serial);
+            await ExecuteValtelixRobotAsync(invoice.Serial);
         }
 
         return new BaseCommandResponse<bool> { Data = true, Message = translate.GetValue("تحویل سفارشات به پیک با موفقیت انجام شد") };
@@ -132,7 +132,7 @@ internal sealed class AssignOrderingToCourierCommandHandler : IRequestHandler<As
     /// Raises the saved-invoice user-task event for one invoice with delivery auto-print on and its
     /// stores, issued as the logged-in user for the current fiscal year.
     /// </summary>
-    private async Task ExcecuteValtelixRobotAsync(long serial)
+    private async Task ExecuteValtelixRobotAsync(long serial)
     {
         var unitOfWork = unitOfWorkContext.GetUnitOfWork();
         int issuerUserCode = tokenHelper.LoginInfo.UserCode;

@@ -41,7 +41,7 @@ internal sealed class CancelOrderingCommandHandler : IRequestHandler<CancelOrder
 		await _mediator.Send(new CancelWareHouseDocumentCommand { Serials = request.InvoiceSerials, FiscalYear = fiscalYear }, cancellationToken);
 		if (request.IsAutoPrint)
 			foreach (var invoiceSerial in request.InvoiceSerials)
-				await ExcecuteValtelixRobotAsync(invoiceSerial, fiscalYear);
+				await ExecuteValtelixRobotAsync(invoiceSerial, fiscalYear);
 
 		return new BaseCommandResponse<bool> { Data = true, Message = _translate.GetValue("ابطال سفارشات انجام شد") };
 	}
@@ -50,7 +50,7 @@ internal sealed class CancelOrderingCommandHandler : IRequestHandler<CancelOrder
 	/// Builds the data one invoice's print task needs (stores, sale model, hall, year, serial) and
 	/// fires the task tied to the base factor trigger for the current user.
 	/// </summary>
-	private async Task ExcecuteValtelixRobotAsync(long invoiceSerial, short fiscalYear)
+	private async Task ExecuteValtelixRobotAsync(long invoiceSerial, short fiscalYear)
 	{
 		var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 		var issuerUserCode = _tokenHelper.LoginInfo.UserCode;

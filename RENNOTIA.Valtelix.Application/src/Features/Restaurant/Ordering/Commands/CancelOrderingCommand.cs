@@ -45,7 +45,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands
             {
                 foreach (var invoiceSerial in request.InvoiceSerials)
                 {
-                    await ExcecuteValtelixRobotAsync(invoiceSerial, fiscalYear);
+                    await ExecuteValtelixRobotAsync(invoiceSerial, fiscalYear);
                 }
             }
             return new BaseCommandResponse<bool> { Data = true, Message = _translate.GetValue("ابطال سفارشات انجام شد") };
@@ -55,7 +55,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands
         /// Builds a single-entry payload for a print-requested user task, issued as the logged-in
         /// user. The store codes are joined with commas into one string.
         /// </summary>
-        private async Task ExcecuteValtelixRobotAsync(long invoiceSerial, short fiscalYear)
+        private async Task ExecuteValtelixRobotAsync(long invoiceSerial, short fiscalYear)
         {
             var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             var issuerUserCode = _tokenHelper.LoginInfo.UserCode;

@@ -48,7 +48,7 @@ internal sealed class CancelOrderingWithFiscalYearCommandHandler : IRequestHandl
 			// group is handled.
 			if (request.IsAutoPrint)
 				foreach (var invoiceSerial in serials)
-					await ExcecuteValtelixRobotAsync(invoiceSerial, invoiceSerials.Key);
+					await ExecuteValtelixRobotAsync(invoiceSerial, invoiceSerials.Key);
 
 		}
 		return new BaseCommandResponse<bool> { Data = true, Message = _translate.GetValue("ابطال سفارشات انجام شد") };
@@ -57,7 +57,7 @@ internal sealed class CancelOrderingWithFiscalYearCommandHandler : IRequestHandl
 	/// <summary>
 	/// Does the same print-task work as in CancelOrderingCommand, for one invoice in a given year.
 	/// </summary>
-	private async Task ExcecuteValtelixRobotAsync(long invoiceSerial, short fiscalYear)
+	private async Task ExecuteValtelixRobotAsync(long invoiceSerial, short fiscalYear)
 	{
 		var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
 		var issuerUserCode = _tokenHelper.LoginInfo.UserCode;

@@ -49,7 +49,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands
                 {
                     foreach (var invoiceSerial in invoiceSerialInGroups)
                     {
-                        await ExcecuteValtelixRobotAsync(invoiceSerial, item.Key);
+                        await ExecuteValtelixRobotAsync(invoiceSerial, item.Key);
                     }
                 }
             }
@@ -60,7 +60,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands
         /// Builds a single-entry payload for a print-requested user task for one invoice, using the
         /// fiscal year of that invoice's group rather than the login year.
         /// </summary>
-        private async Task ExcecuteValtelixRobotAsync(long invoiceSerial, short fiscalYear)
+        private async Task ExecuteValtelixRobotAsync(long invoiceSerial, short fiscalYear)
         {
             var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
             var issuerUserCode = _tokenHelper.LoginInfo.UserCode;

@@ -29,7 +29,7 @@ internal sealed class ConfirmOrderingCommandHandler(
             if (request.IsStoreAutoPrint)
             {
                 // Runs whenever IsStoreAutoPrint is set, for unconfirming as well as confirming.
-                await ExcecuteValtelixRobotAsync(serial);
+                await ExecuteValtelixRobotAsync(serial);
             }
         }
         return new BaseCommandResponse<bool>()
@@ -43,7 +43,7 @@ internal sealed class ConfirmOrderingCommandHandler(
     /// Starts the customer-order-placed task for one invoice as the logged-in user. The robot model
     /// is a one-entry list holding that invoice's stores.
     /// </summary>
-    private async Task ExcecuteValtelixRobotAsync(long serial)
+    private async Task ExecuteValtelixRobotAsync(long serial)
     {
         short fiscalYear = tokenHelper.LoginInfo.CurrentYear.ToShort();
         int issuerUserCode = tokenHelper.LoginInfo.UserCode;

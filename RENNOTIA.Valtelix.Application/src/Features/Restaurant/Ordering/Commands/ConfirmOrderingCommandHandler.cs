@@ -40,7 +40,7 @@ internal sealed class ConfirmOrderingCommandHandler(IUnitOfWorkContext unitOfWor
             // before the next serial is updated.
             if (request.IsStoreAutoPrint)
             {
-                await ExcecuteValtelixRobotAsync(serial);
+                await ExecuteValtelixRobotAsync(serial);
             }
         }
 
@@ -50,7 +50,7 @@ internal sealed class ConfirmOrderingCommandHandler(IUnitOfWorkContext unitOfWor
 
     }
 
-    private async Task ExcecuteValtelixRobotAsync(long serial)
+    private async Task ExecuteValtelixRobotAsync(long serial)
     {
         short fiscalYear = tokenHelper.LoginInfo.CurrentYear.ToShort();
         int issuerUserCode = tokenHelper.LoginInfo.UserCode;

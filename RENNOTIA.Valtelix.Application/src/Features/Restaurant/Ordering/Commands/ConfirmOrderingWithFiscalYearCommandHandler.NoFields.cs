@@ -27,7 +27,7 @@ internal sealed class ConfirmOrderingWithFiscalYearCommandHandler(
             if (request.IsStoreAutoPrint)
             {
                 // Runs whenever IsStoreAutoPrint is set, whether confirming or unconfirming.
-                await ExcecuteValtelixRobotAsync(serial.InvoiceSerial, serial.FiscalYear);
+                await ExecuteValtelixRobotAsync(serial.InvoiceSerial, serial.FiscalYear);
             }
         }
         return new BaseCommandResponse<bool>()
@@ -41,7 +41,7 @@ internal sealed class ConfirmOrderingWithFiscalYearCommandHandler(
     /// Uses the passed fiscal year rather than the login token's. Only the issuing user code comes
     /// from the token.
     /// </summary>
-    private async Task ExcecuteValtelixRobotAsync(long serial, short fiscalYear)
+    private async Task ExecuteValtelixRobotAsync(long serial, short fiscalYear)
     {
         int issuerUserCode = tokenHelper.LoginInfo.UserCode;
 

@@ -41,7 +41,7 @@ internal sealed class ConfirmOrderingWithFiscalYearCommandHandler(IUnitOfWorkCon
             {
                 // The item's own fiscal year is passed on, so the robot looks up stores in the
                 // same year the state was updated in.
-                await ExcecuteValtelixRobotAsync(serial.InvoiceSerial, serial.FiscalYear);
+                await ExecuteValtelixRobotAsync(serial.InvoiceSerial, serial.FiscalYear);
             }
         }
 
@@ -49,7 +49,7 @@ internal sealed class ConfirmOrderingWithFiscalYearCommandHandler(IUnitOfWorkCon
         return new BaseCommandResponse<bool>() { Data = true, Message = request.IsConfirmed ? _translate.GetValue("تایید سفارشات انجام شد") : _translate.GetValue("برگشت از تایید سفارشات انجام شد") };
     }
 
-    private async Task ExcecuteValtelixRobotAsync(long serial, short fiscalYear)
+    private async Task ExecuteValtelixRobotAsync(long serial, short fiscalYear)
     {
         // The issuing user still comes from the login token, even though the fiscal year comes
         // from the request.

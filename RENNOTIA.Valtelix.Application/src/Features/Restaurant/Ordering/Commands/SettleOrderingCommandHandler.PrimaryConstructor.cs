@@ -203,7 +203,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands
             // Auto-print is triggered only after the invoice has been settled.
             if (request.IsCashDeskAutoPrint)
             {
-                await ExcecuteValtelixRobotAsync(request.InvoiceSerial);
+                await ExecuteValtelixRobotAsync(request.InvoiceSerial);
             }
 
             //لغو رزرو
@@ -228,7 +228,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands
         /// Fires the user tasks bound to AfterOrderingSettlement, passing the order's hall, sale
         /// model and stores.
         /// </summary>
-        private async Task ExcecuteValtelixRobotAsync(long serial)
+        private async Task ExecuteValtelixRobotAsync(long serial)
         {
             var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 

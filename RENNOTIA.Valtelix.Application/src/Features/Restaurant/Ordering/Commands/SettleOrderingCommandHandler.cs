@@ -177,7 +177,7 @@ internal sealed class SettleOrderingCommandHandler : IRequestHandler<SettleOrder
 
         // The auto-print task runs after settlement, so it sees the settled invoice.
         if (request.IsCashDeskAutoPrint) {
-            await ExcecuteValtelixRobotAsync(request.InvoiceSerial);
+            await ExecuteValtelixRobotAsync(request.InvoiceSerial);
         }
 
         OrderingDto orderingDto = await unitOfWork.OrderingRepository.GetByInvoiceSerialAsync(request.InvoiceSerial, fiscalYear);
@@ -197,7 +197,7 @@ internal sealed class SettleOrderingCommandHandler : IRequestHandler<SettleOrder
     /// Raises the ShopInvoiceSaved user-task event for the invoice, with hall, sale model and
     /// stores as parameters. The fiscal year always comes from the login, not from the request.
     /// </summary>
-    private async Task ExcecuteValtelixRobotAsync(long serial) {
+    private async Task ExecuteValtelixRobotAsync(long serial) {
         IUnitOfWork unitOfWork = _unitOfWorkContext.GetUnitOfWork();
         int issuerUserCode = _tokenHelper.LoginInfo.UserCode;
         short fiscalYear = _tokenHelper.LoginInfo.CurrentYear.ToShort(-1);
