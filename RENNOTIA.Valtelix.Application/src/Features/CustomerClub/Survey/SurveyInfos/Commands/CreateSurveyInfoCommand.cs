@@ -68,7 +68,7 @@ internal sealed class CreateSurveyInfoCommandHandler : IRequestHandler<CreateSur
             // the request already had.
             request.Data.Settings.UserTaskCode = resultTask.Data;
         }
-        var _uow = _unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
         // The entity receives StartDate and EndDate as they arrived. Only the task above got them
         // through GetSystemDate.
         var data = new SurveyInfo(request.Data.SurveyName, request.Data.StartDate, request.Data.EndDate,request.Data.IsActive,request.Data.Description);
@@ -89,7 +89,7 @@ internal sealed class CreateSurveyInfoCommandHandler : IRequestHandler<CreateSur
             request.Data.Settings.GoodbyeTemplateCode,
             request.Data.Settings.HasGoodbyeMessage);
         // The int returned by InsertAsync becomes the command's result.
-        var result = await _uow.SurveyInfoRepository.InsertAsync(data);
+        var result = await unitOfWork.SurveyInfoRepository.InsertAsync(data);
 
         return BaseCommandResponse<int>.Success(result, message: "عملیات با موفقیت انجام شد");
     }

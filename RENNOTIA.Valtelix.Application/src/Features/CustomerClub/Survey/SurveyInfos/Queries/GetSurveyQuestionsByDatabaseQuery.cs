@@ -25,8 +25,8 @@ internal sealed class GetSurveyQuestionsByDatabaseQueryHandler : IRequestHandler
     {
         // A null or empty DatabaseName uses the current unit of work. Any other value makes Create
         // open a unit of work for the named database, so the same SurveyId is resolved there.
-        var _uow = string.IsNullOrEmpty(request.DatabaseName) ? _unitOfWorkContext.GetUnitOfWork() : _unitOfWorkContext.Create(request.DatabaseName, true);
-        var result = await _uow.SurveyInfoRepository.GetQuestions(request.SurveyId);
+        var unitOfWork = string.IsNullOrEmpty(request.DatabaseName) ? _unitOfWorkContext.GetUnitOfWork() : _unitOfWorkContext.Create(request.DatabaseName, true);
+        var result = await unitOfWork.SurveyInfoRepository.GetQuestions(request.SurveyId);
         return BaseCommandResponse<IEnumerable<QuestionDto>>.Success(result, message: "عملیات با موفقیت انجام شد");
     }
 }

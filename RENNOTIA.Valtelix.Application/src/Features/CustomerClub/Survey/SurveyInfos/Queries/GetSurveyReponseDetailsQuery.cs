@@ -21,9 +21,9 @@ internal sealed class GetSurveyReponseDetailsHandler : IRequestHandler<GetSurvey
     }
     public async Task<BaseCommandResponse<ResultSet<SurveyResponseDetailDto>>> Handle(GetSurveyReponseDetailsQuery request, CancellationToken cancellationToken)
     {
-        var _uow = _unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
         var data = request.data;
-        var result = await _uow.SurveyInfoRepository.GetSurveyQuestionResultDetails(data);
+        var result = await unitOfWork.SurveyInfoRepository.GetSurveyQuestionResultDetails(data);
         // RecordCount is set to the size of the returned list, so 12 rows give 12. It is not a
         // separate total from the repository.
         var resultset = new ResultSet<SurveyResponseDetailDto>()

@@ -34,9 +34,9 @@ internal sealed class GetSurveyResultsBySalesModelQueryHandler : IRequestHandler
         // receives DateTime? values.
         DateTime? startDate = request.StartDateLocal.GetSystemDate();
         DateTime? endDate = request.EndDateLocal.GetSystemDate();
-        var _uow = _unitOfWorkContext.GetUnitOfWork();
+        var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
         // SaleModelCode and SurveyInfoId are passed through unchanged, nulls included.
-        var result = await _uow.SurveyInfoRepository.GetUsageSaleModelInSurveyResult(request.SurveyInfoId,
+        var result = await unitOfWork.SurveyInfoRepository.GetUsageSaleModelInSurveyResult(request.SurveyInfoId,
             request.QuestionId,
             startDate,
             endDate,
