@@ -16,11 +16,11 @@ public class GetAllManualRialQuery : FilterModel, IRequest<BaseCommandResponse<R
     public int? Type { get; set; }
 }
 
-internal sealed class GetNoBaseEffectiveInWhDocumentItemQueryHandler : IRequestHandler<GetAllManualRialQuery, BaseCommandResponse<ResultSet<DocumentItemRialDto>>>
+internal sealed class GetAllManualRialQueryHandler : IRequestHandler<GetAllManualRialQuery, BaseCommandResponse<ResultSet<DocumentItemRialDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
 
-    public GetNoBaseEffectiveInWhDocumentItemQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+    public GetAllManualRialQueryHandler(IUnitOfWorkContext unitOfWorkContext)
     {
         _unitOfWorkContext = unitOfWorkContext;
     }
