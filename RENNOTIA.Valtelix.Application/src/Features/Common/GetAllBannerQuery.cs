@@ -16,13 +16,13 @@ namespace RENNOTIA.Valtelix.Application.Features.Common
     /// <summary>
     /// Serves GetAllBannerQuery despite its name.
     /// </summary>
-    internal sealed class GetNewsQueryHandler : IRequestHandler<GetAllBannerQuery, BaseCommandResponse<ResultSet<BannerDto>>>
+    internal sealed class GetAllBannerQueryHandler : IRequestHandler<GetAllBannerQuery, BaseCommandResponse<ResultSet<BannerDto>>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;
 
         private readonly ITokenHelper _tokenHelper;
 
-        public GetNewsQueryHandler(
+        public GetAllBannerQueryHandler(
             IUnitOfWorkContext unitOfWorkContext,
             ITokenHelper tokenHelper)
         {

@@ -16,13 +16,13 @@ public class SyncPollCommand : IRequest<BaseCommandResponse<bool>>
 /// Pulls the survey definition from the remote service and stores it locally through
 /// UpdatePollAsync.
 /// </summary>
-internal sealed class UpdatePollCommandHandler : IRequestHandler<SyncPollCommand, BaseCommandResponse<bool>>
+internal sealed class SyncPollCommandHandler : IRequestHandler<SyncPollCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITalrozaService     _talrozaService;
     private readonly ITokenHelper       _tokenHelper;
 
-    public UpdatePollCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITalrozaService talrozaService, ITokenHelper tokenHelper)
+    public SyncPollCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITalrozaService talrozaService, ITokenHelper tokenHelper)
     {
         this._unitOfWorkContext = unitOfWorkContext;
         this._talrozaService     = talrozaService;

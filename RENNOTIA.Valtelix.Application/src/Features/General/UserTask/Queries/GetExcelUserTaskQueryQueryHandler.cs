@@ -12,14 +12,14 @@ namespace RENNOTIA.Valtelix.Application.Features.General.UserTask.Queries;
 /// Exports every user task matching the filter and sort to Excel and returns the string from
 /// ExportExcel.
 /// </summary>
-internal sealed class GetExcelUserTaskQueryQueryHandler : IRequestHandler<GetExcelUserTaskQuery, BaseCommandResponse<string>>
+internal sealed class GetExcelUserTaskQueryHandler : IRequestHandler<GetExcelUserTaskQuery, BaseCommandResponse<string>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
     private readonly IHttpContextAccessor _httpContextAccessor;
     private readonly IWebHostEnvironment _hostingEnvironment;
 
-    public GetExcelUserTaskQueryQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IHttpContextAccessor httpContextAccessor, IWebHostEnvironment hostingEnvironment)
+    public GetExcelUserTaskQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate, IHttpContextAccessor httpContextAccessor, IWebHostEnvironment hostingEnvironment)
     {
         _unitOfWorkContext = unitOfWorkContext;
         _translate = translate;

@@ -16,12 +16,12 @@ public class UpdatePriceListCommand : IRequest<BaseCommandResponse<bool>>
     public IEnumerable<PriceListCommandDto> PriceList { get; set; }
 }
 
-internal sealed class UpdatePriceCommandHandler : IRequestHandler<UpdatePriceListCommand, BaseCommandResponse<bool>>
+internal sealed class UpdatePriceListCommandHandler : IRequestHandler<UpdatePriceListCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
 
-    public UpdatePriceCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    public UpdatePriceListCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
     {
         _unitOfWorkContext = unitOfWorkContext;
         _translate = translate;

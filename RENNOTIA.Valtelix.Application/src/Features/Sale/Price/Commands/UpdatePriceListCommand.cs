@@ -20,7 +20,7 @@ public class UpdatePriceListCommand : IRequest<BaseCommandResponse<bool>>
 #endregion
 
 #region --- Handler ---
-internal sealed class UpdatePriceCommandHandler : IRequestHandler<UpdatePriceListCommand, BaseCommandResponse<bool>>
+internal sealed class UpdatePriceListCommandHandler : IRequestHandler<UpdatePriceListCommand, BaseCommandResponse<bool>>
 {
     #region --- Fields ---
     private readonly IUnitOfWorkContext _unitOfWorkContext;
@@ -28,7 +28,7 @@ internal sealed class UpdatePriceCommandHandler : IRequestHandler<UpdatePriceLis
     #endregion
 
     #region --- Constructor(s) ---
-    public UpdatePriceCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    public UpdatePriceListCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
     {
         _unitOfWorkContext = unitOfWorkContext;
         _translate = translate;

@@ -17,7 +17,7 @@ public class CreateCostIncomeTypeCommand :CostIncomeTypeParamDto, IRequest<BaseC
     public CostIncomeCommandType Type { get; set; }
 }
 
-internal sealed class CreateCostIncomeCommandHandler(IUnitOfWorkContext unitOfWorkContext,ITranslate translate, IMediator mediator) : IRequestHandler<CreateCostIncomeTypeCommand,BaseCommandResponse<long>>
+internal sealed class CreateCostIncomeTypeCommandHandler(IUnitOfWorkContext unitOfWorkContext,ITranslate translate, IMediator mediator) : IRequestHandler<CreateCostIncomeTypeCommand,BaseCommandResponse<long>>
 {
     public async Task<BaseCommandResponse<long>> Handle(CreateCostIncomeTypeCommand request, CancellationToken cancellationToken)
     {

@@ -18,7 +18,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.CostIncome.Commands
         public Enums.Treasury.CostIncomeCommandType Type { get; set; }
     }
 
-    internal sealed class CreateCostIncomeCommandHandler(IUnitOfWorkContext unitOfWorkContext,
+    internal sealed class CreateCostIncomeTypeCommandHandler(IUnitOfWorkContext unitOfWorkContext,
         ITranslate translate, IMediator mediator) : IRequestHandler<CreateCostIncomeTypeCommand, BaseCommandResponse<long>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;

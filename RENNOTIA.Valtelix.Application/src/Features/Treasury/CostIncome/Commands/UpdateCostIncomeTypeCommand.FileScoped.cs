@@ -17,7 +17,7 @@ public class UpdateCostIncomeTypeCommand : CostIncomeTypeParamDto, IRequest<Base
     public CostIncomeCommandType Type { get; set; }
     public long Code { get; set; }
 }
-internal sealed class UpdateCostIncomeCommandHandler(IUnitOfWorkContext unitOfWorkContext,ITranslate translate, IMediator mediator) : IRequestHandler<UpdateCostIncomeTypeCommand,BaseCommandResponse<bool>>
+internal sealed class UpdateCostIncomeTypeCommandHandler(IUnitOfWorkContext unitOfWorkContext,ITranslate translate, IMediator mediator) : IRequestHandler<UpdateCostIncomeTypeCommand,BaseCommandResponse<bool>>
 {
     public async Task<BaseCommandResponse<bool>> Handle(UpdateCostIncomeTypeCommand request, CancellationToken cancellationToken)
     {

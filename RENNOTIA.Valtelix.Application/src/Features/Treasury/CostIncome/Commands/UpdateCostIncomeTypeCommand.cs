@@ -22,7 +22,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.CostIncome.Commands
         public long Code { get; set; }
     }
 
-    internal sealed class UpdateCostIncomeCommandHandler(IUnitOfWorkContext unitOfWorkContext,
+    internal sealed class UpdateCostIncomeTypeCommandHandler(IUnitOfWorkContext unitOfWorkContext,
         ITranslate translate, IMediator mediator) : IRequestHandler<UpdateCostIncomeTypeCommand, BaseCommandResponse<bool>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext = unitOfWorkContext;

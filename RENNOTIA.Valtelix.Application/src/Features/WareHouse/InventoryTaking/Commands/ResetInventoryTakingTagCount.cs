@@ -13,12 +13,12 @@ public class ResetInventoryTakingTagCountCommand : IRequest<BaseCommandResponse<
     public short InventoryTakingCode { get; set; }
 }
 
-internal sealed class DeleteInventoryTakingTagCountCommandHandler : IRequestHandler<ResetInventoryTakingTagCountCommand, BaseCommandResponse<bool>>
+internal sealed class ResetInventoryTakingTagCountCommandHandler : IRequestHandler<ResetInventoryTakingTagCountCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
 
-    public DeleteInventoryTakingTagCountCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    public ResetInventoryTakingTagCountCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
     {
         _unitOfWorkContext = unitOfWorkContext;
         _translate = translate;

@@ -13,12 +13,12 @@ public class ResetInventoryTakingTagCountCommand : IRequest<BaseCommandResponse<
     public required short InventoryTakingCode { set; get; }
 }
 
-internal sealed class DeleteInventoryTakingTagCountCommandHandler : IRequestHandler<ResetInventoryTakingTagCountCommand, BaseCommandResponse<bool>>
+internal sealed class ResetInventoryTakingTagCountCommandHandler : IRequestHandler<ResetInventoryTakingTagCountCommand, BaseCommandResponse<bool>>
 {
     private IUnitOfWorkContext unitOfWorkContext;
     private ITranslate translate;
 
-    public DeleteInventoryTakingTagCountCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    public ResetInventoryTakingTagCountCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
     {
         this.unitOfWorkContext = unitOfWorkContext;
         this.translate = translate;

@@ -11,7 +11,7 @@ public class DeleteSurveyResponseCommand : IRequest<BaseCommandResponse<bool>>
     public int Id { get; set; }
 }
 
-internal sealed class DeleteSurveyInfoCommandHandler(
+internal sealed class DeleteSurveyResponseCommandHandler(
     IUnitOfWorkContext unitOfWorkContext,
     IMediator mediator)
     : IRequestHandler<DeleteSurveyResponseCommand, BaseCommandResponse<bool>>

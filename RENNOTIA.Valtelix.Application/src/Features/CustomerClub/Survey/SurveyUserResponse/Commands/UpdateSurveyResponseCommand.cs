@@ -12,7 +12,7 @@ public class UpdateSurveyResponseCommand : IRequest<BaseCommandResponse<bool>>
     public SurveyResponseDto Data { get; set; }
 }
 
-internal sealed class UpdateSurveyInfoCommandHandler(IUnitOfWorkContext unitOfWorkContext)
+internal sealed class UpdateSurveyResponseCommandHandler(IUnitOfWorkContext unitOfWorkContext)
     : IRequestHandler<UpdateSurveyResponseCommand, BaseCommandResponse<bool>>
 {
     public async Task<BaseCommandResponse<bool>> Handle(UpdateSurveyResponseCommand request,
