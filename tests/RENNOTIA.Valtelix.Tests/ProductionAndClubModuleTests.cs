@@ -644,6 +644,8 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
         Assert.Equal("After dinner", read.Survey.SurveyName);
         Assert.Equal(new[] { "Food", "Staff" }, read.SelectedSurveyQuestion.Select(x => x.QuestionTitle).OrderBy(x => x).ToArray());
         Assert.NotNull(read.SurveySetting.UserTaskCode);
+        // The reminder is the survey's own task, not a birthday greeting.
+        Assert.Equal((short)UserTaskTriggerType.CustomerClubSurveyTask, (await _program.SendAsync(new GetUserTaskQuery { Code = (int)read.SurveySetting.UserTaskCode })).Data.TriggerType);
         Assert.Null((await _program.SendAsync(new GetAllSurveyDataQuery { Id = plain.Data })).Data.SurveySetting.UserTaskCode);
         Assert.Equal(new[] { "After dinner" }, (await _program.QueryAsync<string>("SELECT Name FROM Gn_TaskList WHERE Name IN ('After dinner', 'Walk-in')")).ToArray());
 

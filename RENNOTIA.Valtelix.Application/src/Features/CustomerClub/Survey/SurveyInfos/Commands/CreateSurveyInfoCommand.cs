@@ -31,7 +31,7 @@ internal sealed class CreateSurveyInfoCommandHandler : IRequestHandler<CreateSur
         if (request.Data.Settings.TemplateCode != null)
         {
             // The task reuses the survey's name, dates and active flag. Its trigger is always
-            // BirthDay, and its message is always an SMS template sent BEFORE that trigger.
+            // the survey task, as on update, and its message is an SMS template sent BEFORE it.
             var requestUserTask = new CreateUserTaskCommand
             {
                 Name= request.Data.SurveyName,
@@ -49,7 +49,7 @@ internal sealed class CreateSurveyInfoCommandHandler : IRequestHandler<CreateSur
                 }),
                 Trigger = new UserTaskTriggerParamDto()
                 {
-                    Type=UserTaskTriggerType.BirthDay
+                    Type=UserTaskTriggerType.CustomerClubSurveyTask
                 },
                 Message = new UserTaskMessageParamDto()
                 {
