@@ -158,7 +158,7 @@ public partial class SaleApi : BaseApi
         // invoice is saved.
         if (dictinoaryInveneryManagment.Data.Result["DocError"].ToLong() > 0)
         {
-            throw new ValidationRulesException(parameters["DocError"].ToString());
+            throw new ValidationRulesException(dictinoaryInveneryManagment.Data.Result["DocError"].ToString());
         }
 
         var financialSetting = _mediator.Send(new GetFinancialSettingWareHouseQuery());
