@@ -433,7 +433,7 @@ internal class UnitOfWorkContext : IUnitOfWorkContext, IConnectionContext
     }
     private static string? GetPropertyKeyValue(string key, object entity)
     {
-        var property = entity.GetType().GetProperties().FirstOrDefault(x => key.Equals(x.Name, StringComparison.CurrentCultureIgnoreCase));
+        var property = entity?.GetType().GetProperties().FirstOrDefault(x => key.Equals(x.Name, StringComparison.CurrentCultureIgnoreCase));
         if (property is null)
             return null;
         return property.GetValue(entity).ToStringEmpty();
@@ -443,7 +443,7 @@ internal class UnitOfWorkContext : IUnitOfWorkContext, IConnectionContext
     {
         var nonKeyProps = type.GetProperties()
             .Where(x => x.GetCustomAttributes().Any(attribute => attribute is ForeignKeyAttribute))
-            .Select(x => entity.GetType().GetProperty(x.Name).GetValue(entity));
+            .Select(x => entity?.GetType().GetProperty(x.Name).GetValue(entity));
         return nonKeyProps.Join(";");
     }
 
@@ -555,7 +555,7 @@ internal class UnitOfWorkContext : IUnitOfWorkContext, IConnectionContext
             return Regex.Replace(description, pattern, match =>
             {
                 var key = match.Groups["key"].Value;
-                return type.GetProperty(key)?.GetValue(entity)?.ToStringEmpty();
+                return entity == null ? null : type.GetProperty(key)?.GetValue(entity)?.ToStringEmpty();
             });
         }
         return description;
