@@ -118,7 +118,7 @@ public class ArticleDto
         [Print("[{\"ReportName\":\"Articls\",\"ColumnName\":\"sanad_No\"},{\"ReportName\":\"SanadValtelixPlus\",\"ColumnName\":\"sanad_No\"},{\"ReportName\":\"ShowArtiklHs\",\"ColumnName\":\"sanad_No\"}]")]
         public long DocumentNumber { get; set; }
 
-        [Print("[{\"ReportName\":\"Articls\",\"ColumnName\":\"sanad_No\"}")]
+        [Print("[{\"ReportName\":\"Articls\",\"ColumnName\":\"sanad_No\"}]")]
         public int ReferenceDocumentNumber { get; set; }
 
         [Print("[{\"ReportName\":\"Articls\",\"ColumnName\":\"AutoCode\"},{\"ReportName\":\"SanadValtelixPlus\",\"ColumnName\":\"AutoCode\"},{\"ReportName\":\"ShowArtiklHs\",\"ColumnName\":\"AutoCode\"}]")]
