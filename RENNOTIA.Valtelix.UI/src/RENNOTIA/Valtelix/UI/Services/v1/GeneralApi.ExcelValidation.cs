@@ -472,7 +472,8 @@ namespace RENNOTIA.Valtelix.UI.Services.v1
                         artikl.TrackingDate = dataTable.Rows[i][9].ToStringEmpty();
                     }
 
-                    artikl.CurrencyDecimalCount = LoginInfo.BaseCurrencyDecimalCount;
+                    if (!LoginInfo.HasCurrencySystem)
+                        artikl.CurrencyDecimalCount = LoginInfo.BaseCurrencyDecimalCount;
 
                     artikls.Add(artikl);
                 }
