@@ -528,7 +528,8 @@ namespace RENNOTIA.Valtelix.UI.Services.v1
                                 article.TrackingDate = dataTable.Rows[i][9].ToStringEmpty();
                             }
 
-                            article.CurrencyDecimalCount = LoginInfo.BaseCurrencyDecimalCount;
+                            if (!LoginInfo.HasCurrencySystem)
+                                article.CurrencyDecimalCount = LoginInfo.BaseCurrencyDecimalCount;
 
                             articleList.Add(article);
                         }
