@@ -14,7 +14,6 @@ using RENNOTIA.Valtelix.Application.Features.Accounting.Core.Document;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Account.Command;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Article.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.Article.Queries;
-using RENNOTIA.Valtelix.Application.Features.Accounting.BandStatement.Queries;
 using RENNOTIA.Valtelix.Application.Features.Accounting.BankDiscrepancy.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.BankStatement.Commands;
 using RENNOTIA.Valtelix.Application.Features.Accounting.BankStatement.Queries;

@@ -4,7 +4,7 @@ using RENNOTIA.Valtelix.Application.DTOs.Accounting.BankStatement;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Application.Responses;
 
-namespace RENNOTIA.Valtelix.Application.Features.Accounting.BandStatement.Queries
+namespace RENNOTIA.Valtelix.Application.Features.Accounting.BankStatement.Queries
 {
     /// <summary>
     /// Paged, filtered bank statement listing; all filter fields come from FilterModel.
