@@ -46,7 +46,7 @@ internal sealed partial class CalculateTrsAccArticlesQueryHandler : IRequestHand
             }
         }
 
-        int num = 1;
+        int articleIndex = 1;
         var articleSummary = "";
 
         var items = request.Document.Items;
@@ -55,12 +55,12 @@ internal sealed partial class CalculateTrsAccArticlesQueryHandler : IRequestHand
             // Pairs each line with its counterpart. An unlinked line pairs with the line whose
             // LinkCode points to it, and a linked line pairs with the line it points to. First
             // throws if no counterpart exists, so every line needs one.
-            var item2 = ( item.LinkCode == null ? items.First(x => x.LinkCode == item.Code) : items.First(x => x.Code == item.LinkCode));
+            var counterpart = ( item.LinkCode == null ? items.First(x => x.LinkCode == item.Code) : items.First(x => x.Code == item.LinkCode));
 
             var operationType = (TrsOperationType)item.TrsOperationType;
             var detailAccountCode = item.Account.DetailCode;
 
-            articleSummary = await GetAccArticleSummary(item, item2, request.Document.Summary);
+            articleSummary = await GetAccArticleSummary(item, counterpart, request.Document.Summary);
 
             var actualAmount = 0m;
 
@@ -83,7 +83,7 @@ internal sealed partial class CalculateTrsAccArticlesQueryHandler : IRequestHand
             var commission = item.Commission;
             if (!isIssuerTrs)
             {
-                commission = item2.Commission;
+                commission = counterpart.Commission;
             }
 
 
@@ -107,7 +107,7 @@ internal sealed partial class CalculateTrsAccArticlesQueryHandler : IRequestHand
                 CurrencyTypeCode = item.Currency.CurrencyTypeCode,
                 CurrencyDebit = (isIssuerTrs ? actualAmount : decimal.Zero),
                 CurrencyCredit = (isIssuerTrs ? decimal.Zero : actualAmount) + (item.Currency.CurrencyTypeCode != baseCurrencyTypeCode ? item.Commission : decimal.Zero),
-                Index = num++
+                Index = articleIndex++
             });
 
             // The commission is debited to the commission account at the line's rate. Commission 5
@@ -127,7 +127,7 @@ internal sealed partial class CalculateTrsAccArticlesQueryHandler : IRequestHand
                     CurrencyTypeCode = item.Currency.CurrencyTypeCode,
                     CurrencyDebit = (item.Currency.CurrencyTypeCode != baseCurrencyTypeCode ? item.Commission : decimal.Zero),
                     CurrencyCredit = 0m,
-                    Index = num++
+                    Index = articleIndex++
                 });
             }
         }
@@ -157,10 +157,10 @@ internal sealed partial class CalculateTrsAccArticlesQueryHandler : IRequestHand
     /// The voucher line's summary: the operation type's name and the other side's name, then the
     /// line's own summary or, when it has none, the document's summary.
     /// </summary>
-    private async Task<string> GetAccArticleSummary(TreasuryDocumentItem item, TreasuryDocumentItem item2, string documentSummary)
+    private async Task<string> GetAccArticleSummary(TreasuryDocumentItem item, TreasuryDocumentItem counterpart, string documentSummary)
     {
         var summary = item.Summary.IsNotEmpty() ? item.Summary : documentSummary;
-        return string.Join(" ", new[] { GetOperationTypeName((TrsOperationType)item.TrsOperationType), item2.AssignorName, summary }
+        return string.Join(" ", new[] { GetOperationTypeName((TrsOperationType)item.TrsOperationType), counterpart.AssignorName, summary }
             .Where(x => x.IsNotEmpty()));
     }
 

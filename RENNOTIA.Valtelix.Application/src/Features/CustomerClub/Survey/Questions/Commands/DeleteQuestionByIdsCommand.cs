@@ -24,13 +24,13 @@ internal sealed class DeleteQuestionByIdsCommandHandler : IRequestHandler<Delete
 	public async Task<BaseCommandResponse<bool>> Handle(DeleteQuestionByIdsCommand request, CancellationToken cancellationToken)
 	{
 		IUnitOfWork unitOfWork = this._unitOfWorkContext.GetUnitOfWork();
-		bool item = false;
+		bool deleted = false;
 		// Each delete is separate; the returned flag reflects only the last Id, and stays false
 		// for an empty list.
 		foreach (int id in request.Ids)
 		{
-			item = await unitOfWork.QuestionRepository.DeleteByIdentityAsync(id);
+			deleted = await unitOfWork.QuestionRepository.DeleteByIdentityAsync(id);
 		}
-		return BaseCommandResponse<bool>.Success(item, "اطلاعات با موفقیت حذف شد");
+		return BaseCommandResponse<bool>.Success(deleted, "اطلاعات با موفقیت حذف شد");
 	}
 }

@@ -21,18 +21,18 @@ public class UpdateQuestionCommandValidator : AbstractValidator<UpdateQuestionCo
 		{
 			// Options stored for the question whose Id is absent from the submitted list are the
 			// ones being removed; only those are checked against responses.
-			List<QuestionOptionDto> list = (await unitOfWork.QuestionRepository.GetByIdAsync(command.Data.Id)).Options.Where((QuestionOptionDto eo) => !command.Data.Options.Any((QuestionOptionDto o) => o.Id == eo.Id)).ToList();
-			List<int> ids = list.Select((QuestionOptionDto x) => x.Id).ToList();
+			List<QuestionOptionDto> removedOptions = (await unitOfWork.QuestionRepository.GetByIdAsync(command.Data.Id)).Options.Where((QuestionOptionDto eo) => !command.Data.Options.Any((QuestionOptionDto o) => o.Id == eo.Id)).ToList();
+			List<int> ids = removedOptions.Select((QuestionOptionDto x) => x.Id).ToList();
 			if (await unitOfWork.QuestionRepository.IsOptionInResult(ids, command.Data.Id))
 			{
-				List<QuestionOptionDto> list2 = await unitOfWork.QuestionRepository.CheckOptionExistInResult(ids, command.Data.Id);
+				List<QuestionOptionDto> usedOptions = await unitOfWork.QuestionRepository.CheckOptionExistInResult(ids, command.Data.Id);
 				// Singular or plural wording is chosen by how many used options were found.
-				string text = ((list2.Count == 1) ? "گزینه" : "گزینه های");
-				string text2 = translate.GetValue("امکان حذف برای " + text + " زیر وجود ندارد چرا که در پاسخ نامه بکار رفته است") + "\n";
+				string optionWord = ((usedOptions.Count == 1) ? "گزینه" : "گزینه های");
+				string message = translate.GetValue("امکان حذف برای " + optionWord + " زیر وجود ندارد چرا که در پاسخ نامه بکار رفته است") + "\n";
 				// Each blocked option's text goes on its own line after the translated message.
-				text2 += string.Join("\n", list2.Select((QuestionOptionDto r) => r.Text));
-				text2 += "\n";
-				context.AddFailure(text2);
+				message += string.Join("\n", usedOptions.Select((QuestionOptionDto r) => r.Text));
+				message += "\n";
+				context.AddFailure(message);
 			}
 		});
 	}
