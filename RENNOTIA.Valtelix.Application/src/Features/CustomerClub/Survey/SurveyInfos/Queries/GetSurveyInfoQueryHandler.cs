@@ -53,9 +53,9 @@ internal sealed class GetSurveyInfoQueryHandler : IRequestHandler<GetSurveyInfoQ
         var unitOfWork = _unitOfWorkContext.GetUnitOfWork();
         // The DTO predicate is rewritten into an entity predicate, matching members by name, so the
         // repository can filter SurveyInfo rows directly.
-        Expression<Func<SurveyInfo, bool>> _predicate = request.predicate.OnType<SurveyInfoDto, SurveyInfo>();
+        Expression<Func<SurveyInfo, bool>> predicate = request.predicate.OnType<SurveyInfoDto, SurveyInfo>();
 
-        var repoModel = await unitOfWork.SurveyInfoRepository.GetAsync(_predicate, request.aliasMap);
+        var repoModel = await unitOfWork.SurveyInfoRepository.GetAsync(predicate, request.aliasMap);
         return BaseCommandResponse<IEnumerable<SurveyInfoDto>>.Success(repoModel.Adapt<IEnumerable<SurveyInfoDto>>());
 
     }
