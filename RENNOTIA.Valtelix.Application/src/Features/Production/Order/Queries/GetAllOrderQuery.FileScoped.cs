@@ -22,12 +22,12 @@ public class GetAllOrderQuery : FilterModel, IRequest<BaseCommandResponse<Result
 /// <summary>
 /// Serves GetAllOrderQuery despite its name; lists orders for the login's fiscal year.
 /// </summary>
-internal sealed class GetAllProductionSheetQueryHandler : IRequestHandler<GetAllOrderQuery, BaseCommandResponse<ResultSet<OrderDto>>>
+internal sealed class GetAllOrderQueryHandler : IRequestHandler<GetAllOrderQuery, BaseCommandResponse<ResultSet<OrderDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITokenHelper _tokenHelper;
 
-    public GetAllProductionSheetQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITokenHelper tokenHelper)
+    public GetAllOrderQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITokenHelper tokenHelper)
     {
         _unitOfWorkContext = unitOfWorkContext;
         _tokenHelper = tokenHelper;

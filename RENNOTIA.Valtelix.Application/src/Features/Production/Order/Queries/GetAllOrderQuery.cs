@@ -24,12 +24,12 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Queries
     /// The handler's name differs from its request type, and MediatR pairs them by the generic
     /// interface, not by name.
     /// </summary>
-    internal sealed class GetAllProductionSheetQueryHandler : IRequestHandler<GetAllOrderQuery, BaseCommandResponse<ResultSet<OrderDto>>>
+    internal sealed class GetAllOrderQueryHandler : IRequestHandler<GetAllOrderQuery, BaseCommandResponse<ResultSet<OrderDto>>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;
         private readonly ITokenHelper _tokenHelper;
 
-        public GetAllProductionSheetQueryHandler( IUnitOfWorkContext unitOfWorkContext, ITokenHelper tokenHelper)
+        public GetAllOrderQueryHandler( IUnitOfWorkContext unitOfWorkContext, ITokenHelper tokenHelper)
         {
             _unitOfWorkContext = unitOfWorkContext;
             _tokenHelper = tokenHelper;

@@ -22,13 +22,13 @@ public class GetProductListByMenuAndCategoryQuery : IRequest<BaseCommandResponse
 	public string ProductName { get; set; }
 }
 
-public sealed class GetProductPriceByMenuAndCategoryQueryHandler : IRequestHandler<GetProductListByMenuAndCategoryQuery, BaseCommandResponse<IEnumerable<MenuProductPriceDto>>>
+public sealed class GetProductListByMenuAndCategoryQueryHandler : IRequestHandler<GetProductListByMenuAndCategoryQuery, BaseCommandResponse<IEnumerable<MenuProductPriceDto>>>
 {
 	private readonly IUnitOfWorkContext _unitOfWorkContext;
 	private readonly IMediator _mediator;
 	private readonly IPriceCalculatorService _calculatePriceService;
 
-	public GetProductPriceByMenuAndCategoryQueryHandler(IUnitOfWorkContext unitOfWorkContext, IMediator mediator, IPriceCalculatorService calculatePriceService)
+	public GetProductListByMenuAndCategoryQueryHandler(IUnitOfWorkContext unitOfWorkContext, IMediator mediator, IPriceCalculatorService calculatePriceService)
 	{
 		_unitOfWorkContext = unitOfWorkContext;
 		_mediator = mediator;

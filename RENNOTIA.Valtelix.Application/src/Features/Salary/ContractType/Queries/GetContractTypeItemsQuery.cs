@@ -16,10 +16,10 @@ public class GetContractTypeItemsQuery : ComboItemParamDto, IRequest<BaseCommand
 {
 }
 
-internal sealed class GetItemsContractTypeQueryHandler : IRequestHandler<GetContractTypeItemsQuery, BaseCommandResponse<ResultSet<CodeNameModel>>>
+internal sealed class GetContractTypeItemsQueryHandler : IRequestHandler<GetContractTypeItemsQuery, BaseCommandResponse<ResultSet<CodeNameModel>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
-    public GetItemsContractTypeQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+    public GetContractTypeItemsQueryHandler(IUnitOfWorkContext unitOfWorkContext)
     {
         _unitOfWorkContext = unitOfWorkContext;
     }

@@ -15,12 +15,12 @@ public class UpdateManualRialCommand : IRequest<BaseCommandResponse<bool>>
     public IEnumerable<UpdateManualRialParamDto> Items { get; set; }
 }
 
-internal sealed class UpdateManualRialWhDocumentItemCommandHandler : IRequestHandler<UpdateManualRialCommand, BaseCommandResponse<bool>>
+internal sealed class UpdateManualRialCommandHandler : IRequestHandler<UpdateManualRialCommand, BaseCommandResponse<bool>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
 
-    public UpdateManualRialWhDocumentItemCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    public UpdateManualRialCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
     {
         _unitOfWorkContext = unitOfWorkContext;
         _translate = translate;

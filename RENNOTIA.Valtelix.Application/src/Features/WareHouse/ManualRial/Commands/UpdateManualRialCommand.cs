@@ -15,12 +15,12 @@ public class UpdateManualRialCommand : IRequest<BaseCommandResponse<bool>>
     public required bool IsUpdateSumPrice { set; get; }
 }
 
-internal sealed class UpdateManualRialWhDocumentItemCommandHandler : IRequestHandler<UpdateManualRialCommand, BaseCommandResponse<bool>>
+internal sealed class UpdateManualRialCommandHandler : IRequestHandler<UpdateManualRialCommand, BaseCommandResponse<bool>>
 {
     private IUnitOfWorkContext _unitOfWorkContext;
     private ITranslate _translate;
 
-    public UpdateManualRialWhDocumentItemCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
+    public UpdateManualRialCommandHandler(IUnitOfWorkContext unitOfWorkContext, ITranslate translate)
     {
         _unitOfWorkContext = unitOfWorkContext;
         _translate = translate;

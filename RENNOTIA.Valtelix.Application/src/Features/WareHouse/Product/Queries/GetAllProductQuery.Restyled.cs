@@ -23,10 +23,10 @@ public class GetAllProductQuery : FilterModel, IRequest<BaseCommandResponse<Resu
     public string? SelectionCriteria { get; set; }
 }
 
-internal sealed class GetProductListQueryHandler : IRequestHandler<GetAllProductQuery, BaseCommandResponse<ResultSet<ProductDto>>>
+internal sealed class GetAllProductQueryHandler : IRequestHandler<GetAllProductQuery, BaseCommandResponse<ResultSet<ProductDto>>>
 {
     IUnitOfWorkContext _unitOfWorkContext;
-    public GetProductListQueryHandler(IUnitOfWorkContext unitOfWorkContext) =>
+    public GetAllProductQueryHandler(IUnitOfWorkContext unitOfWorkContext) =>
     _unitOfWorkContext = unitOfWorkContext;
 
     public async Task<BaseCommandResponse<ResultSet<ProductDto>>> Handle(GetAllProductQuery request, CancellationToken cancellationToken)

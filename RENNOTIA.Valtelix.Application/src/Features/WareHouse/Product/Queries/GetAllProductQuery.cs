@@ -21,11 +21,11 @@ public class GetAllProductQuery : FilterModel, IRequest<BaseCommandResponse<Resu
     public string SelectionCriteria { get; set; }
 }
 
-internal sealed class GetProductListQueryHandler : IRequestHandler<GetAllProductQuery, BaseCommandResponse<ResultSet<ProductDto>>>
+internal sealed class GetAllProductQueryHandler : IRequestHandler<GetAllProductQuery, BaseCommandResponse<ResultSet<ProductDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
 
-    public GetProductListQueryHandler(IUnitOfWorkContext unitOfWorkContext)
+    public GetAllProductQueryHandler(IUnitOfWorkContext unitOfWorkContext)
     {
         _unitOfWorkContext = unitOfWorkContext;
     }

@@ -21,13 +21,13 @@ public sealed class GetProductInventoryByStoreQuery : IRequest<BaseCommandRespon
     public long? Code { get; set; }
 }
 
-internal class GetInventoryProductQueryHandler : IRequestHandler<GetProductInventoryByStoreQuery, BaseCommandResponse<ResultSet<ProductInventoryDto>>>
+internal class GetProductInventoryByStoreQueryHandler : IRequestHandler<GetProductInventoryByStoreQuery, BaseCommandResponse<ResultSet<ProductInventoryDto>>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITokenHelper _tokenHelper;
     private readonly ITranslate _translate;
 
-    public GetInventoryProductQueryHandler(
+    public GetProductInventoryByStoreQueryHandler(
         IUnitOfWorkContext unitOfWorkContext, ITokenHelper tokenHelper, ITranslate translate)
     {
         _unitOfWorkContext = unitOfWorkContext;

@@ -19,13 +19,13 @@ public class GetProductPriceByBarcodeQuery : IRequest<BaseCommandResponse<Produc
     public long StoreCode { get; set; }
 }
 
-internal sealed class GetProductByBarcodeQueryHandler :
+internal sealed class GetProductPriceByBarcodeQueryHandler :
     IRequestHandler<GetProductPriceByBarcodeQuery, BaseCommandResponse<ProductPriceLiteDto>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
 
-    public GetProductByBarcodeQueryHandler(IUnitOfWorkContext unitOfWorkContext, IMapper mapper, ITranslate translate)
+    public GetProductPriceByBarcodeQueryHandler(IUnitOfWorkContext unitOfWorkContext, IMapper mapper, ITranslate translate)
     {
         _unitOfWorkContext = unitOfWorkContext;
         _translate = translate;

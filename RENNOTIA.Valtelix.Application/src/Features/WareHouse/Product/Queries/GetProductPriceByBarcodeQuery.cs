@@ -20,7 +20,7 @@ public class GetProductPriceByBarcodeQuery : IRequest<BaseCommandResponse<Produc
     public long StoreCode { get; set; }
 }
 
-internal sealed class GetProductByBarcodeQueryHandler : IRequestHandler<GetProductPriceByBarcodeQuery, BaseCommandResponse<ProductPriceLiteDto>>
+internal sealed class GetProductPriceByBarcodeQueryHandler : IRequestHandler<GetProductPriceByBarcodeQuery, BaseCommandResponse<ProductPriceLiteDto>>
 {
     private readonly IUnitOfWorkContext _unitOfWorkContext;
     private readonly ITranslate _translate;
@@ -28,7 +28,7 @@ internal sealed class GetProductByBarcodeQueryHandler : IRequestHandler<GetProdu
     /// <summary>
     /// The mapper is injected but not stored; the translator is kept but not used in Handle.
     /// </summary>
-    public GetProductByBarcodeQueryHandler(IUnitOfWorkContext unitOfWorkContext, IMapper mapper, ITranslate translate)
+    public GetProductPriceByBarcodeQueryHandler(IUnitOfWorkContext unitOfWorkContext, IMapper mapper, ITranslate translate)
     {
         _unitOfWorkContext = unitOfWorkContext;
         this._translate = translate;
