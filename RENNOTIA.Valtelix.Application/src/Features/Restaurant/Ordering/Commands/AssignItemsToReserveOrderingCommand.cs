@@ -8,7 +8,7 @@ using RENNOTIA.Valtelix.Application.Features.Sale.ShopInvoice.Queries;
 using RENNOTIA.Valtelix.Application.Responses;
 using Utils;
 using RENNOTIA.Valtelix.Application.DTOs.Base.Factor;
-using Q=RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
+using OrderingDtos=RENNOTIA.Valtelix.Application.DTOs.Restaurant.Ordering;
 namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands
 {
     /// <summary>
@@ -19,7 +19,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Commands
     {
         public long InvoiceSerial { get; set; }
         public short FiscalYear { get; set; }
-        public IEnumerable<Q.OrderingItemParamDto> Items { get; set; }
+        public IEnumerable<OrderingDtos.OrderingItemParamDto> Items { get; set; }
         public IEnumerable<DTOs.Sale.ShopInvoice.ShopInvoiceSettlementItemParamDto> SettleItems { get; set; }
         public string Summary { get; set; }
         public bool IsCashDeskAutoPrint { get; set; }

@@ -15,18 +15,18 @@ using RENNOTIA.Valtelix.Application.Models.Enums;
 
 internal sealed class GetBuildReserveOrderQueryHandler : IRequestHandler<GetBuildReserveOrderQuery, BaseCommandResponse<Order>>
 {
- private IMediator dml;
+ private IMediator _mediator;
 
- public GetBuildReserveOrderQueryHandler(IMediator _mediator)
+ public GetBuildReserveOrderQueryHandler(IMediator mediator)
  {
- dml = _mediator;
+ _mediator = mediator;
  }
 
  public async Task<BaseCommandResponse<Order>> Handle(GetBuildReserveOrderQuery request,
  CancellationToken cancellationToken)
  {
  var response =
- await dml.Send(new GetReserveShopInvoceQuery {
+ await _mediator.Send(new GetReserveShopInvoceQuery {
  Serial = request.OrderData.ReserveCode
  });
  // No reserved invoice for this code, so the caller's order data is returned unchanged.
@@ -38,7 +38,7 @@ internal sealed class GetBuildReserveOrderQueryHandler : IRequestHandler<GetBuil
  }
 
  var serviceCharge =
- await dml.Send(new GetSefarooInvoiceChargeQuery());
+ await _mediator.Send(new GetSefarooInvoiceChargeQuery());
  // Deferred query: it is re-evaluated for every line item at the IsPrimary check.
  var productsCharge = (from x in serviceCharge.Data select x.ProductCode);
  var fetched = response.Data;
@@ -98,7 +98,7 @@ internal sealed class GetBuildReserveOrderQueryHandler : IRequestHandler<GetBuil
  if (request.OrderData.TableInfo.AutoFillTableStatus && request.OrderData.TableCode != 0 && request.OrderData.HallCode != 0)
  {
  order.TableInfo = request.OrderData.TableInfo;
- var result = await dml.Send(new GetAllHallOrderingQuery {
+ var result = await _mediator.Send(new GetAllHallOrderingQuery {
  HallCode = request.OrderData.HallCode,
  IsServing = true,
  IsCanceled = false,
@@ -162,7 +162,7 @@ internal sealed class GetBuildReserveOrderQueryHandler : IRequestHandler<GetBuil
  }
 
  // Must run before the net total, which sums Summaries.ChargeInvoices of this same order.
- await dml.Send(new GetCalculateInvoiceChargesQuery {
+ await _mediator.Send(new GetCalculateInvoiceChargesQuery {
  OrderData = order,
  });
 

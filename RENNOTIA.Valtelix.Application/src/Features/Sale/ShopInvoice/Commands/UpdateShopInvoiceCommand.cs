@@ -55,8 +55,8 @@ internal sealed class UpdateShopInvoiceCommandHandler : IRequestHandler<UpdateSh
         // Throws unless the new date falls in the invoice's own active fiscal year. It may also
         // switch the login's current year.
         short      fiscalYear  = await SetFiscalYearAsync(request.Date, request.FiscalYear);
-        var        f           = await _mediator.Send(new GetFactorHeaderQuery { FiscalYear = fiscalYear, Serial = request.Serial },cancellationToken);
-        var        invoice     = f.Data;
+        var        header      = await _mediator.Send(new GetFactorHeaderQuery { FiscalYear = fiscalYear, Serial = request.Serial },cancellationToken);
+        var        invoice     = header.Data;
 
         // Passed to UpdateFactorCommand as RoundAmountBase.
         decimal    roundingLimit = (await _mediator.Send(new GetKeyValueQuery { Key = "RoundingLimit" })).Data.ToDecimal(0);

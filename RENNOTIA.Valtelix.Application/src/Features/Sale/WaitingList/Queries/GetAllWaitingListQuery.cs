@@ -22,12 +22,12 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.WaitingList.Queries
     internal sealed class GetAllWaitingListQueryHandler : IRequestHandler<GetAllWaitingListQuery, BaseCommandResponse<ResultSet<WaitingListHeaderDto>>>
     {
         private readonly IUnitOfWorkContext _unitOfWorkContext;
-        private readonly ITokenHelper _ITokenHelper;
+        private readonly ITokenHelper _tokenHelper;
 
         public GetAllWaitingListQueryHandler(IUnitOfWorkContext unitOfWorkContext, ITokenHelper tokenHelper)
         {
             _unitOfWorkContext = unitOfWorkContext;
-            _ITokenHelper = tokenHelper;
+            _tokenHelper = tokenHelper;
         }
 
         public async Task<BaseCommandResponse<ResultSet<WaitingListHeaderDto>>> Handle(GetAllWaitingListQuery request, CancellationToken cancellationToken)
@@ -36,7 +36,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.WaitingList.Queries
             // NetPrice is rounded to the number of decimals set for the logged-in user's base
             // currency. For example, with 2 decimals 12.345 becomes 12.34, because Math.Round on a
             // decimal rounds half to even by default.
-            var decCount = _ITokenHelper.LoginInfo.BaseCurrencyDecimalCount;
+            var decCount = _tokenHelper.LoginInfo.BaseCurrencyDecimalCount;
 
             // The rounding changes the returned items in place; nothing is written back.
             foreach (var item in resultSet.Result)

@@ -55,9 +55,9 @@ internal sealed class CalculateProductPriceQueryHandler : IRequestHandler<Calcul
             {
                 // Without a discount list, the later OrderByDescending replaces the first
                 // ordering, so the discount with the latest ToDate is picked.
-                var result1 = request.DiscountListCode.HasValue ? discounts.FirstOrDefault(x => x.Code == request.DiscountListCode) : discounts.OrderBy(x => x.FromDate).OrderByDescending(x => x.ToDate).FirstOrDefault();
-                entity.Discount = result1?.Amount ?? 0;
-                entity.DiscountIsPercent = result1?.IsPercent ?? false;
+                var discount = request.DiscountListCode.HasValue ? discounts.FirstOrDefault(x => x.Code == request.DiscountListCode) : discounts.OrderBy(x => x.FromDate).OrderByDescending(x => x.ToDate).FirstOrDefault();
+                entity.Discount = discount?.Amount ?? 0;
+                entity.DiscountIsPercent = discount?.IsPercent ?? false;
             }
             // Tax is looked up by product code alone, so every property of a product shares one
             // tax row.
@@ -71,10 +71,10 @@ internal sealed class CalculateProductPriceQueryHandler : IRequestHandler<Calcul
             if (priceDictionary.TryGetValue(key, out var prices))
             {
                 // With no price row for the requested unit, the price stays zero.
-                var result1 = prices.FirstOrDefault(x => x.UnitCode == entity.UnitCode);
+                var price = prices.FirstOrDefault(x => x.UnitCode == entity.UnitCode);
                 // Reads the column named Price plus the list type, e.g. type 3 reads Price3; if
                 // no such property exists, the price stays zero.
-                entity.Price = result1?.GetType().GetProperty($"Price{request.PriceListTypeCode}")?.GetValue(result1, null).ToDecimal() ?? 0;
+                entity.Price = price?.GetType().GetProperty($"Price{request.PriceListTypeCode}")?.GetValue(price, null).ToDecimal() ?? 0;
                 entity.Fee = entity.Price;
             }
             if (entity.TaxInPrice)
