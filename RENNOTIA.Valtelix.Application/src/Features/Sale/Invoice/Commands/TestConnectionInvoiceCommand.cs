@@ -31,8 +31,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Sale.Invoice.Commands
         {
             // Only the memory ID is passed through CodeStringDotNet here; the private key goes as
             // given.
-            var response = await _taxPayersService.TestConnectionAsync(request.MemoryId.CodeStringDotNet(), request.PrivateKey, request.SendType);
-            return response;
+            return await _taxPayersService.TestConnectionAsync(request.MemoryId.CodeStringDotNet(), request.PrivateKey, request.SendType);
         }
     }
 }
