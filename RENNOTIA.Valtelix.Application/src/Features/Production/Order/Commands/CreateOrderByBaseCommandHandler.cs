@@ -108,7 +108,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
                             PropertyCode = item.ProductPropertyCode
                         },
                         UnitCode = item.UnitCode,
-                        Qty = Math.Round(request.Qty * item.Qty / forecast.Qty, (int)item.UnitDecimalCount),
+                        Qty = Math.Round(request.Qty * item.Qty / forecast.Qty, item.UnitDecimalCount),
                         ProductTrackingCode = request.TrackingCode,
                         ProductTrackingDate = request.TrackingDate?.GetSystemDate(),
                         StoreCode = item.StoreCode > 0 ? item.StoreCode : formula.Result
@@ -185,7 +185,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Production.Order.Commands
                             PropertyCode = item.ProductPropertyCode
                         },
                         UnitCode = item.UnitCode,
-                        Qty = Math.Round(request.Qty * item.Qty / forecast.Qty, (int)item.UnitDecimalCount),
+                        Qty = Math.Round(request.Qty * item.Qty / forecast.Qty, item.UnitDecimalCount),
                         ProductTrackingCode = request.TrackingCode,
                         ProductTrackingDate = request.TrackingDate?.GetSystemDate(),
                         StoreCode = item.StoreCode > 0 ? item.StoreCode : formula.Result

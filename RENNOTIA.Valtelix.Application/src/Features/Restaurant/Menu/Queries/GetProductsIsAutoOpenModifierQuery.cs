@@ -27,7 +27,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Menu.Queries
             // The repository result is cast straight to the response type, so the repository must
             // already return this response shape; a different type throws InvalidCastException
             // here rather than at compile time.
-            return (BaseCommandResponse<List<ProductAutoOpenModifierDto>?>)await unitOfWorkContext.GetUnitOfWork().MenuRepository.GetProductsIsAutoOpenModifier((short)request.MenuCode);
+            return (BaseCommandResponse<List<ProductAutoOpenModifierDto>?>)await unitOfWorkContext.GetUnitOfWork().MenuRepository.GetProductsIsAutoOpenModifier(request.MenuCode);
         }
     }
 
