@@ -7,6 +7,7 @@ using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
 using RENNOTIA.Valtelix.Application.DTOs.Sale.Invoice;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 using RENNOTIA.Valtelix.Application.Responses;
 
@@ -92,7 +93,7 @@ internal sealed class CreateInvoiceCommandHandler(ITokenHelper tokenHelper, IMed
             Correspondent2Code = request.Correspondent2Code,
             CorrespondentTel = request.CorrespondentTel,
             CorrespondentTitle = request.CorrespondentTitle,
-            SaleSystemCode = 1,
+            SaleSystemCode = (long)SaleSystemType.Trade,
             Items = itemsDto,
             IsQtyRegistration = false,
             RegistrationType = "ثبت بدون تسویه",

@@ -11,6 +11,7 @@ using RENNOTIA.Valtelix.Application.DTOs.General.Correspondent;
 using RENNOTIA.Valtelix.Application.DTOs.General.CurrencyType;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.DocumentType;
 using RENNOTIA.Valtelix.Application.DTOs.WareHouse.Store;
+using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands;
 using RENNOTIA.Valtelix.Application.Responses;
 
@@ -79,7 +80,7 @@ internal sealed class CreateWareHouseDocumentCommandHandler : IRequestHandler<Cr
             CorrespondentTel = request.CorrespondentTel,
             CorrespondentTitle = request.CorrespondentTitle,
 
-            SaleSystemCode = 1,
+            SaleSystemCode = (long)SaleSystemType.Trade,
             Items = items,
             IsQtyRegistration = request.IsQtyRegistration,
             RegistrationType = request.IsQtyRegistration ? "ثبت تعدادی" : "ثبت بدون تسویه"
