@@ -17,7 +17,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Salary;
 internal sealed class ServiceLocationRepository(IConnectionContext connectionContext, ITranslate translate)
    : GenericRepository(connectionContext), IServiceLocationRepository
 {
-   private readonly ITranslate _t = translate;
+   private readonly ITranslate _translate = translate;
    public async Task InsertAsync(ServiceLocation entity)
    {
       // Code and Id are taken as MAX+1 only when the entity carries a value of zero or less; a
@@ -146,9 +146,9 @@ WHERE  Code = @Code";
       ,TaxDetailAccountGroupName = Mo2.Name
       ,C.State
       ,StateName = CASE 
-                       WHEN C.State = 1 THEN N'{_t.GetValue("عادی")}'
-                       WHEN C.State = 2 THEN N'{_t.GetValue("مناطق کمتر توسعه یافته")}'
-                       WHEN C.State = 3 THEN N'{_t.GetValue("مناطق آزاد تجاری")}'
+                       WHEN C.State = 1 THEN N'{_translate.GetValue("عادی")}'
+                       WHEN C.State = 2 THEN N'{_translate.GetValue("مناطق کمتر توسعه یافته")}'
+                       WHEN C.State = 3 THEN N'{_translate.GetValue("مناطق آزاد تجاری")}'
                    END
 FROM   HD_CostCenter C
 LEFT JOIN ValtelixPlusExtDbApp..Gn_Shahr Ci ON C.CityId=Ci.ShahrCode
