@@ -242,22 +242,16 @@ LEFT JOIN An_PartProperty Pr ON Pr.Code = Fr.CodePartProp
 LEFT JOIN Anbar An ON An.Code = Fr.CodeAnbar
 WHERE Fr.Code = {serial}";
 
-        var data =
-            await _connectionContext
+        return await _connectionContext
                 .QueryFirstOrDefaultAsync<FormulaDto>(query);
-
-        return data;
     }
     public async Task<FormulaSupplyDto?> GetSupplyAsync(long detailCode)
     {
         string query =
             GetDetailSql(detailCode: detailCode);
 
-        var data =
-            await _connectionContext
+        return await _connectionContext
                 .QueryFirstOrDefaultAsync<FormulaSupplyDto>(query);
-
-        return data;
     }
 
     public async Task<ResultSet<FormulaDto>> GetAllAsync(
