@@ -1,76 +1,54 @@
 using RENNOTIA.Valtelix.Application.Enums;
-using RENNOTIA.Valtelix.Application.Models;
 using System.Text.Json.Serialization;
 
 namespace RENNOTIA.Valtelix.UI.Models
 {
-    /// <summary>
-    /// Store combo filter by credit type and, when set, store type.
-    /// </summary>
     public class StoreFilterParamModel : FilterComboParamModel
     {
-        public StoreCreditType CreditType { get; set; } 
-    
-        public Application.Enums.StoreType? StoreType { get; set; } 
-    }
+        /// <summary>
+        /// CreditType is non-nullable and takes the enum's zero value when omitted. StoreType is
+        /// nullable and can be left unset.
+        /// </summary>
+        public StoreCreditType CreditType { get; set; }
+        public StoreType? StoreType { get; set; }
 
-    /// <summary>
-    /// Input for creating or editing a store and the users granted access to it.
-    /// </summary>
+    }
     public class StoreParamModel
     {
         public long Code { get; set; }
-
         public string Name { get; set; }
-
-
         /// <summary>
-        /// StoreType travels as the member name, not its number.
+        /// StoreType is written as the member name here, while StoreModel returns StoreType as a
+        /// long, so the posted and returned forms differ.
         /// </summary>
         [JsonConverter(typeof(JsonStringEnumConverter))]
-        public Application.Enums.StoreType StoreType { get; set; }
+        public StoreType StoreType { get; set; }
         public long? TafsilCode { get; set; }
         public long? BranchCode { get; set; }
         public string Summery { get; set; }
-
+        public bool IsAllProductCredit { get; set; }
+        public bool IsAllUserCredit { get; set; }
         /// <summary>
-        /// When set, the store is open to all products or all users regardless of the Users list.
+        /// This starts as an empty list, so an omitted key gives an empty list. An explicit JSON
+        /// null still sets it to null.
         /// </summary>
-        public bool IsAllProductCredit { get; set; } = false;
-
-        public bool IsAllUserCredit { get; set; } = false;
-
-        /// <summary>
-        /// Starts empty rather than null so callers can add to it directly.
-        /// </summary>
-        public List<long> Users { get; set; } = new List<long>();
+        public List<long> Users { get; set; } = [];
     }
 
-    /// <summary>
-    /// Read model of a store; StoreType here is the raw numeric value and not the enum.
-    /// </summary>
     public class StoreModel
     {
-        public long Code { get; set; }
-
-        public string Name { get; set; }
-
-        public long StoreType { get; set; }
+        public long Code {get; set;}
+        public string Name {get; set;}
+        public long StoreType {get; set;}
         public long? TafsilCode { get; set; }
         public string TafsilName { get; set; }
         public long? BranchCode { get; set; }
-        public string BranchName { get; set; }
-
-        public bool IsAllProductCredit { get; set; } = false;
-
-        public bool IsAllUserCredit { get; set; } = false;
-
+        public string BranchName {get; set;}
         public string Summery { get; set; }
         public int __RowNo_ { get; set; }
         public long __RC { get; set; }
-
-        //--Store user credit  
-        public List<CodeNameViewModel> Users { get; set; } = new List<CodeNameViewModel>();
+        public bool IsAllProductCredit { get; set; } = false;
+        public bool IsAllUserCredit { get; set; } = false;
+        public List<CodeNameViewModel> Users { get; set; } = [];
     }
-
 }
