@@ -6,6 +6,9 @@ using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Data.SqlClient;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.IdentityModel.Tokens;
+using System.IdentityModel.Tokens.Jwt;
+using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
 using RENNOTIA.Valtelix.Application.Models;
 using RENNOTIA.Valtelix.Infrastructure;
@@ -59,5 +62,24 @@ public class InfrastructureTests : IClassFixture<WebApplicationFactory<Program>>
         }
 
         Assert.Empty(typeof(IUnitOfWork).GetProperties().Where(p => p.GetValue(unitOfWork) is null).Select(p => p.Name));
+    }
+
+    [Fact]
+    public void TokenService_signs_and_checks_tokens_with_the_configured_signing_key()
+    {
+        const string signingKey = "a-signing-key-given-in-the-settings-0123456789";
+        using var factory = _factory.WithWebHostBuilder(b => b.UseSetting("Configuration:JwtSigningKey", signingKey));
+        using var scope = factory.Services.CreateScope();
+        var tokenService = scope.ServiceProvider.GetRequiredService<ITokenService>();
+
+        var token = tokenService.GenerateToken(new TGn_LoginInfo { UserCode = 1, UserName = "admin" });
+
+        Assert.NotNull(tokenService.IsTokenValid(token));
+        new JwtSecurityTokenHandler().ValidateToken(token, new TokenValidationParameters
+        {
+            ValidateIssuer = false,
+            ValidateAudience = false,
+            IssuerSigningKey = new SymmetricSecurityKey(System.Text.Encoding.UTF8.GetBytes(signingKey))
+        }, out _);
     }
 }

@@ -1,3 +1,4 @@
+using Microsoft.Extensions.Configuration;
 using Microsoft.IdentityModel.Tokens;
 using RENNOTIA.Valtelix.Application.Contracts.IHelpers;
 using RENNOTIA.Valtelix.Application.Models;
@@ -8,12 +9,12 @@ using System.Text;
 
 namespace RENNOTIA.Valtelix.Infrastructure.Helper
 {
-    internal class TokenService : ITokenService
+    internal class TokenService(IConfiguration configuration) : ITokenService
     {
         public string GenerateToken(TGn_LoginInfo loginInfo)
         {
             JwtSecurityTokenHandler handler = new JwtSecurityTokenHandler();
-            var key = Encoding.ASCII.GetBytes("REPLACE_WITH_JWT_SIGNING_KEY_PLACEHOLDER_0000");
+            var key = Encoding.ASCII.GetBytes(configuration["Configuration:JwtSigningKey"]);
             SecurityTokenDescriptor descriptor = new SecurityTokenDescriptor
             {
                 // Creation of the claims
@@ -38,7 +39,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Helper
 
         public SecurityToken? IsTokenValid(string token)
         {
-            byte[] key = System.Text.Encoding.UTF8.GetBytes("REPLACE_WITH_JWT_SIGNING_KEY_PLACEHOLDER_0000");
+            byte[] key = System.Text.Encoding.UTF8.GetBytes(configuration["Configuration:JwtSigningKey"]);
 
             var tokenHandler = new JwtSecurityTokenHandler();
 
