@@ -373,7 +373,7 @@ public class GridView : TagHelper
     private ConnectionLoginInfo GetLoginInfo()
     {
         string userToken = ViewContext.HttpContext.Request.Headers["X-User-Token"].ToStringEmpty();
-        if (userToken.IsNotEmpty() && ViewContext.HttpContext.Request.HasFormContentType)
+        if (userToken.IsNotEmpty() && userToken.StartsWith("{") && ViewContext.HttpContext.Request.HasFormContentType)
             return JsonSerializer.Deserialize<ConnectionLoginInfo>(userToken);
 
         return null;
