@@ -104,7 +104,7 @@ namespace Utils
 
             var mvcBuilder = isRazorPage ? builderObject.Services.AddRazorPages(option =>
             {
-                option.Conventions.ConfigureFilter(new IgnoreAntiforgeryTokenAttribute());
+                option.Conventions.ConfigureFilter(new AutoValidateAntiforgeryTokenAttribute());
             }) : builderObject.Services.AddControllersWithViews(options =>
             {
                 options.MaxModelBindingCollectionSize = int.MaxValue;
