@@ -19,6 +19,16 @@ public class ViewTests : IClassFixture<StandInProgram>
         Assert.EndsWith("/login#clear", response.Headers.Location?.ToString());
     }
 
+    [Fact]
+    public async Task A_token_without_a_session_id_does_not_sign_in_as_another_user()
+    {
+        (await SignedIn.CreateClientAsync(_factory)).Dispose();
+        using var client = _factory.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
+        client.DefaultRequestHeaders.Add("X-User-Token", ":0");
+        using var response = await client.GetAsync("/Accounting/ReportTurnover");
+        Assert.Equal(HttpStatusCode.BadRequest, response.StatusCode);
+    }
+
     [Theory]
     [InlineData("/Accounting/ReportTurnover", "grdTurnover")]
     public async Task A_built_view_opens_from_its_action(string url, string marker)

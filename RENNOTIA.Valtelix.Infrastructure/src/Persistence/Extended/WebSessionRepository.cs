@@ -202,7 +202,7 @@ AND (
    OR ISNULL(LoginByToken,0) = 1
 )
 {(userCode.HasValue ? $"AND UserCode = {userCode} AND DbName = @DatabaseName" : "")}
-{(sessionId.IsNotEmpty() ? "AND SessionId = @SessionId" : "")}";
+{(sessionId != null ? "AND SessionId = @SessionId" : "")}";
 
         return await _connectionContext.QueryFirstOrDefaultAsync<WebSessionDto>(sql, new { DatabaseName = databaseName, SessionId = sessionId });
     }
