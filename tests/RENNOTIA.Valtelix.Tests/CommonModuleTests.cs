@@ -94,6 +94,19 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
+    public async Task Updating_a_main_menu_item_changes_that_item_only()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        await _program.SendAsync(new CreateMainMenuCommand { ID = 61, Caption = "zz Stock", MenuAppId = 3, IsActive = true });
+        await _program.SendAsync(new CreateMainMenuCommand { ID = 62, Caption = "zz Cheques", MenuAppId = 3, IsActive = true });
+
+        var updated = await _program.SendAsync(new UpdateMainMenuCommand { ID = 61, Caption = "zz Stock in hand", MenuAppId = 3, IsActive = true });
+        Assert.False(updated.Error, updated.Message + updated.Description);
+        Assert.Equal(["zz Stock in hand", "zz Cheques"], await _program.QueryAsync<string>("SELECT Caption FROM TblMenuItems WHERE MenuAppId = 3 ORDER BY ID"));
+        await _program.ExecuteAsync("DELETE FROM TblMenuItems WHERE MenuAppId = 3");
+    }
+
+    [Fact]
     public async Task No_lock_is_active_here_and_the_licence_service_refuses_every_call()
     {
         await SignedIn.CreateClientAsync(_program);

@@ -185,8 +185,7 @@ public class MainMenuRepository : GenericRepository, IMainMenuRepository
 
     public async Task<bool> UpdateAsync(MenuItemsDto entity)
     {
-        // Rows are matched by MenuAppId, not ID, so every item sharing that MenuAppId gets the
-        // same values, ID included.
+        // The row is matched by its ID, the table's key; MenuAppId is not changed.
         var sqlQuery =
             @"UPDATE [dbo].[TblMenuItems]
                                         set [ID]=@ID
@@ -209,7 +208,7 @@ public class MainMenuRepository : GenericRepository, IMainMenuRepository
                                         ,[DocumentTypeParentCode]=@DocumentTypeParentCode
                                         ,[SaleSystemCode]=@SaleSystemCode
                                         ,[SaleSystemParentCode]=@SaleSystemParentCode
-                                         where [MenuAppId]=@MenuAppId  ";
+                                         where [ID]=@ID  ";
         var affectedRows = await _connectionContext.ExecuteAsync(sqlQuery, new DynamicParameters(entity));
 
         // The button is matched by its own ID; a button with no row yet is not created here, and
