@@ -65,6 +65,19 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
+    public async Task Login_info_asked_for_with_no_session_id_comes_from_one_of_the_live_sessions()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        await _program.SendAsync(new CreateUserCommand { Name = "nima", Password = "pw5", CorrespondentCode = 1, IsActive = true });
+        for (var i = 0; i < 2; i++)
+            await _program.SendAsync(new GenerateLoginInfoQuery { CheckByUserName = true, UserName = "nima", Password = "pw5" });
+
+        var info = await _program.SendAsync(new GetLoginInfoFromTokenQuery { SessionId = null, SessionTimeOut = 60, DatabaseName = "ValtelixPlus" });
+        Assert.False(info.Error, info.Message);
+        Assert.NotNull(info.Data);
+    }
+
+    [Fact]
     public async Task Web_sessions_are_counted_by_those_with_a_lock_serial()
     {
         await SignedIn.CreateClientAsync(_program);

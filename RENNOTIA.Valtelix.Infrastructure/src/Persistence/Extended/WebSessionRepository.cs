@@ -375,8 +375,7 @@ WHERE ISNULL(LoginByToken,0) = 1
     }
 
     /// <summary>
-    /// With a null sessionId every row can match, and QuerySingleOrDefault throws when more than
-    /// one row comes back.
+    /// With a null sessionId every row can match, and the first row that comes back is returned.
     /// </summary>
     public async Task<TokenModel> GetLoginInfo(string? sessionId, int SessionIdExpireTime)
     {
@@ -390,7 +389,7 @@ WHERE ISNULL(LoginByToken,0) = 1
                        )
         ";
 
-        return await _connectionContext.QuerySingleOrDefaultAsync<TokenModel>(sql, new
+        return await _connectionContext.QueryFirstOrDefaultAsync<TokenModel>(sql, new
         {
             SessionId = sessionId
         });
