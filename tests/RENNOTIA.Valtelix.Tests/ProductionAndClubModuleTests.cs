@@ -618,6 +618,14 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
+    public async Task Campaigns_are_found_by_a_predicate_without_an_alias()
+    {
+        await SignInWithProductsAsync();
+        var found = (await _program.SendAsync(new GetCampaignQuery { predicate = x => x.Name == "Spring" })).Data;
+        Assert.Equal(await _program.QueryAsync<int>("SELECT Id FROM Club_Campaign WHERE Name = N'Spring'"), found.Select(x => x.Id));
+    }
+
+    [Fact]
     public async Task Surveys_are_made_with_their_questions_and_a_reminder_task_only_with_a_template()
     {
         await SignInWithProductsAsync();

@@ -198,6 +198,7 @@ internal sealed class CampaignRepository(IConnectionContext connectionContext) :
     public async Task<IEnumerable<Campaign>> GetAsync(System.Linq.Expressions.Expression<Func<Campaign, bool>> predicate, Dictionary<string, string> aliasMap = null)
     {
         var (whereClause, parameters) = ExpressionToSqlConverter.Convert(predicate, aliasMap);
+        var alias = aliasMap != null && aliasMap.TryGetValue(nameof(Campaign), out var mapped) ? mapped : nameof(Campaign);
 
         #region sql
         var sql = $"""
@@ -207,7 +208,7 @@ internal sealed class CampaignRepository(IConnectionContext connectionContext) :
                  Description,
                  StartDate,
                  EndDate
-             FROM Club_Campaign
+             FROM Club_Campaign {alias}
              {whereClause}
              ORDER BY Id
              """;
