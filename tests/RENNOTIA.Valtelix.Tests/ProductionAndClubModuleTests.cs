@@ -618,11 +618,14 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
-    public async Task Campaigns_are_found_by_a_predicate_without_an_alias()
+    public async Task Campaigns_are_found_by_a_predicate_without_an_alias_and_an_unknown_id_reads_as_none()
     {
         await SignInWithProductsAsync();
         var found = (await _program.SendAsync(new GetCampaignQuery { predicate = x => x.Name == "Spring" })).Data;
         Assert.Equal(await _program.QueryAsync<int>("SELECT Id FROM Club_Campaign WHERE Name = N'Spring'"), found.Select(x => x.Id));
+
+        var none = await _program.SendAsync(new GetCampaignByIdentityQuery { Id = -1 });
+        Assert.Equal((false, 0), (none.Error, none.Data.Id));
     }
 
     [Fact]

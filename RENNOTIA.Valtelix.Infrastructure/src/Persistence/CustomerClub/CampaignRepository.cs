@@ -148,12 +148,13 @@ internal sealed class CampaignRepository(IConnectionContext connectionContext) :
              """;
         #endregion
 
-        // When no campaign matches, result is null and the next line throws.
+        // When no campaign matches, result is null and is returned as it is.
         var result = await _connectionContext.QueryFirstOrDefaultAsync<CampaignDto>(sql, new { Id = id });
 
         // Discounts are loaded one query per discount for their targets, so the cost grows with
         // the discount count.
-        result.Discounts = await GetDiscountsAsync(id);
+        if (result != null)
+            result.Discounts = await GetDiscountsAsync(id);
 
         return result;
     }
