@@ -217,6 +217,17 @@ public class SaleModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
+    public async Task Sms_template_items_keep_the_selected_template_beside_those_the_search_finds()
+    {
+        await SignInAsync();
+        var birthday = await _program.SendAsync(new CreateSmsTemplateCommand { Title = "Birthday", Message = "Happy birthday {Name}", EventCode = 3 });
+        var reminder = await _program.SendAsync(new CreateSmsTemplateCommand { Title = "Reminder", Message = "See you {Date}", EventCode = 3 });
+
+        var items = await _program.SendAsync(new GetSmsTemplateItemsQuery { EventCode = 3, Search = "Birth", SelectedCode = reminder.Data.ToString() });
+        Assert.Equal(new[] { "Reminder", "Birthday" }, items.Data.Result.Select(x => x.Name));
+    }
+
+    [Fact]
     public async Task Shopping_centers_are_made_updated_and_listed_by_type()
     {
         await SignInAsync();

@@ -75,12 +75,12 @@ WHERE Code = {code} ";
   FROM GN_SmsDefaults 
  WHERE 1=1";
 
-        // WHERE 1=1 lets the OR clause be appended; ToLong turns the selected code into a number
-        // before it is concatenated, so the selected row is included even when outside the search
-        // filter.
+        // The OR clause is appended to the search filter; ToLong turns the selected code into a
+        // number before it is concatenated, so the selected row is included even when outside the
+        // search filter.
         if (selectedCode.IsNotEmpty())
         {
-            sql += " OR Code= " + selectedCode.ToLong();
+            filter += " OR Code= " + selectedCode.ToLong();
         }
 
         // Always page 1 for combo items.

@@ -88,10 +88,14 @@ WHERE Code = {entity.Code}";
 FROM GN_SmsDefaults 
 WHERE 1=1
 " + (eventCode != null ? $"AND EventCode={eventCode}" : "");
-        // The OR is not grouped with the eventCode condition, so a numeric selectedCode is listed
-        // even when that filter excludes it. Non-numeric values are ignored.
+        // The OR is not grouped with the eventCode condition, and is added to the search filter
+        // too, so a numeric selectedCode is listed even when either filter excludes it.
+        // Non-numeric values are ignored.
         if (selectedCode.IsNotEmpty() && long.TryParse(selectedCode, out long selected))
+        {
             sql += " OR Code= " + selected;
+            filter += " OR Code= " + selected;
+        }
         // Always asks for page 1.
         return await GetAllAsync<CodeNameModel>(sql, filter, 1, sort);
     }

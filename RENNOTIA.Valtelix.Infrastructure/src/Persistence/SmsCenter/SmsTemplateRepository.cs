@@ -66,7 +66,10 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.SmsCenter
             string strsql = $"SELECT \r\n   Code,\r\n   Name = Title\r\nFROM GN_SmsDefaults \r\nWHERE 1=1\r\n" +
                 $"{(eventCode.HasValue ? $"AND EventCode={eventCode}" : "")}";
             if (selectedCode.IsNotEmpty() && long.TryParse(selectedCode, out long selected))
+            {
                 strsql += " OR Code= " + selected;
+                filter += " OR Code= " + selected;
+            }
             return await GetAllAsync<CodeNameModel>(strsql, filter, 1, sort);
         }
 
