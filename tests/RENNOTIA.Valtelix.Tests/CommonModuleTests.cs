@@ -65,6 +65,19 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
+    public async Task Login_info_asked_for_with_no_session_id_comes_from_one_of_the_live_sessions()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        await _program.SendAsync(new CreateUserCommand { Name = "nima", Password = "pw5", CorrespondentCode = 1, IsActive = true });
+        for (var i = 0; i < 2; i++)
+            await _program.SendAsync(new GenerateLoginInfoQuery { CheckByUserName = true, UserName = "nima", Password = "pw5" });
+
+        var info = await _program.SendAsync(new GetLoginInfoFromTokenQuery { SessionId = null, SessionTimeOut = 60, DatabaseName = "ValtelixPlus" });
+        Assert.False(info.Error, info.Message);
+        Assert.NotNull(info.Data);
+    }
+
+    [Fact]
     public async Task Web_sessions_are_counted_by_those_with_a_lock_serial()
     {
         await SignedIn.CreateClientAsync(_program);
@@ -91,6 +104,19 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
 
         Assert.False((await _program.SendAsync(new DeleteMainMenuCommand { Id = 2 })).Error);
         Assert.Equal(["zz Sale"], await _program.QueryAsync<string>("SELECT Caption FROM TblMenuItems"));
+    }
+
+    [Fact]
+    public async Task Updating_a_main_menu_item_changes_that_item_only()
+    {
+        await SignedIn.CreateClientAsync(_program);
+        await _program.SendAsync(new CreateMainMenuCommand { ID = 61, Caption = "zz Stock", MenuAppId = 3, IsActive = true });
+        await _program.SendAsync(new CreateMainMenuCommand { ID = 62, Caption = "zz Cheques", MenuAppId = 3, IsActive = true });
+
+        var updated = await _program.SendAsync(new UpdateMainMenuCommand { ID = 61, Caption = "zz Stock in hand", MenuAppId = 3, IsActive = true });
+        Assert.False(updated.Error, updated.Message + updated.Description);
+        Assert.Equal(["zz Stock in hand", "zz Cheques"], await _program.QueryAsync<string>("SELECT Caption FROM TblMenuItems WHERE MenuAppId = 3 ORDER BY ID"));
+        await _program.ExecuteAsync("DELETE FROM TblMenuItems WHERE MenuAppId = 3");
     }
 
     [Fact]

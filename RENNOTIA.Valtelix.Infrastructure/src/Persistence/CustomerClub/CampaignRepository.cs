@@ -148,12 +148,13 @@ internal sealed class CampaignRepository(IConnectionContext connectionContext) :
              """;
         #endregion
 
-        // When no campaign matches, result is null and the next line throws.
+        // When no campaign matches, result is null and is returned as it is.
         var result = await _connectionContext.QueryFirstOrDefaultAsync<CampaignDto>(sql, new { Id = id });
 
         // Discounts are loaded one query per discount for their targets, so the cost grows with
         // the discount count.
-        result.Discounts = await GetDiscountsAsync(id);
+        if (result != null)
+            result.Discounts = await GetDiscountsAsync(id);
 
         return result;
     }
@@ -198,6 +199,7 @@ internal sealed class CampaignRepository(IConnectionContext connectionContext) :
     public async Task<IEnumerable<Campaign>> GetAsync(System.Linq.Expressions.Expression<Func<Campaign, bool>> predicate, Dictionary<string, string> aliasMap = null)
     {
         var (whereClause, parameters) = ExpressionToSqlConverter.Convert(predicate, aliasMap);
+        var alias = aliasMap != null && aliasMap.TryGetValue(nameof(Campaign), out var mapped) ? mapped : nameof(Campaign);
 
         #region sql
         var sql = $"""
@@ -207,7 +209,7 @@ internal sealed class CampaignRepository(IConnectionContext connectionContext) :
                  Description,
                  StartDate,
                  EndDate
-             FROM Club_Campaign
+             FROM Club_Campaign {alias}
              {whereClause}
              ORDER BY Id
              """;
