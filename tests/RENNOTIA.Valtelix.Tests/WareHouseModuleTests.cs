@@ -566,6 +566,22 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         await _program.SendAsync(new UpdateRialCommand { ItemCode = line.Code, ProductCodes = new[] { stock.Product } });
         Assert.Equal(2000m, (await LineAsync(fifo)).PrimeCost);
     }
+
+    [Fact]
+    public async Task Costing_the_inputs_leaves_the_items_of_an_earlier_fiscal_year_as_they_are()
+    {
+        await SignInAsync();
+        var stock = await WareHouseDocuments.SetUpAsync(_program, "PLENTIL");
+        await stock.MakeAsync(stock.Receipt, new DateTime(2024, 6, 1), 10, 1000);
+        var earlier = await stock.MakeAsync(stock.Receipt, new DateTime(2024, 4, 1), 10, 3000);
+        // Moved to the year before, unvalued as a year not yet closed leaves it.
+        await _program.ExecuteAsync("UPDATE Factor SET SalMali = 1402, DateM = '2024-03-01' WHERE SalMali = 1403 AND Code = @Serial; UPDATE RizFactor SET SalMali = 1402, GeymatTamamShodeh = 0 WHERE SalMali = 1403 AND Factor_No = @Serial", new { Serial = earlier });
+        var issue = await stock.MakeAsync(stock.Issue, new DateTime(2024, 6, 3), 5, 500);
+        var line = (await _program.SendAsync(new GetAllWareHouseDocumentItemQuery { FiscalYear = 1403, Serials = new[] { issue } })).Data.Result.Single();
+
+        await _program.SendAsync(new UpdateRialCommand { ItemCode = line.Code, IsUpdateIn = true, ToDate = new DateTime(2024, 6, 30), ProductCodes = new[] { stock.Product } });
+        Assert.Equal(0m, (await _program.QueryAsync<decimal>("SELECT GeymatTamamShodeh FROM RizFactor WHERE SalMali = 1402 AND Factor_No = @Serial", new { Serial = earlier })).Single());
+    }
 }
 
 /// <summary>

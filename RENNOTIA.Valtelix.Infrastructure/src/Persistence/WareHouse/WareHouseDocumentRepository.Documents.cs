@@ -174,6 +174,7 @@ SET
 FROM RizFactor Ar 
 INNER JOIN v_RizFactorLight rz ON Ar.Code = rz.Code 
 WHERE Rz.DateM <= @ToDate
+   AND Ar.SalMali = @FiscalYear
    AND Ar.Code_Hs_SanadAn IS NULL 
    AND rz.StateMojodi = 1 
    {(_branchCode > 0L ? $"AND Rz.CodeOwnerShobeh = {_branchCode}" : "")}
@@ -187,7 +188,7 @@ WHERE Rz.DateM <= @ToDate
            AND Code <> (CASE WHEN rz.CodeMoadel = 15 AND Rz.CodeRizMabna IS NULL THEN 15 ELSE -1 END)  
    )";
 
-            await _connectionContext.ExecuteAsync(sql, new { ToDate = toDate });
+            await _connectionContext.ExecuteAsync(sql, new { ToDate = toDate, FiscalYear = _fiscalYear });
         }
 
         /// <summary>
