@@ -281,7 +281,7 @@ internal class TaxaService : ITaxTaxaService
             result.Add(new taxainvoicedto()
             {
                 innerSerial = br.inno,
-                invoiceDateTime = (br.FC_Date + " " + br.FC_Time).GetSystemDate(null)!.Value.ToString("yyyy-MM-ddTHH:mm:ssZ"),
+                invoiceDateTime = (br.FC_Date + " " + br.FC_Time).GetSystemDate(null)!.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ"),
                 referenceTaxId = br.irtaxid,
                 invoiceType = br.inty,
                 invoicePattern = br.inp,
