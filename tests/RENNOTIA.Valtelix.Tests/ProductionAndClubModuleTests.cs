@@ -575,6 +575,10 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
 
         // The validator: a question with no title is refused.
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateQuestionCommand { Data = new QuestionDto { QuestionTitle = "", QuestionText = "x", Rating = RatingType.stars_5 } }));
+        // Turned into a rating, the choice question would lose an option a response used: refused, its options kept.
+        await _program.OkAsync(new CreateSurveyResponseCommand { Data = new SurveyResponseDto { Code_Tarafh = 21, AnswerDateStart = new DateTime(2024, 4, 2), AnswerDateEnd = new DateTime(2024, 4, 2), Response_Detail = [new SurveyResponseDetailDto { QuestionId = choice.Data, QuestionOptionsId = read.Options.First().Id }] } });
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new UpdateQuestionCommand { Data = new QuestionDto { Id = choice.Data, QuestionTitle = "Visit", QuestionText = "How often?", Rating = RatingType.stars_5, Options = read.Options } }));
+        Assert.Equal(2, (await _program.SendAsync(new GetQuestionByIdQuery { Id = choice.Data })).Data.Options.Count);
     }
 
     [Fact]
