@@ -677,6 +677,13 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
             }
         });
         Assert.Equal("After supper", (await _program.SendAsync(new GetAllSurveyDataQuery { Id = withTemplate.Data })).Data.Survey.SurveyName);
+
+        // One response is deleted by its id; the survey and its reminder stay.
+        var response = await _program.OkAsync(new CreateSurveyResponseCommand { Data = new SurveyResponseDto { Code_Tarafh = 14, SurveyInfoId = plain.Data, AnswerDateStart = new DateTime(2024, 4, 2), AnswerDateEnd = new DateTime(2024, 4, 2), Response_Detail = [] } });
+        await _program.OkAsync(new DeleteSurveyResponseCommand { Id = response });
+        Assert.Empty(await _program.QueryAsync<int>("SELECT Id FROM Club_SurveyResponse WHERE Id = @Id", new { Id = response }));
+        Assert.Equal(2, (await _program.QueryAsync<int>("SELECT Id FROM Club_SurveyInfo WHERE Id IN @Ids", new { Ids = new[] { withTemplate.Data, plain.Data } })).Count());
+        Assert.Single(await _program.QueryAsync<string>("SELECT Name FROM Gn_TaskList WHERE Name = 'After supper'"));
     }
 
     [Fact]

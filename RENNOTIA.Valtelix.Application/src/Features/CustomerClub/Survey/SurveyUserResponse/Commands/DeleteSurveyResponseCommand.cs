@@ -20,15 +20,7 @@ internal sealed class DeleteSurveyResponseCommandHandler(
         CancellationToken cancellationToken)
     {
         var unitOfWork = unitOfWorkContext.GetUnitOfWork();
-        var data = await unitOfWork.SurveyInfoRepository.GetAllSurveyData(request.Id);
-        if (data.SurveySetting.UserTaskCode != null)
-        {
-            await mediator.Send(
-                new DeleteUserTaskCommand { Code = Convert.ToInt32(data.SurveySetting.UserTaskCode.Value) },
-                cancellationToken);
-        }
-
-        var response = await unitOfWork.SurveyInfoRepository.DeleteByIdentityAsync(request.Id);
+        var response = await unitOfWork.SurveyResponseRepository.DeleteByIdentityAsync(request.Id);
 
         return BaseCommandResponse<bool>.Success(response);
     }
