@@ -687,6 +687,22 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
+    public async Task A_survey_saved_twice_from_the_last_step_of_its_wizard_is_made_once()
+    {
+        await SignInWithProductsAsync();
+        var question = await _program.OkAsync(new CreateQuestionCommand { Data = new QuestionDto { QuestionTitle = "Coffee", QuestionText = "Coffee?", Rating = RatingType.stars_5 } });
+        var model = new SurveyModifyDto { Survey = new SurveyInfoDto { SurveyName = "Breakfast", StartDateLocal = "1403/01/15", EndDateLocal = "1403/03/01", Description = "" }, SelectedSurveyQuestion = [new QuestionDto { Id = question }] };
+        for (var i = 0; i < 2; i++)
+            await _program.OkAsync(new SurveyProgressModifyCommand { CurrentStep = 3, Model = model, Data = new SurveyModifyDto { Step = 3 } });
+        Assert.Single(await _program.QueryAsync<int>("SELECT Id FROM Club_SurveyInfo WHERE SurveyName = 'Breakfast'"));
+        // The same through the wizard's step handlers, whose save is step 4.
+        model = new SurveyModifyDto { Survey = new SurveyInfoDto { SurveyName = "Brunch", StartDateLocal = "1403/01/15", EndDateLocal = "1403/03/01", Description = "" }, SelectedSurveyQuestion = [new QuestionDto { Id = question }] };
+        for (var i = 0; i < 2; i++)
+            await _program.OkAsync(new SurveyProgressCommand { CurrentStep = 4, Model = model, Data = new SurveyModifyDto { Step = 3 } });
+        Assert.Single(await _program.QueryAsync<int>("SELECT Id FROM Club_SurveyInfo WHERE SurveyName = 'Brunch'"));
+    }
+
+    [Fact]
     public async Task A_customer_takes_a_survey_from_its_link_step_by_step_in_the_session()
     {
         await SignInWithProductsAsync();

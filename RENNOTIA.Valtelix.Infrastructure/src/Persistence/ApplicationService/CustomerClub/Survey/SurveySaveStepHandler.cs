@@ -43,11 +43,12 @@ public class SurveySaveStepHandler(IMediator mediator) : ISurveyStepHandler
                 }).ToList(),
                 Settings = model.SurveySetting.Adapt<SurveySettingDto>()
             };
-            // An Id of 0 marks a survey not yet stored, so it is created; any other Id updates the
-            // existing survey.
+            // An Id of 0 marks a survey not yet stored, so it is created, and its new Id and task
+            // code go on the model; any other Id updates the existing survey.
             if (surveyInfo.Id == 0)
             {
-                await _mediator.Send(new CreateSurveyInfoCommand { Data = surveyInfo }, cancellationToken);
+                model.Survey.Id = (await _mediator.Send(new CreateSurveyInfoCommand { Data = surveyInfo }, cancellationToken)).Data;
+                model.SurveySetting.UserTaskCode = surveyInfo.Settings.UserTaskCode;
             }
             else
             {

@@ -158,11 +158,11 @@ namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyInfos
                             // Id updates the existing survey.
                             if (surveyInfo.Id == 0)
                             {
-                                // create
-                                await _mediator.Send(new CreateSurveyInfoCommand()
+                                // create; the new Id goes on the model, so a repeat submit updates it
+                                request.Model.Survey.Id = (await _mediator.Send(new CreateSurveyInfoCommand()
                                 {
                                     Data = surveyInfo
-                                });
+                                })).Data;
                             }
                             else
                             {
