@@ -575,6 +575,10 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
 
         // The validator: a question with no title is refused.
         await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateQuestionCommand { Data = new QuestionDto { QuestionTitle = "", QuestionText = "x", Rating = RatingType.stars_5 } }));
+        // Turned into a rating, the choice question would lose an option a response used: refused, its options kept.
+        await _program.OkAsync(new CreateSurveyResponseCommand { Data = new SurveyResponseDto { Code_Tarafh = 21, AnswerDateStart = new DateTime(2024, 4, 2), AnswerDateEnd = new DateTime(2024, 4, 2), Response_Detail = [new SurveyResponseDetailDto { QuestionId = choice.Data, QuestionOptionsId = read.Options.First().Id }] } });
+        await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new UpdateQuestionCommand { Data = new QuestionDto { Id = choice.Data, QuestionTitle = "Visit", QuestionText = "How often?", Rating = RatingType.stars_5, Options = read.Options } }));
+        Assert.Equal(2, (await _program.SendAsync(new GetQuestionByIdQuery { Id = choice.Data })).Data.Options.Count);
     }
 
     [Fact]
@@ -684,6 +688,29 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
             }
         });
         Assert.Equal("After supper", (await _program.SendAsync(new GetAllSurveyDataQuery { Id = withTemplate.Data })).Data.Survey.SurveyName);
+
+        // One response is deleted by its id; the survey and its reminder stay.
+        var response = await _program.OkAsync(new CreateSurveyResponseCommand { Data = new SurveyResponseDto { Code_Tarafh = 14, SurveyInfoId = plain.Data, AnswerDateStart = new DateTime(2024, 4, 2), AnswerDateEnd = new DateTime(2024, 4, 2), Response_Detail = [] } });
+        await _program.OkAsync(new DeleteSurveyResponseCommand { Id = response });
+        Assert.Empty(await _program.QueryAsync<int>("SELECT Id FROM Club_SurveyResponse WHERE Id = @Id", new { Id = response }));
+        Assert.Equal(2, (await _program.QueryAsync<int>("SELECT Id FROM Club_SurveyInfo WHERE Id IN @Ids", new { Ids = new[] { withTemplate.Data, plain.Data } })).Count());
+        Assert.Single(await _program.QueryAsync<string>("SELECT Name FROM Gn_TaskList WHERE Name = 'After supper'"));
+    }
+
+    [Fact]
+    public async Task A_survey_saved_twice_from_the_last_step_of_its_wizard_is_made_once()
+    {
+        await SignInWithProductsAsync();
+        var question = await _program.OkAsync(new CreateQuestionCommand { Data = new QuestionDto { QuestionTitle = "Coffee", QuestionText = "Coffee?", Rating = RatingType.stars_5 } });
+        var model = new SurveyModifyDto { Survey = new SurveyInfoDto { SurveyName = "Breakfast", StartDateLocal = "1403/01/15", EndDateLocal = "1403/03/01", Description = "" }, SelectedSurveyQuestion = [new QuestionDto { Id = question }] };
+        for (var i = 0; i < 2; i++)
+            await _program.OkAsync(new SurveyProgressModifyCommand { CurrentStep = 3, Model = model, Data = new SurveyModifyDto { Step = 3 } });
+        Assert.Single(await _program.QueryAsync<int>("SELECT Id FROM Club_SurveyInfo WHERE SurveyName = 'Breakfast'"));
+        // The same through the wizard's step handlers, whose save is step 4.
+        model = new SurveyModifyDto { Survey = new SurveyInfoDto { SurveyName = "Brunch", StartDateLocal = "1403/01/15", EndDateLocal = "1403/03/01", Description = "" }, SelectedSurveyQuestion = [new QuestionDto { Id = question }] };
+        for (var i = 0; i < 2; i++)
+            await _program.OkAsync(new SurveyProgressCommand { CurrentStep = 4, Model = model, Data = new SurveyModifyDto { Step = 3 } });
+        Assert.Single(await _program.QueryAsync<int>("SELECT Id FROM Club_SurveyInfo WHERE SurveyName = 'Brunch'"));
     }
 
     [Fact]
