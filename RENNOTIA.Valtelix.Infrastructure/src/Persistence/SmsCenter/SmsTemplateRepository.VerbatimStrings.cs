@@ -94,10 +94,10 @@ WHERE 1=1
         if (selectedCode.IsNotEmpty() && long.TryParse(selectedCode, out long selected))
         {
             sql += " OR Code= " + selected;
-            filter += " OR Code= " + selected;
+            filter += " OR Code= @SelectedCode";
         }
         // Always asks for page 1.
-        return await GetAllAsync<CodeNameModel>(sql, filter, 1, sort);
+        return await GetAllAsync<CodeNameModel>(sql, filter, 1, sort, param: new { SelectedCode = selectedCode.ToLong() });
     }
 
     public async Task InsertLogAsync(string description, string operationName, string keyValue)

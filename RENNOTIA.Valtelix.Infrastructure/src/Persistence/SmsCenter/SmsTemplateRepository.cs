@@ -68,9 +68,9 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.SmsCenter
             if (selectedCode.IsNotEmpty() && long.TryParse(selectedCode, out long selected))
             {
                 strsql += " OR Code= " + selected;
-                filter += " OR Code= " + selected;
+                filter += " OR Code= @SelectedCode";
             }
-            return await GetAllAsync<CodeNameModel>(strsql, filter, 1, sort);
+            return await GetAllAsync<CodeNameModel>(strsql, filter, 1, sort, param: new { SelectedCode = selectedCode.ToLong() });
         }
 
 

@@ -20,7 +20,7 @@ public class UpdateQuestionCommandValidator : AbstractValidator<UpdateQuestionCo
 		base.RuleFor((UpdateQuestionCommand c) => c).CustomAsync(async delegate (UpdateQuestionCommand command, ValidationContext<UpdateQuestionCommand> context, CancellationToken token)
 		{
 			// Options stored for the question whose Id is absent from the submitted list are the
-			// ones being removed; only those are checked against responses. A rating of 1 to 5
+			// ones being removed; only those are checked against responses. A scale rating (types 1 to 5)
 			// keeps no options (the handler clears them), so then every stored option is removed.
 			List<QuestionOptionDto> removedOptions = (await unitOfWork.QuestionRepository.GetByIdAsync(command.Data.Id)).Options.Where((QuestionOptionDto eo) => ((int)command.Data.Rating > 0 && (int)command.Data.Rating < 6) || !command.Data.Options.Any((QuestionOptionDto o) => o.Id == eo.Id)).ToList();
 			List<int> ids = removedOptions.Select((QuestionOptionDto x) => x.Id).ToList();
