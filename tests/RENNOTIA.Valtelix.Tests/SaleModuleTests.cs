@@ -821,6 +821,30 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
     }
 
     [Fact]
+    public async Task A_purchase_whose_goods_were_sold_is_not_deleted()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync(inventoryEffectable: true);
+        var purchase = Factor(setup, (setup.Tea, 10, 10000));
+        purchase.Date = purchase.Date.AddDays(-1);
+        purchase.DocumentType = (await _program.SendAsync(new GetDocumentTypeQuery { Code = (int)(await _program.SendAsync(new CreateDocumentTypeCommand
+            { Name = "Purchase " + setup.Tea.Id, ParentCode = 2, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data })).Data;
+        // The tea is tracked by its part number.
+        await _program.ExecuteAsync("UPDATE Kala SET State_Serialkala = '2' WHERE Code = @Code", new { setup.Tea.Code });
+        purchase.Items.Single().ProductSerialNumber = "S1";
+        var bought = (await _program.SendAsync(purchase)).Data;
+        var sale = Factor(setup, (setup.Tea, 4, 4800));
+        sale.Items.Single().ProductSerialNumber = "S1";
+        Assert.False((await _program.SendAsync(sale)).Error);
+
+        // Without the purchase the store would hold -4 teas of part S1.
+        var error = await Assert.ThrowsAsync<ApplicationException>(() => _program.SendAsync(new DeleteFactorCommand { Serials = [bought], FiscalYear = Year }));
+        Assert.Contains("کافی نمی باشد", error.Message);
+        Assert.Contains("عوامل رهگیری برای کالای Tea و سریال یا پارت S1", error.Message);
+        Assert.Single((await _program.SendAsync(new GetRizFactorQuery { Serial = bought, FiscalYear = Year })).Data);
+    }
+
+    [Fact]
     public async Task Shop_invoices_are_edited_with_their_settlements_read_back_and_listed()
     {
         await SignInAsync();

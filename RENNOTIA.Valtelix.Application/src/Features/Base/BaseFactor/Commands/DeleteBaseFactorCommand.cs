@@ -108,6 +108,9 @@ namespace RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands
 
 
 
+                    // Items are read before DeleteAsync, which removes them, for the stock checks below.
+                    var items = ((await unitOfWork.BaseFactorRepository.GetAllItemsBySerialAsync(serial, request.FiscalYear)).Result);
+
                     await unitOfWork.BaseFactorRepository.DeleteTaxInfoAsync(serial, request.FiscalYear);
                     await unitOfWork.BaseFactorRepository.DeleteAsync(serial, request.FiscalYear);
 
@@ -117,10 +120,6 @@ namespace RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands
                     if (document.IsInventoryEffectable && document.StateInOut == (int)StateInOut.In)
                     {
                         var errorMessages = new List<string>();
-
-                        // Items are read after DeleteAsync, so this relies on the repository still
-                        // returning them for the serial.
-                        var items = ((await unitOfWork.BaseFactorRepository.GetAllItemsBySerialAsync(serial, request.FiscalYear)).Result);
 
                         // A missing or unparseable AnbarAllowNegative setting counts as false, so
                         // negative stock is then refused.
@@ -145,7 +144,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Base.BaseFactor.Commands
                         // state triggers the tracking-factor check.
                         if (items.Where(x => x.ProductTrackingState != "0" && x.ProductTrackingState != "-1").Select(x => x.ProductCode.ToLong()).Any())
                         {
-                            var negativeStatedProducts = await unitOfWork.BaseFactorRepository.GetNegativeRemainedStatedProducts(serial, request.FiscalYear, null);
+                            var negativeStatedProducts = await unitOfWork.BaseFactorRepository.GetNegativeRemainedStatedProducts(serial, request.FiscalYear, items.Select(x => x.ProductCode));
 
                             if (negativeStatedProducts.Any())
                             {

@@ -89,6 +89,8 @@ internal sealed class DeleteFactorCommandHandler : IRequestHandler<DeleteFactorC
                     await unitOfWork.BaseFactorRepository.ClearInDocument(c);
                 }
 
+                // Items are read before the delete, which removes them, for the stock checks below.
+                var items = (await unitOfWork.BaseFactorRepository.GetAllItemsBySerialAsync(serial, request.FiscalYear)).Result;
                 await unitOfWork.BaseFactorRepository.DeleteTaxInfoAsync(serial, request.FiscalYear);
                 await unitOfWork.BaseFactorRepository.DeleteAsync(serial, request.FiscalYear);
                 
@@ -98,7 +100,6 @@ internal sealed class DeleteFactorCommandHandler : IRequestHandler<DeleteFactorC
                 {
                     var errorMessages = new List<string>();
 
-                    var items = (await unitOfWork.BaseFactorRepository.GetAllItemsBySerialAsync(serial, request.FiscalYear)).Result;
                     // When the "AnbarAllowNegative" setting is true, the negative-stock check is
                     // skipped.
                     if (!TextExtensions.ToBool(
@@ -139,7 +140,7 @@ internal sealed class DeleteFactorCommandHandler : IRequestHandler<DeleteFactorC
                     // batch validity check.
                     if (items.Where(x => x.ProductTrackingState != "0" && x.ProductTrackingState != "-1").Select(x => x.ProductCode.ToLong()).Any())
                     {
-                        var remStItems = await unitOfWork.BaseFactorRepository.GetNegativeRemainedStatedProducts(serial, request.FiscalYear);
+                        var remStItems = await unitOfWork.BaseFactorRepository.GetNegativeRemainedStatedProducts(serial, request.FiscalYear, items.Select(x => x.ProductCode));
                         if (remStItems.Any())
                         {
                             foreach (var rem in remStItems)
