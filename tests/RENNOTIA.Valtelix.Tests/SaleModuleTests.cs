@@ -821,6 +821,24 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
     }
 
     [Fact]
+    public async Task Row_amounts_take_as_many_decimals_as_the_currency()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        CreateFactorCommand Sale(decimal discount)
+        {
+            var command = Factor(setup, (setup.Tea, 1, 1200));
+            command.CurrencyType.DecimalCount = 2;
+            command.Items.Single().Discount = discount;
+            return command;
+        }
+
+        Assert.False((await _program.SendAsync(Sale(0.5m))).Error);
+        var error = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(Sale(0.125m)));
+        Assert.Contains("تخفیف در ردیف مربوط به کالای " + setup.Tea.Id + " اشتباه است", error.Message);
+    }
+
+    [Fact]
     public async Task A_purchase_whose_goods_were_sold_is_not_deleted()
     {
         await SignInAsync();

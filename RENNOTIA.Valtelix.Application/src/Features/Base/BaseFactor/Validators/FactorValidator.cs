@@ -197,22 +197,22 @@ public class FactorValidator : AbstractValidator<FactorParamDto>
                     context.AddFailure(string.Format(translate.GetValue("ردیف {0} شناسه کالا درست وارد نشده است یا کالای مورد نظر توسط کاربر دیگری حذف شده است"), i));
                 else
                 {
-                    // The fraction is compared by its printed length, which includes the leading
-                    // "0" and the separator. So 0.25 counts as 4 characters against DecimalCount.
+                    // The fraction is compared by its printed length less the leading "0" and the
+                    // separator. So 0.25 counts as 2 digits against DecimalCount.
                     var digitOfDiscount = item.Discount - Math.Truncate(item.Discount);
-                    if (digitOfDiscount > 0 && command.CurrencyType.DecimalCount < digitOfDiscount.ToString().Length)
+                    if (digitOfDiscount > 0 && command.CurrencyType.DecimalCount < digitOfDiscount.ToString().Length - 2)
                         context.AddFailure(string.Format(translate.Format_DiscountIRowOfProduct_Incorrect, item.Product.Id));
 
                     var digitOfSumPrice = item.SumPrice - Math.Truncate(item.SumPrice);
-                    if (digitOfSumPrice > 0 && command.CurrencyType.DecimalCount < digitOfSumPrice.ToString().Length)
+                    if (digitOfSumPrice > 0 && command.CurrencyType.DecimalCount < digitOfSumPrice.ToString().Length - 2)
                         context.AddFailure(string.Format(translate.Format_SumPriceInRowOfProduct_Incorrect, item.Product.Id));
 
                     var digitOfTax = item.Tax - Math.Truncate(item.Tax);
-                    if (digitOfTax > 0 && command.CurrencyType.DecimalCount < digitOfTax.ToString().Length)
+                    if (digitOfTax > 0 && command.CurrencyType.DecimalCount < digitOfTax.ToString().Length - 2)
                         context.AddFailure(string.Format(translate.Format_TaxInRowOfProduct_Incorrect, item.Product.Id));
 
                     var digitOfToll = item.Toll - Math.Truncate(item.Toll);
-                    if (digitOfToll > 0 && command.CurrencyType.DecimalCount < digitOfToll.ToString().Length)
+                    if (digitOfToll > 0 && command.CurrencyType.DecimalCount < digitOfToll.ToString().Length - 2)
                         context.AddFailure(string.Format(translate.Format_TollInRowOfProduct_Incorrect, item.Product.Id));
 
                     // Row serial numbers may not contain an apostrophe.
