@@ -212,6 +212,23 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(1, lists[0].Single(x => x.Code == groups[0]).ChildCount);
     }
 
+    [Fact]
+    public async Task A_subsidiary_with_documents_keeps_its_groups_on_update_but_takes_no_new_one()
+    {
+        await SignInAsync();
+        await EnsureDocumentsAsync();
+        var linked = (await OkAsync(new CreateDetailAccountGroupCommand { Id = "124", Name = "Tills", Level = DetailAccountLevel.D })).Code;
+        var added = (await OkAsync(new CreateDetailAccountGroupCommand { Id = "125", Name = "Safes", Level = DetailAccountLevel.D })).Code;
+        await OkAsync(new CreateSubsidiaryAccountCommand { Code = 1106, LedgerAccountCode = 11, Name = "Petty cash", DetailAccountGroupCodes = [linked] });
+        await OkAsync(Document(7, 40, new DateTime(2024, 6, 1), debitAccount: 1106));
+
+        // Its articles use no detail account; the groups it has are sent back unchanged.
+        Assert.True(await OkAsync(new UpdateSubsidiaryAccountCommand { Code = 1106, Name = "Petty cash box", DetailAccountGroupCodes = [linked] }));
+        var refused = await Assert.ThrowsAsync<ValidationException>(() =>
+            _program.SendAsync(new UpdateSubsidiaryAccountCommand { Code = 1106, Name = "Petty cash box", DetailAccountGroupCodes = [linked, added] }));
+        Assert.Contains("امکان اضافه کردن گروه تفصیل Safes", Assert.Single(refused.Errors).ErrorMessage);
+    }
+
     /// <summary>A document of the fiscal year 1403: cash (or the account given) debited, suppliers credited.</summary>
     private static CreateDocumentCommand Document(long number, decimal amount, DateTime date, DocumentState state = DocumentState.Temp, long debitAccount = 1101) => new()
     {

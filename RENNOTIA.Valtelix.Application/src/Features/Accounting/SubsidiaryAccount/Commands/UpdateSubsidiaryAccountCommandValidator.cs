@@ -36,9 +36,11 @@ public sealed class UpdateSubsidiaryAccountCommandValidator : AbstractValidator<
                          // documents. Without such links, any change to the groups passes.
                          if (await unitOfWork.DocumentRepository.HasLinkSubsidiaryAccountAsync(command.Code))
                          {
+                             var linked = await unitOfWork.SubsidiaryAccountRepository.GetAllLinkedDetailAccountGroupCodeAsync(command.Code);
                              // For the detail, cost center and project levels, the first branch
                              // reports groups that documents still use. The else branch reports
-                             // any requested group when no group at that level is in use yet.
+                             // any requested group the account does not have yet when no group at
+                             // that level is in use yet.
                              if (await unitOfWork.AccountingDocumentItemRepository.IsRelevantDetailAccountGroupAsync(command.Code))
                              {
                                  var getRelevantDetailAccountGroups =
@@ -61,7 +63,7 @@ public sealed class UpdateSubsidiaryAccountCommandValidator : AbstractValidator<
                                      // The same DetailAccountGroupCodes list is filtered by
                                      // DetailAccountLevel. This splits the requested codes into
                                      // detail, cost center and project groups.
-                                     var getDetailAccountGroup = await unitOfWork.SubsidiaryAccountRepository.GetDetailAccountGroupsAsync(DetailAccountLevel.GroupDetail, command.DetailAccountGroupCodes);
+                                     var getDetailAccountGroup = await unitOfWork.SubsidiaryAccountRepository.GetDetailAccountGroupsAsync(DetailAccountLevel.GroupDetail, command.DetailAccountGroupCodes.Except(linked));
                                      foreach (var item in getDetailAccountGroup)
                                      {
                                          context.AddFailure(string.Format(translate.GetValue("امکان اضافه کردن گروه تفصیل {0} برای معین {1} وجود ندارد معین {2} دارای سند حسابداری می باشد"), item.Name, command.Name, command.Name));
@@ -88,7 +90,7 @@ public sealed class UpdateSubsidiaryAccountCommandValidator : AbstractValidator<
                              {
                                  if (command.DetailAccountGroupCodes != null)
                                  {
-                                     var getDetailAccountGroup = await unitOfWork.SubsidiaryAccountRepository.GetDetailAccountGroupsAsync(DetailAccountLevel.GroupCostCenter, command.DetailAccountGroupCodes);
+                                     var getDetailAccountGroup = await unitOfWork.SubsidiaryAccountRepository.GetDetailAccountGroupsAsync(DetailAccountLevel.GroupCostCenter, command.DetailAccountGroupCodes.Except(linked));
 
                                      foreach (var item in getDetailAccountGroup)
                                      {
@@ -115,7 +117,7 @@ public sealed class UpdateSubsidiaryAccountCommandValidator : AbstractValidator<
                              {
                                  if (command.DetailAccountGroupCodes != null)
                                  {
-                                     var getDetailAccountGroup = await unitOfWork.SubsidiaryAccountRepository.GetDetailAccountGroupsAsync(DetailAccountLevel.GroupProject, command.DetailAccountGroupCodes);
+                                     var getDetailAccountGroup = await unitOfWork.SubsidiaryAccountRepository.GetDetailAccountGroupsAsync(DetailAccountLevel.GroupProject, command.DetailAccountGroupCodes.Except(linked));
 
                                      foreach (var item in getDetailAccountGroup)
                                      {

@@ -24,6 +24,7 @@ public class UpdateSubsidiaryAccountValidator : AbstractValidator<UpdateSubsidia
             // can be changed freely.
             if (await unitOfWork.DocumentRepository.HasLinkSubsidiaryAccountAsync(command.Code))
             {
+                var linked = await unitOfWork.SubsidiaryAccountRepository.GetAllLinkedDetailAccountGroupCodeAsync(command.Code);
                 // When documents already use the detail level, each group returned for this code
                 // and the requested groups adds a failure naming that group.
                 if (await unitOfWork.DocumentRepository.HasLinkSubsidiaryAccountDetailLevelAsync(command.Code))
@@ -35,8 +36,8 @@ public class UpdateSubsidiaryAccountValidator : AbstractValidator<UpdateSubsidia
                 }
                 else if (command.DetailAccountGroupCodes != null)
                 {
-                    // Only Detail level groups among the requested codes are listed here.
-                    foreach (var item in (await unitOfWork.DetailAccountGroupRepository.GetAllAsync(Domain.Enums.Accounting.DetailAccountLevel.Detail, command.DetailAccountGroupCodes)).Result)
+                    // Only Detail level groups among the requested codes that the account does not have yet are listed here.
+                    foreach (var item in (await unitOfWork.DetailAccountGroupRepository.GetAllAsync(Domain.Enums.Accounting.DetailAccountLevel.Detail, command.DetailAccountGroupCodes.Except(linked))).Result)
                     {
                         context.AddFailure(string.Format(translate.GetValue("امکان اضافه کردن گروه تفصیل {0} برای معین {1} وجود ندارد معین {2} دارای سند حسابداری می باشد"), item.Name, command.Name, command.Name));
                     }
@@ -53,7 +54,7 @@ public class UpdateSubsidiaryAccountValidator : AbstractValidator<UpdateSubsidia
                 }
                 else if (command.DetailAccountGroupCodes != null)
                 {
-                    foreach (var item in (await unitOfWork.DetailAccountGroupRepository.GetAllAsync(Domain.Enums.Accounting.DetailAccountLevel.CostCenter, command.DetailAccountGroupCodes)).Result)
+                    foreach (var item in (await unitOfWork.DetailAccountGroupRepository.GetAllAsync(Domain.Enums.Accounting.DetailAccountLevel.CostCenter, command.DetailAccountGroupCodes.Except(linked))).Result)
                     {
                         context.AddFailure(string.Format(translate.GetValue("امکان اضافه کردن گروه مرکز هزینه {0} برای معین {1} وجود ندارد معین {2} دارای سند حسابداری می باشد"), item.Name, command.Name, command.Name));
                     }
@@ -69,7 +70,7 @@ public class UpdateSubsidiaryAccountValidator : AbstractValidator<UpdateSubsidia
                 }
                 else if (command.DetailAccountGroupCodes != null)
                 {
-                    foreach (var item in (await unitOfWork.DetailAccountGroupRepository.GetAllAsync(Domain.Enums.Accounting.DetailAccountLevel.Project, command.DetailAccountGroupCodes)).Result)
+                    foreach (var item in (await unitOfWork.DetailAccountGroupRepository.GetAllAsync(Domain.Enums.Accounting.DetailAccountLevel.Project, command.DetailAccountGroupCodes.Except(linked))).Result)
                     {
                         context.AddFailure(string.Format(translate.GetValue("امکان اضافه کردن گروه پروژه {0} برای معین {1} وجود ندارد معین {2} دارای سند حسابداری می باشد"), item.Name, command.Name, command.Name));
                     }

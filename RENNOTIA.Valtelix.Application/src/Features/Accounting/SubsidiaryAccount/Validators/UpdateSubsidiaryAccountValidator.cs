@@ -35,6 +35,7 @@ public class UpdateSubsidiaryAccountValidator : AbstractValidator<UpdateSubsidia
                 // new group of that level may be added.
                 if (await unitOfWork.DocumentRepository.HasLinkSubsidiaryAccountAsync(command.Code))
                 {
+                    var linked = await unitOfWork.SubsidiaryAccountRepository.GetAllLinkedDetailAccountGroupCodeAsync(command.Code);
                     if (await unitOfWork.DocumentRepository.HasLinkSubsidiaryAccountDetailLevelAsync(command.Code))
                     {
                         // Returns the groups already used in documents for this account, given the
@@ -53,11 +54,11 @@ public class UpdateSubsidiaryAccountValidator : AbstractValidator<UpdateSubsidia
                     {
                         // A null group list means nothing is being added at this level, so nothing
                         // is checked. A non-empty list fails once for every group of this level
-                        // that it names.
+                        // that it names and the account does not have yet.
                         if (command.DetailAccountGroupCodes != null)
                         {
                             var detailsExists = await unitOfWork.DetailAccountGroupRepository.GetAllAsync(
-                                DetailAccountLevel.Detail, command.DetailAccountGroupCodes);
+                                DetailAccountLevel.Detail, command.DetailAccountGroupCodes.Except(linked));
 
                             foreach (var detail in detailsExists.Result)
                             {
@@ -87,7 +88,7 @@ public class UpdateSubsidiaryAccountValidator : AbstractValidator<UpdateSubsidia
                         if (command.DetailAccountGroupCodes != null)
                         {
                             var costCentersExists = await unitOfWork.DetailAccountGroupRepository.GetAllAsync(
-                                DetailAccountLevel.CostCenter, command.DetailAccountGroupCodes);
+                                DetailAccountLevel.CostCenter, command.DetailAccountGroupCodes.Except(linked));
 
                             foreach (var costCenter in costCentersExists.Result)
                             {
@@ -115,7 +116,7 @@ public class UpdateSubsidiaryAccountValidator : AbstractValidator<UpdateSubsidia
                         if (command.DetailAccountGroupCodes != null)
                         {
                             var projectsExists = await unitOfWork.DetailAccountGroupRepository.GetAllAsync(
-                                DetailAccountLevel.Project, command.DetailAccountGroupCodes);
+                                DetailAccountLevel.Project, command.DetailAccountGroupCodes.Except(linked));
 
                             foreach (var project in projectsExists.Result)
                             {
