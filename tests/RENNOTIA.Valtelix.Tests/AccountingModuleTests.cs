@@ -219,13 +219,13 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         await EnsureDocumentsAsync();
         var linked = (await OkAsync(new CreateDetailAccountGroupCommand { Id = "124", Name = "Tills", Level = DetailAccountLevel.D })).Code;
         var added = (await OkAsync(new CreateDetailAccountGroupCommand { Id = "125", Name = "Safes", Level = DetailAccountLevel.D })).Code;
-        await OkAsync(new CreateSubsidiaryAccountCommand { Code = 1106, LedgerAccountCode = 11, Name = "Petty cash", DetailAccountGroupCodes = [linked] });
-        await OkAsync(Document(7, 40, new DateTime(2024, 6, 1), debitAccount: 1106));
+        await OkAsync(new CreateSubsidiaryAccountCommand { Code = 1109, LedgerAccountCode = 11, Name = "Petty cash", DetailAccountGroupCodes = [linked] });
+        await OkAsync(Document(90, 40, new DateTime(2024, 6, 1), debitAccount: 1109));
 
         // Its articles use no detail account; the groups it has are sent back unchanged.
-        Assert.True(await OkAsync(new UpdateSubsidiaryAccountCommand { Code = 1106, Name = "Petty cash box", DetailAccountGroupCodes = [linked] }));
+        Assert.True(await OkAsync(new UpdateSubsidiaryAccountCommand { Code = 1109, Name = "Petty cash box", DetailAccountGroupCodes = [linked] }));
         var refused = await Assert.ThrowsAsync<ValidationException>(() =>
-            _program.SendAsync(new UpdateSubsidiaryAccountCommand { Code = 1106, Name = "Petty cash box", DetailAccountGroupCodes = [linked, added] }));
+            _program.SendAsync(new UpdateSubsidiaryAccountCommand { Code = 1109, Name = "Petty cash box", DetailAccountGroupCodes = [linked, added] }));
         Assert.Contains("امکان اضافه کردن گروه تفصیل Safes", Assert.Single(refused.Errors).ErrorMessage);
     }
 
