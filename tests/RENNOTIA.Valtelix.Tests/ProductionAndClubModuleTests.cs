@@ -436,7 +436,10 @@ public class ProductionAndClubModuleTests : IClassFixture<StandInProgram>
         await _program.OkAsync(new DeleteForecastSuppliesDocumentCommand { Code = forecast });
         Assert.Equal(1, await DocumentsAsync());
         Assert.Contains("سند مصرف", (await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DeleteForecastSuppliesDocumentCommand { Code = forecast }))).Message);
+        // Another test of the class sells the store's cakes below zero, so its production document goes only with negative stock allowed.
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "True" });
         await _program.OkAsync(new DeleteForecastCommand { Codes = new[] { forecast } });
+        await _program.SendAsync(new SetKeyValueCommand { Key = "AnbarAllowNegative", Value = "False" });
         Assert.Equal(0, await DocumentsAsync());
         Assert.Null((await _program.SendAsync(new GetForecastQuery { Code = forecast })).Data);
         // A forecast already gone is passed over.
