@@ -839,6 +839,18 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
     }
 
     [Fact]
+    public async Task Only_a_returnable_product_comes_back_on_a_return()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var back = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Return " + setup.Tea.Id, ParentCode = 10, StateInOut = StateInOut.In, IsActive = true })).Data;
+        var command = Factor(setup, (setup.Tea, 1, 1200));
+        command.DocumentType = (await _program.SendAsync(new GetDocumentTypeQuery { Code = (int)back })).Data;
+        var error = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(command));
+        Assert.Contains("ردیف 1 کالا قابل مرجوع نمی باشد", error.Message);
+    }
+
+    [Fact]
     public async Task A_purchase_whose_goods_were_sold_is_not_deleted()
     {
         await SignInAsync();
@@ -978,6 +990,7 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
         var returnType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Return " + sale, ParentCode = 10, StateInOut = StateInOut.In, IsActive = true })).Data;
         var command = Factor(setup with { DocumentType = (await _program.SendAsync(new GetDocumentTypeQuery { Code = (int)returnType })).Data }, (setup.Tea, 1, 1200));
         command.Date = command.Date.AddDays(1);
+        command.Items.Single().Product.CanReturn = true;
         var returned = (await _program.SendAsync(command)).Data;
         await _program.SendAsync(new UpdateTaxIdCommand { InvoiceSerial = returned, TaxId = "B1B2C3D4E5F6G7", ReferencedTaxId = "A1B2C3D4E5F6G7" });
 

@@ -176,7 +176,7 @@ public class FactorValidator : AbstractValidator<FactorParamDto>
             var i = 1;
             foreach (FactorItemParamDto item in command.Items)
             {
-                int documentTypeCode = command.DocumentType.Code;
+                int documentTypeCode = command.DocumentType.ParentCode;
                 // TrackingState is a comma-separated list of codes. Codes "1" to "5" are tested
                 // further down.
                 var stateList = item.Product.TrackingState.ToStringEmpty().Split(",").ToList();
