@@ -832,6 +832,60 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
     }
 
     [Fact]
+    public async Task Row_amounts_take_as_many_decimals_as_the_currency()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        CreateFactorCommand Sale(decimal discount)
+        {
+            var command = Factor(setup, (setup.Tea, 1, 1200));
+            command.CurrencyType.DecimalCount = 2;
+            command.Items.Single().Discount = discount;
+            return command;
+        }
+
+        Assert.False((await _program.SendAsync(Sale(0.5m))).Error);
+        var error = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(Sale(0.125m)));
+        Assert.Contains("تخفیف در ردیف مربوط به کالای " + setup.Tea.Id + " اشتباه است", error.Message);
+    }
+
+    [Fact]
+    public async Task Only_a_returnable_product_comes_back_on_a_return()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync();
+        var back = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Return " + setup.Tea.Id, ParentCode = 10, StateInOut = StateInOut.In, IsActive = true })).Data;
+        var command = Factor(setup, (setup.Tea, 1, 1200));
+        command.DocumentType = (await _program.SendAsync(new GetDocumentTypeQuery { Code = (int)back })).Data;
+        var error = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(command));
+        Assert.Contains("ردیف 1 کالا قابل مرجوع نمی باشد", error.Message);
+    }
+
+    [Fact]
+    public async Task A_purchase_whose_goods_were_sold_is_not_deleted()
+    {
+        await SignInAsync();
+        var setup = await SaleSetupAsync(inventoryEffectable: true);
+        var purchase = Factor(setup, (setup.Tea, 10, 10000));
+        purchase.Date = purchase.Date.AddDays(-1);
+        purchase.DocumentType = (await _program.SendAsync(new GetDocumentTypeQuery { Code = (int)(await _program.SendAsync(new CreateDocumentTypeCommand
+            { Name = "Purchase " + setup.Tea.Id, ParentCode = 2, StateInOut = StateInOut.In, IsInventoryEffectable = true, IsActive = true })).Data })).Data;
+        // The tea is tracked by its part number.
+        await _program.ExecuteAsync("UPDATE Kala SET State_Serialkala = '2' WHERE Code = @Code", new { setup.Tea.Code });
+        purchase.Items.Single().ProductSerialNumber = "S1";
+        var bought = (await _program.SendAsync(purchase)).Data;
+        var sale = Factor(setup, (setup.Tea, 4, 4800));
+        sale.Items.Single().ProductSerialNumber = "S1";
+        Assert.False((await _program.SendAsync(sale)).Error);
+
+        // Without the purchase the store would hold -4 teas of part S1.
+        var error = await Assert.ThrowsAsync<ApplicationException>(() => _program.SendAsync(new DeleteFactorCommand { Serials = [bought], FiscalYear = Year }));
+        Assert.Contains("کافی نمی باشد", error.Message);
+        Assert.Contains("عوامل رهگیری برای کالای Tea و سریال یا پارت S1", error.Message);
+        Assert.Single((await _program.SendAsync(new GetRizFactorQuery { Serial = bought, FiscalYear = Year })).Data);
+    }
+
+    [Fact]
     public async Task Shop_invoices_are_edited_with_their_settlements_read_back_and_listed()
     {
         await SignInAsync();
@@ -947,6 +1001,7 @@ INSERT INTO Sl_DefaultElements (CodeAmel, CodeSanadType, Qty) VALUES (1, @Type, 
         var returnType = (await _program.SendAsync(new CreateDocumentTypeCommand { Name = "Return " + sale, ParentCode = 10, StateInOut = StateInOut.In, IsActive = true })).Data;
         var command = Factor(setup with { DocumentType = (await _program.SendAsync(new GetDocumentTypeQuery { Code = (int)returnType })).Data }, (setup.Tea, 1, 1200));
         command.Date = command.Date.AddDays(1);
+        command.Items.Single().Product.CanReturn = true;
         var returned = (await _program.SendAsync(command)).Data;
         await _program.SendAsync(new UpdateTaxIdCommand { InvoiceSerial = returned, TaxId = "B1B2C3D4E5F6G7", ReferencedTaxId = "A1B2C3D4E5F6G7" });
 
