@@ -1,7 +1,6 @@
 using AutoMapper;
 using MediatR;
 using RENNOTIA.Valtelix.Application.Contracts.IRepositories;
-using RENNOTIA.Valtelix.Application.Features.General.UserTask.Commands;
 using RENNOTIA.Valtelix.Application.Responses;
 
 namespace RENNOTIA.Valtelix.Application.Features.CustomerClub.Survey.SurveyUserResponse.Commands;
@@ -12,8 +11,7 @@ public class DeleteSurveyResponseCommand : IRequest<BaseCommandResponse<bool>>
 }
 
 internal sealed class DeleteSurveyResponseCommandHandler(
-    IUnitOfWorkContext unitOfWorkContext,
-    IMediator mediator)
+    IUnitOfWorkContext unitOfWorkContext)
     : IRequestHandler<DeleteSurveyResponseCommand, BaseCommandResponse<bool>>
 {
     public async Task<BaseCommandResponse<bool>> Handle(DeleteSurveyResponseCommand request,
