@@ -84,6 +84,9 @@ public class WareHouseModuleTests : IClassFixture<StandInProgram>
         var apple = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Apple", ParentCode = fruit, Id = "003" })).Data;
         var pear = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Pear", ParentCode = fruit, Id = "004" })).Data;
         Assert.NotEqual(food, fruit);
+        // Groups go three levels deep at most.
+        var deep = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new CreateProductGroupCommand { Name = "Red apple", ParentCode = apple }));
+        Assert.Contains("سه سطح", deep.Message);
         // The tree's items are its leaves, each with its parents' ids before its own.
         var items = (await _program.SendAsync(new GetProductGroupItemsQuery())).Data.Result.Where(x => new[] { food, fruit, apple, pear }.Contains(x.Code));
         Assert.Equal(new[] { (apple, "107003"), (pear, "107004") }, items.Select(x => (x.Code, x.Id)).OrderBy(x => x.Code));

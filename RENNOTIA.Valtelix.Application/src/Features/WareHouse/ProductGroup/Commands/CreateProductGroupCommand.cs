@@ -128,7 +128,7 @@ public sealed class CreateProductGroupCommandValidator : AbstractValidator<Creat
                  {
                      return true;
                  }
-                 return await unitOfWork.ProductGroupRepository.CheckParentLinkedProductAsync(parentCode.Value);
+                 return await unitOfWork.ProductGroupRepository.CheckTreeLevelAsync(parentCode.Value);
              })
              .WithMessage(translate.GetValue("ایجاد زیرگروه کالا فقط تا سه سطح امکان پذیر است"));
 
