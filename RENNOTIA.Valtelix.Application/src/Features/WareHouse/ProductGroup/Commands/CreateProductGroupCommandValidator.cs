@@ -65,15 +65,14 @@ public sealed class CreateProductGroupCommandValidator: AbstractValidator<Create
             })
             .WithMessage(translate.GetValue("امکان ایجاد زیر گروه کالا وجود ندارد. سرگروه دارای کالا می باشد"));
         
-        // This rule calls the same repository check as the one above it, only with a different
-        // message.
+        // A subgroup may not be created under a parent that is already at the third level.
         RuleFor(p => p.ParentCode)
             .MustAsync(async (parentCode, token) =>
             {
                 if (!parentCode.HasValue)
                     return true;
 
-                var result = await unitOfWork.ProductGroupRepository.CheckParentLinkedProductAsync(parentCode.Value);
+                var result = await unitOfWork.ProductGroupRepository.CheckTreeLevelAsync(parentCode.Value);
                 return result;
             })
             .WithMessage(translate.GetValue("ایجاد زیرگروه کالا فقط تا سه سطح امکان پذیر است"));
