@@ -261,6 +261,13 @@ select code from RizFactor
 
                     decimal calculatedPrice = item.SumPrice * item.CurrenctRate;
 
+                    bool isFreeArticle = false;
+                    if ((DocumentTypeParent)AnSanad.SanadType.ParentCode == DocumentTypeParent.Buy
+                        || (DocumentTypeParent)AnSanad.SanadType.ParentCode == DocumentTypeParent.BuyReturn
+                        || (DocumentTypeParent)AnSanad.SanadType.ParentCode == DocumentTypeParent.OldBuy
+                        || (DocumentTypeParent)AnSanad.SanadType.ParentCode == DocumentTypeParent.OldBuyReturn
+                        || (DocumentTypeParent)AnSanad.SanadType.ParentCode == DocumentTypeParent.FreeBuy) isFreeArticle = true;
+
                     if (item.Code <= 0)
                     {
                         var itemStoreCode = ResolveItemStoreCode(AnSanad, item);
@@ -282,7 +289,7 @@ select code from RizFactor
                             ,{item.Takhfif}
                             ,{item.Tax}
                             ,{item.Toll}
-                            ,{(AnSanad.SanadType.StateInOut == 1 ? calculatedPrice : 0)}
+                            ,{(AnSanad.SanadType.StateInOut == 1 && isFreeArticle.Not() ? calculatedPrice : 0)}
                             ,{AnSanad.Salmali}
                             ,{(item.CodeMabnaDetail.Iff(0, -1).NullIf("null"))}
                             ,NULL
@@ -323,7 +330,7 @@ select code from RizFactor
       ,Takhfif_Riz = {item.Takhfif}
       ,MablaghMaliyat = {item.Tax}
       ,MablaghAvarez = {item.Toll}
-      ,GeymatTamamShodeh = {(AnSanad.SanadType.StateInOut == 1 ? calculatedPrice : 0)}
+      ,GeymatTamamShodeh = {(AnSanad.SanadType.StateInOut == 1 && isFreeArticle.Not() ? calculatedPrice : 0)}
       ,CodeArz = {(item.Currency.Code <= 0 ? baseCurrencyCode : item.Currency.Code)}
       ,Zarib_Arz = {(item.Currency.Code == baseCurrencyCode ? 1 : (item.CurrenctRate <= 0 ? 1 : item.CurrenctRate))}
       ,SerialNo = @ProductSerialNumber
