@@ -301,6 +301,9 @@ public class RestaurantModuleTests : IClassFixture<StandInProgram>
         async Task<long> Order() => (await _program.SendAsync(new CreateInvoiceCommand { DocumentTypeCode = (int)sale, Date = _program.LoginInfo.StartSalMali!.Value.AddDays(40), Time = "12:00:00", StoreCode = store, CorrespondentCode = guest,
             CurrencyTypeCode = 1, CurrencyRate = 1, Summary = "", Items = [new InvoiceItemParamDto { Index = 1, ProductId = "D201", UnitCode = unit, Qty = 1, SumPrice = 1000 }] })).Data;
         var (first, second) = (await Order(), await Order());
+        // The invoice's lines, as an order's, name their store.
+        Assert.Equal("Bar store", (await _program.OkAsync(new GetOrderingInvoiceQuery { Serial = first, FiscalYear = year })).Items.Single().StoreName);
+        Assert.Equal("Bar store", (await _program.OkAsync(new GetOrderingInvoiceByDatabaseQuery { Serial = first, FiscalYear = year })).Items.Single().StoreName);
 
         // A user task on the offer price request trigger: a message to the guest named in its template.
         var template = (await _program.SendAsync(new CreateSmsTemplateCommand { Title = "Confirmed", Message = "Order @@Serial of @@FiscalYear", EventCode = 1 })).Data;

@@ -79,6 +79,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Restaurant.Ordering.Queries
                     ProductPropertyCode = x.ProductPropertyCode,
                     Qty = x.Qty,
                     StoreCode = x.StoreCode,
+                    StoreName = x.StoreName,
                     Summary = x.Summary,
                     Tax = x.Tax,
                     Toll = x.Toll,
