@@ -25,7 +25,7 @@ internal sealed class ReturnSettleInstallmentCommandHandler(
         var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
         var installments = await unitOfWork.InvoiceRepository.GetAllInstallmentsAsync(
-            debitArticleCodes: request.DebitAccArticleCodes.Join(","));
+            selectionCriteria: request.DebitAccArticleCodes.Join(","));
         // The treasury serials are read before the accounting articles are deleted, because the
         // lookup depends on data that the deletion may remove.
         var trsDocumentSerials = installments.Result.Where(x => x.SettlementTrsDocumentSerials.IsNotEmpty())

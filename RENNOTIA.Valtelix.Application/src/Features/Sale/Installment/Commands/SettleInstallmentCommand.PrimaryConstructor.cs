@@ -51,7 +51,7 @@ internal sealed class SettleInstallmentCommandHandler(
         var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
         var installments = await unitOfWork.InvoiceRepository.GetAllInstallmentsAsync(
-            debitArticleCodes: request.DebitAccArticleCodes.Join(","));
+            selectionCriteria: request.DebitAccArticleCodes.Join(","));
 
         // All the installments end up on one receipt with a single detail account, cost center and
         // project, so any mix of these is rejected.
