@@ -508,6 +508,8 @@ INSERT INTO Gn_AutoPrintUsers (GnAutoPrintCode, UserCode) SELECT Code, 1 FROM Gn
         var found = (await _program.SendAsync(new GetAudienceItemsQuery { Search = "Omid" })).Data.Result;
         Assert.Equal(omid, Assert.Single(found).Code);
         Assert.Equal(new[] { 2 }, await _program.QueryAsync<int>("SELECT ContactType FROM TarafH WHERE Code = @Code AND Hesab_No IS NULL", new { Code = mina }));
+        // The correspondents' list holds no audience.
+        Assert.Empty((await _program.SendAsync(new GetAllCorrespondentQuery { Filter = $"WHERE GroupCode = {group}", Sort = "Code", PageNo = 1 })).Data.Result);
 
         await _program.SendAsync(new UpdateAudienceCommand { Code = mina, FirstName = "Mina", LastName = "Karimi", GroupCode = group, MobileNo = "09122220001", IsActive = true });
         Assert.Equal("Karimi", (await _program.SendAsync(new GetAudienceQuery { Code = mina })).Data.LastName);

@@ -736,6 +736,8 @@ LEFT JOIN (
    )M ON M.Code = Th.Hesab_No 
 {(groupAccess.ToBool(false) && isAdmin.Not() ? $@"LEFT JOIN Th_LinkTarafHGroupsUser Li ON Li.CodeGroup = Hg.Code AND Li.CodeUser = {this._tokenHelper?.LoginInfo?.UserCode ?? 0}" : "")}    
 WHERE 1=1
+   {(isAudience == true ? "AND ISNULL(Th.Hesab_No,0) = 0 " : "")}
+   {(isAudience == false ? "AND ISNULL(Th.Hesab_No,0) <> 0" : "")}
    {(hasMobileNo.HasValue is true ? "AND Th.MobileNo IS NOT NULL" : "")}
    {(code.HasValue is true ? $"AND Th.Code={code}" : "")}
    {(selectionCriteria.IsNotEmpty() ? "AND Th.Code IN (" + ToCodeList(selectionCriteria!) + ")" : "")}
