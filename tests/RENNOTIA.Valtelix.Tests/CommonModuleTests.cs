@@ -104,6 +104,10 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
 
         Assert.False((await _program.SendAsync(new DeleteMainMenuCommand { Id = 2 })).Error);
         Assert.Equal(["zz Sale"], await _program.QueryAsync<string>("SELECT Caption FROM TblMenuItems"));
+        // The insert gives back the ID the item was written with.
+        using (var scope = _program.Services.CreateScope())
+        using (var unitOfWork = scope.ServiceProvider.GetRequiredService<IUnitOfWorkContext>().GetUnitOfWork())
+            Assert.Equal(3, await unitOfWork.MainMenuRepository.InsertAsync(new MenuItemsDto { ID = 3, Caption = "zz Pay", MenuAppId = 1, IsActive = true }));
     }
 
     [Fact]

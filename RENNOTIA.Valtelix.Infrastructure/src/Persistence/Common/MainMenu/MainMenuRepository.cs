@@ -99,8 +99,7 @@ public class MainMenuRepository : GenericRepository, IMainMenuRepository
     public async Task<int> InsertAsync(MenuItemsDto entity)
     {
 
-        // ID is inserted explicitly, yet SCOPE_IDENTITY is returned; the result is the inserted ID
-        // only if the table makes identity values in this scope.
+        // ID is inserted explicitly (the table makes no identity), and that ID is returned.
         var sqlQuery =
        @"INSERT INTO [dbo].[TblMenuItems]
                                         ([ID]
@@ -146,7 +145,7 @@ public class MainMenuRepository : GenericRepository, IMainMenuRepository
                                         ,@SaleSystemCode
                                         ,@SaleSystemParentCode
                                         ,@MenuAppId)  
-                                         SELECT CAST(SCOPE_IDENTITY() as int)  ";
+                                         SELECT @ID  ";
         var result = await _connectionContext.ExecuteScalarAsync<int>(sqlQuery, new DynamicParameters(entity));
 
         // The button is written with its own MenuID from entity.AddButton, not with the returned
