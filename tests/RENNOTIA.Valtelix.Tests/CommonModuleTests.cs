@@ -189,6 +189,7 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
         // An accounting document (a module number) is held under the accounting documents' object name.
         await _program.SendAsync(new DocumentLockCommand { SystemName = (int)RENNOTIA.Valtelix.Domain.Enums.SystemModule.Accounting, DocumentIdentity = 44 });
         Assert.True((await _program.SendAsync(new IsDocumentLockQuery { SystemName = "THS_SanadWeb", DocumentIdentity = 44 })).Data);
+        Assert.True((await _program.SendAsync(new IsDocumentLockQuery { SystemName = (int)RENNOTIA.Valtelix.Domain.Enums.SystemModule.Accounting, DocumentIdentity = 44 })).Data);
 
         var again = await Assert.ThrowsAsync<ApplicationException>(() => _program.SendAsync(new DocumentLockCommand { SystemName = "TblComTest", DocumentIdentity = 42 }));
         Assert.Contains("admin", again.Message);

@@ -42,7 +42,7 @@ internal sealed class DocumentLockCommandHandler : IRequestHandler<DocumentLockC
             {
                 objectName = "THS_SanadWeb";
             }
-            if (subSystem.Value == SystemModule.Buy || subSystem.Value == SystemModule.Sell)
+            if (subSystem.Value == SystemModule.Restaurant || subSystem.Value == SystemModule.Next)
             {
                 objectName = "TAn_SanadWeb";
             }

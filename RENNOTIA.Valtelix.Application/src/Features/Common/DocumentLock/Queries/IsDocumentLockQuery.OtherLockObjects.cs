@@ -28,17 +28,17 @@ internal sealed class IsDocumentLockQueryHandler(ITokenHelper tokenHelper, ITran
         var objectName = "";
 
         // A value that parses to a defined SystemModule is mapped to a fixed object name. Any
-        // defined module other than Tax, Accounting or Cheque leaves objectName empty, and it can
+        // defined module other than Accounting, Restaurant or Cheque leaves objectName empty, and it can
         // then match only entries with an empty name.
         var subSystem = ParseSubSystem(request.SystemName?.ToString());
         if (subSystem != null)
         {
-            if (subSystem == SystemModule.Tax)
+            if (subSystem == SystemModule.Accounting)
             {
                 objectName = "THS_SanadWeb";
             }
 
-            if (subSystem == SystemModule.Accounting || subSystem == SystemModule.Cheque)
+            if (subSystem == SystemModule.Restaurant || subSystem == SystemModule.Cheque)
             {
                 objectName = "TAn_SanadWeb";
             }

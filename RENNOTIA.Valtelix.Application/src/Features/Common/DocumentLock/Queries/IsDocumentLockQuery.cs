@@ -41,7 +41,7 @@ internal sealed class IsDocumentLockQueryHandler : IRequestHandler<IsDocumentLoc
         {
             // Restaurant and Next share one object name, so their locks collide for the same
             // document id.
-            if (subSystem == SystemModule.Tadbir)
+            if (subSystem == SystemModule.Accounting)
             {
                 objectName = "THS_SanadWeb";
             }

@@ -47,8 +47,8 @@ internal sealed class DocumentLockCommandHandler : IRequestHandler<DocumentLockC
             if (systemName == Domain.Enums.SystemModule.TafsilHesab)
                 objectName = "THS_SanadWeb";
 
-            if (systemName == Domain.Enums.SystemModule.ManagementAccountingSeal ||
-                systemName == Domain.Enums.SystemModule.ManagementAccounting)
+            if (systemName == Domain.Enums.SystemModule.Restaurant ||
+                systemName == Domain.Enums.SystemModule.Next)
                 objectName = "TAn_SanadWeb";
 
         }
