@@ -104,6 +104,10 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
 
         Assert.False((await _program.SendAsync(new DeleteMainMenuCommand { Id = 2 })).Error);
         Assert.Equal(["zz Sale"], await _program.QueryAsync<string>("SELECT Caption FROM TblMenuItems"));
+        // The insert gives back the ID the item was written with.
+        using (var scope = _program.Services.CreateScope())
+        using (var unitOfWork = scope.ServiceProvider.GetRequiredService<IUnitOfWorkContext>().GetUnitOfWork())
+            Assert.Equal(3, await unitOfWork.MainMenuRepository.InsertAsync(new MenuItemsDto { ID = 3, Caption = "zz Pay", MenuAppId = 1, IsActive = true }));
     }
 
     [Fact]
@@ -185,6 +189,7 @@ public class CommonModuleTests : IClassFixture<StandInProgram>
         // An accounting document (a module number) is held under the accounting documents' object name.
         await _program.SendAsync(new DocumentLockCommand { SystemName = (int)RENNOTIA.Valtelix.Domain.Enums.SystemModule.Accounting, DocumentIdentity = 44 });
         Assert.True((await _program.SendAsync(new IsDocumentLockQuery { SystemName = "THS_SanadWeb", DocumentIdentity = 44 })).Data);
+        Assert.True((await _program.SendAsync(new IsDocumentLockQuery { SystemName = (int)RENNOTIA.Valtelix.Domain.Enums.SystemModule.Accounting, DocumentIdentity = 44 })).Data);
 
         var again = await Assert.ThrowsAsync<ApplicationException>(() => _program.SendAsync(new DocumentLockCommand { SystemName = "TblComTest", DocumentIdentity = 42 }));
         Assert.Contains("admin", again.Message);
