@@ -35,6 +35,8 @@ using RENNOTIA.Valtelix.Application.DTOs.Treasury.ShopReceipt;
 using RENNOTIA.Valtelix.Application.Enums.Sale;
 using RENNOTIA.Valtelix.Application.Features.Treasury.ShopPayment.Commands;
 using RENNOTIA.Valtelix.Application.Features.Treasury.ShopReceipt.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.KeyValue.Commands;
+using RENNOTIA.Valtelix.Application.Features.General.CurrencyType.Commands;
 using RENNOTIA.Valtelix.Application.Features.General.User.Commands;
 using RENNOTIA.Valtelix.Application.Enums.Treasury.Pos;
 using RENNOTIA.Valtelix.Application.Features.Treasury.Wallet.Commands;
@@ -648,6 +650,16 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         Assert.Equal(new long?[] { desk, null, null }, listed.Select(x => x.FromCashDeskCode));
         Assert.Equal(new long?[] { null, bank, bank }, listed.Select(x => x.FromBankCode));
         Assert.All(listed, x => Assert.Equal("Sara ledger", x.To));
+
+        // Paid from a dollar bank at rate 2 with a commission of 5: each line's dollar columns follow its rial ones.
+        var dollar = await OkAsync(new CreateCurrencyTypeCommand { Name = "Ledger dollar", DecimalCount = 2 });
+        await OkAsync(new SetKeyValueCommand { Key = "LinkHesab", Section = "Karmozd_MoeinHazineh", Value = "1104" });
+        var dollarBank = await BankAsync("Dollar bank", currency: dollar);
+        var inDollars = await OkAsync(new CreatePaymentCommand { Summary = "Sara is paid in dollars", Date = day, Items = new[]
+            { new PaymentItemCommandDto { Amount = 100, CurrencyTypeCode = dollar, CurrencyRate = 2, Bank = new() { FromBankAccountCode = dollarBank, ToCorrespondentCode = sara, ToSubsidiaryAccountCode = 2102, Commission = 5 } } } });
+        var number = (await OkAsync(new GetTreasuryDocumentQuery { Serial = inDollars })).AccDocumentNumber;
+        var rows = await _program.QueryAsync<(long, decimal, decimal, decimal, decimal)>("SELECT Moain_No, Badahkar, Bastankar, DebitCurrency, CreditCurrency FROM TblDetail WHERE Sanad_No = @number AND SalMali = 1403 ORDER BY Moain_No", new { number });
+        Assert.Equal(new[] { (1101L, 0m, 210m, 0m, 105m), (1104L, 10m, 0m, 5m, 0m), (2102L, 200m, 0m, 100m, 0m) }, rows);
     }
 
 

@@ -81,7 +81,7 @@ internal sealed partial class CalculateTrsAccArticlesQueryHandler(IUnitOfWorkCon
                 CurrencyRate = item.Currency.Rate,
                 CurrencyTypeCode = item.Currency.Code,
                 CurrencyDebit = isCreditor ? currencyAmount : 0,
-                CurrencyCredit = (isCreditor ? 0 : currencyAmount) + (item.Currency.Code != baseCurrencyTypeCode ? item.Commission : 0),
+                CurrencyCredit = isCreditor ? 0 : currencyAmount + (item.Currency.Code != baseCurrencyTypeCode ? commission : 0),
                 Index = i++,
             });
 

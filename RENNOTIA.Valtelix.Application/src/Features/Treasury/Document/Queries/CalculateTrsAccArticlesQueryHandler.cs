@@ -106,7 +106,7 @@ internal sealed partial class CalculateTrsAccArticlesQueryHandler : IRequestHand
                 CurrencyRate = item.Currency.Rate ?? 1,
                 CurrencyTypeCode = item.Currency.CurrencyTypeCode,
                 CurrencyDebit = (isIssuerTrs ? actualAmount : decimal.Zero),
-                CurrencyCredit = (isIssuerTrs ? decimal.Zero : actualAmount) + (item.Currency.CurrencyTypeCode != baseCurrencyTypeCode ? item.Commission : decimal.Zero),
+                CurrencyCredit = (isIssuerTrs ? decimal.Zero : actualAmount + (item.Currency.CurrencyTypeCode != baseCurrencyTypeCode ? commission : decimal.Zero)),
                 Index = articleIndex++
             });
 
