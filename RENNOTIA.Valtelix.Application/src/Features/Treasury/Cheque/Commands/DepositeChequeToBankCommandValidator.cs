@@ -19,7 +19,7 @@ public sealed class DepositeChequeToBankCommandValidator : AbstractValidator<Dep
         // The unit of work is fetched once here and shared by the async rule below.
         var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
-        RuleFor(c => c.ChequeCode)
+        RuleFor(c => c.ChequeCodes)
             .NotEmpty()
             .WithMessage(translate.GetValue("کد چک دریافتی وارد نشده است"));
 
@@ -36,27 +36,30 @@ public sealed class DepositeChequeToBankCommandValidator : AbstractValidator<Dep
         RuleFor(c => c)
             .CustomAsync(async (command, context, token) =>
             {
-                var turnover = await unitOfWork.TreasuryDocumentRepository.GetChequeInTurnoverAsync(command.ChequeCode);
-                if (turnover is null || turnover.Any().Not())
-                    context.AddFailure(translate.GetValue("کد چک دریافتی اشتباه است"));
+                foreach (var chequeCode in command.ChequeCodes ?? [])
+                {
+                    var turnover = await unitOfWork.TreasuryDocumentRepository.GetChequeInTurnoverAsync(chequeCode);
+                    if (turnover is null || turnover.Any().Not())
+                        context.AddFailure(translate.GetValue("کد چک دریافتی اشتباه است"));
 
-                // The turnover row with the highest article code counts as the cheque's current
-                // position.
-                var lastTurnover = turnover?.OrderByDescending(x => x.TrsArticleCode).FirstOrDefault();
+                    // The turnover row with the highest article code counts as the cheque's current
+                    // position.
+                    var lastTurnover = turnover?.OrderByDescending(x => x.TrsArticleCode).FirstOrDefault();
 
 
-                // Only a turnover that ends at a cash desk counts as the cheque being on hand.
-                if (lastTurnover?.ToCashDeskCode is null)
-                    context.AddFailure(translate.GetValue("چک نزد صندوق وجود ندارد"));
+                    // Only a turnover that ends at a cash desk counts as the cheque being on hand.
+                    if (lastTurnover?.ToCashDeskCode is null)
+                        context.AddFailure(translate.GetValue("چک نزد صندوق وجود ندارد"));
 
-                // With no turnover, the state falls back to the enum value 1; the missing cheque
-                // is already reported above.
-                var state = (TrsOperationType)(lastTurnover?.TrsOperationType ?? 1);
-                // Deposit is allowed only from New or DepositedToBank.
-                if (
-                    state is not TrsOperationType.New
-                    and not TrsOperationType.DepositedToBank)
-                    context.AddFailure(translate.GetValue("چک نزد صندوق وجود ندارد"));
+                    // With no turnover, the state falls back to the enum value 1; the missing cheque
+                    // is already reported above.
+                    var state = (TrsOperationType)(lastTurnover?.TrsOperationType ?? 1);
+                    // Deposit is allowed only from New or DepositedToBank.
+                    if (
+                        state is not TrsOperationType.New
+                        and not TrsOperationType.DepositedToBank)
+                        context.AddFailure(translate.GetValue("چک نزد صندوق وجود ندارد"));
+                }
             });
     }
 }
