@@ -18,7 +18,7 @@ public sealed class ExpendChequeToCorrespondentCommandValidator : AbstractValida
     {
         var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
-        RuleFor(c => c.ChequeCode)
+        RuleFor(c => c.ChequeCodes)
             .NotEmpty()
             .WithMessage(translate.GetValue("کد چک وارد نشده"));
 
@@ -38,27 +38,30 @@ public sealed class ExpendChequeToCorrespondentCommandValidator : AbstractValida
         RuleFor(c => c)
             .CustomAsync(async (command, context, token) =>
             {
-                var turnover = await unitOfWork.TreasuryDocumentRepository.GetChequeInTurnoverAsync(command.ChequeCode);
-                if (turnover is null || turnover.Any().Not())
-                    context.AddFailure(translate.GetValue("کد چک اشتباه است"));
+                foreach (var chequeCode in command.ChequeCodes ?? [])
+                {
+                    var turnover = await unitOfWork.TreasuryDocumentRepository.GetChequeInTurnoverAsync(chequeCode);
+                    if (turnover is null || turnover.Any().Not())
+                        context.AddFailure(translate.GetValue("کد چک اشتباه است"));
 
-                // The row with the highest article code is taken as the latest movement of the
-                // cheque.
-                var lastTurnover = turnover?.OrderByDescending(x => x.TrsArticleCode).FirstOrDefault();
+                    // The row with the highest article code is taken as the latest movement of the
+                    // cheque.
+                    var lastTurnover = turnover?.OrderByDescending(x => x.TrsArticleCode).FirstOrDefault();
 
-                if (lastTurnover?.ToCashDeskCode is null)
-                    context.AddFailure(translate.GetValue("چک نزد صندوق وجود ندارد"));
+                    if (lastTurnover?.ToCashDeskCode is null)
+                        context.AddFailure(translate.GetValue("چک نزد صندوق وجود ندارد"));
 
-                // With no rows, the state is cast from 1; the wrong-code failure has already been
-                // added.
-                var state = (TrsOperationType)(lastTurnover?.TrsOperationType ?? 1);
-                // Unlike deposit, a cheque already in the Expended state is accepted here too.
-                if (
-                    state
-                        is not TrsOperationType.New
-                        and not TrsOperationType.DepositedToBank
-                        and not TrsOperationType.Expended)
-                    context.AddFailure(translate.GetValue("چک نزد صندوق وجود ندارد"));
+                    // With no rows, the state is cast from 1; the wrong-code failure has already been
+                    // added.
+                    var state = (TrsOperationType)(lastTurnover?.TrsOperationType ?? 1);
+                    // Unlike deposit, a cheque already in the Expended state is accepted here too.
+                    if (
+                        state
+                            is not TrsOperationType.New
+                            and not TrsOperationType.DepositedToBank
+                            and not TrsOperationType.Expended)
+                        context.AddFailure(translate.GetValue("چک نزد صندوق وجود ندارد"));
+                }
             });
     }
 }
