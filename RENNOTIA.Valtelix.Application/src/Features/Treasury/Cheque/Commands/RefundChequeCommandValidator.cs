@@ -7,7 +7,7 @@ using Utils;
 namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Commands;
 
 /// <summary>
-/// Checks that a cheque can be refunded. Only the cheque code and date are required, and no bank or
+/// Checks that cheques can be refunded. Only the cheque codes and date are required, and no bank or
 /// counterparty is needed.
 /// </summary>
 public sealed class RefundChequeCommandValidator : AbstractValidator<RefundChequeCommand>
@@ -18,7 +18,7 @@ public sealed class RefundChequeCommandValidator : AbstractValidator<RefundChequ
     {
         var unitOfWork = unitOfWorkContext.GetUnitOfWork();
 
-        RuleFor(c => c.ChequeCode)
+        RuleFor(c => c.ChequeCodes)
             .NotEmpty()
             .WithMessage(translate.GetValue("کد چک دریافتی وارد نشده است"));
 
@@ -31,25 +31,28 @@ public sealed class RefundChequeCommandValidator : AbstractValidator<RefundChequ
         RuleFor(c => c)
             .CustomAsync(async (command, context, token) =>
             {
-                var turnover = await unitOfWork.TreasuryDocumentRepository.GetChequeInTurnoverAsync(command.ChequeCode);
-                if (turnover is null || turnover.Any().Not())
-                    context.AddFailure(translate.GetValue("کد چک دریافتی اشتباه است"));
+                foreach (var chequeCode in command.ChequeCodes ?? [])
+                {
+                    var turnover = await unitOfWork.TreasuryDocumentRepository.GetChequeInTurnoverAsync(chequeCode);
+                    if (turnover is null || turnover.Any().Not())
+                        context.AddFailure(translate.GetValue("کد چک دریافتی اشتباه است"));
 
-                // The latest turnover, meaning the one with the highest article code, decides
-                // where the cheque is and its state.
-                var lastTurnover = turnover?.OrderByDescending(x => x.TrsArticleCode).FirstOrDefault();
+                    // The latest turnover, meaning the one with the highest article code, decides
+                    // where the cheque is and its state.
+                    var lastTurnover = turnover?.OrderByDescending(x => x.TrsArticleCode).FirstOrDefault();
 
-                if (lastTurnover?.ToCashDeskCode is null)
-                    context.AddFailure(translate.GetValue("چک نزد صندوق وجود ندارد"));
+                    if (lastTurnover?.ToCashDeskCode is null)
+                        context.AddFailure(translate.GetValue("چک نزد صندوق وجود ندارد"));
 
-                var state = (TrsOperationType)(lastTurnover?.TrsOperationType ?? 1);
-                // Refund accepts the same three states as handing the cheque to a counterparty.
-                if (
-                    state
-                        is not TrsOperationType.New
-                        and not TrsOperationType.DepositedToBank
-                        and not TrsOperationType.Expended)
-                    context.AddFailure(translate.GetValue("چک نزد صندوق وجود ندارد"));
+                    var state = (TrsOperationType)(lastTurnover?.TrsOperationType ?? 1);
+                    // Refund accepts the same three states as handing the cheque to a counterparty.
+                    if (
+                        state
+                            is not TrsOperationType.New
+                            and not TrsOperationType.DepositedToBank
+                            and not TrsOperationType.Expended)
+                        context.AddFailure(translate.GetValue("چک نزد صندوق وجود ندارد"));
+                }
             });
     }
 }
