@@ -43,7 +43,7 @@ namespace RENNOTIA.Valtelix.Application.Features.Treasury.Cheque.Validators
             RuleFor(c => c)
                 .CustomAsync(async (command, context, token) =>
                 {
-                    foreach (var chequeCode in command.ChequeCodes)
+                    foreach (var chequeCode in command.ChequeCodes ?? [])
                     {
                         var chequeTurnovers = await unitOfWork.TreasuryDocumentRepository.GetChequeInTurnoverAsync(chequeCode);
                         if (chequeTurnovers == null || chequeTurnovers.Any().Not())
