@@ -688,6 +688,7 @@ public class TreasuryModuleTests : IClassFixture<StandInProgram>
         Assert.Contains(string.Format("چک با کد {0} نزد صندوق وجود ندارد", first), again.Message);
         var none = await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new DepositeChequeToBankCommand { BankAccountCode = bank, Date = day.AddDays(4), Summary = "None" }));
         Assert.Contains("کد چک دریافتی وارد نشده است", none.Message);
+        Assert.Contains("کد چک دریافتی وارد نشده است", (await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new RefundChequeCommand { SubsidiaryAccountCode = 2102, Date = day.AddDays(4), Summary = "None" }))).Message);
         Assert.Contains("کد چک وارد نشده", (await Assert.ThrowsAsync<ValidationException>(() => _program.SendAsync(new ExpendChequeToCorrespondentCommand { CorrespondentCode = omid, SubsidiaryAccountCode = 2102, Date = day.AddDays(4), Summary = "None" }))).Message);
     }
 

@@ -18,7 +18,7 @@ public class RefundChequeValidator : AbstractValidator<RefundChequeCommand>
         // the first bad cheque, so one response lists all of them.
         RuleFor(c => c).CustomAsync(async (command, context, token) =>
         {
-            foreach (var chequeCode in command.ChequeCodes)
+            foreach (var chequeCode in command.ChequeCodes ?? [])
             {
                 var chequeInTurnovers = await unitOfWork.TreasuryDocumentRepository.GetChequeInTurnoverAsync(chequeCode);
 

@@ -26,7 +26,7 @@ public class RefundChequeValidator : AbstractValidator<RefundChequeCommand>
         // together. Codes are checked in order, with one repository call per code.
         RuleFor(c => c).CustomAsync(async (command, context, token) =>
         {
-            foreach (var chequeCode in command.ChequeCodes)
+            foreach (var chequeCode in command.ChequeCodes ?? [])
             {
                 var cheques = await unitOfWork.TreasuryDocumentRepository.GetChequeInTurnoverAsync(chequeCode);
                 if (cheques == null || cheques.Any() == false)
