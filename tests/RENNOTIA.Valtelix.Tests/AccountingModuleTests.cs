@@ -322,6 +322,10 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         await OkAsync(new UpdateNoteDocumentCommand { CurrentNumber = 44, CurrentState = DocumentState.Note, FiscalYear = 1403, Number = 45, DailyCode = 44, ReferenceCode = 44, Date = note.Date, Summary = "Note 45", Items = note.Items });
         var moved = await OkAsync(new GetDocumentQuery { Number = 45, FiscalYear = 1403, IsNote = true });
         Assert.Equal(stored.Select(x => x.Code).Order(), moved.Items.Select(x => x.Code).Order());
+        // Listed as notes only, the note is there and document 1 is not.
+        var notes = (await OkAsync(new GetAllDocumentQuery { IsNote = true, PageNo = -1 })).Result.Select(x => x.Number).ToList();
+        Assert.Contains(45L, notes);
+        Assert.DoesNotContain(1L, notes);
     }
 
     [Fact]

@@ -1335,7 +1335,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
                              $"{(hasReferenceDocument.HasValue && !hasReferenceDocument.Value ? "AND ReferenceDocumentCode IS NULL" : "")}" + Environment.NewLine +
                              $"{(selectionCriteria.IsNotEmpty() ? "AND CAST(Number as varchar(50)) + ',' + CAST(State as varchar(1)) IN (" + ToSqlValueList(selectionCriteria) + ")" : "")}" + Environment.NewLine +
                              $"{(type.HasValue ? $"AND Type={(int)type.Value}" : "")}" + Environment.NewLine +
-                             $"{(isNote.HasValue && !isNote.Value ? "AND State != 1" : "")}" + Environment.NewLine +
+                             $"{(isNote.HasValue ? isNote.Value ? "AND State = 1" : "AND State != 1" : "")}" + Environment.NewLine +
                              $"{(issuerSystem.HasValue ? $"AND IssuerSystem = {(int)issuerSystem.Value}" : "")}";
 
             return sqlCommand;
