@@ -83,9 +83,9 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
         /// </summary>
         public async Task UpdateAsync(Document entity, bool isNote = false)
         {
-            await UpdateHeaderAsync(entity);
+            await UpdateHeaderAsync(entity, isNote);
             if (entity.Number != entity.CurrentNumber)
-                await _connectionContext.ExecuteAsync("UPDATE TblDetail SET Sanad_No = @Number WHERE Sanad_No = @CurrentNumber AND SalMali = @FiscalYear",
+                await _connectionContext.ExecuteAsync($"UPDATE {(isNote ? "NoteDetail" : "TblDetail")} SET Sanad_No = @Number WHERE Sanad_No = @CurrentNumber AND SalMali = @FiscalYear",
                                                       new { entity.Number, entity.CurrentNumber, entity.FiscalYear });
 
             var sqlCommand2 = $"SELECT {Environment.NewLine}" +
@@ -103,7 +103,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
                               $"   CurrencyTypeCode = CodeArz,{Environment.NewLine}" +
                               $"   CurrencyDebit = DebitCurrency,{Environment.NewLine}" +
                               $"   CurrencyCredit = CreditCurrency{Environment.NewLine}" +
-                              $"FROM TblDetail{Environment.NewLine}" +
+                              $"FROM {(isNote ? "NoteDetail" : "TblDetail")}{Environment.NewLine}" +
                               $"WHERE Sanad_No = {entity.Number}{Environment.NewLine}" +
                               $"   AND SalMali = {entity.FiscalYear}";
 
@@ -140,7 +140,7 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
                       currentItem.CurrencyCredit == item.CurrencyCredit))
                 {
                     item.SetDocumentNumber(entity.Number, entity.FiscalYear);
-                    await UpdateItemAsync(item);
+                    await UpdateItemAsync(item, isNote);
                 }
             }
 
@@ -148,13 +148,13 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
             // time.
             foreach (var itemCode in deletedItems)
             {
-                await DeleteItemAsync(itemCode, entity.Number, entity.FiscalYear);
+                await DeleteItemAsync(itemCode, entity.Number, entity.FiscalYear, isNote);
             }
 
             foreach (var item in newItems)
             {
                 item.SetDocumentNumber(entity.Number, entity.FiscalYear);
-                await InsertItemAsync(item);
+                await InsertItemAsync(item, isNote);
             }
         }
 
@@ -1128,9 +1128,9 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
         /// Positional arguments as well. The empty strings and NULLs fill unused procedure
         /// parameters in their places.
         /// </summary>
-        private async Task InsertItemAsync(DocumentItem entity)
+        private async Task InsertItemAsync(DocumentItem entity, bool isNote = false)
         {
-            var sqlCommand = "EXEC Sp_Hs_InsertNewTblDetail" + Environment.NewLine +
+            var sqlCommand = $"EXEC {(isNote ? "Sp_Hs_InsertNewNoteDetail" : "Sp_Hs_InsertNewTblDetail")}" + Environment.NewLine +
                              "   @FiscalYear," + Environment.NewLine +
                              "   @Index," + Environment.NewLine +
                              "   @SubsidiaryAccountCode," + Environment.NewLine +
@@ -1159,9 +1159,9 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
         /// Code is set from CurrentNumber to Number, which lets the document be renumbered. Lines
         /// are renumbered by UpdateAsync.
         /// </summary>
-        private async Task UpdateHeaderAsync(Document entity)
+        private async Task UpdateHeaderAsync(Document entity, bool isNote = false)
         {
-            var sqlCommand = $"UPDATE TblSanad{Environment.NewLine}" +
+            var sqlCommand = $"UPDATE {(isNote ? "NoteSanad" : "TblSanad")}{Environment.NewLine}" +
                              $"SET {Environment.NewLine}" +
                              $"   Code = @Number,{Environment.NewLine}" +
                              $"   DailyCode = @DailyCode,{Environment.NewLine}" +
@@ -1179,9 +1179,9 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
             await _connectionContext.UpdateAsync<Document>(sqlCommand, parameters, entity: entity);
         }
 
-        private async Task UpdateItemAsync(DocumentItem item)
+        private async Task UpdateItemAsync(DocumentItem item, bool isNote = false)
         {
-            var sqlCommand = $"UPDATE TblDetail{Environment.NewLine}" +
+            var sqlCommand = $"UPDATE {(isNote ? "NoteDetail" : "TblDetail")}{Environment.NewLine}" +
                              $"SET{Environment.NewLine}" +
                              $"   Hasab_No = @DetailAccountCode,{Environment.NewLine}" +
                              $"   MHazineh_No = @CostCenterAccountCode,{Environment.NewLine}" +
@@ -1214,9 +1214,9 @@ namespace RENNOTIA.Valtelix.Infrastructure.Persistence.Accounting
         /// Deletes by code and by the owning document and year, so a code from another document
         /// deletes nothing.
         /// </summary>
-        private async Task DeleteItemAsync(long itemCode, long documentNumber, short fiscalYear)
+        private async Task DeleteItemAsync(long itemCode, long documentNumber, short fiscalYear, bool isNote = false)
         {
-            var sqlCommand = $"DELETE TblDetail WHERE Code = @Code AND Sanad_No = @DocumentNumber AND SalMali = @FiscalYear";
+            var sqlCommand = $"DELETE {(isNote ? "NoteDetail" : "TblDetail")} WHERE Code = @Code AND Sanad_No = @DocumentNumber AND SalMali = @FiscalYear";
             await _connectionContext.Delete2Async<DocumentItem>(sqlCommand, new { Code = itemCode, DocumentNumber = documentNumber, FiscalYear = fiscalYear });
         }
 
