@@ -574,7 +574,7 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
         var unit = (await _program.SendAsync(new CreateUnitCommand { Name = "Gram " + key, DecimalCount = 0 })).Data;
         var group = (await _program.SendAsync(new CreateProductGroupCommand { Name = "Deli " + key })).Data;
         async Task<long> Product(string name, BarcodeType type) => (await _program.SendAsync(new CreateProductCommand
-            { Name = name, Id = name + key, UnitCode = unit, GroupCode = group, TaxTypeCode = 1, CanSale = true, BarcodeType = type })).Data;
+            { Name = name, Id = name + key, UnitCode = unit, GroupCode = group, TaxTypeCode = 1, CanSale = true, BarcodeType = type, SalePrice = 250000 })).Data;
         var cheese = await Product("Cheese", BarcodeType.Weight);
         var eggs = await Product("Eggs", BarcodeType.Numerical);
         await Product("Tea", BarcodeType.None);
@@ -584,6 +584,7 @@ INSERT INTO TaxError (SalMali, FactorSerial, ErrorMessage) VALUES (@Year, 31, N'
         var sent = await _program.QueryAsync<(long, int, int)>("SELECT PluNo, BarFlags, PrintFormat FROM SADR_Item WHERE PluNo IN @Codes ORDER BY PluNo", new { Codes = new[] { cheese, eggs } });
         // Weighed products take the scale's weight flag, counted ones the numeric flag (29 when the scale has none).
         Assert.Equal(new[] { (cheese, 21, 2), (eggs, 29, 2) }, sent);
+        Assert.Equal(250000m, (await _program.QueryAsync<decimal?>("SELECT UnitPrice FROM SADR_Item WHERE PluNo = @Cheese", new { Cheese = cheese })).Single());
 
         // A ticket the scale printed: its barcode and the lines it weighed.
         await _program.ExecuteAsync(@"INSERT INTO SADR_Total (TotalID, Totalbarcode) VALUES (1, '2900001');

@@ -162,7 +162,7 @@ FROM Kala Ka
 LEFT JOIN An_PartProperty p ON P.Codekala = Ka.Code 
 LEFT JOIN Sl_PriceList Pr ON Pr.CodeKala = Ka.Code 
                          AND Pr.CodeUnit = Ka.Unit 
-                         AND Pr.CodePartProperty = P.Code
+                         AND ISNULL(Pr.CodePartProperty,-1) = ISNULL(P.Code,-1)
 LEFT JOIN (
            SELECT Br.BarCode, 
                   Br.CodeKala
