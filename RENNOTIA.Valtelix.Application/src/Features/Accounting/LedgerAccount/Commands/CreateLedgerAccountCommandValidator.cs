@@ -22,7 +22,7 @@ public sealed class CreateLedgerAccountCommandValidator : AbstractValidator<Crea
             .Cascade(CascadeMode.Stop)
             .GreaterThan(0)
             .WithMessage(translate.GetValue("کد حساب کل نامعتبر است"))
-            .Must((cmd, a) => a.ToString().Length == 3 && a.ToString().StartsWith(cmd.GroupCode.ToString(), StringComparison.Ordinal))
+            .Must((cmd, a) => a.ToString().Length == 3 && a.ToString().StartsWith(cmd.GroupAccountCode.ToString(), StringComparison.Ordinal))
             .WithMessage(translate.GetValue("کد حساب کل باید یک عدد سه رقمی باشد و با کد گروه خود شروع شود"))
             .MustAsync(async (code, token) =>
             {
@@ -31,7 +31,7 @@ public sealed class CreateLedgerAccountCommandValidator : AbstractValidator<Crea
             .WithMessage(a => string.Format(translate.GetValue("کد کل {0} قبلا در سیستم ثبت شده است"), a.Code));
 
         // The parent group must exist.
-        RuleFor(a => a.GroupCode)
+        RuleFor(a => a.GroupAccountCode)
             .MustAsync(async (groupCode, token) =>
             {
                 return await unitOfWork.GroupAccountRepository.IsEntityExistsAsync(groupCode);
