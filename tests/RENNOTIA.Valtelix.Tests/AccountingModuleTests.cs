@@ -354,6 +354,9 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
         // Without a type list every type counts, in the turnover and in the ledger footer.
         Assert.Equal(1250m, (await OkAsync(new GetGroupAccountTurnoverQuery { FromNumber = 1, ToNumber = 2, PageNo = -1 })).Result.Single(x => x.Code == 1).DebitBalance);
         Assert.Equal(1250m, (await OkAsync(new GetActionOfLedgerAccountTurnoverQuery { ActionFooter = "DebitTurnover=SUM", FromNumber = 1, ToNumber = 2, GroupAccountCode = 1 })).DebitTurnover);
+        // A selection keeps the other ledgers' lines out of the ledger turnover and of its footer.
+        Assert.Equal(0m, (await OkAsync(new GetLedgerAccountTurnoverQuery { FromNumber = 1, ToNumber = 2, SelectionCriteria = "11", PageNo = -1 })).Result.Single(x => x.Code == 21).CreditTurnover);
+        Assert.Equal(0m, (await OkAsync(new GetLedgerAccountTurnoverActionQuery { ActionFooter = "CreditTurnover=SUM", FromNumber = 1, ToNumber = 2, SelectionCriteria = "11" })).CreditTurnover);
     }
 
     [Fact]

@@ -47,15 +47,15 @@ public interface ILedgerAccountRepository
     #endregion
 
     /// <summary>
-    /// Filters by every level except ledger itself; the type, state and issuer collections are
-    /// required.
+    /// Filters by every level except ledger itself, whose codes come only as the selection; the
+    /// type, state and issuer collections are required.
     /// </summary>
     Task<ResultSet<LedgerAccountTurnoverDto>> GetTurnoverAsync
         (long? groupAccountCode, long? subsidiaryAccountCode, long? detailAccountCode, long? costCenterAccountCode, long? projectAccountCode,
         DateTime? fromDate, DateTime? toDate, long? fromNumber, long? toNumber, bool? isFinalized,
         short? fromFiscalYear, short? toFiscalYear, IEnumerable<AccDocumentType> types, IEnumerable<DocumentStateTurnover> states, IEnumerable<Domain.Enums.SystemModule> issuerSystems,
         bool hasTurnover, bool hasBalance,
-        string? filter = null, string? sort = null, int pageNo = 0);
+        string? filter = null, string? sort = null, int pageNo = 0, string? selectionCriteria = null);
 
     /// <summary>
     /// Summary version of GetTurnoverAsync with no sort or paging; changes to one filter list
@@ -66,7 +66,7 @@ public interface ILedgerAccountRepository
         DateTime? fromDate, DateTime? toDate, long? fromNumber, long? toNumber, bool? isFinalized,
         short? fromFiscalYear, short? toFiscalYear, IEnumerable<AccDocumentType> types, IEnumerable<DocumentStateTurnover> states, IEnumerable<Domain.Enums.SystemModule> issuerSystems,
         bool hasTurnover, bool hasBalance,
-        string? filter = null);
+        string? filter = null, string? selectionCriteria = null);
     /// <summary>
     /// The same footer without the state and issuer system filters.
     /// </summary>

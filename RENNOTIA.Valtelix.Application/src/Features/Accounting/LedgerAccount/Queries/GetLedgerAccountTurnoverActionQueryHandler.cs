@@ -58,7 +58,8 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Querie
                 request.IssuerSystems,
                 request.HasTurnover,
                 request.HasBalance,
-                request.Filter);
+                request.Filter,
+                request.SelectionCriteria);
 
             return new BaseCommandResponse<AccountTurnoverActionDto>()
             {

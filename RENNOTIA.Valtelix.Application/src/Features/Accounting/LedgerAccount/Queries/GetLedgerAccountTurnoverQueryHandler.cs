@@ -58,7 +58,8 @@ namespace RENNOTIA.Valtelix.Application.Features.Accounting.LedgerAccount.Querie
                 request.HasBalance,
                 request.Filter,
                 request.Sort,
-                request.PageNo);
+                request.PageNo,
+                request.SelectionCriteria);
 
             return new BaseCommandResponse<ResultSet<LedgerAccountTurnoverDto>>()
             {
