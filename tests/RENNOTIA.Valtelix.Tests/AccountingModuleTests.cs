@@ -329,6 +329,23 @@ public class AccountingModuleTests : IClassFixture<StandInProgram>
     }
 
     [Fact]
+    public async Task A_note_made_temp_and_a_temp_made_note_keep_their_lines()
+    {
+        await SignInAsync();
+        await EnsureDocumentsAsync();
+        var note = Document(46, 30, new DateTime(2024, 9, 5));
+        await OkAsync(new CreateNoteDocumentCommand { FiscalYear = 1403, Number = 46, DailyCode = 46, ReferenceCode = 46, Date = note.Date, Summary = "Note 46", Items = note.Items });
+        await OkAsync(Document(47, 20, new DateTime(2024, 9, 6)));
+
+        await OkAsync(new ChangeDocumentStateCommand { Numbers = [46], FromState = DocumentState.Note, ToState = DocumentState.Temp });
+        await OkAsync(new ChangeDocumentStateCommand { Numbers = [47], FromState = DocumentState.Temp, ToState = DocumentState.Note });
+
+        Assert.Equal(30m, (await OkAsync(new GetDocumentQuery { Number = 46, FiscalYear = 1403 })).Items.Sum(x => x.Debit));
+        Assert.Equal(20m, (await OkAsync(new GetDocumentQuery { Number = 47, FiscalYear = 1403, IsNote = true })).Items.Sum(x => x.Debit));
+        Assert.Empty(await _program.QueryAsync<long>("SELECT Code FROM NoteSanad WHERE Code = 46 UNION SELECT Code FROM TblSanad WHERE Code = 47"));
+    }
+
+    [Fact]
     public async Task Articles_are_listed_totalled_and_counted_and_turnover_sums_them_by_group()
     {
         await SignInAsync();

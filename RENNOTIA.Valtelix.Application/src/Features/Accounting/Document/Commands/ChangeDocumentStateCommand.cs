@@ -137,6 +137,9 @@ internal sealed class ChangeDocumentStateCommandHandler(IUnitOfWorkContext unitO
         {
             CurrentState = DocumentState.Note,
             CurrentNumber = number,
+            FiscalYear = currentFiscalYear,
+            Number = number,
+            DailyCode = doc.DailyCode,
             Items = list,
             Date = doc.Date,
             ReferenceCode = doc.ReferenceCode,
@@ -200,6 +203,9 @@ internal sealed class ChangeDocumentStateCommandHandler(IUnitOfWorkContext unitO
         {
             CurrentState = DocumentState.Temp,
             CurrentNumber = number,
+            FiscalYear = currentFiscalYear,
+            Number = number,
+            DailyCode = doc.DailyCode,
             Items = list,
             Date = doc.Date,
             ReferenceCode = doc.ReferenceCode,

@@ -66,6 +66,7 @@ internal sealed class UpdateNoteDocumentCommandHandler(
             deleteResponse = await _Mediator.Send(new DeleteDocumentCommand
             {
                 Numbers = [request.CurrentNumber],
+                FiscalYear = request.FiscalYear,
                 RequesterSystem = request.RequesterSystem,
                 DeleteAttachment = true
             });
